@@ -1,0 +1,10 @@
+global using System;
+global using System.Net.Http;
+global using System.Text.Json;
+global using System.Threading.Tasks;
+global using Fun.Blazor;
+global using Microsoft.AspNetCore.Components;
+global using Microsoft.AspNetCore.Components.Web;
+global using Microsoft.JSInterop;
+global using MudBlazor;
+global using LanriNor.Web.Client.Share;

@@ -1,0 +1,15 @@
+using Fun.Blazor;
+using System;
+using LanriNor.Client.Components;
+
+namespace d.o.Client.Components.Tool;
+/// <summary>
+/// This has the same shape as the part toolbar, so both receive the same four injected services.
+/// </summary>
+internal static class Toolbar
+{
+    internal static readonly NodeRenderFragment Content;
+
+    internal static readonly ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, IShareStore, IToolComponent, ISystemComponent>>> ComponentBuilder;
+    internal static int Index;
+}

@@ -1,0 +1,11 @@
+global using System;
+global using System.Linq;
+global using System.Threading;
+global using System.Threading.Tasks;
+global using System.Runtime.InteropServices;
+global using System.Linq.Expressions;
+global using System.Runtime.CompilerServices;
+global using Microsoft.FSharp.Core;
+global using Microsoft.FSharp.Control;
+global using System.Runtime.CompilerServices;
+global using static Microsoft.FSharp.Core.ByRefKinds;

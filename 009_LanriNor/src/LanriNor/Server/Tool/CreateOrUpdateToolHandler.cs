@@ -1,0 +1,48 @@
+using MediatR;
+using System.Threading;
+using LanriNor.Data;
+using LanriNor.Server.ControllerExtensions;
+using LanriNor.Server.Domain;
+using LanriNor.Server.Domain.Handler;
+using LanriNor.Web.Data;
+using Fun.Result;
+using Microsoft.AspNetCore.Http;
+using Microsoft.FSharp.Core;
+using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
+using Microsoft.FSharp.Control;
+
+namespace LanriNor.Server.Tool;
+
+/// <summary>
+/// Returns the tool id after setting name and nr; request.ToolId decides which tool LoadTool gives
+/// back.
+/// </summary>
+public class CreateOrUpdateToolHandler(LanriNorContext ctx) : IRequestHandler<CreateOrUpdateTool, FSharpResult<int, ResponseError<string>>>
+{
+  
+  public async Task<FSharpResult<int, ResponseError<string>>> Handle(CreateOrUpdateTool request, CancellationToken cancellationToken)
+  {
+    var tool = await request.ToolId.LoadTool(ctx);
+    
+    
+    // Sanitize takes the tool and the Tools set, so the result can depend on other stored tools;
+    // an error stops before anything is saved.
+    var sanitizedName = request.name.Sanitize(tool, ctx.Tools);
+    if (sanitizedName.IsError)
+      return FSharpResult<int, ResponseError<string>>.NewError(sanitizedName.ErrorValue);
+    tool.Name = sanitizedName.ResultValue;
+    
+    var sanitizeNr = request.nr.Sanitize(tool, ctx.Tools);
+    if (sanitizeNr.IsError)
+      return FSharpResult<int, ResponseError<string>>.NewError(sanitizeNr.ErrorValue);
+    tool.Nr = sanitizeNr.ResultValue;
+    
+    var saveToolResult = await tool.SaveTool(ctx);
+    if (saveToolResult.IsError)
+      return FSharpResult<int, ResponseError<string>>.NewError(saveToolResult.ErrorValue);
+  
+    // Read after SaveTool so the id is set once the save succeeds.
+    return tool.Id.Succeed();
+  }
+}

@@ -1,0 +1,32 @@
+using MediatR;
+using System.Threading;
+using LanriNor.Server.ControllerExtensions;
+using LanriNor.Server.Domain;
+using LanriNor.Server.Domain.Handler;
+using LanriNor.Web.Data;
+using Fun.Result;
+using Microsoft.FSharp.Core;
+using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
+using Microsoft.FSharp.Control;
+
+namespace LanriNor.Server.Tool;
+
+public class DeleteToolHandler(LanriNorContext ctx) : IRequestHandler<DeleteTool, FSharpResult<Unit, ResponseError<string>>>
+{
+  public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(DeleteTool request, CancellationToken cancellationToken)
+  { 
+    // An error returns without commit, so disposing the transaction drops whatever DeleteTool
+    // changed.
+    await using var tran = await ctx.Database.BeginTransactionAsync(cancellationToken);
+
+    var deleteResult = await request.ToolId.DeleteTool(ctx);
+    if (deleteResult.IsError)
+      return FSharpResult<Unit, ResponseError<string>>.NewError(deleteResult.ErrorValue);
+
+    await tran.CommitAsync(cancellationToken);
+
+    return default(Unit)
+      .Succeed();
+  }
+}

@@ -1,0 +1,25 @@
+using Fun.Blazor;
+using Fun.Blazor.Utils.Internal;
+
+namespace d.l.Client.Logistics.Histories
+{
+	/// <summary>
+	/// Static holder of render fragments and builders for the booking history view; it has no
+	/// instance state.
+	/// </summary>
+	internal static class Histories
+	{
+		internal static readonly AttrRenderFragment AttributeFragment;
+
+		internal static readonly AttrRenderFragmentWrapper PrimaryAttributeWrapper;
+
+		internal static readonly AttrRenderFragmentWrapper SecondaryAttributeWrapper;
+
+		internal static readonly NodeRenderFragment BodyFragment;
+
+		/// <summary>
+		/// This builder's component is given only an IComponentHook, with no shared store.
+		/// </summary>
+		internal static readonly ComponentWithChildBuilder<DIComponent<IComponentHook>> HookComponent;
+	}
+}

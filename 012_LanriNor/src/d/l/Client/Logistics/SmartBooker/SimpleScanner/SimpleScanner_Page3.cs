@@ -1,0 +1,14 @@
+using Fun.Blazor;
+
+namespace d.l.Client.Logistics.SmartBooker.SimpleScanner
+{
+	internal static class SimpleScanner_Page3
+	{
+		internal static readonly NodeRenderFragment PageFragment;
+
+		/// <summary>
+		/// Like page two, this component takes only a hook.
+		/// </summary>
+		internal static readonly ComponentWithChildBuilder<DIComponent<IComponentHook>> PageHookComponent;
+	}
+}

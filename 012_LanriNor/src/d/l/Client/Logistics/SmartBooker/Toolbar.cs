@@ -1,0 +1,15 @@
+using System;
+using Fun.Blazor;
+
+namespace d.l.Client.Logistics.SmartBooker
+{
+	internal static class Toolbar
+	{
+		internal static readonly NodeRenderFragment ToolbarFragment;
+
+		/// <summary>
+		/// The toolbar component receives the same IShareStore tuple as the articles.
+		/// </summary>
+		internal static readonly ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, IShareStore>>> ToolbarShareComponent;
+	}
+}

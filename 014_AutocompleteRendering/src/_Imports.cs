@@ -1,0 +1,2 @@
+global using Fun.Blazor;
+global using Microsoft.FSharp.Core;
