@@ -1,0 +1,219 @@
+// Stand-in for Fun.Blazor (components): FunComponent/FunBlazorComponent, the hook behind
+// IComponentHook, DIComponent<T> and the service resolution helpers. Written from the call sites.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Core;
+
+namespace Fun.Blazor
+{
+    /// <summary>A component whose markup comes from a NodeRenderFragment.</summary>
+    public class FunComponent : ComponentBase
+    {
+        public virtual NodeRenderFragment Render()
+        {
+            return (comp, builder, index) => index;
+        }
+
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            Render().Invoke(this, builder, 0);
+        }
+    }
+
+    public class FunBlazorComponent : FunComponent
+    {
+        /// <summary>Asks Blazor to render the component again.</summary>
+        public void ForceRerender()
+        {
+            InvokeAsync(StateHasChanged);
+        }
+    }
+
+    public interface IComponentHook
+    {
+        IServiceProvider ServiceProvider { get; }
+        /// <summary>The provider cascaded under "fun-blazor-scoped-services", else ServiceProvider.</summary>
+        IServiceProvider ScopedServiceProvider { get; }
+        IObservable<Unit> OnInitialized { get; }
+        IObservable<Unit> OnFirstAfterRender { get; }
+        IObservable<Unit> OnDispose { get; }
+        void AddInitializedTask(FSharpFunc<Unit, Task> task);
+        void AddFirstAfterRenderTask(FSharpFunc<Unit, Task> task);
+        void AddAfterRenderTask(FSharpFunc<bool, Task> task);
+        void AddDispose(IDisposable disposable);
+        void AddDisposes(IEnumerable<IDisposable> disposables);
+    }
+
+    /// <summary>A plain observable: every subscriber is called on each Publish.</summary>
+    internal sealed class LifecycleEvent : IObservable<Unit>
+    {
+        private readonly List<IObserver<Unit>> observers = new List<IObserver<Unit>>();
+
+        public IDisposable Subscribe(IObserver<Unit> observer)
+        {
+            lock (observers) observers.Add(observer);
+            return new Unsubscriber(this, observer);
+        }
+
+        public void Publish()
+        {
+            IObserver<Unit>[] current;
+            lock (observers) current = observers.ToArray();
+            foreach (var o in current) o.OnNext(null);
+        }
+
+        private sealed class Unsubscriber : IDisposable
+        {
+            private readonly LifecycleEvent owner;
+            private readonly IObserver<Unit> observer;
+
+            public Unsubscriber(LifecycleEvent owner, IObserver<Unit> observer)
+            {
+                this.owner = owner;
+                this.observer = observer;
+            }
+
+            public void Dispose()
+            {
+                lock (owner.observers) owner.observers.Remove(observer);
+            }
+        }
+    }
+
+    internal sealed class ComponentHook : IComponentHook
+    {
+        private readonly Func<IServiceProvider> services;
+        private readonly Func<IServiceProvider> scopedServices;
+        internal readonly LifecycleEvent initialized = new LifecycleEvent();
+        internal readonly LifecycleEvent firstAfterRender = new LifecycleEvent();
+        internal readonly LifecycleEvent disposed = new LifecycleEvent();
+        internal readonly List<FSharpFunc<Unit, Task>> initializedTasks = new List<FSharpFunc<Unit, Task>>();
+        internal readonly List<FSharpFunc<Unit, Task>> firstAfterRenderTasks = new List<FSharpFunc<Unit, Task>>();
+        internal readonly List<FSharpFunc<bool, Task>> afterRenderTasks = new List<FSharpFunc<bool, Task>>();
+        internal readonly List<IDisposable> disposables = new List<IDisposable>();
+
+        internal ComponentHook(Func<IServiceProvider> services, Func<IServiceProvider> scopedServices)
+        {
+            this.services = services;
+            this.scopedServices = scopedServices;
+        }
+
+        public IServiceProvider ServiceProvider => services();
+        public IServiceProvider ScopedServiceProvider => scopedServices() ?? services();
+        public IObservable<Unit> OnInitialized => initialized;
+        public IObservable<Unit> OnFirstAfterRender => firstAfterRender;
+        public IObservable<Unit> OnDispose => disposed;
+
+        public void AddInitializedTask(FSharpFunc<Unit, Task> task) => initializedTasks.Add(task);
+        public void AddFirstAfterRenderTask(FSharpFunc<Unit, Task> task) => firstAfterRenderTasks.Add(task);
+        public void AddAfterRenderTask(FSharpFunc<bool, Task> task) => afterRenderTasks.Add(task);
+        public void AddDispose(IDisposable disposable) => disposables.Add(disposable);
+        public void AddDisposes(IEnumerable<IDisposable> items) => disposables.AddRange(items);
+
+        internal async Task RunInitialized()
+        {
+            initialized.Publish();
+            foreach (var t in initializedTasks.ToArray()) await t.Invoke(null);
+        }
+
+        internal async Task RunAfterRender(bool firstRender)
+        {
+            if (firstRender)
+            {
+                firstAfterRender.Publish();
+                foreach (var t in firstAfterRenderTasks.ToArray()) await t.Invoke(null);
+            }
+            foreach (var t in afterRenderTasks.ToArray()) await t.Invoke(firstRender);
+        }
+
+        internal void Dispose()
+        {
+            disposed.Publish();
+            foreach (var d in disposables) d.Dispose();
+            disposables.Clear();
+        }
+    }
+
+    /// <summary>
+    /// Resolves T (a service, the hook, unit, or a tuple of them) and renders what RenderFn gives
+    /// for it. RenderFn runs once per instance unless IsStatic is false and a new RenderFn arrives.
+    /// </summary>
+    public class DIComponent<T> : ComponentBase, IDisposable
+    {
+        private ComponentHook hook;
+        private NodeRenderFragment node;
+        private FSharpFunc<T, Task<NodeRenderFragment>> renderedFn;
+
+        [Parameter] public FSharpFunc<T, Task<NodeRenderFragment>> RenderFn { get; set; }
+        [Parameter] public bool IsStatic { get; set; }
+        [Inject] public IServiceProvider Services { get; set; }
+        [CascadingParameter(Name = "fun-blazor-scoped-services")] public IServiceProvider ScopedServices { get; set; }
+
+        internal IComponentHook Hook => hook;
+
+        protected override async Task OnInitializedAsync()
+        {
+            hook = new ComponentHook(() => Services, () => ScopedServices);
+            await RunRenderFn();
+            await hook.RunInitialized();
+        }
+
+        protected override async Task OnParametersSetAsync()
+        {
+            if (!IsStatic && renderedFn != null && !ReferenceEquals(renderedFn, RenderFn)) await RunRenderFn();
+        }
+
+        private async Task RunRenderFn()
+        {
+            renderedFn = RenderFn;
+            var value = (T)DIComponentExtensions.Resolve(typeof(T), hook.ScopedServiceProvider, hook);
+            node = RenderFn == null ? null : await RenderFn.Invoke(value);
+        }
+
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            node?.Invoke(this, builder, 0);
+        }
+
+        protected override Task OnAfterRenderAsync(bool firstRender)
+        {
+            return hook == null ? Task.CompletedTask : hook.RunAfterRender(firstRender);
+        }
+
+        public void Dispose()
+        {
+            hook?.Dispose();
+        }
+    }
+
+    public static class DIComponentExtensions
+    {
+        internal static object Resolve(Type type, IServiceProvider sp, IComponentHook hook)
+        {
+            if (type == typeof(Unit)) return null;
+            if (type == typeof(IComponentHook))
+            {
+                if (hook == null) throw new InvalidOperationException("IComponentHook is only available inside a DIComponent");
+                return hook;
+            }
+            if (type == typeof(IServiceProvider)) return sp;
+            if (type.IsGenericType && type.FullName.StartsWith("System.Tuple`"))
+            {
+                var items = Array.ConvertAll(type.GetGenericArguments(), t => Resolve(t, sp, hook));
+                return Activator.CreateInstance(type, items);
+            }
+            return sp.GetRequiredService(type);
+        }
+
+        /// <summary>Resolves a service, or a tuple of services, from the provider.</summary>
+        public static T GetMultipleServices<T>(this IServiceProvider sp)
+        {
+            return (T)Resolve(typeof(T), sp, null);
+        }
+    }
+}
