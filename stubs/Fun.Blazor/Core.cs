@@ -25,11 +25,11 @@ namespace Fun.Blazor
 
     /// <summary>An HTML tag: the compiled code reads only its name.</summary>
     [Serializable]
-    public sealed class ElementBuilder : IElementBuilder
+    internal sealed class HtmlTag : IElementBuilder
     {
         private readonly string name;
 
-        public ElementBuilder(string name)
+        public HtmlTag(string name)
         {
             this.name = name;
         }
@@ -39,24 +39,24 @@ namespace Fun.Blazor
 
     public static class DslElements_generated
     {
-        public static readonly ElementBuilder div = new ElementBuilder("div");
-        public static readonly ElementBuilder span = new ElementBuilder("span");
-        public static readonly ElementBuilder link = new ElementBuilder("link");
-        public static readonly ElementBuilder script = new ElementBuilder("script");
-        public static readonly ElementBuilder button = new ElementBuilder("button");
-        public static readonly ElementBuilder video = new ElementBuilder("video");
-        public static readonly ElementBuilder canvas = new ElementBuilder("canvas");
-        public static readonly ElementBuilder head = new ElementBuilder("head");
-        public static readonly ElementBuilder meta = new ElementBuilder("meta");
-        public static readonly ElementBuilder title = new ElementBuilder("title");
-        public static readonly ElementBuilder body = new ElementBuilder("body");
-        public static readonly ElementBuilder iframe = new ElementBuilder("iframe");
-        public static readonly ElementBuilder article = new ElementBuilder("article");
-        public static readonly ElementBuilder img = new ElementBuilder("img");
+        public static readonly IElementBuilder div = new HtmlTag("div");
+        public static readonly IElementBuilder span = new HtmlTag("span");
+        public static readonly IElementBuilder link = new HtmlTag("link");
+        public static readonly IElementBuilder script = new HtmlTag("script");
+        public static readonly IElementBuilder button = new HtmlTag("button");
+        public static readonly IElementBuilder video = new HtmlTag("video");
+        public static readonly IElementBuilder canvas = new HtmlTag("canvas");
+        public static readonly IElementBuilder head = new HtmlTag("head");
+        public static readonly IElementBuilder meta = new HtmlTag("meta");
+        public static readonly IElementBuilder title = new HtmlTag("title");
+        public static readonly IElementBuilder body = new HtmlTag("body");
+        public static readonly IElementBuilder iframe = new HtmlTag("iframe");
+        public static readonly IElementBuilder article = new HtmlTag("article");
+        public static readonly IElementBuilder img = new HtmlTag("img");
         /// <summary>The document's root element (opened right after the doctype by the host pages).</summary>
-        public static readonly ElementBuilder __nc3d87aa16b886aeb689d65c5 = new ElementBuilder("html");
+        public static readonly IElementBuilder __nc3d87aa16b886aeb689d65c5 = new HtmlTag("html");
         /// <summary>The head's base element (given href="/" by the host pages).</summary>
-        public static readonly ElementBuilder __n010340d1e89a81b87c7ad480 = new ElementBuilder("base");
+        public static readonly IElementBuilder __n010340d1e89a81b87c7ad480 = new HtmlTag("base");
     }
 
     public static class DslElementBuilder_extensions
@@ -78,15 +78,6 @@ namespace Fun.Blazor
 
     /// <summary>Opened with `using static`; the compiled code takes nothing from it.</summary>
     public static class S
-    {
-    }
-}
-
-namespace Fun.Blazor.Operators
-{
-    // The compiled code opens this name but uses nothing from it. It is a namespace (not a static
-    // class) so that the many `Operators.DefaultArg` calls of FSharp.Core stay unambiguous.
-    internal static class OperatorsMarker
     {
     }
 }

@@ -20,30 +20,26 @@ namespace BlazorMonaco.DslCE
 
 namespace DslCE
 {
-    [Serializable] public class AttendeeBuilder { 
+    [Serializable] public class AttendeeBuilder { }
     [Serializable] public class AttributeBuilder { }
+    [Serializable] public class AttributeCE { }
+    [Serializable] public class AxisBuilderCe { }
+    [Serializable] public class BindCE { }
+    [Serializable] public class CalendarViewBuilder { }
     [Serializable] public class ChartAxisBuilder { }
+    [Serializable] public class ChartBuilderCe { }
     [Serializable] public class ChartGridBuilder { }
     [Serializable] public class ChartLabelBuilder { }
     [Serializable] public class ChartLegendBuilder { }
     [Serializable] public class ChartPointBuilder { }
     [Serializable] public class ChartSeriesBuilder { }
     [Serializable] public class ChartTooltipBuilder { }
-    [Serializable] public class ElementBuilder { }
-    [Serializable] public class ElementBuilder2 { }
-    [Serializable] public class SnackbarBuilder { }
-    [Serializable] public class SnackbarPositionBuilder { }
-    [Serializable] public class TextBuilder { }
-}
-    [Serializable] public class AttributeCE { }
-    [Serializable] public class AxisBuilderCe { }
-    [Serializable] public class BindCE { }
-    [Serializable] public class CalendarViewBuilder { }
-    [Serializable] public class ChartBuilderCe { }
     [Serializable] public class ColumnBuilderCe { }
     [Serializable] public class ComponentCE { }
     [Serializable] public class DashboardBuilderCe { }
     [Serializable] public class DataSourceBuilderCe { }
+    [Serializable] public class ElementBuilder { }
+    [Serializable] public class ElementBuilder2 { }
     [Serializable] public class ElementCE { }
     [Serializable] public class EventBuilder { }
     [Serializable] public class EventCE { }
@@ -72,7 +68,10 @@ namespace DslCE
     [Serializable] public class RouteParameterCE { }
     [Serializable] public class ScheduleBuilder { }
     [Serializable] public class SeriesBuilderCe { }
+    [Serializable] public class SnackbarBuilder { }
+    [Serializable] public class SnackbarPositionBuilder { }
     [Serializable] public class TaskBuilder { }
+    [Serializable] public class TextBuilder { }
     [Serializable] public class TextBuilderCe { }
     [Serializable] public class TooltipBuilderCe { }
 }
