@@ -6,16 +6,18 @@ using System;
 
 namespace BlazorMonaco.DslCE
 {
-    [Serializable] public class ContentCE { }
+    // The builder instances of 008 (MonacoEvents.Builders) are handed out by BlazorMonaco.DslCEInstances
+    // as these computation types, so each CE type is one.
     [Serializable] public class DiffEditorComputation { }
-    [Serializable] public class EditorCE { }
     [Serializable] public class EditorComputation { }
-    [Serializable] public class LanguageCE { }
-    [Serializable] public class ModelCE { }
     [Serializable] public class ModelComputation { }
-    [Serializable] public class OptionsCE { }
     [Serializable] public class ThemeComputation { }
     [Serializable] public class ViewComputation { }
+    [Serializable] public class ModelCE : DiffEditorComputation { }
+    [Serializable] public class EditorCE : EditorComputation { }
+    [Serializable] public class ContentCE : ModelComputation { }
+    [Serializable] public class LanguageCE : ViewComputation { }
+    [Serializable] public class OptionsCE : ThemeComputation { }
 }
 
 namespace DslCE
