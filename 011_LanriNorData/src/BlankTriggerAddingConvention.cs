@@ -7,8 +7,8 @@ using Microsoft.EntityFrameworkCore.Metadata.Conventions;
 namespace LanriNor.Data;
 
 /// <summary>
-/// Declares a trigger on every mapped table that already declares one, so EF treats the table as
-/// triggered and avoids the OUTPUT clause on save.
+/// Declares a blank trigger on every mapped table that declares none yet, so EF treats the table
+/// as triggered and avoids the OUTPUT clause on save.
 /// </summary>
 public class BlankTriggerAddingConvention : IModelFinalizingConvention
 {
@@ -21,7 +21,7 @@ public class BlankTriggerAddingConvention : IModelFinalizingConvention
             // are skipped.
             var table = StoreObjectIdentifier.Create(entityType, StoreObjectType.Table);
             if (table != null 
-                && entityType.GetDeclaredTriggers().Any(t => t.GetDatabaseName(table.Value) != null))
+                && entityType.GetDeclaredTriggers().All(t => t.GetDatabaseName(table.Value) == null))
             {
                 // In TPH derived types share the base table, so only the base type or a non-TPH
                 // type adds the trigger, avoiding duplicates.
@@ -31,11 +31,11 @@ public class BlankTriggerAddingConvention : IModelFinalizingConvention
             }
 
             // Entity splitting maps one entity to several tables; each fragment table gets its own
-            // trigger when one is declared there.
+            // trigger when none is declared there.
             foreach (var fragment in entityType.GetMappingFragments(StoreObjectType.Table))
             {
-                if (entityType.GetDeclaredTriggers().Any(
-                        t => t.GetDatabaseName(fragment.StoreObject) != null))
+                if (entityType.GetDeclaredTriggers().All(
+                        t => t.GetDatabaseName(fragment.StoreObject) == null))
                     entityType.Builder.HasTrigger(fragment.StoreObject.Name + "_Trigger", false);
             }
         }

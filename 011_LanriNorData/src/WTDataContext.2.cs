@@ -61,7 +61,7 @@ public partial class WTDataContext : DbContext
             entity.HasKey(x => x.LocationId);
             // One row per location: the location id is both key and foreign key, so each location
             // has at most one place/copy pairing.
-            entity.HasOne(x => x.Location).WithOne().HasForeignKey<Locations>(x => x.LocationId);
+            entity.HasOne(x => x.Location).WithOne().HasForeignKey<LocationPlaceDuplo>(x => x.LocationId);
             entity.HasOne(x => x.Place).WithOne(p => p.LocationPlaceDuplo).HasPrincipalKey<LocationPlaces>(x => x.Id);
             entity.HasOne(x => x.ToolDuplo).WithOne(p => p.LocationPlaceDuplo).HasPrincipalKey<ToolDuplos>(x => x.Id);
         });

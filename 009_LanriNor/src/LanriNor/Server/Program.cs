@@ -15,30 +15,13 @@ namespace LanriNor.Server;
 /// </summary>
 public class Program
 {
-   /// <summary>
-   /// SQL Server as the product has it; "Database:Provider" = "Sqlite" selects the SQLite stand-in.
-   /// </summary>
-   internal static void UseDatabase(IConfiguration config, DbContextOptionsBuilder options, string connectionString)
-   {
-      if (string.Equals(config["Database:Provider"], "Sqlite", StringComparison.OrdinalIgnoreCase))
-         options.UseSqlite(connectionString);
-      else
-         options.UseSqlServer(connectionString);
-   }
-
    public static void Main(string[] args)
    {
       var builder = WebApplication.CreateBuilder(args);
-      var config = builder.Configuration;
-      var wtData = config.GetConnectionString("WTData");
-      builder.Services.AddKeyedSingleton<string>("WTData", wtData);
-      builder.Services.AddDbContext<WTDataContext>((sp, options) =>
-      {
-         UseDatabase(config, options, wtData);
-         DI.ContextLoggingOptions.Invoke(sp, options);
-      });
+      DI.AddDatabases(builder.Services, builder.Configuration);
 
       var app = builder.Build();
+      DI.EnsureDatabases(app.Services);
       app.MapGet("/healthz", () => Results.Ok("Healthy"));
       app.Run();
    }

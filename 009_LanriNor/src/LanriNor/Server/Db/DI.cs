@@ -8,6 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using LanriNor.Data;
+using LanriNor.Data.Web;
 
 public static class DI {
   internal static class ContextLoggingOptions {
@@ -26,6 +27,49 @@ public static class DI {
     internal static void Invoke(IServiceProvider sp, DbContextOptionsBuilder options) {
       options.UseLoggerFactory(ServiceProviderServiceExtensions.GetService<ILoggerFactory>(sp));
     }
+  }
+
+  /// <summary>
+  /// SQL Server as the product has it; "Database:Provider" = "Sqlite" selects the SQLite stand-in.
+  /// </summary>
+  internal static bool UsesSqlite(IConfiguration config) =>
+    string.Equals(config["Database:Provider"], "Sqlite", StringComparison.OrdinalIgnoreCase);
+
+  internal static void UseDatabase(IConfiguration config, DbContextOptionsBuilder options, string connectionString) {
+    if (UsesSqlite(config))
+      options.UseSqlite(connectionString);
+    else
+      options.UseSqlServer(connectionString);
+  }
+
+  /// <summary>
+  /// Registers the tool database (connection string "WTData", also given as the keyed string
+  /// "WTData") and the web app's database (connection string "WTWeb").
+  /// </summary>
+  public static void AddDatabases(IServiceCollection services, IConfiguration config) {
+    var wtData = config.GetConnectionString("WTData");
+    var wtWeb = config.GetConnectionString("WTWeb");
+    services.AddKeyedSingleton<string>("WTData", wtData);
+    services.AddDbContext<WTDataContext>((sp, options) => {
+      UseDatabase(config, options, wtData);
+      ContextLoggingOptions.Invoke(sp, options);
+    });
+    services.AddDbContext<WTWebDbContext>((sp, options) => {
+      UseDatabase(config, options, wtWeb);
+      ContextLoggingSetup.Invoke(sp, options);
+    });
+  }
+
+  /// <summary>
+  /// On the SQLite stand-in, creates both schemas when they are missing. The SQL Server
+  /// databases are the product's own and are left as they are.
+  /// </summary>
+  public static void EnsureDatabases(IServiceProvider services) {
+    if (!UsesSqlite(services.GetRequiredService<IConfiguration>()))
+      return;
+    using var scope = services.CreateScope();
+    scope.ServiceProvider.GetRequiredService<WTDataContext>().Database.EnsureCreated();
+    scope.ServiceProvider.GetRequiredService<WTWebDbContext>().Database.EnsureCreated();
   }
 
 }

@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace LanriNor.Data;
+
+/// <summary>
+/// The plainest working data for an empty tool database: lookup rows, an admin user whose role
+/// holds every right, a site with its cost centres, class groups, parts, tools and a tool list,
+/// a storage and a machine location with places, a job master, a job and tool duplos.
+/// </summary>
+public static class WTDataSeed
+{
+    public const string AdminName = "admin";
+
+    /// <summary>
+    /// Seeds once: does nothing when the database already has a user. rightNames are the names
+    /// the login matches the stored rights by; passwordHash takes (user id, user name, password)
+    /// and gives the stored hash, as the login computes it. Returns the admin role's id, or null
+    /// when nothing was seeded.
+    /// </summary>
+    public static int? Seed(WTDataContext db, IEnumerable<string> rightNames, Func<string, string, string, string> passwordHash, string adminPassword)
+    {
+        if (db.AppUsers.Any())
+            return null;
+
+        var now = DateTime.Now;
+
+        // Lookup rows the required foreign keys below point at.
+        db.AccountTypes.AddRange(
+            new AccountTypes { Nr = 1, Caption = "Stock" },
+            new AccountTypes { Nr = 2, Caption = "Availability" },
+            new AccountTypes { Nr = 3, Caption = "Orders" },
+            new AccountTypes { Nr = 4, Caption = "Inflow" },
+            new AccountTypes { Nr = 5, Caption = "Outflow" });
+        var actionTypes = new[] { "Issue", "Return", "Purchase", "Receive", "IncreaseInventory", "ReduceInventory",
+            "Cancel", "Extra", "Transfer", "Pass", "Scrap", "ExternalService" };
+        for (var i = 0; i < actionTypes.Length; i++)
+            db.ActionTypes.Add(new ActionTypes { Nr = i + 1, Caption = actionTypes[i] });
+        db.TypeOfAssemblyState.Add(new TypeOfAssemblyState { Id = 0, Caption = "Assembled" });
+        db.TypeOfMatchMode.Add(new TypeOfMatchMode { Id = 0, Caption = "None" });
+        db.TypeOfRotation.Add(new TypeOfRotation { Id = 0, Caption = "Right" });
+        db.TypeOfWearPart.AddRange(
+            new TypeOfWearPart { Id = 1, Caption = "Consumable" },
+            new TypeOfWearPart { Id = 2, Caption = "Return" },
+            new TypeOfWearPart { Id = 3, Caption = "Inspect" });
+        db.TypeOfJobMaster.Add(new TypeOfJobMaster { Id = 0, Caption = "Machining" });
+        db.TypeOfLogisticsState.Add(new TypeOfLogisticsState { Id = 0, Caption = "Open" });
+        for (var s = 0; s <= 80; s += 10)
+            db.JobStatus.Add(new JobStatus { Id = s, Caption = "S" + s.ToString("00") });
+        var storageType = new LocationTypes { LocationTypeId = 1, Name = "Storage" };
+        var machineType = new LocationTypes { LocationTypeId = 2, Name = "Machine" };
+        db.LocationTypes.AddRange(storageType, machineType);
+        var owner = new Owner { Nr = 0, Description = "Own parts", Currency = "EUR" };
+        var mask = new Masks { Nr = 1, Code = "STD", Text = "Standard" };
+        db.Owner.Add(owner);
+        db.Masks.Add(mask);
+
+        // The admin: one role linked to every right, and to the site below.
+        var rights = rightNames.Distinct(StringComparer.OrdinalIgnoreCase)
+            .Select(n => new AppUserRights { Name = n, Description = n }).ToList();
+        db.AppUserRights.AddRange(rights);
+        var adminRole = new AppUserRoles { UserRole = "Administrators" };
+        foreach (var right in rights)
+            adminRole.AppRoleRightLinks.Add(new AppRoleRightLinks { AppRight = right });
+        var admin = new AppUsers { Name = AdminName, Phash = "" };
+        admin.AppUserRoleLinks.Add(new AppUserRoleLinks { UserRole = adminRole });
+        db.AppUsers.Add(admin);
+
+        var site = new Sites { Name = "Main site" };
+        site.SiteUserRoleLinks.Add(new SiteUserRoleLinks { UserRole = adminRole });
+        db.Sites.Add(site);
+        // One cost centre of each account type at the site; issues go from stock to outflow.
+        var accounts = new[] { "Stock", "Availability", "Orders", "Inflow", "Outflow" }
+            .Select((caption, i) => new Accounts { AccountTypeNr = i + 1, Caption = caption, SiteNrNavigation = site }).ToArray();
+        db.Accounts.AddRange(accounts);
+        db.RoleActionAccounts.Add(new RoleActionAccounts
+        {
+            ActionTypeNr = 1, UserRole = adminRole, Caption = "Issue",
+            AccountNrFromNavigation = accounts[0], AccountNrToNavigation = accounts[4]
+        });
+
+        // Class groups, parts and tools built from them.
+        var group1 = new ClassGroups1 { Name = "Milling" };
+        var group2 = new ClassGroups2 { Name = "End mills", ClassGroup1NrNavigation = group1 };
+        var toolClass = new Classes { Name = "Solid carbide end mill", ClassGroup2NrNavigation = group2 };
+        db.Classes.Add(toolClass);
+        var partGroup = new Groups { OwnerNrNavigation = owner, Nr = 1, Pos = 1, Name1 = "Tooling", Active = true };
+        Parts Part(short nr, string descript, bool cutter, bool adapter, float dmc) => new Parts
+        {
+            OwnerNrNavigation = owner, Nr = nr, Group = partGroup, MaskNrNavigation = mask, WearPart = 1,
+            Mid = "P" + nr.ToString("000"), Descript = descript, Cutter = cutter, Adapter = adapter, Dmc = dmc, Uactiv = true, Gdate = now
+        };
+        var holder = Part(1, "Shrink chuck HSK63 D10", false, true, 10f);
+        var endMill = Part(2, "End mill D10 Z4", true, false, 10f);
+        var drill = Part(3, "Drill D8.5", true, false, 8.5f);
+        db.Parts.AddRange(holder, endMill, drill);
+        foreach (var part in new[] { holder, endMill, drill })
+            db.SiteParts.Add(new SiteParts { SiteNrNavigation = site, Part = part, Stock = 5, Available = 5, OrderMin = 1, OrderMax = 10, OrderQuant = 5, Price = 50f });
+
+        var machine = new Machines { Name = "DMU 50", Tdigits = 2, Places = 30 };
+        db.Machines.Add(machine);
+        Tools Tool(int nr, string descript, Parts cutter, float length) => new Tools
+        {
+            Nr = nr, Descript = descript, ClassNrNavigation = toolClass, MaskNrNavigation = mask, MachineNrNavigation = machine,
+            Dmc = cutter.Dmc, Length = length, Teeth = 4, UserId = AdminName, Gdate = now, Mdate = now,
+            ToolParts = { new ToolParts { Pos = 1, Part = holder, Nbr = 1 }, new ToolParts { Pos = 2, Part = cutter, Nbr = 1 } }
+        };
+        var tool1 = Tool(1001, "End mill D10 in shrink chuck", endMill, 120f);
+        var tool2 = Tool(1002, "Drill D8.5 in shrink chuck", drill, 135f);
+        db.Tools.AddRange(tool1, tool2);
+        var toolList = new ToolLists { Ident = "TL-1000", Descript = "Housing, first side", MachineNrNavigation = machine, Gdate = now, Mdate = now, Ncp = "O1000" };
+        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool1, T = 1, Pos = 1 });
+        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool2, T = 2, Pos = 2 });
+        db.ToolLists.Add(toolList);
+
+        // A job master, a storage with places and the machine with its magazine.
+        var jobMaster = new JobMaster { Name = "Standard job", JobType = 0, UseDefaultPrinter = true };
+        jobMaster.JobSteps.Add(new JobSteps { JobStep = 0, AutoNext = true });
+        jobMaster.JobSteps.Add(new JobSteps { JobStep = 10 });
+        var storage = new Locations { Name = "Tool crib", LocationType = storageType, AccountNrNavigation = accounts[0], Dimensions = 1, RealPlaces = 4 };
+        for (var i = 1; i <= 4; i++)
+            storage.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "A" + i });
+        var machineLocation = new Locations { Name = "DMU 50", LocationType = machineType, MachineTypeNavigation = machine, JobMaster = jobMaster, Dimensions = 1, RealPlaces = 2 };
+        for (var i = 1; i <= 2; i++)
+            machineLocation.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "T" + i });
+        db.Locations.AddRange(storage, machineLocation);
+        var places = storage.LocationPlaces.ToArray();
+        var duplo1 = new ToolDuplos { ToolNrNavigation = tool1, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[0], DefPlaceNavigation = places[0], ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
+        var duplo2 = new ToolDuplos { ToolNrNavigation = tool2, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[1], DefPlaceNavigation = places[1], ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
+        db.ToolDuplos.AddRange(duplo1, duplo2);
+        var job = new Jobs
+        {
+            Status = 0, Mlocation = machineLocation, ToolListNrNavigation = toolList, OrderNo = "ORD-1000", Qty = 10, Effort = 2.5,
+            PrepDate = now.Date, EndDate = now.Date.AddDays(1), Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName, S00date = now, S00user = AdminName
+        };
+        job.JobDuplos.Add(new JobDuplos { Duplo = duplo1, ToolListToolNavigation = toolList.ToolList.First(), PlanLocNavigation = machineLocation });
+        job.JobDuplos.Add(new JobDuplos { Duplo = duplo2, ToolListToolNavigation = toolList.ToolList.Last(), PlanLocNavigation = machineLocation });
+        db.Jobs.Add(job);
+        db.SaveChanges();
+
+        // The hash takes the user's id, so it is written once the id is known.
+        admin.Phash = passwordHash(admin.AppUserId.ToString(), admin.Name, adminPassword);
+        db.SaveChanges();
+        return adminRole.UserRoleId;
+    }
+}
