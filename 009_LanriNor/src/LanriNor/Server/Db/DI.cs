@@ -44,18 +44,17 @@ public static class DI {
 
   /// <summary>
   /// Registers the tool database (connection string "WTData", also given as the keyed string
-  /// "WTData") and the web app's database (connection string "WTWeb").
+  /// "WTData") and the web app's database (connection string "WTWeb"). The settings are read
+  /// when the options are built, so settings added after this call still count.
   /// </summary>
   public static void AddDatabases(IServiceCollection services, IConfiguration config) {
-    var wtData = config.GetConnectionString("WTData");
-    var wtWeb = config.GetConnectionString("WTWeb");
-    services.AddKeyedSingleton<string>("WTData", wtData);
+    services.AddKeyedSingleton<string>("WTData", (sp, _) => config.GetConnectionString("WTData"));
     services.AddDbContext<WTDataContext>((sp, options) => {
-      UseDatabase(config, options, wtData);
+      UseDatabase(config, options, config.GetConnectionString("WTData"));
       ContextLoggingOptions.Invoke(sp, options);
     });
     services.AddDbContext<WTWebDbContext>((sp, options) => {
-      UseDatabase(config, options, wtWeb);
+      UseDatabase(config, options, config.GetConnectionString("WTWeb"));
       ContextLoggingSetup.Invoke(sp, options);
     });
   }
