@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime;
 using System.Runtime.CompilerServices;
-using LanriNor.Web.Share;
 
 
 /// <summary>
@@ -118,7 +117,7 @@ namespace Configuration
     /// Every field is static readonly except InitState, so the paths stay fixed once initialized
     /// while InitState can still be changed later.
     /// </summary>
-    internal static class Folders
+    internal static partial class Folders
     {
         [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly global::System.String AppRoot;

@@ -5,7 +5,7 @@ using LanriNor.Share.Tool;
 
 namespace Comparers
 {
-	internal static class BriefEquality
+	internal static partial class BriefEquality
 	{
 		/// <summary>
 		/// Last stage of the part comparison chain, reached only after ArePartsEqual,

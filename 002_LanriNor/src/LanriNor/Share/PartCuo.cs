@@ -454,7 +454,7 @@ namespace LanriNor.Share
                         // Same ordering as the typed CompareTo, but here the caller's comparer is
                         // passed on for the remaining fields. Records that tie on Id can therefore
                         // order differently depending on the comparer supplied.
-                        return Comparers.BriefEquality.ComparePartsWith(comp, this, newObj, null);
+                        return Comparers.BriefEquality.ComparePartHeader(comp, this, newObj, null);
                     }
 
                     return 1;
@@ -534,7 +534,7 @@ namespace LanriNor.Share
                                                 // records that already agree on Id, Number, Mid,
                                                 // Uid, ExternalNumber and Descript reach the shared
                                                 // helper for the remaining fields.
-                                                return Comparers.BriefEquality.ArePartsEqualWith(this, obj, comp, null);
+                                                return Comparers.BriefEquality.PartEquals(this, obj, comp, null);
                                             }
                                             else
                                             {

@@ -910,7 +910,7 @@ public static partial class Reports
     {
     }
 
-    public override ReportTreeItem Invoke(Tuple<FSharpOption<string>, FileData> entry) => CreateLeaf(entry.Item2);
+    public override ReportTreeItem Invoke(Tuple<FSharpOption<string>, FileData> entry) => ReportTreeItem.NewLeaf(entry.Item2);
   }
 
   internal sealed class GroupToTreeItems : FSharpFunc<Tuple<FSharpOption<string>, FSharpList<Tuple<FSharpOption<string>, FileData>>>, FSharpList<ReportTreeItem>>

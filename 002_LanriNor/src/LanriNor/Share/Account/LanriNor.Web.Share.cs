@@ -18,8 +18,8 @@ public static partial class RightsUtil
   [CompilationArgumentCounts(new int[] {1, 1})]
   internal static bool checkRightExist(IEnumerable<AppUserRights> userRights, SystemRight r)
   {
-    // A user holds the right when any entry's name equals the enum name, ignoring case. Renaming a
-    // SystemRight member therefore breaks the match with stored names.
+    // A user holds the right when any entry's name equals the stored name of the right, ignoring
+    // case. Renaming a stored SystemRight member therefore breaks the match with stored names.
     return SeqModule.Exists<AppUserRights>(new RightsUtil.RightNameMatcher(r), userRights);
   }
 
@@ -45,7 +45,7 @@ public static partial class RightsUtil
 
     public override bool Invoke(AppUserRights x)
     {
-      return this.Right.ToString().Equals(x.name, StringComparison.OrdinalIgnoreCase);
+      return RightsUtil.storedName(this.Right).Equals(x.name, StringComparison.OrdinalIgnoreCase);
     }
   }
 
@@ -168,6 +168,13 @@ public static class SYS
   /// Builds "cacheKey=&lt;ticks&gt;", so each distinct instant gives a distinct key, for example
   /// "cacheKey=638000000000000000".
   /// </summary>
+  // The paths of the SystemPaths module (005), read through SYS by the starter and the server.
+  public static string externalLogoFile => SystemPaths.externalLogoFile;
+
+  public static string logFolder => SystemPaths.logFolder;
+
+  public static string serverLogFile => SystemPaths.serverLogFile;
+
   public static string cacheByDate(DateTime x)
   {
     return PrintfModule.PrintFormatToStringThen<string>(new
@@ -642,6 +649,104 @@ namespace LanriNor.Share
     Tools_R = 80,
     Tools_W = 81,
     WW_PCS_duplo_transfer = 2001,
+
+    // The names below are the ones other parts use. Each stands for the stored right whose value it
+    // shares, so a check for it is a check for that stored right; the stored name is matched through
+    // RightsUtil.storedName (the first name declared for a value). Names with a value of their own
+    // (3001 and up) have no stored counterpart; they match only a right stored under that name.
+    UserManagement = PCS_UserManagement_W,
+    EditUser = PCS_UserManagement_W,
+    UpdateClassFirstPrinciple = Classes,
+    RightToolTypeModify = Classes,
+    ToolReadOrders = PCS_JobMaster_R,
+    OrderViewing = PCS_JobMaster_R,
+    Works = PCS_JobMaster_R,
+    WorkUse = PCS_JobMaster_R,
+    ToolWriteOrders = PCS_JobMaster_W,
+    ToolOrderDelete = PCS_JobMaster_W,
+    WorksProcessing = PCS_JobMaster_W,
+    JobEnter = PCS_JobMaster_W,
+    JobChange = PCS_JobMaster_W,
+    JobMarkForDeletion = PCS_JobMaster_W,
+    WorkManagersOrdersOkFail = PCS_JobMaster_W,
+    WorkManagersOrdersMark = PCS_JobMaster_W,
+    WorkManagersOrdersAccept = PCS_JobMaster_W,
+    EditJob = PCS_JobMaster_W,
+    ExecuteAddJob = PCS_JobMaster_W,
+    MachiningLeanProcessSetup = PCS_JobMaster_W,
+    WorkTools = PCS_JobToolLists_R,
+    WorkToolsBuilding = PCS_JobToolLists_W,
+    WorkToolsRedemption = PCS_JobToolLists_W,
+    EditJobToolCart = PCS_JobToolLists_W,
+    SetToolCartPickingOk = PCS_JobToolLists_W,
+    ToolReadLocations = PCS_Locations_R,
+    WorkSpaceZpVpView = PCS_Locations_R,
+    ToolWriteLocations = PCS_Locations_W,
+    WorkSpaceZpVpUseStorage = PCS_Locations_W,
+    EditLocations = PCS_Locations_W,
+    EditLocationPlaces = PCS_Locations_W,
+    MachiningLeanMlocationSetup = PCS_Locations_W,
+    ToolReadDuplos = PCS_Duplos_R,
+    OrdersDuplos = PCS_Duplos_R,
+    ToolWriteDuplos = PCS_Duplos_W,
+    WorksheetDuplosEntry = PCS_Duplos_W,
+    WorksheetDuplosEntryEdit = PCS_Duplos_W,
+    WorksheetDuplosEntryEntry = PCS_Duplos_W,
+    OrdersDuplosEntry = PCS_Duplos_W,
+    OrdersDuplosProcessing = PCS_Duplos_W,
+    ToolDuploEdit = PCS_Duplos_W,
+    ToolProcessEdit = PCS_Duplos_W,
+    ToolWriteDuplosPartial = WW_PCS_duplo_transfer,
+    Settings_Logistics = LogisticsSetup,
+    Settings_General = Administration,
+    Settings = Administration,
+    Manage = Administration,
+    RightsGroup = Administration,
+    Admin = Administration,
+    admin = Administration,
+    IsSuperAdmin = Administration,
+    AdministratorRead = Administration,
+    ViewCutData = CutData_R,
+    AddCutData = CutData_W,
+    UpdateCutData = CutData_W,
+    ToolView = Tools_R,
+    UpdateTool = Tools_W,
+    AddTool = Tools_W,
+    EditTool = Tools_W,
+    ToolInsert = Tools_W,
+    ToolUpdate = Tools_W,
+    ToolEdit = Tools_W,
+    UpdateToolAdmin = Tools_ND,
+    ManageTool = Tools_ND,
+    UpdateToolList = Lists_W,
+    AddToolList = Lists_W,
+    ToolListCreate = Lists_W,
+    ToolListEdit = Lists_W,
+    EditToolLists = Lists_W,
+    UpdateToolListAdmin = Lists_ND,
+    UpdatePart = Parts_W,
+    AddPart = Parts_W,
+    ToolPartEdit = Parts_W,
+    EditToolParts = Parts_W,
+    UpdatePartAdmin = Parts_ND,
+    ToolPartAdmin = Parts_ND,
+    ChangeRcState = RC_users,
+    RCEdit = RC_users,
+    ResourceEdit = Pics_W,
+    SystemRight_Machine = Machines,
+    Read_NC_FolderDetails = NCFolder_R,
+    Execute_NC_SpecialFunctions = NCFolder_S,
+    SpecialFunctions = NCFolder_S,
+    NetControl = PCS_UnrestrictedNetListEdit,
+    NCControlGroup = 3001,
+    AllWrite = 3002,
+    ProcessMachining = 3003,
+    MainBoard = 3004,
+    UpdateProject = 3005,
+    YandexDisk = 3006,
+    Tap5189 = 3007,
+    Tap5191 = 3008,
+    橇裝件表_修改 = 3009,
   }
 }
 

@@ -56,7 +56,7 @@ namespace LanriNor.Share.Logistics
         {
             // "%+A" prints the record with its field names, using the F# structured formatter. The
             // output can change if properties are added or renamed.
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<CostCenterType, string>, Unit, string, string, CostCenterType>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<CostCenterType, string>, Unit, string, string, CostCenterType>("%+A")).Invoke(this);
         }
 
         public int CompareTo(CostCenterType obj)
@@ -320,7 +320,7 @@ namespace LanriNor.Share.Logistics
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<RoleActionAccountCuo, string>, Unit, string, string, RoleActionAccountCuo>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<RoleActionAccountCuo, string>, Unit, string, string, RoleActionAccountCuo>("%+A")).Invoke(this);
         }
 
         public int CompareTo(RoleActionAccountCuo obj)
@@ -591,7 +591,7 @@ namespace LanriNor.Share.Logistics
 
         public override string ToString()
         {
-            return PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<TransactionType, string>, Unit, string, string, TransactionType>("%+A")).Invoke(this);
+            return ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<TransactionType, string>, Unit, string, string, TransactionType>("%+A")).Invoke(this);
         }
 
         public int CompareTo(TransactionType obj)

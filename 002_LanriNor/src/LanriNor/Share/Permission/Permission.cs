@@ -12,7 +12,7 @@ namespace LanriNor.Share.Permission {
 [Serializable]
 [System.Diagnostics.DebuggerDisplayAttribute("{__DebugDisplay(),nq}")]
 [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
-[CompilationMapping(SourceConstructFlags.UnionType)]
+[CompilationMapping(SourceConstructFlags.SumType)]
 public sealed class Right : System.IEquatable<Right>, System.Collections.IStructuralEquatable, System.IComparable<Right>, System.IComparable, System.Collections.IStructuralComparable
 {
     [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]

@@ -222,7 +222,7 @@ public sealed class PartBrief: IEquatable<PartBrief>, IStructuralEquatable {
     /// and the site lists, and a change in field order or names changes the text.
     /// </summary>
     public override string ToString() {
-        return PrintfModule.PrintFormatToString<FSharpFunc<PartBrief, string>>(new PrintfFormat<FSharpFunc<PartBrief, string>, Unit, string, string, PartBrief>("%+A")).Invoke(this);
+        return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PartBrief, string>>(new PrintfFormat<FSharpFunc<PartBrief, string>, Unit, string, string, PartBrief>("%+A")).Invoke(this);
     }
     /// <summary>
     /// Hashing with a comparer is delegated to HashPartBrief. Whatever fields that includes must

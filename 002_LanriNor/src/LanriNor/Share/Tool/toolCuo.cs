@@ -773,7 +773,7 @@ namespace LanriNor.Share.Tool
                 return result;
             }
 
-            return Comparers.BriefEquality.CompareFields(this, obj, null);
+            return Comparers.BriefEquality.CompareIntsAndStrings(this, obj, null);
         }
 
         /// <summary>
@@ -804,7 +804,7 @@ namespace LanriNor.Share.Tool
                 return result;
             }
 
-            return Comparers.BriefEquality.CompareFieldsWith(comp, this, other, result, null);
+            return Comparers.BriefEquality.CompareIntsAndKeyStrings(comp, this, other, result, null);
         }
 
         /// <summary>
@@ -814,7 +814,7 @@ namespace LanriNor.Share.Tool
         /// </summary>
         public int GetHashCode(IEqualityComparer comp)
         {
-            return Comparers.BriefEquality.HashFields(comp, this, null);
+            return Comparers.BriefEquality.ComputeFieldHash(comp, this, null);
         }
 
         /// <summary>
@@ -841,7 +841,7 @@ namespace LanriNor.Share.Tool
             // The three checks run in order and stop at the first one that fails.
             return number == obj.number
                 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, machineNumber, obj.machineNumber)
-                && Comparers.BriefEquality.CuoBaseEquals(this, obj, comp, null);
+                && Comparers.BriefEquality.AreFloatGroupsEqual(this, obj, comp, null);
         }
 
         /// <summary>
