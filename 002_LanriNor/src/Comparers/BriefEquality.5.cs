@@ -7,7 +7,7 @@ using LanriNor.Share.Tool;
 namespace Comparers
 {
     /// <summary>
-    /// The BriefEquality helpers that PartCuo, ClassGroups2Cuo and ToolListToolUpdateDto call and
+    /// The BriefEquality helpers that ToolCuo, PartCuo, ClassGroups2Cuo and ToolListToolUpdateDto call and
     /// that the other BriefEquality files lack. Fields are taken in declaration order, as the
     /// stages before them do.
     /// </summary>
@@ -90,6 +90,31 @@ namespace Comparers
             ac = string.CompareOrdinal(@this.userSign, objTemp.userSign);
             if (ac != 0) return ac;
             return 0;
+        }
+
+        /// <summary>
+        /// ToolCuo equality through the caller's comparer after number and machineNumber:
+        /// classNumber through leftCollar here, then AreFloatGroupsEqual for cornerRadius onward.
+        /// </summary>
+        internal static bool CuoBaseEquals(ToolCuo @this, ToolCuo obj, IEqualityComparer comp, Unit unitVar)
+        {
+            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, @this.classNumber, obj.classNumber)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.descript, obj.descript)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.design, obj.design)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.sort, obj.sort)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.oldName, obj.oldName)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.keyWord, obj.keyWord)
+                && @this.coolant == obj.coolant
+                && @this.centerCut == obj.centerCut
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<double>(comp, @this.weight, obj.weight)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<double>(comp, @this.price, obj.price)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, @this.remark, obj.remark)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, @this.toolNumber, obj.toolNumber)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<float>>(comp, @this.diameter, obj.diameter)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<float>>(comp, @this.cutLength, obj.cutLength)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<float>>(comp, @this.rightCollar, obj.rightCollar)
+                && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<float>>(comp, @this.leftCollar, obj.leftCollar)
+                && AreFloatGroupsEqual(@this, obj, comp, null);
         }
 
         /// <summary>

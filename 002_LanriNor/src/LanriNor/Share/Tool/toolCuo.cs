@@ -841,7 +841,7 @@ namespace LanriNor.Share.Tool
             // The three checks run in order and stop at the first one that fails.
             return number == obj.number
                 && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, machineNumber, obj.machineNumber)
-                && Comparers.BriefEquality.AreFloatGroupsEqual(this, obj, comp, null);
+                && Comparers.BriefEquality.CuoBaseEquals(this, obj, comp, null);
         }
 
         /// <summary>

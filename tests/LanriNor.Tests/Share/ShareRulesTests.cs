@@ -1,0 +1,67 @@
+using System.Security.Cryptography;
+using LanriNor.Share;
+using LanriNor.Share.Account;
+using LanriNor.Share.Tool;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace LanriNor.Tests.Share;
+
+public class ShareRulesTests
+{
+   static readonly AppUserRights[] Held = { new(1, "pcs_duplos_r", ""), new(2, "Tools_W", "") };
+
+   [Theory]
+   [InlineData(SystemRight.PCS_Duplos_R, true)]    // stored name, other letter case
+   [InlineData(SystemRight.ToolReadDuplos, true)]  // name the server uses for the same stored right
+   [InlineData(SystemRight.AddTool, true)]
+   [InlineData(SystemRight.PCS_Duplos_W, false)]
+   [InlineData(SystemRight.ToolWriteDuplos, false)]
+   public void Rights_match_by_stored_name(SystemRight right, bool held)
+   {
+      Assert.Equal(held, RightsUtil.hasAnyRight(new[] { right }, Held));
+   }
+
+   [Fact]
+   public void HasRights_needs_every_right_and_any_needs_one()
+   {
+      var both = ListModule.OfArray(new[] { SystemRight.ToolReadDuplos, SystemRight.UpdateTool });
+      var oneMissing = ListModule.OfArray(new[] { SystemRight.ToolReadDuplos, SystemRight.UpdateToolAdmin });
+      Assert.True(RightsUtil.hasRights(both, Held));
+      Assert.False(RightsUtil.hasRights(oneMissing, Held));
+      Assert.True(RightsUtil.hasAnyRight(oneMissing, Held));
+      Assert.Equal("WW_PCS_duplo_transfer", RightsUtil.storedName(SystemRight.ToolWriteDuplosPartial));
+   }
+
+   static ToolCuo Tool(int nr, string descript, float dmc) =>
+      new(nr, null, null, FSharpOption<string>.Some(descript), null, null, null, null, false, false, 0.0, 0.0, null, null,
+          FSharpOption<float>.Some(dmc), null, null, null, null, null, null, null, null, null, null, null, null, null,
+          null, null, null, null, null, "g", "m");
+
+   [Fact]
+   public void Tool_equality_hash_and_order_go_through_the_comparers()
+   {
+      var a = Tool(1, "mill", 10f);
+      var comparer = LanguagePrimitives.GenericEqualityComparer;
+      Assert.Equal(a, Tool(1, "mill", 10f));
+      Assert.True(((System.Collections.IStructuralEquatable)a).Equals(Tool(1, "mill", 10f), comparer));
+      Assert.Equal(a.GetHashCode(), Tool(1, "mill", 10f).GetHashCode());
+      Assert.NotEqual(a, Tool(1, "mill", 12f));
+      Assert.False(((System.Collections.IStructuralEquatable)a).Equals(Tool(1, "mill", 12f), comparer));
+      Assert.True(a.CompareTo(Tool(2, "drill", 10f)) < 0);   // number first
+      Assert.True(a.CompareTo(Tool(1, "drill", 10f)) > 0);   // then the fields, descript before dmc
+      Assert.True(a.CompareTo(Tool(1, "mill", 12f)) < 0);
+   }
+
+   [Fact]
+   public void Aes_round_trip_and_wrong_password()
+   {
+      var cipher = AlwaysSecure.aesEncrypt("db-key", "secret password");
+      Assert.NotEqual(cipher, AlwaysSecure.aesEncrypt("db-key", "secret password")); // fresh vector each time
+      Assert.Equal("secret password", AlwaysSecure.aesDecrypt("db-key", cipher));
+      string wrong = null;
+      try { wrong = AlwaysSecure.aesDecrypt("other-key", cipher); } catch (CryptographicException) { }
+      Assert.NotEqual("secret password", wrong);
+   }
+}
