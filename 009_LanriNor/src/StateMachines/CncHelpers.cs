@@ -5,7 +5,7 @@ namespace StateMachines
     using System.Threading.Tasks;
     using Microsoft.FSharp.Core;
     using LanriNor.Data;
-    using LanriNor.Server.ControllerExtensions;
+    using static LanriNor.Server.ControllerExtensions;
 
     internal static class CncHelpers
     {

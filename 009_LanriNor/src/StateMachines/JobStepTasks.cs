@@ -5,7 +5,7 @@ using Fun.Result;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using LanriNor.Data;
-using LanriNor.Server.ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 
 namespace StateMachines
 {

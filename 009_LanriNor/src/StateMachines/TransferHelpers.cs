@@ -1,5 +1,5 @@
 using Microsoft.FSharp.Core;
-using LanriNor.Server.ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Process;
 
 namespace StateMachines

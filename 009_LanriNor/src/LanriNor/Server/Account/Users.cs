@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using Fun.Blazor.I18n;
 using MediatR;
 using Microsoft.EntityFrameworkCore;

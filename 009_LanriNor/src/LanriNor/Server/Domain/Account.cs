@@ -5,7 +5,7 @@ using StateMachines;
 using LanriNor.Data;
 using LanriNor.Share.Account;
 using LanriNor.Share.Site;
-using ResponseError = ControllerExtensions.ResponseError<string>;
+using ResponseError = LanriNor.Server.ControllerExtensions.ResponseError<string>;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace LanriNor.Server.Domain

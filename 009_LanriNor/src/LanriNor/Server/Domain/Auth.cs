@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using Microsoft.FSharp.Core;
 using LanriNor.Share;
 using Unit = Microsoft.FSharp.Core.Unit;

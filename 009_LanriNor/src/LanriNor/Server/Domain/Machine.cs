@@ -2,7 +2,7 @@ using MediatR;
 using Microsoft.FSharp.Core;
 using LanriNor.Share;
 using LanriNor.Share.Machine;
-using ResponseError = ControllerExtensions.ResponseError<string>;
+using ResponseError = LanriNor.Server.ControllerExtensions.ResponseError<string>;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace LanriNor.Server.Domain

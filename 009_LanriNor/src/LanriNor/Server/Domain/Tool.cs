@@ -3,7 +3,7 @@ using System.IO;
 using MediatR;
 using Microsoft.FSharp.Core;
 using LanriNor.Share.Tool;
-using ResponseError = ControllerExtensions.ResponseError<string>;
+using ResponseError = LanriNor.Server.ControllerExtensions.ResponseError<string>;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace LanriNor.Server.Domain

@@ -1,4 +1,4 @@
-using ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using MediatR;
 using Microsoft.FSharp.Core;
 using System;
@@ -12,7 +12,7 @@ using LanriNor.Share.SitePart;
 namespace LanriNor.Server.Logistics;
 
 [global::System.Serializable]
-public partial class CreateOrUpdateSupplierHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateSupplier, global::Microsoft.FSharp.Core.FSharpResult<int, global::ControllerExtensions.ResponseError<string>>> {
+public partial class CreateOrUpdateSupplierHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateSupplier, global::Microsoft.FSharp.Core.FSharpResult<int, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>> {
   internal LanriNor.Data.WTDataContext toolDb;
   internal Fun.Blazor.I18n.I18n i18n;
   [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
@@ -50,7 +50,7 @@ public partial class CreateOrUpdateSupplierHandler : global::MediatR.IRequestHan
 }
 
 [global::System.Serializable]
-public partial class CreateOrUpdateCostCenterHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateCostCenter, global::Microsoft.FSharp.Core.FSharpResult<int, global::ControllerExtensions.ResponseError<string>>> {
+public partial class CreateOrUpdateCostCenterHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateCostCenter, global::Microsoft.FSharp.Core.FSharpResult<int, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>> {
   internal Fun.Blazor.I18n.I18n i18n;
   internal LanriNor.Data.WTDataContext db;
   Task<FSharpResult<int, ResponseError<string>>> MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateCostCenter, Microsoft.FSharp.Core.FSharpResult<int, ControllerExtensions.ResponseError<string>>>.Handle(LanriNor.Server.Domain.CreateOrUpdateCostCenter request, global::System.Threading.CancellationToken _arg1) {
@@ -63,7 +63,7 @@ public partial class CreateOrUpdateCostCenterHandler : global::MediatR.IRequestH
 }
 
 [global::System.Serializable]
-public partial class CreateOrUpdateSitePartHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateSitePart, global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::ControllerExtensions.ResponseError<string>>> {
+public partial class CreateOrUpdateSitePartHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateSitePart, global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>> {
   internal LanriNor.Data.WTDataContext toolDb;
   [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
   internal void updateFields(LanriNor.Data.SiteParts a, LanriNor.Share.SitePart.SitePartCuo sp) {
@@ -89,7 +89,7 @@ public partial class CreateOrUpdateSitePartHandler : global::MediatR.IRequestHan
 }
 
 [global::System.Serializable]
-public partial class CreateOrUpdateCommissionHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateCommission, global::Microsoft.FSharp.Core.FSharpResult<int, global::ControllerExtensions.ResponseError<string>>> {
+public partial class CreateOrUpdateCommissionHandler : global::MediatR.IRequestHandler<LanriNor.Server.Domain.CreateOrUpdateCommission, global::Microsoft.FSharp.Core.FSharpResult<int, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>> {
   internal LanriNor.Data.WTDataContext toolDb;
   internal Fun.Blazor.I18n.I18n i18n;
   [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]

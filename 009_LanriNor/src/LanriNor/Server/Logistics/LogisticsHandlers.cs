@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using Fun.Blazor.I18n;
 using MediatR;
 using Microsoft.AspNetCore.Http;

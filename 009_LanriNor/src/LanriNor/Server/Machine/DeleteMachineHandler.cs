@@ -1,5 +1,5 @@
 using System;
-using ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using Fun.Blazor.I18n;
 using MediatR;
 using Microsoft.FSharp.Core;

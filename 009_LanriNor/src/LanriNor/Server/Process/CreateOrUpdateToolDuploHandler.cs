@@ -3,7 +3,7 @@ namespace LanriNor.Server.Process
     using global::System;
     using global::System.Threading;
     using global::System.Threading.Tasks;
-    using global::ControllerExtensions;
+    using static global::LanriNor.Server.ControllerExtensions;
     using global::LanriNor.Data;
     using global::LanriNor.Server.Domain;
     using global::Fun.Blazor.I18n;
@@ -12,7 +12,7 @@ namespace LanriNor.Server.Process
     using global::Microsoft.FSharp.Core;
 
     [global::System.Serializable]
-    public partial class CreateOrUpdateToolDuploHandler : global::MediatR.IRequestHandler<global::LanriNor.Server.Domain.CreateOrUpdateToolDuplo, global::Microsoft.FSharp.Core.FSharpResult<int, global::ControllerExtensions.ResponseError<string>>>
+    public partial class CreateOrUpdateToolDuploHandler : global::MediatR.IRequestHandler<global::LanriNor.Server.Domain.CreateOrUpdateToolDuplo, global::Microsoft.FSharp.Core.FSharpResult<int, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>>
     {
         internal global::MediatR.IMediator mediator;
 
@@ -24,13 +24,13 @@ namespace LanriNor.Server.Process
         /// Fails with a ResponseError when the given record would clash with another; it yields no
         /// value on success.
         /// </summary>
-        internal global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.Tasks.Task<global::LanriNor.Data.ToolDuplos>, global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::ControllerExtensions.ResponseError<string>>>> ensureToolDuploUnique;
+        internal global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.Tasks.Task<global::LanriNor.Data.ToolDuplos>, global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.FSharpResult<global::Microsoft.FSharp.Core.Unit, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>>> ensureToolDuploUnique;
 
         /// <summary>
         /// Both branches return their task directly without awaiting it, so failures surface in the
         /// returned task rather than here; the cancellation token is not passed on.
         /// </summary>
-        global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.FSharpResult<int, global::ControllerExtensions.ResponseError<string>>> global::MediatR.IRequestHandler<global::LanriNor.Server.Domain.CreateOrUpdateToolDuplo, global::Microsoft.FSharp.Core.FSharpResult<int, global::ControllerExtensions.ResponseError<string>>>.Handle(global::LanriNor.Server.Domain.CreateOrUpdateToolDuplo request, global::System.Threading.CancellationToken cancellationToken)
+        global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.FSharpResult<int, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>> global::MediatR.IRequestHandler<global::LanriNor.Server.Domain.CreateOrUpdateToolDuplo, global::Microsoft.FSharp.Core.FSharpResult<int, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>>.Handle(global::LanriNor.Server.Domain.CreateOrUpdateToolDuplo request, global::System.Threading.CancellationToken cancellationToken)
         {
             CreateOrUpdateToolDuploHandler handler = this;
             // A zero or negative Id marks a record not yet stored, so it is created; any positive
@@ -46,7 +46,7 @@ namespace LanriNor.Server.Process
         /// Returns a function that takes a pending task and yields an error result when the record
         /// for toolNr is absent, letting callers chain an existence check before later steps.
         /// </summary>
-        internal global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.Tasks.Task<T>, global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.FSharpResult<T, global::ControllerExtensions.ResponseError<string>>>> ensureToolDuploExist<T>(int toolNr) where T : class
+        internal global::Microsoft.FSharp.Core.FSharpFunc<global::System.Threading.Tasks.Task<T>, global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.FSharpResult<T, global::LanriNor.Server.ControllerExtensions.ResponseError<string>>>> ensureToolDuploExist<T>(int toolNr) where T : class
         {
             return new global::StateMachines.ToolDuploTaskBridges.ToolNrTaskContinuation<T>(this, toolNr);
         }

@@ -1,4 +1,4 @@
-using Auth;
+using static LanriNor.Server.Auth;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using LanriNor.Data;
-using LanriNor.Server.ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
 using LanriNor.Web.Data;

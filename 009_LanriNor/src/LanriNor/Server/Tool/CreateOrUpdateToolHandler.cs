@@ -1,7 +1,7 @@
 using MediatR;
 using System.Threading;
 using LanriNor.Data;
-using LanriNor.Server.ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
 using LanriNor.Web.Data;

@@ -1,6 +1,6 @@
 using MediatR;
 using System.Threading;
-using LanriNor.Server.ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
 using LanriNor.Web.Data;

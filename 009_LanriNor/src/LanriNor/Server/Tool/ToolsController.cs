@@ -18,7 +18,7 @@ using LanriNor.Data;
 using LanriNor.Share.Tool;
 using MediatR;
 using LanriNor.Server.Domain;
-using Auth;
+using static LanriNor.Server.Auth;
 using LanriNor.Share;
 using Fun.Blazor.I18n;
 using Microsoft.FSharp.Core;

@@ -3,7 +3,7 @@ using System;
 using System.IO;
 using System.Threading;
 using LanriNor.Data;
-using LanriNor.Server.ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
 using LanriNor.Web.Data;

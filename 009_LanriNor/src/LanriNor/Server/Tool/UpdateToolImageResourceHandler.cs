@@ -2,7 +2,7 @@ using MediatR;
 using System;
 using System.IO;
 using System.Threading;
-using LanriNor.Server.ControllerExtensions;
+using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
 using LanriNor.Web.Data;

@@ -1666,6 +1666,8 @@ namespace LanriNor.Server.Logistics.LogisticsTransaction
             Done = 0,
             Planned = 1,
             Active = 2,
+            /// An order not yet tied to a commission (Implementations' name for Active).
+            Open = Active,
         }
 
         /// <summary>
@@ -1687,6 +1689,13 @@ namespace LanriNor.Server.Logistics.LogisticsTransaction
             Pass = 10,
             Scrap = 11,
             ExternalService = 12,
+            // The names Implementations books with: a purchase order, the delivery of an order,
+            // a write-off from stock, a move between sites, a repair by a supplier.
+            Order = Purchase,
+            Deliver = Receive,
+            WriteOff = ReduceInventory,
+            Move = Transfer,
+            Repair = ExternalService,
         }
 
         /// <summary>
@@ -1701,6 +1710,13 @@ namespace LanriNor.Server.Logistics.LogisticsTransaction
             Orders = 3,
             Inflow = 4,
             Outflow = 5,
+            // The names Implementations books with (the account types of the client's booking
+            // form: stock, machines, suppliers, corrections, scrap).
+            Inventory = Stock,
+            Production = Availability,
+            Supplier = Orders,
+            StockCorrection = Inflow,
+            Scrap = Outflow,
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ public static partial class Implementations
         {
             // Taking stock into production lowers only availability. Physical stock stays the same
             // until the part is scrapped from production.
-            case (Domain.TransactSitePart.InternalTransactSitePart internalPart, Domain.ActionType.Receive, (Domain.CostCenterType.Inventory, Domain.CostCenterType.Production)):
+            case (Domain.TransactSitePart.InternalTransactSitePart internalPart, Domain.ActionType.Issue, (Domain.CostCenterType.Inventory, Domain.CostCenterType.Production)):
             {
                 var part = internalPart.item;
                 return TransactResult.NewOk(new Domain.TransactBundle(setInstantDone(action), Domain.TransactSitePart.NewInternalTransactSitePart(WithAmounts(part, part.stockValue, part.availableValue - action.quantityValue))));
@@ -135,7 +135,7 @@ public static partial class Implementations
         // A correction is needed when a receive asks for more than is in stock. The action
         // argument is ignored; only the original action and current part are checked.
         var checkContinue = FuncConvert.FromFunc<Domain.Action, Domain.TransactSitePart, bool>((_, sitePart) =>
-            originalAction.typeValue == Domain.ActionType.Receive
+            originalAction.typeValue == Domain.ActionType.Issue
             && sitePart is Domain.TransactSitePart.InternalTransactSitePart internalPart
             && originalAction.quantityValue > internalPart.item.stockValue);
 
@@ -155,7 +155,7 @@ public static partial class Implementations
     {
         // Consumables received from inventory into production are scrapped straight away.
         var checkContinue = FuncConvert.FromFunc<Domain.Action, Domain.TransactSitePart, bool>((_, sitePart) =>
-            originalAction.typeValue == Domain.ActionType.Receive
+            originalAction.typeValue == Domain.ActionType.Issue
             && originalAction.fromValue.typeValue == Domain.CostCenterType.Inventory
             && originalAction.toValue.typeValue == Domain.CostCenterType.Production
             && sitePart is Domain.TransactSitePart.InternalTransactSitePart internalPart
