@@ -29,7 +29,7 @@ namespace LanriNor.Server
             [JsonPropertyName("value")]
             public IEnumerable Value { get; }
 
-            [JsonPropertyName("count")]
+            [JsonPropertyName("@odata.count")]
             [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
             public long? Count { get; }
 

@@ -6,6 +6,7 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using LanriNor.Data;
 using LanriNor.Server.Db;
+using LanriNor.Server.Setup;
 
 namespace LanriNor.Server;
 
@@ -13,7 +14,7 @@ namespace LanriNor.Server;
 /// The server's start: builds the web host and runs it on Kestrel at the URL given on the command
 /// line (--urls) or in settings.
 /// </summary>
-public class Program
+public partial class Program
 {
    /// <summary>
    /// SQL Server as the product has it; "Database:Provider" = "Sqlite" selects the SQLite stand-in.
@@ -25,6 +26,15 @@ public class Program
       else
          options.UseSqlServer(connectionString);
    }
+
+   /// <summary>
+   /// The product's services (Program.Start.cs), registered once the parts they come from compile.
+   /// </summary>
+   static partial void AddServices(WebApplicationBuilder builder);
+
+   static partial void UsePipeline(WebApplication app);
+
+   static partial void MapEndpoints(WebApplication app);
 
    public static void Main(string[] args)
    {
@@ -38,8 +48,13 @@ public class Program
          DI.ContextLoggingOptions.Invoke(sp, options);
       });
 
+      AddServices(builder);
+
       var app = builder.Build();
+      UsePipeline(app);
       app.MapGet("/healthz", () => Results.Ok("Healthy"));
+      app.MapPut("/api/system/SystemInit", SystemInitEndpoint.Invoke);
+      MapEndpoints(app);
       app.Run();
    }
 }
