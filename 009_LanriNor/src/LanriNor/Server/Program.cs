@@ -17,17 +17,6 @@ namespace LanriNor.Server;
 public partial class Program
 {
    /// <summary>
-   /// SQL Server as the product has it; "Database:Provider" = "Sqlite" selects the SQLite stand-in.
-   /// </summary>
-   internal static void UseDatabase(IConfiguration config, DbContextOptionsBuilder options, string connectionString)
-   {
-      if (string.Equals(config["Database:Provider"], "Sqlite", StringComparison.OrdinalIgnoreCase))
-         options.UseSqlite(connectionString);
-      else
-         options.UseSqlServer(connectionString);
-   }
-
-   /// <summary>
    /// The product's services (Program.Start.cs), registered once the parts they come from compile.
    /// </summary>
    static partial void AddServices(WebApplicationBuilder builder);
@@ -39,18 +28,12 @@ public partial class Program
    public static void Main(string[] args)
    {
       var builder = WebApplication.CreateBuilder(args);
-      var config = builder.Configuration;
-      var wtData = config.GetConnectionString("WTData");
-      builder.Services.AddKeyedSingleton<string>("WTData", wtData);
-      builder.Services.AddDbContext<WTDataContext>((sp, options) =>
-      {
-         UseDatabase(config, options, wtData);
-         DI.ContextLoggingOptions.Invoke(sp, options);
-      });
+      DI.AddDatabases(builder.Services, builder.Configuration);
 
       AddServices(builder);
 
       var app = builder.Build();
+      DI.EnsureDatabases(app.Services);
       UsePipeline(app);
       app.MapGet("/healthz", () => Results.Ok("Healthy"));
       app.MapPut("/api/system/SystemInit", SystemInitEndpoint.Invoke);
