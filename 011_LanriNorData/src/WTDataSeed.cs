@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace LanriNor.Data;
@@ -14,12 +13,11 @@ public static class WTDataSeed
     public const string AdminName = "admin";
 
     /// <summary>
-    /// Seeds once: does nothing when the database already has a user. rightNames are the names
-    /// the login matches the stored rights by; passwordHash takes (user id, user name, password)
-    /// and gives the stored hash, as the login computes it. Returns the admin role's id, or null
-    /// when nothing was seeded.
+    /// Seeds once: does nothing when the database already has a user. passwordHash takes (user
+    /// id, user name, password) and gives the stored hash, as the login computes it. Returns the
+    /// admin role's id, or null when nothing was seeded.
     /// </summary>
-    public static int? Seed(WTDataContext db, IEnumerable<string> rightNames, Func<string, string, string, string> passwordHash, string adminPassword)
+    public static int? Seed(WTDataContext db, Func<string, string, string, string> passwordHash, string adminPassword)
     {
         if (db.AppUsers.Any())
             return null;
@@ -56,8 +54,10 @@ public static class WTDataSeed
         db.Owner.Add(owner);
         db.Masks.Add(mask);
 
-        // The admin: one role linked to every right, and to the site below.
-        var rights = rightNames.Distinct(StringComparer.OrdinalIgnoreCase)
+        // The admin: one role linked to every right, each stored under the name rights are
+        // matched by, and to the site below.
+        var rights = Enum.GetValues<LanriNor.Share.SystemRight>().Distinct()
+            .Select(r => LanriNor.Share.Account.RightsUtil.storedName(r))
             .Select(n => new AppUserRights { Name = n, Description = n }).ToList();
         db.AppUserRights.AddRange(rights);
         var adminRole = new AppUserRoles { UserRole = "Administrators" };

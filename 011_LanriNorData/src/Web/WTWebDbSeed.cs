@@ -11,8 +11,10 @@ public static class WTWebDbSeed
     /// <summary>The highest dashboard right (Delete) as the permission's number.</summary>
     public const int FullRight = 4;
 
-    /// <summary>Seeds once: does nothing when a category exists.</summary>
-    public static void Seed(WTWebDbContext db, int adminRoleId)
+    /// <summary>
+    /// Seeds once: does nothing when a category exists. configuration is the new dashboard's.
+    /// </summary>
+    public static void Seed(WTWebDbContext db, int adminRoleId, string configuration)
     {
         if (db.DashboardCategories.Any())
             return;
@@ -21,7 +23,7 @@ public static class WTWebDbSeed
         db.DashboardCategories.Add(category);
         db.SaveChanges();
 
-        var dashboard = new Dashboard { CategoryId = category.Id, Name = "Overview", Description = "Start dashboard", Configuration = "{}", Order = 0 };
+        var dashboard = new Dashboard { CategoryId = category.Id, Name = "Overview", Description = "Start dashboard", Configuration = configuration, Order = 0 };
         dashboard.Categories.Add(category);
         db.Dashboards.Add(dashboard);
         db.SaveChanges();

@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using LanriNor.Data;
 using LanriNor.Data.Web;
+using LanriNor.Share;
+using LanriNor.Share.Account;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Xunit;
@@ -28,8 +30,8 @@ public sealed class SeededDatabaseTests : IDisposable
       web = new WTWebDbContext(new DbContextOptionsBuilder<WTWebDbContext>().UseSqlite(webConnection).Options);
       db.Database.EnsureCreated();
       web.Database.EnsureCreated();
-      adminRoleId = WTDataSeed.Seed(db, new[] { "Tools_W", "PCS_Duplos_W", "tools_w" }, (id, name, pwd) => id + "|" + name + "|" + pwd, "secret");
-      WTWebDbSeed.Seed(web, adminRoleId.Value);
+      adminRoleId = WTDataSeed.Seed(db, (id, name, pwd) => id + "|" + name + "|" + pwd, "secret");
+      WTWebDbSeed.Seed(web, adminRoleId.Value, "{}");
       db.ChangeTracker.Clear();
       web.ChangeTracker.Clear();
    }
@@ -54,7 +56,7 @@ public sealed class SeededDatabaseTests : IDisposable
    [Fact]
    public void Seeding_twice_adds_nothing()
    {
-      Assert.Null(WTDataSeed.Seed(db, new[] { "Tools_W" }, (id, name, pwd) => "", "x"));
+      Assert.Null(WTDataSeed.Seed(db, (id, name, pwd) => "", "x"));
       Assert.Equal(1, db.AppUsers.Count());
    }
 
@@ -67,7 +69,9 @@ public sealed class SeededDatabaseTests : IDisposable
          .Single(u => u.Name == WTDataSeed.AdminName);
       Assert.Equal(admin.AppUserId + "|admin|secret", admin.Phash);
       var role = Assert.Single(admin.AppUserRoleLinks).UserRole;
-      Assert.Equal(new[] { "PCS_Duplos_W", "Tools_W" }, role.AppRoleRightLinks.Select(l => l.AppRight.Name).OrderBy(n => n));
+      var held = role.AppRoleRightLinks.Select(l => l.AppRight.Name).ToList();
+      Assert.Equal(held.Count, held.Distinct().Count());
+      Assert.All(Enum.GetValues<SystemRight>(), r => Assert.Contains(RightsUtil.storedName(r), held));
       Assert.Equal("Main site", Assert.Single(role.SiteUserRoleLinks).SiteNrNavigation.Name);
    }
 

@@ -1,8 +1,9 @@
-using System.IO;
 using System.Linq;
 using LanriNor.Data;
 using LanriNor.Data.Web;
-using Microsoft.AspNetCore.Mvc.Testing;
+using LanriNor.Server.Domain;
+using LanriNor.Tests.Server;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -11,15 +12,14 @@ namespace LanriNor.Tests.Data;
 public class SqliteStartTests
 {
    [Fact]
-   public void Server_start_on_sqlite_creates_both_databases()
+   public void Server_start_on_sqlite_creates_and_seeds_both_databases_with_a_login_ready_admin()
    {
-      var dir = Directory.CreateTempSubdirectory("lanrinor-data-").FullName;
-      using var factory = new WebApplicationFactory<LanriNor.Server.Program>().WithWebHostBuilder(b => b
-         .UseSetting("Database:Provider", "Sqlite")
-         .UseSetting("ConnectionStrings:WTData", $"Data Source={dir}/wtdata.db")
-         .UseSetting("ConnectionStrings:WTWeb", $"Data Source={dir}/wtweb.db"));
+      using var factory = SqliteServer.Start();
       using var scope = factory.Services.CreateScope();
-      Assert.Equal(0, scope.ServiceProvider.GetRequiredService<WTDataContext>().Tools.Count());
-      Assert.Equal(0, scope.ServiceProvider.GetRequiredService<WTWebDbContext>().Dashboards.Count());
+      var admin = scope.ServiceProvider.GetRequiredService<WTDataContext>().AppUsers.Single(u => u.Name == "admin");
+      Assert.Equal(AccountUtils.GenerateWTPassword(admin.AppUserId.ToString(), "admin", "admin"), admin.Phash);
+      var dashboard = scope.ServiceProvider.GetRequiredService<WTWebDbContext>().Dashboards.Include(d => d.Categories).Single();
+      Assert.Contains("PageMode", dashboard.Configuration);
+      Assert.Single(dashboard.Categories);
    }
 }

@@ -59,16 +59,25 @@ public static class DI {
     });
   }
 
+  /// <summary>The seeded admin's password on the SQLite stand-in (user "admin").</summary>
+  internal const string SeedAdminPassword = "admin";
+
   /// <summary>
-  /// On the SQLite stand-in, creates both schemas when they are missing. The SQL Server
+  /// On the SQLite stand-in, creates both schemas when they are missing and seeds an empty tool
+  /// database once, with the admin's password hashed as the login checks it. The SQL Server
   /// databases are the product's own and are left as they are.
   /// </summary>
   public static void EnsureDatabases(IServiceProvider services) {
     if (!UsesSqlite(services.GetRequiredService<IConfiguration>()))
       return;
     using var scope = services.CreateScope();
-    scope.ServiceProvider.GetRequiredService<WTDataContext>().Database.EnsureCreated();
-    scope.ServiceProvider.GetRequiredService<WTWebDbContext>().Database.EnsureCreated();
+    var wtData = scope.ServiceProvider.GetRequiredService<WTDataContext>();
+    var wtWeb = scope.ServiceProvider.GetRequiredService<WTWebDbContext>();
+    wtData.Database.EnsureCreated();
+    wtWeb.Database.EnsureCreated();
+    var adminRoleId = WTDataSeed.Seed(wtData, LanriNor.Server.Domain.AccountUtils.GenerateWTPassword, SeedAdminPassword);
+    if (adminRoleId.HasValue)
+      WTWebDbSeed.Seed(wtWeb, adminRoleId.Value, LanriNor.Server.Setup.SetupDatabase.defaultDashboardConfig);
   }
 
 }
