@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace LanriNor.Tests.ClientShare;
+
+public class AppHttpClientTests
+{
+   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+   {
+      public readonly List<AppHttpClientExtensions.HttpError> Inspected = new();
+      public string GetCookie() => "";
+      public string GetBaseUrl() => "";
+      public bool IsLightMode => false;
+      public void InspectResponseError(AppHttpClientExtensions.HttpError error) => Inspected.Add(error);
+   }
+
+   [Fact]
+   public async Task Get_reads_the_servers_json_answer()
+   {
+      using var factory = new WebApplicationFactory<LanriNor.Server.Program>();
+      var helper = new Helper();
+      var http = new AppHttpClientExtensions.AppHttpClient(factory.CreateClient(), helper);
+
+      var result = await http.Get<string>("/healthz", null, null);
+
+      Assert.True(result.IsOk);
+      Assert.Equal("Healthy", result.ResultValue);
+      Assert.Empty(helper.Inspected);
+   }
+
+   [Theory]
+   [InlineData(false, 1)]
+   [InlineData(true, 0)]
+   public async Task A_missing_route_is_NotFound_and_inspected_unless_ignored(bool ignoreInspect, int inspected)
+   {
+      using var factory = new WebApplicationFactory<LanriNor.Server.Program>();
+      var helper = new Helper();
+      var http = new AppHttpClientExtensions.AppHttpClient(factory.CreateClient(), helper);
+
+      var result = await http.Get<string>("/api/v1/NoSuchThing", FSharpOption<bool>.Some(ignoreInspect), null);
+
+      Assert.True(result.IsError);
+      Assert.True(result.ErrorValue.IsNotFound);
+      Assert.Equal(inspected, helper.Inspected.Count);
+   }
+
+   [Fact]
+   public void Json_options_carry_FSharp_options_and_lists_both_ways()
+   {
+      var value = new AppHttpClientExtensions.ODataResult<FSharpOption<int>>(
+         FSharpOption<int>.Some(2), ListModule.OfArray(new[] { FSharpOption<int>.Some(5), null }));
+
+      var json = JsonSerializer.Serialize(value, AppHttpClientExtensions.jsonOptions);
+      var back = AppHttpClientExtensions.fromJson<AppHttpClientExtensions.ODataResult<FSharpOption<int>>>(json);
+
+      Assert.Equal("{\"@odata.count\":2,\"value\":[5,null]}", json);
+      Assert.Equal(value, back.ResultValue);
+      Assert.True(AppHttpClientExtensions.fromJson<int>("not json").IsError);
+   }
+
+   [Fact]
+   public void QueryBuilder_writes_set_fields_and_skips_None()
+   {
+      var req = new Dictionary<string, object> { ["siteNr"] = 3, ["partIds"] = new[] { 1, 2 }, ["name"] = null };
+
+      Assert.Equal("/api/x?siteNr=3&partIds=1&partIds=2", AppHttpClientExtensions.QueryBuilder.Make("/api/x", req));
+      Assert.Equal("/api/x", AppHttpClientExtensions.QueryBuilder.MakeForOption<Dictionary<string, object>>("/api/x", null));
+   }
+}
