@@ -11,8 +11,6 @@ internal static partial class FragmentBuilders
 {
     internal sealed partial class FragmentHolder
     {
-        public NodeRenderFragment fragment;
-
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             var owner = FSharpOption<IComponent>.Some(comp);

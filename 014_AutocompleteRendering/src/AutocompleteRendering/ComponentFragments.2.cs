@@ -265,7 +265,7 @@ namespace AutocompleteRendering {
             /// </summary>
             public override NodeRenderFragment Invoke(LanriNor.Client.Share.Dialogs.FunDialogProps ctx) {
                 string url = BuildSizedUrl(Microsoft.FSharp.Core.Operators.DefaultArg<int>(maxWidth, 100), Microsoft.FSharp.Core.Operators.DefaultArg<int>(maxHeight, 100), imgSrc);
-                return LanriNor.Client.Share.Photo.Dialog(url, ctx.guh);
+                return LanriNor.Client.Share.Photo.Dialog(url, ctx.Close);
             }
         }
 
@@ -291,7 +291,7 @@ namespace AutocompleteRendering {
                     FullScreen = true,
                     CloseOnEscapeKey = true
                 };
-                LanriNor.Client.Share.Dialogs.guc(hook, options, new DialogPropsFunc(maxWidth, maxHeight, imgSrc));
+                LanriNor.Client.Share.Dialogs.ShowDialog(hook, options, new DialogPropsFunc(maxWidth, maxHeight, imgSrc));
             }
         }
 

@@ -199,7 +199,7 @@ namespace AutocompleteRendering
 				title.Value = now.ToString("yyyy-MM-dd HH-mm-ss");
 				// The same ChangeableValues are handed to the dialog, so the dialog edits the
 				// state that this button owns rather than copies of it.
-				LanriNor.Client.Share.Dialogs.OpenDialog(this.hook, (FSharpFunc<LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment>)new ComponentFragments.DialogRenderer(this.onSelect, this.Subtitle, this.notification, this.useFilePicker, this.photo, this.titleStr, this.availableNCFileImageTypes, this.photoType, this.ignoreTitleInput, this.isTitleValid));
+				LanriNor.Client.Share.Dialogs.ShowDialog(this.hook, null, (FSharpFunc<LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment>)new ComponentFragments.DialogRenderer(this.onSelect, this.Subtitle, this.notification, this.useFilePicker, this.photo, this.titleStr, this.availableNCFileImageTypes, this.photoType, this.ignoreTitleInput, this.isTitleValid));
 				// Returning null stands for the F# unit value.
 				return null;
 			}

@@ -480,9 +480,9 @@ internal static partial class FileUploadRenderers
         public FSharpOption<MudBlazor.Size> Size;
         public FSharpOption<MudBlazor.Variant> variant;
         public bool isDisabled;
-        public FileUploadButtonTemplateContext<IBrowserFile> ctx;
+        public string ctx;
 
-        public IconButtonFragment(FSharpOption<string> startIcon, FSharpOption<MudBlazor.Size> size, FSharpOption<MudBlazor.Variant> variant, bool isDisabled, FileUploadButtonTemplateContext<IBrowserFile> ctx)
+        public IconButtonFragment(FSharpOption<string> startIcon, FSharpOption<MudBlazor.Size> size, FSharpOption<MudBlazor.Variant> variant, bool isDisabled, string ctx)
         {
             this.startIcon = startIcon;
             Size = size;
@@ -500,7 +500,7 @@ internal static partial class FileUploadRenderers
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             builder.OpenComponent<MudIconButton>(index);
-            var forAttr = new AttrRenderFragment(new ForAttrFragmentB(ctx.Id).Invoke);
+            var forAttr = new AttrRenderFragment(new ForAttrFragmentB(ctx).Invoke);
             var passthrough = new AttrRenderFragment(new AttrFragmentPassthroughC(forAttr).Invoke);
             var labelTag = new AttrRenderFragment(new LabelTagFragmentB(passthrough).Invoke);
             var sized = new AttrRenderFragment(new SizeFragmentB(labelTag, FSharpOperators.DefaultArg<MudBlazor.Size>(Size, MudBlazor.Size.Small)).Invoke);
@@ -558,9 +558,10 @@ internal static partial class FileUploadRenderers
         /// <summary>
         /// Picks the button form from the label. A None option is null in F#, so no label gives the
         /// icon button, while a label, even an empty string, gives a MudButton showing that text.
-        /// Both forms point for at ctx.Id so that clicking reaches the hidden file input.
+        /// Both forms point for at the given input id; MudBlazor 7 opens the picker on a click in its
+        /// ActivatorContent.
         /// </summary>
-        internal RenderFragment Invoke(FileUploadButtonTemplateContext<IBrowserFile> ctx)
+        internal RenderFragment Invoke(string ctx)
         {
             NodeRenderFragment content;
             if (label == null)
@@ -569,7 +570,7 @@ internal static partial class FileUploadRenderers
             }
             else
             {
-                var forAttr = new AttrRenderFragment(new ForAttrFragment(ctx.Id).Invoke);
+                var forAttr = new AttrRenderFragment(new ForAttrFragment(ctx).Invoke);
                 var passthrough = new AttrRenderFragment(new AttrFragmentPassthroughB(forAttr).Invoke);
                 var labelTag = new AttrRenderFragment(new LabelTagFragment(passthrough).Invoke);
                 // Default values are Small size, the upload icon, FullWidth false and the Text

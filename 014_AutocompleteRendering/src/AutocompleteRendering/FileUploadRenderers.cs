@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 using FSharpOperators = Microsoft.FSharp.Core.Operators;
 
 namespace AutocompleteRendering;
@@ -823,11 +823,11 @@ internal static partial class FileUploadRenderers
         }
 
         /// <summary>
-        /// Opens the dialog with an initial error text. The dialog gets close from ctx.guh.
+        /// Opens the dialog with an initial error text. The dialog gets close from ctx.Close.
         /// </summary>
         public override NodeRenderFragment Invoke(FunDialogProps ctx)
         {
-            return CreateUploadDialog(upload, confirmBtnLabel, data, ErrorText, ctx.guh);
+            return CreateUploadDialog(upload, confirmBtnLabel, data, ErrorText, ctx.Close);
         }
     }
 
@@ -849,7 +849,7 @@ internal static partial class FileUploadRenderers
         /// </summary>
         public override NodeRenderFragment Invoke(FunDialogProps ctx)
         {
-            return CreateUploadDialog(upload, confirmBtnLabel, data, string.Empty, ctx.guh);
+            return CreateUploadDialog(upload, confirmBtnLabel, data, string.Empty, ctx.Close);
         }
     }
 }

@@ -2,6 +2,7 @@ using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
+using System.Collections.Generic;
 
 namespace AutocompleteRendering {
   internal static partial class FragmentBuilders {

@@ -7,11 +7,10 @@ using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
-using static Fun.Blazor.Operators;
+using Fun.Blazor.Operators;
 using Microsoft.AspNetCore.Components.Web;
 using System.Linq.Expressions;
 using System.Net.Http.Json;
-using LanriNor.Web.Share;
 namespace AutocompleteRendering
 {
     static internal partial class FragmentBuilders

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using Fun.Blazor;
-using LanriNor.Web.Share;
 
 #nullable enable
 namespace AutocompleteRendering

@@ -92,19 +92,19 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidChangeModelOptions")]
         public AttrRenderFragment OnDidChangeModelOptions([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ModelOptionsChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ModelOptionsChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<ModelOptionsChangedEvent>(render, "OnDidChangeModelOptions", fn).Invoke);
         }
 
         [CustomOperation("OnDidChangeConfiguration")]
         public AttrRenderFragment OnDidChangeConfiguration([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ConfigurationChangedEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ConfigurationChangedBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<ConfigurationChangedEvent>(render, "OnDidChangeConfiguration", fn).Invoke);
         }
 
         [CustomOperation("OnDidChangeConfiguration")]
         public AttrRenderFragment OnDidChangeConfiguration([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ConfigurationChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ConfigurationChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<ConfigurationChangedEvent>(render, "OnDidChangeConfiguration", fn).Invoke);
         }
 
         /// <summary>
@@ -114,25 +114,25 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidChangeCursorPosition")]
         public AttrRenderFragment OnDidChangeCursorPosition([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<CursorPositionChangedEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CursorPositionChangedBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<CursorPositionChangedEvent>(render, "OnDidChangeCursorPosition", fn).Invoke);
         }
 
         [CustomOperation("OnDidChangeCursorPosition")]
         public AttrRenderFragment OnDidChangeCursorPosition([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<CursorPositionChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CursorPositionChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<CursorPositionChangedEvent>(render, "OnDidChangeCursorPosition", fn).Invoke);
         }
 
         [CustomOperation("OnDidChangeCursorSelection")]
         public AttrRenderFragment OnDidChangeCursorSelection([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<CursorSelectionChangedEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CursorSelectionChangedBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<CursorSelectionChangedEvent>(render, "OnDidChangeCursorSelection", fn).Invoke);
         }
 
         [CustomOperation("OnDidChangeCursorSelection")]
         public AttrRenderFragment OnDidChangeCursorSelection([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<CursorSelectionChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CursorSelectionChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<CursorSelectionChangedEvent>(render, "OnDidChangeCursorSelection", fn).Invoke);
         }
 
         /// <summary>
@@ -143,13 +143,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnWillChangeModel")]
         public AttrRenderFragment OnWillChangeModel([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ModelChangedEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.WillChangeModelBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<ModelChangedEvent>(render, "OnWillChangeModel", fn).Invoke);
         }
 
         [CustomOperation("OnWillChangeModel")]
         public AttrRenderFragment OnWillChangeModel([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ModelChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.WillChangeModelAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<ModelChangedEvent>(render, "OnWillChangeModel", fn).Invoke);
         }
 
         /// <summary>
@@ -159,13 +159,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidChangeModel")]
         public AttrRenderFragment OnDidChangeModel([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ModelChangedEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.DidChangeModelBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<ModelChangedEvent>(render, "OnDidChangeModel", fn).Invoke);
         }
 
         [CustomOperation("OnDidChangeModel")]
         public AttrRenderFragment OnDidChangeModel([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ModelChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.DidChangeModelAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<ModelChangedEvent>(render, "OnDidChangeModel", fn).Invoke);
         }
 
         /// <summary>
@@ -174,13 +174,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidChangeModelDecorations")]
         public AttrRenderFragment OnDidChangeModelDecorations([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ModelDecorationsChangedEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ModelDecorationsChangedBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<ModelDecorationsChangedEvent>(render, "OnDidChangeModelDecorations", fn).Invoke);
         }
 
         [CustomOperation("OnDidChangeModelDecorations")]
         public AttrRenderFragment OnDidChangeModelDecorations([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ModelDecorationsChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ModelDecorationsChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<ModelDecorationsChangedEvent>(render, "OnDidChangeModelDecorations", fn).Invoke);
         }
 
         /// <summary>
@@ -191,13 +191,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidFocusEditorText")]
         public AttrRenderFragment OnDidFocusEditorText([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.FocusEditorTextBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventAttribute(render, "OnDidFocusEditorText", fn).Invoke);
         }
 
         [CustomOperation("OnDidFocusEditorText")]
         public AttrRenderFragment OnDidFocusEditorText([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.FocusEditorTextAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventTaskAttribute(render, "OnDidFocusEditorText", fn).Invoke);
         }
 
         /// <summary>
@@ -207,13 +207,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidBlurEditorText")]
         public AttrRenderFragment OnDidBlurEditorText([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.BlurEditorTextBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventAttribute(render, "OnDidBlurEditorText", fn).Invoke);
         }
 
         [CustomOperation("OnDidBlurEditorText")]
         public AttrRenderFragment OnDidBlurEditorText([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.BlurEditorTextAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventTaskAttribute(render, "OnDidBlurEditorText", fn).Invoke);
         }
 
         /// <summary>
@@ -223,25 +223,25 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidFocusEditorWidget")]
         public AttrRenderFragment OnDidFocusEditorWidget([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.FocusEditorWidgetBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventAttribute(render, "OnDidFocusEditorWidget", fn).Invoke);
         }
 
         [CustomOperation("OnDidFocusEditorWidget")]
         public AttrRenderFragment OnDidFocusEditorWidget([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.FocusEditorWidgetAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventTaskAttribute(render, "OnDidFocusEditorWidget", fn).Invoke);
         }
 
         [CustomOperation("OnDidBlurEditorWidget")]
         public AttrRenderFragment OnDidBlurEditorWidget([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.BlurEditorWidgetBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventAttribute(render, "OnDidBlurEditorWidget", fn).Invoke);
         }
 
         [CustomOperation("OnDidBlurEditorWidget")]
         public AttrRenderFragment OnDidBlurEditorWidget([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.BlurEditorWidgetAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventTaskAttribute(render, "OnDidBlurEditorWidget", fn).Invoke);
         }
 
         /// <summary>
@@ -251,25 +251,25 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidCompositionStart")]
         public AttrRenderFragment OnDidCompositionStart([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CompositionStartBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventAttribute(render, "OnDidCompositionStart", fn).Invoke);
         }
 
         [CustomOperation("OnDidCompositionStart")]
         public AttrRenderFragment OnDidCompositionStart([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CompositionStartAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventTaskAttribute(render, "OnDidCompositionStart", fn).Invoke);
         }
 
         [CustomOperation("OnDidCompositionEnd")]
         public AttrRenderFragment OnDidCompositionEnd([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CompositionEndBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventAttribute(render, "OnDidCompositionEnd", fn).Invoke);
         }
 
         [CustomOperation("OnDidCompositionEnd")]
         public AttrRenderFragment OnDidCompositionEnd([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.CompositionEndAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.UnitEventTaskAttribute(render, "OnDidCompositionEnd", fn).Invoke);
         }
 
         /// <summary>
@@ -278,13 +278,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidPaste")]
         public AttrRenderFragment OnDidPaste([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<PasteEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.PasteBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<PasteEvent>(render, "OnDidPaste", fn).Invoke);
         }
 
         [CustomOperation("OnDidPaste")]
         public AttrRenderFragment OnDidPaste([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<PasteEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.PasteAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<PasteEvent>(render, "OnDidPaste", fn).Invoke);
         }
 
         /// <summary>
@@ -294,49 +294,49 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnMouseUp")]
         public AttrRenderFragment OnMouseUp([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseUpBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<EditorMouseEvent>(render, "OnMouseUp", fn).Invoke);
         }
 
         [CustomOperation("OnMouseUp")]
         public AttrRenderFragment OnMouseUp([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseUpAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<EditorMouseEvent>(render, "OnMouseUp", fn).Invoke);
         }
 
         [CustomOperation("OnMouseDown")]
         public AttrRenderFragment OnMouseDown([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseDownBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<EditorMouseEvent>(render, "OnMouseDown", fn).Invoke);
         }
 
         [CustomOperation("OnMouseDown")]
         public AttrRenderFragment OnMouseDown([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseDownAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<EditorMouseEvent>(render, "OnMouseDown", fn).Invoke);
         }
 
         [CustomOperation("OnContextMenu")]
         public AttrRenderFragment OnContextMenu([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ContextMenuBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<EditorMouseEvent>(render, "OnContextMenu", fn).Invoke);
         }
 
         [CustomOperation("OnContextMenu")]
         public AttrRenderFragment OnContextMenu([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ContextMenuAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<EditorMouseEvent>(render, "OnContextMenu", fn).Invoke);
         }
 
         [CustomOperation("OnMouseMove")]
         public AttrRenderFragment OnMouseMove([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseMoveBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<EditorMouseEvent>(render, "OnMouseMove", fn).Invoke);
         }
 
         [CustomOperation("OnMouseMove")]
         public AttrRenderFragment OnMouseMove([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorMouseEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseMoveAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<EditorMouseEvent>(render, "OnMouseMove", fn).Invoke);
         }
 
         /// <summary>
@@ -346,13 +346,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnMouseLeave")]
         public AttrRenderFragment OnMouseLeave([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<PartialEditorMouseEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseLeaveBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<PartialEditorMouseEvent>(render, "OnMouseLeave", fn).Invoke);
         }
 
         [CustomOperation("OnMouseLeave")]
         public AttrRenderFragment OnMouseLeave([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<PartialEditorMouseEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.MouseLeaveAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<PartialEditorMouseEvent>(render, "OnMouseLeave", fn).Invoke);
         }
 
         /// <summary>
@@ -361,25 +361,25 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnKeyUp")]
         public AttrRenderFragment OnKeyUp([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.KeyUpBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<KeyboardEvent>(render, "OnKeyUp", fn).Invoke);
         }
 
         [CustomOperation("OnKeyUp")]
         public AttrRenderFragment OnKeyUp([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.KeyUpAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<KeyboardEvent>(render, "OnKeyUp", fn).Invoke);
         }
 
         [CustomOperation("OnKeyDown")]
         public AttrRenderFragment OnKeyDown([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.KeyDownBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<KeyboardEvent>(render, "OnKeyDown", fn).Invoke);
         }
 
         [CustomOperation("OnKeyDown")]
         public AttrRenderFragment OnKeyDown([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.KeyDownAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<KeyboardEvent>(render, "OnKeyDown", fn).Invoke);
         }
 
         /// <summary>
@@ -389,13 +389,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidLayoutChange")]
         public AttrRenderFragment OnDidLayoutChange([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorLayoutInfo, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.LayoutChangedBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<EditorLayoutInfo>(render, "OnDidLayoutChange", fn).Invoke);
         }
 
         [CustomOperation("OnDidLayoutChange")]
         public AttrRenderFragment OnDidLayoutChange([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditorLayoutInfo, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.LayoutChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<EditorLayoutInfo>(render, "OnDidLayoutChange", fn).Invoke);
         }
 
 
@@ -406,13 +406,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidContentSizeChange")]
         public AttrRenderFragment OnDidContentSizeChange([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ContentSizeChangedEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ContentSizeChangedBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<ContentSizeChangedEvent>(render, "OnDidContentSizeChange", fn).Invoke);
         }
 
         [CustomOperation("OnDidContentSizeChange")]
         public AttrRenderFragment OnDidContentSizeChange([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ContentSizeChangedEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ContentSizeChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<ContentSizeChangedEvent>(render, "OnDidContentSizeChange", fn).Invoke);
         }
 
         /// <summary>
@@ -422,13 +422,13 @@ namespace BlazorMonaco.DslInternals
         [CustomOperation("OnDidScrollChange")]
         public AttrRenderFragment OnDidScrollChange([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ScrollEvent, Microsoft.FSharp.Core.Unit> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ScrollChangedBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventAttribute<ScrollEvent>(render, "OnDidScrollChange", fn).Invoke);
         }
 
         [CustomOperation("OnDidScrollChange")]
         public AttrRenderFragment OnDidScrollChange([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ScrollEvent, Task<Microsoft.FSharp.Core.Unit>> fn)
         {
-            return new AttrRenderFragment(new MonacoEvents.Builders.ScrollChangedAsyncBinding(render, fn).Invoke);
+            return new AttrRenderFragment(new MonacoEvents.Builders.EventTaskAttribute<ScrollEvent>(render, "OnDidScrollChange", fn).Invoke);
         }
 
     }

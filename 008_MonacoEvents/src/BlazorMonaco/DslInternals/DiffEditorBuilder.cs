@@ -42,7 +42,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
                 // binder's Invoke. The earlier fragment is passed in rather than replaced, so
                 // handlers added earlier in the builder are kept. Operations nest in the order
                 // they are written in the computation expression.
-                return new AttrRenderFragment(new Builders.DidDisposeOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidDisposeOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -55,7 +55,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
                 // The binder type differs in naming from its synchronous sibling. Only the type
                 // name changes; the wiring stays the same: previous fragment plus handler, then
                 // wrapped with Invoke.
-                return new AttrRenderFragment(new Builders.DisposeAttrBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidDisposeOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -67,7 +67,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             public AttrRenderFragment OnDidInitOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
                 // A new binder instance is created on every call. Reusing one across calls would
                 // couple separate builder chains.
-                return new AttrRenderFragment(new Builders.InitActionBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidInitOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -77,7 +77,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidInitOriginal")]
             
             public AttrRenderFragment OnDidInitOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.InitTaskBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidInitOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -89,13 +89,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             public AttrRenderFragment OnDidChangeModelContentOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelContentChangedEvent, Unit> fn) {
                 // The synchronous and asynchronous overloads use different binder types. When the
                 // event type changes, both overloads and both binders must change together.
-                return new AttrRenderFragment(new Builders.ContentChangedBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelContentChangedEvent>(render, "OnDidChangeModelContentOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModelContentOriginal")]
             
             public AttrRenderFragment OnDidChangeModelContentOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelContentChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.ContentChangedTaskBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelContentChangedEvent>(render, "OnDidChangeModelContentOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -104,13 +104,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeModelLanguageOriginal")]
 
             public AttrRenderFragment OnDidChangeModelLanguageOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelLanguageChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.LanguageChangedBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelLanguageChangedEvent>(render, "OnDidChangeModelLanguageOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModelLanguageOriginal")]
             
             public AttrRenderFragment OnDidChangeModelLanguageOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelLanguageChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.LanguageChangedTaskBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelLanguageChangedEvent>(render, "OnDidChangeModelLanguageOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -120,13 +120,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeModelLanguageConfigurationOriginal")]
 
             public AttrRenderFragment OnDidChangeModelLanguageConfigurationOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelLanguageConfigurationChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.LanguageConfigChangedBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelLanguageConfigurationChangedEvent>(render, "OnDidChangeModelLanguageConfigurationOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModelLanguageConfigurationOriginal")]
             
             public AttrRenderFragment OnDidChangeModelLanguageConfigurationOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelLanguageConfigurationChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.LanguageConfigChangedTaskBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelLanguageConfigurationChangedEvent>(render, "OnDidChangeModelLanguageConfigurationOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -135,13 +135,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeModelOptionsOriginal")]
 
             public AttrRenderFragment OnDidChangeModelOptionsOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelOptionsChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.OptionsChangedBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelOptionsChangedEvent>(render, "OnDidChangeModelOptionsOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModelOptionsOriginal")]
             
             public AttrRenderFragment OnDidChangeModelOptionsOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelOptionsChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.OptionsChangedTaskBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelOptionsChangedEvent>(render, "OnDidChangeModelOptionsOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -151,13 +151,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeConfigurationOriginal")]
 
             public AttrRenderFragment OnDidChangeConfigurationOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ConfigurationChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.ConfigurationChangedBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ConfigurationChangedEvent>(render, "OnDidChangeConfigurationOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeConfigurationOriginal")]
             
             public AttrRenderFragment OnDidChangeConfigurationOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ConfigurationChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.ConfigurationChangedTaskBinder(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ConfigurationChangedEvent>(render, "OnDidChangeConfigurationOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -166,13 +166,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeCursorPositionOriginal")]
 
             public AttrRenderFragment OnDidChangeCursorPositionOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.CursorPositionChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeCursorPositionOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.CursorPositionChangedEvent>(render, "OnDidChangeCursorPositionOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeCursorPositionOriginal")]
             
             public AttrRenderFragment OnDidChangeCursorPositionOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.CursorPositionChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeCursorPositionOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.CursorPositionChangedEvent>(render, "OnDidChangeCursorPositionOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -182,13 +182,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeCursorSelectionOriginal")]
 
             public AttrRenderFragment OnDidChangeCursorSelectionOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.CursorSelectionChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeCursorSelectionOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.CursorSelectionChangedEvent>(render, "OnDidChangeCursorSelectionOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeCursorSelectionOriginal")]
             
             public AttrRenderFragment OnDidChangeCursorSelectionOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.CursorSelectionChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeCursorSelectionOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.CursorSelectionChangedEvent>(render, "OnDidChangeCursorSelectionOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -198,13 +198,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnWillChangeModelOriginal")]
 
             public AttrRenderFragment OnWillChangeModelOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.WillChangeModelOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelChangedEvent>(render, "OnWillChangeModelOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnWillChangeModelOriginal")]
             
             public AttrRenderFragment OnWillChangeModelOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.WillChangeModelOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelChangedEvent>(render, "OnWillChangeModelOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -214,13 +214,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeModelOriginal")]
 
             public AttrRenderFragment OnDidChangeModelOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeModelOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelChangedEvent>(render, "OnDidChangeModelOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModelOriginal")]
             
             public AttrRenderFragment OnDidChangeModelOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeModelOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelChangedEvent>(render, "OnDidChangeModelOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -229,13 +229,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeModelDecorationsOriginal")]
 
             public AttrRenderFragment OnDidChangeModelDecorationsOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelDecorationsChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeModelDecorationsOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelDecorationsChangedEvent>(render, "OnDidChangeModelDecorationsOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModelDecorationsOriginal")]
             
             public AttrRenderFragment OnDidChangeModelDecorationsOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelDecorationsChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeModelDecorationsOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelDecorationsChangedEvent>(render, "OnDidChangeModelDecorationsOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -245,13 +245,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidFocusEditorTextOriginal")]
 
             public AttrRenderFragment OnDidFocusEditorTextOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidFocusEditorTextOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidFocusEditorTextOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidFocusEditorTextOriginal")]
             
             public AttrRenderFragment OnDidFocusEditorTextOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidFocusEditorTextOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidFocusEditorTextOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -260,13 +260,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidBlurEditorTextOriginal")]
 
             public AttrRenderFragment OnDidBlurEditorTextOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidBlurEditorTextOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidBlurEditorTextOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidBlurEditorTextOriginal")]
             
             public AttrRenderFragment OnDidBlurEditorTextOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidBlurEditorTextOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidBlurEditorTextOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -275,13 +275,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidFocusEditorWidgetOriginal")]
 
             public AttrRenderFragment OnDidFocusEditorWidgetOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidFocusEditorWidgetOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidFocusEditorWidgetOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidFocusEditorWidgetOriginal")]
             
             public AttrRenderFragment OnDidFocusEditorWidgetOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidFocusEditorWidgetOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidFocusEditorWidgetOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -290,13 +290,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidBlurEditorWidgetOriginal")]
 
             public AttrRenderFragment OnDidBlurEditorWidgetOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidBlurEditorWidgetOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidBlurEditorWidgetOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidBlurEditorWidgetOriginal")]
             
             public AttrRenderFragment OnDidBlurEditorWidgetOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidBlurEditorWidgetOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidBlurEditorWidgetOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -306,25 +306,25 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidCompositionStartOriginal")]
 
             public AttrRenderFragment OnDidCompositionStartOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidCompositionStartOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidCompositionStartOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidCompositionStartOriginal")]
             
             public AttrRenderFragment OnDidCompositionStartOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidCompositionStartOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidCompositionStartOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidCompositionEndOriginal")]
 
             public AttrRenderFragment OnDidCompositionEndOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidCompositionEndOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidCompositionEndOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidCompositionEndOriginal")]
             
             public AttrRenderFragment OnDidCompositionEndOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidCompositionEndOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidCompositionEndOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -333,13 +333,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidPasteOriginal")]
 
             public AttrRenderFragment OnDidPasteOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.PasteEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidPasteOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.PasteEvent>(render, "OnDidPasteOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidPasteOriginal")]
             
             public AttrRenderFragment OnDidPasteOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.PasteEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidPasteOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.PasteEvent>(render, "OnDidPasteOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -349,7 +349,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnMouseUpOriginal")]
 
             public AttrRenderFragment OnMouseUpOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorMouseEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.MouseUpOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.EditorMouseEvent>(render, "OnMouseUpOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnMouseUpOriginal")]
@@ -438,7 +438,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             public AttrRenderFragment OnKeyDownOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Task<Unit>> fn) {
                 // The asynchronous key-down binder here uses the Handler naming while the
                 // synchronous one uses Attribute naming. Both are wired identically.
-                return new AttrRenderFragment(new Builders.KeyDownOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<KeyboardEvent>(render, "OnKeyDownOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -447,13 +447,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidLayoutChangeOriginal")]
 
             public AttrRenderFragment OnDidLayoutChangeOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorLayoutInfo, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidLayoutChangeOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.EditorLayoutInfo>(render, "OnDidLayoutChangeOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidLayoutChangeOriginal")]
             
             public AttrRenderFragment OnDidLayoutChangeOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorLayoutInfo, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidLayoutChangeOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.EditorLayoutInfo>(render, "OnDidLayoutChangeOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -462,13 +462,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidContentSizeChangeOriginal")]
 
             public AttrRenderFragment OnDidContentSizeChangeOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ContentSizeChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidContentSizeChangeOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ContentSizeChangedEvent>(render, "OnDidContentSizeChangeOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidContentSizeChangeOriginal")]
             
             public AttrRenderFragment OnDidContentSizeChangeOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ContentSizeChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidContentSizeChangeOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ContentSizeChangedEvent>(render, "OnDidContentSizeChangeOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -477,13 +477,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidScrollChangeOriginal")]
 
             public AttrRenderFragment OnDidScrollChangeOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ScrollEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidScrollChangeOriginalHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<ScrollEvent>(render, "OnDidScrollChangeOriginal", fn).Invoke);
             }
         
             [CustomOperation("OnDidScrollChangeOriginal")]
             
             public AttrRenderFragment OnDidScrollChangeOriginal([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ScrollEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidScrollChangeOriginalAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<ScrollEvent>(render, "OnDidScrollChangeOriginal", fn).Invoke);
             }
         
             /// <summary>
@@ -494,13 +494,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidDisposeModified")]
 
             public AttrRenderFragment OnDidDisposeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidDisposeModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidDisposeModified", fn).Invoke);
             }
         
             [CustomOperation("OnDidDisposeModified")]
             
             public AttrRenderFragment OnDidDisposeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidDisposeModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidDisposeModified", fn).Invoke);
             }
         
             /// <summary>
@@ -509,13 +509,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidInitModified")]
 
             public AttrRenderFragment OnDidInitModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidInitModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventAttribute(render, "OnDidInitModified", fn).Invoke);
             }
         
             [CustomOperation("OnDidInitModified")]
             
             public AttrRenderFragment OnDidInitModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Unit, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidInitModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.UnitEventTaskAttribute(render, "OnDidInitModified", fn).Invoke);
             }
         
             /// <summary>
@@ -524,13 +524,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeModelContentModified")]
 
             public AttrRenderFragment OnDidChangeModelContentModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelContentChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeModelContentModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ModelContentChangedEvent>(render, "OnDidChangeModelContentModified", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModelContentModified")]
             
             public AttrRenderFragment OnDidChangeModelContentModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ModelContentChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeModelContentModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ModelContentChangedEvent>(render, "OnDidChangeModelContentModified", fn).Invoke);
             }
         
             /// <summary>
@@ -798,19 +798,19 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             public AttrRenderFragment OnContextMenuModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorMouseEvent, Task<Unit>> fn) {
                 // The naming switches back to ModifiedAsyncHandler partway through the mouse
                 // group.
-                return new AttrRenderFragment(new Builders.ContextMenuModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.EditorMouseEvent>(render, "OnContextMenuModified", fn).Invoke);
             }
         
             [CustomOperation("OnMouseMoveModified")]
 
             public AttrRenderFragment OnMouseMoveModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorMouseEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.MouseMoveModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.EditorMouseEvent>(render, "OnMouseMoveModified", fn).Invoke);
             }
         
             [CustomOperation("OnMouseMoveModified")]
             
             public AttrRenderFragment OnMouseMoveModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorMouseEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.MouseMoveModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.EditorMouseEvent>(render, "OnMouseMoveModified", fn).Invoke);
             }
         
             /// <summary>
@@ -819,13 +819,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnMouseLeaveModified")]
 
             public AttrRenderFragment OnMouseLeaveModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.PartialEditorMouseEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.MouseLeaveModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.PartialEditorMouseEvent>(render, "OnMouseLeaveModified", fn).Invoke);
             }
         
             [CustomOperation("OnMouseLeaveModified")]
             
             public AttrRenderFragment OnMouseLeaveModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.PartialEditorMouseEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.MouseLeaveModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.PartialEditorMouseEvent>(render, "OnMouseLeaveModified", fn).Invoke);
             }
         
             /// <summary>
@@ -834,25 +834,25 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnKeyUpModified")]
 
             public AttrRenderFragment OnKeyUpModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.KeyUpModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<KeyboardEvent>(render, "OnKeyUpModified", fn).Invoke);
             }
         
             [CustomOperation("OnKeyUpModified")]
             
             public AttrRenderFragment OnKeyUpModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.KeyUpModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<KeyboardEvent>(render, "OnKeyUpModified", fn).Invoke);
             }
         
             [CustomOperation("OnKeyDownModified")]
 
             public AttrRenderFragment OnKeyDownModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.KeyDownModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<KeyboardEvent>(render, "OnKeyDownModified", fn).Invoke);
             }
         
             [CustomOperation("OnKeyDownModified")]
             
             public AttrRenderFragment OnKeyDownModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<KeyboardEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.KeyDownModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<KeyboardEvent>(render, "OnKeyDownModified", fn).Invoke);
             }
         
             /// <summary>
@@ -861,25 +861,25 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidLayoutChangeModified")]
 
             public AttrRenderFragment OnDidLayoutChangeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorLayoutInfo, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidLayoutChangeModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.EditorLayoutInfo>(render, "OnDidLayoutChangeModified", fn).Invoke);
             }
         
             [CustomOperation("OnDidLayoutChangeModified")]
             
             public AttrRenderFragment OnDidLayoutChangeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.EditorLayoutInfo, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidLayoutChangeModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.EditorLayoutInfo>(render, "OnDidLayoutChangeModified", fn).Invoke);
             }
         
             [CustomOperation("OnDidContentSizeChangeModified")]
 
             public AttrRenderFragment OnDidContentSizeChangeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ContentSizeChangedEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidContentSizeChangeModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.ContentSizeChangedEvent>(render, "OnDidContentSizeChangeModified", fn).Invoke);
             }
         
             [CustomOperation("OnDidContentSizeChangeModified")]
             
             public AttrRenderFragment OnDidContentSizeChangeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.ContentSizeChangedEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidContentSizeChangeModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.ContentSizeChangedEvent>(render, "OnDidContentSizeChangeModified", fn).Invoke);
             }
         
             /// <summary>
@@ -888,13 +888,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidScrollChangeModified")]
 
             public AttrRenderFragment OnDidScrollChangeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ScrollEvent, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidScrollChangeModifiedHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<ScrollEvent>(render, "OnDidScrollChangeModified", fn).Invoke);
             }
         
             [CustomOperation("OnDidScrollChangeModified")]
             
             public AttrRenderFragment OnDidScrollChangeModified([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<ScrollEvent, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidScrollChangeModifiedAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<ScrollEvent>(render, "OnDidScrollChangeModified", fn).Invoke);
             }
         
             /// <summary>
@@ -906,13 +906,13 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             public AttrRenderFragment OnDidUpdateDiff([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.DiffEditor, Unit> fn) {
                 // The DiffEditor instance is handed to the handler so it can query both panes
                 // after the comparison is recomputed.
-                return new AttrRenderFragment(new Builders.DidUpdateDiffHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.DiffEditor>(render, "OnDidUpdateDiff", fn).Invoke);
             }
         
             [CustomOperation("OnDidUpdateDiff")]
             
             public AttrRenderFragment OnDidUpdateDiff([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.DiffEditor, Task<Unit>> fn) {
-                return new AttrRenderFragment(new Builders.DidUpdateDiffAsyncHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.DiffEditor>(render, "OnDidUpdateDiff", fn).Invoke);
             }
         
             /// <summary>
@@ -922,7 +922,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             [CustomOperation("OnDidChangeModel")]
 
             public AttrRenderFragment OnDidChangeModel([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.DiffEditor, Unit> fn) {
-                return new AttrRenderFragment(new Builders.DidChangeModelHandler(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventAttribute<BlazorMonaco.Editor.DiffEditor>(render, "OnDidChangeModel", fn).Invoke);
             }
         
             [CustomOperation("OnDidChangeModel")]
@@ -930,7 +930,7 @@ public class DiffEditorBuilder<FunBlazorGeneric> : BlazorMonaco.DslInternals.Edi
             public AttrRenderFragment OnDidChangeModel([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<BlazorMonaco.Editor.DiffEditor, Task<Unit>> fn) {
                 // The binder carries a numeric suffix in its name. Use the name as it stands when
                 // refactoring.
-                return new AttrRenderFragment(new Builders.DidChangeModelAsyncHandler2(render, fn).Invoke);
+                return new AttrRenderFragment(new Builders.EventTaskAttribute<BlazorMonaco.Editor.DiffEditor>(render, "OnDidChangeModel", fn).Invoke);
             }
         
 }

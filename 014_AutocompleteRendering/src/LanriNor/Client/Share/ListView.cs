@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using AutocompleteRendering;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.DslAdaptive;
+using static Fun.Blazor.DslAdaptive;
 using Fun.Css;
 using Fun.Css.Internal;
 using Microsoft.FSharp.Collections;
