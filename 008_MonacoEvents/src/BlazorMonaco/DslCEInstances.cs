@@ -8,30 +8,30 @@ namespace BlazorMonaco
     public static class DslCEInstances
     {
         /// <summary>
-        /// Returns the shared ModelBuilder instance; every access
+        /// Returns the shared ModelBuilder instance typed as DiffEditorComputation; every access
         /// yields that same object.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-        public static global::BlazorMonaco.DslCE.ModelCE DiffEditorDsl { get { return global::MonacoEvents.Builders.ModelBuilder; } }
+        public static global::BlazorMonaco.DslCE.DiffEditorComputation DiffEditorDsl { get { return global::MonacoEvents.Builders.ModelBuilder; } }
         /// <summary>
-        /// Returns EditorBuilder.
+        /// Returns EditorBuilder typed as EditorComputation.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-        public static global::BlazorMonaco.DslCE.EditorCE EditorDsl { get { return global::MonacoEvents.Builders.EditorBuilder; } }
+        public static global::BlazorMonaco.DslCE.EditorComputation EditorDsl { get { return global::MonacoEvents.Builders.EditorBuilder; } }
         /// <summary>
-        /// Returns ContentBuilder.
+        /// Returns ContentBuilder typed as ModelComputation.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-        public static global::BlazorMonaco.DslCE.ContentCE ModelDsl { get { return global::MonacoEvents.Builders.ContentBuilder; } }
+        public static global::BlazorMonaco.DslCE.ModelComputation ModelDsl { get { return global::MonacoEvents.Builders.ContentBuilder; } }
         /// <summary>
-        /// Returns LanguageBuilder.
+        /// Returns LanguageBuilder typed as ViewComputation.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-        public static global::BlazorMonaco.DslCE.LanguageCE ViewDsl { get { return global::MonacoEvents.Builders.LanguageBuilder; } }
+        public static global::BlazorMonaco.DslCE.ViewComputation ViewDsl { get { return global::MonacoEvents.Builders.LanguageBuilder; } }
         /// <summary>
-        /// Returns OptionsBuilder.
+        /// Returns OptionsBuilder typed as ThemeComputation.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-        public static global::BlazorMonaco.DslCE.OptionsCE ThemeDsl { get { return global::MonacoEvents.Builders.OptionsBuilder; } }
+        public static global::BlazorMonaco.DslCE.ThemeComputation ThemeDsl { get { return global::MonacoEvents.Builders.OptionsBuilder; } }
     }
 }
