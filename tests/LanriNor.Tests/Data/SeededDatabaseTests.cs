@@ -45,12 +45,12 @@ public sealed class SeededDatabaseTests : IDisposable
    }
 
    [Fact]
-   public void Model_has_no_shadow_keys_or_join_tables()
+   public void Model_has_no_shadow_keys_or_join_tables_and_a_blank_trigger_per_table()
    {
       var entityTypes = db.Model.GetEntityTypes().ToList();
       Assert.Equal(111, entityTypes.Count);
       Assert.Empty(entityTypes.SelectMany(e => e.GetProperties()).Where(p => p.IsShadowProperty()).Select(p => p.DeclaringType.Name + "." + p.Name));
-      Assert.All(entityTypes, e => Assert.NotNull(e.GetTableName()));
+      Assert.All(entityTypes, e => Assert.Equal(e.GetTableName() + "_Trigger", Assert.Single(e.GetDeclaredTriggers()).ModelName));
    }
 
    [Fact]
