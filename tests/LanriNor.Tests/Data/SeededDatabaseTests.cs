@@ -44,10 +44,16 @@ public sealed class SeededDatabaseTests : IDisposable
       webConnection.Dispose();
    }
 
-   [Fact]
-   public void Model_has_no_shadow_keys_or_join_tables_and_a_blank_trigger_per_table()
+   [Theory]
+   [InlineData(false)]
+   [InlineData(true)]
+   public void Model_has_no_shadow_keys_or_join_tables_and_a_blank_trigger_per_table(bool sqlServer)
    {
-      var entityTypes = db.Model.GetEntityTypes().ToList();
+      using var model = sqlServer
+         ? new WTDataContext(new DbContextOptionsBuilder<WTDataContext>().UseSqlServer("Server=.;Database=WTData").Options)
+         : db;
+      Assert.Contains("CREATE TABLE", model.Database.GenerateCreateScript());
+      var entityTypes = model.Model.GetEntityTypes().ToList();
       Assert.Equal(111, entityTypes.Count);
       Assert.Empty(entityTypes.SelectMany(e => e.GetProperties()).Where(p => p.IsShadowProperty()).Select(p => p.DeclaringType.Name + "." + p.Name));
       Assert.All(entityTypes, e => Assert.Equal(e.GetTableName() + "_Trigger", Assert.Single(e.GetDeclaredTriggers()).ModelName));
