@@ -6,7 +6,8 @@ namespace LanriNor.Data;
 /// <summary>
 /// The plainest working data for an empty tool database: lookup rows, an admin user whose role
 /// holds every right, a site with its cost centres, class groups, parts, tools and a tool list,
-/// a storage and a machine location with places, a job master, a job and tool duplos.
+/// a tool crib, a tool cart and a machine location with places, a job master, a job and tool
+/// duplos.
 /// </summary>
 public static class WTDataSeed
 {
@@ -46,9 +47,12 @@ public static class WTDataSeed
         db.TypeOfLogisticsState.Add(new TypeOfLogisticsState { Id = 0, Caption = "Open" });
         for (var s = 0; s <= 80; s += 10)
             db.JobStatus.Add(new JobStatus { Id = s, Caption = "S" + s.ToString("00") });
-        var storageType = new LocationTypes { LocationTypeId = 1, Name = "Storage" };
-        var machineType = new LocationTypes { LocationTypeId = 2, Name = "Machine" };
-        db.LocationTypes.AddRange(storageType, machineType);
+        // The client picks job locations of type 6 and tool carts of type 3, and books a tool
+        // cart on its availability account, any other location on its stock account.
+        var storageType = new LocationTypes { LocationTypeId = 1, Name = "Tool crib" };
+        var cartType = new LocationTypes { LocationTypeId = 3, Name = "Tool cart" };
+        var machineType = new LocationTypes { LocationTypeId = 6, Name = "Machine" };
+        db.LocationTypes.AddRange(storageType, cartType, machineType);
         var owner = new Owner { Nr = 0, Description = "Own parts", Currency = "EUR" };
         var mask = new Masks { Nr = 1, Code = "STD", Text = "Standard" };
         db.Owner.Add(owner);
@@ -121,17 +125,20 @@ public static class WTDataSeed
         var storage = new Locations { Name = "Tool crib", LocationType = storageType, AccountNrNavigation = accounts[0], Dimensions = 1, RealPlaces = 4 };
         for (var i = 1; i <= 4; i++)
             storage.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "A" + i });
-        var machineLocation = new Locations { Name = "DMU 50", LocationType = machineType, MachineTypeNavigation = machine, JobMaster = jobMaster, Dimensions = 1, RealPlaces = 2 };
+        var cart = new Locations { Name = "Tool cart 1", LocationType = cartType, AccountNrNavigation = accounts[1], Dimensions = 1, RealPlaces = 2 };
+        for (var i = 1; i <= 2; i++)
+            cart.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "W" + i });
+        var machineLocation = new Locations { Name = "DMU 50", LocationType = machineType, MachineTypeNavigation = machine, JobMaster = jobMaster, ToolCart = cart, Dimensions = 1, RealPlaces = 2 };
         for (var i = 1; i <= 2; i++)
             machineLocation.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "T" + i });
-        db.Locations.AddRange(storage, machineLocation);
+        db.Locations.AddRange(storage, cart, machineLocation);
         var places = storage.LocationPlaces.ToArray();
         var duplo1 = new ToolDuplos { ToolNrNavigation = tool1, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[0], DefPlaceNavigation = places[0], ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
         var duplo2 = new ToolDuplos { ToolNrNavigation = tool2, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[1], DefPlaceNavigation = places[1], ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
         db.ToolDuplos.AddRange(duplo1, duplo2);
         var job = new Jobs
         {
-            Status = 0, Mlocation = machineLocation, ToolListNrNavigation = toolList, OrderNo = "ORD-1000", Qty = 10, Effort = 2.5,
+            Status = 0, Mlocation = machineLocation, ToolCart = cart, ToolListNrNavigation = toolList, OrderNo = "ORD-1000", Qty = 10, Effort = 2.5,
             PrepDate = now.Date, EndDate = now.Date.AddDays(1), Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName, S00date = now, S00user = AdminName
         };
         job.JobDuplos.Add(new JobDuplos { Duplo = duplo1, ToolListToolNavigation = toolList.ToolList.First(), PlanLocNavigation = machineLocation });

@@ -99,9 +99,8 @@ public sealed class SeededDatabaseTests : IDisposable
    {
       var crib = db.Locations
          .Include(l => l.LocationPlaces).ThenInclude(p => p.ToolDuplosCurPlaceNavigation).ThenInclude(d => d.ToolNrNavigation)
-         .Include(l => l.LocationType)
          .Single(l => l.Name == "Tool crib");
-      Assert.Equal("Storage", crib.LocationType.Name);
+      Assert.Equal(1, crib.LocationTypeId);
       Assert.Equal(4, crib.LocationPlaces.Count);
       Assert.Equal(new[] { 1001, 1002 }, crib.LocationPlaces.SelectMany(p => p.ToolDuplosCurPlaceNavigation).Select(d => d.ToolNrNavigation.Nr).OrderBy(n => n));
    }
@@ -112,11 +111,13 @@ public sealed class SeededDatabaseTests : IDisposable
       var job = db.Jobs
          .Include(j => j.StatusNavigation)
          .Include(j => j.Mlocation).ThenInclude(l => l.JobMaster).ThenInclude(m => m.JobSteps)
+         .Include(j => j.ToolCart).ThenInclude(c => c.AccountNrNavigation)
          .Include(j => j.JobDuplos).ThenInclude(d => d.Duplo).ThenInclude(d => d.CurLocNavigation)
          .Include(j => j.JobDuplos).ThenInclude(d => d.ToolListToolNavigation)
          .Single();
       Assert.Equal("S00", job.StatusNavigation.Caption);
       Assert.Equal(2, job.Mlocation.JobMaster.JobSteps.Count);
+      Assert.Equal((6, 3, 2), (job.Mlocation.LocationTypeId, job.ToolCart.LocationTypeId, job.ToolCart.AccountNrNavigation.AccountTypeNr));
       Assert.All(job.JobDuplos, d => Assert.Equal("Tool crib", d.Duplo.CurLocNavigation.Name));
       Assert.Equal(job.JobDuplos.Select(d => d.Duplo.ToolNr), job.JobDuplos.Select(d => (int?)d.ToolListToolNavigation.ToolNr));
    }
