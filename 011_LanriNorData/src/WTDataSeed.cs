@@ -43,7 +43,8 @@ public static class WTDataSeed
             new TypeOfWearPart { Id = 1, Caption = "Consumable" },
             new TypeOfWearPart { Id = 2, Caption = "Return" },
             new TypeOfWearPart { Id = 3, Caption = "Inspect" });
-        db.TypeOfJobMaster.Add(new TypeOfJobMaster { Id = 0, Caption = "Machining" });
+        foreach (var jobType in Enum.GetValues<LanriNor.Share.Process.JTNrEnum>())
+            db.TypeOfJobMaster.Add(new TypeOfJobMaster { Id = (short)jobType, Caption = jobType.ToString() });
         db.TypeOfLogisticsState.Add(new TypeOfLogisticsState { Id = 0, Caption = "Open" });
         for (var s = 0; s <= 80; s += 10)
             db.JobStatus.Add(new JobStatus { Id = s, Caption = "S" + s.ToString("00") });
@@ -119,9 +120,10 @@ public static class WTDataSeed
         db.ToolLists.Add(toolList);
 
         // A job master, a storage with places and the machine with its magazine.
-        var jobMaster = new JobMaster { Name = "Standard job", JobType = 0, UseDefaultPrinter = true };
-        jobMaster.JobSteps.Add(new JobSteps { JobStep = 0, AutoNext = true });
-        jobMaster.JobSteps.Add(new JobSteps { JobStep = 10 });
+        // A full job goes through every status step, S00 to S80.
+        var jobMaster = new JobMaster { Name = "Standard job", JobType = (short)LanriNor.Share.Process.JTNrEnum.full, UseDefaultPrinter = true };
+        for (var s = 0; s <= 80; s += 10)
+            jobMaster.JobSteps.Add(new JobSteps { JobStep = s });
         var storage = new Locations { Name = "Tool crib", LocationType = storageType, AccountNrNavigation = accounts[0], Dimensions = 1, RealPlaces = 4 };
         for (var i = 1; i <= 4; i++)
             storage.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "A" + i });

@@ -116,7 +116,7 @@ public sealed class SeededDatabaseTests : IDisposable
          .Include(j => j.JobDuplos).ThenInclude(d => d.ToolListToolNavigation)
          .Single();
       Assert.Equal("S00", job.StatusNavigation.Caption);
-      Assert.Equal(2, job.Mlocation.JobMaster.JobSteps.Count);
+      Assert.Equal(9, job.Mlocation.JobMaster.JobSteps.Count);
       Assert.Equal((6, 3, 2), (job.Mlocation.LocationTypeId, job.ToolCart.LocationTypeId, job.ToolCart.AccountNrNavigation.AccountTypeNr));
       Assert.All(job.JobDuplos, d => Assert.Equal("Tool crib", d.Duplo.CurLocNavigation.Name));
       Assert.Equal(job.JobDuplos.Select(d => d.Duplo.ToolNr), job.JobDuplos.Select(d => (int?)d.ToolListToolNavigation.ToolNr));
