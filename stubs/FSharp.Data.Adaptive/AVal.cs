@@ -1,5 +1,5 @@
 // Stands in for FSharp.Data.Adaptive (not served here): cval (ChangeableValue), aval constructors
-// and combinators (AValModule: constant, map, bind) and transact (TransactionModule).
+// and combinators (AValModule: constant, map, bind; the C# Map) and transact (TransactionModule).
 using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
@@ -122,6 +122,13 @@ namespace FSharp.Data.Adaptive
 
         public static IAdaptiveValue<B> bind<A, B>(FSharpFunc<A, IAdaptiveValue<B>> mapping, IAdaptiveValue<A> value) =>
             new BindValue<A, B>(mapping, value);
+    }
+
+    /// <summary>The C# form of AVal.map: value.Map(x => ...).</summary>
+    public static class AdaptiveValueExtensions
+    {
+        public static IAdaptiveValue<B> Map<A, B>(this IAdaptiveValue<A> value, Func<A, B> mapping) =>
+            new MapValue<A, B>(FSharpFunc<A, B>.FromConverter(new Converter<A, B>(mapping)), value);
     }
 
     /// <summary>transact: runs the function as one transaction; callbacks fire when it ends.</summary>
