@@ -61,8 +61,6 @@ namespace FSharp.Data.Adaptive
             this.value = value;
         }
 
-        public bool OutOfDate => false;
-
         public T GetValue(AdaptiveToken token) => value;
     }
 

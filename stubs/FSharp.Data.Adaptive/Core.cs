@@ -8,14 +8,8 @@ using System.Threading;
 
 namespace FSharp.Data.Adaptive
 {
-    /// <summary>Something whose value may change and that others can depend on.</summary>
-    public interface IAdaptiveObject
-    {
-        bool OutOfDate { get; }
-    }
-
     /// <summary>An adaptive value (aval): read it with GetValue(AdaptiveToken.Top).</summary>
-    public interface IAdaptiveValue<T> : IAdaptiveObject
+    public interface IAdaptiveValue<T>
     {
         T GetValue(AdaptiveToken token);
     }
@@ -41,7 +35,7 @@ namespace FSharp.Data.Adaptive
     /// changes (a callback, a rendered view) holds its inputs strongly, so unused derived values
     /// can be collected even while the value they read lives on.
     /// </summary>
-    public abstract class AdaptiveObject : IAdaptiveObject
+    public abstract class AdaptiveObject
     {
         internal AdaptiveObject()
         {
@@ -56,8 +50,6 @@ namespace FSharp.Data.Adaptive
         private int pruneAt = 16;
 
         internal bool outOfDate = true;
-
-        public bool OutOfDate => outOfDate;
 
         /// <summary>Registers the reader named by the token (if any) as depending on this object.</summary>
         internal void AddOutput(AdaptiveToken token)
