@@ -4,6 +4,7 @@
 // Reading an out-of-date value re-evaluates it. Written from the repository's call sites.
 using System;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 namespace FSharp.Data.Adaptive
@@ -168,10 +169,22 @@ namespace FSharp.Data.Adaptive
         private void RunCallbacks()
         {
             // Callbacks run outside any transaction: a change made by a callback is a new
-            // transaction of its own, whose callbacks run before this loop goes on.
-            for (int i = 0; i < pending.Count; i++)
-                pending[i].Run();
+            // transaction of its own, whose callbacks run before this loop goes on. A callback
+            // that throws does not keep the others from running; its exception is rethrown after.
+            ExceptionDispatchInfo first = null;
+            foreach (var callback in pending)
+            {
+                try
+                {
+                    callback.Run();
+                }
+                catch (Exception e)
+                {
+                    first ??= ExceptionDispatchInfo.Capture(e);
+                }
+            }
             pending.Clear();
+            first?.Throw();
         }
     }
 }
