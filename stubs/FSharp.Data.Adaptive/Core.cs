@@ -4,18 +4,13 @@
 // Reading an out-of-date value re-evaluates it. Written from the repository's call sites.
 using System;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 
 namespace FSharp.Data.Adaptive
 {
-    /// <summary>Something whose value may change and that others can depend on.</summary>
-    public interface IAdaptiveObject
-    {
-        bool OutOfDate { get; }
-    }
-
     /// <summary>An adaptive value (aval): read it with GetValue(AdaptiveToken.Top).</summary>
-    public interface IAdaptiveValue<T> : IAdaptiveObject
+    public interface IAdaptiveValue<T>
     {
         T GetValue(AdaptiveToken token);
     }
@@ -41,7 +36,7 @@ namespace FSharp.Data.Adaptive
     /// changes (a callback, a rendered view) holds its inputs strongly, so unused derived values
     /// can be collected even while the value they read lives on.
     /// </summary>
-    public abstract class AdaptiveObject : IAdaptiveObject
+    public abstract class AdaptiveObject
     {
         internal AdaptiveObject()
         {
@@ -56,8 +51,6 @@ namespace FSharp.Data.Adaptive
         private int pruneAt = 16;
 
         internal bool outOfDate = true;
-
-        public bool OutOfDate => outOfDate;
 
         /// <summary>Registers the reader named by the token (if any) as depending on this object.</summary>
         internal void AddOutput(AdaptiveToken token)
@@ -176,10 +169,22 @@ namespace FSharp.Data.Adaptive
         private void RunCallbacks()
         {
             // Callbacks run outside any transaction: a change made by a callback is a new
-            // transaction of its own, whose callbacks run before this loop goes on.
-            for (int i = 0; i < pending.Count; i++)
-                pending[i].Run();
+            // transaction of its own, whose callbacks run before this loop goes on. A callback
+            // that throws does not keep the others from running; its exception is rethrown after.
+            ExceptionDispatchInfo first = null;
+            foreach (var callback in pending)
+            {
+                try
+                {
+                    callback.Run();
+                }
+                catch (Exception e)
+                {
+                    first ??= ExceptionDispatchInfo.Capture(e);
+                }
+            }
             pending.Clear();
+            first?.Throw();
         }
     }
 }
