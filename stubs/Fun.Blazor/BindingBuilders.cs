@@ -24,3 +24,17 @@ namespace BlazorMonaco.DslInternals
     {
     }
 }
+
+namespace DevExpress.DashboardBlazor.DslInternals
+{
+    // Bases of the dashboard settings builders of 003 (DevExpress.DashboardBlazor.DslInternals.Dx*Builder).
+    [Serializable]
+    public class DxSettingsComponentBuilder<TComponent> : ComponentBuilder<TComponent> where TComponent : IComponent
+    {
+    }
+
+    [Serializable]
+    public class DxComplexSettingsComponentBuilder<TComponent> : ComponentWithChildBuilder<TComponent> where TComponent : IComponent
+    {
+    }
+}

@@ -1,7 +1,8 @@
 // Stand-in for the computation-expression builder types of Fun.Blazor's generated bindings
-// (MudBlazor.DslCE, MudBlazor.Charts/Internal/Snackbar DslCE, BlazorMonaco.DslCE and the global DslCE
-// glue). The F# compiler inlined their operations, so the compiled code only constructs them and
-// hands them around; each is a plain class with a parameterless constructor.
+// (MudBlazor.DslCE, MudBlazor.Charts/Internal/Snackbar DslCE, BlazorMonaco.DslCE,
+// DevExpress.DashboardBlazor.DslCE and the global DslCE glue). The F# compiler inlined their
+// operations, so the compiled code only constructs them and hands them around; each is a plain
+// class with a parameterless constructor.
 using System;
 
 namespace BlazorMonaco.DslCE
@@ -229,4 +230,26 @@ namespace MudBlazor.DslCE
 namespace MudBlazor.Internal.DslCE
 {
     [Serializable] public class apm { }
+}
+
+namespace DevExpress.DashboardBlazor.DslCE
+{
+    [Serializable] public class DashboardDslSectionOne { }
+    [Serializable] public class DashboardDslSectionTwo { }
+    [Serializable] public class DashboardDslSectionThree { }
+    [Serializable] public class DashboardDslSectionFour { }
+    [Serializable] public class DashboardDslSectionFive { }
+    [Serializable] public class DashboardDslSectionSix { }
+    [Serializable] public class DashboardDslSectionSeven { }
+    [Serializable] public class DashboardDslSectionEight { }
+    [Serializable] public class DashboardDslSectionNine { }
+    [Serializable] public class DashboardDslSectionTen { }
+    [Serializable] public class DashboardDslSectionEleven { }
+    [Serializable] public class DashboardDslSectionTwelve { }
+    [Serializable] public class DashboardDslSectionThirteen { }
+    [Serializable] public class DashboardDslSectionFourteen { }
+    [Serializable] public class DashboardDslSectionFifteen { }
+    [Serializable] public class DashboardDslSectionSixteen { }
+    [Serializable] public class DashboardDslSectionSeventeen { }
+    [Serializable] public class DashboardDslSectionEighteen { }
 }
