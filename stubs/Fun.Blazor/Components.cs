@@ -41,6 +41,8 @@ namespace Fun.Blazor
         IServiceProvider ScopedServiceProvider { get; }
         IObservable<Unit> OnInitialized { get; }
         IObservable<Unit> OnFirstAfterRender { get; }
+        /// <summary>Each render's after-render step, with whether it was the first render.</summary>
+        IObservable<bool> OnAfterRender { get; }
         IObservable<Unit> OnDispose { get; }
         void AddInitializedTask(FSharpFunc<Unit, Task> task);
         void AddFirstAfterRenderTask(FSharpFunc<Unit, Task> task);
@@ -50,29 +52,29 @@ namespace Fun.Blazor
     }
 
     /// <summary>A plain observable: every subscriber is called on each Publish.</summary>
-    internal sealed class LifecycleEvent : IObservable<Unit>
+    internal sealed class LifecycleEvent<T> : IObservable<T>
     {
-        private readonly List<IObserver<Unit>> observers = new List<IObserver<Unit>>();
+        private readonly List<IObserver<T>> observers = new List<IObserver<T>>();
 
-        public IDisposable Subscribe(IObserver<Unit> observer)
+        public IDisposable Subscribe(IObserver<T> observer)
         {
             lock (observers) observers.Add(observer);
             return new Unsubscriber(this, observer);
         }
 
-        public void Publish()
+        public void Publish(T value)
         {
-            IObserver<Unit>[] current;
+            IObserver<T>[] current;
             lock (observers) current = observers.ToArray();
-            foreach (var o in current) o.OnNext(null);
+            foreach (var o in current) o.OnNext(value);
         }
 
         private sealed class Unsubscriber : IDisposable
         {
-            private readonly LifecycleEvent owner;
-            private readonly IObserver<Unit> observer;
+            private readonly LifecycleEvent<T> owner;
+            private readonly IObserver<T> observer;
 
-            public Unsubscriber(LifecycleEvent owner, IObserver<Unit> observer)
+            public Unsubscriber(LifecycleEvent<T> owner, IObserver<T> observer)
             {
                 this.owner = owner;
                 this.observer = observer;
@@ -89,9 +91,10 @@ namespace Fun.Blazor
     {
         private readonly Func<IServiceProvider> services;
         private readonly Func<IServiceProvider> scopedServices;
-        internal readonly LifecycleEvent initialized = new LifecycleEvent();
-        internal readonly LifecycleEvent firstAfterRender = new LifecycleEvent();
-        internal readonly LifecycleEvent disposed = new LifecycleEvent();
+        internal readonly LifecycleEvent<Unit> initialized = new LifecycleEvent<Unit>();
+        internal readonly LifecycleEvent<Unit> firstAfterRender = new LifecycleEvent<Unit>();
+        internal readonly LifecycleEvent<bool> afterRender = new LifecycleEvent<bool>();
+        internal readonly LifecycleEvent<Unit> disposed = new LifecycleEvent<Unit>();
         internal readonly List<FSharpFunc<Unit, Task>> initializedTasks = new List<FSharpFunc<Unit, Task>>();
         internal readonly List<FSharpFunc<Unit, Task>> firstAfterRenderTasks = new List<FSharpFunc<Unit, Task>>();
         internal readonly List<FSharpFunc<bool, Task>> afterRenderTasks = new List<FSharpFunc<bool, Task>>();
@@ -107,6 +110,7 @@ namespace Fun.Blazor
         public IServiceProvider ScopedServiceProvider => scopedServices() ?? services();
         public IObservable<Unit> OnInitialized => initialized;
         public IObservable<Unit> OnFirstAfterRender => firstAfterRender;
+        public IObservable<bool> OnAfterRender => afterRender;
         public IObservable<Unit> OnDispose => disposed;
 
         public void AddInitializedTask(FSharpFunc<Unit, Task> task) => initializedTasks.Add(task);
@@ -117,7 +121,7 @@ namespace Fun.Blazor
 
         internal async Task RunInitialized()
         {
-            initialized.Publish();
+            initialized.Publish(null);
             foreach (var t in initializedTasks.ToArray()) await t.Invoke(null);
         }
 
@@ -125,15 +129,16 @@ namespace Fun.Blazor
         {
             if (firstRender)
             {
-                firstAfterRender.Publish();
+                firstAfterRender.Publish(null);
                 foreach (var t in firstAfterRenderTasks.ToArray()) await t.Invoke(null);
             }
+            afterRender.Publish(firstRender);
             foreach (var t in afterRenderTasks.ToArray()) await t.Invoke(firstRender);
         }
 
         internal void Dispose()
         {
-            disposed.Publish();
+            disposed.Publish(null);
             foreach (var d in disposables) d.Dispose();
             disposables.Clear();
         }
