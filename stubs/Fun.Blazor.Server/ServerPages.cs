@@ -46,7 +46,9 @@ namespace Fun.Blazor
             object args = parameters == null ? null : new Dictionary<string, object>(parameters.Value);
             var content = await helper.RenderComponentAsync(componentType, renderMode == null ? RenderMode.Static : renderMode.Value, args);
             using var writer = new StringWriter();
-            content.WriteTo(writer, HtmlEncoder.Default);
+            // The prerendered content must be written on its renderer's dispatcher, which the async form does.
+            if (content is Microsoft.AspNetCore.Html.IHtmlAsyncContent asyncContent) await asyncContent.WriteToAsync(writer);
+            else content.WriteTo(writer, HtmlEncoder.Default);
             return writer.ToString();
         }
 

@@ -18,7 +18,7 @@ namespace Fun.Blazor
             return (comp, builder, index) =>
             {
                 builder.OpenComponent<DIComponent<T>>(index);
-                builder.AddAttribute(index + 1, "RenderFn", renderFn);
+                builder.AddAttribute(index + 1, "RenderFn", (object)renderFn);
                 builder.AddAttribute(index + 2, "IsStatic", true);
                 builder.CloseComponent();
                 return index + 3;
@@ -45,7 +45,7 @@ namespace Fun.Blazor
             {
                 builder.OpenComponent<RouteView>(index);
                 builder.AddAttribute(index + 1, "Routes", routes);
-                builder.AddAttribute(index + 2, "NotFound", notFound);
+                builder.AddAttribute(index + 2, "NotFound", (object)notFound);
                 builder.CloseComponent();
                 return index + 3;
             };
