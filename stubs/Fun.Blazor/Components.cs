@@ -146,43 +146,35 @@ namespace Fun.Blazor
 
     /// <summary>
     /// Resolves T (a service, the hook, unit, or a tuple of them) and renders what RenderFn gives
-    /// for it. RenderFn runs once per instance unless IsStatic is false and a new RenderFn arrives.
+    /// for it. RenderFn runs once per component instance (a new key makes a new instance); a static
+    /// one is not rendered again once its fragment is shown, its adaptive views update themselves.
     /// </summary>
     public class DIComponent<T> : ComponentBase, IDisposable
     {
         private ComponentHook hook;
         private NodeRenderFragment node;
-        private FSharpFunc<T, Task<NodeRenderFragment>> renderedFn;
+        private bool shown;
 
         [Parameter] public FSharpFunc<T, Task<NodeRenderFragment>> RenderFn { get; set; }
         [Parameter] public bool IsStatic { get; set; }
         [Inject] public IServiceProvider Services { get; set; }
         [CascadingParameter(Name = "fun-blazor-scoped-services")] public IServiceProvider ScopedServices { get; set; }
 
-        internal IComponentHook Hook => hook;
-
         protected override async Task OnInitializedAsync()
         {
             hook = new ComponentHook(() => Services, () => ScopedServices);
-            await RunRenderFn();
+            var value = (T)DIComponentExtensions.Resolve(typeof(T), hook.ScopedServiceProvider, hook);
+            node = await RenderFn.Invoke(value);
             await hook.RunInitialized();
         }
 
-        protected override async Task OnParametersSetAsync()
-        {
-            if (!IsStatic && renderedFn != null && !ReferenceEquals(renderedFn, RenderFn)) await RunRenderFn();
-        }
-
-        private async Task RunRenderFn()
-        {
-            renderedFn = RenderFn;
-            var value = (T)DIComponentExtensions.Resolve(typeof(T), hook.ScopedServiceProvider, hook);
-            node = RenderFn == null ? null : await RenderFn.Invoke(value);
-        }
+        protected override bool ShouldRender() => !(IsStatic && shown);
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            node?.Invoke(this, builder, 0);
+            if (node == null) return;
+            shown = true;
+            node.Invoke(this, builder, 0);
         }
 
         protected override Task OnAfterRenderAsync(bool firstRender)

@@ -12,8 +12,8 @@ namespace Fun.Blazor
     {
         /// <summary>
         /// Builds a view that follows an adaptive fragment. key: the render-tree key of the view;
-        /// isStatic: when true the view keeps following the value it first got, whatever its
-        /// parent passes later; else a new value from the parent replaces it.
+        /// isStatic (default true): the view keeps following the value it first got, whatever its
+        /// parent passes later; when false a new value from the parent replaces it.
         /// </summary>
         [Serializable]
         public sealed class AdaptiviewBuilder
@@ -21,10 +21,10 @@ namespace Fun.Blazor
             private readonly FSharpOption<object> key;
             private readonly bool isStatic;
 
-            public AdaptiviewBuilder(FSharpOption<object> key, FSharpOption<bool> isStatic, FSharpOption<bool> withDisposeCheck)
+            public AdaptiviewBuilder(FSharpOption<object> key, FSharpOption<bool> isStatic, FSharpOption<bool> third) // third: None at every call site
             {
                 this.key = key;
-                this.isStatic = isStatic != null && isStatic.Value;
+                this.isStatic = isStatic == null || isStatic.Value;
             }
 
             public NodeRenderFragment Run(IAdaptiveValue<NodeRenderFragment> view)
@@ -41,7 +41,7 @@ namespace Fun.Blazor
             }
         }
 
-        public static AdaptiviewBuilder adapt { get; } = new AdaptiviewBuilder(null, FSharpOption<bool>.Some(true), null);
+        public static AdaptiviewBuilder adapt { get; } = new AdaptiviewBuilder(null, null, null);
 
         public static class Extensions
         {
