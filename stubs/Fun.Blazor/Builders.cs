@@ -1,6 +1,6 @@
 // Stand-in for Fun.Blazor (builders): the component builder bases that the generated bindings derive
 // from and that the compiled code constructs. Their operations were inlined by the F# compiler, so
-// the bases carry only what every builder shares: the component type they build.
+// nothing is called on them: they name the component type they build.
 using System;
 using Microsoft.AspNetCore.Components;
 
@@ -9,7 +9,6 @@ namespace Fun.Blazor
     [Serializable]
     public class ComponentBuilder<TComponent> where TComponent : IComponent
     {
-        public Type ComponentType => typeof(TComponent);
     }
 
     [Serializable]

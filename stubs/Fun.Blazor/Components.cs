@@ -2,7 +2,6 @@
 // IComponentHook, DIComponent<T> and the service resolution helpers. Written from the call sites.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
