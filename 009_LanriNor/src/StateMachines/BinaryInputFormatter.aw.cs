@@ -98,7 +98,7 @@ namespace StateMachines
                 builder.OpenElement(index, ((IElementBuilder)DslElements_generated.script).Name);
                 // Appending the app version as a query string changes the URL on each new version,
                 // so browsers fetch the script again instead of using a cached copy.
-                builder.AddAttribute(index + 1, "src", (object)("/_content/MudBlazor/MudBlazor.min.js?" + SystemConstants.cacheByAppVersion));
+                builder.AddAttribute(index + 1, "src", (object)("/_content/MudBlazor/MudBlazor.min.js?" + SYS.cacheByAppVersion));
                 builder.CloseElement();
                 return index + 2;
             }

@@ -12,6 +12,11 @@ internal static class CacheLoaders {
 
     public string target;
 
+    internal DataPathsCacheLoader(DataPathsService service, string target) {
+      this.service = service;
+      this.target = target;
+    }
+
     internal string Invoke(ICacheEntry entry) {
       // Takes the first record with this name that is also flagged as a data path.
       var dataPath = service.wtData.DataPaths.FirstOrDefault(x => x.Dpname == target && x.IsDataPath);

@@ -443,10 +443,10 @@ namespace StateMachines
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenElement(index, "script");
-                // The query string comes from SystemConstants.cacheByAppVersion. Changing that
+                // The query string comes from SYS.cacheByAppVersion. Changing that
                 // value changes the URL, so browsers fetch the script again instead of using a
                 // cached copy.
-                string src = "/_content/MudBlazor/MudBlazor.min.js?" + SystemConstants.cacheByAppVersion;
+                string src = "/_content/MudBlazor/MudBlazor.min.js?" + SYS.cacheByAppVersion;
                 builder.AddAttribute(index + 1, "src", src);
                 builder.CloseElement();
                 return index + 2;

@@ -28,7 +28,7 @@ public class ODataPagingTests
    [Fact]
    public void Filter_count_and_page()
    {
-      var result = Options("?$filter=Name eq 'even'&$orderby=Nr desc&$skip=2&$top=3&$count=true").ApplyOData(Rows);
+      var result = ControllerExtensions.ApplyOData(Options("?$filter=Name eq 'even'&$orderby=Nr desc&$skip=2&$top=3&$count=true"), Rows);
       Assert.Equal(15, result.Count);
       Assert.Equal(new[] { 26, 24, 22 }, result.Value.Cast<Machines>().Select(m => m.Nr));
    }

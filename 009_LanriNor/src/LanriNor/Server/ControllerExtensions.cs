@@ -98,7 +98,7 @@ namespace LanriNor.Server
         }
 
         /// <summary>Applies $filter, $orderby, $skip, $top, $select and $count to the query.</summary>
-        public static ODataResult cnv<T>(this ODataQueryOptions<T> options, IQueryable<T> query, Action<ODataConfig> config = null)
+        public static ODataResult cnv<T>(ODataQueryOptions<T> options, IQueryable<T> query, Action<ODataConfig> config = null)
         {
             var settings = MakeSettings(config);
             long? count = null;
@@ -114,13 +114,13 @@ namespace LanriNor.Server
             return new ODataResult(rows, count);
         }
 
-        public static ODataResult ApplyOData<T>(this ODataQueryOptions<T> options, IQueryable<T> query, Action<ODataConfig> config = null)
+        public static ODataResult ApplyOData<T>(ODataQueryOptions<T> options, IQueryable<T> query, Action<ODataConfig> config = null)
             => cnv(options, query, config);
 
         /// <summary>
         /// For a query narrowed to one row: 200 with the row after the query options, else 404.
         /// </summary>
-        public static IActionResult ApplyODataSingle<T>(this ODataQueryOptions<T> options, IQueryable<T> query, Action<ODataConfig> config = null)
+        public static IActionResult ApplyODataSingle<T>(ODataQueryOptions<T> options, IQueryable<T> query, Action<ODataConfig> config = null)
         {
             var result = options.ApplyTo(query, MakeSettings(config));
             foreach (var row in result)
@@ -132,7 +132,7 @@ namespace LanriNor.Server
             => value == null || value is Unit ? controller.Ok() : controller.Ok(value);
 
         /// <summary>Ok answers 200 with the value; a ResponseError answers its status with the message.</summary>
-        public static async Task<IActionResult> ErrorToActionResult<T>(this ControllerBase controller, Task<FSharpResult<T, ResponseError<string>>> task)
+        public static async Task<IActionResult> ErrorToActionResult<T>(ControllerBase controller, Task<FSharpResult<T, ResponseError<string>>> task)
         {
             var result = await task;
             if (result.IsOk)
@@ -145,10 +145,25 @@ namespace LanriNor.Server
         }
 
         /// <summary>Ok answers 200 with the value; an error message answers 400.</summary>
-        public static async Task<IActionResult> ResultToActionResult<T>(this ControllerBase controller, Task<FSharpResult<T, string>> task)
+        public static async Task<IActionResult> ResultToActionResult<T>(ControllerBase controller, Task<FSharpResult<T, string>> task)
         {
             var result = await task;
             return result.IsOk ? ToActionResult(controller, result.ResultValue) : controller.BadRequest(result.ErrorValue);
         }
+    }
+
+    /// <summary>
+    /// The same helpers called as extensions (options.ApplyOData(query), this.ErrorToActionResult(task)).
+    /// </summary>
+    public static class ControllerExtensionMethods
+    {
+        public static ControllerExtensions.ODataResult ApplyOData<T>(this ODataQueryOptions<T> options, IQueryable<T> query, Action<ControllerExtensions.ODataConfig> config = null)
+            => ControllerExtensions.cnv(options, query, config);
+
+        public static IActionResult ApplyODataSingle<T>(this ODataQueryOptions<T> options, IQueryable<T> query, Action<ControllerExtensions.ODataConfig> config = null)
+            => ControllerExtensions.ApplyODataSingle(options, query, config);
+
+        public static Task<IActionResult> ErrorToActionResult<T>(this ControllerBase controller, Task<FSharpResult<T, ControllerExtensions.ResponseError<string>>> task)
+            => ControllerExtensions.ErrorToActionResult(controller, task);
     }
 }

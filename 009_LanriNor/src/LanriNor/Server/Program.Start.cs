@@ -2,16 +2,15 @@ using System;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.OData;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Core;
 using Serilog;
-using LanriNor.Server.CNC;
+using LanriNor.Server.Account;
 using LanriNor.Server.Dashboard;
 using LanriNor.Server.Domain;
-using LanriNor.Server.Pages;
 using LanriNor.Server.Setup;
-using LanriNor.Server.WTDashboard;
 
 namespace LanriNor.Server;
 
@@ -55,17 +54,18 @@ public partial class Program
       services.AddServerSideBlazor();
       services.AddSwaggerGen(o => o.OperationFilter<Microsoft.Extensions.DependencyInjection.OpenApiOperationIgnoreFilter>());
 
+      services.AddSingleton(Fun.Blazor.I18n.I18n.Empty);
       services.AddScoped<IIntegrationFactory, SetupIntegration.IntegrationFactory>();
-      services.AddScoped<CNCPermissionService>();
       services.AddScoped<DataPathsService>();
       services.AddScoped<DashboardService>();
       services.AddScoped<PermissionService>();
-      services.AddScoped<LogisticsAnalysisService>();
-      services.AddScoped<DashboardStorage>();
-      services.AddScoped<ConnectionStringsStorage>();
-      services.AddScoped(SetupClient.SetupHttpClientHelperFactory.Invoke);
-      services.AddHostedService<FileCleaningBackgroundService>();
+      AddPartServices(builder);
    }
+
+   /// The services of the parts that come later (Program.Parts.cs).
+   static partial void AddPartServices(WebApplicationBuilder builder);
+
+   static partial void MapPartEndpoints(WebApplication app);
 
    static partial void UsePipeline(WebApplication app)
    {
@@ -84,11 +84,6 @@ public partial class Program
    {
       app.MapControllers();
       app.MapBlazorHub("/light/_blazor");
-      SetupWTDashboards.DashboardHandlers.DashboardRouteMapper(app);
-      // Host pages: /client runs the WebAssembly client, /light the same client in Blazor Server
-      // mode; any other page request lands on /client.
-      app.MapGet("/client/{**path}", new SetupClient.ClientPageRouteHandler1(ClientPageMode.NewWASM(false)).Invoke);
-      app.MapGet("/light/{**path}", new SetupClient.ClientPageRouteHandler2(ClientPageMode.SERVER).Invoke);
-      app.MapGet("/", SetupClient.RedirectToClient.Invoke);
+      MapPartEndpoints(app);
    }
 }

@@ -16,6 +16,8 @@ using static LanriNor.Server.ControllerExtensions;
 
 namespace LanriNor.Server.Account;
 
+using AppUserRights = LanriNor.Data.AppUserRights;
+
 [ApiController]
 [Route("/api/v1")]
 [Authorize]
@@ -25,6 +27,12 @@ public class AccountsController : ControllerBase
 internal WTDataContext toolDbContext;
 internal FSharpRef<LanriNor.Server.Account.AccountsController> @this;
 internal int InitState;
+public AccountsController(WTDataContext toolDbContext) {
+	this.@this = new FSharpRef<AccountsController>(null);
+	this.toolDbContext = toolDbContext;
+	this.@this.contents = this;
+	this.InitState = 1;
+}
 [HttpGet("Roles")]
 	public ControllerExtensions.ODataResult GetRoles(ODataQueryOptions<AppUserRoles> options) {
 		if (InitState < 1) Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
@@ -62,14 +70,14 @@ internal int InitState;
 [Auth.RightsAuthorize([SystemRight.UserManagement])]
 	public Task<IActionResult> CreateUserRoleLink([FromServices] IMediator mediator,int id,int userId) {
 		if (InitState < 1) Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
-		return ErrorToActionResult<Microsoft.FSharp.Core.Unit>(Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.CheckThis<AccountsController>(this.@this.contents),mediator.Send(new AddOrDeleteUserRoleLink(id,userId), default(global::System.Threading.CancellationToken)));
+		return ErrorToActionResult<Microsoft.FSharp.Core.Unit>(Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.CheckThis<AccountsController>(this.@this.contents),mediator.Send(new AddOrDeleteUserRoleLink(userId,id,false), default(global::System.Threading.CancellationToken)));
 }
 [HttpDelete("Roles/{id}/Users/{userId}")]
 [Auth.RightsAuthorize([SystemRight.UserManagement])]
 	public Task<IActionResult> DeleteUserRoleLink([FromServices] IMediator mediator,int id,int userId) {
 		if (InitState < 1) Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.FailInit();
 		return ErrorToActionResult<Microsoft.FSharp.Core.Unit>(Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.CheckThis<AccountsController>(this.@this.contents),mediator.Send(
-		   new AddOrDeleteUserRoleLink(id,userId) { deleting = true },
+		   new AddOrDeleteUserRoleLink(userId,id,true),
 		   default(global::System.Threading.CancellationToken)
 		  ));
 }

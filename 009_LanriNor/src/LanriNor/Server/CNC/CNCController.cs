@@ -1,3 +1,4 @@
+using NcfolderStati = LanriNor.Data.NcfolderStati;
 using System;
 using System.Text;
 using System.Threading.Tasks;

@@ -1,10 +1,11 @@
+using Unit = Microsoft.FSharp.Core.Unit;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.FSharp.Core;
 using MediatR;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 using LanriNor.Share.LogisticsTransaction;
 using LanriNor.Share.CNC;
 using LanriNor.Share.Logistics;
@@ -145,6 +146,12 @@ namespace LanriNor.Server.Domain
         internal SendPressetingTarget target;
         internal string presettingFileName;
 
+        public SendPresetting(SendPressetingTarget target, string presettingFileName)
+        {
+            this.target = target;
+            this.presettingFileName = presettingFileName;
+        }
+
         public SendPressetingTarget Target => target;
 
         public string PresettingFileName => presettingFileName;
@@ -156,6 +163,12 @@ namespace LanriNor.Server.Domain
     {
         internal int nr;
         internal NCFolderUpdateDto data;
+
+        public UpdateNCFolder(int nr, NCFolderUpdateDto data)
+        {
+            this.nr = nr;
+            this.data = data;
+        }
 
         public int Nr => nr;
 
@@ -170,6 +183,13 @@ namespace LanriNor.Server.Domain
         internal int nr;
         internal NCFileUpdateDto data;
 
+        public UpdateNCFile(string user, int nr, NCFileUpdateDto data)
+        {
+            this.user = user;
+            this.nr = nr;
+            this.data = data;
+        }
+
         public string User => user;
 
         public int Nr => nr;
@@ -182,6 +202,11 @@ namespace LanriNor.Server.Domain
     {
         internal int nr;
 
+        public DeleteNCFile(int nr)
+        {
+            this.nr = nr;
+        }
+
         public int Nr => nr;
     }
 
@@ -192,6 +217,14 @@ namespace LanriNor.Server.Domain
         internal int ncFolderNr;
         internal string fileName;
         internal byte[] fileContent;
+
+        public UploadNCFile(string user, int ncFolderNr, string fileName, byte[] fileContent)
+        {
+            this.user = user;
+            this.ncFolderNr = ncFolderNr;
+            this.fileName = fileName;
+            this.fileContent = fileContent;
+        }
 
         public string User => user;
 
@@ -208,6 +241,13 @@ namespace LanriNor.Server.Domain
         internal string user;
         internal int toolListNr;
         internal int ncFolderNr;
+
+        public UploadNCFileToolList(string user, int toolListNr, int ncFolderNr)
+        {
+            this.user = user;
+            this.toolListNr = toolListNr;
+            this.ncFolderNr = ncFolderNr;
+        }
 
         public string User => user;
 
@@ -226,6 +266,13 @@ namespace LanriNor.Server.Domain
         internal FSharpOption<bool> isOutCmd;
         internal int fileNr;
 
+        public RunCNCInterface(int portNr, FSharpOption<bool> isOutCmd, int fileNr)
+        {
+            this.portNr = portNr;
+            this.isOutCmd = isOutCmd;
+            this.fileNr = fileNr;
+        }
+
         public int FileNr => fileNr;
 
         public int PortNr => portNr;
@@ -241,6 +288,11 @@ namespace LanriNor.Server.Domain
     {
         internal int ncFolderNr;
 
+        public RunSpecialFunction(int ncFolderNr)
+        {
+            this.ncFolderNr = ncFolderNr;
+        }
+
         public int NCFolderNr => ncFolderNr;
     }
 
@@ -253,6 +305,12 @@ namespace LanriNor.Server.Domain
     {
         internal FSharpOption<bool> useTransaction;
         internal IEnumerable<UnValidatedActionDto> actions;
+
+        public LogisticsTransact(FSharpOption<bool> useTransaction, IEnumerable<UnValidatedActionDto> actions)
+        {
+            this.useTransaction = useTransaction;
+            this.actions = actions;
+        }
 
         public IEnumerable<UnValidatedActionDto> Actions => actions;
 
@@ -274,6 +332,13 @@ namespace LanriNor.Server.Domain
         internal PurchaseOrderCuo po;
         internal int fromNr;
 
+        public CreateOrUpdateCommission(int toNr, PurchaseOrderCuo po, int fromNr)
+        {
+            this.toNr = toNr;
+            this.po = po;
+            this.fromNr = fromNr;
+        }
+
         /// <summary>
         /// The property names differ from the short field names fromNr and toNr. Mapping between
         /// them is by name, so keep them paired.
@@ -291,6 +356,12 @@ namespace LanriNor.Server.Domain
         internal string userName;
         internal int nr;
 
+        public CloseCommission(string userName, int nr)
+        {
+            this.userName = userName;
+            this.nr = nr;
+        }
+
         public int Nr => nr;
 
         public string UserName => userName;
@@ -301,6 +372,11 @@ namespace LanriNor.Server.Domain
     {
         internal SupplierCuo data;
 
+        public CreateOrUpdateSupplier(SupplierCuo data)
+        {
+            this.data = data;
+        }
+
         public SupplierCuo Data => data;
     }
 
@@ -308,6 +384,11 @@ namespace LanriNor.Server.Domain
     public class DeleteSupplier : IRequest<FSharpResult<Unit, ControllerExtensions.ResponseError<string>>>
     {
         internal int nr;
+
+        public DeleteSupplier(int nr)
+        {
+            this.nr = nr;
+        }
 
         public int Nr => nr;
     }
@@ -317,6 +398,11 @@ namespace LanriNor.Server.Domain
     {
         internal RoleActionAccountCuo data;
 
+        public CreateOrUpdateRoleActionAccount(RoleActionAccountCuo data)
+        {
+            this.data = data;
+        }
+
         public RoleActionAccountCuo Data => data;
     }
 
@@ -324,6 +410,11 @@ namespace LanriNor.Server.Domain
     public class DeleteRoleActionAccount : IRequest<FSharpResult<Unit, ControllerExtensions.ResponseError<string>>>
     {
         internal int nr;
+
+        public DeleteRoleActionAccount(int nr)
+        {
+            this.nr = nr;
+        }
 
         public int Nr => nr;
     }
@@ -333,6 +424,11 @@ namespace LanriNor.Server.Domain
     {
         internal IEnumerable<UpdateShoppingItemsDto> actions;
 
+        public UpdateShoppingItems(IEnumerable<UpdateShoppingItemsDto> actions)
+        {
+            this.actions = actions;
+        }
+
         public IEnumerable<UpdateShoppingItemsDto> Actions => actions;
     }
 
@@ -340,6 +436,11 @@ namespace LanriNor.Server.Domain
     public class DeleteShoppingItem : IRequest<FSharpResult<Unit, ControllerExtensions.ResponseError<string>>>
     {
         internal int nr;
+
+        public DeleteShoppingItem(int nr)
+        {
+            this.nr = nr;
+        }
 
         public int Nr => nr;
     }
@@ -352,6 +453,11 @@ namespace LanriNor.Server.Domain
     {
         internal int siteNr;
 
+        public QuerySitePartsUnderMinStock(int siteNr)
+        {
+            this.siteNr = siteNr;
+        }
+
         public int SiteNr => siteNr;
     }
 
@@ -363,6 +469,11 @@ namespace LanriNor.Server.Domain
     {
         internal GenerateTransactionReq data;
 
+        public GenerateTransactionReport(GenerateTransactionReq data)
+        {
+            this.data = data;
+        }
+
         public GenerateTransactionReq Data => data;
     }
 
@@ -370,6 +481,11 @@ namespace LanriNor.Server.Domain
     public class CreateOrUpdateSitePart : IRequest<FSharpResult<Unit, ControllerExtensions.ResponseError<string>>>
     {
         internal SitePartCuo data;
+
+        public CreateOrUpdateSitePart(SitePartCuo data)
+        {
+            this.data = data;
+        }
 
         public SitePartCuo Data => data;
     }
@@ -379,6 +495,11 @@ namespace LanriNor.Server.Domain
     {
         internal CostCenter data;
 
+        public CreateOrUpdateCostCenter(CostCenter data)
+        {
+            this.data = data;
+        }
+
         public CostCenter Data => data;
     }
 
@@ -386,6 +507,11 @@ namespace LanriNor.Server.Domain
     public class DeleteCostCenter : IRequest<FSharpResult<Unit, ControllerExtensions.ResponseError<string>>>
     {
         internal int nr;
+
+        public DeleteCostCenter(int nr)
+        {
+            this.nr = nr;
+        }
 
         public int Nr => nr;
     }
@@ -395,6 +521,11 @@ namespace LanriNor.Server.Domain
     {
         internal LocationCuo data;
 
+        public CreateOrUpdateLocation(LocationCuo data)
+        {
+            this.data = data;
+        }
+
         public LocationCuo Data => data;
     }
 
@@ -402,6 +533,11 @@ namespace LanriNor.Server.Domain
     public class DeleteLocation : IRequest<FSharpResult<Unit, ControllerExtensions.ResponseError<string>>>
     {
         internal int id;
+
+        public DeleteLocation(int id)
+        {
+            this.id = id;
+        }
 
         public int Id => id;
     }

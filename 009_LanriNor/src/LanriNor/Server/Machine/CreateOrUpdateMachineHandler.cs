@@ -8,8 +8,6 @@ using static LanriNor.Server.ControllerExtensions;
 using Fun.Blazor.I18n;
 using MediatR;
 
-using static GlobalUtils.StringHelper;
-using static GlobalUtils.GlobalUtils;
 
 namespace LanriNor.Server.Machine;
 

@@ -1,3 +1,6 @@
+using System;
+using System.Threading.Tasks;
+using Microsoft.FSharp.Collections;
 using static LanriNor.Server.Auth;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
@@ -36,6 +39,13 @@ public class ProcessController : ControllerBase
     /// can build responses in this controller's context.
     /// </summary>
     internal FSharpRef<ProcessController> @this;
+
+    public ProcessController(WTDataContext toolDbContext)
+    {
+        this.@this = new FSharpRef<ProcessController>(null);
+        this.toolDbContext = toolDbContext;
+        this.@this.contents = this;
+    }
 
     #region Locatins
     [HttpGet("Locations"), RightsAuthorize(SystemRight.ToolReadLocations)]

@@ -7,7 +7,6 @@ using LanriNor.Server.Domain;
 
 using Fun.Blazor.I18n;
 
-using GlobalUtils;
 
 using Serilog;
 

@@ -19,10 +19,12 @@ using Tuple = System.Tuple;
 
 namespace LanriNor.Server.Setup;
 
-public static class SetupIntegration
+using Process = System.Diagnostics.Process;
+
+public static partial class SetupIntegration
 {
    [Serializable]
-   public class IntegrationFactory(
+   public partial class IntegrationFactory(
       IServiceProvider serviceProvider, 
       ILogger<IntegrationFactory> logger, 
       IConfiguration config) : IIntegrationFactory
@@ -36,7 +38,7 @@ public static class SetupIntegration
                {
                   Tuple.Create("WTDataConnectionString", wtDataConnectionString),
                   Tuple.Create("WTUserReportsDir", config.GetValue<String>("WTSettings:UserReportsDir")),
-                  Tuple.Create("LogFolder", SystemConstants.logFolder)
+                  Tuple.Create("LogFolder", SystemPaths.logFolder)
                });
 
          string base64Config;

@@ -12,6 +12,7 @@ using LanriNor.Share;
 using LanriNor.Share.Site;
 
 using MediatR;
+using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace LanriNor.Server.Sites
 {

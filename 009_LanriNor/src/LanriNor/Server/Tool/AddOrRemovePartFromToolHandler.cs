@@ -1,3 +1,4 @@
+using Unit = Microsoft.FSharp.Core.Unit;
 using MediatR;
 using System.Collections.Generic;
 using System.Linq;

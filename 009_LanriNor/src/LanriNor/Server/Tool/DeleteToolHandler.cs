@@ -1,3 +1,4 @@
+using Unit = Microsoft.FSharp.Core.Unit;
 using MediatR;
 using System.Threading;
 using static LanriNor.Server.ControllerExtensions;

@@ -31,12 +31,14 @@ namespace LanriNor.Server.Tool
     [Serializable]
     public class ToolsController : ControllerBase
     {     
-        /// <summary>
-        /// The context is not set in this class and must be assigned before any query endpoint
-        /// runs.
-        /// </summary>
         internal WTDataContext toolDbContext;
         internal I18n i18n;
+
+        public ToolsController(WTDataContext toolDbContext, I18n i18n)
+        {
+            this.toolDbContext = toolDbContext;
+            this.i18n = i18n;
+        }
 
 
         #region query
