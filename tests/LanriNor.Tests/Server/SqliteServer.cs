@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc.Testing;
 
 namespace LanriNor.Tests.Server;
@@ -7,7 +10,7 @@ namespace LanriNor.Tests.Server;
 /// The server started over the SQLite stand-in, in a fresh folder, with a known security key.
 static class SqliteServer
 {
-   public const string SecurityKey = "the-key";
+   public const string SecurityKey = "the-key-of-the-tests-0123456789abcdef";
 
    public static WebApplicationFactory<LanriNor.Server.Program> Start()
    {
@@ -17,5 +20,20 @@ static class SqliteServer
          .UseSetting("ConnectionStrings:WTData", $"Data Source={Path.Combine(dir, "wtdata.db")}")
          .UseSetting("ConnectionStrings:WTWeb", $"Data Source={Path.Combine(dir, "wtweb.db")}")
          .UseSetting("AppSettings:SecurityKey", SecurityKey));
+   }
+
+   /// As the starter and then the client do: system init (the seed), then the login form; the
+   /// client keeps the cookie.
+   public static async Task<HttpClient> LoggedIn(WebApplicationFactory<LanriNor.Server.Program> factory, string user = "admin", string password = "admin")
+   {
+      var client = factory.CreateClient();
+      var init = new HttpRequestMessage(HttpMethod.Put, "/api/system/SystemInit");
+      init.Headers.Add("SystemInit", SecurityKey);
+      (await client.SendAsync(init)).EnsureSuccessStatusCode();
+      client.DefaultRequestHeaders.Add("client-mode", "wasm");
+      var login = await client.PostAsync("/api/login?wasm=true",
+         new FormUrlEncodedContent(new Dictionary<string, string> { ["Username"] = user, ["Password"] = password }));
+      login.EnsureSuccessStatusCode();
+      return client;
    }
 }

@@ -37,14 +37,20 @@ public partial class Program
          .AddOData(Startup.ODataConfigurer.Invoke);
 
       // "Mixed" forwards to cookies (browsers), Bearer (Authorization header or other clients)
-      // or Negotiate (Windows sign-in, registered but never required).
+      // or Negotiate (Windows sign-in). Negotiate is never required: it is registered when the
+      // settings turn Windows sign-in on ("AppSettings:WindowsLogin"), since its handler runs on
+      // every request and needs a server with connection items (Kestrel, HttpSys).
+      // The starter writes the security key into the settings; a server started without one signs
+      // its tokens with a key of its own for this run.
+      if (string.IsNullOrEmpty(config["AppSettings:SecurityKey"]))
+         config["AppSettings:SecurityKey"] = Guid.NewGuid().ToString();
       var (authentication, cookie, jwt, forward) = Auth.JwtDefines;
-      services.AddAuthentication(authentication)
+      var auth = services.AddAuthentication(authentication)
          .AddPolicyScheme(Auth.AuthenPolicy, Auth.AuthenPolicy, o => o.ForwardDefaultSelector = forward)
          .AddCookie(cookie)
-         .AddJwtBearer(jwt(config))
-         .AddNegotiate()
-         .AddNegotiate("Windows", _ => { });
+         .AddJwtBearer(jwt(config));
+      if (config.GetValue<bool>("AppSettings:WindowsLogin"))
+         auth.AddNegotiate().AddNegotiate("Windows", _ => { });
       services.AddAuthorization();
 
       services.AddMemoryCache();

@@ -4,24 +4,32 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using LanriNor.Data;
+using LanriNor.Data.Web;
+using LanriNor.Server.Domain;
+using LanriNor.Share;
 
 namespace LanriNor.Server.Setup;
 
 /// <summary>
 /// PUT /api/system/SystemInit, which the starter sends after starting the server: with the
-/// security key of the settings in the "SystemInit" header, it makes sure the tool database
-/// exists. Any other key is refused.
+/// security key of the settings in the "SystemInit" header, it makes sure both databases exist
+/// and, while they hold no user, seeds the admin (every right; password "AppSettings:AdminPassword",
+/// else "admin") and the plainest working data. Any other key is refused.
 /// </summary>
 public static class SystemInitEndpoint
 {
    public const string HeaderName = "SystemInit";
 
-   public static async Task<IResult> Invoke(HttpRequest request, IConfiguration config, WTDataContext db)
+   public static async Task<IResult> Invoke(HttpRequest request, IConfiguration config, WTDataContext db, WTWebDbContext webDb)
    {
       var key = config["AppSettings:SecurityKey"];
       if (string.IsNullOrEmpty(key) || !string.Equals(request.Headers[HeaderName].ToString(), key, StringComparison.Ordinal))
          return Results.StatusCode(StatusCodes.Status403Forbidden);
       await db.Database.EnsureCreatedAsync();
+      await webDb.Database.EnsureCreatedAsync();
+      var adminRoleId = WTDataSeed.Seed(db, Enum.GetNames<SystemRight>(), AccountUtils.GenerateWTPassword, config["AppSettings:AdminPassword"] ?? "admin");
+      if (adminRoleId.HasValue)
+         WTWebDbSeed.Seed(webDb, adminRoleId.Value);
       return Results.Ok();
    }
 }
