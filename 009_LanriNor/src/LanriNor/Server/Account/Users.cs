@@ -9,7 +9,6 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.FSharp.Core;
 using LanriNor.Data;
-using LanriNor.Server.CNC;
 using LanriNor.Server.Domain;
 using LanriNor.Share;
 using Z.EntityFramework.Plus;
@@ -31,56 +30,23 @@ namespace LanriNor.Server.Account
 
         public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(AddOrDeleteUserRoleLink request, CancellationToken cancellationToken)
         {
-            var user = await toolDb.Users.Include(y => y.Roles).FirstOrDefaultAsync(x => x.Name == request.Username);
+
+            var user = await toolDb.AppUsers.Include(y => y.AppUserRoleLinks).FirstOrDefaultAsync(x => x.AppUserId == request.UserId);
             if (user == null)
                 return FSharpResult<Unit, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.UserNotFound"), request));
 
-            var role = await toolDb.Roles.FirstOrDefaultAsync(x => x.Name == request.Rolename);
+            var role = await toolDb.AppUserRoles.FirstOrDefaultAsync(x => x.UserRoleId == request.RoleId);
             if (role == null)
                 return FSharpResult<Unit, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.RoleIsNotExist"), request));
 
-            if (request.IsLink)
+            var link = user.AppUserRoleLinks.FirstOrDefault(x => x.UserRoleId == role.UserRoleId);
+            if (!request.IsDeleting)
             {
-                if (!user.Roles.Contains(role))
-                    user.Roles.Add(role);
+                if (link == null)
+                    user.AppUserRoleLinks.Add(new AppUserRoleLinks { AppUserId = user.AppUserId, UserRoleId = role.UserRoleId });
             }
-            else
-                user.Roles.Remove(role);
-
-            await toolDb.Pages.Where(x => x.RoleId == role.Id && x.Tips != "CNC").DeleteAsync();
-
-            if (request.IsLink && request.Rolename != SystemRight.NCControlGroup.ToString())
-            {
-                var _pages =
-                    user.LimitLines
-                        ? new List<string>
-                        {
-                            $"{nameof(CNC)}/{nameof(ControlTemplate)}/",
-                            $"{nameof(CNC)}/{nameof(NCMachineDocumentList)}",
-                            $"{nameof(CNC)}/{nameof(LATRolesAssignmenta)}",
-                            $"{nameof(CNC)}/{nameof(LATOTLQualitySearch)}",
-                            $"{nameof(CNC)}/{nameof(OTLQualitySearchFixed)}"
-                        }
-                        : new List<string> { $"{nameof(CNC)}/{nameof(ControlTemplate)}/" };
-
-                var pages =
-                    _pages.Select(p => $"{p}{request.Rolename}")
-                        .Concat(_pages)
-                        .Distinct()
-                        .ToList();
-
-                foreach (var p in pages)
-                {
-                    toolDb.Pages.Add(new PageModel
-                    {
-                        Path = p + "?roleId=" + role.Id.ToString(),
-                        Link = null,
-                        Index = 0,
-                        Name = $"{role.Description}權限",
-                        Tips = ""
-                    });
-                }
-            }
+            else if (link != null)
+                toolDb.AppUserRoleLinks.Remove(link);
 
             await toolDb.SaveChangesAsync();
 
@@ -100,14 +66,16 @@ namespace LanriNor.Server.Account
 
         public async Task<Unit> Handle(UpdateRoleRights request, CancellationToken cancellationToken)
         {
-            var rows =
-                await toolDb.Roles
-                    .IgnoreQueryFilters()
-                    .Where(x => x.Id == request.RoleId)
-                    .UpdateAsync(p => new RoleModel
-                    {
-                        Rights = request.Rights
-                    });
+
+            var existing = await toolDb.AppRoleRightLinks.Where(x => x.UserRoleId == request.RoleId).Select(x => x.AppRightId).ToListAsync();
+            var toRemove = request.Payload.RightsToRemove.ToArray();
+            await toolDb.AppRoleRightLinks
+                .Where(x => x.UserRoleId == request.RoleId && toRemove.Contains(x.AppRightId))
+                .DeleteAsync();
+            var factory = new StateMachines.RoleRightUpdates.RoleRightLinkFactory(request);
+            foreach (var right in request.Payload.RightsToAdd.Distinct().Where(x => !existing.Contains(x)))
+                toolDb.AppRoleRightLinks.Add(factory.Invoke(right));
+            await toolDb.SaveChangesAsync();
 
             return null!;
         }
@@ -127,69 +95,33 @@ namespace LanriNor.Server.Account
 
         public async Task<FSharpResult<int, ResponseError<string>>> Handle(UpsertRole request, CancellationToken cancellationToken)
         {
+
+            var role = request.Role;
             var existing =
-                await toolDb.Roles
-                    .IgnoreQueryFilters()
-                    .Where(x => x.Name == request.Name && x.Id != request.Id)
+                await toolDb.AppUserRoles
+                    .Where(x => x.UserRole == role.UserRole && x.UserRoleId != role.UserRoleId)
                     .FirstOrDefaultAsync();
 
             if (existing != null)
                 return FSharpResult<int, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.SameAccountPwd"), request));
 
-            var now = DateTime.Now;
-
-            if (request.Id == 0)
+            if (role.UserRoleId == 0)
             {
-                var m = new RoleModel
-                {
-                    Id = request.Id,
-                    Name = request.Name,
-                    Disabled = request.Disabled,
-                    Description = request.Description,
-                    Rights = request.Rights,
-                    ModifiedTime = now
-                };
-                toolDb.Roles.Add(m);
+                var m = new AppUserRoles { UserRole = role.UserRole };
+                toolDb.AppUserRoles.Add(m);
                 await toolDb.SaveChangesAsync();
-
-                var pages =
-                    request.Pages
-                        .Prepend(nameof(CNC))
-                        .Select(pageType =>
-                        {
-                            var path = pageType == nameof(CNC) ? pageType : $"{nameof(CNC)}/{pageType}";
-                            return $"{path}?roleId={m.Id}";
-                        })
-                        .ToList();
-
-                foreach (var path in pages)
-                {
-                    var page = new PageModel();
-                    page.Path = path;
-                    page.Name = i18n.t("Global.Table.Authority");
-                    toolDb.Pages.Add(page);
-                }
-
-                await toolDb.SaveChangesAsync();
-
-                return FSharpResult<int, ResponseError<string>>.NewOk(m.Id);
+                return FSharpResult<int, ResponseError<string>>.NewOk(m.UserRoleId);
             }
             else
             {
-                await toolDb.Roles
-                    .IgnoreQueryFilters()
-                    .Where(x => x.Id == request.Id)
-                    .UpdateAsync(m => new RoleModel
-                    {
-                        Description = request.Description,
-                        Name = request.Name,
-                        Disabled = request.Disabled,
-                        ModifiedTime = now
-                    });
+                var rows =
+                    await toolDb.AppUserRoles
+                        .Where(x => x.UserRoleId == role.UserRoleId)
+                        .UpdateAsync(m => new AppUserRoles { UserRole = role.UserRole });
+                if (rows == 0)
+                    return FSharpResult<int, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.RoleIsNotExist"), request));
 
-                await toolDb.SaveChangesAsync();
-
-                return FSharpResult<int, ResponseError<string>>.NewOk(request.Id);
+                return FSharpResult<int, ResponseError<string>>.NewOk(role.UserRoleId);
             }
         }
     }
@@ -208,52 +140,47 @@ namespace LanriNor.Server.Account
 
         public async Task<FSharpResult<int, ResponseError<string>>> Handle(UpsertUser request, CancellationToken cancellationToken)
         {
-            var hash = Cryptography.hash(request.Name, request.Password);
 
+            var dto = request.User;
             var existing =
-                await toolDb.Users
-                    .IgnoreQueryFilters()
-                    .Where(x => x.Name == request.Name && x.Password == hash && x.Id != request.Id)
+                await toolDb.AppUsers
+                    .Where(x => x.Name == dto.Name && x.AppUserId != dto.AppUserId)
                     .FirstOrDefaultAsync();
 
             if (existing != null)
                 return FSharpResult<int, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.SameAccountPwd"), request));
 
-            var now = DateTime.Now;
+            string hash(AppUsers u, FSharpOption<string> password) => AccountUtils.GenerateWTPassword(u.AppUserId.ToString(), u.Name, password?.Value);
 
-            if (request.Id == 0)
+            if (dto.AppUserId == 0)
             {
-                var m = new UserModel
-                {
-                    Id = request.Id,
-                    Name = request.Name,
-                    Password = Cryptography.encrypt(request.Password),
-                    Disabled = request.Disabled,
-                    Description = request.Description,
-                    Email = request.Email,
-                    CreatedTime = now,
-                    ModifiedTime = now
-                };
-                toolDb.Users.Add(m);
+                var m = new AppUsers { Name = dto.Name, Phash = "" };
+                toolDb.AppUsers.Add(m);
                 await toolDb.SaveChangesAsync();
-                return FSharpResult<int, ResponseError<string>>.NewOk(m.Id);
+                // The hash takes the user's id, so it is written once the id is known.
+                m.Phash = hash(m, dto.Password);
+                await toolDb.SaveChangesAsync();
+                return FSharpResult<int, ResponseError<string>>.NewOk(m.AppUserId);
             }
             else
             {
-                await toolDb.Users
-                    .IgnoreQueryFilters()
-                    .Where(x => x.Id == request.Id)
-                    .UpdateAsync(m => new UserModel
-                    {
-                        Name = request.Name,
-                        Description = request.Description,
-                        Disabled = request.Disabled,
-                        ModifiedTime = now
-                    });
+                var m = await toolDb.AppUsers.FirstOrDefaultAsync(x => x.AppUserId == dto.AppUserId);
+                if (m == null)
+                    return FSharpResult<int, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.UserNotFound"), request));
+
+                // An administrator sets the password outright; a user changing their own profile
+                // gives the current password with the new one.
+                if (!request.ByAdmin && dto.NewPassword != null && m.Phash != hash(m, dto.Password))
+                    return FSharpResult<int, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Login.InvalidUserOrPassword"), request));
+                var newPassword = request.ByAdmin ? dto.Password : dto.NewPassword;
+                if (!string.IsNullOrEmpty(dto.Name))
+                    m.Name = dto.Name;
+                if (newPassword != null)
+                    m.Phash = hash(m, newPassword);
 
                 await toolDb.SaveChangesAsync();
 
-                return FSharpResult<int, ResponseError<string>>.NewOk(request.Id);
+                return FSharpResult<int, ResponseError<string>>.NewOk(m.AppUserId);
             }
         }
     }
@@ -272,11 +199,13 @@ namespace LanriNor.Server.Account
 
         public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(DeleteUser request, CancellationToken cancellationToken)
         {
-            var user = await toolDb.Users.FindAsync(request.Id);
+
+            var user = await toolDb.AppUsers.Include(x => x.AppUserRoleLinks).FirstOrDefaultAsync(x => x.AppUserId == request.Id);
             if (user == null)
                 return FSharpResult<Unit, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.UserNotFound"), request));
 
-            toolDb.Users.Remove(user);
+            toolDb.AppUserRoleLinks.RemoveRange(user.AppUserRoleLinks);
+            toolDb.AppUsers.Remove(user);
             await toolDb.SaveChangesAsync();
             return FSharpResult<Unit, ResponseError<string>>.NewOk(null!);
         }
@@ -296,11 +225,14 @@ namespace LanriNor.Server.Account
 
         public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(DeleteRole request, CancellationToken cancellationToken)
         {
-            var user = await toolDb.Roles.FindAsync(request.Id);
-            if (user == null)
+
+            var role = await toolDb.AppUserRoles.Include(x => x.AppUserRoleLinks).Include(x => x.AppRoleRightLinks).FirstOrDefaultAsync(x => x.UserRoleId == request.Id);
+            if (role == null)
                 return FSharpResult<Unit, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.RoleIsNotExist"), request));
 
-            toolDb.Roles.Remove(user);
+            toolDb.AppUserRoleLinks.RemoveRange(role.AppUserRoleLinks);
+            toolDb.AppRoleRightLinks.RemoveRange(role.AppRoleRightLinks);
+            toolDb.AppUserRoles.Remove(role);
             await toolDb.SaveChangesAsync();
             return FSharpResult<Unit, ResponseError<string>>.NewOk(null!);
         }
