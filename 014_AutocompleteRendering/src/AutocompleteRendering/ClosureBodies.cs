@@ -5,6 +5,9 @@ using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using LanriNor.Client.Share;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
+using System.Text;
 using Microsoft.FSharp.Core;
 using Microsoft.JSInterop;
 using MudBlazor;
@@ -114,6 +117,104 @@ namespace AutocompleteRendering
         internal sealed partial class IdentityTaskFunc<T>
         {
             public override Task<IEnumerable<T>> Invoke(Task<IEnumerable<T>> x) => x;
+        }
+    }
+
+    // The fragment lists the first commit kept without their Invoke: each renders its fragments in
+    // order, each starting where the one before it ended.
+    internal static class FragmentSequence
+    {
+        internal static int Render(IEnumerable<NodeRenderFragment> fragments, IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            int next = index;
+            foreach (var fragment in fragments)
+                next = fragment.Invoke(comp, builder, next);
+            return next;
+        }
+    }
+
+    internal static partial class FileUploadRenderers
+    {
+        internal sealed partial class FragmentsHolder
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(fragments, comp, builder, index);
+        }
+    }
+
+    internal static partial class AutocompleteClosures
+    {
+        internal sealed partial class FragmentsHolder
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(Fragments, comp, builder, index);
+        }
+    }
+
+    internal static partial class ComponentFragments
+    {
+        internal sealed partial class NodeListHolder
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(nodes, comp, builder, index);
+        }
+
+        internal sealed partial class SelectItemList
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(renders, comp, builder, index);
+        }
+
+        internal sealed partial class FragmentList2
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(nodes, comp, builder, index);
+        }
+
+        internal sealed partial class NodeCollection
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(nodes, comp, builder, index);
+        }
+
+        internal sealed partial class PhotoTakerState
+        {
+            /// <summary>
+            /// The live camera picture filling its container, the hidden canvas a photo is drawn
+            /// on, the camera error if any, and the shutter button over the picture.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenElement(index, "div");
+                string containerStyle = SecondaryOption != null
+                    ? SecondaryOption.Value
+                    : new LeftZeroStyle(new AbsolutePositionStyle(new FullWidthStyle(new HeightStyle2("100%").Invoke).Invoke).Invoke).Invoke(new StringBuilder()).ToString();
+                builder.AddAttribute(index + 1, "style", containerStyle);
+                int next = new VideoElement(videoRef).Invoke(comp, builder, index + 2);
+                next = new CanvasElement(canvasRef).Invoke(comp, builder, next);
+                next = DslAdaptive.adapt.Run(AValModule.bind(ErrorMessageFunc.Instance, errorMsg)).Invoke(comp, builder, next);
+                builder.OpenComponent<MudIconButton>(next);
+                builder.AddAttribute(next + 1, "Icon", Icons.Material.Filled.PhotoCamera);
+                builder.AddAttribute(next + 2, "Color", Color.Primary);
+                builder.AddAttribute(next + 3, "Variant", Variant.Filled);
+                builder.AddAttribute(next + 4, "Style", PrimaryOption != null ? PrimaryOption.Value : "position: absolute; bottom: 16px; left: 50%; transform: translateX(-50%); ");
+                builder.AddAttribute(next + 5, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(comp, new PhotoClickHandler(onPhotoTaken, JsRuntime, videoRef, canvasRef).Invoke));
+                builder.CloseComponent();
+                builder.CloseElement();
+                return next + 6;
+            }
+        }
+    }
+
+    internal static partial class MenuRenderers
+    {
+        internal sealed partial class ItemsHolder
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(items, comp, builder, index);
+        }
+
+        internal sealed partial class MenuItemsHolder
+        {
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequence.Render(menues, comp, builder, index);
+        }
+
+        internal sealed partial class MenuChildHolder
+        {
+            internal void Invoke(RenderTreeBuilder tb) => FragmentSequence.Render(menues, comp == null ? null : comp.Value, tb, 0);
         }
     }
 }

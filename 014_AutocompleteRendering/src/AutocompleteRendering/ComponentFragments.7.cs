@@ -239,7 +239,7 @@ namespace AutocompleteRendering {
       }
     }
 
-    internal sealed class FragmentList2 {
+    internal sealed partial class FragmentList2 {
       public IEnumerable<NodeRenderFragment> nodes;
 
       public FragmentList2(IEnumerable<NodeRenderFragment> nodes) {

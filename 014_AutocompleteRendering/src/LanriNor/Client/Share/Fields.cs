@@ -715,7 +715,7 @@ namespace LanriNor.Client.Share
             }
         }
 
-        internal sealed class FragmentList
+        internal sealed partial class FragmentList
         {
             public IEnumerable<NodeRenderFragment> renders;
 

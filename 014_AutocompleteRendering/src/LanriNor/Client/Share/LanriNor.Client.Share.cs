@@ -495,7 +495,7 @@ namespace LanriNor.Client.Share
 /// <summary>
 /// sharedJsInterop
 /// </summary>
-public static class JsInterop
+public static partial class JsInterop
 {
 /// <summary>
 /// A new array is built on every read, and each fragment renders one script tag under the static

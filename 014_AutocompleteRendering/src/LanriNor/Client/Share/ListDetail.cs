@@ -17,7 +17,7 @@ namespace LanriNor.Client.Share;
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.ObjectType)]
-public class ListDetail<T> : FunBlazorComponent, IDisposable
+public partial class ListDetail<T> : FunBlazorComponent, IDisposable
 {
     /// <summary>
     /// Holds this same instance. Members reach it through CheckThis, which fails if it is read

@@ -32,10 +32,10 @@ namespace d.n.Client.Share
             LightPalette.TableHover = "#d0e1fd";
             LightPalette.Tertiary = "#ebeff5";
             LightPalette.Surface = "#ffffff";
-            LightPalette.BackgroundGrey = "#fafafa";
+            LightPalette.BackgroundGray = "#fafafa";
             // The palette object is attached by reference, so setting more LightPalette values
             // after this line still affects the theme.
-            DefaultTheme.Palette = LightPalette;
+            DefaultTheme.PaletteLight = LightPalette;
 
             DarkPalette = new PaletteDark();
             DarkPalette.Primary = "#3761a0";
@@ -47,7 +47,7 @@ namespace d.n.Client.Share
             DarkPalette.SecondaryLighten = "#7ec2f9";
             DarkPalette.Surface = "#0a1019";
             DarkPalette.Background = "#0c0c0c";
-            DarkPalette.BackgroundGrey = "#151521";
+            DarkPalette.BackgroundGray = "#151521";
             DarkPalette.AppbarText = "#92929f";
             DarkPalette.AppbarBackground = "rgba(26,26,39,0.8)";
             DarkPalette.DrawerBackground = "#0a1423";
