@@ -1193,7 +1193,7 @@ internal static partial class AutocompleteClosures
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = Render.Invoke(comp, builder, index);
-            builder.AddAttribute(next, "OnClickHandlerPreventDefault", true);
+            builder.AddAttribute(next, "OnClickPreventDefault", true);
             return next + 1;
         }
     }
@@ -1307,7 +1307,7 @@ internal static partial class AutocompleteClosures
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.OpenComponent<MudListItem>(index);
+            builder.OpenComponent<MudListItem<object>>(index);
             int next = Attributes.Invoke(comp, builder, index + 1);
             // ChildContent is placed after the list item's attributes; the nested fragment starts
             // its own numbering at 0.
@@ -1372,7 +1372,7 @@ internal static partial class AutocompleteClosures
             // sequence number.
             var keyAttribute = new AttrRenderFragment(new KeyRenderer(classAttribute, self.Key.Invoke(item)).Invoke);
             var idAttribute = new AttrRenderFragment(new IdAttributeRenderer(keyAttribute, self.MakeItemId(position)).Invoke);
-            // OnClickHandlerPreventDefault stops the browser default on item clicks.
+            // OnClickPreventDefault stops the browser default on item clicks.
             var preventDefault = new AttrRenderFragment(new PreventDefaultRenderer(idAttribute).Invoke);
             var clickAttribute = new AttrRenderFragment(new ItemClickRenderer<T>(Owner, item, preventDefault).Invoke);
             var disabledAttribute = new AttrRenderFragment(new DisabledItemRenderer(clickAttribute, self.Disabled).Invoke);

@@ -217,4 +217,39 @@ namespace AutocompleteRendering
             internal void Invoke(RenderTreeBuilder tb) => FragmentSequence.Render(menues, comp == null ? null : comp.Value, tb, 0);
         }
     }
+
+    internal static partial class AutocompleteClosures
+    {
+        internal sealed partial class ItemBinding<T>
+        {
+            public ItemBinding(Autocomplete<T> owner, T item)
+            {
+                Owner = owner;
+                Item = item;
+            }
+
+            /// <summary>The default item template: the item's text in body2 typography.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenComponent<MudText>(index);
+                int next = TypoAttributeRenderer.Invoke(comp, builder, index + 1);
+                builder.AddAttribute(next, "ChildContent", new RenderFragment(new FragmentRenderer(comp, new TextContentRenderer(Owner.ToStringFunc.Invoke(Item)).Invoke).Invoke));
+                builder.CloseComponent();
+                return next + 1;
+            }
+        }
+
+        internal sealed partial class AdornmentClickHandler<T>
+        {
+            /// <summary>The adornment (the drop-down arrow) opens a closed menu and closes an open one.</summary>
+            internal async Task Invoke(MouseEventArgs args)
+            {
+                var self = Owner.@this.contents;
+                if (self.isMenuOpen)
+                    self.CloseMenu();
+                else
+                    await self.OpenMenu();
+            }
+        }
+    }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Threading;
 using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
@@ -351,7 +352,7 @@ namespace AutocompleteRendering
                 T value = step.Value1;
                 // Wraps the F# search function as the Func delegate the component parameter
                 // expects. Each keystroke's text goes straight to searchFn.
-                Func<string, Task<IEnumerable<T>>> searchFunc = text => IdentityTaskFunc<T>.Instance.Invoke(searchFn.Invoke(text));
+                Func<string, CancellationToken, Task<IEnumerable<T>>> searchFunc = (text, _) => IdentityTaskFunc<T>.Instance.Invoke(searchFn.Invoke(text));
                 // Without a caller-supplied formatter, items are shown through DefaultToString.
                 FSharpFunc<T, string> toString = Operators.DefaultArg(toStringFn, FSharpFunc<T, string>.FromConverter(DefaultToString));
                 Func<T, string> toStringFunc = item => toString.Invoke(item);
@@ -379,7 +380,7 @@ namespace AutocompleteRendering
                     // through binding and rebuilds this fragment.
                     builder.AddAttribute(index + 7, "ValueChanged", EventCallback.Factory.Create<T>(comp, new Action<T>(selected => setStep.Invoke(selected))));
                     builder.AddAttribute(index + 8, "SelectValueOnTab", true);
-                    builder.AddAttribute(index + 9, "SelectOnClick", true);
+                    // MudBlazor 7 has no SelectOnClick (index + 9): a click on an item always selects it.
                     builder.AddAttribute(index + 10, "SearchFunc", searchFunc);
                     builder.AddAttribute(index + 11, "ToStringFunc", toStringFunc);
                     builder.AddAttribute(index + 12, "OnKeyUp", EventCallback.Factory.Create<KeyboardEventArgs>(comp,

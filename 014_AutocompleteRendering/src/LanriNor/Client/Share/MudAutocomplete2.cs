@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.FSharp.Core;
+using MudBlazor;
+
+namespace LanriNor.Client.Share
+{
+    /// <summary>
+    /// The MudAutocomplete the step inputs and the site selector render (missing from the first
+    /// commit): MudBlazor's autocomplete, which a scanner drives through makeScannerSupport.
+    /// </summary>
+    public class MudAutocomplete2<T> : MudAutocomplete<T>
+    {
+    }
+
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static class AutoCompleteInternalUtils
+    {
+        /// <summary>
+        /// A scanner types its code and then Enter, often before the search has answered: on Enter,
+        /// while the input is not ready yet, the first item the search gives for the typed text is
+        /// selected.
+        /// </summary>
+        public static async Task makeScannerSupport<T>(FSharpFunc<Unit, FSharpOption<MudAutocomplete<T>>> getRef, FSharpFunc<MudAutocomplete<T>, bool> isReady, KeyboardEventArgs args)
+        {
+            if (args.Key != "Enter" && args.Key != "NumpadEnter")
+                return;
+            var autocomplete = getRef.Invoke(null);
+            if (autocomplete == null || isReady.Invoke(autocomplete.Value) || autocomplete.Value.SearchFunc == null)
+                return;
+            var found = await autocomplete.Value.SearchFunc(autocomplete.Value.Text ?? "", CancellationToken.None);
+            var first = found == null ? null : found.Take(1).ToList();
+            if (first != null && first.Count == 1)
+                await autocomplete.Value.SelectOptionAsync(first[0]);
+        }
+    }
+}
