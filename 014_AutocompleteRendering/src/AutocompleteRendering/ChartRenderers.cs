@@ -115,7 +115,7 @@ namespace AutocompleteRendering
                 // after-render draw.
                 builder.SetKey(chartConfig);
                 int num2 = num;
-                builder.AddAttribute(num2, "RenderFn", new ChartRenderFunction(chartConfig));
+                builder.AddAttribute(num2, "RenderFn", (object)new ChartRenderFunction(chartConfig));
                 int num3 = num2 + 1;
                 // Marked static so the hook runs the render function only once.
                 builder.AddAttribute(num3, "IsStatic", true);

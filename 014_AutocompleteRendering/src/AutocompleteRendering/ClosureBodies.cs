@@ -7,6 +7,7 @@ using LanriNor.Client.Share;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.AspNetCore.Components.Forms;
 using System.Text;
 using Microsoft.FSharp.Core;
 using Microsoft.JSInterop;
@@ -249,6 +250,122 @@ namespace AutocompleteRendering
                     self.CloseMenu();
                 else
                     await self.OpenMenu();
+            }
+        }
+    }
+
+    internal static partial class ComponentFragments
+    {
+        internal sealed partial class PhotoDialogState
+        {
+            /// <summary>The zoom in, zoom out and reset buttons above the zoomable image.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenElement(index, "div");
+                builder.AddAttribute(index + 1, "style", "display: flex; flex-direction: column; height: 100%; ");
+                builder.OpenElement(index + 2, "div");
+                builder.AddAttribute(index + 3, "style", "display: flex; justify-content: center; gap: 4px; ");
+                int next = new ZoomInButtonBuilder(zoomInBtnRef).Invoke(comp, builder, index + 4);
+                next = new ZoomOutButtonBuilder(zoomOutBtnRef).Invoke(comp, builder, next);
+                next = new ResetButtonBuilder(resetBtnRef).Invoke(comp, builder, next);
+                builder.CloseElement();
+                next = new ImageViewBuilder(ImageSource, imgRef).Invoke(comp, builder, next);
+                builder.CloseElement();
+                return next;
+            }
+        }
+
+        internal sealed partial class PhotoDialogState2
+        {
+            /// <summary>
+            /// The photo dialog: the subtitle and the close button on top; the camera (or the file
+            /// picker), then the photo with its title, and the image type; the retake and select
+            /// buttons below.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                var accept = availableNCFileImageTypes.IsEmpty ? null : FSharpOption<string>.Some(string.Join(",", System.Linq.Enumerable.Select(availableNCFileImageTypes, x => "." + x)));
+                NodeRenderFragment title = (c, b, i) =>
+                {
+                    b.AddContent(i, Subtitle == null ? "" : Subtitle.Value);
+                    return new CloseButtonRenderer(onClose).Invoke(c, b, i + 1);
+                };
+                NodeRenderFragment editor = new PhotoEditor(accept, notification, useFilePicker, photo, titleStr, photoType, ignoreTitleInput, isTitleValid).Invoke;
+                NodeRenderFragment typeSelect = availableNCFileImageTypes.IsEmpty
+                    ? (c, b, i) => i
+                    : DslAdaptive.adapt.Run(AValModule.bind(new SelectBindingFactory(availableNCFileImageTypes), AValModule.map(new BindingTupleFactory(new PhotoTypeUpdater(photoType)), photoType)));
+                NodeRenderFragment content = (c, b, i) => typeSelect.Invoke(c, b, editor.Invoke(c, b, i));
+                NodeRenderFragment actions = DslAdaptive.adapt.Run(AValModule.bind(new PhotoBinder(onSelect, titleStr, photoType, isTitleValid, onClose), AValModule.map(new PhotoTupleFactory(new PhotoUpdater(photo)), photo)));
+                builder.OpenComponent<MudDialog>(index);
+                int next = new TitleContentRenderer(title).Invoke(comp, builder, index + 1);
+                next = new DialogContentBuilder(content).Invoke(comp, builder, next);
+                builder.AddAttribute(next, "DialogActions", new RenderFragment(tb => actions.Invoke(comp, tb, 0)));
+                builder.CloseComponent();
+                return next + 1;
+            }
+        }
+    }
+
+    internal static partial class FileUploadRenderers
+    {
+        internal sealed partial class FileUploadArgs
+        {
+            /// <summary>
+            /// Reads the chosen file (at most maxSize bytes) and uploads it; with preview, or when
+            /// the upload fails, the upload dialog opens instead (with the error). A failure to read
+            /// goes to onError.
+            /// </summary>
+            internal async Task Invoke(IBrowserFile file)
+            {
+                try
+                {
+                    using var stream = file.OpenReadStream(maxSize);
+                    using var memory = new System.IO.MemoryStream();
+                    await stream.CopyToAsync(memory);
+                    var data = new InputFileData(file.Name, file.ContentType, memory.ToArray());
+                    var options = new DialogOptions { MaxWidth = MaxWidth.Small, FullWidth = true };
+                    if (preview)
+                    {
+                        Dialogs.ShowFunDialog(dialog, options, new DialogRenderFuncNoError(upload, confirmBtnLabel, data));
+                        return;
+                    }
+                    var result = await upload.Invoke(data);
+                    if (result.IsError)
+                        Dialogs.ShowFunDialog(dialog, options, new DialogRenderFunc(upload, confirmBtnLabel, data, result.ErrorValue));
+                }
+                catch (Exception e)
+                {
+                    if (onError != null)
+                        onError.Value.Invoke(e);
+                }
+            }
+        }
+
+        internal sealed partial class FileUploadButtonArgs
+        {
+            /// <summary>The file upload of MudBlazor 7 with the button (or icon button) as its activator.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenComponent<MudFileUpload<IBrowserFile>>(index);
+                AttrRenderFragment style = containerStyle == null ? IdentityAttrFragmentA.Invoke : containerStyle.Value;
+                int next = new FilesChangedFragment(upload, onError, confirmBtnLabel, dialog, preview, maxSize, style).Invoke(comp, builder, index + 1);
+                builder.AddAttribute(next, "Disabled", isDisabled);
+                builder.AddAttribute(next + 1, "ActivatorContent", new LabelFragmentBuilder(label, startIcon, Size, fullwidth, variant, isDisabled, FSharpOption<IComponent>.Some(comp)).Invoke(Text));
+                builder.CloseComponent();
+                return next + 2;
+            }
+        }
+
+        internal sealed partial class UploadClickArgs
+        {
+            /// <summary>Uploads the file under the edited title; closes on success, else shows the error.</summary>
+            internal async Task Invoke(MouseEventArgs args)
+            {
+                var result = await upload.Invoke(new InputFileData(title.Value, inputFileData.contentType, inputFileData.data));
+                if (result.IsOk)
+                    close.Invoke(null);
+                else
+                    TransactionModule.transact(new SetErrorAction(errorMsg, result.ErrorValue));
             }
         }
     }

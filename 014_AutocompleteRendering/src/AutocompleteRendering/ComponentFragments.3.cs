@@ -331,7 +331,7 @@ internal static partial class ComponentFragments
         RenderTreeBuilder builder2 = builder;
         int index3 = num;
         int num2 = attrRenderFragment.Invoke(comp2, builder2, index3);
-        builder.AddAttribute(num2, "RenderFn", new ImageTaskFactory(imgSrc, Width, Height, maxWidth, maxHeight, elevation, imgClass, fallbackImageUrl));
+        builder.AddAttribute(num2, "RenderFn", (object)new ImageTaskFactory(imgSrc, Width, Height, maxWidth, maxHeight, elevation, imgClass, fallbackImageUrl));
         int sequence = num2 + 1;
         // IsStatic false lets the DI component re-render when its adaptive content changes instead
         // of rendering once.

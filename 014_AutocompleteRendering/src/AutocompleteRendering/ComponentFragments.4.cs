@@ -412,7 +412,7 @@ namespace AutocompleteRendering
                 // A fixed key keeps Blazor from reusing this component instance for a different
                 // sibling, so the camera state stays tied to one instance.
                 builder.SetKey("photoTaker");
-                builder.AddAttribute(index + 1, "RenderFn", new PhotoTakerFactory(onPhotoTaken, PrimaryOption, SecondaryOption));
+                builder.AddAttribute(index + 1, "RenderFn", (object)new PhotoTakerFactory(onPhotoTaken, PrimaryOption, SecondaryOption));
                 // IsStatic is set to true when opening the component.
                 builder.AddAttribute(index + 2, "IsStatic", true);
                 builder.CloseComponent();

@@ -407,7 +407,7 @@ namespace AutocompleteRendering
                 // Blazor discard the old component and build a new one. This also re-runs the
                 // first-render hook that wires up the zoom buttons.
                 builder.SetKey(RenderKey);
-                builder.AddAttribute(renderFnIndex, "RenderFn", new PhotoDialogRenderer(ImageSource));
+                builder.AddAttribute(renderFnIndex, "RenderFn", (object)new PhotoDialogRenderer(ImageSource));
                 int staticIndex = renderFnIndex + 1;
                 // With IsStatic set to true, the render function runs only once per component
                 // instance. The element references and the first-render subscription are then

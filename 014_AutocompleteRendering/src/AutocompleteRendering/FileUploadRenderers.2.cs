@@ -720,7 +720,7 @@ internal static partial class FileUploadRenderers
             var key = new AttrRenderFragment(new KeyedFragment("DIComponent-" + Guid.NewGuid().ToString()).Invoke);
             // The key consumes no sequence number, so next equals index + 1.
             int next = key.Invoke(comp, builder, index + 1);
-            builder.AddAttribute(next, "RenderFn", new FileUploadFactory(Text, upload, label, startIcon, Size, fullwidth, variant, onError, isDisabled, maxSize, preview, confirmBtnLabel, containerStyle));
+            builder.AddAttribute(next, "RenderFn", (object)new FileUploadFactory(Text, upload, label, startIcon, Size, fullwidth, variant, onError, isDisabled, maxSize, preview, confirmBtnLabel, containerStyle));
             // IsStatic is false, and two more numbers are used here, so the method returns next +
             // 2.
             builder.AddAttribute(next + 1, "IsStatic", false);

@@ -502,7 +502,7 @@ namespace AutocompleteRendering
                 // attribute. Changing renderKey discards the old instance and its inputRef and
                 // builds a fresh one.
                 builder.SetKey(renderKey);
-                builder.AddAttribute(index + 1, "RenderFn", new AutocompleteRenderFn<T, TReady>(binding, searchFn, label, toStringFn, variant, width));
+                builder.AddAttribute(index + 1, "RenderFn", (object)new AutocompleteRenderFn<T, TReady>(binding, searchFn, label, toStringFn, variant, width));
                 // IsStatic keeps the outer component from re-running RenderFn. Updates arrive only
                 // through the adaptive view.
                 builder.AddAttribute(index + 2, "IsStatic", true);

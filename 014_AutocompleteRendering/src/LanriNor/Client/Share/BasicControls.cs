@@ -268,7 +268,7 @@ namespace LanriNor.Client.Share
                         builder.AddAttribute(
                             next,
                             "RenderFn",
-                            FuncConvert.FromFunc<Unit, Task<NodeRenderFragment>>(
+                            (object)FuncConvert.FromFunc<Unit, Task<NodeRenderFragment>>(
                                 _ =>
                                 {
                                     // The open flag is created inside RenderFn, so each popover

@@ -34,7 +34,7 @@ public partial class ListDetail<T>
         {
             var id = Guid.NewGuid();
             subId = FSharpOption<Guid>.Some(id);
-            await ResizeService.SubscribeAsync(id, new Action<BrowserViewportEventArgs>(e => setWidth(e.BrowserWindowSize.Width)), null, true);
+            await ResizeService.SubscribeAsync(id, new Action<BrowserViewportEventArgs>(e => { if (e.BrowserWindowSize != null) setWidth(e.BrowserWindowSize.Width); }), null, true);
         }
     }
 }
