@@ -17,14 +17,14 @@ namespace Heron.MudCalendar.DslInternals
     public class EnumSwitchBuilder<FunBlazorGeneric, T> : ComponentWithDomAttrBuilder<FunBlazorGeneric> where FunBlazorGeneric : global::Microsoft.AspNetCore.Components.IComponent where T: Enum
     {
         [CustomOperation("Color")]
-        public AttrRenderFragment Color([InlineIfLambda] AttrRenderFragment render, MudBlazor.Color x) => new AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.EnumSwitchColorFragment(render, x).Invoke);
+        public AttrRenderFragment Color([InlineIfLambda] AttrRenderFragment render, MudBlazor.Color x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<MudBlazor.Color>(render, "Color", x).Invoke);
 
         [CustomOperation("AllowedValues")]
-        public AttrRenderFragment AllowedValues([InlineIfLambda] AttrRenderFragment render, IEnumerable<T> x) => new AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.EnumSwitchAllowedValuesFragment<T>(render, x).Invoke);
+        public AttrRenderFragment AllowedValues([InlineIfLambda] AttrRenderFragment render, IEnumerable<T> x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<IEnumerable<T>>(render, "AllowedValues", x).Invoke);
 
 
         [CustomOperation("Value")]
-        public AttrRenderFragment Value([InlineIfLambda] AttrRenderFragment render, T x) => new AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.EnumSwitchValueFragment<T>(render, x).Invoke);
+        public AttrRenderFragment Value([InlineIfLambda] AttrRenderFragment render, T x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<T>(render, "Value", x).Invoke);
 
         /// <summary>
         /// The F# operation name is "Value'". It takes the value and its change handler as one pair
@@ -37,19 +37,19 @@ namespace Heron.MudCalendar.DslInternals
             FSharpFunc<T, Unit> item2 = valueFn.Item2;
             // The value and handler are first bound into their own fragment. That fragment is then
             // chained after the fragments built so far.
-            AttrRenderFragment binding = new AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.EnumSwitchValueBindingFragment<T>(item, item2).Invoke);
+            AttrRenderFragment binding = new AttrRenderFragment(new AutocompleteRendering.AttrWriters.Pair<T>("Value", item, item2).Invoke);
             return new AttrRenderFragment(
-                new AutocompleteRendering.Calendar.MudCalendar.EnumSwitchValueWithChangeHandlerFragment(render, binding).Invoke);
+                new AutocompleteRendering.AttrWriters.Chain(render, binding).Invoke);
         }
 
         [CustomOperation("ValueChanged")]
-        public AttrRenderFragment ValueChanged([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<T, Unit> fn) => (new AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.EnumSwitchValueChangedFragment<T>(render, fn).Invoke));
+        public AttrRenderFragment ValueChanged([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<T, Unit> fn) => (new AttrRenderFragment(new AutocompleteRendering.AttrWriters.Event<T>(render, "ValueChanged", fn).Invoke));
 
         /// <summary>
         /// Task overload of ValueChanged. F# picks it when the handler returns a Task, so the
         /// change can be awaited.
         /// </summary>
         [CustomOperation("ValueChanged")]
-        public AttrRenderFragment ValueChanged([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<T, Task<Unit>> fn) => (new AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.EnumSwitchValueChangedTaskFragment<T>(render, fn).Invoke));
+        public AttrRenderFragment ValueChanged([InlineIfLambda] AttrRenderFragment render, [InlineIfLambda] FSharpFunc<T, Task<Unit>> fn) => (new AttrRenderFragment(new AutocompleteRendering.AttrWriters.EventTask<T>(render, "ValueChanged", fn).Invoke));
     }
 }

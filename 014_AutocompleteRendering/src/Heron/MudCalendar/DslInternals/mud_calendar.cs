@@ -13,15 +13,15 @@ namespace Heron.MudCalendar.DslInternals
     public class ResizerBuilder<FunBlazorGeneric> : Fun.Blazor.ComponentWithDomAttrBuilder<FunBlazorGeneric> where FunBlazorGeneric : Microsoft.AspNetCore.Components.IComponent
     {
         [CustomOperation("IntervalSize")]
-        public Fun.Blazor.AttrRenderFragment IntervalSize([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, int x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.ResizerIntervalSizeFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment IntervalSize([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, int x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<int>(render, "IntervalSize", x).Invoke);
         [CustomOperation("HeightChanged")]
-        public Fun.Blazor.AttrRenderFragment HeightChanged([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<int, Unit> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.ResizerHeightChangedFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment HeightChanged([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<int, Unit> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Event<int>(render, "HeightChanged", fn).Invoke);
         /// <summary>
         /// This overload shares its operation name with the one above. F# picks it when the handler
         /// returns a Task, so the height handler can be awaited.
         /// </summary>
         [CustomOperation("HeightChanged")]
-        public Fun.Blazor.AttrRenderFragment HeightChanged([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<int, Task<Unit>> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.ResizerHeightChangedTaskFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment HeightChanged([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<int, Task<Unit>> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.EventTask<int>(render, "HeightChanged", fn).Invoke);
     }
 
     [Serializable]
@@ -32,13 +32,13 @@ namespace Heron.MudCalendar.DslInternals
         /// Sets the calendar item this week drop zone holds.
         /// </summary>
         [CustomOperation("Item")]
-        public Fun.Blazor.AttrRenderFragment Item([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, CalendarItem x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.WeekDropZoneItemFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment Item([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, CalendarItem x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<CalendarItem>(render, "Item", x).Invoke);
     }
     [Serializable]
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public class CalendarViewNameBuilder<FunBlazorGeneric> : Fun.Blazor.ComponentWithDomAttrBuilder<FunBlazorGeneric> where FunBlazorGeneric : Microsoft.AspNetCore.Components.IComponent
     {
         [CustomOperation("CalendarView")]
-        public Fun.Blazor.AttrRenderFragment CalendarView([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, CalendarView x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Calendar.MudCalendar.CalendarViewNameCalendarViewFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment CalendarView([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, CalendarView x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<CalendarView>(render, "CalendarView", x).Invoke);
     }
 }

@@ -28,13 +28,13 @@ namespace Microsoft.AspNetCore.Components.DslInternals
         /// child content.
         /// </summary>
         [CustomOperation("ErrorContent")]
-        public Fun.Blazor.AttrRenderFragment ErrorContent([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Exception, Fun.Blazor.NodeRenderFragment> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.ErrorBoundaryBaseErrorContentFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment ErrorContent([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<Exception, Fun.Blazor.NodeRenderFragment> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Template<Exception>(render, "ErrorContent", fn).Invoke);
         /// <summary>
         /// Limits how many errors the boundary accepts before it stops recovering and throws.
         /// Blazor's default is 100.
         /// </summary>
         [CustomOperation("MaximumErrorCount")]
-        public Fun.Blazor.AttrRenderFragment MaximumErrorCount([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, int x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.ErrorBoundaryBaseMaximumErrorCountFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment MaximumErrorCount([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, int x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<int>(render, "MaximumErrorCount", x).Invoke);
     }
 }
 
@@ -64,12 +64,12 @@ namespace Microsoft.AspNetCore.Components.DslInternals.Routing
         /// changes.
         /// </summary>
         [CustomOperation("RouteData")]
-        public Fun.Blazor.AttrRenderFragment RouteData([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, RouteData x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.FocusOnNavigateRouteDataFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment RouteData([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, RouteData x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<RouteData>(render, "RouteData", x).Invoke);
         /// <summary>
         /// For example, "h1" focuses the page's first heading.
         /// </summary>
         [CustomOperation("Selector")]
-        public Fun.Blazor.AttrRenderFragment Selector([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.FocusOnNavigateSelectorFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment Selector([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<string>(render, "Selector", x).Invoke);
     }
 
     /// <summary>
@@ -83,18 +83,18 @@ namespace Microsoft.AspNetCore.Components.DslInternals.Routing
         /// The class added while the link is active. Blazor uses "active" when none is given.
         /// </summary>
         [CustomOperation("ActiveClass")]
-        public Fun.Blazor.AttrRenderFragment ActiveClass([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.NavLinkActiveClassFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment ActiveClass([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<string>(render, "ActiveClass", x).Invoke);
         /// <summary>
         /// Extra attributes passed through to the rendered anchor, such as href or target.
         /// </summary>
         [CustomOperation("AdditionalAttributes")]
-        public Fun.Blazor.AttrRenderFragment AdditionalAttributes([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, IReadOnlyDictionary<string, object> x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.NavLinkAdditionalAttributesFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment AdditionalAttributes([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, IReadOnlyDictionary<string, object> x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<IReadOnlyDictionary<string, object>>(render, "AdditionalAttributes", x).Invoke);
         /// <summary>
         /// Prefix marks the link active for any address under its href, so "/orders" is active for
         /// "/orders/5". All needs the whole address to match.
         /// </summary>
         [CustomOperation("Match")]
-        public Fun.Blazor.AttrRenderFragment Match([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, NavLinkMatch x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.NavLinkMatchFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment Match([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, NavLinkMatch x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<NavLinkMatch>(render, "Match", x).Invoke);
     }
 }
 
@@ -119,39 +119,39 @@ namespace Microsoft.AspNetCore.Components.DslInternals.Forms
     public class EditFormBuilder<FunBlazorGeneric> : Fun.Blazor.ComponentWithDomAttrBuilder<FunBlazorGeneric> where FunBlazorGeneric : IComponent
     {
         [CustomOperation("AdditionalAttributes")]
-        public Fun.Blazor.AttrRenderFragment AdditionalAttributes([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, IReadOnlyDictionary<string, object> x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormAdditionalAttributesFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment AdditionalAttributes([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, IReadOnlyDictionary<string, object> x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<IReadOnlyDictionary<string, object>>(render, "AdditionalAttributes", x).Invoke);
         [CustomOperation("EditContext")]
-        public Fun.Blazor.AttrRenderFragment EditContext([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, EditContext x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormEditContextFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment EditContext([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, EditContext x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<EditContext>(render, "EditContext", x).Invoke);
         [CustomOperation("Model")]
-        public Fun.Blazor.AttrRenderFragment Model([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, object x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormModelFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment Model([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, object x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<object>(render, "Model", x).Invoke);
         /// <summary>
         /// The content receives the form's EditContext, so fields and validators share one
         /// validation state.
         /// </summary>
         [CustomOperation("ChildContent")]
-        public Fun.Blazor.AttrRenderFragment ChildContent([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Fun.Blazor.NodeRenderFragment> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormChildContentFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment ChildContent([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Fun.Blazor.NodeRenderFragment> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Template<EditContext>(render, "ChildContent", fn).Invoke);
         /// <summary>
         /// OnSubmit takes over validation handling. Blazor throws if it is combined with
         /// OnValidSubmit or OnInvalidSubmit, and the handler must run validation itself.
         /// </summary>
         [CustomOperation("OnSubmit")]
-        public Fun.Blazor.AttrRenderFragment OnSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Unit> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormOnSubmitFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment OnSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Unit> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Event<EditContext>(render, "OnSubmit", fn).Invoke);
         /// <summary>
         /// Task overload of the same operation. F# selects it when the handler returns a Task, so
         /// the submit can be awaited.
         /// </summary>
         [CustomOperation("OnSubmit")]
-        public Fun.Blazor.AttrRenderFragment OnSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Task<Unit>> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormOnSubmitTaskFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment OnSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Task<Unit>> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.EventTask<EditContext>(render, "OnSubmit", fn).Invoke);
         /// <summary>
         /// Runs only when validation passes. OnInvalidSubmit runs only when it fails.
         /// </summary>
         [CustomOperation("OnValidSubmit")]
-        public Fun.Blazor.AttrRenderFragment OnValidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Unit> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormOnValidSubmitFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment OnValidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Unit> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Event<EditContext>(render, "OnValidSubmit", fn).Invoke);
         [CustomOperation("OnValidSubmit")]
-        public Fun.Blazor.AttrRenderFragment OnValidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Task<Unit>> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormOnValidSubmitTaskFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment OnValidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Task<Unit>> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.EventTask<EditContext>(render, "OnValidSubmit", fn).Invoke);
         [CustomOperation("OnInvalidSubmit")]
-        public Fun.Blazor.AttrRenderFragment OnInvalidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Unit> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormOnInvalidSubmitFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment OnInvalidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Unit> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Event<EditContext>(render, "OnInvalidSubmit", fn).Invoke);
         [CustomOperation("OnInvalidSubmit")]
-        public Fun.Blazor.AttrRenderFragment OnInvalidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Task<Unit>> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.EditFormOnInvalidSubmitTaskFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment OnInvalidSubmit([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<EditContext, Task<Unit>> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.EventTask<EditContext>(render, "OnInvalidSubmit", fn).Invoke);
     }
 }

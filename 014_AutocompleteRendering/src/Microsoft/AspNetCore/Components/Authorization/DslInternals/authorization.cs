@@ -22,17 +22,17 @@ namespace Microsoft.AspNetCore.Components.Authorization.DslInternals
         /// The content receives the resolved AuthenticationState, so it can read the user's claims.
         /// </summary>
         [CustomOperation("ChildContent")]
-        public Fun.Blazor.AttrRenderFragment ChildContent([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<AuthenticationState, Fun.Blazor.NodeRenderFragment> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizeViewCoreChildContentFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment ChildContent([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<AuthenticationState, Fun.Blazor.NodeRenderFragment> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Template<AuthenticationState>(render, "ChildContent", fn).Invoke);
         [CustomOperation("NotAuthorized")]
-        public Fun.Blazor.AttrRenderFragment NotAuthorized([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<AuthenticationState, Fun.Blazor.NodeRenderFragment> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizeViewCoreNotAuthorizedFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment NotAuthorized([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<AuthenticationState, Fun.Blazor.NodeRenderFragment> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Template<AuthenticationState>(render, "NotAuthorized", fn).Invoke);
         [CustomOperation("Authorized")]
-        public Fun.Blazor.AttrRenderFragment Authorized([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<AuthenticationState, Fun.Blazor.NodeRenderFragment> fn) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizeViewCoreAuthorizedFragment(render, fn).Invoke);
+        public Fun.Blazor.AttrRenderFragment Authorized([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, [InlineIfLambda] FSharpFunc<AuthenticationState, Fun.Blazor.NodeRenderFragment> fn) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Template<AuthenticationState>(render, "Authorized", fn).Invoke);
         /// <summary>
         /// Authorizing is shown while the authentication state is still being resolved. The
         /// overloads below accept a fragment, a list, a string, an int or a double.
         /// </summary>
         [CustomOperation("Authorizing")]
-        public Fun.Blazor.AttrRenderFragment Authorizing([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, Fun.Blazor.NodeRenderFragment fragment) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizeViewCoreAuthorizingFragment(render, fragment).Invoke);
+        public Fun.Blazor.AttrRenderFragment Authorizing([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, Fun.Blazor.NodeRenderFragment fragment) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Child(render, "Authorizing", fragment).Invoke);
         /// <summary>
         /// The fragments are first combined into one node, and that node is wrapped as the
         /// Authorizing parameter. Only then is it joined to the chain, because each wrapper needs
@@ -41,9 +41,9 @@ namespace Microsoft.AspNetCore.Components.Authorization.DslInternals
         [CustomOperation("Authorizing")]
         public Fun.Blazor.AttrRenderFragment Authorizing([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, IEnumerable<Fun.Blazor.NodeRenderFragment> fragments)
         {
-            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingFragmentsNodeFragment(fragments).Invoke);
-            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingFragmentsAttrFragment(node).Invoke);
-            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingFragmentsFragment(render, authorizing).Invoke);
+            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.AttrWriters.Nodes(fragments).Invoke);
+            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Child(AutocompleteRendering.AttrWriters.None, "Authorizing", node).Invoke);
+            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Chain(render, authorizing).Invoke);
         }
         [CustomOperation("Authorizing")]
         public Fun.Blazor.AttrRenderFragment Authorizing([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x)
@@ -51,32 +51,32 @@ namespace Microsoft.AspNetCore.Components.Authorization.DslInternals
             // The value is boxed to object before it is handed to the node fragment. The int and
             // double overloads below do the same.
             object content = x;
-            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingStringNodeFragment(content).Invoke);
-            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingStringAttrFragment(node).Invoke);
-            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingStringFragment(render, authorizing).Invoke);
+            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.AttrWriters.Text(content).Invoke);
+            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Child(AutocompleteRendering.AttrWriters.None, "Authorizing", node).Invoke);
+            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Chain(render, authorizing).Invoke);
         }
         [CustomOperation("Authorizing")]
         public Fun.Blazor.AttrRenderFragment Authorizing([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, int x)
         {
             object content = x;
-            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingIntNodeFragment(content).Invoke);
-            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingIntAttrFragment(node).Invoke);
-            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingIntFragment(render, authorizing).Invoke);
+            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.AttrWriters.Text(content).Invoke);
+            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Child(AutocompleteRendering.AttrWriters.None, "Authorizing", node).Invoke);
+            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Chain(render, authorizing).Invoke);
         }
         [CustomOperation("Authorizing")]
         public Fun.Blazor.AttrRenderFragment Authorizing([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, double x)
         {
             object content = x;
-            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingDoubleNodeFragment(content).Invoke);
-            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingDoubleAttrFragment(node).Invoke);
-            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizingDoubleFragment(render, authorizing).Invoke);
+            Fun.Blazor.NodeRenderFragment node = new Fun.Blazor.NodeRenderFragment(new AutocompleteRendering.AttrWriters.Text(content).Invoke);
+            Fun.Blazor.AttrRenderFragment authorizing = new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Child(AutocompleteRendering.AttrWriters.None, "Authorizing", node).Invoke);
+            return new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.AttrWriters.Chain(render, authorizing).Invoke);
         }
         /// <summary>
         /// The resource is handed to the authorization check together with the user, for example a
         /// record whose owner a policy compares with the current user.
         /// </summary>
         [CustomOperation("Resource")]
-        public Fun.Blazor.AttrRenderFragment Resource([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, object x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizeViewCoreResourceFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment Resource([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, object x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<object>(render, "Resource", x).Invoke);
     }
 
     /// <summary>
@@ -90,12 +90,12 @@ namespace Microsoft.AspNetCore.Components.Authorization.DslInternals
         /// Must name a policy registered with the authorization services.
         /// </summary>
         [CustomOperation("Policy")]
-        public Fun.Blazor.AttrRenderFragment Policy([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizeViewPolicyFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment Policy([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<string>(render, "Policy", x).Invoke);
         /// <summary>
         /// Takes one comma-separated string. For example, "Admin,Manager" matches a user in either
         /// role.
         /// </summary>
         [CustomOperation("Roles")]
-        public Fun.Blazor.AttrRenderFragment Roles([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new Fun.Blazor.AttrRenderFragment(new AutocompleteRendering.Framework.AspNetCore.Components.Authorization.AuthorizeViewRolesFragment(render, x).Invoke);
+        public Fun.Blazor.AttrRenderFragment Roles([InlineIfLambda] Fun.Blazor.AttrRenderFragment render, string x) => new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<string>(render, "Roles", x).Invoke);
     }
 }
