@@ -17,7 +17,7 @@ internal static partial class FragmentBuilders
             // The captured component goes in as Some, so the nested fragment gets the same owner
             // that was rendering when the attribute was added. The RenderFragment delegate runs
             // later, when MudBlazor renders the toolbar slot, not here.
-            builder.AddAttribute(index, "ToolBarContent", (object)new RenderFragment(new FooterInvoker(fragment, owner).Invoke));
+            builder.AddAttribute(index, "ToolBarContent", (object)new RenderFragment(new ComponentFragmentRenderer2(fragment, owner).Invoke));
             // Exactly one attribute is added, so the next free sequence number is index + 1. For
             // example, with index 4 the attribute takes 4 and the next fragment starts at 5.
             return index + 1;

@@ -20,7 +20,7 @@ namespace AutocompleteRendering
                 // The component is captured now because the fragment runs later, when the header
                 // renders its avatar section.
                 FSharpOption<IComponent> owner = FSharpOption<IComponent>.Some(comp);
-                builder.AddAttribute(index, "CardHeaderAvatar", new RenderFragment(new AvatarFragmentInvoker(fragment, owner).Invoke));
+                builder.AddAttribute(index, "CardHeaderAvatar", new RenderFragment(new ComponentFragmentRenderer2(fragment, owner).Invoke));
                 return index + 1;
             }
         }

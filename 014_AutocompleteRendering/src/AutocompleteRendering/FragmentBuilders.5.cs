@@ -25,7 +25,7 @@ static partial class FragmentBuilders {
             // The child content is handed over as a RenderFragment delegate rather than rendered
             // now. It runs only when the receiving component renders its pager area, and builds
             // into that component's own tree.
-            target.AddAttribute(sequence, attributeName, (object)new global::Microsoft.AspNetCore.Components.RenderFragment(new FragmentBuilders.PagerNodeFragmentInvoker(fragment, owner).Invoke));
+            target.AddAttribute(sequence, attributeName, (object)new global::Microsoft.AspNetCore.Components.RenderFragment(new FragmentBuilders.ComponentFragmentRenderer2(fragment, owner).Invoke));
             // Exactly one sequence number is used, for the attribute frame. Returning index + 1
             // lets the next fragment in a chain carry on without overlapping.
             return index + 1;

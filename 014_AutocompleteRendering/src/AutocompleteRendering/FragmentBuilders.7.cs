@@ -21,7 +21,7 @@ internal static partial class FragmentBuilders {
       // The fragment is wrapped in a runner that keeps this component; when Blazor later renders
       // the CustomGraphics content, the stored fragment is invoked with it and a fresh builder
       // starting at sequence 0.
-      RenderFragment value = new RenderFragment(new CustomGraphicsFragmentRunner(fragment, FSharpOption<IComponent>.Some(comp)).Invoke);
+      RenderFragment value = new RenderFragment(new ComponentFragmentRenderer2(fragment, FSharpOption<IComponent>.Some(comp)).Invoke);
       builder2.AddAttribute(sequence, "CustomGraphics", value);
       return num + 1;
     }

@@ -38,7 +38,7 @@ namespace AutocompleteRendering
                 // Boxing to object selects the general AddAttribute overload. The delegate is only
                 // called when the autocomplete renders its "more items" slot, not during this
                 // call.
-                builder.AddAttribute(next, "MoreItemsTemplate", (object)new RenderFragment(new MoreItemsComponentRunner(fragment, owner).Invoke));
+                builder.AddAttribute(next, "MoreItemsTemplate", (object)new RenderFragment(new ComponentFragmentRenderer2(fragment, owner).Invoke));
                 // Return one past the attribute's slot so the next chained step continues the
                 // numbering without overlap.
                 return next + 1;

@@ -15,12 +15,12 @@ namespace MudBlazor.DslInternals.Internal
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Text")]
     public global::Fun.Blazor.AttrRenderFragment Text([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, string x)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.TextAttributeClosure(render, x).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.TextAttribute(render, x).Invoke);
     }
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Icon")]
     public global::Fun.Blazor.AttrRenderFragment Icon([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, string x)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.IconAttributeClosure(render, x).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.IconAttribute(render, x).Invoke);
     }
     /// <summary>
     /// Takes MudBlazor's Edge enum, so callers pass an enum value, not text.
@@ -28,22 +28,22 @@ namespace MudBlazor.DslInternals.Internal
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Edge")]
     public global::Fun.Blazor.AttrRenderFragment Edge([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, global::MudBlazor.Edge x)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.EdgeAttributeClosure(render, x).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<global::MudBlazor.Edge>(render, "Edge", x).Invoke);
     }
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Size")]
     public global::Fun.Blazor.AttrRenderFragment Size([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, global::MudBlazor.Size x)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.SizeAttributeClosure(render, x).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.SizeAttribute(render, x).Invoke);
     }
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Color")]
     public global::Fun.Blazor.AttrRenderFragment Color([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, global::MudBlazor.Color x)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.ColorAttributeClosure(render, x).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.ColorAttribute(render, x).Invoke);
     }
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("AriaLabel")]
     public global::Fun.Blazor.AttrRenderFragment AriaLabel([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, string x)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.AriaLabelAttributeClosure(render, x).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Value<string>(render, "AriaLabel", x).Invoke);
     }
     /// <summary>
     /// AdornmentClick is overloaded on the handler's result. This one takes a handler returning
@@ -53,12 +53,12 @@ namespace MudBlazor.DslInternals.Internal
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("AdornmentClick")]
     public global::Fun.Blazor.AttrRenderFragment AdornmentClick([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, [global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs, global::Microsoft.FSharp.Core.Unit> fn)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.AdornmentClickClosure(render, fn).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Event<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(render, "AdornmentClick", fn).Invoke);
     }
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("AdornmentClick")]
     public global::Fun.Blazor.AttrRenderFragment AdornmentClick([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, [global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs, global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.Unit>> fn)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.AdornmentClickAsyncClosure(render, fn).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.EventTask<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(render, "AdornmentClick", fn).Invoke);
     }
   }
 }

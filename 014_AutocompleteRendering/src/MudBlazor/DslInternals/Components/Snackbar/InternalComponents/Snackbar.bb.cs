@@ -11,7 +11,7 @@ namespace MudBlazor.DslInternals.Components.Snackbar.InternalComponents
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Message")]
     public global::Fun.Blazor.AttrRenderFragment Message([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, global::Fun.Blazor.NodeRenderFragment fragment)
     {
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.MessageFragmentClosure(render, fragment).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Child(render, "Message", fragment).Invoke);
     }
     /// <summary>
     /// The sequence is first wrapped into one node fragment, then into an attribute fragment, and
@@ -22,9 +22,9 @@ namespace MudBlazor.DslInternals.Components.Snackbar.InternalComponents
     public global::Fun.Blazor.AttrRenderFragment Message([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, global::System.Collections.Generic.IEnumerable<global::Fun.Blazor.NodeRenderFragment> fragments)
     {
       global::Fun.Blazor.AttrRenderFragment _builderHelper;
-      global::Fun.Blazor.NodeRenderFragment _internal = new global::Fun.Blazor.NodeRenderFragment(new global::AutocompleteRendering.FragmentBuilders.MessageFragmentsClosure(fragments).Invoke);
-      _builderHelper = new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.MessageNodeWrapClosure(_internal).Invoke);
-      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.MessageAttrAppendClosure(render, _builderHelper).Invoke);
+      global::Fun.Blazor.NodeRenderFragment _internal = new global::Fun.Blazor.NodeRenderFragment(new global::AutocompleteRendering.AttrWriters.Nodes(fragments).Invoke);
+      _builderHelper = new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Child(global::AutocompleteRendering.AttrWriters.None, "Message", _internal).Invoke);
+      return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Chain(render, _builderHelper).Invoke);
     }
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Message")]
     public global::Fun.Blazor.AttrRenderFragment Message([global::Microsoft.FSharp.Core.InlineIfLambdaAttribute] global::Fun.Blazor.AttrRenderFragment render, string x)
@@ -34,8 +34,8 @@ namespace MudBlazor.DslInternals.Components.Snackbar.InternalComponents
       // The content closures take object, so each overload converts first. For a string this is
       // only a reference conversion; the int and double overloads below box.
       object x2 = x;
-      _internal = new global::Fun.Blazor.NodeRenderFragment(new global::AutocompleteRendering.FragmentBuilders.MessageStringNodeClosure(x2).Invoke);
-      _builderHelper = new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.MessageStringWrapClosure(_internal).Invoke);
+      _internal = new global::Fun.Blazor.NodeRenderFragment(new global::AutocompleteRendering.AttrWriters.Text(x2).Invoke);
+      _builderHelper = new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.AttrWriters.Child(global::AutocompleteRendering.AttrWriters.None, "Message", _internal).Invoke);
       return new global::Fun.Blazor.AttrRenderFragment(new global::AutocompleteRendering.FragmentBuilders.AttrFragmentSequence4(render, _builderHelper).Invoke);
     }
     [global::Microsoft.FSharp.Core.CustomOperationAttribute("Message")]
