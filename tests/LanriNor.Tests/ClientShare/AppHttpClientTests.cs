@@ -49,6 +49,21 @@ public class AppHttpClientTests
       Assert.Equal(inspected, helper.Inspected.Count);
    }
 
+   [Theory]
+   [InlineData(LanriNor.Tests.Server.SqliteServer.SecurityKey, true)]
+   [InlineData("another-key", false)]
+   public async Task A_configured_PUT_reaches_the_server_and_a_refusal_is_Forbidden(string key, bool accepted)
+   {
+      using var factory = LanriNor.Tests.Server.SqliteServer.Start();
+      var http = new AppHttpClientExtensions.AppHttpClient(factory.CreateClient(), new Helper());
+
+      var result = await http.PutWith<Unit>("/api/system/SystemInit",
+         FuncConvert.FromAction<System.Net.Http.HttpRequestMessage>(r => r.Headers.Add("SystemInit", key)), null, null);
+
+      Assert.Equal(accepted, result.IsOk);
+      Assert.Equal(!accepted, result.IsError && result.ErrorValue.IsForbidden);
+   }
+
    [Fact]
    public void Json_options_carry_FSharp_options_and_lists_both_ways()
    {
