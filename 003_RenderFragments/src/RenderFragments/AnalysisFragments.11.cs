@@ -146,10 +146,10 @@ namespace RenderFragments
             /// </summary>
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "IsExpanded", (object)value);
+                builder.AddAttribute(index, "Expanded", (object)value);
                 // Passing comp as the receiver makes Blazor re-render that component after the
                 // callback runs.
-                builder.AddAttribute(index + 1, "IsExpandedChanged", EventCallback.Factory.Create<bool>(comp,
+                builder.AddAttribute(index + 1, "ExpandedChanged", EventCallback.Factory.Create<bool>(comp,
                     new Action<bool>(new BoolCallbackInvoker2(Callback).Invoke)));
                 return index + 2;
             }

@@ -295,7 +295,7 @@ internal static partial class AnalysisFragments
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             // Follows the same sequence layout as TooltipComponentBuilder, but opens a MudChip.
-            builder.OpenComponent<MudChip>(index);
+            builder.OpenComponent<MudChip<string>>(index);
             int next = attributes.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "ChildContent", new RenderFragment(new ChipContentRenderer(childContent, comp).Invoke));
             builder.CloseComponent();

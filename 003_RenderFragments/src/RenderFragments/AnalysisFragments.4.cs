@@ -204,7 +204,7 @@ internal static partial class AnalysisFragments
             this.field = field;
         }
 
-        internal void Invoke(MudBlazor.MudChip chip)
+        internal void Invoke(MudBlazor.MudChip<string> chip)
         {
             // Every entry equal to the closed field is removed, including duplicates; if none
             // match, the list is passed on unchanged. The result goes through ApplyFieldSelection
@@ -235,8 +235,8 @@ internal static partial class AnalysisFragments
             // Creating the callback with the component as receiver lets Blazor re-render that
             // component after the chip is closed.
             builder.AddAttribute(index, "OnClose",
-                EventCallback.Factory.Create<MudBlazor.MudChip>(comp,
-                    new Action<MudBlazor.MudChip>(new ChipCloseHandler<T>(source, setFields, fields, setTimeSequence, field).Invoke)));
+                EventCallback.Factory.Create<MudBlazor.MudChip<string>>(comp,
+                    new Action<MudBlazor.MudChip<string>>(new ChipCloseHandler<T>(source, setFields, fields, setTimeSequence, field).Invoke)));
             return index + 1;
         }
     }

@@ -193,7 +193,7 @@ namespace RenderFragments
         // The builder comes from a shared pool and is handed back in finally even if AddAttribute
         // throws. The string is taken with ToString before that, because a returned builder may be
         // cleared and reused by the next caller.
-        StringBuilder stringBuilder1 = Utils.Internal.stringBuilderPool.Get();
+        StringBuilder stringBuilder1 = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
         try
         {
           StringBuilder stringBuilder2 = stringBuilder1.Append("position").Append(": ");
@@ -213,7 +213,7 @@ namespace RenderFragments
         }
         finally
         {
-          Utils.Internal.stringBuilderPool.Return(stringBuilder1);
+          Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder1);
         }
         int sequence1 = num + 1;
         // Icon takes the SVG markup as a plain string; MudIconButton renders it as the icon, so
@@ -380,7 +380,7 @@ namespace RenderFragments
         builder.OpenComponent<MudIconButton>(num2);
         int num3 = num2 + 1;
         string str = "style";
-        StringBuilder stringBuilder1 = Utils.Internal.stringBuilderPool.Get();
+        StringBuilder stringBuilder1 = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
         try
         {
           StringBuilder stringBuilder2 = stringBuilder1.Append("position").Append(": ");
@@ -398,7 +398,7 @@ namespace RenderFragments
         }
         finally
         {
-          Utils.Internal.stringBuilderPool.Return(stringBuilder1);
+          Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder1);
         }
         int sequence1 = num3 + 1;
         builder.AddAttribute(sequence1, "Icon", (object) "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>");

@@ -11,6 +11,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using LanriNor.Client.Components;
 
+using ToolList = LanriNor.Client.Components.ToolList;
 namespace RenderFragments {
     internal static partial class ColumnFactories {
         /// <summary>

@@ -11,6 +11,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 
+using ToolList = LanriNor.Client.Components.ToolList;
 namespace RenderFragments {
     internal static partial class ColumnFactories {
         /// <summary>

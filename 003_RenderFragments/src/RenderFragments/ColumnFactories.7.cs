@@ -10,6 +10,7 @@ using Fun.Blazor;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Share.Tool;
+using ToolList = LanriNor.Client.Components.ToolList;
 namespace RenderFragments{
     internal static partial class ColumnFactories
     {

@@ -15,6 +15,7 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.DataGridExtensions;
 
+using Tool = LanriNor.Client.Components.Tool;
 namespace RenderFragments
 {
     internal static partial class ColumnFragments

@@ -14,6 +14,7 @@ using Fun.Result;
 using Fun.Blazor.I18n;
 using LanriNor.Client.Components.DataGridExtensions;
 using LanriNor.Client.Components;
+using Tool = LanriNor.Client.Components.Tool;
 namespace RenderFragments
 {
   internal static partial class ColumnFragments

@@ -1,7 +1,7 @@
 using FSharp.Data.Adaptive;
 using LanriNor.Share.Tool;
 using System.Linq.Expressions;
-using static Fun.Blazor.Operators;
+using Fun.Blazor.Operators;
 using System.Text.Json;
 using Microsoft.FSharp.Core;
 using Microsoft.AspNetCore.Components;

@@ -11,7 +11,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Linq.RuntimeHelpers;
 using Microsoft.FSharp.Quotations;
 using MudBlazor;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using LanriNor.Share.Tool;
 
 namespace RenderFragments {

@@ -29,7 +29,7 @@ using LanriNor.Share.Models;
 using LanriNor.Share.Opc;
 using LanriNor.Share.Tool;
 using static AppHttpClientExtensions;
-using static Fun.Blazor.Operators;
+using Fun.Blazor.Operators;
 
 namespace RenderFragments;
 

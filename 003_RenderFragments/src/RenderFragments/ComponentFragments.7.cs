@@ -393,8 +393,8 @@ internal static partial class ComponentFragments
         /// </summary>
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.AddAttribute(index, "Checked", (object)value);
-            builder.AddAttribute<bool>(index + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolCallbackDispatcher(OnCheckedChanged).Invoke)));
+            builder.AddAttribute(index, "Value", (object)value);
+            builder.AddAttribute<bool>(index + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolCallbackDispatcher(OnCheckedChanged).Invoke)));
             return index + 2;
         }
     }

@@ -54,12 +54,12 @@ namespace RenderFragments
       /// </summary>
       internal int Invoke(IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index)
       {
-        builder.AddAttribute(index, "Checked", (object) this.value);
+        builder.AddAttribute(index, "Value", (object) this.value);
 
         // The callback is created with the rendering component as its receiver, so Blazor
         // re-renders that component after a change. The F# function is wrapped in an adapter so it
         // can be passed as an Action<bool>.
-        builder.AddAttribute<bool>(index + 1, "CheckedChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory
+        builder.AddAttribute<bool>(index + 1, "ValueChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory
         .Create<bool>((object) comp, new Action<bool>(new BoolCallbackAdapter(onChanged).Invoke)));
 
         return index + 2;

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;

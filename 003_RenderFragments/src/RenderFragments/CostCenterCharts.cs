@@ -60,7 +60,7 @@ namespace RenderFragments
 
       internal SiteFilter(global::LanriNor.Share.SiteBrief site) => this.Site = site;
 
-      public override bool Invoke(global::LanriNor.Share.Logistics.CostCenter x) => x.SiteNr == this.Site.Nr;
+      public override bool Invoke(global::LanriNor.Share.Logistics.CostCenter x) => x.SiteNr == this.Site.SiteId;
     }
 
     [Serializable]

@@ -1218,7 +1218,7 @@ namespace RenderFragments
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.OpenComponent<MudChip>(index);
+                builder.OpenComponent<MudChip<string>>(index);
                 var next = attrs.Invoke(comp, builder, index + 1);
                 builder.AddAttribute(next, "ChildContent", (MulticastDelegate)new RenderFragment(new ChipChildRunner(child, comp).Invoke));
                 builder.CloseComponent();

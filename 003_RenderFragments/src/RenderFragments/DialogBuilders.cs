@@ -10,9 +10,9 @@ using LanriNor.Client.Components.Part;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.Tool;
 using LanriNor.Client.Components.ToolList;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using static LanriNor.Client.Share.Dialogs;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 namespace RenderFragments
 {
   internal static class DialogBuilders

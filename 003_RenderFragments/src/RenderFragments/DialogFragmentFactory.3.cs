@@ -1,6 +1,6 @@
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 using Fun.Result;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
@@ -9,7 +9,7 @@ using Microsoft.FSharp.Core;
 using System;
 using System.Threading.Tasks;
 using LanriNor.Client.Components;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 using LanriNor.Share;
 
 namespace RenderFragments;

@@ -1,4 +1,4 @@
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Fun.Blazor;
 using Fun.Blazor.I18n;
 using Fun.Result;

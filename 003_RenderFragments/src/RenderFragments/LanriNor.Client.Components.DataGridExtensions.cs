@@ -18,6 +18,7 @@ using LanriNor.Client.Share;
 using LanriNor.Share;
 using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 
+using ToolList = LanriNor.Client.Components.ToolList;
 namespace RenderFragments {
   internal static partial class ColumnFactories {
     internal sealed partial class GridRefreshBinding : FSharpFunc<string, IAdaptiveValue<NodeRenderFragment>> {

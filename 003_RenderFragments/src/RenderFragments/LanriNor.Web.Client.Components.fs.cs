@@ -133,7 +133,7 @@ namespace RenderFragments
         // chartRef and writes into availability.
         hook.AddDisposes(
           (IEnumerable<IDisposable>)FSharpList<IDisposable>.Cons(
-            EvaluationCallbackExtensions.__n30652b439031363f42ebe51d<FSharpList<CostCenter>>(
+            EvaluationCallbackExtensions.AddCallback<FSharpList<CostCenter>>(
               costCenters,
               (FSharpFunc<FSharpList<CostCenter>, Unit>)new CostCenterLoader(
                 partId,

@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using Fun.Blazor;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 using FSharp.Data.Adaptive;
 using LanriNor.Share;
 using LanriNor.Share.Machine;

@@ -70,7 +70,7 @@ namespace RenderFragments
                         builder.CloseComponent();
                         return next;
                     }));
-                })), binding);
+                }), binding));
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace RenderFragments {
         // The builder is borrowed from a shared pool and must be returned in the finally block
         // even if building the style throws; the style string is taken with ToString before the
         // return.
-        StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+        StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
         try {
           // The colour style is appended last, after the fixed alignment, weight and min-width
           // rules, so its background and text colour follow them in the same style string.
@@ -58,7 +58,7 @@ namespace RenderFragments {
           builder.AddAttribute(num, "style", colorStyle.Invoke(sw.Append("min-width").Append(": ").Append(20).Append("px; ")).ToString());
         }
         finally {
-          Utils.Internal.stringBuilderPool.Return(stringBuilder);
+          Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
         }
         // Sequence numbers rise by one per frame in a fixed order (element, style, text), so the
         // renderer can diff consistent positions between renders.
@@ -94,13 +94,13 @@ namespace RenderFragments {
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
         builder.OpenElement(index, ((IElementBuilder) DslElements_generated.div).Name);
         int num = index + 1;
-        StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+        StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
         try {
           StringBuilder sw = stringBuilder.Append("padding: ").Append(2).Append("px ").Append(4).Append("px; ").Append("text-transform").Append(": ").Append("uppercase").Append("; ");
           builder.AddAttribute(num, "style", RCStateViewUtils.GetRCColorStyle(this.StateId).Invoke(sw).ToString());
         }
         finally {
-          Utils.Internal.stringBuilderPool.Return(stringBuilder);
+          Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
         }
         int num2 = num + 1;
         // Only the first state whose Id equals StateId is used; if none matches, the label is

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 
 namespace RenderFragments
 {

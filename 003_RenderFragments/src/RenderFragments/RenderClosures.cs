@@ -17,7 +17,7 @@ using MudBlazor;
 
 using LanriNor.Client.Components.Report;
 using LanriNor.Client.Share;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 
 using FSharpOperators = Microsoft.FSharp.Core.Operators;
 

@@ -1,6 +1,6 @@
 namespace RenderFragments
 {
-  using AppHttpClientExtensions;
+  using static AppHttpClientExtensions;
   using AppRequest;
   using Fun.Blazor;
   using Fun.Blazor.I18n;

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using FSharp.Data.Adaptive;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using LanriNor.Share.Tool;
 using Fun.Result;
 using Fun.Blazor;

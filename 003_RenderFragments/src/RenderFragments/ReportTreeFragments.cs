@@ -12,8 +12,8 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.Report;
-using LanriNor.Client.Share.BasicControls;
-using LanriNor.Share.Reports;
+using static LanriNor.Client.Share.BasicControls;
+using static LanriNor.Share.Reports;
 
 namespace RenderFragments
 {

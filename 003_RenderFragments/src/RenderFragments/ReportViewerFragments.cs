@@ -18,7 +18,7 @@ namespace RenderFragments
     using LanriNor.Client.Components.Report;
     using LanriNor.Client.Share;
     using LanriNor.Share;
-    using LanriNor.Share.Reports;
+    using static LanriNor.Share.Reports;
 
     internal static partial class ReportViewerFragments
     {
@@ -1625,7 +1625,7 @@ namespace RenderFragments
                 // Reads the selected site through .Value.Value, so if no site is selected the
                 // option is None and building the query throws.
                 var reportQuery = new ReportQuery(
-                    shareStore.CreateCVal<FSharpOption<SiteBrief>>("SelectedSite", FSharpOption<SiteBrief>.None).Value.Value.Nr,
+                    shareStore.CreateCVal<FSharpOption<SiteBrief>>("SelectedSite", FSharpOption<SiteBrief>.None).Value.Value.SiteId,
                     template,
                     Stores.GetCurrentUser(shareStore).Id,
                     reportType,

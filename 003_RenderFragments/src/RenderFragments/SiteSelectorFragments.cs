@@ -764,7 +764,7 @@ internal static partial class SiteSelectorFragments
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.OpenComponent<MudChip>(index);
+            builder.OpenComponent<MudChip<string>>(index);
             var next = attrs.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "ChildContent", new RenderFragment(new NodeContentInvoker(node, comp).Invoke));
             builder.CloseComponent();

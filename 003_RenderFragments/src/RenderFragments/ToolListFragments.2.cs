@@ -8,7 +8,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using System;
 using System.Collections.Generic;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using LanriNor.Share.Tool;
 
 using static Fun.Blazor.DslAdaptive;

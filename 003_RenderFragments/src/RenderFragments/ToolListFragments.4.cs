@@ -36,7 +36,7 @@ namespace RenderFragments
         int num3;
         // The pooled builder must always go back in the finally block, even if building the style
         // throws. Otherwise the pool gradually loses instances.
-        StringBuilder pooled = Utils.Internal.stringBuilderPool.Get();
+        StringBuilder pooled = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
         try
         {
           // The panel height is capped at 200px less than the viewport and scrolls only
@@ -70,7 +70,7 @@ namespace RenderFragments
         }
         finally
         {
-          Utils.Internal.stringBuilderPool.Return(pooled);
+          Fun.Blazor.Utils.Internal.stringBuilderPool.Return(pooled);
         }
 
         // The index after the style attribute goes to the form. The form's returned index becomes

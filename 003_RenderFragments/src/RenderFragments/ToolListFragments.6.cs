@@ -176,7 +176,7 @@ namespace RenderFragments
                 int index1 = num1 + 1;
                 // The pooled builder must go back in the finally block even if AddAttribute
                 // throws. Otherwise the pool loses an instance.
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // Produces "position: absolute; top: 0px; right: 0px; background-color:
@@ -191,7 +191,7 @@ namespace RenderFragments
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
                 builder.AddAttribute(index1 + 1, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>");
                 // The callback is created with comp as receiver, so after a click Blazor

@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
 
 using LanriNor.Share.Tool;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 
 using Fun.Blazor;
 using MudBlazor;

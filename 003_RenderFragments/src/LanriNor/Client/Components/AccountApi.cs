@@ -1,6 +1,6 @@
 namespace LanriNor.Client.Components
 {
-    using AppHttpClientExtensions;
+    using static AppHttpClientExtensions;
     using Microsoft.FSharp.Core;
     using Fun.OData.Query.DslCE;
     using System;
@@ -12,6 +12,7 @@ namespace LanriNor.Client.Components
     public class AccountApi
     {
         internal AppHttpClient http;
+        public AccountApi(AppHttpClient http) => this.http = http;
         /// <summary>
         /// With no query given, an empty query context is sent, so the request always carries Some.
         /// The true flag is fixed; the remaining optional arguments are left null.

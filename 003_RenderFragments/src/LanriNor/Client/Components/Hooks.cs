@@ -1,5 +1,5 @@
 using System;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Fun.Blazor;
 using Fun.Result;
 using FSharp.Data.Adaptive;
@@ -46,7 +46,7 @@ public static partial class Hooks
           // links to site 7 under different roles give one entry.
           return LoadingState<FSharpList<SiteBrief>>.NewLoaded(
             ListModule.SortBy(FuncConvert.FromFunc<SiteBrief, string>(_ => _.Name),
-              ListModule.DistinctBy(FuncConvert.FromFunc<SiteBrief, int>(_ => _.Nr),
+              ListModule.DistinctBy(FuncConvert.FromFunc<SiteBrief, int>(_ => _.SiteId),
                 ListModule.Concat(sites1))
             )
           );
@@ -63,7 +63,7 @@ public static partial class Hooks
             }), data.Value);
           return LoadingState<FSharpList<SiteBrief>>.NewReloading(
             ListModule.SortBy(FuncConvert.FromFunc<SiteBrief, string>(_ => _.Name),
-              ListModule.DistinctBy(FuncConvert.FromFunc<SiteBrief, int>(_ => _.Nr),
+              ListModule.DistinctBy(FuncConvert.FromFunc<SiteBrief, int>(_ => _.SiteId),
                 ListModule.Concat(sites))
             )
           );

@@ -2,7 +2,7 @@ using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Core;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using System.Net.Http;
 using System.Collections.Generic;
 using LanriNor.Share.LogisticsAnalysis;
@@ -12,7 +12,7 @@ using Microsoft.FSharp.Collections;
 using Fun.OData.Query.DslCE;
 using LanriNor.Share;
 using LanriNor.Share.Process;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 
 namespace LanriNor.Client.Components
 {
@@ -21,6 +21,7 @@ namespace LanriNor.Client.Components
   public class RCStateApi
   {
     internal AppHttpClient http;
+    public RCStateApi(AppHttpClient http) => this.http = http;
 
     /// <summary>
     /// An omitted query becomes an empty ODataQueryContext. fetchAll defaults to false and pageSize
@@ -40,7 +41,7 @@ namespace LanriNor.Client.Components
       AppHttpClient http = this.http;
       // Any tag other than Tools, ToolLists, NCFolders or NCFiles falls through to "Parts", so a
       // new RCStateTarget case added later is sent to the Parts route unless it is listed here.
-      string str1 = $"/api/v1/RCStates/{(target.Tag == RCStateTarget.Tags.Tools ? "Tools" : (target.Tag == RCStateTarget.Tags.ToolLists ? "ToolLists" : (target.Tag == RCStateTarget.Tags.NCFolders ? "NCFolders" : (target.Tag == RCStateTarget.Tags.NCFiles ? "NCFiles" : "Parts"))))}";
+      string str1 = $"/api/v1/RCStates/{(target.IsTool ? "Tools" : (target.IsToolList ? "ToolLists" : (target.IsNCFolder ? "NCFolders" : (target.IsNCFile ? "NCFiles" : "Parts"))))}";
       ODataQueryContext<T> odataQueryContext;
       if (quries != null)
         odataQueryContext = quries.Value;
@@ -60,6 +61,7 @@ namespace LanriNor.Client.Components
   public class ToolApi
   {
     internal AppHttpClient http;
+    public ToolApi(AppHttpClient http) => this.http = http;
 
     /// <summary>
     /// The caller owns the multipart content. It is only attached to the request here, so its
@@ -98,6 +100,7 @@ namespace LanriNor.Client.Components
   public class LogisticsApi
   {
     internal AppHttpClient http;
+    public LogisticsApi(AppHttpClient http) => this.http = http;
 
     public Task<FSharpResult<ODataResult<T>, HttpError>> GetSitePartsForPart<T>(int partId, [OptionalArgument] FSharpOption<ODataQueryContext<T>> quries, [OptionalArgument] FSharpOption<bool> fetchAll, [OptionalArgument] FSharpOption<int> pageSize)
     {
@@ -217,6 +220,7 @@ namespace LanriNor.Client.Components
   public class ProcessApi
   {
     internal AppHttpClient http;
+    public ProcessApi(AppHttpClient http) => this.http = http;
 
     public Task<FSharpResult<ODataResult<T>, HttpError>> GetJobs<T>([OptionalArgument] FSharpOption<ODataQueryContext<T>> quries, [OptionalArgument] FSharpOption<GetJobsReq> req, [OptionalArgument] FSharpOption<bool> fetchAll, [OptionalArgument] FSharpOption<int> pageSize, [OptionalArgument] FSharpOption<bool> ignoreInspect)
     {
@@ -255,6 +259,7 @@ namespace LanriNor.Client.Components
   public class ReportApi
   {
     internal AppHttpClient http;
+    public ReportApi(AppHttpClient http) => this.http = http;
 
     public Task<FSharpResult<FSharpList<string>, HttpError>> GetTemplates(
       ReportsCategory category)
@@ -272,6 +277,7 @@ namespace LanriNor.Client.Components
   public class WTDashboardApi
   {
     internal AppHttpClient http;
+    public WTDashboardApi(AppHttpClient http) => this.http = http;
 
     /// <summary>
     /// Both id and name are inserted into the path without escaping, so a name holding "/" or "?"

@@ -19,6 +19,7 @@ namespace LanriNor.Client.Components
 	{
 		internal IShareStore store;
 		internal IDialogService dialog;
+		public ToolComponent(IShareStore store, IDialogService dialog) { this.store = store; this.dialog = dialog; }
 
 		NodeRenderFragment IToolComponent.TypeSelectorBtn(
 						  IAdaptiveValue<Tuple<FSharpOption<int>, FSharpFunc<FSharpOption<int>, Unit>>> binding,
@@ -72,7 +73,7 @@ namespace LanriNor.Client.Components
 					autoSelect);
 				// The selector is wrapped as a render function because the generic DIComponent
 				// dialog renders whatever "RenderFn" returns.
-				var parameters = new DialogParameters { ["RenderFn"] = FuncConvert.FromFunc<IComponentHook, NodeRenderFragment>(_ => selector) };
+				var parameters = new DialogParameters { ["RenderFn"] = FuncConvert.FromFunc<IComponentHook, Task<NodeRenderFragment>>(_ => Task.FromResult(selector)) };
 				dlg = dialog.Show<DIComponent<IComponentHook>>("", parameters);
 			};
 
@@ -164,7 +165,7 @@ namespace LanriNor.Client.Components
 					autoSelect);
 				// Same wrapping as the part selector, so the same dialog host renders the tool
 				// explorer.
-				var parameters = new DialogParameters { ["RenderFn"] = FuncConvert.FromFunc<IComponentHook, NodeRenderFragment>(_ => selector) };
+				var parameters = new DialogParameters { ["RenderFn"] = FuncConvert.FromFunc<IComponentHook, Task<NodeRenderFragment>>(_ => Task.FromResult(selector)) };
 				dlg = dialog.Show<DIComponent<IComponentHook>>("", parameters);
 			};
 
@@ -251,7 +252,7 @@ namespace LanriNor.Client.Components
 					FuncConvert.FromAction<Unit>(_ => dlg?.Close()),
 					enableMutiSelect,
 					autoSelect);
-				var parameters = new DialogParameters { ["RenderFn"] = FuncConvert.FromFunc<IComponentHook, NodeRenderFragment>(_ => selector) };
+				var parameters = new DialogParameters { ["RenderFn"] = FuncConvert.FromFunc<IComponentHook, Task<NodeRenderFragment>>(_ => Task.FromResult(selector)) };
 				dlg = dialog.Show<DIComponent<IComponentHook>>("", parameters);
 			};
 

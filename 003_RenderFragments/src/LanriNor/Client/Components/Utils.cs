@@ -6,7 +6,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Share;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 using LanriNor.Web.Client.Share;
 
 namespace LanriNor.Client.Components;
@@ -114,19 +114,23 @@ public interface ISystemComponent
 public class SystemApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
+    public SystemApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
 }
 
 public class SiteApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
+    public SiteApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
 }
 
 public class MachineApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
+    public MachineApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
 }
 
 public class CNCApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
+    public CNCApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
 }

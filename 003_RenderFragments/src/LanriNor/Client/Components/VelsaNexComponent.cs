@@ -4,7 +4,7 @@ using Fun.Blazor;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using LanriNor.Client.Share;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 using MudBlazor;
 
 namespace LanriNor.Client.Components
@@ -16,6 +16,7 @@ namespace LanriNor.Client.Components
 	public class VelsaNexComponent : ISystemComponent
 	{
 		internal IDialogService dialog;
+		public VelsaNexComponent(IDialogService dialog) => this.dialog = dialog;
 
 		NodeRenderFragment ISystemComponent.ReportPrinterBtn(
 						  ReportsCategory category,

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Fun.Result;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;

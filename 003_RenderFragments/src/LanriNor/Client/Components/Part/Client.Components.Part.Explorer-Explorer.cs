@@ -10,7 +10,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using MudBlazor;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace LanriNor.Client.Components.Part

@@ -80,10 +80,10 @@ public static partial class Config
             builder.AddAttribute(index + 2, "Label", label);
             var isChecked = binding.Item1;
             var onChanged = binding.Item2;
-            builder.AddAttribute(index + 3, "Checked", isChecked);
+            builder.AddAttribute(index + 3, "Value", isChecked);
             // Toggling the switch writes back through the field's setter, which updates the form
             // value that GetConfig serializes.
-            builder.AddAttribute(index + 4, "CheckedChanged",
+            builder.AddAttribute(index + 4, "ValueChanged",
                 EventCallback.Factory.Create<bool>(comp, new Action<bool>(value => onChanged.Invoke(value))));
             builder.CloseComponent();
             // Five slots used: component plus four attributes.

@@ -360,7 +360,7 @@ public static partial class PartsTable
 
         public override bool Invoke(SiteBrief x)
         {
-            return x.Nr == SitePart.SiteNr;
+            return x.SiteId == SitePart.SiteNr;
         }
     }
 }

@@ -499,7 +499,7 @@ namespace LanriNor.Client.Components.Part
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "Checked", Checked);
+                builder.AddAttribute(index, "Value", Checked);
                 return index + 1;
             }
         }
@@ -552,7 +552,7 @@ namespace LanriNor.Client.Components.Part
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 int next = render.Invoke(comp, builder, index);
-                builder.AddAttribute(next, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedChangedHandler(hook, filter).Invoke)));
+                builder.AddAttribute(next, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedChangedHandler(hook, filter).Invoke)));
                 return next + 1;
             }
         }

@@ -2,7 +2,7 @@ using System.Threading;
 using FSharp.Data.Adaptive;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 
 namespace LanriNor.Client.Components.Report
 {

@@ -3,7 +3,7 @@ using Fun.Blazor;
 using Fun.Result;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using LanriNor.Share.Reports;
+using static LanriNor.Share.Reports;
 
 namespace LanriNor.Client.Components.Report
 {

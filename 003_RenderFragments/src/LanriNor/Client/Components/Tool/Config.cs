@@ -33,7 +33,7 @@ namespace LanriNor.Client.Components.Tool {
   
   using Fun.Blazor;
   
-  using Fun.Blazor.DslAdaptive;
+  using static Fun.Blazor.DslAdaptive;
   
   using Fun.Blazor.I18n;
   
@@ -147,10 +147,10 @@ namespace LanriNor.Client.Components.Tool {
         bool isChecked = this.binding.Item1;
         FSharpFunc<bool, Unit> onChanged = this.binding.Item2;
         int index_2 = labelAttrs.Invoke(comp, builder, index_1);
-        builder.AddAttribute(index_2, "Checked", isChecked);
+        builder.AddAttribute(index_2, "Value", isChecked);
         // Uses index_2 + 1 because the Checked attribute took index_2; the callback is created
         // against comp so the component rerenders after a toggle.
-        builder.AddAttribute<bool>(index_2 + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new BoolCallbackInvoker(onChanged).Invoke));
+        builder.AddAttribute<bool>(index_2 + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new BoolCallbackInvoker(onChanged).Invoke));
         // Two attributes were added after the label attributes, hence +2.
         nextIndex = index_2 + 2;
         builder.CloseComponent();

@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 
 
 namespace LanriNor.Client.Components.Tool

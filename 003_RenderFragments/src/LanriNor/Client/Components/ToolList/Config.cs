@@ -44,8 +44,8 @@ public static class Config
                                 builder.AddAttribute(index + 1, "Color", Color.Primary);
                                 builder.AddAttribute(index + 2, "Label", label);
                                 var (isChecked, setChecked) = binding;
-                                builder.AddAttribute(index + 3, "Checked", isChecked);
-                                builder.AddAttribute(index + 4, "CheckedChanged",
+                                builder.AddAttribute(index + 3, "Value", isChecked);
+                                builder.AddAttribute(index + 4, "ValueChanged",
                                     EventCallback.Factory.Create<bool>(comp, new Action<bool>(value => setChecked.Invoke(value))));
                                 builder.CloseComponent();
                                 // Returns the next free sequence index: the switch used index

@@ -12,7 +12,7 @@ using Microsoft.AspNetCore.Components.Routing;
 using Fun.Blazor;
 using Fun.Blazor.Utils;
 using MudBlazor;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 namespace LanriNor.Client.Components.ToolList
 {
   public static partial class Explorer

@@ -20,7 +20,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Web;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 using LanriNor.Share.Tool;
 using static AppHttpClientExtensions;
 
@@ -61,7 +61,7 @@ namespace LanriNor.Client.Components.ToolList
     {
         // Fetches one list by number. Errors are returned as an HttpError result rather than
         // thrown.
-        return DIComponentExtensions.GetApi<ToolApi>(hook.ServiceProvider).GetToolList<ToolListCuo>(toolListNr, null);
+        return DIComponentExtensions.GetMultipleServices<ToolApi>(hook.ServiceProvider).GetToolList<ToolListCuo>(toolListNr, null);
     }
 
     public static void OnKeyDown(IComponentHook hook, KeyboardEventArgs e)
