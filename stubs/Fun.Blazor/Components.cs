@@ -2,7 +2,6 @@
 // IComponentHook, DIComponent<T> and the service resolution helpers. Written from the call sites.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -41,6 +40,8 @@ namespace Fun.Blazor
         IServiceProvider ScopedServiceProvider { get; }
         IObservable<Unit> OnInitialized { get; }
         IObservable<Unit> OnFirstAfterRender { get; }
+        /// <summary>Each render's after-render step, with whether it was the first render.</summary>
+        IObservable<bool> OnAfterRender { get; }
         IObservable<Unit> OnDispose { get; }
         void AddInitializedTask(FSharpFunc<Unit, Task> task);
         void AddFirstAfterRenderTask(FSharpFunc<Unit, Task> task);
@@ -50,29 +51,29 @@ namespace Fun.Blazor
     }
 
     /// <summary>A plain observable: every subscriber is called on each Publish.</summary>
-    internal sealed class LifecycleEvent : IObservable<Unit>
+    internal sealed class LifecycleEvent<T> : IObservable<T>
     {
-        private readonly List<IObserver<Unit>> observers = new List<IObserver<Unit>>();
+        private readonly List<IObserver<T>> observers = new List<IObserver<T>>();
 
-        public IDisposable Subscribe(IObserver<Unit> observer)
+        public IDisposable Subscribe(IObserver<T> observer)
         {
             lock (observers) observers.Add(observer);
             return new Unsubscriber(this, observer);
         }
 
-        public void Publish()
+        public void Publish(T value)
         {
-            IObserver<Unit>[] current;
+            IObserver<T>[] current;
             lock (observers) current = observers.ToArray();
-            foreach (var o in current) o.OnNext(null);
+            foreach (var o in current) o.OnNext(value);
         }
 
         private sealed class Unsubscriber : IDisposable
         {
-            private readonly LifecycleEvent owner;
-            private readonly IObserver<Unit> observer;
+            private readonly LifecycleEvent<T> owner;
+            private readonly IObserver<T> observer;
 
-            public Unsubscriber(LifecycleEvent owner, IObserver<Unit> observer)
+            public Unsubscriber(LifecycleEvent<T> owner, IObserver<T> observer)
             {
                 this.owner = owner;
                 this.observer = observer;
@@ -89,9 +90,10 @@ namespace Fun.Blazor
     {
         private readonly Func<IServiceProvider> services;
         private readonly Func<IServiceProvider> scopedServices;
-        internal readonly LifecycleEvent initialized = new LifecycleEvent();
-        internal readonly LifecycleEvent firstAfterRender = new LifecycleEvent();
-        internal readonly LifecycleEvent disposed = new LifecycleEvent();
+        internal readonly LifecycleEvent<Unit> initialized = new LifecycleEvent<Unit>();
+        internal readonly LifecycleEvent<Unit> firstAfterRender = new LifecycleEvent<Unit>();
+        internal readonly LifecycleEvent<bool> afterRender = new LifecycleEvent<bool>();
+        internal readonly LifecycleEvent<Unit> disposed = new LifecycleEvent<Unit>();
         internal readonly List<FSharpFunc<Unit, Task>> initializedTasks = new List<FSharpFunc<Unit, Task>>();
         internal readonly List<FSharpFunc<Unit, Task>> firstAfterRenderTasks = new List<FSharpFunc<Unit, Task>>();
         internal readonly List<FSharpFunc<bool, Task>> afterRenderTasks = new List<FSharpFunc<bool, Task>>();
@@ -107,6 +109,7 @@ namespace Fun.Blazor
         public IServiceProvider ScopedServiceProvider => scopedServices() ?? services();
         public IObservable<Unit> OnInitialized => initialized;
         public IObservable<Unit> OnFirstAfterRender => firstAfterRender;
+        public IObservable<bool> OnAfterRender => afterRender;
         public IObservable<Unit> OnDispose => disposed;
 
         public void AddInitializedTask(FSharpFunc<Unit, Task> task) => initializedTasks.Add(task);
@@ -117,7 +120,7 @@ namespace Fun.Blazor
 
         internal async Task RunInitialized()
         {
-            initialized.Publish();
+            initialized.Publish(null);
             foreach (var t in initializedTasks.ToArray()) await t.Invoke(null);
         }
 
@@ -125,15 +128,16 @@ namespace Fun.Blazor
         {
             if (firstRender)
             {
-                firstAfterRender.Publish();
+                firstAfterRender.Publish(null);
                 foreach (var t in firstAfterRenderTasks.ToArray()) await t.Invoke(null);
             }
+            afterRender.Publish(firstRender);
             foreach (var t in afterRenderTasks.ToArray()) await t.Invoke(firstRender);
         }
 
         internal void Dispose()
         {
-            disposed.Publish();
+            disposed.Publish(null);
             foreach (var d in disposables) d.Dispose();
             disposables.Clear();
         }
@@ -141,43 +145,35 @@ namespace Fun.Blazor
 
     /// <summary>
     /// Resolves T (a service, the hook, unit, or a tuple of them) and renders what RenderFn gives
-    /// for it. RenderFn runs once per instance unless IsStatic is false and a new RenderFn arrives.
+    /// for it. RenderFn runs once per component instance (a new key makes a new instance); a static
+    /// one is not rendered again once its fragment is shown, its adaptive views update themselves.
     /// </summary>
     public class DIComponent<T> : ComponentBase, IDisposable
     {
         private ComponentHook hook;
         private NodeRenderFragment node;
-        private FSharpFunc<T, Task<NodeRenderFragment>> renderedFn;
+        private bool shown;
 
         [Parameter] public FSharpFunc<T, Task<NodeRenderFragment>> RenderFn { get; set; }
         [Parameter] public bool IsStatic { get; set; }
         [Inject] public IServiceProvider Services { get; set; }
         [CascadingParameter(Name = "fun-blazor-scoped-services")] public IServiceProvider ScopedServices { get; set; }
 
-        internal IComponentHook Hook => hook;
-
         protected override async Task OnInitializedAsync()
         {
             hook = new ComponentHook(() => Services, () => ScopedServices);
-            await RunRenderFn();
+            var value = (T)DIComponentExtensions.Resolve(typeof(T), hook.ScopedServiceProvider, hook);
+            node = await RenderFn.Invoke(value);
             await hook.RunInitialized();
         }
 
-        protected override async Task OnParametersSetAsync()
-        {
-            if (!IsStatic && renderedFn != null && !ReferenceEquals(renderedFn, RenderFn)) await RunRenderFn();
-        }
-
-        private async Task RunRenderFn()
-        {
-            renderedFn = RenderFn;
-            var value = (T)DIComponentExtensions.Resolve(typeof(T), hook.ScopedServiceProvider, hook);
-            node = RenderFn == null ? null : await RenderFn.Invoke(value);
-        }
+        protected override bool ShouldRender() => !(IsStatic && shown);
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            node?.Invoke(this, builder, 0);
+            if (node == null) return;
+            shown = true;
+            node.Invoke(this, builder, 0);
         }
 
         protected override Task OnAfterRenderAsync(bool firstRender)

@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using LanriNor.Data;
 using LanriNor.Data.Web;
+using LanriNor.Share;
+using LanriNor.Share.Account;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Xunit;
@@ -28,8 +30,8 @@ public sealed class SeededDatabaseTests : IDisposable
       web = new WTWebDbContext(new DbContextOptionsBuilder<WTWebDbContext>().UseSqlite(webConnection).Options);
       db.Database.EnsureCreated();
       web.Database.EnsureCreated();
-      adminRoleId = WTDataSeed.Seed(db, new[] { "Tools_W", "PCS_Duplos_W", "tools_w" }, (id, name, pwd) => id + "|" + name + "|" + pwd, "secret");
-      WTWebDbSeed.Seed(web, adminRoleId.Value);
+      adminRoleId = WTDataSeed.Seed(db, (id, name, pwd) => id + "|" + name + "|" + pwd, "secret");
+      WTWebDbSeed.Seed(web, adminRoleId.Value, "{}");
       db.ChangeTracker.Clear();
       web.ChangeTracker.Clear();
    }
@@ -42,19 +44,25 @@ public sealed class SeededDatabaseTests : IDisposable
       webConnection.Dispose();
    }
 
-   [Fact]
-   public void Model_has_no_shadow_keys_or_join_tables()
+   [Theory]
+   [InlineData(false)]
+   [InlineData(true)]
+   public void Model_has_no_shadow_keys_or_join_tables_and_a_blank_trigger_per_table(bool sqlServer)
    {
-      var entityTypes = db.Model.GetEntityTypes().ToList();
+      using var model = sqlServer
+         ? new WTDataContext(new DbContextOptionsBuilder<WTDataContext>().UseSqlServer("Server=.;Database=WTData").Options)
+         : db;
+      Assert.Contains("CREATE TABLE", model.Database.GenerateCreateScript());
+      var entityTypes = model.Model.GetEntityTypes().ToList();
       Assert.Equal(111, entityTypes.Count);
       Assert.Empty(entityTypes.SelectMany(e => e.GetProperties()).Where(p => p.IsShadowProperty()).Select(p => p.DeclaringType.Name + "." + p.Name));
-      Assert.All(entityTypes, e => Assert.NotNull(e.GetTableName()));
+      Assert.All(entityTypes, e => Assert.Equal(e.GetTableName() + "_Trigger", Assert.Single(e.GetDeclaredTriggers()).ModelName));
    }
 
    [Fact]
    public void Seeding_twice_adds_nothing()
    {
-      Assert.Null(WTDataSeed.Seed(db, new[] { "Tools_W" }, (id, name, pwd) => "", "x"));
+      Assert.Null(WTDataSeed.Seed(db, (id, name, pwd) => "", "x"));
       Assert.Equal(1, db.AppUsers.Count());
    }
 
@@ -67,7 +75,9 @@ public sealed class SeededDatabaseTests : IDisposable
          .Single(u => u.Name == WTDataSeed.AdminName);
       Assert.Equal(admin.AppUserId + "|admin|secret", admin.Phash);
       var role = Assert.Single(admin.AppUserRoleLinks).UserRole;
-      Assert.Equal(new[] { "PCS_Duplos_W", "Tools_W" }, role.AppRoleRightLinks.Select(l => l.AppRight.Name).OrderBy(n => n));
+      var held = role.AppRoleRightLinks.Select(l => l.AppRight.Name).ToList();
+      Assert.Equal(held.Count, held.Distinct().Count());
+      Assert.All(Enum.GetValues<SystemRight>(), r => Assert.Contains(RightsUtil.storedName(r), held));
       Assert.Equal("Main site", Assert.Single(role.SiteUserRoleLinks).SiteNrNavigation.Name);
    }
 
@@ -89,9 +99,8 @@ public sealed class SeededDatabaseTests : IDisposable
    {
       var crib = db.Locations
          .Include(l => l.LocationPlaces).ThenInclude(p => p.ToolDuplosCurPlaceNavigation).ThenInclude(d => d.ToolNrNavigation)
-         .Include(l => l.LocationType)
          .Single(l => l.Name == "Tool crib");
-      Assert.Equal("Storage", crib.LocationType.Name);
+      Assert.Equal(1, crib.LocationTypeId);
       Assert.Equal(4, crib.LocationPlaces.Count);
       Assert.Equal(new[] { 1001, 1002 }, crib.LocationPlaces.SelectMany(p => p.ToolDuplosCurPlaceNavigation).Select(d => d.ToolNrNavigation.Nr).OrderBy(n => n));
    }
@@ -102,11 +111,13 @@ public sealed class SeededDatabaseTests : IDisposable
       var job = db.Jobs
          .Include(j => j.StatusNavigation)
          .Include(j => j.Mlocation).ThenInclude(l => l.JobMaster).ThenInclude(m => m.JobSteps)
+         .Include(j => j.ToolCart).ThenInclude(c => c.AccountNrNavigation)
          .Include(j => j.JobDuplos).ThenInclude(d => d.Duplo).ThenInclude(d => d.CurLocNavigation)
          .Include(j => j.JobDuplos).ThenInclude(d => d.ToolListToolNavigation)
          .Single();
       Assert.Equal("S00", job.StatusNavigation.Caption);
-      Assert.Equal(2, job.Mlocation.JobMaster.JobSteps.Count);
+      Assert.Equal(9, job.Mlocation.JobMaster.JobSteps.Count);
+      Assert.Equal((6, 3, 2), (job.Mlocation.LocationTypeId, job.ToolCart.LocationTypeId, job.ToolCart.AccountNrNavigation.AccountTypeNr));
       Assert.All(job.JobDuplos, d => Assert.Equal("Tool crib", d.Duplo.CurLocNavigation.Name));
       Assert.Equal(job.JobDuplos.Select(d => d.Duplo.ToolNr), job.JobDuplos.Select(d => (int?)d.ToolListToolNavigation.ToolNr));
    }
