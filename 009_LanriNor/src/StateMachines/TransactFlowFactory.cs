@@ -10,6 +10,7 @@ namespace StateMachines
 {
   using LanriNor.Server.Logistics;
   using LanriNor.Share.LogisticsTransaction;
+  using LogisticsTransaction = LanriNor.Server.Logistics.LogisticsTransaction;
 
   internal static class TransactFlowFactory
   {

@@ -306,7 +306,7 @@ namespace LanriNor.Server.Domain
         internal FSharpOption<bool> useTransaction;
         internal IEnumerable<UnValidatedActionDto> actions;
 
-        public LogisticsTransact(FSharpOption<bool> useTransaction, IEnumerable<UnValidatedActionDto> actions)
+        public LogisticsTransact(IEnumerable<UnValidatedActionDto> actions, FSharpOption<bool> useTransaction)
         {
             this.useTransaction = useTransaction;
             this.actions = actions;
@@ -332,7 +332,7 @@ namespace LanriNor.Server.Domain
         internal PurchaseOrderCuo po;
         internal int fromNr;
 
-        public CreateOrUpdateCommission(int toNr, PurchaseOrderCuo po, int fromNr)
+        public CreateOrUpdateCommission(int fromNr, int toNr, PurchaseOrderCuo po)
         {
             this.toNr = toNr;
             this.po = po;
@@ -356,7 +356,7 @@ namespace LanriNor.Server.Domain
         internal string userName;
         internal int nr;
 
-        public CloseCommission(string userName, int nr)
+        public CloseCommission(int nr, string userName)
         {
             this.userName = userName;
             this.nr = nr;
@@ -540,5 +540,11 @@ namespace LanriNor.Server.Domain
         }
 
         public int Id => id;
+    }
+
+    /// <summary>Deletes the finished bookings (state Done) of the history.</summary>
+    [Serializable]
+    public class ClearTransactionHistory : IRequest<FSharpResult<Unit, ControllerExtensions.ResponseError<string>>>
+    {
     }
 }

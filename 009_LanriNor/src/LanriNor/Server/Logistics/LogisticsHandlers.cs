@@ -64,7 +64,7 @@ namespace LanriNor.Server.Logistics
     }
 
     [Serializable]
-    public partial class LogisticsTransactHandler : IRequestHandler<LogisticsTransact, LogisticsTransaction.TransactResult>
+    public partial class LogisticsTransactHandler : IRequestHandler<LogisticsTransact, LanriNor.Share.LogisticsTransaction.TransactResult>
     {
         internal I18n i18n;
         internal IHttpContextAccessor httpContextAccessor;

@@ -5,16 +5,13 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using LanriNor.Data;
 using LanriNor.Data.Web;
-using LanriNor.Server.Domain;
-using LanriNor.Share;
 
 namespace LanriNor.Server.Setup;
 
 /// <summary>
 /// PUT /api/system/SystemInit, which the starter sends after starting the server: with the
-/// security key of the settings in the "SystemInit" header, it makes sure both databases exist
-/// and, while they hold no user, seeds the admin (every right; password "AppSettings:AdminPassword",
-/// else "admin") and the plainest working data. Any other key is refused.
+/// security key of the settings in the "SystemInit" header, it makes sure both databases exist.
+/// Any other key is refused.
 /// </summary>
 public static class SystemInitEndpoint
 {
@@ -27,9 +24,6 @@ public static class SystemInitEndpoint
          return Results.StatusCode(StatusCodes.Status403Forbidden);
       await db.Database.EnsureCreatedAsync();
       await webDb.Database.EnsureCreatedAsync();
-      var adminRoleId = WTDataSeed.Seed(db, Enum.GetNames<SystemRight>(), AccountUtils.GenerateWTPassword, config["AppSettings:AdminPassword"] ?? "admin");
-      if (adminRoleId.HasValue)
-         WTWebDbSeed.Seed(webDb, adminRoleId.Value);
       return Results.Ok();
    }
 }

@@ -11,7 +11,7 @@ namespace LanriNor.Server.Logistics.LogisticsTransaction;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using System.Collections.Immutable;
 
-public static class Commands
+public static partial class Commands
 {
     public static FSharpResult<Unit, Domain.TrasactError> saveSiteParts(WTDataContext db, FSharpList<Domain.SitePart> siteParts)
     {

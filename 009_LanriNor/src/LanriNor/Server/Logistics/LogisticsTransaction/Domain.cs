@@ -294,6 +294,20 @@ namespace LanriNor.Server.Logistics.LogisticsTransaction
                 _tag = tag;
             }
 
+            /// The case numbers, under the names Dtos reads them by.
+            public static class Tags
+            {
+                public const int TransactionIsNotSupportted = 0;
+                public const int StockTooLow = 1;
+                public const int CannotFindSitePart = 2;
+                public const int UserNameIsNotValid = 3;
+                public const int CostCenterDoesNotExist = 4;
+                public const int GetOrCreateCostCenterError = 5;
+                public const int ActionNotFound = 6;
+                public const int ReceiveFailed = 7;
+                public const int DtoError = 8;
+            }
+
             public static TrasactError TransactionIsNotSupportted
             {
                 [CompilationMapping(SourceConstructFlags.UnionCase, 0)]

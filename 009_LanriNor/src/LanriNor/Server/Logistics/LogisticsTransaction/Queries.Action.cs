@@ -1,6 +1,8 @@
 namespace LanriNor.Server.Logistics.LogisticsTransaction
 {
   using System;
+  using System.Threading.Tasks;
+  using Microsoft.EntityFrameworkCore;
   using Microsoft.FSharp.Core;
   using LanriNor.Data;
 
@@ -34,6 +36,13 @@ namespace LanriNor.Server.Logistics.LogisticsTransaction
         action.CommissionNr.HasValue ? FSharpOption<int>.Some(action.CommissionNr.Value) : null,
         FSharpOption<double>.Some(action.Price),
         action.AddressNr.HasValue ? FSharpOption<int>.Some(action.AddressNr.Value) : null));
+    }
+
+    /// <summary>The site part with its part (whose wear type the booking reads), or None.</summary>
+    public static async Task<FSharpOption<Domain.SitePart>> getSitePart(WTDataContext db, int siteNr, int partId)
+    {
+      var a = await db.SiteParts.Include(x => x.Part).FirstOrDefaultAsync(x => x.SiteNr == siteNr && x.PartId == partId);
+      return OptionToSitePart(SitePartsToOption(a));
     }
   }
 }
