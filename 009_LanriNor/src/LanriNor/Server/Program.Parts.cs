@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using LanriNor.Server.CNC;
 using LanriNor.Server.Domain;
-using LanriNor.Server.Logistics;
 using LanriNor.Server.Pages;
 using LanriNor.Server.Setup;
 using LanriNor.Server.WTDashboard;
@@ -18,7 +17,6 @@ public partial class Program
    {
       var services = builder.Services;
       services.AddScoped<CNCPermissionService>();
-      services.AddScoped<LogisticsAnalysisService>();
       services.AddScoped<DashboardStorage>();
       services.AddScoped<ConnectionStringsStorage>();
       services.AddScoped(SetupClient.SetupHttpClientHelperFactory.Invoke);

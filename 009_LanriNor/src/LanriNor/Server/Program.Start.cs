@@ -65,6 +65,7 @@ public partial class Program
       services.AddScoped<DataPathsService>();
       services.AddScoped<DashboardService>();
       services.AddScoped<PermissionService>();
+      services.AddScoped<Logistics.LogisticsAnalysisService>();
       AddPartServices(builder);
    }
 

@@ -1,0 +1,60 @@
+using System.Linq;
+using System.Net;
+using LanriNor.Data;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace LanriNor.Tests.Server;
+
+/// Stock bookings through the logistics API, on the seeded site (cost centres of types 1-5).
+public class LogisticsJobTests
+{
+   static object Booking(int type, int from, int to, int partId, int qty) => new
+   {
+      tid = (int?)null, partId, actionTypeNr = type, accountNrFrom = from, accountNrTo = to, value = qty,
+      userName = "admin", text = "test", addressNr = (int?)null, commissionNr = (int?)null, price = (double?)null,
+   };
+
+   static async Task<(int site, int part, int stock, int production)> Seeded(WebApplicationFactory<LanriNor.Server.Program> factory, HttpClient client)
+   {
+      var costCenters = (await client.GetFromJsonAsync<JsonElement>("/api/v1/CostCenters")).GetProperty("value");
+      int Of(int type)
+      {
+         foreach (var c in costCenters.EnumerateArray())
+            if (c.GetProperty("accountTypeNr").GetInt32() == type)
+               return c.GetProperty("nr").GetInt32();
+         return 0;
+      }
+      var site = costCenters[0].GetProperty("siteNr").GetInt32();
+      using var scope = factory.Services.CreateScope();
+      var part = scope.ServiceProvider.GetRequiredService<WTDataContext>().SiteParts.First(x => x.SiteNr == site).PartId;
+      return (site, part, Of(1), Of(2));
+   }
+
+   [Fact]
+   public async Task An_issue_of_a_consumable_lowers_stock_and_availability()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      var (site, part, stock, production) = await Seeded(factory, client);
+      var result = await (await client.PostAsJsonAsync("/api/v1/Action", Booking(1, stock, production, part, 2))).Content.ReadFromJsonAsync<JsonElement>();
+      Assert.Equal(JsonValueKind.Null, result.GetProperty("error").ValueKind);
+      var summary = await client.GetFromJsonAsync<JsonElement>($"/api/v1/Logistics/SiteParts/{site}/Part/{part}/Summary");
+      Assert.Equal((3, 3), (summary.GetProperty("stock").GetInt32(), summary.GetProperty("available").GetInt32()));
+   }
+
+   [Fact]
+   public async Task A_booking_between_unknown_cost_centres_is_refused_with_its_message()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      var (_, part, _, _) = await Seeded(factory, client);
+      var result = await (await client.PostAsJsonAsync("/api/v1/Action", Booking(1, 998, 999, part, 2))).Content.ReadFromJsonAsync<JsonElement>();
+      Assert.EndsWith("Logistics.Transaction.CostCenterDoesNotExist", result.GetProperty("error").GetString());
+   }
+}
