@@ -29,9 +29,8 @@ public static partial class AppHttpClientExtensions
     return options;
   }
 
-  static readonly JsonSerializerOptions jsonOptionsValue = setJsonOptions(new JsonSerializerOptions(JsonSerializerDefaults.Web));
-
-  public static JsonSerializerOptions jsonOptions => jsonOptionsValue;
+  /// <summary>The shared options, built once (web defaults, then setJsonOptions) in JsonDefaults.</summary>
+  public static JsonSerializerOptions jsonOptions => AutocompleteRendering.JsonDefaults.JsonOptions;
 
   public static FSharpResult<T, string> fromJson<T>(string json)
   {
