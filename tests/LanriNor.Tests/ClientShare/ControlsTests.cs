@@ -221,4 +221,14 @@ public class ControlsTests : BunitContext, IAsyncLifetime
 
       Assert.Equal(3, page);
    }
+   [Theory]
+   [InlineData(false, "rgba(255,255,255,1)")]
+   [InlineData(true, "rgba(10,16,25,1)")]
+   public void Theme_gives_the_app_its_light_and_dark_palette(bool dark, string surface)
+   {
+      var cut = Render<MudThemeProvider>(p => p.Add(x => x.Theme, Theme.lanriNorTheme).Add(x => x.IsDarkMode, dark));
+
+      Assert.Contains("--mud-palette-primary: rgba(55,97,160,1)", cut.Markup);
+      Assert.Contains("--mud-palette-surface: " + surface, cut.Markup);
+   }
 }
