@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Fun.OData.Query.DslCE;
+using Microsoft.AspNetCore.Components;
+using Microsoft.FSharp.Core;
+using MudBlazor;
+
+namespace LanriNor.Client.Share
+{
+    /// <summary>
+    /// The table module (missing from the first commit; written from its callers in 003 and 006):
+    /// the grid column that names its server field, and the grid's column filters as OData text.
+    /// </summary>
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static class Table
+    {
+        /// <summary>A template column whose Field is the property the server sorts and filters by.</summary>
+        public class DynamicColumn<T> : TemplateColumn<T>
+        {
+            [Parameter]
+            public string Field { get; set; }
+
+            public override string PropertyName => Field;
+        }
+
+        /// <summary>
+        /// The grid's column filters joined with "and" (one clause per filter with a value, or an
+        /// empty/not-empty test); itemFilter drops filters, filterListGetter rewrites a clause (for
+        /// a field that is a list).
+        /// </summary>
+        public static ODataFilterContext<TQuery> ToODataFilter<T, TQuery>(GridState<T> state, FSharpOption<FSharpFunc<IFilterDefinition<T>, FSharpFunc<string, string>>> filterListGetter, FSharpOption<FSharpFunc<IFilterDefinition<T>, bool>> itemFilter)
+        {
+            var clauses = new List<string>();
+            foreach (var definition in state.FilterDefinitions)
+            {
+                if (itemFilter != null && !itemFilter.Value.Invoke(definition))
+                    continue;
+                var field = definition.Column?.PropertyName;
+                var clause = string.IsNullOrEmpty(field) ? null : toClause(field.Replace('.', '/'), definition.Operator, definition.Value);
+                if (clause == null)
+                    continue;
+                clauses.Add(filterListGetter == null ? clause : filterListGetter.Value.Invoke(definition).Invoke(clause));
+            }
+            return new ODataFilterContext<TQuery>(" and ", new Internal.FilterCombinator(sb =>
+            {
+                foreach (var clause in clauses)
+                    sb.Append(" and ").Append(clause);
+                return sb;
+            }));
+        }
+
+        static string toClause(string field, string op, object value)
+        {
+            switch (op)
+            {
+                case FilterOperator.String.Empty:
+                    return $"({field} eq null or {field} eq '')";
+                case FilterOperator.String.NotEmpty:
+                    return $"({field} ne null and {field} ne '')";
+            }
+            if (value == null)
+                return null;
+            var v = literal(value);
+            switch (op)
+            {
+                case FilterOperator.String.Contains: return $"contains({field}, {v})";
+                case FilterOperator.String.NotContains: return $"not contains({field}, {v})";
+                case FilterOperator.String.StartsWith: return $"startswith({field}, {v})";
+                case FilterOperator.String.EndsWith: return $"endswith({field}, {v})";
+                case FilterOperator.String.Equal:
+                case FilterOperator.Number.Equal:
+                case FilterOperator.Enum.Is:
+                    return $"{field} eq {v}";
+                case FilterOperator.String.NotEqual:
+                case FilterOperator.Number.NotEqual:
+                case FilterOperator.Enum.IsNot:
+                    return $"{field} ne {v}";
+                case FilterOperator.Number.GreaterThan:
+                case FilterOperator.DateTime.After:
+                    return $"{field} gt {v}";
+                case FilterOperator.Number.GreaterThanOrEqual:
+                case FilterOperator.DateTime.OnOrAfter:
+                    return $"{field} ge {v}";
+                case FilterOperator.Number.LessThan:
+                case FilterOperator.DateTime.Before:
+                    return $"{field} lt {v}";
+                case FilterOperator.Number.LessThanOrEqual:
+                case FilterOperator.DateTime.OnOrBefore:
+                    return $"{field} le {v}";
+                default:
+                    return null;
+            }
+        }
+
+        static string literal(object value) => value switch
+        {
+            string s => "'" + System.Uri.EscapeDataString(s.Replace("'", "''")) + "'",
+            bool b => b ? "true" : "false",
+            System.DateTime d => System.Uri.EscapeDataString(new System.DateTimeOffset(d).ToString("yyyy-MM-ddTHH:mm:ss.fffzzz", CultureInfo.InvariantCulture)),
+            System.Enum e => System.Convert.ToInt64(e, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture),
+            System.IFormattable f => f.ToString(null, CultureInfo.InvariantCulture),
+            _ => "'" + System.Uri.EscapeDataString(value.ToString()) + "'",
+        };
+    }
+}
