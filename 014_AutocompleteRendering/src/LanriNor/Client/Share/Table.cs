@@ -1,17 +1,21 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
 using Fun.OData.Query.DslCE;
+using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 
 namespace LanriNor.Client.Share
 {
     /// <summary>
-    /// The table module (missing from the first commit; written from its callers in 003 and 006):
-    /// the grid column that names its server field, and the grid's column filters as OData text.
+    /// The table module (missing from the first commit; written from its callers in 003, 006 and
+    /// 012): a table's columns, the grid column that names its server field, and the grid's column
+    /// filters as OData text.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class Table
@@ -23,6 +27,37 @@ namespace LanriNor.Client.Share
             public string Field { get; set; }
 
             public override string PropertyName => Field;
+        }
+
+        /// <summary>
+        /// A MudTable's settings, then its columns: each column's header in HeaderContent and its
+        /// cell for the row item in RowTemplate. The builder only names the table's item type.
+        /// </summary>
+        public static AttrRenderFragment WithColumns<T>(object tableBuilder, AttrRenderFragment settings, IEnumerable<Tuple<NodeRenderFragment, FSharpFunc<T, NodeRenderFragment>>> columns)
+        {
+            var cols = columns.ToList();
+            return (comp, builder, index) =>
+            {
+                int next = settings.Invoke(comp, builder, index);
+                builder.AddAttribute(next, "HeaderContent", (RenderFragment)(tb =>
+                {
+                    foreach (var col in cols)
+                        cell<MudTh>(tb, col.Item1, comp);
+                }));
+                builder.AddAttribute(next + 1, "RowTemplate", (RenderFragment<T>)(item => tb =>
+                {
+                    foreach (var col in cols)
+                        cell<MudTd>(tb, col.Item2.Invoke(item), comp);
+                }));
+                return next + 2;
+            };
+        }
+
+        static void cell<TCell>(RenderTreeBuilder tb, NodeRenderFragment content, IComponent comp) where TCell : IComponent
+        {
+            tb.OpenComponent<TCell>(0);
+            tb.AddAttribute(1, "ChildContent", (RenderFragment)(b => content.Invoke(comp, b, 0)));
+            tb.CloseComponent();
         }
 
         /// <summary>
