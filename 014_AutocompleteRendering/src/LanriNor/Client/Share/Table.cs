@@ -7,6 +7,7 @@ using Fun.OData.Query.DslCE;
 using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 
@@ -20,6 +21,65 @@ namespace LanriNor.Client.Share
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class Table
     {
+        /// <summary>One column filter of a grid: the field, the MudBlazor filter operator and the value.</summary>
+        [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
+        public sealed class DataGridFilterState(string field, string @operator, object value) : IEquatable<DataGridFilterState>
+        {
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
+            public string Field { get; } = field;
+
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
+            public string Operator { get; } = @operator;
+
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
+            public object Value { get; } = value;
+
+            public bool Equals(DataGridFilterState obj) => obj != null && Field == obj.Field && Operator == obj.Operator && Equals(Value, obj.Value);
+
+            public override bool Equals(object obj) => Equals(obj as DataGridFilterState);
+
+            public override int GetHashCode() => HashCode.Combine(Field, Operator, Value);
+        }
+
+        /// <summary>
+        /// The state a grid starts from (and is saved as): page, page size, sorts (field,
+        /// descending), column filters, column widths, the page's own filter, and whether the
+        /// columns filter and sort.
+        /// </summary>
+        [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
+        public sealed class DataGridState<TFilter>(int page, int pageSize, FSharpList<Tuple<string, bool>> sortDefinitions, FSharpList<DataGridFilterState> filterDefinitions, FSharpMap<string, string> sizeStates, FSharpOption<TFilter> extraFilter, bool filterable, bool sortable)
+        {
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
+            public int Page { get; } = page;
+
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
+            public int PageSize { get; } = pageSize;
+
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
+            public FSharpList<Tuple<string, bool>> SortDefinitions { get; } = sortDefinitions;
+
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
+            public FSharpList<DataGridFilterState> FilterDefinitions { get; } = filterDefinitions;
+
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
+            public FSharpMap<string, string> SizeStates { get; } = sizeStates;
+
+            [CompilationMapping(SourceConstructFlags.Field, 5)]
+            public FSharpOption<TFilter> ExtraFilter { get; } = extraFilter;
+
+            [CompilationMapping(SourceConstructFlags.Field, 6)]
+            public bool Filterable { get; } = filterable;
+
+            [CompilationMapping(SourceConstructFlags.Field, 7)]
+            public bool Sortable { get; } = sortable;
+
+            /// <summary>The first page of 20 rows, nothing sorted or filtered, columns filter and sort.</summary>
+            public static DataGridState<TFilter> DefaultValue { get; } =
+                new DataGridState<TFilter>(0, 20, FSharpList<Tuple<string, bool>>.Empty, FSharpList<DataGridFilterState>.Empty, MapModule.Empty<string, string>(), null, true, true);
+        }
+
         /// <summary>A template column whose Field is the property the server sorts and filters by.</summary>
         public class DynamicColumn<T> : TemplateColumn<T>
         {
