@@ -21,6 +21,8 @@ namespace LanriNor.Server.StarterUtils {
     public static partial class SelfHostUtils {
 
         public static FSharpResult<Unit, string> setAutoStart(bool isAutoRun) {
+            // The Run key is Windows' own; elsewhere the self-hosted server has no autostart entry.
+            if (!OperatingSystem.IsWindows()) return FSharpResult<Unit, string>.NewOk(null);
             // Opens the machine-wide Run key for writing and creates it if missing, so this needs
             // rights to write under HKLM.
             using (RegistryKey k = (Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true) ?? Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))) {

@@ -23,7 +23,7 @@ namespace LanriNor.Server.StarterUtils
         /// </summary>
         public static string binFolder { get; } = Path.GetDirectoryName(installDir);
         public static string serverDir { get; } = Common.Assembly.getServerDir();
-        public static string serverPath { get; } = Path.Combine(serverDir, "LanriNor.Web.Starter.exe");
+        public static string serverPath { get; } = Path.Combine(serverDir, SYS.serverDllName + (OperatingSystem.IsWindows() ? ".exe" : ""));
         internal static string DataRootDir { get; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "LanriNor");
         public static string settingsFile { get; } = Path.Combine(DataRootDir, "starter-settings.json");
         public static string userDataDir { get; } = Path.Combine(DataRootDir, "UserData");
@@ -35,7 +35,7 @@ namespace LanriNor.Server.StarterUtils
 
         private static string GetServerVersion()
         {
-            var path = Path.Combine(serverDir, "LanriNor.Web.Starter.exe");
+            var path = Path.Combine(installDir, "LanriNor.Web.Starter.dll");
             var metaData = FileVersionInfo.GetVersionInfo(path);
             return metaData.FileVersion;
         }

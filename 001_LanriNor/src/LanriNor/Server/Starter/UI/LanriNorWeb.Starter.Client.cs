@@ -18,7 +18,7 @@ namespace LanriNor.Server.Starter.UI {
     internal object __DebugDisplay() {
       // The "%+0.8A" format limits the depth and width of the printed structure so that debugger
       // displays stay short.
-      return PrintfModule.PrintFormatToString<FSharpFunc<DbAuthSettings, string>>(new PrintfFormat<FSharpFunc<DbAuthSettings, string>, Unit, string, string>("%+0.8A")).Invoke(this);
+      return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DbAuthSettings, string>>(new PrintfFormat<FSharpFunc<DbAuthSettings, string>, Unit, string, string>("%+0.8A")).Invoke(this);
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ namespace LanriNor.Server.Starter.UI {
     public override string ToString() {
       // "%+A" prints the case name and its settings with no depth limit, unlike the debugger
       // display.
-      return PrintfModule.PrintFormatToString<FSharpFunc<DbAuthSettings, string>>(new PrintfFormat<FSharpFunc<DbAuthSettings, string>, Unit, string, string>("%+A")).Invoke(this);
+      return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<DbAuthSettings, string>>(new PrintfFormat<FSharpFunc<DbAuthSettings, string>, Unit, string, string>("%+A")).Invoke(this);
     }
 
     /// <summary>

@@ -1,0 +1,31 @@
+using System.Diagnostics;
+using Microsoft.FSharp.Core;
+
+namespace LanriNor.Server.StarterUtils
+{
+  public static partial class SelfHostUtils
+  {
+    /// <summary>The server process this starter started (self-host), if any.</summary>
+    internal static Process serverProcess;
+
+    /// <summary>
+    /// Runs the self-hosted server as a child process in its own folder, unless it already runs.
+    /// </summary>
+    public static FSharpResult<Unit, string> xd(Unit _arg1)
+    {
+      FSharpResult<FSharpOption<Process>, string> running = ServerUtils.getServerProcess();
+      if (running.IsError)
+      {
+        return FSharpResult<Unit, string>.NewError(running.ErrorValue);
+      }
+      if (running.ResultValue == null)
+      {
+        ProcessStartInfo info = new ProcessStartInfo(ServerUtils.serverPath);
+        info.WorkingDirectory = ServerUtils.serverDir;
+        info.UseShellExecute = false;
+        serverProcess = Process.Start(info);
+      }
+      return FSharpResult<Unit, string>.NewOk(null);
+    }
+  }
+}
