@@ -231,4 +231,33 @@ public class ControlsTests : BunitContext, IAsyncLifetime
       Assert.Contains("--mud-palette-primary: rgba(55,97,160,1)", cut.Markup);
       Assert.Contains("--mud-palette-surface: " + surface, cut.Markup);
    }
+   static NodeRenderFragment Text(string x) => (c, b, i) => { b.AddContent(i, x); return i + 1; };
+
+   public static TheoryData<string> Fragments => new(Views.Keys);
+
+   static readonly Dictionary<string, Func<NodeRenderFragment>> Views = new()
+   {
+      ["loaders"] = () => (c, b, i) => Loader.loadingOverlay.Invoke(c, b, Loader.linearLoader.Invoke(c, b, Loader.circularLoader.Invoke(c, b, i))),
+      ["basic controls"] = () => (c, b, i) => BasicControls.brand(Text("rights")).Invoke(c, b, BasicControls.avatar(40).Invoke(c, b,
+         BasicControls.darkBackground.Invoke(c, b, BasicControls.errorView(ListModule.OfArray(new[] { "bad" })).Invoke(c, b, BasicControls.boolIndicator(true).Invoke(c, b, i))))),
+      ["icon buttons"] = () => (c, b, i) => BasicControls.IconButton.Create(FuncConvert.FromAction(() => { }), FSharpOption<string>.Some("Save"), icon: FSharpOption<string>.Some(Icons.Material.Filled.Save)).Invoke(c, b,
+         BasicControls.IconButton.Create(FuncConvert.FromAction(() => { }), icon: FSharpOption<string>.Some(Icons.Material.Filled.Save)).Invoke(c, b, i)),
+      ["label field and popover"] = () => (c, b, i) => BasicControls.Popover.Create(Text("open"), Text("content")).Invoke(c, b,
+         BasicControls.LabelField.Create(FSharpOption<string>.Some("Tool"), value: FSharpOption<object>.Some(7)).Invoke(c, b, i)),
+      ["date time picker"] = () => Fields.DateTimePicker.Create(Tuple.Create(new DateTime(2026, 3, 1, 14, 30, 0), FuncConvert.FromAction<DateTime>(_ => { })), FSharpOption<string>.Some("Start"), null, null, null, null),
+      ["photo viewer"] = () => (c, b, i) => Photo.Panzoom("/a.png").Invoke(c, b, Photo.Viewer("/a.png", 100, 50, null, null, null, null, null).Invoke(c, b, i)),
+      ["photo taker button"] = () => Photo.TakerBtn("Photo", FuncConvert.FromAction<PhotoTakenResult>(_ => { }), null, null, null, null, null),
+      ["toolbar and error boundary"] = () => BasicControls.errorBundary(Toolbar.Wrapper(new[] { Text("a"), Text("b") })),
+   };
+
+   [Theory]
+   [MemberData(nameof(Fragments))]
+   public void The_shared_fragments_render_on_MudBlazor_7(string name)
+   {
+      Render<MudPopoverProvider>();
+
+      var cut = Show(Views[name]());
+
+      Assert.NotEmpty(cut.Markup);
+   }
 }
