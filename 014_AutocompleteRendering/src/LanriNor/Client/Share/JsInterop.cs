@@ -9,6 +9,9 @@ namespace LanriNor.Client.Share
     // wwwroot/image-zoom.js.
     public static partial class JsInterop
     {
+        /// <summary>The light app runs on the server, where the JS runtime is not in-process.</summary>
+        public static bool IsLightApp(IJSRuntime js) => !IsInProcessRuntime(js);
+
         /// <summary>Pan and zoom on the photo viewer's image, driven by its three buttons.</summary>
         public static ValueTask<bool> gwn(IJSRuntime js, ElementReference img, ElementReference zoomIn, ElementReference zoomOut, ElementReference reset) =>
             js.InvokeAsync<bool>("imageZoom.init", img, zoomIn, zoomOut, reset);
