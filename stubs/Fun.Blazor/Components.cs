@@ -154,7 +154,11 @@ namespace Fun.Blazor
         private NodeRenderFragment node;
         private bool shown;
 
-        [Parameter] public FSharpFunc<T, Task<NodeRenderFragment>> RenderFn { get; set; }
+        /// <summary>
+        /// An FSharpFunc; AddAttribute without an (object) cast hands it on as the Converter it
+        /// converts to, so both are taken.
+        /// </summary>
+        [Parameter] public object RenderFn { get; set; }
         [Parameter] public bool IsStatic { get; set; }
         [Inject] public IServiceProvider Services { get; set; }
         [CascadingParameter(Name = "fun-blazor-scoped-services")] public IServiceProvider ScopedServices { get; set; }
@@ -163,7 +167,9 @@ namespace Fun.Blazor
         {
             hook = new ComponentHook(() => Services, () => ScopedServices);
             var value = (T)DIComponentExtensions.Resolve(typeof(T), hook.ScopedServiceProvider, hook);
-            node = await RenderFn.Invoke(value);
+            var renderFn = RenderFn as FSharpFunc<T, Task<NodeRenderFragment>>
+                ?? FSharpFunc<T, Task<NodeRenderFragment>>.FromConverter((Converter<T, Task<NodeRenderFragment>>)RenderFn);
+            node = await renderFn.Invoke(value);
             await hook.RunInitialized();
         }
 
