@@ -10,7 +10,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Linq;
 using Fun.OData.Query;
 using Microsoft.FSharp.Core;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Microsoft.FSharp.Linq.RuntimeHelpers;
 using static LanriNor.Client.Components.Hooks_Config;
 using static LanriNor.Client.Components.Hooks_ODataServices;

@@ -4,7 +4,7 @@ using System.Text;
 using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.DslAdaptive;
+using static Fun.Blazor.DslAdaptive;
 using Fun.Result;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -8,7 +8,7 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Logistics.Analysis;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 
 namespace App.Ordering;
 

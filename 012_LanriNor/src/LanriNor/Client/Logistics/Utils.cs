@@ -16,6 +16,7 @@ namespace LanriNor.Client.Logistics
 {
     namespace SmartBooker
     {
+        using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
         public static partial class Utils
         {
             public static CostCenter IFHCostCenter { get; } = new CostCenter(51101, "Interner Fahrzeugbedarf (BDE)");

@@ -13,7 +13,7 @@ using Microsoft.FSharp.Core;
 using FSharp.Data.Adaptive;
 using MudBlazor;
 using LanriNor.Client.Components;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Microsoft.FSharp.Linq.RuntimeHelpers;
 using Microsoft.FSharp.Linq;
 using static LanriNor.Shared.CustomOption;

@@ -7,7 +7,7 @@ using Fun.Result;
 using LanriNor.Client.Components;
 using LanriNor.Client.Share;
 using LanriNor.Share.Logistics;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using System;

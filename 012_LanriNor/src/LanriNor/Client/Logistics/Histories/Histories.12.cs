@@ -16,6 +16,7 @@ using LanriNor.Share.Logistics;
 
 namespace LanriNor.Client.Logistics.Histories
 {
+    using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
     public static partial class Histories
     {
         /// <summary>

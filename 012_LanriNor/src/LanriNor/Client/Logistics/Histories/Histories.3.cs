@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using System.Linq.Expressions;
 using Microsoft.FSharp.Core;
 using FSharp.Data.Adaptive;

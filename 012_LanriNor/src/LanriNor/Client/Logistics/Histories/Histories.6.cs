@@ -12,6 +12,7 @@ using LanriNor.Share.Logistics;
 
 namespace LanriNor.Client.Logistics.Histories
 {
+    using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
     public static partial class Histories
     {
         internal sealed class WearPartSpanRenderer

@@ -8,10 +8,11 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Share.Logistics;
 
 namespace LanriNor.Client.Logistics.Histories;
+using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
 
 /// <summary>
 /// Attribute fragment for a caption-style MudText that wraps long values; it writes the style and

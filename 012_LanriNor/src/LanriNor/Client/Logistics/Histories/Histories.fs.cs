@@ -17,7 +17,7 @@ using MudBlazor;
 using LanriNor.Client.Logistics.OrdersRequests;
 using LanriNor.Client.Share;
 using LanriNor.Client.Share.Components;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Share.Account;
 using LanriNor.Share.Logistics;
 using LanriNor.Share.Output;
@@ -28,6 +28,7 @@ using MudBlazor.Utilities;
 
 namespace LanriNor.Client.Logistics.Histories
 {
+    using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
   public static partial class Histories
   {
     internal sealed partial class CostCenterFilterTemplate

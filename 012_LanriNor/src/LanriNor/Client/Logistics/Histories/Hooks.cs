@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Fun.OData.Query.DslCE;

@@ -7,7 +7,6 @@ using Fun.Blazor;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using LanriNor.Share.LogisticsTransaction;
-using LanriNor.Share.Models;
 using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace LanriNor.Client.Logistics.SmartBooker
@@ -32,13 +31,13 @@ namespace LanriNor.Client.Logistics.SmartBooker
         internal string subject;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpList<LanriNor.Share.Models.Article> articles;
+        internal FSharpList<LanriNor.Client.Logistics.SmartBooker.Article> articles;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpList<LanriNor.Share.LogisticsTransaction.AssemblyArticle> assemblyArticles;
+        internal FSharpList<LanriNor.Client.Logistics.SmartBooker.AssemblyArticle> assemblyArticles;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal FSharpList<LanriNor.Share.LogisticsTransaction.ToolListArticle> toolListArticles;
+        internal FSharpList<LanriNor.Client.Logistics.SmartBooker.ToolListArticle> toolListArticles;
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public DateTime DateTime

@@ -15,6 +15,7 @@ using MudBlazor;
 using LanriNor.Share;
 using LanriNor.Share.Logistics;
 namespace LanriNor.Client.Logistics.SmartBooker;
+using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
 
 public static partial class GeneralConfigView
 {

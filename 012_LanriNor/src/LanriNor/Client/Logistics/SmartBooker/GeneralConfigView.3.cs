@@ -12,6 +12,7 @@ using LanriNor.Client.Share;
 using LanriNor.Share.Logistics;
 
 namespace LanriNor.Client.Logistics.SmartBooker;
+using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
 
 public static partial class GeneralConfigView
 {

@@ -13,6 +13,7 @@ using LanriNor.Share;
 using LanriNor.Share.Logistics;
 
 namespace LanriNor.Client.Logistics.SmartBooker;
+using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
 
 public static partial class GeneralConfigView
 {

@@ -15,7 +15,7 @@ using Microsoft.FSharp.Core;
 using LanriNor.Client.Logistics.SmartBooker;
 using LanriNor.Web.Client.Components;
 using LanriNor.Web.Share.Logistics;
-using static Fun.Blazor.Operators;
+using Fun.Blazor.Operators;
 using static Microsoft.FSharp.Core.FSharpOption<object>;
 
 namespace LanriNor.Client.Logistics.SmartBooker;

@@ -17,6 +17,7 @@ using LanriNor.Share.Logistics;
 using LanriNor.Share.LogisticsTransaction;
 
 namespace LanriNor.Client.Logistics.SmartBooker;
+using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
 
 [AutoOpen]
 public static partial class Hooks

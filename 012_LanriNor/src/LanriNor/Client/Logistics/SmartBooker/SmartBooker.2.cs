@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using LanriNor.Shared;
-using LanriNor.Shared.Logistics;
-using LanriNor.Shared.Logistics.Data;
+using LanriNor.Share;
+using LanriNor.Share.Logistics;
 
 namespace LanriNor.Client.Logistics.SmartBooker
 {

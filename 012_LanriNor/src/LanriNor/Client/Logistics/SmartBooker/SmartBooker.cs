@@ -52,7 +52,7 @@ public sealed class UserConfig : IEquatable<UserConfig>, IStructuralEquatable, I
     this.scale = scale;
   }
 
-  public override string ToString() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<UserConfig, string>, Unit, string, string, UserConfig>("%+A")).Invoke(this);
+  public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<UserConfig, string>, Unit, string, string, UserConfig>("%+A")).Invoke(this);
   /// <summary>
   /// Null handling orders a null record before any non-null one and treats two nulls as equal; the
   /// field-by-field ordering comes from CompareUserConfigs.
@@ -199,7 +199,7 @@ public sealed class Article : IEquatable<Article>, IStructuralEquatable, ICompar
     this.jobName = jobName;
   }
 
-  public override string ToString() => PrintfModule.PrintFormatToString(new PrintfFormat<FSharpFunc<Article, string>, Unit, string, string, Article>("%+A")).Invoke(this);
+  public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Article, string>, Unit, string, string, Article>("%+A")).Invoke(this);
   public int CompareTo(Article obj)
   {
     if (this == null) return obj == null ? 0 : -1;

@@ -19,6 +19,7 @@ using Dialogs = LanriNor.Client.Share.Dialogs;
 using ShareHooks = LanriNor.Client.Share.Hooks;
 
 namespace LanriNor.Client.Logistics.SmartBooker;
+using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
 
 [AutoOpen]
 public static partial class SmartBooker_Page1 {

@@ -1,4 +1,4 @@
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Fun.Result;

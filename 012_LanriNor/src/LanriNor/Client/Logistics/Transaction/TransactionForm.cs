@@ -18,6 +18,7 @@ using Unit = Microsoft.FSharp.Core.Unit;
 
 namespace LanriNor.Client.Logistics.Transaction
 {
+    using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
     [AutoOpen]
     public static partial class TransactionForm
     {

@@ -1,5 +1,5 @@
 using Fun.Blazor;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 
 namespace d.l.Client.Logistics.Histories
 {
