@@ -17,7 +17,6 @@ using LanriNor.Data;
 using LanriNor.Data.Web;
 using LanriNor.Share;
 using LanriNor.Share.Process;
-using LanriNor.Share.Settings;
 using static LanriNor.Server.ControllerExtensions;
 namespace LanriNor.Server.Process;
 

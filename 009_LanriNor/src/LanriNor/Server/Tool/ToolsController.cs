@@ -246,7 +246,7 @@ namespace LanriNor.Server.Tool
         {
             // The caller's name is passed to the command, so this endpoint requires an
             // authenticated identity; Identity.Name is read directly.
-            var cmd = new CreateOrUpdatePart(x, this.HttpContext.User.Identity.Name);
+            var cmd = new CreateOrUpdatePart(this.HttpContext.User.Identity.Name, x);
             var t = mediator.Send(cmd);
             return ControllerExtensions.ErrorToActionResult(this, t);
         }
@@ -261,7 +261,7 @@ namespace LanriNor.Server.Tool
         {
             // Same command as create; the handler decides from the body whether the part is new or
             // existing.
-            var cmd = new CreateOrUpdatePart(x, this.HttpContext.User.Identity.Name);
+            var cmd = new CreateOrUpdatePart(this.HttpContext.User.Identity.Name, x);
             var t = mediator.Send(cmd);
             return ControllerExtensions.ErrorToActionResult(this, t);
         }
@@ -334,7 +334,7 @@ namespace LanriNor.Server.Tool
         [RightsAuthorize(SystemRight.UpdateToolAdmin)]
         public Task<IActionResult> AddPartToTools([FromServices]IMediator mediator, int nr, int partId)
         {
-            var cmd = new AddOrRemovePartFromTool(nr, partId);
+            var cmd = new AddOrRemovePartFromTool(nr, partId, null, false);
             var t = mediator.Send(cmd);
             return ControllerExtensions.ErrorToActionResult(this, t);
         }
@@ -343,10 +343,10 @@ namespace LanriNor.Server.Tool
         [RightsAuthorize(SystemRight.UpdateToolAdmin)]
         public Task<IActionResult> RemovePartFromTools([FromServices]IMediator mediator, int nr, int partId, short position)
         {
-            // Removal reuses the add command with removing set; the position picks which
+            // Removal reuses the add command with the removing flag; the position picks which
             // occurrence of the part to drop, since the same part id can appear at more than one
             // position in a tool.
-            var cmd = new AddOrRemovePartFromTool(nr, partId) { removing = true, optionalPosition = FSharpOption<short>.Some(position) };
+            var cmd = new AddOrRemovePartFromTool(nr, partId, FSharpOption<short>.Some(position), true);
             var t = mediator.Send(cmd);
             return ControllerExtensions.ErrorToActionResult(this, t);
         }
@@ -408,9 +408,8 @@ namespace LanriNor.Server.Tool
         [RightsAuthorize(SystemRight.UpdateToolListAdmin)]
         public Task<IActionResult> AddToolToTooList([FromServices]IMediator mediator, int nr, int toolNr)
         {
-            // A null third argument means no entry number is given, which is how the command knows
-            // this is an add.
-            var cmd = new AddUpdateOrRemoveToolFromToolList(nr, toolNr, null);
+            // No update, not removing and no entry number: the command adds the tool.
+            var cmd = new AddUpdateOrRemoveToolFromToolList(toolNr, nr, null, false, null);
             var t = mediator.Send(cmd);
             return ControllerExtensions.ErrorToActionResult(this, t);
         }
@@ -419,9 +418,9 @@ namespace LanriNor.Server.Tool
         [RightsAuthorize(SystemRight.UpdateToolListAdmin)]
         public Task<IActionResult> UpdateToolInTooList([FromServices]IMediator mediator, int nr, int toolNr, ToolListToolUpdateDto info)
         {
-            // Update passes the same null as adding and tells the two apart only by toolUpdate
-            // being Some; without it the handler would treat the call as an add.
-            var cmd = new AddUpdateOrRemoveToolFromToolList(nr, toolNr, null) { toolUpdate = FSharpOption<ToolListToolUpdateDto>.Some(info) };
+            // Update tells itself apart from adding only by the update info being Some; without it
+            // the handler would treat the call as an add.
+            var cmd = new AddUpdateOrRemoveToolFromToolList(toolNr, nr, FSharpOption<ToolListToolUpdateDto>.Some(info), false, null);
             var t = mediator.Send(cmd);
             return ControllerExtensions.ErrorToActionResult(this, t);
         }
@@ -430,10 +429,9 @@ namespace LanriNor.Server.Tool
         [RightsAuthorize(SystemRight.UpdateToolListAdmin)]
         public Task<IActionResult> RemoveToolToTooList([FromServices]IMediator mediator, int toolListNr, int toolNr, int nr)
         {
-            // Here the third argument carries the entry number from the route, while adding and
-            // updating pass null; removing is set so the same command deletes instead of
-            // inserting.
-            var cmd = new AddUpdateOrRemoveToolFromToolList(toolListNr, toolNr, FSharpOption<int>.Some(nr)) { removing = true };
+            // Here the entry number comes from the route, while adding and updating pass none;
+            // the removing flag makes the same command delete instead of inserting.
+            var cmd = new AddUpdateOrRemoveToolFromToolList(toolNr, toolListNr, null, true, FSharpOption<int>.Some(nr));
             var t = mediator.Send(cmd);
             return ControllerExtensions.ErrorToActionResult(this, t);
         }

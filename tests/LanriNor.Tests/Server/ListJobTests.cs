@@ -1,0 +1,28 @@
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace LanriNor.Tests.Server;
+
+/// The explorers' reads, paged and counted as the client asks for them.
+public class ListJobTests
+{
+   [Theory]
+   [InlineData("/api/v1/Parts", 1)]
+   [InlineData("/api/v1/Tools", 1)]
+   [InlineData("/api/v1/ToolLists", 1)]
+   [InlineData("/api/v1/CostCenters", 1)]
+   [InlineData("/api/v1/Rights", 1)]
+   [InlineData("/api/v1/RCStates/Parts", 0)]
+   [InlineData("/api/v1/Dashboards", 0)]
+   [InlineData("/api/v1/config", 0)]
+   public async Task Lists_answer_with_the_seeded_rows(string url, int atLeast)
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      var page = await client.GetFromJsonAsync<JsonElement>(url + "?$top=1&$count=true");
+      Assert.True(page.GetProperty("@odata.count").GetInt32() >= atLeast);
+      Assert.True(page.GetProperty("value").GetArrayLength() <= 1);
+   }
+}
