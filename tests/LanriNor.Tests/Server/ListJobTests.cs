@@ -17,6 +17,9 @@ public class ListJobTests
    [InlineData("/api/v1/RCStates/Parts", 0)]
    [InlineData("/api/v1/Dashboards", 0)]
    [InlineData("/api/v1/config", 0)]
+   [InlineData("/api/v1/NCMachines", 0)]
+   [InlineData("/api/v1/NCFolders", 0)]
+   [InlineData("/api/v1/NCFiles", 0)]
    public async Task Lists_answer_with_the_seeded_rows(string url, int atLeast)
    {
       using var factory = SqliteServer.Start();

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
-using LanriNor.Server.CNC;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Pages;
 using LanriNor.Server.Setup;
@@ -16,7 +15,6 @@ public partial class Program
    static partial void AddPartServices(WebApplicationBuilder builder)
    {
       var services = builder.Services;
-      services.AddScoped<CNCPermissionService>();
       services.AddScoped<DashboardStorage>();
       services.AddScoped<ConnectionStringsStorage>();
       services.AddScoped(SetupClient.SetupHttpClientHelperFactory.Invoke);

@@ -66,6 +66,7 @@ public partial class Program
       services.AddScoped<DashboardService>();
       services.AddScoped<PermissionService>();
       services.AddScoped<Logistics.LogisticsAnalysisService>();
+      services.AddScoped<CNC.CNCPermissionService>();
       AddPartServices(builder);
    }
 

@@ -10,6 +10,7 @@ using Microsoft.EntityFrameworkCore;
 using static LanriNor.Server.ControllerExtensions;
 using System.Linq;
 using LanriNor.Share.CNC;
+using LanriNor.Server.Process;
 using LanriNor.Share;
 
 namespace LanriNor.Server.CNC;

@@ -31,7 +31,7 @@ namespace LanriNor.Server.CNC
             // type.
             int[] verbNrs = actions.Select(action => (int)action).ToArray();
 
-            FSharpOption<string> extension = Utils.getFileExtension(fileName);
+            FSharpOption<string> extension = LanriNor.Share.CNC.Utils.GetExtensionName(fileName);
             string fileExtension = extension != null ? extension.Value : "";
 
             // All verbs must come from the same role and type row. Grants spread across two roles
@@ -41,7 +41,7 @@ namespace LanriNor.Server.CNC
                 .AnyAsync(rot =>
                     rot.NcobjectTypeNrNavigation.FileExtension.ToLower() == fileExtension &&
                     rot.UserRole.AppUserRoleLinks.Any(u => u.AppUserId == userId) &&
-                    verbNrs.All(verbNr => rot.NcobjectTypeVerbs.Any(otv => otv.NcobjectVerbNr == verbNr)));
+                    verbNrs.All(verbNr => rot.UserRole.NcroleObjectTypeVerbs.Any(otv => otv.NcobjectTypeVerbNrNavigation.NcobjectTypeNr == rot.NcobjectTypeNr && otv.NcobjectTypeVerbNrNavigation.NcobjectVerbNr == verbNr)));
         }
 
         public Task<bool> CanAccessNCFileToolList(int userId, params NCObjectAction[] actions)
@@ -54,7 +54,7 @@ namespace LanriNor.Server.CNC
                 .AnyAsync(rot =>
                     rot.NcobjectTypeNrNavigation.InternalServerType == 2 &&
                     rot.UserRole.AppUserRoleLinks.Any(u => u.AppUserId == userId) &&
-                    verbNrs.All(verbNr => rot.NcobjectTypeVerbs.Any(otv => otv.NcobjectVerbNr == verbNr)));
+                    verbNrs.All(verbNr => rot.UserRole.NcroleObjectTypeVerbs.Any(otv => otv.NcobjectTypeVerbNrNavigation.NcobjectTypeNr == rot.NcobjectTypeNr && otv.NcobjectTypeVerbNrNavigation.NcobjectVerbNr == verbNr)));
         }
 
         public Task<bool> CanAccessNCFileSubFolder(int userId, params NCObjectAction[] actions)
@@ -66,7 +66,7 @@ namespace LanriNor.Server.CNC
                 .AnyAsync(rot =>
                     rot.NcobjectTypeNrNavigation.InternalServerType == 3 &&
                     rot.UserRole.AppUserRoleLinks.Any(u => u.AppUserId == userId) &&
-                    verbNrs.All(verbNr => rot.NcobjectTypeVerbs.Any(otv => otv.NcobjectVerbNr == verbNr)));
+                    verbNrs.All(verbNr => rot.UserRole.NcroleObjectTypeVerbs.Any(otv => otv.NcobjectTypeVerbNrNavigation.NcobjectTypeNr == rot.NcobjectTypeNr && otv.NcobjectTypeVerbNrNavigation.NcobjectVerbNr == verbNr)));
         }
     }
 }

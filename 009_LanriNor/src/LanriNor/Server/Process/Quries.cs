@@ -6,7 +6,7 @@ using LanriNor.Data;
 
 namespace LanriNor.Server.Process;
 
-public static class Quries {
+public static partial class Quries {
   /// <summary>
   /// Returns descendants only, without locId: direct children first, then each child's subtree in
   /// turn.
