@@ -6,7 +6,7 @@ using Xunit;
 
 namespace LanriNor.Tests.Server;
 
-/// Machines and sites (with their role links) as the client edits them.
+/// Machines, sites (with their role links) and class groups as the client edits them.
 public class MasterDataJobTests
 {
    [Fact]
@@ -32,5 +32,17 @@ public class MasterDataJobTests
       Assert.Equal(HttpStatusCode.OK, (await client.PostAsync($"/api/v1/Sites/{nr}/Role/{roleId}", null)).StatusCode);
       Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/api/v1/Sites/{nr}/Role/{roleId}")).StatusCode);
       Assert.Equal("Plant B", (await client.GetFromJsonAsync<JsonElement>($"/api/v1/Sites/{nr}")).GetProperty("name").GetString());
+   }
+
+   [Fact]
+   public async Task Class_groups_are_created_in_their_tree_and_deleted()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      var group = await (await client.PostAsJsonAsync("/api/v1/ClassGroups1s", new { nr = 0, name = "Drills", classGroups2 = new object[0] })).Content.ReadFromJsonAsync<int>();
+      var sub = await client.PostAsJsonAsync("/api/v1/ClassGroups2s", new { nr = 0, name = "Twist", classGroup1Nr = group, classes = new object[0] });
+      Assert.Equal(HttpStatusCode.OK, sub.StatusCode);
+      Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/api/v1/ClassGroups2s/{await sub.Content.ReadFromJsonAsync<int>()}")).StatusCode);
+      Assert.Equal(HttpStatusCode.BadRequest, (await client.DeleteAsync("/api/v1/ClassGroups1s/999")).StatusCode);
    }
 }
