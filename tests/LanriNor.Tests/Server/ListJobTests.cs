@@ -1,11 +1,13 @@
+using System.Linq;
 using System.Net.Http.Json;
+using Microsoft.Extensions.DependencyInjection;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
 
-/// The explorers' reads, paged and counted as the client asks for them.
+/// The explorers' reads, paged and counted as the client asks for them, and tool-list duplication.
 public class ListJobTests
 {
    [Theory]
@@ -27,5 +29,19 @@ public class ListJobTests
       var page = await client.GetFromJsonAsync<JsonElement>(url + "?$top=1&$count=true");
       Assert.True(page.GetProperty("@odata.count").GetInt32() >= atLeast);
       Assert.True(page.GetProperty("value").GetArrayLength() <= 1);
+   }
+
+   [Fact]
+   public async Task A_tool_list_is_duplicated_with_its_tools()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      var source = (await client.GetFromJsonAsync<JsonElement>("/api/v1/ToolLists?$top=1")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      var copy = await (await client.PostAsJsonAsync($"/api/v1/ToolLists/{source}/Duplication", new { ident = "Copy" })).Content.ReadFromJsonAsync<int>();
+      var copied = await client.GetFromJsonAsync<JsonElement>($"/api/v1/ToolLists/{copy}");
+      Assert.Equal("Copy", copied.GetProperty("ident").GetString());
+      using var scope = factory.Services.CreateScope();
+      var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+      Assert.Equal(db.ToolList.Count(x => x.ToolListNr == source), db.ToolList.Count(x => x.ToolListNr == copy));
    }
 }
