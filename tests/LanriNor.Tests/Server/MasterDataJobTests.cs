@@ -1,4 +1,5 @@
 using System.Net;
+using Microsoft.Extensions.DependencyInjection;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Threading.Tasks;
@@ -6,7 +7,7 @@ using Xunit;
 
 namespace LanriNor.Tests.Server;
 
-/// Machines, sites (with their role links) and class groups as the client edits them.
+/// Machines, sites (with their role links), class groups and release states as the client edits them.
 public class MasterDataJobTests
 {
    [Fact]
@@ -44,5 +45,22 @@ public class MasterDataJobTests
       Assert.Equal(HttpStatusCode.OK, sub.StatusCode);
       Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/api/v1/ClassGroups2s/{await sub.Content.ReadFromJsonAsync<int>()}")).StatusCode);
       Assert.Equal(HttpStatusCode.BadRequest, (await client.DeleteAsync("/api/v1/ClassGroups1s/999")).StatusCode);
+   }
+
+   [Fact]
+   public async Task A_release_state_change_goes_into_the_history()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      using (var scope = factory.Services.CreateScope())
+      {
+         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+         db.Rcstates.Add(new LanriNor.Data.Rcstates { Id = 1, Name = "Released" });
+         db.SaveChanges();
+      }
+      var change = new { target = new System.Collections.Generic.Dictionary<string, object> { ["Case"] = "Part", ["Fields"] = new[] { 1 } }, changeToState = 1, changeReason = "checked" };
+      Assert.Equal(HttpStatusCode.OK, (await client.PostAsJsonAsync("/api/v1/RCStates", change)).StatusCode);
+      var history = await client.GetFromJsonAsync<JsonElement>("/api/v1/RCStates/Parts?$filter=PartId eq 1");
+      Assert.Equal("checked", history.GetProperty("value")[0].GetProperty("changeReason").GetString());
    }
 }

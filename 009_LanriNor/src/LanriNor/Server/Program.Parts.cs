@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
-using LanriNor.Server.Domain;
 using LanriNor.Server.Pages;
 using LanriNor.Server.Setup;
 using LanriNor.Server.WTDashboard;
@@ -18,7 +17,6 @@ public partial class Program
       services.AddScoped<DashboardStorage>();
       services.AddScoped<ConnectionStringsStorage>();
       services.AddScoped(SetupClient.SetupHttpClientHelperFactory.Invoke);
-      services.AddHostedService<FileCleaningBackgroundService>();
    }
 
    static partial void MapPartEndpoints(WebApplication app)

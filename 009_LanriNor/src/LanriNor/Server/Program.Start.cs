@@ -67,6 +67,7 @@ public partial class Program
       services.AddScoped<PermissionService>();
       services.AddScoped<Logistics.LogisticsAnalysisService>();
       services.AddScoped<CNC.CNCPermissionService>();
+      services.AddHostedService<FileCleaningBackgroundService>();
       AddPartServices(builder);
    }
 

@@ -5,7 +5,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.FSharp.Core;
 using LanriNor.Data.Web;
 using LanriNor.Share.Dashboard;
-using LanriNor.Share.Model;
+using DashboardCategory = LanriNor.Data.Web.DashboardCategory;
 using static Fun.Blazor.I18n.I18nMapper;
 using ShareDashboardItem = LanriNor.Share.Dashboard.DashboardItem;
 using WebDashboard = LanriNor.Data.Web.Dashboard;
