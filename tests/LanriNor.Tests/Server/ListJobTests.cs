@@ -8,7 +8,7 @@ using Xunit;
 namespace LanriNor.Tests.Server;
 
 /// The explorers' reads, paged and counted as the client asks for them, and tool-list duplication.
-public class ListJobTests
+public class ListJobTests(SignedInServer server) : IClassFixture<SignedInServer>
 {
    [Theory]
    [InlineData("/api/v1/Parts", 1)]
@@ -24,9 +24,7 @@ public class ListJobTests
    [InlineData("/api/v1/NCFiles", 0)]
    public async Task Lists_answer_with_the_seeded_rows(string url, int atLeast)
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
-      var page = await client.GetFromJsonAsync<JsonElement>(url + "?$top=1&$count=true");
+      var page = await server.Client.GetFromJsonAsync<JsonElement>(url + "?$top=1&$count=true");
       Assert.True(page.GetProperty("@odata.count").GetInt32() >= atLeast);
       Assert.True(page.GetProperty("value").GetArrayLength() <= 1);
    }
@@ -34,8 +32,7 @@ public class ListJobTests
    [Fact]
    public async Task A_tool_list_is_duplicated_with_its_tools()
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
+      var (factory, client) = (server.Factory, server.Client);
       var source = (await client.GetFromJsonAsync<JsonElement>("/api/v1/ToolLists?$top=1")).GetProperty("value")[0].GetProperty("nr").GetInt32();
       var copy = await (await client.PostAsJsonAsync($"/api/v1/ToolLists/{source}/Duplication", new { ident = "Copy" })).Content.ReadFromJsonAsync<int>();
       var copied = await client.GetFromJsonAsync<JsonElement>($"/api/v1/ToolLists/{copy}");

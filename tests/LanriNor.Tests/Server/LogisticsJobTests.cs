@@ -12,7 +12,7 @@ using Xunit;
 namespace LanriNor.Tests.Server;
 
 /// Stock bookings through the logistics API, on the seeded site (cost centres of types 1-5).
-public class LogisticsJobTests
+public class LogisticsJobTests(SignedInServer server) : IClassFixture<SignedInServer>
 {
    static object Booking(int type, int from, int to, int partId, int qty) => new
    {
@@ -39,8 +39,7 @@ public class LogisticsJobTests
    [Fact]
    public async Task An_issue_of_a_consumable_lowers_stock_and_availability()
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
+      var (factory, client) = (server.Factory, server.Client);
       var (site, part, stock, production) = await Seeded(factory, client);
       var result = await (await client.PostAsJsonAsync("/api/v1/Action", Booking(1, stock, production, part, 2))).Content.ReadFromJsonAsync<JsonElement>();
       Assert.Equal(JsonValueKind.Null, result.GetProperty("error").ValueKind);
@@ -51,8 +50,7 @@ public class LogisticsJobTests
    [Fact]
    public async Task A_booking_between_unknown_cost_centres_is_refused_with_its_message()
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
+      var (factory, client) = (server.Factory, server.Client);
       var (_, part, _, _) = await Seeded(factory, client);
       var result = await (await client.PostAsJsonAsync("/api/v1/Action", Booking(1, 998, 999, part, 2))).Content.ReadFromJsonAsync<JsonElement>();
       Assert.EndsWith("Logistics.Transaction.CostCenterDoesNotExist", result.GetProperty("error").GetString());

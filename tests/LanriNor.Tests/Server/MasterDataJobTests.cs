@@ -8,13 +8,12 @@ using Xunit;
 namespace LanriNor.Tests.Server;
 
 /// Machines, sites (with their role links), class groups and release states as the client edits them.
-public class MasterDataJobTests
+public class MasterDataJobTests(SignedInServer server) : IClassFixture<SignedInServer>
 {
    [Fact]
    public async Task Machines_are_created_renamed_and_deleted()
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
+      var (factory, client) = (server.Factory, server.Client);
       var nr = await (await client.PostAsJsonAsync("/api/v1/Machines", new { nr = 0, name = "Mill 1", rem = "5 axis" })).Content.ReadFromJsonAsync<int>();
       Assert.Equal(HttpStatusCode.OK, (await client.PutAsJsonAsync($"/api/v1/Machines/{nr}", new { nr, name = "Mill 2", rem = (string)null })).StatusCode);
       Assert.Equal("Mill 2", (await client.GetFromJsonAsync<JsonElement>($"/api/v1/Machines/{nr}")).GetProperty("name").GetString());
@@ -25,8 +24,7 @@ public class MasterDataJobTests
    [Fact]
    public async Task Sites_are_created_and_linked_to_roles()
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
+      var (factory, client) = (server.Factory, server.Client);
       var nr = await (await client.PostAsJsonAsync("/api/v1/Sites", new { nr = 0, name = "Plant B" })).Content.ReadFromJsonAsync<int>();
       var roles = await client.GetFromJsonAsync<JsonElement>("/api/v1/Roles");
       var roleId = roles.GetProperty("value")[0].GetProperty("userRoleId").GetInt32();
@@ -38,8 +36,7 @@ public class MasterDataJobTests
    [Fact]
    public async Task Class_groups_are_created_in_their_tree_and_deleted()
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
+      var (factory, client) = (server.Factory, server.Client);
       var group = await (await client.PostAsJsonAsync("/api/v1/ClassGroups1s", new { nr = 0, name = "Drills", classGroups2 = new object[0] })).Content.ReadFromJsonAsync<int>();
       var sub = await client.PostAsJsonAsync("/api/v1/ClassGroups2s", new { nr = 0, name = "Twist", classGroup1Nr = group, classes = new object[0] });
       Assert.Equal(HttpStatusCode.OK, sub.StatusCode);
@@ -50,8 +47,7 @@ public class MasterDataJobTests
    [Fact]
    public async Task A_release_state_change_goes_into_the_history()
    {
-      using var factory = SqliteServer.Start();
-      using var client = await SqliteServer.LoggedIn(factory);
+      var (factory, client) = (server.Factory, server.Client);
       using (var scope = factory.Services.CreateScope())
       {
          var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Xunit;
 
 namespace LanriNor.Tests.Server;
 
@@ -35,5 +36,22 @@ static class SqliteServer
          new FormUrlEncodedContent(new Dictionary<string, string> { ["Username"] = user, ["Password"] = password }));
       login.EnsureSuccessStatusCode();
       return client;
+   }
+}
+
+/// One server over SQLite, signed in as admin, shared by the tests of a class that only read or add.
+public sealed class SignedInServer : IAsyncLifetime
+{
+   public WebApplicationFactory<LanriNor.Server.Program> Factory { get; } = SqliteServer.Start();
+
+   public HttpClient Client { get; private set; }
+
+   public async Task InitializeAsync() => Client = await SqliteServer.LoggedIn(Factory);
+
+   public Task DisposeAsync()
+   {
+      Client.Dispose();
+      Factory.Dispose();
+      return Task.CompletedTask;
    }
 }
