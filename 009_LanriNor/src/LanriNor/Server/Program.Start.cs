@@ -66,6 +66,8 @@ public partial class Program
       services.AddScoped<DashboardService>();
       services.AddScoped<PermissionService>();
       services.AddScoped<Logistics.LogisticsAnalysisService>();
+      services.AddScoped<CNC.CNCPermissionService>();
+      services.AddHostedService<FileCleaningBackgroundService>();
       AddPartServices(builder);
    }
 
