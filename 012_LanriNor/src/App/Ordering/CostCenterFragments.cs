@@ -239,7 +239,7 @@ internal static partial class CostCenterFragments
 				// The update right is read once with AdaptiveToken.Top, with no subscription. A
 				// change in rights is only picked up when this fragment is built again, for
 				// example after the dashboard context changes.
-				isDisabled = !LanriNor.Client.Components.Stores.__na7fb36dc3ed5c7b9a2691635(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook), ctx.Value.DashboardId, LanriNor.Share.Permission.Right.Update).GetValue(AdaptiveToken.Top);
+				isDisabled = !LanriNor.Client.Components.Stores.__na7fb36dc3ed5c7b9a2691635(LanriNor.Client.Share.Hooks.GetShareStore(hook), ctx.Value.DashboardId, LanriNor.Share.Permission.Right.Update).GetValue(AdaptiveToken.Top);
 			}
 			// The bind makes the list/detail view rebuild whenever the selected cost center
 			// changes. isDisabled stays fixed for the lifetime of that bind.

@@ -551,7 +551,7 @@ namespace App.Ordering
         // store, then the transaction log store, then the IsTransacting flag. A change in any of
         // them rebuilds the fragments below it. adapt.Run turns the resulting adaptive value into
         // one NodeRenderFragment.
-        return global::System.Threading.Tasks.Task.FromResult<NodeRenderFragment>(global::Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<I18n, NodeRenderFragment>(new FragmentBuilders.I18nAdaptiveFunc(hook, descending), LanriNor.Client.Share.ShareStore.I18n(shareStore))));
+        return global::System.Threading.Tasks.Task.FromResult<NodeRenderFragment>(global::Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<I18n, NodeRenderFragment>(new FragmentBuilders.I18nAdaptiveFunc(hook, descending), LanriNor.Client.Share.ShareStore.GetI18n(shareStore))));
       }
     }
     [global::System.Serializable]

@@ -370,7 +370,7 @@ internal static class PanelFactory {
 			global::FSharp.Data.Adaptive.ChangeableValue<int> panelIndex = store.CreateCVal<int>("logistics-config-panelindex", 0);
 			// The view is ready at once, so the task is already complete; it rebinds whenever the
 			// I18n value or the panel index changes.
-			return global::System.Threading.Tasks.Task.FromResult<global::Fun.Blazor.NodeRenderFragment>(global::Fun.Blazor.DslAdaptive.adapt.Run(global::FSharp.Data.Adaptive.AValModule.bind<global::Fun.Blazor.I18n.I18n, global::Fun.Blazor.NodeRenderFragment>(new PanelBinder(panelIndex), global::LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(store))));
+			return global::System.Threading.Tasks.Task.FromResult<global::Fun.Blazor.NodeRenderFragment>(global::Fun.Blazor.DslAdaptive.adapt.Run(global::FSharp.Data.Adaptive.AValModule.bind<global::Fun.Blazor.I18n.I18n, global::Fun.Blazor.NodeRenderFragment>(new PanelBinder(panelIndex), global::LanriNor.Client.Share.ShareStore.GetI18n(store))));
 		}
 		internal static readonly ShareStorePanelFactory Instance = new ShareStorePanelFactory();
 	}

@@ -586,13 +586,13 @@ namespace App.Ordering
                     // it, so isDisabled is fixed for this render of the context; a later change to
                     // the user's rights is only seen when the cascaded dashboard context is
                     // consumed again.
-                    var canUpdate = Stores.UserHasRight(ShareHooks.Store(hook), ctx.Value.DashboardId, Right.Update);
+                    var canUpdate = Stores.UserHasRight(ShareHooks.GetShareStore(hook), ctx.Value.DashboardId, Right.Update);
                     isDisabled = !canUpdate.GetValue(AdaptiveToken.Top);
                 }
 
                 // Language changes rebuild the whole list through the I18n adaptive value, so the
                 // texts and the disabled flag are combined in one fragment.
-                return adapt.Run(AValModule.bind<I18nText, NodeRenderFragment>(new LocalizedRoleList(hook, isDisabled), ShareStore.I18n(ShareHooks.Store(hook))));
+                return adapt.Run(AValModule.bind<I18nText, NodeRenderFragment>(new LocalizedRoleList(hook, isDisabled), ShareStore.GetI18n(ShareHooks.GetShareStore(hook))));
             }
         }
 

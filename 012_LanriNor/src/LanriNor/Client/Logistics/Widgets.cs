@@ -18,7 +18,7 @@ public static class Widgets
         FSharpOption<LanriNor.Client.Logistics.Analysis.AnalysisConfig> config;
         // A parse error from the widget's JSON settings is dropped without being reported; the
         // widget then shows with default settings.
-        FSharpResult<LanriNor.Client.Logistics.Analysis.AnalysisConfig,string> parsed = LanriNor.Client.Components.AppHttpClientExtensions.fromJson<LanriNor.Client.Logistics.Analysis.AnalysisConfig>(
+        FSharpResult<LanriNor.Client.Logistics.Analysis.AnalysisConfig,string> parsed = AppHttpClientExtensions.fromJson<LanriNor.Client.Logistics.Analysis.AnalysisConfig>(
             props.Config);
         FSharpOption<LanriNor.Client.Logistics.Analysis.AnalysisConfig> parsedConfig;
         if(parsed.Tag == FSharpResult<LanriNor.Client.Logistics.Analysis.AnalysisConfig,string>.Tags.Error)

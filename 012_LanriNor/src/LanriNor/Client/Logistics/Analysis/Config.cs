@@ -83,7 +83,7 @@ public static partial class Config {
         var parameter_1 = new AttrRenderFragment(new DenseAttributeWriter(parameter).Invoke);
         // The table is rendered only when a year is chosen; with no year the region stays empty
         // but still consumes one sequence number, keeping sibling sequence numbers stable.
-        LanriNor.Client.Share.Table.header<Tuple<int, double>>(_builder2, new AttrRenderFragment(new StripedAttributeWriter(parameter_1).Invoke), new Tuple<NodeRenderFragment, FSharpFunc<Tuple<int, double>, NodeRenderFragment>>[]{new Tuple<NodeRenderFragment, FSharpFunc<Tuple<int, double>, NodeRenderFragment>>(new NodeRenderFragment(new MonthHeaderCell(this.i18n).Invoke), BudgetRowRenderer.Instance), new Tuple<NodeRenderFragment, FSharpFunc<Tuple<int, double>, NodeRenderFragment>>(new NodeRenderFragment(new BudgetValueHeaderCell(this.i18n).Invoke), new BudgetRowRenderer2(this.hook, this.budgets, this.selectedYear, this.selectedBudgets))}).Invoke(comp, builder, 1);
+        LanriNor.Client.Share.Table.WithColumns<Tuple<int, double>>(_builder2, new AttrRenderFragment(new StripedAttributeWriter(parameter_1).Invoke), new Tuple<NodeRenderFragment, FSharpFunc<Tuple<int, double>, NodeRenderFragment>>[]{new Tuple<NodeRenderFragment, FSharpFunc<Tuple<int, double>, NodeRenderFragment>>(new NodeRenderFragment(new MonthHeaderCell(this.i18n).Invoke), BudgetRowRenderer.Instance), new Tuple<NodeRenderFragment, FSharpFunc<Tuple<int, double>, NodeRenderFragment>>(new NodeRenderFragment(new BudgetValueHeaderCell(this.i18n).Invoke), new BudgetRowRenderer2(this.hook, this.budgets, this.selectedYear, this.selectedBudgets))}).Invoke(comp, builder, 1);
         builder.CloseComponent();
       }
       builder.CloseRegion();
@@ -220,7 +220,7 @@ public static partial class Config {
     public override Task<NodeRenderFragment> Invoke(Tuple<IComponentHook, IShareStore> x) {
       var hook = x.Item1;
       var store = x.Item2;
-      var i18n = LanriNor.Client.Share.ShareStore.I18n(store).Value;
+      var i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
       // No year is preselected, so the page starts without a budget table.
       var selectedYear1 = new ChangeableValue<FSharpOption<int>>((FSharpOption<int>)null);
       // Range(2000, 101) gives the years 2000 through 2100 inclusive.

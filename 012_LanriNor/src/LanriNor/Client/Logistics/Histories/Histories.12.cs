@@ -271,7 +271,7 @@ namespace LanriNor.Client.Logistics.Histories
                 FSharpList<CostCenter> costCenters = loadedCostCenters.Item1;
                 // Only cost centers whose site number equals the current site's number are kept;
                 // the site is read from the shared store each time the cost center list changes.
-                int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.UseShareStore(hook)).Nr;
+                int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
                 // Filters to the current site, then sorts by caption. SortBy is stable, so centers
                 // with equal captions keep their loaded order; an empty input yields an empty
                 // list.

@@ -240,7 +240,7 @@ public static partial class Histories
             TransactionModule.transact<Unit>(new GridRefSetter(gridRef, emptyGrid));
             // The store key "Logistics-History-GridRef" is what other parts of the page use to
             // find this grid context, so changing either string part detaches them from it.
-            var contextStore = ((IStoreManager)Hooks.__nc4a8f97c9cc1939d45cf2395(hook)).CreateCVal<FSharpOption<LanriNor.Client.Components.DataGridExtensions.DataGridContext<TransactionItem, Unit>>>(string.Concat("Logistics-History-", "GridRef"), null);
+            var contextStore = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpOption<LanriNor.Client.Components.DataGridExtensions.DataGridContext<TransactionItem, Unit>>>(string.Concat("Logistics-History-", "GridRef"), null);
             FSharpOption<LanriNor.Client.Components.DataGridExtensions.DataGridContext<TransactionItem, Unit>> emptyContext = null;
             // The context is reset to None on every run, so a grid left over from an earlier visit
             // is never reused until it registers again.

@@ -33,7 +33,7 @@ public static class Hooks
     {
         // The key takes the form "Logistics-History-HistoriesFilterStr"; another page using the
         // same key would share this value.
-        return ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<string>($"Logistics-History-{"HistoriesFilterStr"}", string.Empty);
+        return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<string>($"Logistics-History-{"HistoriesFilterStr"}", string.Empty);
     }
 
     /// <summary>
@@ -43,7 +43,7 @@ public static class Hooks
     [CompilationArgumentCounts([1, 0])]
     public static ChangeableValue<FSharpOption<DataGridContext<TransactionItem, Unit>>> CreateGridRef(IComponentHook hook)
     {
-        return ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook)).CreateCVal<FSharpOption<DataGridContext<TransactionItem, Unit>>>($"Logistics-History-{"GridRef"}", null);
+        return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpOption<DataGridContext<TransactionItem, Unit>>>($"Logistics-History-{"GridRef"}", null);
     }
 
     /// <summary>
@@ -54,7 +54,7 @@ public static class Hooks
     [CompilationArgumentCounts([1, 1])]
     public static string BuildGridFilter(IComponentHook hook, DataGridContext<TransactionItem, Unit> context)
     {
-        int siteNr = LanriNor.Client.Components.Stores.__necce56be39420a81dc564197(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Nr;
+        int siteNr = LanriNor.Client.Components.Stores.__necce56be39420a81dc564197(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
         // Reads the grid's current state now, so the filter matches what the grid shows at the
         // time of this call.
         GridState<TransactionItem> state = context.getMudGridState.Invoke(null);

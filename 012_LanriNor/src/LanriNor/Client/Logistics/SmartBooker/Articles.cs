@@ -1503,7 +1503,7 @@ public static partial class Articles
         /// </summary>
         public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpList<int> excludedItems)
         {
-            IStoreManager store = LanriNor.Client.Share.Hooks.useStoreManager(hook);
+            IStoreManager store = LanriNor.Client.Share.Hooks.GetShareStore(hook);
             // The key "smart-booker-IsLoadingArticles" has to match the code that sets the loading
             // state. It defaults to false, so the table is not shown as loading until something
             // sets the flag.
@@ -1548,7 +1548,7 @@ public static partial class Articles
 
         public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpOption<RoleActionAccountDetail> selectedTransaction)
         {
-            IStoreManager store = LanriNor.Client.Share.Hooks.useStoreManager(hook);
+            IStoreManager store = LanriNor.Client.Share.Hooks.GetShareStore(hook);
             // The key "smart-booker-Articles" has to match whatever code fills this store. A
             // different key would give a separate, empty list, because the default is
             // FSharpList.Empty.
@@ -1587,7 +1587,7 @@ public static partial class Articles
             IShareStore shareStore = x.Item2;
             // The language is the outermost dependency. Changing it re-translates the booking
             // types and rebuilds the entire list.
-            IAdaptiveValue<Fun.Blazor.I18n.I18n> lang = LanriNor.Client.Share.ShareStore.langGet(shareStore);
+            IAdaptiveValue<Fun.Blazor.I18n.I18n> lang = LanriNor.Client.Share.ShareStore.GetI18n(shareStore);
             // The whole table is one chain of AVal.bind calls. It runs language, then selected
             // transaction, then the articles store, then excluded items, then the loading flag,
             // then the selected article. A change at any level rebuilds every level below it.

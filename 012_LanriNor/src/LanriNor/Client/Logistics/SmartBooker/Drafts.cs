@@ -978,7 +978,7 @@ public static partial class Drafts
             var store = x.Item2;
             // Reads the translator once, when the component is created; a later change to the
             // store's I18n value is not picked up here.
-            var i18n = ShareStore.I18n(store).Value;
+            var i18n = ShareStore.GetI18n(store).Value;
             return Task.FromResult(new NodeRenderFragment(new DraftDialogWriter(onClose, hook, i18n).Invoke));
         }
     }

@@ -214,7 +214,7 @@ public static partial class GeneralConfigView
             IComponentHook hook = services.Item1;
             IShareStore store = services.Item2;
             LogisticsApi logisticsApi = services.Item3;
-            Fun.Blazor.I18n.I18n i18n = ShareStore.I18n(store).Value;
+            Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(store).Value;
 
             // Site briefs come from a shared hook. The mapper below turns each loading state into
             // a list plus a flag, with an empty list as the fallback, so the renderer always gets

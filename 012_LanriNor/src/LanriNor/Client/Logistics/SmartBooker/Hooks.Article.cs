@@ -25,7 +25,7 @@ public static class Hooks_Article
         }));
 
     private static ChangeableValue<FSharpList<Article>> ArticlesStore(IComponentHook hook) =>
-        global::LanriNor.Client.Share.Hooks.ShareStore(hook).CreateCVal("smart-booker-" + "Articles", FSharpList<Article>.Empty);
+        global::LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal("smart-booker-" + "Articles", FSharpList<Article>.Empty);
 
     /// <summary>
     /// 用购物车中的配件 Id 初始化排除列表

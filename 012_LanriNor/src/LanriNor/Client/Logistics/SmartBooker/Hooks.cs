@@ -958,11 +958,11 @@ public static partial class Hooks
 
         public override Unit Invoke(Unit unit)
         {
-            IShareStore store = LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook);
+            IShareStore store = LanriNor.Client.Share.Hooks.GetShareStore(hook);
             MudBlazor.IDialogService dialogService = Fun.Blazor.DIComponentExtensions.__ndece05296041cfb711f606c3<MudBlazor.IDialogService>(hook.ServiceProvider);
-            Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(store).Value;
+            Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
             FSharpFunc<string, string> tran = new I18nStringTranslator(i18n);
-            LanriNor.Client.Share.Dialogs.__nb1006b39aad2039064a8a850(dialogService, tran.Invoke("Common.MsgError"), tran.Invoke("Widgets.Logistics.GeneralConfig.NotAllSitesAreConfiguredWithMustCostCenter"), FSharpOption<MudBlazor.Severity>.Some(MudBlazor.Severity.Error));
+            LanriNor.Client.Share.Dialogs.ShowMessage(dialogService, tran.Invoke("Common.MsgError"), tran.Invoke("Widgets.Logistics.GeneralConfig.NotAllSitesAreConfiguredWithMustCostCenter"), FSharpOption<MudBlazor.Severity>.Some(MudBlazor.Severity.Error));
             return null;
         }
     }
@@ -1053,7 +1053,7 @@ public static partial class Hooks
             // Compares the persisted tick count against the configured timeout, so timeout is
             // measured in timer ticks; with the one-second interval, a timeout of 60 fires on the
             // 61st tick, because the check is strictly greater-than.
-            if (LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0).Value > GeneralConfigValue(hook).GetValue(AdaptiveToken.Top).timeout)
+            if (LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0).Value > GeneralConfigValue(hook).GetValue(AdaptiveToken.Top).timeout)
             {
                 // Once the count has passed the limit, the task is awaited synchronously on the
                 // timer thread and the counter is not incremented or reset here, so the handler
@@ -1065,7 +1065,7 @@ public static partial class Hooks
             // The counter is fetched by the same "smart-booker-TimeoutCount" key used above and in
             // the step handlers; changing the key in one place splits the count into separate
             // cells.
-            ChangeableValue<int> count = LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0);
+            ChangeableValue<int> count = LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0);
             // The increment runs inside an adaptive transaction so that dependents see the new
             // count as one change; writing Value outside transact would not mark dependents out of
             // date consistently.
@@ -1095,7 +1095,7 @@ public static partial class Hooks
 
         public override Unit Invoke(Steps step)
         {
-            ChangeableValue<int> count = LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0);
+            ChangeableValue<int> count = LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0);
             return TransactionModule.transact<Unit>(new ResetTimeoutCount(count));
         }
     }
@@ -1202,7 +1202,7 @@ public static partial class Hooks
 
         public override Unit Invoke(Steps step)
         {
-            ChangeableValue<int> count = LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0);
+            ChangeableValue<int> count = LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<int>("smart-booker-" + "TimeoutCount", 0);
             return TransactionModule.transact<Unit>(new ResetTimeoutCounter(count));
         }
     }
@@ -1482,7 +1482,7 @@ public static partial class Hooks
 
     public static ChangeableValue<LoadingState<FSharpList<RoleActionAccountDetail>>> LoadTransactions(IComponentHook hook, FSharpOption<bool> reload)
     {
-        return LanriNor.Client.Share.Hooks.__n10cf86eed457bff493741748<FSharpList<RoleActionAccountDetail>, LogisticsApi>(hook, "smart-booker-transactions", Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false), new LogisticsTransactionsFetcher(hook));
+        return LanriNor.Client.Share.Hooks.UseLocalData<FSharpList<RoleActionAccountDetail>, LogisticsApi>(hook, "smart-booker-transactions", Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false), new LogisticsTransactionsFetcher(hook));
     }
 
     public static IAdaptiveValue<FSharpList<RoleActionAccountDetail>> TransactionsValue(IComponentHook hook)
@@ -1541,7 +1541,7 @@ public static partial class Hooks
         FSharpRef<bool> isFirstTime = new FSharpRef<bool>(true);
         // The subscription is handed to the hook for disposal so the handler stops running after
         // the component goes away.
-        hook.AddDispose(EvaluationCallbackExtensions.__n30652b439031363f42ebe51d<bool>(AreUsersLoaded(hook), new ValidityChangeHandler(hook, onInValid, isFirstTime)));
+        hook.AddDispose(EvaluationCallbackExtensions.AddCallback<bool>(AreUsersLoaded(hook), new ValidityChangeHandler(hook, onInValid, isFirstTime)));
     }
 
     public static void WatchValidity(IComponentHook hook)
@@ -1567,7 +1567,7 @@ public static partial class Hooks
             // The timer and the step callback are both handed to the hook for disposal, so they
             // are released with the component; the step callback resets the tick count to zero
             // whenever the "Steps" value changes.
-            hook.AddDisposes(FSharpList<IDisposable>.Cons(timer, FSharpList<IDisposable>.Cons(Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<Steps>(LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<Steps>("smart-booker-" + "Steps", Steps.DefaultValue), new SteppedTimeoutReset(hook)), FSharpList<IDisposable>.Empty)));
+            hook.AddDisposes(FSharpList<IDisposable>.Cons(timer, FSharpList<IDisposable>.Cons(Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<Steps>(LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<Steps>("smart-booker-" + "Steps", Steps.DefaultValue), new SteppedTimeoutReset(hook)), FSharpList<IDisposable>.Empty)));
         }
     }
 
@@ -1582,7 +1582,7 @@ public static partial class Hooks
         // This also registers a step callback that resets the timeout count, so when both timers
         // are started a step change triggers two resets, which is harmless because each writes
         // zero.
-        hook.AddDisposes(FSharpList<IDisposable>.Cons(timer, FSharpList<IDisposable>.Cons(Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<Steps>(LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<Steps>("smart-booker-" + "Steps", Steps.DefaultValue), new ResetTimeoutOnStep(hook)), FSharpList<IDisposable>.Empty)));
+        hook.AddDisposes(FSharpList<IDisposable>.Cons(timer, FSharpList<IDisposable>.Cons(Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<Steps>(LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<Steps>("smart-booker-" + "Steps", Steps.DefaultValue), new ResetTimeoutOnStep(hook)), FSharpList<IDisposable>.Empty)));
     }
 
     public static void PlayAudioForConfig(IComponentHook hook, FSharpFunc<Sounds, string> getType)
@@ -1605,7 +1605,7 @@ public static partial class Hooks
         FSharpOption<CostCenter> creditAccount = ListModule.TryFind<CostCenter>(new CreditAccountMatcher(dto), costCenters);
         string creditCaption = creditAccount != null ? creditAccount.Value.Caption : "";
 
-        FSharpOption<Article> article = ListModule.TryFind<Article>(new ArticlePartMatcher(dto), LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value);
+        FSharpOption<Article> article = ListModule.TryFind<Article>(new ArticlePartMatcher(dto), LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value);
         string articleText;
         if (article != null)
         {

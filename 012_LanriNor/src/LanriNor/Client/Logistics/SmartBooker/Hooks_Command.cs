@@ -138,7 +138,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
             /// </summary>
             public override Unit Invoke(Unit unitVar0)
             {
-                var storeManager = (IStoreManager)global::LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook);
+                var storeManager = (IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 var articles = storeManager.CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty);
                 articles.Value = ListModule.Map<Article, Article>(new ReplaceArticleMapper(article, newArticle), articles.Value);
                 Stores.SelectedArticleStore(hook).Value = FSharpOption<Article>.Some(newArticle);

@@ -75,13 +75,13 @@ public static class Hooks_IFH
     {
         // Articles live under the shared store key "smart-booker-Articles"; every place using that
         // key sees the same list, starting empty.
-        var articles = LanriNor.Client.Share.Hooks.GetStoreManager(hook).CreateCVal<FSharpList<Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<Article>.Empty);
+        var articles = LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<FSharpList<Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<Article>.Empty);
         Article created = PartArticle.create(part);
         // The new article takes the booking amount from the action, not from the part, and goes to
         // the front of the list.
         articles.Value = FSharpList<Article>.Cons(
             new Article(created.part, action.amount, created.available, created.ordered, created.sitePart, created.assemblyNr, created.toolListIdent, created.jobName),
-            LanriNor.Client.Share.Hooks.GetStoreManager(hook).CreateCVal<FSharpList<Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<Article>.Empty).Value);
+            LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<FSharpList<Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<Article>.Empty).Value);
         // Each IFH pairing is kept alongside its article so the transaction detail can be found
         // again by part id when posting.
         Stores.IFHArticlesStore(hook).Value = FSharpList<IFHArticle>.Cons(new IFHArticle(tran, part, action), Stores.IFHArticlesStore(hook).Value);
@@ -121,12 +121,12 @@ public static class Hooks_IFH
         transactLogs.Value = ListModule.Append(ListModule.OfSeq(newLogs), Stores.TransactLogsStore(hook).Value);
         // The transacting flag is cleared on both success and failure, before the scanned lists
         // are touched.
-        LanriNor.Client.Share.Hooks.GetStoreManager(hook).CreateCVal<bool>(string.Concat("smart-booker-", "IsTransacting"), false).Value = false;
+        LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<bool>(string.Concat("smart-booker-", "IsTransacting"), false).Value = false;
         if (isSuccess)
         {
             // Only a successful posting empties the scanned articles and their IFH pairings; after
             // a failure they stay so the booking can be retried.
-            LanriNor.Client.Share.Hooks.GetStoreManager(hook).CreateCVal<FSharpList<Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<Article>.Empty).Value = FSharpList<Article>.Empty;
+            LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<FSharpList<Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<Article>.Empty).Value = FSharpList<Article>.Empty;
             Stores.IFHArticlesStore(hook).Value = FSharpList<IFHArticle>.Empty;
             Hooks.PlayAudioForConfig(hook, FuncConvert.FromFunc<Sounds, string>(x => x.bookingDoneSound));
             return;

@@ -61,7 +61,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
 
     internal static FSharpOption<Article> FindArticle(IComponentHook hook, string f)
     {
-      IStoreManager storeManager1 = Hooks.__nc4a8f97c9cc1939d45cf2395(hook);
+      IStoreManager storeManager1 = LanriNor.Client.Share.Hooks.GetShareStore(hook);
       // Returns the first stored article whose number or mid equals f, or None when the list is
       // empty or nothing matches.
       return ListModule.TryFind<Article>(new Hooks_Search.ArticleNameFilter(f), storeManager1.CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value);
@@ -179,12 +179,12 @@ namespace LanriNor.Client.Logistics.SmartBooker
         // The selection is set to the updated instance so it stays equal to the entry that now
         // sits in the article list.
         Stores.SelectedArticleStore(this.hook).Value = FSharpOption<Article>.Some(updated);
-        IStoreManager storeManager1 = Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook);
+        IStoreManager storeManager1 = LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
         // The replacement is found by structural equality with the article as it was before the
         // change. Every list entry equal to it is swapped for the updated one, and all other
         // entries keep their order.
-        storeManager1.CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value = ListModule.Map<Article, Article>((FSharpFunc<Article, Article>) new Hooks_Search.ArticleReplacer(this.TargetArticle, updated), Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook).CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value);
-        IStoreManager storeManager2 = Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook);
+        storeManager1.CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value = ListModule.Map<Article, Article>((FSharpFunc<Article, Article>) new Hooks_Search.ArticleReplacer(this.TargetArticle, updated), LanriNor.Client.Share.Hooks.GetShareStore(this.hook).CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value);
+        IStoreManager storeManager2 = LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
         // Appears to clear the loading flag that the matching action set to true earlier.
         storeManager2.CreateCVal<bool>("smart-booker-" + "IsLoadingArticles", false).Value = false;
         return (Unit) null;
@@ -280,7 +280,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
           ToolListArticle toolListArticle = toolList.Value;
           Stores.ToolListArticlesStore(this.hook).Value = Operators.op_Append<ToolListArticle>(FSharpList<ToolListArticle>.Cons(toolListArticle, FSharpList<ToolListArticle>.Empty), Stores.ToolListArticlesStore(this.hook).Value);
         }
-        IStoreManager storeManager1 = Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook);
+        IStoreManager storeManager1 = LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
         // The article list is replaced whole by allArticles, not merged with it.
         storeManager1.CreateCVal<FSharpList<Article>>("smart-booker-" + "Articles", FSharpList<Article>.Empty).Value = this.allArticles;
         // The first new article becomes the selection. With no new articles the selection is

@@ -28,7 +28,7 @@ public static partial class Hooks_Steps
         {
             // Steps and all booking stores are reset in one transaction, so dependents never see a
             // half-cleared form.
-            var steps = ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
+            var steps = ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
             // The user step opens for editing only when the config requires selecting a user.
             // Otherwise the source step is the first one editable.
             steps.Value = new Steps(
@@ -43,7 +43,7 @@ public static partial class Hooks_Steps
                 Step<string, string>.NewDisabled("")
             );
 
-            ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<FSharpList<Article>>("smart-booker-Articles", FSharpList<Article>.Empty).Value = FSharpList<Article>.Empty;
+            ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<FSharpList<Article>>("smart-booker-Articles", FSharpList<Article>.Empty).Value = FSharpList<Article>.Empty;
             Stores.AssemblyArticlesStore(hook).Value = FSharpList<AssemblyArticle>.Empty;
             Stores.ToolListArticlesStore(hook).Value = FSharpList<ToolListArticle>.Empty;
             Stores.SelectedTransactionStore(hook).Value = null;
@@ -56,7 +56,7 @@ public static partial class Hooks_Steps
 
     public static void LoadSteps(IComponentHook hook, [OptionalArgument] FSharpOption<bool> restart)
     {
-        var current = ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue).Value;
+        var current = ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue).Value;
         // An already chosen source keeps the current form unless a restart is asked for. A missing
         // restart argument counts as false.
         if (current.fromCostCenter.Value2 != null && !Operators.DefaultArg(restart, false))
@@ -66,7 +66,7 @@ public static partial class Hooks_Steps
 
         var config = Hooks.GeneralConfigValue(hook).GetValue(AdaptiveToken.Top);
         var userConfig = Hooks.UserConfigValue(hook).GetValue(AdaptiveToken.Top);
-        var steps = ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
+        var steps = ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
 
         var userStep = config.requireSelectUser
             ? Step<string, string>.NewEditing("", Random.Shared.Next())
@@ -119,7 +119,7 @@ public static partial class Hooks_Steps
 
         transact(FuncConvert.FromAction(() =>
         {
-            var steps = ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
+            var steps = ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
 
             Step<string, string> userStep;
             if (config.requireSelectUser)
@@ -161,7 +161,7 @@ public static partial class Hooks_Steps
                 Step<string, string>.NewDisabled("")
             );
 
-            ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<FSharpList<Article>>("smart-booker-Articles", FSharpList<Article>.Empty).Value = item.articles;
+            ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<FSharpList<Article>>("smart-booker-Articles", FSharpList<Article>.Empty).Value = item.articles;
 
             Stores.AssemblyArticlesStore(hook).Value = item.assemblyArticles;
             Stores.ToolListArticlesStore(hook).Value = item.toolListArticles;
@@ -177,7 +177,7 @@ public static partial class Hooks_Steps
     /// </summary>
     public static void EditCostCenter(IComponentHook hook)
     {
-        var steps = ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
+        var steps = ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
         transact(FuncConvert.FromAction(() =>
         {
             var oldSteps = steps.Value;
@@ -234,7 +234,7 @@ public static partial class Hooks_Steps
                         }
                         return Utils.getToCostCenters(transactions, site.Nr, from.Value.Nr);
                     }),
-                    (IAdaptiveValue<Steps>)((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue))),
+                    (IAdaptiveValue<Steps>)((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue))),
             Hooks.TransactionsValue(hook));
     }
 
@@ -252,7 +252,7 @@ public static partial class Hooks_Steps
                             && !string.IsNullOrEmpty(value)
                             && string.Equals(value.ToLower(), "ifh");
                     }),
-                    (IAdaptiveValue<Steps>)((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue))),
+                    (IAdaptiveValue<Steps>)((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue))),
             Hooks.HasMustCostCenter(hook));
     }
 
@@ -315,7 +315,7 @@ public static partial class Hooks_Steps
     {
         var config = Hooks.GeneralConfigValue(hook).GetValue(AdaptiveToken.Top);
 
-        var steps = ((IStoreManager)ShareHooks.GetStoreManager(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
+        var steps = ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-Steps", Steps.DefaultValue);
 
         // Every callback registered here is disposed with the hook, so callbacks do not outlive
         // the component.

@@ -882,7 +882,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
 
       public override Unit Invoke(Unit unitVar0) {
         string key = "smart-booker-" + "IsTransacting";
-        IStoreManager storeManager = LanriNor.Client.Share.Hooks.ShareStore(hook);
+        IStoreManager storeManager = LanriNor.Client.Share.Hooks.GetShareStore(hook);
         // The flag is created with a default of false if it does not exist yet, then set to true.
         // The log is cleared at the same moment, so each run starts with an empty log.
         storeManager.CreateCVal<bool>(key, false).Value = true;
@@ -949,7 +949,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
 
       public override Unit Invoke(Unit unitVar0) {
         string key = "smart-booker-" + "IsTransacting";
-        IStoreManager storeManager = LanriNor.Client.Share.Hooks.ShareStore(hook);
+        IStoreManager storeManager = LanriNor.Client.Share.Hooks.GetShareStore(hook);
         // The transacting flag is always reset, on success and on error, so the screen never stays
         // locked.
         storeManager.CreateCVal<bool>(key, false).Value = false;
@@ -958,7 +958,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
         // and selection stay as they were, so the user can retry.
         if (result.IsOk) {
           string key2 = "smart-booker-" + "Articles";
-          IStoreManager articlesStoreManager = LanriNor.Client.Share.Hooks.ShareStore(hook);
+          IStoreManager articlesStoreManager = LanriNor.Client.Share.Hooks.GetShareStore(hook);
           // The key must match the one used where the articles store is created. If it differs, a
           // new, unrelated value is cleared instead of the real one.
           articlesStoreManager.CreateCVal<FSharpList<Article>>(key2, FSharpList<Article>.Empty).Value = FSharpList<Article>.Empty;

@@ -325,7 +325,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
                 // any outer value re-runs every bind inside it.
                 var view = AValModule.bind<Fun.Blazor.I18n.I18n, NodeRenderFragment>(
                     new I18nBindFunc(mainView, hook),
-                    LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(store));
+                    LanriNor.Client.Share.ShareStore.GetI18n(store));
                 return Task.FromResult(DslAdaptive.adapt.Run(view));
             }
         }

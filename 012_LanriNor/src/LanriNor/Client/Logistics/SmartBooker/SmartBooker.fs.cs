@@ -484,7 +484,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
       public override Task<NodeRenderFragment> Invoke(IShareStore store)
       {
         // The I18n used by every field label comes from the share store resolved through DI.
-        I18n i18n = ShareStore.i18n(store).Value;
+        I18n i18n = ShareStore.GetI18n(store).Value;
         return Task.FromResult<NodeRenderFragment>(new NodeRenderFragment(new ConfigFormEnvironment(this.configForm, i18n).Invoke));
       }
     }

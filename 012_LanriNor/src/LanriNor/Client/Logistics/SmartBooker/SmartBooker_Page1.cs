@@ -63,13 +63,13 @@ public static partial class SmartBooker_Page1 {
             var store = x.Item2;
             // The step state is kept under the fixed key "smart-booker-Steps" and starts from
             // Steps.DefaultValue. Every section on the page reads and writes this same value.
-            var steps = ShareHooks.StoreManager(hook).CreateCVal($"smart-booker-{nameof(Steps)}", Steps.DefaultValue);
+            var steps = ShareHooks.GetShareStore(hook).CreateCVal($"smart-booker-{nameof(Steps)}", Steps.DefaultValue);
 
             // The layout is rebuilt whenever the I18n value from the store changes.
             return Task.FromResult(Fun.Blazor.DslAdaptive.adapt.Run(
                 AValModule.bind(
                     FuncConvert.FromFunc<I18n, IAdaptiveValue<NodeRenderFragment>>(i18n => UsersLoading(hook, store, steps, i18n)),
-                    LanriNor.Client.Share.ShareStore.I18n(store))));
+                    LanriNor.Client.Share.ShareStore.GetI18n(store))));
         });
 
     static IAdaptiveValue<NodeRenderFragment> UsersLoading(IComponentHook hook, IShareStore store, ChangeableValue<Steps> steps, I18n i18n) {

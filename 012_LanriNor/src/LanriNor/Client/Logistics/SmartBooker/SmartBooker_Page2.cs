@@ -632,7 +632,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         // The whole notice block is adaptive on the i18n value from the share store. Changing
         // language re-evaluates LocalizedStatusSelector. The Task is already completed because
         // nothing here is awaited.
-        return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Blazor.I18n.I18n,NodeRenderFragment>(new LocalizedStatusSelector(hook), (FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.I18n.I18n>)LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)))));
+        return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Blazor.I18n.I18n,NodeRenderFragment>(new LocalizedStatusSelector(hook), (FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.I18n.I18n>)LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)))));
       }
     }
 
@@ -716,7 +716,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         // The key "smart-booker-IsLoadingArticles" must match the one used wherever loading is
         // switched on. A different key would create a separate value that stays at its default of
         // false. While articles are loading, typed input is dropped rather than queued.
-        if (((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook)).CreateCVal<bool>("smart-booker-" + "IsLoadingArticles", false).Value)
+        if (((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<bool>("smart-booker-" + "IsLoadingArticles", false).Value)
         {
           return null;
         }
@@ -1308,7 +1308,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         }
         // The style attribute takes num, and the adaptive content starts at num + 1. The element
         // is closed after the content, and the index the content returned is passed on.
-        int index2 = Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Blazor.I18n.I18n,NodeRenderFragment>(new LocalizedStepTitle(this.hook, this.store, this.steps), (FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.I18n.I18n>)LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(this.store))).Invoke(comp, builder, num + 1);
+        int index2 = Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Blazor.I18n.I18n,NodeRenderFragment>(new LocalizedStepTitle(this.hook, this.store, this.steps), (FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.I18n.I18n>)LanriNor.Client.Share.ShareStore.GetI18n(this.store))).Invoke(comp, builder, num + 1);
         builder.CloseElement();
         return index2;
       }
@@ -1342,7 +1342,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         // Steps live in the store manager under "smart-booker-Steps". Every DIComponent instance
         // built with the same hook therefore shares one value, instead of starting over from
         // Steps.DefaultValue on each re-creation.
-        FSharp.Data.Adaptive.ChangeableValue<Steps> steps = ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook)).CreateCVal<Steps>("smart-booker-" + "Steps", Steps.DefaultValue);
+        FSharp.Data.Adaptive.ChangeableValue<Steps> steps = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<Steps>("smart-booker-" + "Steps", Steps.DefaultValue);
         // FlexColumnContainer captures this steps value. Its edits go to the store-held value, not
         // to a copy.
         return Task.FromResult<NodeRenderFragment>(new NodeRenderFragment(new FlexColumnContainer(hook, store, steps).Invoke));

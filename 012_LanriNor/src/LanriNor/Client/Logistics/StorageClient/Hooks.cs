@@ -22,14 +22,14 @@ public static partial class Hooks
     /// The key is made from a shared prefix plus the name, so every component asking for
     /// "SelectedRoleId" shares one store value. It defaults to None, meaning no role is selected.
     /// </summary>
-    public static ChangeableValue<FSharpOption<int>> GetSelectedRoleId(IComponentHook a) => ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(a)).CreateCVal<FSharpOption<int>>(string.Concat("logistics-storage-client-", "SelectedRoleId"), (FSharpOption<int>)null);
+    public static ChangeableValue<FSharpOption<int>> GetSelectedRoleId(IComponentHook a) => ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(a)).CreateCVal<FSharpOption<int>>(string.Concat("logistics-storage-client-", "SelectedRoleId"), (FSharpOption<int>)null);
 
     /// <summary>
     /// This is the same store key that the continuations below rebuild by hand to reset the flag.
     /// Renaming it here without also changing those concatenations would leave the flag set after
     /// saving.
     /// </summary>
-    public static ChangeableValue<bool> GetIsSaving(IComponentHook a) => ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(a)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false);
+    public static ChangeableValue<bool> GetIsSaving(IComponentHook a) => ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(a)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false);
 
     internal static LoadingState<ODataResult<RoleWithSites>> ToLoadingState(FSharpResult<ODataResult<RoleWithSites>, HttpError> x)
     {
@@ -71,7 +71,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<LoadingState<FSharpList<RoleWithSites>>> GetOrLoadRoleWithSites(IComponentHook hook, [Optional] FSharpOption<bool> reload)
     {
-        return LanriNor.Client.Share.Hooks.__n10cf86eed457bff493741748<FSharpList<RoleWithSites>, AccountApi>(hook, string.Concat("logistics-storage-client-", "GetOrLoadRoleWithSites"), Microsoft.FSharp.Core.Operators.DefaultArg(reload, false), (FSharpFunc<AccountApi, Task<LoadingState<FSharpList<RoleWithSites>>>>)LoadRolesFunc.Instance);
+        return LanriNor.Client.Share.Hooks.UseLocalData<FSharpList<RoleWithSites>, AccountApi>(hook, string.Concat("logistics-storage-client-", "GetOrLoadRoleWithSites"), Microsoft.FSharp.Core.Operators.DefaultArg(reload, false), (FSharpFunc<AccountApi, Task<LoadingState<FSharpList<RoleWithSites>>>>)LoadRolesFunc.Instance);
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ public static partial class Hooks
     /// </summary>
     public static void ConfirmDeleteSite(IComponentHook hook, int nr)
     {
-        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         Components.Hooks.__n17cdaa1fe10a39de1a24611f(hook, i18n.tran("Common.ConfirmDelete", System.Array.Empty<object>()), (FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>)new DeleteSiteHandler(hook, nr));
     }
 
@@ -90,7 +90,7 @@ public static partial class Hooks
     /// </summary>
     public static void ConfirmRemoveSiteFromRole(IComponentHook hook, int siteNr, int roleNr)
     {
-        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         Components.Hooks.__n17cdaa1fe10a39de1a24611f(hook, i18n.tran("Common.ConfirmDelete", System.Array.Empty<object>()), (FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>)new RemoveSiteHandler(hook, siteNr, roleNr));
     }
 
@@ -575,7 +575,7 @@ public static partial class Hooks
                 changeableValue.Value = LoadingState<FSharpList<LanriNor.Share.SiteBrief>>.NewLoaded(ListModule.Filter(arg, siteList));
             }
 
-            ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false).Value = false;
+            ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false).Value = false;
             return null;
         }
     }
@@ -718,7 +718,7 @@ public static partial class Hooks
                 changeableValue.Value = LoadingState<FSharpList<RoleWithSites>>.NewLoaded(value);
             }
 
-            ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false).Value = false;
+            ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false).Value = false;
             return null;
         }
     }
@@ -834,7 +834,7 @@ public static partial class Hooks
                 changeableValue.Value = LoadingState<FSharpList<RoleWithSites>>.NewLoaded(ListModule.Map(mapping, items));
             }
 
-            ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false).Value = false;
+            ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(string.Concat("logistics-storage-client-", "IsSaving"), false).Value = false;
             return null;
         }
     }

@@ -26,19 +26,19 @@ namespace LanriNor.Client.Logistics.Supplier
         // 列表中当前选择
         public static ChangeableValue<FSharpOption<SupplierCuo>> SelectedSupplierState(IComponentHook hook)
         {
-            return ShareHooks.UseStoreManager(hook).CreateCVal(storeKey + "SelectedSupplier", FSharpOption<SupplierCuo>.None);
+            return ShareHooks.GetShareStore(hook).CreateCVal(storeKey + "SelectedSupplier", FSharpOption<SupplierCuo>.None);
         }
 
         // 正在编辑时，是否处理保存中
         public static ChangeableValue<bool> IsSavingState(IComponentHook hook)
         {
-            return ShareHooks.UseStoreManager(hook).CreateCVal(storeKey + "IsSaving", false);
+            return ShareHooks.GetShareStore(hook).CreateCVal(storeKey + "IsSaving", false);
         }
 
         // 创建用于编辑的表单
         public static AdaptiveForm<SupplierCuo, string> CreateSupplierForm(IComponentHook hook, SupplierCuo x)
         {
-            var i18n = ShareStore.appSettings(ShareHooks.UseStoreManager(hook)).Value;
+            var i18n = ShareStore.GetI18n(ShareHooks.GetShareStore(hook)).Value;
             var selected = SelectedSupplierState(hook);
             // 初始化
             TransactionModule.transact(FuncConvert.FromAction(() => { selected.Value = FSharpOption<SupplierCuo>.Some(x); }));
@@ -69,7 +69,7 @@ namespace LanriNor.Client.Logistics.Supplier
 
         public static void ConfirmDeleteSupplier(IComponentHook hook, int nr)
         {
-            var i18n = ShareStore.appSettings(ShareHooks.UseStoreManager(hook)).Value;
+            var i18n = ShareStore.GetI18n(ShareHooks.GetShareStore(hook)).Value;
             // The delete runs only from the dialog's confirm handler, so nothing is removed unless
             // the user confirms.
             ComponentHooks.DeleteDlg(hook, i18n.tran("Common.ConfirmDelete", Array.Empty<object>()), DeleteConfirmedHandler(hook, nr));

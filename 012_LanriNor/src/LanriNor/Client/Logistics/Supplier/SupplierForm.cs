@@ -590,7 +590,7 @@ namespace LanriNor.Client.Logistics.Supplier
             {
                 // The I18n value is read once here; the labels built from it do not follow later
                 // language changes within this instance.
-                I18n i18n = ShareStore.getI18n(LanriNor.Client.Share.Hooks.UseContext(hook)).Value;
+                I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.UseContext(hook)).Value;
                 // The form is created once per component instance and seeded with the given
                 // supplier, which cancel later restores.
                 AdaptiveForm<SupplierCuo, string> supplierForm = Hooks.CreateSupplierForm(hook, supplier);

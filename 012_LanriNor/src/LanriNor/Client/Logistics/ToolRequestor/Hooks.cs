@@ -132,7 +132,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
         public static FSharp.Data.Adaptive.ChangeableValue<Fun.Result.LoadingState<FSharpList<LanriNor.Client.Logistics.SmartBooker.RoleActionAccountDetail>>> UseTransactions(Fun.Blazor.IComponentHook hook, [OptionalArgument] FSharpOption<bool> reload)
         {
             FSharpFunc<LanriNor.Client.Components.LogisticsApi, Task<Fun.Result.LoadingState<FSharpList<LanriNor.Client.Logistics.SmartBooker.RoleActionAccountDetail>>>> fn = new LoadTransactionsFunction(hook);
-            return LanriNor.Client.Share.Hooks.UseApiLoader<
+            return LanriNor.Client.Share.Hooks.UseLocalData<
                 FSharpList<LanriNor.Client.Logistics.SmartBooker.RoleActionAccountDetail>,
                 LanriNor.Client.Components.LogisticsApi
             >(
@@ -346,7 +346,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
 
             public override bool Invoke(LanriNor.Client.Logistics.SmartBooker.RoleActionAccountDetail t)
             {
-                var stores = LanriNor.Client.Share.Hooks.UseStores(this.hook);
+                var stores = LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
                 var store = LanriNor.Client.Components.Stores.GetCurrentStore(stores);
                 int siteNr = store.Nr;
                 int currentSiteNr = siteNr;
@@ -409,7 +409,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
 
             public override bool Invoke(LanriNor.Client.Logistics.SmartBooker.RoleActionAccountDetail t)
             {
-                var stores = LanriNor.Client.Share.Hooks.UseStores(this.hook);
+                var stores = LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
                 var store = LanriNor.Client.Components.Stores.GetCurrentStore(stores);
                 int siteNr = store.Nr;
                 int currentSiteNr = siteNr;

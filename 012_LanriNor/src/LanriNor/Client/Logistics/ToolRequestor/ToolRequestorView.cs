@@ -1235,7 +1235,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
                 ToolRequestorView.TransactionNotesFactory @is = new ToolRequestorView.TransactionNotesFactory(i18n);
                 // The notes persist in the store under a fixed key. They survive re-creation of
                 // this component as long as the store does, and they start empty.
-                FSharp.Data.Adaptive.ChangeableValue<string> v = ((Fun.Blazor.IStoreManager)LanriNor.Client.Share.Hooks.GetStore(hook)).CreateCVal<string>("too-requester-" + "RequestNotes", "");
+                FSharp.Data.Adaptive.ChangeableValue<string> v = ((Fun.Blazor.IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<string>("too-requester-" + "RequestNotes", "");
                 Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit> x = new ToolRequestorView.TextValueSetter(v);
                 s = @in.Run(FSharp.Data.Adaptive.AValModule.bind<System.Tuple<string, Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>>, Fun.Blazor.NodeRenderFragment>(@is, FSharp.Data.Adaptive.AValModule.map<string, System.Tuple<string, Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>>>(new ToolRequestorView.TextBindingTupler(x), v))).Invoke(comp, builder, u);
                 builder.CloseElement();
@@ -2121,7 +2121,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
                 // Store values are looked up by key, so the "too-requester-" prefix must match
                 // every other place that reads the article-loading flag. The initial value of
                 // false shows the table as not loading.
-                Fun.Blazor.NodeRenderFragment render2 = Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<bool, Fun.Blazor.NodeRenderFragment>(new ToolRequestorView.ArticleTableBinder(a, i18n), ((Fun.Blazor.IStoreManager)LanriNor.Client.Share.Hooks.GetStore(a)).CreateCVal<bool>("too-requester-" + "IsLoadingArticle", false)));
+                Fun.Blazor.NodeRenderFragment render2 = Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<bool, Fun.Blazor.NodeRenderFragment>(new ToolRequestorView.ArticleTableBinder(a, i18n), ((Fun.Blazor.IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(a)).CreateCVal<bool>("too-requester-" + "IsLoadingArticle", false)));
                 return Task.FromResult<Fun.Blazor.NodeRenderFragment>(new Fun.Blazor.NodeRenderFragment(new ToolRequestorView.ToolbarTableLayout(render1, render2).Invoke));
             }
             internal static readonly RequestorViewFactory Instance = new RequestorViewFactory();

@@ -41,19 +41,19 @@ namespace LanriNor.Client.Logistics.Transaction
     [CompilationArgumentCounts(new int[] { 1, 0 })]
     public static ChangeableValue<FSharpOption<Role>> SelectedRole(IComponentHook hook)
     {
-      return ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<FSharpOption<Role>>(Hooks.storeKey + "SelectedRole", null);
+      return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpOption<Role>>(Hooks.storeKey + "SelectedRole", null);
     }
     
     [CompilationArgumentCounts(new int[] { 1, 0 })]
     public static ChangeableValue<FSharpOption<RoleActionAccountCuo>> SelectedTransaction(IComponentHook hook)
     {
-      return ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<FSharpOption<RoleActionAccountCuo>>(Hooks.storeKey + "SelectedTransaction", null);
+      return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpOption<RoleActionAccountCuo>>(Hooks.storeKey + "SelectedTransaction", null);
     }
     
     [CompilationArgumentCounts(new int[] { 1, 0 })]
     public static ChangeableValue<bool> IsSaving(IComponentHook hook)
     {
-      return ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<bool>(Hooks.storeKey + "IsSaving", false);
+      return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(Hooks.storeKey + "IsSaving", false);
     }
     
     [CompilationArgumentCounts(new int[] { 1, 1 })]
@@ -69,7 +69,7 @@ namespace LanriNor.Client.Logistics.Transaction
     [CompilationArgumentCounts(new int[] { 1, 1 })]
     public static AdaptiveForm<RoleActionAccountCuo, string> CreateRoleActionForm(IComponentHook hook, RoleActionAccountCuo x)
     {
-      I18n i18n = ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+      I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
       AdaptiveForm<RoleActionAccountCuo, string> form = AdaptiveFormExtensions.UseAdaptiveForm<RoleActionAccountCuo, string>(hook, x); 
       Expression<Func<RoleActionAccountCuo, string>> captionField = LeafExpressionConverter.QuotationToLambdaExpression<Func<RoleActionAccountCuo, string>>(FSharpExpr.Cast<Func<RoleActionAccountCuo, string>>(FSharpExpr.Deserialize40(typeof(LanriNor.Client.Logistics.Transaction.Hooks), new Type[]{typeof(LanriNor.Share.Logistics.RoleActionAccountCuo), typeof(Func<,>), typeof(string), typeof(Tuple<,>), typeof(Tuple<,,,,>), typeof(int)}, new Type[] {}, new FSharpExpr[] {}, new byte[] { 1, 1, 49, 1, 0, 1, 1, 48, 1, 1, 50, 1, 1, 120, 1, 7, 67, 97, 112, 116, 105, 111, 110, 1, 1, 51, 1, 1, 52, 1, 1, 53, 1, 10, 68, 101, 98, 117, 103, 82, 97, 110, 103, 101, 1, 90, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 87, 105, 110, 84, 111, 111, 108, 46, 67, 108, 105, 101, 110, 116, 46, 76, 111, 103, 105, 115, 116, 105, 99, 115, 92, 84, 114, 97, 110, 115, 97, 99, 116, 105, 111, 110, 92, 72, 111, 111, 107, 115, 46, 102, 115, 0, 128, 209, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 2, 1, 5, 0, 1, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 6, 1, 1, 1, 2, 3, 1, 0, 1, 1, 2, 7, 1, 1, 1, 2, 3, 1, 0, 1, 1, 2, 8, 1, 0, 1, 1, 2, 8, 1, 0, 1, 1, 2, 8, 1, 0, 1, 1, 2, 8, 1, 0, 0, 0, 0, 1, 0, 12, 9, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 7, 1, 1, 1, 2, 3, 1, 0, 1, 1, 2, 8, 1, 0, 1, 1, 2, 8, 1, 0, 1, 1, 2, 8, 1, 0, 1, 1, 2, 8, 1, 0, 0, 0, 1, 0, 12, 10, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 38, 1, 1, 2, 8, 1, 0, 0, 0, 1, 0, 20, 16, 1, 1, 2, 8, 1, 0, 0, 0, 1, 0, 20, 38, 1, 1, 2, 8, 1, 0, 0, 0, 1, 0, 20, 36, 1, 1, 2, 8, 1, 0, 0, 0, 0, 0, 0})));
       bool captionFlag = false;
@@ -103,7 +103,7 @@ namespace LanriNor.Client.Logistics.Transaction
     [CompilationArgumentCounts(new int[] { 1, 1 })]
     public static void ConfirmDeleteTransaction(IComponentHook hook, int transactionNr)
     {
-      I18n i18n = ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+      I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
       LanriNor.Client.Components.Hooks.__n17cdaa1fe10a39de1a24611f(hook, i18n.tran("Common.ConfirmDelete", new object[] {}), new ConfirmDeleteCallback(hook, transactionNr));
     }
     
@@ -417,7 +417,7 @@ namespace LanriNor.Client.Logistics.Transaction
         }
         
         selected.Value = selection;
-        ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<bool>(Hooks.storeKey + "IsSaving", false).Value = false;
+        ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(Hooks.storeKey + "IsSaving", false).Value = false;
         
         return null;
       }
@@ -551,7 +551,7 @@ namespace LanriNor.Client.Logistics.Transaction
             transactions.Value = LoadingState<FSharpList<TransactionWithCostCenter>>.NewLoaded(ListModule.Filter<TransactionWithCostCenter>(notMatching, remaining));
           }
 
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<bool>(Hooks.storeKey + "IsSaving", false).Value = false;
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(Hooks.storeKey + "IsSaving", false).Value = false;
 
           FSharpOption<RoleActionAccountCuo> selection = Hooks.SelectedTransaction(hook).Value;
           if (selection != null)

@@ -891,7 +891,7 @@ namespace LanriNor.Client.Logistics.Transaction
             /// </summary>
             public override IAdaptiveValue<NodeRenderFragment> Invoke(bool isErrorsEmpty)
             {
-                IStoreManager store = (IStoreManager)LanriNor.Client.Share.Hooks.ShareStore(hook);
+                IStoreManager store = (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 // CreateCVal starts the flag at false if the store has no such key yet.
                 IAdaptiveValue<bool> isSaving = (IAdaptiveValue<bool>)store.CreateCVal<bool>("logistics-transaction-IsSaving", false);
                 return AValModule.bind<bool, NodeRenderFragment>(new SaveEnabledSelector(isDisabled, hook, i18n, transactionForm, hasChanges, isErrorsEmpty), isSaving);
@@ -2282,7 +2282,7 @@ namespace LanriNor.Client.Logistics.Transaction
             /// </summary>
             public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
             {
-                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.UseI18n(LanriNor.Client.Share.Hooks.ShareStore(hook)).Value;
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // The form is created from the transaction passed in. Its initial value is also
                 // what the reset button restores.
                 AdaptiveForm<RoleActionAccountCuo, string> transactionForm = Hooks.CreateRoleActionForm(hook, transaction);

@@ -474,7 +474,7 @@ public static partial class TransactionList
             var localizer = LanriNor.Client.Components.Hooks.i18n(hook);
             // The site is read once, when the page is built. Items are filtered against this
             // snapshot, not against an adaptive value.
-            SiteBrief site = LanriNor.Client.Components.Stores.site(LanriNor.Client.Share.Hooks.useStore(hook)).Value.Value;
+            SiteBrief site = LanriNor.Client.Components.Stores.site(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value.Value;
             IAdaptiveValue<LoadingState<FSharpList<TransactionWithCostCenter>>> transactions = Hooks.TransactionsForRole(hook, roleId);
             IAdaptiveValue<FSharpList<RoleActionAccountCuo>> items = AValModule.map(new LoadingStateToActions(site), transactions);
             // The loading fragment is rebuilt from the loading state every time that state

@@ -91,7 +91,7 @@ public static partial class SimpleScanner_Page2
             // The key must match "simple-scanner-IsCheckingArticles" used elsewhere in the shared
             // store, or this resets a separate, unread value; false is only the default when the
             // key is new.
-            var isCheckingArticles = ((IStoreManager)LanriNor.Client.Share.Hooks.ShareStore(hook)).CreateCVal("simple-scanner-" + "IsCheckingArticles", false);
+            var isCheckingArticles = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal("simple-scanner-" + "IsCheckingArticles", false);
             // Writing a ChangeableValue must happen inside a transaction so dependents are marked
             // out of date and re-evaluated.
             TransactionModule.transact<Unit>(new ResetFlagFunc(isCheckingArticles));
@@ -368,7 +368,7 @@ public static partial class SimpleScanner_Page2
             var mapper = new ArticlesStateMapper(hook, i18n, isLoadingArticles);
             // Shares the "smart-booker-Articles" store key with other steps; changing the prefix
             // or name splits this page from the list they fill.
-            var articles = ((IStoreManager)LanriNor.Client.Share.Hooks.ShareStore(hook)).CreateCVal("smart-booker-" + "Articles", FSharpList<Article>.Empty);
+            var articles = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal("smart-booker-" + "Articles", FSharpList<Article>.Empty);
             // Articles are first mapped to a bool so the button pair is rebuilt only when
             // emptiness flips, not on every list change; e.g. going from 2 to 3 articles keeps the
             // same bool and no new fragment is bound.

@@ -259,7 +259,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner {
                 // The store key must match the one the booking flow writes, or the progress bar
                 // and the disabled button never react. The cell starts as false, so the page
                 // renders idle until a booking begins.
-                return AValModule.bind<bool, NodeRenderFragment>(new TransactingValueFunc(hook, i18n), (IAdaptiveValue<bool>)((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook)).CreateCVal<bool>(string.Concat("smart-booker-", "IsTransacting"), false));
+                return AValModule.bind<bool, NodeRenderFragment>(new TransactingValueFunc(hook, i18n), (IAdaptiveValue<bool>)((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(string.Concat("smart-booker-", "IsTransacting"), false));
             }
         }
         [Serializable]
@@ -272,7 +272,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner {
                 // Language is bound outside the transacting flag, so a change of language rebuilds
                 // both, while a change of the flag rebuilds only the inner part. The task is
                 // already completed because nothing here is awaited.
-                return Task.FromResult<NodeRenderFragment>(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nValueFunc(hook), (IAdaptiveValue<I18n>)ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)))));
+                return Task.FromResult<NodeRenderFragment>(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nValueFunc(hook), (IAdaptiveValue<I18n>)ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)))));
             }
         }
         [Serializable]

@@ -19,19 +19,19 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
     {
       // The key "simple-scanner-IsCheckingArticles" is also set back to false by ResetStateAction.
       // Changing it here alone would split the flag into two values.
-      return ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<bool>(string.Concat("simple-scanner-", "IsCheckingArticles"), false);
+      return ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(string.Concat("simple-scanner-", "IsCheckingArticles"), false);
     }
     [global::Microsoft.FSharp.Core.CompilationArgumentCounts(new int[] { 1, 0 })]
     public static ChangeableValue<global::System.DateTime> LastQRCodeHandledValue(IComponentHook hook)
     {
       // DateTime.Now is only the start value for when the store has no entry yet. An existing
       // stored value is kept.
-      return ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<global::System.DateTime>(string.Concat("simple-scanner-", "LastQRCodeHandled"), global::System.DateTime.Now);
+      return ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::System.DateTime>(string.Concat("simple-scanner-", "LastQRCodeHandled"), global::System.DateTime.Now);
     }
     [global::Microsoft.FSharp.Core.CompilationArgumentCounts(new int[] { 1, 0 })]
     public static void ResetScanner(IComponentHook hook)
     {
-      IShareStore store = global::LanriNor.Client.Share.Hooks.useShareStore(hook);
+      IShareStore store = global::LanriNor.Client.Share.Hooks.GetShareStore(hook);
       // All resets run in one transaction, so observers see a single change instead of a
       // half-cleared scanner between the individual writes.
       TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new global::LanriNor.Client.Logistics.SmartBooker.SimpleScanner.Hooks.ResetStateAction(hook, store));
@@ -45,14 +45,14 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
       // centers are Ready.
       global::System.IDisposable stepsSubscription =
         global::FSharp.Data.Adaptive.EvaluationCallbackExtensions.AddCallback<global::LanriNor.Client.Logistics.SmartBooker.Steps>(
-            ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue),
+            ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue),
             new global::LanriNor.Client.Logistics.SmartBooker.SimpleScanner.Hooks.StepsChangedHandler(hook)
             );
       // Uses the same store key, "smart-booker-Steps", as the subscription above and
       // ResetStateAction. All three must use one key to reach the same shared value.
       ChangeableValue<Steps>
         steps =
-        ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue);
+        ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue);
       // Both subscriptions are handed to the hook, so they are disposed with the component and no
       // handler runs after it is gone.
       componentHook.AddDisposes(
@@ -91,19 +91,19 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
       /// </summary>
       public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
       {
-        ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue).Value =
+        ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue).Value =
           new global::LanriNor.Client.Logistics.SmartBooker.Steps(
               global::LanriNor.Client.Share.Step<string, string>.NewReady(global::LanriNor.Client.Components.Stores.currentUser(store).Name, global::LanriNor.Client.Components.Stores.currentUser(store).Name, global::System.Random.Shared.Next()),
               global::LanriNor.Client.Share.Step<string, global::LanriNor.Share.Logistics.CostCenter>.NewEditing("", global::System.Random.Shared.Next()), global::LanriNor.Client.Share.Step<string, global::LanriNor.Share.Logistics.CostCenter>.NewEditing("", global::System.Random.Shared.Next()),
               global::LanriNor.Client.Share.Step<string, string>.NewEditing("", global::System.Random.Shared.Next()),
               global::LanriNor.Client.Share.Step<string, string>.NewDisabled("")
               );
-        ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<bool>(string.Concat("simple-scanner-", "IsCheckingArticles"), false).Value =
+        ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(string.Concat("simple-scanner-", "IsCheckingArticles"), false).Value =
           false;
         // The log, article, assembly, tool and excluded lists are cleared together. This keeps any
         // of them from carrying over into the next booking.
         Stores.TransactLogsStore(hook).Value = FSharpList<global::LanriNor.Share.LogisticsTransaction.TransactLog>.@Empty;
-        ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>.@Empty).Value =
+        ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>.@Empty).Value =
           FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>.@Empty;
         Stores.AssemblyArticlesStore(hook).Value = FSharpList<AssemblyArticle>.@Empty;
         Stores.ToolListArticlesStore(hook).Value = FSharpList<global::LanriNor.Client.Components.LogisticsToolListArticles.ToolListArticle>.@Empty;
@@ -263,7 +263,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
         // Compares Some(x) with the target step's value by structural equality. When the target
         // step holds no value, that value is None, so no cost center ever matches. An empty target
         // therefore always leads to a reset.
-        return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<global::LanriNor.Share.Logistics.CostCenter>>(FSharpOption<global::LanriNor.Share.Logistics.CostCenter>.Some(x), ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue).Value.toCostCenter.Value2);
+        return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<global::LanriNor.Share.Logistics.CostCenter>>(FSharpOption<global::LanriNor.Share.Logistics.CostCenter>.Some(x), ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue).Value.toCostCenter.Value2);
       }
     }
     [Serializable]
@@ -318,7 +318,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
               )
             return null;
 
-          ChangeableValue<Steps> steps = ((IStoreManager)global::LanriNor.Client.Share.Hooks.useStoreManager(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue);
+          ChangeableValue<Steps> steps = ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue);
           return TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new global::LanriNor.Client.Logistics.SmartBooker.SimpleScanner.Hooks.ClearFirstStepAction(steps));
         }
         return null;

@@ -41,7 +41,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
 
         private static Task<NodeRenderFragment> CreateEditor(Article article, FSharpFunc<Unit, Unit> onClose, IComponentHook hook)
         {
-            var i18n = ShareStore.i18n(Hooks.useShareStore(hook)).Value;
+            var i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             // The modification ticks become a query value on the image URL, so a changed part gets
             // a new URL and a fresh image; parts with no timestamp all share the value 1.
             var v = article.part.lastModified is { Value: var i } ? i.Ticks : 1L;
