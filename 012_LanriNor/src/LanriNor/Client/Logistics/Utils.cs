@@ -10,7 +10,6 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using LanriNor.Client.Share;
 using LanriNor.Share.Logistics;
-using LanriNor.Share.Warehouse;
 
 namespace LanriNor.Client.Logistics
 {
@@ -37,7 +36,7 @@ namespace LanriNor.Client.Logistics
             {
                 // An empty OData value list has a null TailOrNull, so this yields None both for a
                 // missing result and for an empty one, otherwise the first element.
-                return xO == null ? null : (xO.Value.value.TailOrNull == null ? null : FSharpOption<a>.Some(xO.Value.value.Head));
+                return xO == null ? null : (xO.Value.Value.TailOrNull == null ? null : FSharpOption<a>.Some(xO.Value.Value.Head));
             }
 
             static async Task<FSharpOption<a>> queryFind<a, b>(Task<FSharpResult<AppHttpClientExtensions.ODataResult<a>, b>> data, FSharpFunc<FSharpResult<AppHttpClientExtensions.ODataResult<a>, b>, FSharpOption<a>> f)

@@ -6,24 +6,24 @@ namespace LanriNor.Client.Logistics.Histories
 {
     public sealed record TransactionItem
     {
-        private readonly Nullable<int> nrValue;
-        private readonly Nullable<int> tidValue;
-        private readonly int partIdValue;
-        private readonly FSharpOption<PartInfo> partInfo;
-        private readonly Nullable<int> accountNrToValue;
-        private readonly Nullable<int> accountNrFromValue;
-        private readonly Nullable<int> actionTypeNrValue;
-        private readonly Nullable<double> valueAmount;
-        private readonly Nullable<double> debitAmount;
-        private readonly string textValue;
-        private readonly string userNameValue;
-        private readonly Nullable<short> stateValue;
-        private readonly Nullable<DateTime> dateStartValue;
-        private readonly Nullable<DateTime> dateEndValue;
-        private readonly Nullable<double> priceValue;
-        private readonly Nullable<double> totalPriceValue;
-        private readonly FSharpOption<CommissionNrNavigation> commissionNavigation;
-        private readonly FSharpOption<AddressNrNavigation> addressNavigation;
+        internal readonly Nullable<int> nrValue;
+        internal readonly Nullable<int> tidValue;
+        internal readonly int partIdValue;
+        internal readonly FSharpOption<PartInfo> partInfo;
+        internal readonly Nullable<int> accountNrToValue;
+        internal readonly Nullable<int> accountNrFromValue;
+        internal readonly Nullable<int> actionTypeNrValue;
+        internal readonly Nullable<double> valueAmount;
+        internal readonly Nullable<double> debitAmount;
+        internal readonly string textValue;
+        internal readonly string userNameValue;
+        internal readonly Nullable<short> stateValue;
+        internal readonly Nullable<DateTime> dateStartValue;
+        internal readonly Nullable<DateTime> dateEndValue;
+        internal readonly Nullable<double> priceValue;
+        internal readonly Nullable<double> totalPriceValue;
+        internal readonly FSharpOption<CommissionNrNavigation> commissionNavigation;
+        internal readonly FSharpOption<AddressNrNavigation> addressNavigation;
 
         public TransactionItem(
             Nullable<int> nr,

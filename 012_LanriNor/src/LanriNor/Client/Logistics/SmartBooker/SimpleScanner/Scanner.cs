@@ -18,10 +18,10 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
         /// Public entry point; the fragment itself is built in the LanriNor2 assembly.
         /// </summary>
         public static NodeRenderFragment scanner =>
-            LanriNor2.Client.Logistics.SmartBooker.SimpleScanner.Scanner.ScannerFragment;
+            d.l.Client.Logistics.SmartBooker.SimpleScanner.Scanner.ScannerFragment;
 
         internal static ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, IDialogService>>> DIComponentBuilder =>
-            LanriNor2.Client.Logistics.SmartBooker.SimpleScanner.Scanner.ScannerDialogComponent;
+            d.l.Client.Logistics.SmartBooker.SimpleScanner.Scanner.ScannerDialogComponent;
 
         internal sealed class KeyBuilder
         {

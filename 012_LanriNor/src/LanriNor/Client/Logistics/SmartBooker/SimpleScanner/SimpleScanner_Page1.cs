@@ -22,7 +22,7 @@ public static partial class SimpleScanner_Page1
     {
         get
         {
-            return LanriNor2.Client.Logistics.SmartBooker.SimpleScanner.SimpleScanner_Page1.PageFragment;
+            return d.l.Client.Logistics.SmartBooker.SimpleScanner.SimpleScanner_Page1.PageFragment;
         }
     }
 
@@ -30,7 +30,7 @@ public static partial class SimpleScanner_Page1
     {
         get
         {
-            return LanriNor2.Client.Logistics.SmartBooker.SimpleScanner.SimpleScanner_Page1.PageShareComponent;
+            return d.l.Client.Logistics.SmartBooker.SimpleScanner.SimpleScanner_Page1.PageShareComponent;
         }
     }
 
