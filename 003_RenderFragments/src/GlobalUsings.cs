@@ -7,4 +7,3 @@ global using Microsoft.AspNetCore.Components;
 global using Microsoft.AspNetCore.Components.Web;
 global using Microsoft.JSInterop;
 global using MudBlazor;
-global using LanriNor.Web.Client.Share;

@@ -417,7 +417,7 @@ namespace RenderFragments
         ISnackbar snackbar = x.Item2;
         ToolApi toolApi = x.Item4;
         var notification = x.Item5;
-        var i18n = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+        var i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         // The form starts from the DTO default and is filled later by the load task. Until that
         // load finishes, the fields and the tool number in the header show default values.
         var toolForm = Fun.Blazor.AdaptiveFormExtensions.UseAdaptiveForm<ToolListToolUpdateDto, object>(hook, ToolListToolUpdateDto.DefaultValue);

@@ -53,12 +53,12 @@ namespace RenderFragments {
                 var dialogOptions = new MudBlazor.DialogOptions();
                 // A click outside the dialog does not close it, so edits in progress are not lost
                 // by accident.
-                dialogOptions .DisableBackdropClick= true;
+                dialogOptions .BackdropClick = false;
                 dialogOptions.MaxWidth=MudBlazor.MaxWidth.Medium;
                 // Stretches the dialog to the medium maximum width instead of sizing it to its
                 // content.
                 dialogOptions.FullWidth=true;
-                LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(
+                LanriNor.Client.Share.Dialogs.ShowFunDialog(
                   dialogService,
                   dialogOptions,
                   new global::RenderFragments.BindingFragments.DialogPropsHandler(toolListNr, toolListToolNr, onSave));

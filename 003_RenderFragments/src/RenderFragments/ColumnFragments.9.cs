@@ -50,14 +50,14 @@ namespace RenderFragments {
         ISystemComponent database = x.Item3;
         IToolComponent toolAssembly = x.Item4;
         ISystemComponent toolInfo = x.Item5;
-        I18n i18n = ShareStore.useLocale(Hooks.useShareStore(comp)).Value;
+        I18n i18n = ShareStore.GetI18n(Hooks.GetShareStore(comp)).Value;
         bool canEdit;
         
         // Edit rights are checked only when the component was created as editable; a read-only
         // instance never asks the share store, so canEdit stays false whatever rights the user
         // holds.
         if (this.isEditable) {
-          canEdit = Stores.hasRights(Hooks.useShareStore(comp), new SystemRight[] { SystemRight.EditToolParts });
+          canEdit = Stores.hasRights(Hooks.GetShareStore(comp), new SystemRight[] { SystemRight.EditToolParts });
         } else {
           canEdit = false;
         }

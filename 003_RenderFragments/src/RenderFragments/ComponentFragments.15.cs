@@ -234,13 +234,13 @@ internal static partial class ComponentFragments
             AdaptiveForm<PartCuo, string> form = partForm;
             bool canEdit;
             // A missing partId means the part is new and not yet stored.
-            if ((object)partId == null && Stores.hyl(store, SystemRight.Tap5189))
+            if ((object)partId == null && Stores.HasAnyRight(store, SystemRight.Tap5189))
             {
                 canEdit = true;
             }
             else if ((object)partId != null && AccessLevel <= 1)
             {
-                canEdit = Stores.hyl(store, SystemRight.Tap5189, SystemRight.Tap5191);
+                canEdit = Stores.HasAnyRight(store, SystemRight.Tap5189, SystemRight.Tap5191);
             }
             else
             {

@@ -37,7 +37,7 @@ namespace RenderFragments {
 
                 // The current i18n value is read once here and passed on as a plain value, so
                 // messages are fixed when this function runs.
-                var i18n = ShareStore.I18n(store).Value;
+                var i18n = ShareStore.GetI18n(store).Value;
 
                 // This instance is shared by the load handler and the dialog builder and must not
                 // be replaced for either one.
@@ -183,7 +183,7 @@ namespace RenderFragments {
 
                 // Clicking the backdrop does not close this dialog. It closes only through
                 // ctx.Close, which becomes the form's onClose.
-                dialog.ShowDialog(new DialogOptions() { MaxWidth = MaxWidth.ExtraLarge, FullWidth = true, DisableBackdropClick = true }, new PartDetailDialogFactory(partId, onSaved));
+                dialog.ShowDialog(new DialogOptions() { MaxWidth = MaxWidth.ExtraLarge, FullWidth = true, BackdropClick = false }, new PartDetailDialogFactory(partId, onSaved));
             }
         }
 

@@ -784,15 +784,15 @@ namespace RenderFragments
 
             public override Unit Invoke(Unit unit)
             {
-                var i18n = ShareStore.I18n(store).Value;
+                var i18n = ShareStore.GetI18n(store).Value;
                 // A fresh store per opening, so an abandoned edit does not carry over; with no
                 // name given the field starts empty and Copy is disabled.
                 var newName = new ChangeableValue<string>(name != null ? name.Value : string.Empty);
                 var options = new DialogOptions();
                 // Backdrop clicks do not close the dialog, so typed text is not lost by an
                 // accidental click; closing goes through the close button.
-                options.DisableBackdropClick = true;
-                ShareDialogs.ShowFun(dialog, options, new CopyDialogFactory(dashboardId, onCopied, wtDashboardApi, i18n, newName));
+                options.BackdropClick = false;
+                ShareDialogs.ShowFunDialog(dialog, options, new CopyDialogFactory(dashboardId, onCopied, wtDashboardApi, i18n, newName));
                 return null;
             }
         }

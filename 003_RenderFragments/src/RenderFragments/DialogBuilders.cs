@@ -512,7 +512,7 @@ namespace RenderFragments
         // Selectors open full screen and can be closed with Escape.
         options.FullScreen = (bool?) true;
         options.CloseOnEscapeKey = (bool?) true;
-        LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new PartSelectorDialogRenderer(Owner, onSelect, enableMutiSelect, autoSelect));
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new PartSelectorDialogRenderer(Owner, onSelect, enableMutiSelect, autoSelect));
       }
     }
 
@@ -653,8 +653,8 @@ namespace RenderFragments
         options.FullWidth = true;
         // Backdrop clicks do not close the detail dialog, so input is not lost by a stray click.
         // It closes only through ctx.Close.
-        options.DisableBackdropClick = true;
-        LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new PartDetailDialogRenderer(partId));
+        options.BackdropClick = false;
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new PartDetailDialogRenderer(partId));
         return null;
       }
     }
@@ -1116,7 +1116,7 @@ namespace RenderFragments
         DialogOptions options = new MudBlazor.DialogOptions();
         options.FullScreen = (bool?) true;
         options.CloseOnEscapeKey = (bool?) true;
-        LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolSelectorRenderer(Owner, onSelect, enableMutiSelect, autoSelect));
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolSelectorRenderer(Owner, onSelect, enableMutiSelect, autoSelect));
       }
     }
 
@@ -1251,8 +1251,8 @@ namespace RenderFragments
         options.MaxWidth = MaxWidth.ExtraExtraLarge;
         options.FullWidth = true;
         // Backdrop clicks do not close the tool dialog.
-        options.DisableBackdropClick = true;
-        LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolDetailDialogRenderer(toolNr));
+        options.BackdropClick = false;
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolDetailDialogRenderer(toolNr));
         return null;
       }
     }
@@ -1704,7 +1704,7 @@ namespace RenderFragments
         options.FullScreen = (bool?) true;
         // The tool-list selector also opens full screen and closes on Escape.
         options.CloseOnEscapeKey = (bool?) true;
-        LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolListSelectorRenderer(Owner, onSelect, enableMutiSelect, autoSelect));
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolListSelectorRenderer(Owner, onSelect, enableMutiSelect, autoSelect));
       }
     }
 
@@ -1839,8 +1839,8 @@ namespace RenderFragments
         options.MaxWidth = MaxWidth.ExtraExtraLarge;
         options.FullWidth = true;
         // Backdrop clicks do not close the tool-list dialog.
-        options.DisableBackdropClick = true;
-        LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolListDetailDialogRenderer(toolListNr));
+        options.BackdropClick = false;
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(dialogService, options, (FSharpFunc<FunDialogProps, NodeRenderFragment>) new ToolListDetailDialogRenderer(toolListNr));
         return null;
       }
     }

@@ -194,7 +194,7 @@ namespace RenderFragments
                 };
                 // A new content factory is built on every click, so each dialog gets its own close
                 // callback from the dialog props.
-                Dialogs.OpenFunDialog(dialog, dialogOptions, new DialogContentFactory(rcStateTarget, rcStateApi, hook, dialog, i18n, rcHistories, canEdit, isCommentRequired, dialogTitle, rcTargetView));
+                Dialogs.ShowFunDialog(dialog, dialogOptions, new DialogContentFactory(rcStateTarget, rcStateApi, hook, dialog, i18n, rcHistories, canEdit, isCommentRequired, dialogTitle, rcTargetView));
             }
         }
 
@@ -379,7 +379,7 @@ namespace RenderFragments
                 IShareStore shareStore = services.Item2;
                 IComponentHook hook = services.Item3;
                 IDialogService dialog = services.Item4;
-                I18n i18n = ShareStore.useTran(shareStore).Value;
+                I18n i18n = ShareStore.GetI18n(shareStore).Value;
                 // This one changeable value is shared by the button, the after-render load and
                 // every dialog opened from the button. A write from any of them re-renders all the
                 // views that bind to it.
@@ -391,7 +391,7 @@ namespace RenderFragments
                 bool hideLabel = Microsoft.FSharp.Core.Operators.DefaultArg<bool>(noLabel, false);
                 // The edit right is read once, when the button is built. A change in rights after
                 // that is not seen until the component is rendered again.
-                bool canEdit = Stores.HaveRights(shareStore, new SystemRight[] { SystemRight.RCEdit });
+                bool canEdit = Stores.HasRights(shareStore, new SystemRight[] { SystemRight.RCEdit });
                 // When the app setting has not loaded, or is absent, the mapper decides the
                 // comment requirement, and the value can change while a dialog is open.
                 IAdaptiveValue<bool> isCommentRequired = AValModule.map<LoadingState<FSharpOption<bool>>, bool>(CommentMandatoryMapper.Instance, Hooks_AppBasic.AppSettingFlagHook(hook, "RCCommentMandatory"));

@@ -60,7 +60,7 @@ namespace RenderFragments {
     }
 
     internal static void OpenRcStateDialog(RCStateTarget rcStateTarget, RCStateApi rcStateApi, IDialogService dialog, I18n i18n, ChangeableValue<LoadingState<FSharpList<RCHistory>>> rcHistories, IAdaptiveValue<bool> isCommentRequired, string dialogTitle, NodeRenderFragment rcTargetView, short changeToState, FSharpFunc<Unit, Unit> onClose) {
-      LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialog, new RcDialogFactory(rcStateTarget, rcStateApi, i18n, rcHistories, isCommentRequired, dialogTitle, rcTargetView, changeToState, onClose));
+      LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, new RcDialogFactory(rcStateTarget, rcStateApi, i18n, rcHistories, isCommentRequired, dialogTitle, rcTargetView, changeToState, onClose));
     }
 
     internal static NodeRenderFragment RenderRcTargetDialog(RCStateTarget rcStateTarget, RCStateApi rcStateApi, IComponentHook hook, IDialogService dialog, I18n i18n, ChangeableValue<LoadingState<FSharpList<RCHistory>>> rcHistories, bool canEdit, IAdaptiveValue<bool> isCommentRequired, string dialogTitle, NodeRenderFragment rcTargetView, FSharpFunc<Unit, Unit> close) {

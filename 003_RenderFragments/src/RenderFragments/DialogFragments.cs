@@ -510,7 +510,7 @@ namespace RenderFragments {
       public override global::System.Threading.Tasks.Task<global::Fun.Blazor.NodeRenderFragment> Invoke(Fun.Blazor.IComponentHook hook) {
         // The translator is read once when the hook is created; later setting changes reach this
         // dialog only through a new hook instance.
-        Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.value(global::LanriNor.Client.Share.Hooks.useSetting(hook)).Value;
+        Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.useSetting(hook)).Value;
         // A missing option counts as true, so callers must pass Some false to turn auto-select
         // off.
         bool autoSelectEnabled = global::Microsoft.FSharp.Core.Operators.DefaultArg<bool>(this.autoSelect, true);

@@ -512,7 +512,7 @@ namespace RenderFragments {
         options.FullWidth = new global::System.Nullable<bool>(true);
         // Backdrop clicks are disabled, so the dialog closes only through the close button or
         // through a successful save.
-        options.DisableBackdropClick = new global::System.Nullable<bool>(true);
+        options.BackdropClick = new global::System.Nullable<bool>(false);
         global::LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, options, new DialogContentFactory(this.getApi, this.setApi, this.method, this.onSaved, this.dialog, this.i18n, this.canEdit, titleStr, titleEditor));
         return null;
       }
@@ -551,7 +551,7 @@ namespace RenderFragments {
         global::Fun.Blazor.IShareStore b = x.Item2;
         // The I18n value is read once, when the button is built. The error title used later comes
         // from this instance.
-        global::Fun.Blazor.I18n.I18n c = global::LanriNor.Client.Share.ShareStore.I18n(b).Value;
+        global::Fun.Blazor.I18n.I18n c = global::LanriNor.Client.Share.ShareStore.GetI18n(b).Value;
         // With no option given, both editing and title editing default to true. A caller must pass
         // Some false to get a read-only dialog.
         bool e = global::Microsoft.FSharp.Core.Operators.DefaultArg<bool>(this.canEdit, true);

@@ -587,7 +587,7 @@ namespace RenderFragments
       /// Each click opens a new full-screen dialog that can be closed with Escape. Clicking again
       /// while a dialog is open opens another one.
       /// </summary>
-      internal void Invoke(Microsoft.AspNetCore.Components.Web.MouseEventArgs delegateArg0) => LanriNor.Client.Share.Dialogs.ShowDialog(this.dialog, new MudBlazor.DialogOptions()
+      internal void Invoke(Microsoft.AspNetCore.Components.Web.MouseEventArgs delegateArg0) => LanriNor.Client.Share.Dialogs.ShowFunDialog(this.dialog, new MudBlazor.DialogOptions()
       {
         FullScreen = new bool?(true), CloseOnEscapeKey = new bool?(true)
       }, (global::Microsoft.FSharp.Core.FSharpFunc<LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment>)new DialogFragmentFactory(this.dxfFile, this.dialogTitle));

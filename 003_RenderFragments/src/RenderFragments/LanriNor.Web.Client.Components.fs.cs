@@ -100,10 +100,10 @@ namespace RenderFragments
       {
         IComponentHook hook = x.Item1;
         global::LanriNor.Client.Components.LogisticsApi api = x.Item2;
-        Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(global::LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+        Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         // Stored view mode; true makes the table the default on first open. The grid context uses
         // the same key string.
-        ChangeableValue<bool> isTableView = ((IStoreManager)global::LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<bool>(
+        ChangeableValue<bool> isTableView = ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(
           "PartCostCenterAvailableInfoTableView",
           true);
 
@@ -116,9 +116,9 @@ namespace RenderFragments
         // Remembers the site chosen in this dialog under its own store key. The default is the
         // shared "SelectedSite" value, read once here, so later changes to that shared value do
         // not replace a site already stored for the dialog.
-        ChangeableValue<FSharpOption<global::LanriNor.Share.SiteBrief>> selectedSite = ((IStoreManager)global::LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook)).CreateCVal<FSharpOption<global::LanriNor.Share.SiteBrief>>(
+        ChangeableValue<FSharpOption<global::LanriNor.Share.SiteBrief>> selectedSite = ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpOption<global::LanriNor.Share.SiteBrief>>(
           string.Concat( "PartCostCenterAvailableInfo", "-selected-site" ),
-          ((IStoreManager)global::LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<FSharpOption<global::LanriNor.Share.SiteBrief>>("SelectedSite", (FSharpOption<global::LanriNor.Share.SiteBrief>)null).Value);
+          ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpOption<global::LanriNor.Share.SiteBrief>>("SelectedSite", (FSharpOption<global::LanriNor.Share.SiteBrief>)null).Value);
 
         // Starts as Loaded with an empty map, not NotStartYet, so the chart and table render empty
         // until the first load finishes.
@@ -142,7 +142,7 @@ namespace RenderFragments
                 availability)),
             FSharpList<IDisposable>.Empty));
         NodeRenderFragment filters = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>, NodeRenderFragment>((FSharpFunc<LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>, IAdaptiveValue<NodeRenderFragment>>)new SiteCostCenterBinding(hook, i18n, selectedSite),
-          (IAdaptiveValue<LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>>)((IStoreManager)global::LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal<LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>>("UserSites", LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>.NotStartYet)));
+          (IAdaptiveValue<LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>>)((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>>("UserSites", LoadingState<FSharpList<global::LanriNor.Share.SiteBrief>>.NotStartYet)));
         NodeRenderFragment chartView = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<FSharpMap<CostCenter, int>>, NodeRenderFragment>((FSharpFunc<LoadingState<FSharpMap<CostCenter, int>>, IAdaptiveValue<NodeRenderFragment>>)new ChartFragmentFactory(i18n, chartRef),
            (IAdaptiveValue<LoadingState<FSharpMap<CostCenter, int>>>)availability));
         global::Fun.Blazor.DslAdaptive.AdaptiviewBuilder adaptBuilder = Fun.Blazor.DslAdaptive.adapt;
@@ -239,7 +239,7 @@ namespace RenderFragments
         // not shrink to its content.
         dialogOpt.MaxWidth         = MaxWidth.ExtraLarge;
         dialogOpt.FullWidth        = true;
-        global::LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(dialog0, dialogOpt, new PartDialogRenderer(partId));
+        global::LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog0, dialogOpt, new PartDialogRenderer(partId));
       }
     }
     /// <summary>
@@ -341,7 +341,7 @@ namespace RenderFragments
         IDialogService dialog = x.Item1;
         IShareStore store = x.Item2;
         global::Fun.Blazor.I18n.I18n
-        i18n = global::LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(store).Value;
+        i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
         Fun.Blazor.AttrRenderFragment
         buttonAttrs = new Fun.Blazor.AttrRenderFragment((new DialogButtonRenderer(partId, dialog, Microsoft.FSharp.Core.Operators.DefaultArg<MudBlazor.Size>(size, MudBlazor.Size.Medium))).Invoke);
         NodeRenderFragment

@@ -718,7 +718,7 @@ namespace RenderFragments
                 if (!this.autoSelect)
                 {
                     SelectedClassBinder binder = new SelectedClassBinder(this.onSelect, this.i18n);
-                    IStoreManager storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.useShareStore(this.hook);
+                    IStoreManager storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
                     // This cell has the same key the factory watches, so the button and the
                     // auto-apply callback observe the same selection.
                     IAdaptiveValue<FSharpOption<ClassGroups3Cuo>> selectedClass3 = storeManager.CreateCVal<FSharpOption<ClassGroups3Cuo>>("SelectedClass3", null);
@@ -760,14 +760,14 @@ namespace RenderFragments
 
             public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
             {
-                I18n i18n = LanriNor.Client.Share.ShareStore.usei18n(LanriNor.Client.Share.Hooks.useShareStore(hook)).Value;
+                I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // When no value is passed, autoSelect defaults to true, which means picking a
                 // class in the list applies it at once with no confirm button.
                 bool autoSelectValue = Operators.DefaultArg<bool>(this.autoSelect, true);
                 // The tool type list is requested only after the first render, so the dialog opens
                 // before the server request starts.
                 CommonExtensions.AddToObservable<Unit>(hook.OnFirstAfterRender, new OnFirstRenderHandler(hook));
-                IStoreManager storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.useShareStore(hook);
+                IStoreManager storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 IAdaptiveValue<FSharpOption<ClassGroups3Cuo>> selectedClass3 = storeManager.CreateCVal<FSharpOption<ClassGroups3Cuo>>("SelectedClass3", null);
                 // Every change of the shared "SelectedClass3" value calls onSelect with the new
                 // class; the lazy callback is registered with the hook's dispose list so it stops
@@ -886,7 +886,7 @@ namespace RenderFragments
 
             public override bool Invoke(ClassGroups3Cuo x)
             {
-                int nr = x.Nr;
+                int nr = x.Number;
                 // Matches by comparing Some(Nr) to the wanted id, so a None id never matches and
                 // the button shows the placeholder.
                 return LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<FSharpOption<int>>(FSharpOption<int>.Some(nr), this.tyId);
@@ -941,7 +941,7 @@ namespace RenderFragments
                 this.ctx.Close.Invoke(null);
                 // Only the class's Nr is stored; the button later maps it back to a class by
                 // searching the loaded list.
-                return this.setToolType.Invoke(FSharpOption<int>.Some(x.Nr));
+                return this.setToolType.Invoke(FSharpOption<int>.Some(x.Number));
             }
         }
 
@@ -994,7 +994,7 @@ namespace RenderFragments
                     MaxWidth = MaxWidth.Medium,
                     FullWidth = true
                 };
-                LanriNor.Client.Share.Dialogs.funDialog(this.hook, options, new ToolTypeSelectorFactory(this.autoSelect, this.setToolType));
+                LanriNor.Client.Share.Dialogs.ShowDialog(this.hook, options, new ToolTypeSelectorFactory(this.autoSelect, this.setToolType));
             }
         }
 
@@ -1473,7 +1473,7 @@ namespace RenderFragments
             {
                 IComponentHook hook = x.Item1;
                 IShareStore shareStore = x.Item2;
-                IAdaptiveValue<I18n> i18n = LanriNor.Client.Share.ShareStore.usei18n(shareStore);
+                IAdaptiveValue<I18n> i18n = LanriNor.Client.Share.ShareStore.GetI18n(shareStore);
                 I18nBinder binder = new I18nBinder(this.toolType, this.autoSelect, this.disabled, this.variant, this.color, this.size, hook);
                 // Rebinding on I18n means a language change rebuilds the whole view, so every
                 // translated label updates.

@@ -400,7 +400,7 @@ namespace RenderFragments
             {
                 IComponentHook hook = services.Item1;
                 IShareStore store = services.Item2;
-                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.I18n(store).Value;
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
                 // With no margin given, the select uses Margin.Normal.
                 MudBlazor.Margin selectMargin = Operators.DefaultArg(margin, MudBlazor.Margin.Normal);
                 var adaptive = DslAdaptive.adapt;
@@ -624,7 +624,7 @@ namespace RenderFragments
             {
                 IComponentHook hook = services.Item1;
                 IShareStore store = services.Item2;
-                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.I18n(store).Value;
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
                 // Defaults: enabled, medium size, default colour.
                 bool isDisabled = Operators.DefaultArg(disabled, false);
                 MudBlazor.Size buttonSize = Operators.DefaultArg(size, MudBlazor.Size.Medium);

@@ -1049,14 +1049,14 @@ namespace RenderFragments
             /// </summary>
             public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
             {
-                Fun.Blazor.I18n.I18n i18n = ShareStore.i18n(Hooks.UseStore(hook)).Value;
+                Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value;
 
                 // When the caller gives no value, autoSelect defaults to true, so clicking a row
                 // calls onSelect at once and no Select button is shown.
                 bool autoSelect2 = Operators.DefaultArg<bool>(autoSelect, true);
 
                 bool hasRights = Stores.userHasRight(
-                    Hooks.UseStore(hook),
+                    Hooks.GetShareStore(hook),
                     new[] { SystemRight.SystemRight_Machine });
 
                 // Passing null as the reload flag only reads the shared machine state; the edit

@@ -20,7 +20,7 @@ namespace RenderFragments
     {
       // A missing message falls back to the key "Common.Confirm"; a supplied message is also
       // treated as a translation key, not as literal text.
-      Dialogs.confirmDelete(dialog, i18n.tran("Common.Msg.Warning", Array.Empty<object>()), i18n.tran(Operators.DefaultArg(message, "Common.Confirm"), Array.Empty<object>()), i18n.tran("Common.BtnYes", Array.Empty<object>()), i18n.tran("Common.BtnNo", Array.Empty<object>()), onDelete, (FSharpOption<FSharpFunc<Unit, Unit>>) null, (FSharpOption<Severity>) null);
+      Dialogs.ShowMessageBox(dialog, i18n.tran("Common.Msg.Warning", Array.Empty<object>()), i18n.tran(Operators.DefaultArg(message, "Common.Confirm"), Array.Empty<object>()), i18n.tran("Common.BtnYes", Array.Empty<object>()), i18n.tran("Common.BtnNo", Array.Empty<object>()), onDelete, (FSharpOption<FSharpFunc<Unit, Unit>>) null, (FSharpOption<Severity>) null);
     }
 
     /// <summary>

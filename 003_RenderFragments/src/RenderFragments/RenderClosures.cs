@@ -177,7 +177,7 @@ internal static partial class RenderClosures
                 CloseOnEscapeKey = true
             };
 
-            Dialogs.UseDialog(hook, options, new PrintAndOpenReportDialog(onPrint, ids, guid, File));
+            Dialogs.ShowDialog(hook, options, new PrintAndOpenReportDialog(onPrint, ids, guid, File));
         }
     }
 
@@ -592,7 +592,7 @@ internal static partial class RenderClosures
         {
             // The localizer is read once, when this runs, and captured into the tree selector. It
             // is not re-read later inside the bound value.
-            var i18n = ShareStore.i18n(Hooks.Store(hook)).Value;
+            var i18n = ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value;
 
             // The work is synchronous, so the Task is already completed. The result is an adaptive
             // fragment that follows the category's loading state, so it re-renders as loading

@@ -686,7 +686,7 @@ namespace RenderFragments
                 Margin f = Microsoft.FSharp.Core.Operators.DefaultArg<Margin>(this.margin, MudBlazor.Margin.Normal);
                 // Language comes from the share store as an adaptive value. A language switch
                 // therefore rebuilds the label without reloading the component.
-                return Task.FromResult<NodeRenderFragment>(adapt.Run(AValModule.bind<I18n, NodeRenderFragment>((FSharpFunc<I18n, IAdaptiveValue<NodeRenderFragment>>)new HookBinder(this.binding, this.variant, this.clearable, i, g, f), (IAdaptiveValue<I18n>)LanriNor.Client.Share.ShareStore.i18n(h))));
+                return Task.FromResult<NodeRenderFragment>(adapt.Run(AValModule.bind<I18n, NodeRenderFragment>((FSharpFunc<I18n, IAdaptiveValue<NodeRenderFragment>>)new HookBinder(this.binding, this.variant, this.clearable, i, g, f), (IAdaptiveValue<I18n>)LanriNor.Client.Share.ShareStore.GetI18n(h))));
             }
         }
 

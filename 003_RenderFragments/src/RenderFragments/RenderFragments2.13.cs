@@ -106,7 +106,7 @@ internal static partial class RenderFragments2
             var store = x.Item2;
             var service = x.Item3;
             var mudMessage= x.Item4;
-            var i18n = LanriNor.Client.Share.ShareStore.UseI18n(store).Value;
+            var i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
             // isLoading starts false and rcState starts at 1; both are shared with the loader and
             // the action bindings, so every part of the dialog reacts to the same values.
             var isLoading = new ChangeableValue<bool>(false);
@@ -235,7 +235,7 @@ internal static partial class RenderFragments2
             {
                 MaxWidth = MaxWidth.Medium,
                 FullWidth = true,
-                DisableBackdropClick = true
+                BackdropClick = false
             };
             _other_root_.ShowFunDialog(dialog, options, new ToolDetailDialogFn(toolNr, onSaved));
         }

@@ -70,7 +70,7 @@ internal static partial class RenderFragments2
             bool isViewImage = viewImageState.Item1;
             return AValModule.bind<int, NodeRenderFragment>(
                 new AdaptiveNodeFactory(isEditable, onRCStateChanged, i18n, shapeRefreshCount, setIsViewImage, isViewImage),
-                toolForm.UseFieldValue<int>(x => x.Nr));
+                toolForm.UseFieldValue<int>(x => x.Number));
         }
     }
 
@@ -244,7 +244,7 @@ internal static partial class RenderFragments2
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             var toolNrView = DslAdaptive.adapt.Run(
-                AValModule.bind<int, NodeRenderFragment>(ConstantNumberRenderer.Instance, toolForm.UseFieldValue<int>(x => x.Nr)));
+                AValModule.bind<int, NodeRenderFragment>(ConstantNumberRenderer.Instance, toolForm.UseFieldValue<int>(x => x.Number)));
 
             return LabelField.Create(
                     FSharpOption<string>.Some(i18n.tran("WT.Tool.cmtToolsNr", Array.Empty<object>())),

@@ -1072,7 +1072,7 @@ namespace RenderFragments {
             }
             public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
             {
-                Fun.Blazor.I18n.I18n value = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+                Fun.Blazor.I18n.I18n value = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // Each DIComponent instance owns its own open flag, starting closed. Since the key
                 // changes each render, this flag does not survive a parent re-render.
                 ChangeableValue<bool> isOpen = new ChangeableValue<bool>(false);
@@ -1207,7 +1207,7 @@ namespace RenderFragments {
                 ToolApi item = x.Item1;
                 ISnackbar item2 = x.Item2;
                 IComponentHook hook = x.Item3;
-                Fun.Blazor.I18n.I18n value = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+                Fun.Blazor.I18n.I18n value = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // Tool numbers are sent with PresettingFor.Tool. ToolListBtnBuilder differs only
                 // in passing PresettingFor.ToolList, so the two must be kept in step when either
                 // changes.
@@ -1326,7 +1326,7 @@ namespace RenderFragments {
                 ToolApi item = x.Item1;
                 ISnackbar item2 = x.Item2;
                 IComponentHook hook = x.Item3;
-                Fun.Blazor.I18n.I18n value = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+                Fun.Blazor.I18n.I18n value = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // Same as ListBtnBuilder but with PresettingFor.ToolList. The Numbers are treated
                 // as tool-list numbers here.
                 return Task.FromResult<NodeRenderFragment>(Presetting.ListBtn(PresettingFor.ToolList, new ToolListCallback2(Numbers, item, item2, value), this.size, this.variant, this.color));

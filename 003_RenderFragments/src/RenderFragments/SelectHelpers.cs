@@ -657,7 +657,7 @@ namespace RenderFragments
                 if (autoSelect)
                 {
                     // 获取当前选中项
-                    var selectedToolNrs = ((IStoreManager)LanriNor.Client.Share.Hooks.GetStoreManager(hook)).CreateCVal<FSharpList<int>>("tool-" + "SelectedToolNrs", FSharpList<int>.Empty);
+                    var selectedToolNrs = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpList<int>>("tool-" + "SelectedToolNrs", FSharpList<int>.Empty);
                     // Subscribes lazily, so onSelect runs only when the shared
                     // "tool-SelectedToolNrs" list changes, not for its value at setup. The
                     // subscription is handed to the hook for disposal; without that it would keep

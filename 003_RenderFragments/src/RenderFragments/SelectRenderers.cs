@@ -697,7 +697,7 @@ namespace RenderFragments
             {
                 // The I18n value is read once when the render function is created and captured for
                 // later renders.
-                I18n i18n = ShareStore.pickI18nStore(Hooks.useShareStore(hook)).Value;
+                I18n i18n = ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value;
                 // autoSelect defaults to true when the caller passes None, so selection changes
                 // are forwarded immediately unless the caller opts out with Some false.
                 bool autoSelectValue = Microsoft.FSharp.Core.Operators.DefaultArg<bool>(autoSelect, true);
@@ -707,7 +707,7 @@ namespace RenderFragments
                     // it is absent the store starts it as an empty list. Because the key is
                     // shared, a selection made anywhere else under that key reaches this dialog
                     // too.
-                    IAdaptiveValue<FSharpList<int>> selectedPartIds = ((IStoreManager)Hooks.useStoreManager(hook)).CreateCVal<FSharpList<int>>("part-" + "SelectedPartIds", FSharpList<int>.Empty);
+                    IAdaptiveValue<FSharpList<int>> selectedPartIds = ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<FSharpList<int>>("part-" + "SelectedPartIds", FSharpList<int>.Empty);
                     // The callback is lazy, so it fires on later changes and not for the value
                     // present at subscription. Registering the subscription with AddDispose
                     // removes it when the hook is disposed; without that, a closed dialog would

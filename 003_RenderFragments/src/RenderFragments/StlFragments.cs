@@ -534,7 +534,7 @@ namespace RenderFragments
                 };
                 // A new factory is built on each click, so every opening builds its dialog body
                 // from the current file and title.
-                LanriNor.Client.Share.Dialogs.FunDialog(dialog, options, new StlDialogBodyFactory(stlFile, dialogTitle));
+                LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, options, new StlDialogBodyFactory(stlFile, dialogTitle));
             }
         }
 

@@ -66,7 +66,7 @@ internal static partial class ToolClassViews
     // three must get the same store value, so that a click written here changes both the highlight
     // and the subgroup list. If one spelling changes, those views drift apart.
     ChangeableValue<FSharpOption<ClassGroups1Cuo>> b =
-      ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+      ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
         "SelectedClass1",
         (FSharpOption<ClassGroups1Cuo>)null
       );
@@ -290,7 +290,7 @@ internal static partial class ToolClassViews
       return
         AValModule.bind(
           new ToolClassViews.Class1MatchPredicate(item),
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             "SelectedClass1",
             (FSharpOption<ClassGroups1Cuo>)null
           )
@@ -601,7 +601,7 @@ internal static partial class ToolClassViews
       return
         AValModule.bind(
           new ToolClassViews.Class2MatchPredicate(item),
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             "SelectedClass2",
             (FSharpOption<ClassGroups2Cuo>)null
           )
@@ -899,7 +899,7 @@ internal static partial class ToolClassViews
           FSharpOption<ClassGroups2Cuo>,
           Microsoft.FSharp.Core.Unit> h;
         ChangeableValue<FSharpOption<ClassGroups2Cuo>> i =
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             "SelectedClass2",
             (FSharpOption<ClassGroups2Cuo>)null
           );
@@ -963,7 +963,7 @@ internal static partial class ToolClassViews
             hasRights,
             class2s
           ),
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             "SelectedClass1",
             (FSharpOption<ClassGroups1Cuo>)null
           )
@@ -1077,7 +1077,7 @@ internal static partial class ToolClassViews
       return
         AValModule.bind(
           new ToolClassViews.Class3MatchPredicate(item),
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             "SelectedClass3",
             (FSharpOption<ClassGroups3Cuo>)null
           )
@@ -1326,7 +1326,7 @@ internal static partial class ToolClassViews
           FSharpOption<ClassGroups3Cuo>,
           Microsoft.FSharp.Core.Unit> h;
         ChangeableValue<FSharpOption<ClassGroups3Cuo>> i =
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             "SelectedClass3",
             (FSharpOption<ClassGroups3Cuo>)null
           );
@@ -1392,7 +1392,7 @@ internal static partial class ToolClassViews
             hasRights,
             class3s
           ),
-          ((IStoreManager)LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).CreateCVal(
+          ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             "SelectedClass2",
             (FSharpOption<ClassGroups2Cuo>)null
           )
@@ -1787,12 +1787,12 @@ internal static partial class ToolClassViews
       // The I18n value is read once, when the render function runs, and captured in every child
       // renderer.
       I18n value =
-        LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(item2).Value;
+        LanriNor.Client.Share.ShareStore.GetI18n(item2).Value;
 
         // Edit rights are decided once here from ResourceEdit and passed down as a plain bool. A
         // change of rights after this point is seen only when this function runs again.
         bool hasRights =
-          LanriNor.Client.Components.Stores.hyl(
+          LanriNor.Client.Components.Stores.HasAnyRight(
           item2,
           new SystemRight[] { SystemRight.ResourceEdit }
         );

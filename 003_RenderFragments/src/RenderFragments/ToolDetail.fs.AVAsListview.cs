@@ -353,7 +353,7 @@ internal static partial class RenderFragments2
 			// An existing tool needs a state of 1 or lower and both ToolInsert and ToolUpdate.
 			// Anything else is disabled. Example: toolNr = Some 7 with state 2 gives false without
 			// checking rights.
-			if (toolNr == null && global::LanriNor.Client.Components.Stores.hyl(store, new global::LanriNor.Share.SystemRight[1]
+			if (toolNr == null && global::LanriNor.Client.Components.Stores.HasAnyRight(store, new global::LanriNor.Share.SystemRight[1]
 			{
 				global::LanriNor.Share.SystemRight.ToolInsert
 			}))
@@ -366,7 +366,7 @@ internal static partial class RenderFragments2
 			}
 			else
 			{
-				val41 = global::LanriNor.Client.Components.Stores.hyl(store, new global::LanriNor.Share.SystemRight[2]
+				val41 = global::LanriNor.Client.Components.Stores.HasAnyRight(store, new global::LanriNor.Share.SystemRight[2]
 				{
 					global::LanriNor.Share.SystemRight.ToolInsert,
 					global::LanriNor.Share.SystemRight.ToolUpdate

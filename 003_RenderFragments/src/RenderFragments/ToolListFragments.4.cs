@@ -80,7 +80,7 @@ namespace RenderFragments
         // Saving is allowed in two cases. A new list (no number) needs only the ToolListCreate
         // right. An existing list also needs ListLevel of 0 or 1 and either the create or the edit
         // right. A deeper level such as 2 can never be saved here, whatever rights the user holds.
-        bool enableSave = (toolListNr == null && Stores.hyl(store, new SystemRight[] { SystemRight.ToolListCreate })) ? true : (toolListNr != null && ListLevel <= 1 && Stores.hyl(store, new SystemRight[] { SystemRight.ToolListCreate, SystemRight.ToolListEdit }));
+        bool enableSave = (toolListNr == null && Stores.HasAnyRight(store, new SystemRight[] { SystemRight.ToolListCreate })) ? true : (toolListNr != null && ListLevel <= 1 && Stores.HasAnyRight(store, new SystemRight[] { SystemRight.ToolListCreate, SystemRight.ToolListEdit }));
         // The change handler carries ListLevel along with the hook and rcState. Its later reaction
         // after a save depends on the same level that gated enableSave.
         num = ToolListDetail.Form(form, enableSave, new RcStateChangeHandler(onSaved, hook, rcState, ListLevel), i18n).Invoke(comp, builder, num3);

@@ -240,7 +240,7 @@ internal static partial class ToolListFragments
             IShareStore store = x.Item2;
             ToolApi toolApi = x.Item3;
             ISnackbar snackbar = x.Item4;
-            I18n i18n = ShareStore.ToI18n(store).Value;
+            I18n i18n = ShareStore.GetI18n(store).Value;
             // The delete button is shown unless the caller explicitly passes false.
             bool showDelete = Operators.DefaultArg(showDeleteBtn, true);
             var isLoading = new ChangeableValue<bool>(false);

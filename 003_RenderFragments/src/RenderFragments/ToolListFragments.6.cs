@@ -507,7 +507,7 @@ namespace RenderFragments
             /// </summary>
             public override Task<NodeRenderFragment> Invoke(IShareStore store)
             {
-                I18n value = ShareStore.I18n(store).Value;
+                I18n value = ShareStore.GetI18n(store).Value;
                 // The callbacks and list number are copied into the state object together with the
                 // localizer resolved just above.
                 return Task.FromResult(new NodeRenderFragment(new ToolDialogState(onClose, toolListNr, onSaved, onDelete, value).Invoke));

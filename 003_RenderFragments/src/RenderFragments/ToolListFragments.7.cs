@@ -99,8 +99,8 @@ namespace RenderFragments
 				options.FullWidth = true;
 				// Clicking the backdrop does not close the dialog, so unsaved edits are not
 				// dropped by a stray click.
-				options.DisableBackdropClick = true;
-				Dialogs.ShowDialog(dialog, options, new DialogRenderFunc(toolListNr, onSaved));
+				options.BackdropClick = false;
+				Dialogs.ShowFunDialog(dialog, options, new DialogRenderFunc(toolListNr, onSaved));
 			}
 		}
 

@@ -40,7 +40,7 @@ internal static partial class ToolTypeDialogs
         };
         // DialogFactory builds the content only when the dialog service renders it, with the Close
         // function the service supplies.
-        Dialogs.Show(dialog, options, new DialogFactory(onChanged, nr, name, level));
+        Dialogs.ShowFunDialog(dialog, options, new DialogFactory(onChanged, nr, name, level));
     }
 
     internal sealed class KeySetter
@@ -919,13 +919,13 @@ internal static partial class ToolTypeDialogs
         {
             var hook = services.Item1;
             var toolApi = services.Item2;
-            var i18n = LanriNor.Client.Share.ShareStore.I18n(Hooks.UseShareStore(hook)).Value;
+            var i18n = LanriNor.Client.Share.ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value;
             // A missing change callback becomes a no-op, so later code can always invoke it
             // without checking for None.
             var doChange = FsOperators.DefaultArg<UnitFunc>(onChanged, NoOpUnitAction.Instance);
             // Rights are read once, when the render function runs. The Guid key in the parent
             // gives a fresh instance on each parent render, which re-reads them.
-            var hasRights = Stores.rights(Hooks.UseShareStore(hook), new[] { SystemRight.RightToolTypeModify });
+            var hasRights = Stores.rights(Hooks.GetShareStore(hook), new[] { SystemRight.RightToolTypeModify });
 
             // The form starts from the name passed in, so has-changes compares against that value.
             // The required check on Name is the only validator, and its message is translated
@@ -1254,7 +1254,7 @@ internal static partial class ToolTypeDialogs
         {
             var dialog = services.Item1;
             var store = services.Item2;
-            var i18n = LanriNor.Client.Share.ShareStore.I18n(store).Value;
+            var i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
             // When the caller gives no options, the defaults are a medium, primary, text-variant
             // edit icon.
             var buttonSize = FsOperators.DefaultArg(size, Size.Medium);

@@ -1395,7 +1395,7 @@ namespace RenderFragments
           MaxWidth = new MaxWidth?(MaxWidth.Small),
           FullWidth = new bool?(true)
         };
-        Dialogs.ShowFun(dialogService, options, (FSharpFunc<Dialogs.FunDialogProps, NodeRenderFragment>) new UploadDialogBuilders.PartDialogRenderer(this.partId, this.onUploaded));
+        Dialogs.ShowFunDialog(dialogService, options, (FSharpFunc<Dialogs.FunDialogProps, NodeRenderFragment>) new UploadDialogBuilders.PartDialogRenderer(this.partId, this.onUploaded));
       }
     }
     [Serializable]

@@ -995,7 +995,7 @@ internal static partial class UploadDialogRenderers
             var snack = services.Item4;
             // I18n is read once when the render function runs. Its value is passed into every
             // fragment built from it.
-            I18n i18n = ShareStore.I18n(sharedStore).Value;
+            I18n i18n = ShareStore.GetI18n(sharedStore).Value;
             // Every time this render function runs, it starts with no file selected (None is
             // null). The save button therefore begins disabled.
             var file = new ChangeableValue<FSharpOption<IBrowserFile>>((FSharpOption<IBrowserFile>)null);
@@ -1142,7 +1142,7 @@ internal static partial class UploadDialogRenderers
             };
             // A new factory is created on every click, so each opening of the dialog gets its own
             // callbacks for this tool number.
-            Dialogs.show(dialog, options, new UploadDialogFactory(toolNr, onUploaded));
+            Dialogs.ShowFunDialog(dialog, options, new UploadDialogFactory(toolNr, onUploaded));
         }
     }
 

@@ -21,8 +21,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text.Json;
 using LanriNor.Share.Tool;
-using LanriNor.Web.Client.Share;
-using LanriNor.Web.Share;
 using IComponent = Microsoft.AspNetCore.Components.IComponent;
 
 #pragma warning disable 1204

@@ -207,7 +207,7 @@ namespace LanriNor.Client.Components
         {
             // Raises the localized "save failed" notice and returns the same error unchanged, so
             // it can sit inside a result pipeline without altering the error.
-            Hooks.notification(hook, ShareStore.imMsg(store).Value.tran("Common.Msg.SaveConfigFailed"));
+            Hooks.notification(hook, ShareStore.GetI18n(store).Value.tran("Common.Msg.SaveConfigFailed"));
             return e;
         }
 
@@ -225,7 +225,7 @@ namespace LanriNor.Client.Components
 
         internal static AppHttpClientExtensions.HttpError NotifySaveConfigFailedByHook(IComponentHook hook, AppHttpClientExtensions.HttpError e)
         {
-            Hooks.notification(hook, ShareStore.imMsg(Hooks.imStore(hook)).Value.tran("Common.Msg.SaveConfigFailed"));
+            Hooks.notification(hook, ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value.tran("Common.Msg.SaveConfigFailed"));
             return e;
         }
 

@@ -38,7 +38,7 @@ public static partial class Stores
             return true;
         }
 
-        return Stores.IsRight(store, [SystemRight.admin]);
+        return Stores.HasAnyRight(store, [SystemRight.admin]);
     }
 
     public static IAdaptiveValue<bool> HasPermission(IShareStore store, PermissionTarget target, Right right)

@@ -51,7 +51,7 @@ namespace LanriNor.Client.Components
 		{
 			// Translations are read once when the fragment is built, so the label does not follow
 			// a later language change.
-			var i18n = ShareStore.I18n(store).Value;
+			var i18n = ShareStore.GetI18n(store).Value;
 			var startIcon = Microsoft.FSharp.Core.Operators.DefaultArg(
 					icon,
 					"<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15.5 14h-.79l-.28-.27C15.41 12.59 16 11.11 16 9.5 16 5.91 13.09 3 9.5 3S3 5.91 3 9.5 5.91 16 9.5 16c1.61 0 3.09-.59 4.23-1.57l.27.28v.79l5 4.99L20.49 19l-4.99-5zm-6 0C7.01 14 5 11.99 5 9.5S7.01 5 9.5 5 14 7.01 14 9.5 11.99 14 9.5 14z\"/>");
@@ -119,7 +119,7 @@ namespace LanriNor.Client.Components
 						var result = await dlg.Result;
 					};
 					return LanriNor.Shared.CommonDisplayUtils.CommonBtn(
-						Microsoft.FSharp.Core.Operators.DefaultArg(label, ShareStore.I18n(store).Value.tran("WT.Menu.meParts")),
+						Microsoft.FSharp.Core.Operators.DefaultArg(label, ShareStore.GetI18n(store).Value.tran("WT.Menu.meParts")),
 						icon: Microsoft.FSharp.Core.Operators.DefaultArg(noIcon, false) ? null : LanriNor.Shared.CommonDisplayUtils.GetOrIcon(icon, Icons.Material.Filled.NoteAlt),
 						variant: Microsoft.FSharp.Core.Operators.DefaultArg(variant, Variant.Outlined),
 						color: Microsoft.FSharp.Core.Operators.DefaultArg(color, Color.Default),
@@ -145,7 +145,7 @@ namespace LanriNor.Client.Components
 
 		NodeRenderFragment IToolComponent.ToolSelectorDialogBtn(FSharpOption<FSharpFunc<int, Unit>> onSelect, FSharpOption<Variant> variant, FSharpOption<Color> color, FSharpOption<Size> size, FSharpOption<bool> enableMutiSelect, FSharpOption<bool> autoSelect, FSharpOption<string> icon, FSharpOption<bool> fullwidth)
 		{
-			var i18n = ShareStore.I18n(store).Value;
+			var i18n = ShareStore.GetI18n(store).Value;
 			var startIcon = Microsoft.FSharp.Core.Operators.DefaultArg(
 					icon,
 					"<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15.5 14h-.79l-.28-.27C15.41 12.59 16 11.11 16 9.5 16 5.91 13.09 3 9.5 3S3 5.91 3 9.5 5.91 16 9.5 16c1.61 0 3.09-.59 4.23-1.57l.27.28v.79l5 4.99L20.49 19l-4.99-5zm-6 0C7.01 14 5 11.99 5 9.5S7.01 5 9.5 5 14 7.01 14 9.5 11.99 14 9.5 14z\"/>");
@@ -206,7 +206,7 @@ namespace LanriNor.Client.Components
 						var result = await dlg.Result;
 					};
 					return LanriNor.Shared.CommonDisplayUtils.CommonBtn(
-						Microsoft.FSharp.Core.Operators.DefaultArg(label, ShareStore.I18n(store).Value.tran("Widgets.Toolassembly.Title")),
+						Microsoft.FSharp.Core.Operators.DefaultArg(label, ShareStore.GetI18n(store).Value.tran("Widgets.Toolassembly.Title")),
 						icon: Microsoft.FSharp.Core.Operators.DefaultArg(noIcon, false) ? null : LanriNor.Shared.CommonDisplayUtils.GetOrIcon(icon, Icons.Material.Filled.NoteAlt),
 						variant: Microsoft.FSharp.Core.Operators.DefaultArg(variant, Variant.Outlined),
 						color: Microsoft.FSharp.Core.Operators.DefaultArg(color, Color.Default),
@@ -235,7 +235,7 @@ namespace LanriNor.Client.Components
 		/// </summary>
 		NodeRenderFragment IToolComponent.ToolListSelectorDialogBtn(FSharpOption<FSharpFunc<int, Unit>> onSelect, FSharpOption<Variant> variant, FSharpOption<Color> color, FSharpOption<Size> size, FSharpOption<string> icon, FSharpOption<bool> enableMutiSelect, FSharpOption<bool> autoSelect)
 		{
-			var i18n = ShareStore.I18n(store).Value;
+			var i18n = ShareStore.GetI18n(store).Value;
 			var startIcon = Microsoft.FSharp.Core.Operators.DefaultArg(
 					icon,
 					"<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M15.5 14h-.79l-.28-.27C15.41 12.59 16 11.11 16 9.5 16 5.91 13.09 3 9.5 3S3 5.91 3 9.5 5.91 16 9.5 16c1.61 0 3.09-.59 4.23-1.57l.27.28v.79l5 4.99L20.49 19l-4.99-5zm-6 0C7.01 14 5 11.99 5 9.5S7.01 5 9.5 5 14 7.01 14 9.5 11.99 14 9.5 14z\"/>");
@@ -301,7 +301,7 @@ namespace LanriNor.Client.Components
 						var result = await dlg.Result;
 					};
 					return LanriNor.Shared.CommonDisplayUtils.CommonBtn(
-						Microsoft.FSharp.Core.Operators.DefaultArg(label, ShareStore.I18n(store).Value.tran("WT.Menu.meLists")),
+						Microsoft.FSharp.Core.Operators.DefaultArg(label, ShareStore.GetI18n(store).Value.tran("WT.Menu.meLists")),
 						icon: Microsoft.FSharp.Core.Operators.DefaultArg(noIcon, false) ? null : LanriNor.Shared.CommonDisplayUtils.GetOrIcon(icon, Icons.Material.Filled.NoteAlt),
 						variant: Microsoft.FSharp.Core.Operators.DefaultArg(variant, Variant.Outlined),
 						color: Microsoft.FSharp.Core.Operators.DefaultArg(color, Color.Default),

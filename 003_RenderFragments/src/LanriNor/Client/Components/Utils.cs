@@ -7,7 +7,6 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Share;
 using static LanriNor.Share.Reports;
-using LanriNor.Web.Client.Share;
 
 namespace LanriNor.Client.Components;
 

@@ -48,7 +48,7 @@ public static partial class Config
         props.GetConfig = FuncConvert.FromFunc<Unit, string>(_ =>
             JsonSerializer.Serialize(configForm.GetValue(), AppHttpClientExtensions.jsonOptions));
 
-        IAdaptiveValue<I18n> i18nValue = ShareStore.I18n(store);
+        IAdaptiveValue<I18n> i18nValue = ShareStore.GetI18n(store);
         // Binding on the I18n value rebuilds the form whenever the language changes, so the switch
         // label follows the current translation.
         return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind(

@@ -173,7 +173,7 @@ namespace LanriNor.Client.Components.Part{
             }
 
             internal RenderFragment Invoke(CellContext<PartBrief> ctx) {
-                IAdaptiveValue<FSharpMap<Tuple<int, int>, int>> ordered = LanriNor.Client.Share.Hooks.GetStoreManager(hook).CreateCVal(
+                IAdaptiveValue<FSharpMap<Tuple<int, int>, int>> ordered = LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal(
                     "part-SitePartsOrdered"
                     , MapModule.Empty<Tuple<int, int>, int>());
                 var render = DslAdaptive.adapt.Run(AValModule.bind<FSharpMap<Tuple<int, int>, int>, NodeRenderFragment>(new OrderedAdaptiveSelector(ctx), ordered));

@@ -11,7 +11,6 @@ using FSharp.Data.Adaptive;
 using MudBlazor;
 using LanriNor.Share;
 using LanriNor.Share.Tool;
-using LanriNor.Web.Share.Store.Tool;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -391,7 +390,7 @@ namespace LanriNor.Client.Components.Part
             /// </summary>
             public override IAdaptiveValue<NodeRenderFragment> Invoke(string gridRefreshKey)
             {
-                IStoreManager storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.GetStoreManager(hook);
+                IStoreManager storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 // The store key "part-SelectedPartIds" is shared, so every table built here reads
                 // and writes the same selection list; it starts empty when the store has no value
                 // yet.

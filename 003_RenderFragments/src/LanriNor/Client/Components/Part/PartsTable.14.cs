@@ -37,14 +37,14 @@ public static partial class PartsTable
             IShareStore store = x.Item2;
             ISystemComponent component = x.Item3;
 
-            I18n i18n = ShareStore.Locale(store).Value;
+            I18n i18n = ShareStore.GetI18n(store).Value;
             FSharpList<Tuple<int, string>> sortLabels = Hooks_AppBasic.SortLabels(i18n);
             //提供可以修改的实例
             var filterMenuRef = new ChangeableValue<FSharpOption<MudDataGrid<PartBrief>>>(null);
             // Pages and dialogs get different keys, so a dialog's grid state never overwrites the
             // page's saved state.
             string key = "parts-table" + (saveFilterState ? "" : "-dialog");
-            IStoreManager storeManager = Hooks.StoreManager(hook);
+            IStoreManager storeManager = Hooks.GetShareStore(hook);
             // The context reads the grid through filterMenuRef, which starts as None and is only
             // filled once the grid instance exists.
             DataGridExtensions.DataGridContext<PartBrief, PartFilter> gridRef = DataGridExtensions.CreateDataGridContext<PartBrief, PartFilter>(

@@ -738,10 +738,10 @@ namespace LanriNor.Client.Components.Part
                 // The filter sits in the browser's local store under "part-PartsFilter", starting
                 // from PartFilter.DefaultValue, so it lasts across reloads. Changing this key
                 // drops any filter already saved.
-                var filter = ((IStoreManager)LanriNor.Client.Share.Hooks.useLocalStore(hook)).CreateCVal("part-PartsFilter", PartFilter.DefaultValue);
+                var filter = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal("part-PartsFilter", PartFilter.DefaultValue);
                 // Binding to the i18n value rebuilds the toolbar, and with it the translated hint
                 // and labels, whenever the language changes.
-                return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind(new ToolbarFactory(hook, store, toolComp, sysComp, filter), ShareStore.useI18n(store))));
+                return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind(new ToolbarFactory(hook, store, toolComp, sysComp, filter), ShareStore.GetI18n(store))));
             }
 
             internal static readonly ToolbarDIComponent Instance = new ToolbarDIComponent();

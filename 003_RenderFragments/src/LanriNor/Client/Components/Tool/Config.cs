@@ -240,7 +240,7 @@ namespace LanriNor.Client.Components.Tool {
         this.props.GetConfig = new ConfigJsonGetter(configForm);
         // Rebinding on the locale value lets labels follow language changes without reloading the
         // config.
-        IAdaptiveValue<NodeRenderFragment> view = AValModule.bind<I18n, NodeRenderFragment>(new ConfigFormBinder(configForm), ShareStore.useLocale(store));
+        IAdaptiveValue<NodeRenderFragment> view = AValModule.bind<I18n, NodeRenderFragment>(new ConfigFormBinder(configForm), ShareStore.GetI18n(store));
         return Task.FromResult<NodeRenderFragment>(adapt.Run(view));
       }
     }

@@ -27,25 +27,25 @@ public static partial class Hooks
 
     public static ChangeableValue<FSharpList<int>> CreateToolNrsValue(IComponentHook hook)
     {
-        return ((IStoreManager)ShareHooks.GetStoreManager(hook))
+        return ((IStoreManager)ShareHooks.GetShareStore(hook))
             .CreateCVal(storeKey + "ToolNrs", FSharpList<int>.Empty);
     }
 
     public static ChangeableValue<ToolFilter> CreateToolFilterValue(IComponentHook hook)
     {
-        return ((IStoreManager)ShareHooks.GetStoreManager(hook))
+        return ((IStoreManager)ShareHooks.GetShareStore(hook))
             .CreateCVal(storeKey + "ToolsFilter", ToolFilter.DefaultValue);
     }
 
     public static ChangeableValue<FSharpList<int>> CreateSelectedToolNrsValue(IComponentHook hook)
     {
-        return ((IStoreManager)ShareHooks.GetStoreManager(hook))
+        return ((IStoreManager)ShareHooks.GetShareStore(hook))
             .CreateCVal(storeKey + "SelectedToolNrs", FSharpList<int>.Empty);
     }
 
     public static ChangeableValue<FSharpOption<DataGridContext<ToolBrief, ToolFilter>>> CreateGridRefValue(IComponentHook hook)
     {
-        return ((IStoreManager)ShareHooks.GetStoreManager(hook))
+        return ((IStoreManager)ShareHooks.GetShareStore(hook))
             .CreateCVal<FSharpOption<DataGridContext<ToolBrief, ToolFilter>>>(storeKey + "GridRef", null);
     }
 

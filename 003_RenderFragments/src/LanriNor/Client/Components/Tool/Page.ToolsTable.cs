@@ -21,7 +21,7 @@ namespace LanriNor.Client.Components.Tool
             // This must use the same store key and default as InitFilterState, or highlighting
             // would read a different filter from the one the reset clears.
             FSharpOption<string> searchText =
-                LanriNor.Client.Share.Hooks.GetStoreManager(hook)
+                LanriNor.Client.Share.Hooks.GetShareStore(hook)
                     .CreateCVal<ToolFilter>("tool-ToolsFilter", ToolFilter.DefaultValue)
                     .Value.generalSearchText;
 
@@ -164,7 +164,7 @@ namespace LanriNor.Client.Components.Tool
             public override Unit Invoke(Unit _)
             {
                 ChangeableValue<ToolFilter> filter =
-                    LanriNor.Client.Share.Hooks.GetStoreManager(hook)
+                    LanriNor.Client.Share.Hooks.GetShareStore(hook)
                         .CreateCVal<ToolFilter>("tool-ToolsFilter", ToolFilter.DefaultValue);
 
                 ToolFilter defaultFilter = ToolFilter.DefaultValue;
@@ -226,7 +226,7 @@ namespace LanriNor.Client.Components.Tool
                 TransactionModule.transact<Unit>(new GridRefSetter(gridRef, FSharpOption<MudDataGrid<ToolBrief>>.None));
 
                 ChangeableValue<FSharpOption<GridContext>> dataGridRef =
-                    LanriNor.Client.Share.Hooks.GetStoreManager(hook)
+                    LanriNor.Client.Share.Hooks.GetShareStore(hook)
                         .CreateCVal<FSharpOption<GridContext>>("tool-GridRef", FSharpOption<GridContext>.None);
 
                 // The context is stored under "tool-GridRef" with None as default, so after this

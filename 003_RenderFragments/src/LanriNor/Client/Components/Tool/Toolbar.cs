@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Web.Share;
 using LanriNor.Client.Share;
 
 namespace LanriNor.Client.Components.Tool
@@ -1012,12 +1011,12 @@ namespace LanriNor.Client.Components.Tool
                 // components asking the store manager for that key are expected to share this one
                 // changeable value. ToolFilter.DefaultValue is used only when the store has no
                 // value yet under that key.
-                var storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.StoreManager(hook);
+                var storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 // Built by plain concatenation, so the key is exactly "tool-ToolsFilter"; changing
                 // either part changes which stored filter is shared.
                 ChangeableValue<ToolFilter> filter = storeManager.CreateCVal<ToolFilter>("tool-" + "ToolsFilter", ToolFilter.DefaultValue);
 
-                IAdaptiveValue<I18n> i18n = LanriNor.Client.Share.ShareStore.i18n(store);
+                IAdaptiveValue<I18n> i18n = LanriNor.Client.Share.ShareStore.GetI18n(store);
                 // Binding on the adaptive I18n rebuilds the whole toolbar, labels included, each
                 // time the language value in the share store changes. The filter is created
                 // outside the bind, so a language switch keeps the current filter.

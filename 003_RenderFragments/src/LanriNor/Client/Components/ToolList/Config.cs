@@ -56,7 +56,7 @@ public static class Config
 
                     return AValModule.constant(html.fragment(new[] { autoPrintSwitch }));
                 }),
-                ShareStore.i18n(store))));
+                ShareStore.GetI18n(store))));
         });
 
         return new NodeRenderFragment((comp, builder, index) =>

@@ -37,24 +37,24 @@ namespace LanriNor.Client.Components.ToolList
 
     public static ChangeableValue<FSharpList<int>> GetToolListNrs(IComponentHook hook)
     {
-        return ((IStoreManager)Share.Hooks.GetStoreManager(hook)).CreateCVal(storeKey + "ToolListNrs", FSharpList<int>.Empty);
+        return ((IStoreManager)Share.Hooks.GetShareStore(hook)).CreateCVal(storeKey + "ToolListNrs", FSharpList<int>.Empty);
     }
 
     public static ChangeableValue<ToolListFilter> GetToolListFilter(IComponentHook hook)
     {
-        return ((IStoreManager)Share.Hooks.GetStoreManager(hook)).CreateCVal(storeKey + "ToolListsFilter", ToolListFilter.DefaultValue);
+        return ((IStoreManager)Share.Hooks.GetShareStore(hook)).CreateCVal(storeKey + "ToolListsFilter", ToolListFilter.DefaultValue);
     }
 
     public static ChangeableValue<FSharpList<int>> GetSelectedToolListNrs(IComponentHook hook)
     {
-        return ((IStoreManager)Share.Hooks.GetStoreManager(hook)).CreateCVal(storeKey + "SelectedToolListNrs", FSharpList<int>.Empty);
+        return ((IStoreManager)Share.Hooks.GetShareStore(hook)).CreateCVal(storeKey + "SelectedToolListNrs", FSharpList<int>.Empty);
     }
 
     public static ChangeableValue<FSharpOption<DataGridContext<ToolListBrief, ToolListFilter>>> GetGridRef(IComponentHook hook)
     {
         // The default is None, because F# represents None as null. Callers must check for None
         // before using the grid.
-        return ((IStoreManager)Share.Hooks.GetStoreManager(hook)).CreateCVal(storeKey + "GridRef", (FSharpOption<DataGridContext<ToolListBrief, ToolListFilter>>)null);
+        return ((IStoreManager)Share.Hooks.GetShareStore(hook)).CreateCVal(storeKey + "GridRef", (FSharpOption<DataGridContext<ToolListBrief, ToolListFilter>>)null);
     }
 
     public static Task<FSharpResult<ToolListCuo, HttpError>> FetchToolListCuo(IComponentHook hook, int toolListNr)
@@ -497,8 +497,8 @@ namespace LanriNor.Client.Components.ToolList
       /// </summary>
       public override Unit Invoke(Unit unit)
       {
-        ((IStoreManager)Share.Hooks.GetStoreManager(hook)).CreateCVal(storeKey + "ToolListNrs", FSharpList<int>.Empty).Value = toolListNrs;
-        ((IStoreManager)Share.Hooks.GetStoreManager(hook)).CreateCVal(storeKey + "SelectedToolListNrs", FSharpList<int>.Empty).Value = FSharpList<int>.Empty;
+        ((IStoreManager)Share.Hooks.GetShareStore(hook)).CreateCVal(storeKey + "ToolListNrs", FSharpList<int>.Empty).Value = toolListNrs;
+        ((IStoreManager)Share.Hooks.GetShareStore(hook)).CreateCVal(storeKey + "SelectedToolListNrs", FSharpList<int>.Empty).Value = FSharpList<int>.Empty;
         // Unit is represented as null in F#.
         return null;
       }

@@ -115,11 +115,11 @@ namespace LanriNor.Client.Components.ToolList
             get
             {
                 var fields = new List<string>();
-                foreach (string field in ToolBrief.HiddenFields)
+                foreach (string @field in ToolBrief.HiddenFields)
                 {
                     // The prefix has to match the ToolNrNavigation property name exactly, or the
                     // nested columns stay visible.
-                    fields.Add(string.Concat("ToolNrNavigation.", field));
+                    fields.Add(string.Concat("ToolNrNavigation.", @field));
                 }
                 return ListModule.OfSeq(fields);
             }

@@ -27,7 +27,7 @@ namespace LanriNor.Client.Components.ToolList
         /// </summary>
         internal static Task<Unit> UpdateToolListFilter(IComponentHook hook, FSharpFunc<ToolListFilter, ToolListFilter> map)
         {
-            IStoreManager storeManager = LanriNor.Client.Share.Hooks.UseStore(hook);
+            IStoreManager storeManager = LanriNor.Client.Share.Hooks.GetShareStore(hook);
             // The key "toolist-ToolListsFilter" is what makes this filter shared. Any component
             // that asks for this key gets the same value, and DefaultValue is used only when the
             // key is not there yet. Renaming the key splits the filter apart.
@@ -940,7 +940,7 @@ namespace LanriNor.Client.Components.ToolList
                 IComponentHook hook = x.Item1;
                 IShareStore store = x.Item2;
                 ISystemComponent sysComp = x.Item3;
-                IAdaptiveValue<I18n> i18n = LanriNor.Client.Share.ShareStore.I18n(store);
+                IAdaptiveValue<I18n> i18n = LanriNor.Client.Share.ShareStore.GetI18n(store);
                 // bind makes the rendered content follow the store's I18n value.
                 IAdaptiveValue<NodeRenderFragment> content = AValModule.bind<I18n, NodeRenderFragment>(new I18nRenderer(hook, store, sysComp), i18n);
                 // adapt turns the adaptive fragment into one that re-renders whenever content

@@ -78,7 +78,7 @@ namespace LanriNor.Client.Components.ToolType
             }
 
             var parent = selected.Value;
-            var match = SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups1Cuo x) => x.Nr == parent.Nr), types);
+            var match = SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups1Cuo x) => x.Number == parent.Number), types);
             var selectedClass1 = Store(hook).CreateCVal<FSharpOption<ClassGroups1Cuo>>("SelectedClass1", null);
             // Re-store the group under the entry from the freshly loaded list, or clear it if its
             // Nr is no longer present, so the store never holds an object from an older load.
@@ -95,7 +95,7 @@ namespace LanriNor.Client.Components.ToolType
                     var current = selectedClass2.Value;
                     selectedClass2.Value = current == null
                         ? null
-                        : SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups2Cuo c) => c.Nr == current.Value.Nr), group.ClassGroups2);
+                        : SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups2Cuo c) => c.Number == current.Value.Number), group.ClassGroups2);
                 }));
                 return AValModule.constant(group.ClassGroups2);
             }
@@ -114,7 +114,7 @@ namespace LanriNor.Client.Components.ToolType
             }
 
             var parent = selected.Value;
-            var match = SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups2Cuo x) => x.Nr == parent.Nr), types);
+            var match = SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups2Cuo x) => x.Number == parent.Number), types);
             var selectedClass2 = Store(hook).CreateCVal<FSharpOption<ClassGroups2Cuo>>("SelectedClass2", null);
             // Same re-matching one level down: the stored subgroup is replaced by the instance
             // from the current subgroup list, or cleared when its Nr is gone.
@@ -131,7 +131,7 @@ namespace LanriNor.Client.Components.ToolType
                     var current = selectedClass3.Value;
                     selectedClass3.Value = current == null
                         ? null
-                        : SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups3Cuo c) => c.Nr == current.Value.Nr), group.Classes);
+                        : SeqModule.TryFind(FuncConvert.FromFunc((ClassGroups3Cuo c) => c.Number == current.Value.Number), group.Classes);
                 }));
                 return AValModule.constant(group.Classes);
             }
