@@ -12,7 +12,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.ToolList;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 
 using ToolListsState = FSharp.Data.Adaptive.ChangeableValue<Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<LanriNor.Client.Components.ToolList.ToolLists>>>;
 using ToolListsGrid = LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Components.ToolList.ToolLists, object>;

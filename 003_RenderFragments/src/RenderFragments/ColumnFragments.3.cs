@@ -17,7 +17,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.Tool;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Share;
 using LanriNor.Share.Tool;
 namespace RenderFragments;

@@ -9,7 +9,7 @@ namespace LanriNor.Client.Components
     /// Client calls for account data. Requests go through the shared http field.
     /// </summary>
     [Serializable]
-    public class AccountApi
+    public partial class AccountApi
     {
         internal AppHttpClient http;
         public AccountApi(AppHttpClient http) => this.http = http;

@@ -7,7 +7,6 @@ using Fun.Blazor;
 using Fun.Result;
 using LanriNor.Share.Account;
 using LanriNor.Share.Tool;
-using LanriNor.Share.ValuePattern;
 using LanriNor.Client.Share;
 using LanriNor.Share;
 using LanriNor.Share.Machine;

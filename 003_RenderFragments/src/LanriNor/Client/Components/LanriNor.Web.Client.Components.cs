@@ -58,7 +58,7 @@ namespace LanriNor.Client.Components
 
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   [Serializable]
-  public class ToolApi
+  public partial class ToolApi
   {
     internal AppHttpClient http;
     public ToolApi(AppHttpClient http) => this.http = http;
@@ -97,7 +97,7 @@ namespace LanriNor.Client.Components
 
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   [Serializable]
-  public class LogisticsApi
+  public partial class LogisticsApi
   {
     internal AppHttpClient http;
     public LogisticsApi(AppHttpClient http) => this.http = http;
@@ -217,7 +217,7 @@ namespace LanriNor.Client.Components
 
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   [Serializable]
-  public class ProcessApi
+  public partial class ProcessApi
   {
     internal AppHttpClient http;
     public ProcessApi(AppHttpClient http) => this.http = http;

@@ -116,19 +116,19 @@ public class SystemApi
     public SystemApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
 }
 
-public class SiteApi
+public partial class SiteApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
     public SiteApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
 }
 
-public class MachineApi
+public partial class MachineApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
     public MachineApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
 }
 
-public class CNCApi
+public partial class CNCApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
     public CNCApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;

@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Share.SitePart;
 using LanriNor.Share.Tool;
 using FSharpOperators = Microsoft.FSharp.Core.Operators;

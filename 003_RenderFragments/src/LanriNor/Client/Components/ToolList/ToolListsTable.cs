@@ -9,7 +9,7 @@ using System.Text;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Share.Tool;
 using LanriNor.Client.Share;
 using LanriNor.Share;
