@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Share.SitePart;
 using LanriNor.Share.Tool;
 using FSharpOperators = Microsoft.FSharp.Core.Operators;
@@ -173,7 +173,7 @@ namespace LanriNor.Client.Components.Part{
             }
 
             internal RenderFragment Invoke(CellContext<PartBrief> ctx) {
-                IAdaptiveValue<FSharpMap<Tuple<int, int>, int>> ordered = LanriNor.Client.Share.Hooks.GetStoreManager(hook).CreateCVal(
+                IAdaptiveValue<FSharpMap<Tuple<int, int>, int>> ordered = LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal(
                     "part-SitePartsOrdered"
                     , MapModule.Empty<Tuple<int, int>, int>());
                 var render = DslAdaptive.adapt.Run(AValModule.bind<FSharpMap<Tuple<int, int>, int>, NodeRenderFragment>(new OrderedAdaptiveSelector(ctx), ordered));
