@@ -136,7 +136,7 @@ public static class Startup
     void AppHttpClientExtensions.IHttpClientHelper.InspectResponseError(AppHttpClientExtensions.HttpError error)
     {
       IShareStore store = Services.GetService<IShareStore>();
-      error.Handle(LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(store).Value, notify);
+      error.Handle(LanriNor.Client.Share.ShareStore.GetI18n(store).Value, notify);
     }
   }
 

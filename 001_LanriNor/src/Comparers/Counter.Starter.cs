@@ -4,7 +4,7 @@ using global::System.Threading.Tasks;
 using global::Microsoft.FSharp.Core;
 using global::Fun.Blazor;
 
-namespace Comparers
+namespace StarterShell
 {
     internal static class HtmlFragments
     {
@@ -202,7 +202,7 @@ namespace LanriNor.Server.Starter.UI
     {
       get
       {
-        return global::d.l.Server.Starter.UI.App.RootFragment;
+        return App.RootFragment;
       }
     }
 
@@ -211,7 +211,7 @@ namespace LanriNor.Server.Starter.UI
     {
       get
       {
-        return global::d.l.Server.Starter.UI.App.ContentFragment;
+        return App.ContentFragment;
       }
     }
 
@@ -220,7 +220,7 @@ namespace LanriNor.Server.Starter.UI
     {
       get
       {
-        return global::d.l.Server.Starter.UI.App.ShellBuilder;
+        return App.ShellBuilder;
       }
     }
 
@@ -229,7 +229,7 @@ namespace LanriNor.Server.Starter.UI
     {
       get
       {
-        return global::d.l.Server.Starter.UI.App.LayoutBuilder;
+        return App.LayoutBuilder;
       }
     }
 
@@ -514,7 +514,7 @@ namespace LanriNor.Server.Starter.UI
         // cascaded and the dispose callback does nothing.
         FSharpValueOption<IServiceScope> scope = FSharpValueOption<IServiceScope>.ValueNone;
         CommonExtensions.AddToObservable<Unit>((IObservable<Unit>) hook.OnDispose, (FSharpFunc<Unit, Unit>) new App.DisposeScopeFunc(scope));
-        global::Fun.Blazor.DslComponents.__n5f5235e6ed0686f797a99248<IServiceProvider> cascadingValueBuilder = new global::Fun.Blazor.DslComponents.__n5f5235e6ed0686f797a99248<IServiceProvider>();
+        global::Fun.Blazor.DslComponents.ServiceProviderHolder<IServiceProvider> cascadingValueBuilder = new global::Fun.Blazor.DslComponents.ServiceProviderHolder<IServiceProvider>();
         IServiceProvider serviceProvider;
         if (scope.Tag == 0)
         {

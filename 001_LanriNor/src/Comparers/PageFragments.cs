@@ -14,7 +14,7 @@ using LanriNor.Client.Share;
 using Route = Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.FSharpOption<Fun.Blazor.NodeRenderFragment>>;
 using RouteResult = Microsoft.FSharp.Core.FSharpOption<Fun.Blazor.NodeRenderFragment>;
 
-namespace Comparers
+namespace StarterShell
 {
     internal static class PageFragments
     {

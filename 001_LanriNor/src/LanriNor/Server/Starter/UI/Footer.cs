@@ -16,9 +16,9 @@ namespace LanriNor.Server.Starter.UI
     [AutoOpen]
     public static partial class Footer
     {
-        public static NodeRenderFragment footerSection => global::d.l.Server.Starter.UI.Footer.FooterFragment;
+        public static NodeRenderFragment footerSection => Footer.FooterFragment;
 
-        internal static ComponentWithChildBuilder<DIComponent<IComponentHook>> DIComponentBuilder => global::d.l.Server.Starter.UI.Footer.FooterBuilder;
+        internal static ComponentWithChildBuilder<DIComponent<IComponentHook>> DIComponentBuilder => Footer.FooterBuilder;
 
         internal sealed class KeySetterFragment
         {
@@ -272,7 +272,7 @@ namespace LanriNor.Server.Starter.UI
                 // The lookup runs on OnFirstAfterRender rather than during render, so a slow or
                 // failing version query never delays the initial markup.
                 CommonExtensions.AddToObservable<Unit>(hook.OnFirstAfterRender, new ApplyActiveVersion(wtVersion));
-                IAdaptiveValue<I18n> i18n = ShareStore.GetI18n(Hooks.GetShareStore(hook));
+                IAdaptiveValue<I18n> i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook));
                 // bind rebuilds the fragment whenever the shared I18n value changes, so a language
                 // switch re-renders the footer with the current wtVersion kept.
                 return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new FooterFragmentFactory(wtVersion), i18n)));
@@ -294,7 +294,7 @@ namespace LanriNor.Server.Starter.UI
                 int next = keySetter(comp, builder, index + 1);
                 // A single shared handler instance is passed so the RenderFn parameter compares
                 // equal across renders.
-                builder.AddAttribute(next, "RenderFn", FooterHookHandler.Instance);
+                builder.AddAttribute(next, "RenderFn", (object)FooterHookHandler.Instance);
                 // IsStatic false lets the component re-render when its adaptive values change.
                 builder.AddAttribute(next + 1, "IsStatic", false);
                 builder.CloseComponent();

@@ -20,9 +20,9 @@ public static partial class Header
     /// The header node is defined elsewhere in this partial class; this property only exposes it
     /// under a public name.
     /// </summary>
-    public static NodeRenderFragment headerSection => global::d.l.Server.Starter.UI.Header.HeaderFragment;
+    public static NodeRenderFragment headerSection => Header.HeaderFragment;
 
-    internal static ComponentWithChildBuilder<DIComponent<IComponentHook>> DiComponentBuilder => global::d.l.Server.Starter.UI.Header.HeaderBuilder;
+    internal static ComponentWithChildBuilder<DIComponent<IComponentHook>> DiComponentBuilder => Header.HeaderBuilder;
 
     internal sealed class KeyFragment
     {
@@ -409,7 +409,7 @@ public static partial class Header
             int next = keyAttr.Invoke(comp, builder, index + 1);
             // RenderFn receives the hook and returns the header content; the shared singleton
             // keeps the attribute value the same object across renders.
-            builder.AddAttribute(next, "RenderFn", HookContentTaskFactory.Instance);
+            builder.AddAttribute(next, "RenderFn", (object)HookContentTaskFactory.Instance);
             int staticIndex = next + 1;
             // Setting IsStatic to false lets the component keep re-rendering after its first
             // output, which the adaptive i18n value below depends on.

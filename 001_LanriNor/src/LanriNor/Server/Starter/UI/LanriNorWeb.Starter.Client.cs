@@ -7,6 +7,7 @@ namespace LanriNor.Server.Starter.UI {
   /// <summary>Authentication settings for database access</summary>
   [Serializable]
   [DebuggerDisplay("{__DebugDisplay(),nq}")]
+  [CompilationMapping(SourceConstructFlags.SumType)]
   public abstract class DbAuthSettings : IEquatable<DbAuthSettings>, IStructuralEquatable, IComparable<DbAuthSettings>, IComparable, IStructuralComparable {
     /// <summary>
     /// Single shared instance, so every WindowsAuth value is the same object and needs no
@@ -30,6 +31,7 @@ namespace LanriNor.Server.Starter.UI {
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public static DbAuthSettings WindowsAuth {
+      [CompilationMapping(SourceConstructFlags.UnionCase, 0)]
       get {
         return _unique_WindowsAuth;
       }
@@ -44,6 +46,7 @@ namespace LanriNor.Server.Starter.UI {
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.UnionCase, 1)]
     public static DbAuthSettings NewSqlServerAuth(SqlServerAuthSetting item) {
       return new SqlServerAuth(item);
     }
@@ -283,6 +286,7 @@ namespace LanriNor.Server.Starter.UI {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       internal readonly SqlServerAuthSetting item;
 
+      [CompilationMapping(SourceConstructFlags.Field, 1, 0)]
       public SqlServerAuthSetting Item {
         get {
           return item;

@@ -18,7 +18,7 @@ namespace LanriNor.Server.Starter.UI
       get
       {
         // This exposes the panel as a render fragment that other views can embed.
-        return global::d.l.Server.Starter.UI.Logs.LogsFragment;
+        return Logs.LogsFragment;
       }
     }
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -28,7 +28,7 @@ namespace LanriNor.Server.Starter.UI
       {
         // This is the builder that hosts the panel inside a DIComponent supplied with the global
         // store and the component hook.
-        return global::d.l.Server.Starter.UI.Logs.LogsBuilder;
+        return Logs.LogsBuilder;
       }
     }
 
@@ -906,7 +906,7 @@ namespace LanriNor.Server.Starter.UI
         {
           // The panel's text colour is taken from the MudBlazor palette, so it follows that
           // palette's grey.
-          string textColor = global::MudBlazor.Colors.Grey.Darken1;
+          string textColor = global::MudBlazor.Colors.Gray.Darken1;
           global::System.Text.StringBuilder paddedStyle = styleBuilder.Append("padding-left").Append(": ").Append(20).Append("px; ");
           builder.AddAttribute(styleIndex, "style", ((object)paddedStyle.Append("padding-right").Append(": ").Append(20).Append("px; ").Append("color").Append(": ").Append(textColor).Append("; ")).ToString());
         }

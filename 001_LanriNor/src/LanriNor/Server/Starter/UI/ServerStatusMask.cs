@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Fun.Blazor;
-using Fun.Blazor.DslAdaptive;
+using static Fun.Blazor.DslAdaptive;
 
 namespace LanriNor.Server.Starter.UI
 {
@@ -303,7 +303,7 @@ namespace LanriNor.Server.Starter.UI
         // The i18n value is the outer bind and the status cell the inner one, so a language change
         // or a status change rebuilds the overlay content; adapt.Run turns the adaptive value into
         // a node that rerenders on either change.
-        return Task.FromResult<NodeRenderFragment>(adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Blazor.I18n.I18n, NodeRenderFragment>(new I18nBinder(store), LanriNor.Client.Share.ShareStore.i18nVal(LanriNor.Client.Share.Hooks.InjectI18n(hook)))));
+        return Task.FromResult<NodeRenderFragment>(adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Blazor.I18n.I18n, NodeRenderFragment>(new I18nBinder(store), LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)))));
       }
     }
     [Serializable]
@@ -330,7 +330,7 @@ namespace LanriNor.Server.Starter.UI
         Guid guid = Guid.NewGuid();
         string k = str + guid.ToString();
         int num2 = new KeyedRenderFragment(k).Invoke(comp, builder, index2);
-        builder.AddAttribute(num2, "RenderFn", new DIComponentRenderFunc(checkImmediatly, getSetting));
+        builder.AddAttribute(num2, "RenderFn", (object)new DIComponentRenderFunc(checkImmediatly, getSetting));
         int num3 = num2 + 1;
         // IsStatic false lets the DIComponent rerender when its adaptive content changes.
         builder.AddAttribute(num3, "IsStatic", (object) false);

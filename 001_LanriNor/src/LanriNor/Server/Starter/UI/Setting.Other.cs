@@ -15,6 +15,7 @@ using LanriNor.Client.Share;
 using static FSharp.Data.Adaptive.TransactionModule;
 using static Fun.Blazor.DslAdaptive;
 using I18n = Fun.Blazor.I18n.I18n;
+using InputFile = Microsoft.AspNetCore.Components.Forms.InputFile;
 
 namespace LanriNor.Server.Starter.UI;
 
@@ -55,7 +56,7 @@ public static partial class Other
     {
         get
         {
-            return global::d.l.Server.Starter.UI.Other.OtherFragment;
+            return Other.OtherFragment;
         }
     }
 
@@ -70,7 +71,7 @@ public static partial class Other
     {
         get
         {
-            return global::d.l.Server.Starter.UI.Other.OtherBuilder;
+            return Other.OtherBuilder;
         }
     }
 
@@ -645,7 +646,7 @@ public static partial class Other
             // The logo is read only after the first render, so the page always renders once with
             // no preview. A missing file leaves these initial values as they are.
             CommonExtensions.AddToObservable<Unit>(hook.OnFirstAfterRender, new LogoLoadHandler(fileBase64, fileExist));
-            IAdaptiveValue<I18n> i18n = ShareStore.__n2d01dbbac68516ca4cb65df9(Hooks.__n12cceef183d68d455094a82b(hook));
+            IAdaptiveValue<I18n> i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook));
             // Task.FromResult because nothing here awaits. The work that needs the file runs
             // later, from the first-render hook.
             return Task.FromResult(adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new LogoPanelFactory(fileBase64, errors, fileExist), i18n)));
@@ -665,7 +666,7 @@ public static partial class Other
             int next = keyAttr.Invoke(comp, builder, index + 1);
             // RenderFn is the shared singleton factory. Per-instance state lives only in the
             // values the factory creates, not in the factory itself.
-            builder.AddAttribute(next, "RenderFn", PageComponentFactory.Instance);
+            builder.AddAttribute(next, "RenderFn", (object)PageComponentFactory.Instance);
             builder.AddAttribute(next + 1, "IsStatic", false);
             builder.CloseComponent();
             return next + 2;

@@ -486,7 +486,7 @@ public static partial class Settings {
     internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
       // The background color is read from the MudBlazor palette when the card is rendered and
       // written inline, since the card's style attribute is a plain string.
-      string background = Colors.Grey.Lighten5;
+      string background = Colors.Gray.Lighten5;
       builder.AddAttribute(index, "style", "padding: 10px; margin-top: 30px; background-color: " + background + "; ");
       builder.AddAttribute(index + 1, "Elevation", 0);
       return index + 2;
@@ -600,7 +600,7 @@ public static partial class Settings {
       // that appear or clear later; the live Save state comes from the form's adaptive errors, not
       // from this value.
       bool hasInitError = settingsForm.UseErrors().GetValue(AdaptiveToken.Top).TailOrNull != null;
-      IAdaptiveValue<I18nService> i18n = ShareStore.GetI18n(ClientHooks.UseShareStore(hook));
+      IAdaptiveValue<I18nService> i18n = ShareStore.GetI18n(ClientHooks.GetShareStore(hook));
       // The page content is bound to the i18n value, so a change of language rebuilds the whole
       // fragment through HostedStateFactory.
       var content = AValModule.bind<I18nService, NodeRenderFragment>(new HostedStateFactory(settingsForm, hasInitError), i18n);
@@ -622,7 +622,7 @@ public static partial class Settings {
       int next = key.Invoke(comp, builder, index + 1);
       // A single shared factory instance is used; it keeps no state, because everything per-page
       // is made inside Invoke.
-      builder.AddAttribute(next, "RenderFn", SettingsTaskFactory.Instance);
+      builder.AddAttribute(next, "RenderFn", (object)SettingsTaskFactory.Instance);
       // Not static, so the DI component re-runs its adaptive content when tracked values change.
       builder.AddAttribute(next + 1, "IsStatic", false);
       builder.CloseComponent();

@@ -1,0 +1,58 @@
+using System;
+using Blazored.LocalStorage;
+using Fun.Blazor;
+using LanriNor.Client.Share;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+using Serilog;
+using Spectre.Console;
+
+namespace LanriNor.Server.Starter
+{
+  /// <summary>
+  /// The starter's start: a Blazor Server web host serving the settings page at "/", the docs
+  /// under "/docs" and the home-page logo; the listen URL comes from --urls (else port 20250).
+  /// </summary>
+  public static class Program
+  {
+    public static void Main(string[] args)
+    {
+      Log.Logger = new LoggerConfiguration()
+        .WriteTo.Console()
+        .WriteTo.File(SystemPaths.starterLogFile, rollingInterval: RollingInterval.Day)
+        .CreateLogger();
+
+      WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
+      builder.Host.UseSerilog();
+      if (string.IsNullOrEmpty(builder.Configuration["urls"]))
+      {
+        builder.WebHost.UseUrls("http://localhost:20250");
+      }
+      Startup.url = builder.Configuration["urls"] ?? "http://localhost:20250";
+      Startup.Banner = new FigletText("LanriNor.Web Starter");
+
+      IServiceCollection services = builder.Services;
+      services.AddFunBlazorServer();
+      services.AddMudServices();
+      services.AddBlazoredLocalStorage(Startup.LocalStorageConfigurator.Invoke);
+      services.AddHttpContextAccessor();
+      services.AddScoped<Notification>();
+      services.AddScoped<AppHttpClientExtensions.IHttpClientHelper>(Startup.HttpClientHelperFactory.Invoke);
+
+      WebApplication app = builder.Build();
+      app.UseStaticFiles();
+      app.MapBlazorHub();
+      app.MapFunBlazor("/", Startup.IndexRoute.Instance);
+      app.MapFunBlazor("/docs/{**path}", Startup.IndexDocsRoute.Instance);
+      app.MapGet("/api/v1/system/logo", Startup.LogoEndpoint.Invoke);
+
+      AnsiConsole.Write(Startup.Banner);
+      AnsiConsole.WriteLine(Startup.url);
+      Startup.openBrowser(Startup.url.Replace("*", "localhost"));
+      app.Run();
+    }
+  }
+}
