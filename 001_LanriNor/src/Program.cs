@@ -16,7 +16,7 @@ namespace LanriNor.Server.Starter
   /// The starter's start: a Blazor Server web host serving the settings page at "/", the docs
   /// under "/docs" and the home-page logo; the listen URL comes from --urls (else port 20250).
   /// </summary>
-  public static class Program
+  public class Program
   {
     public static void Main(string[] args)
     {
