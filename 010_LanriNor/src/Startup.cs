@@ -83,10 +83,10 @@ public static class Startup
                     }
                 default:
                     {
-                        // If no share store is registered, this returns null and AppStore receives
+                        // If no share store is registered, this returns null and GetI18n receives
                         // null.
                         var store = Services.GetService<Fun.Blazor.IShareStore>();
-                        error.Handle(LanriNor.Client.Share.ShareStore.AppStore(store).Value, notify);
+                        error.Handle(LanriNor.Client.Share.ShareStore.GetI18n(store).Value, notify);
                         return;
                     }
             }

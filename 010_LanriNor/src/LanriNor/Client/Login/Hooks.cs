@@ -29,7 +29,7 @@ namespace LanriNor.Client.Login
         public static LoginQueryState<FSharpOption<string>, string, string> ReadLoginQuery(global::Fun.Blazor.IComponentHook hook)
         {
             var serviceProvider = hook.ServiceProvider;
-            var (navigationManager, jSRuntime) = global::Fun.Blazor.DIComponentExtensions.__ndece05296041cfb711f606c3<Tuple<NavigationManager, IJSRuntime>>(serviceProvider);
+            var (navigationManager, jSRuntime) = global::Fun.Blazor.DIComponentExtensions.GetMultipleServices<Tuple<NavigationManager, IJSRuntime>>(serviceProvider);
             // A query string that parses to null is replaced with an empty dictionary, so every
             // lookup below sees a missing key rather than failing.
             var queryParameters = (QueryHelpers.ParseNullableQuery(new Uri(navigationManager.Uri).Query)) == null ? new global::System.Collections.Generic.Dictionary<string, Microsoft.Extensions.Primitives.StringValues>() : QueryHelpers.ParseNullableQuery(new Uri(navigationManager.Uri).Query);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Fun.Blazor;
 using Fun.Blazor.I18n;
 using FSharp.Data.Adaptive;

@@ -17,8 +17,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using static LanriNor.Client.Share.ShareStore;
 using LanriNor.Share.Account;
-using static LanriNor.Share.Account.AccountReponse;
-using static LanriNor.Share.Account.AccountService;
+using static LanriNor.Share.Account.AccountResp;
 using Microsoft.Extensions.DependencyInjection;
 using LanriNor.Client.Share;
 using LanriNor.Client.Components;
@@ -41,7 +40,7 @@ public static class ClientDI
         /// Chinese texts are used only when the default UI culture is Chinese and the key is in
         /// cnTrans; any other case, including a missing key, goes to the fallback interceptor.
         /// </summary>
-        Microsoft.Extensions.Localization.LocalizedString MudBlazor.ILocalizationInterceptor.Handle(string key)
+        Microsoft.Extensions.Localization.LocalizedString MudBlazor.ILocalizationInterceptor.Handle(string key, params object[] arguments)
         {
             FSharpOption<string> mapTransValue;
             // Reads the process-wide default UI culture, not the current thread's culture, and
@@ -55,7 +54,7 @@ public static class ClientDI
                 : null;
             // A key missing from cnTrans never yields an empty string; it is always handed to the
             // fallback.
-            return value != null ? value.Value : fallbackInterceptor.Handle(key);
+            return value != null ? value.Value : fallbackInterceptor.Handle(key, arguments);
         }
     }
 
