@@ -1,16 +1,36 @@
+using System;
+using System.Net.Http;
 using System.Threading.Tasks;
+using Blazored.LocalStorage;
+using Fun.Blazor;
+using LanriNor.Client.Share;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
 
 namespace LanriNor.Client
 {
     /// <summary>
-    /// The client's start: builds the WebAssembly host and runs it.
+    /// The client's start: builds the WebAssembly host, hands its builder and services to the
+    /// setup slots (HostSetup) that Startup reads, registers the services the components take,
+    /// and runs it.
     /// </summary>
     public static class Program
     {
         public static Task Main(string[] args)
         {
-            return WebAssemblyHostBuilder.CreateDefault(args).Build().RunAsync();
+            var builder = WebAssemblyHostBuilder.CreateDefault(args);
+            AccountForms.HostSetup.HostBuilder = builder;
+            AccountForms.HostSetup.Services = builder.Services;
+            var services = builder.Services;
+            services.AddMudServices();
+            services.AddBlazoredLocalStorage(ClientDI.LocalStorageSetup.Invoke);
+            services.AddFunBlazorWasm();
+            services.AddScoped<Notification>();
+            services.AddScoped(Startup.ClientHttpHelperFactory.Invoke);
+            services.AddScoped(sp => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
+            services.AddScoped<AppHttpClientExtensions.AppHttpClient>();
+            return builder.Build().RunAsync();
         }
     }
 }
