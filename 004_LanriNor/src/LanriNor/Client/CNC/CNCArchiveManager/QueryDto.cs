@@ -38,7 +38,7 @@ public sealed class QueryDto : IEquatable<QueryDto>, IComparable<QueryDto>, ICom
   /// <summary>
   /// Pretty printer. Call .ToString() to print.
   /// </summary>
-  public override string ToString() => PrintfModule.PrintFormatToString<FSharpFunc<QueryDto, string>>(new PrintfFormat<FSharpFunc<QueryDto, string>, Unit, string, string, QueryDto>( "%+A")).Invoke(this);
+  public override string ToString() => ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<QueryDto, string>>(new PrintfFormat<FSharpFunc<QueryDto, string>, Unit, string, string, QueryDto>( "%+A")).Invoke(this);
   public int CompareTo(QueryDto obj) {
     if(this == null) {
       return obj == null ? 0:-1;
