@@ -8,7 +8,7 @@ namespace ArchiveComparison;
 /// The structural comparison and hashing helpers that the CNC archive's records and unions call
 /// once their tags or leading fields match (the other half of their CompareTo/Equals/GetHashCode).
 /// </summary>
-internal static class ArchiveComparers
+internal static partial class ArchiveComparers
 {
     /// <summary>The optional text each NCFolderSpecifyFilter case holds.</summary>
     internal static FSharpOption<string> FilterText(NCFolderSpecifyFilter filter) => filter switch

@@ -10,6 +10,7 @@ namespace ArchiveComparison
     using MudBlazor;
     using System;
     using System.ComponentModel;
+    using IComponent = Microsoft.AspNetCore.Components.IComponent;
     using System.Diagnostics;
     using System.Linq;
     using System.Linq.Expressions;

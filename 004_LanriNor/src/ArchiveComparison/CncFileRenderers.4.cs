@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.DslAdaptive;
+using static Fun.Blazor.DslAdaptive;
 using Fun.Blazor.I18n;
 using LanriNor.Client.CNC;
 using LanriNor.Client.Components;

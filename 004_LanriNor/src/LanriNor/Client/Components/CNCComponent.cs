@@ -10,7 +10,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.CNC.CNCArchiveManager;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 
 namespace LanriNor.Client.Components;
 

@@ -11,7 +11,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using LanriNor.Share;
 using LanriNor.Share.CNC;
 using I18n = Fun.Blazor.I18n.I18n;
