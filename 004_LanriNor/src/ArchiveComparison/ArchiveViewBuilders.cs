@@ -10,6 +10,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.CNC;
+using CNCArchiveManager = LanriNor.Client.CNC.CNCArchiveManager;
 using LanriNor.Client.Share;
 using static Fun.Blazor.Utils.Internal;
 

@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
 using LanriNor.Client.CNC;
+using CNCArchiveManager = LanriNor.Client.CNC.CNCArchiveManager;
 using LanriNor.Client.Components;
 using LanriNor.Share.CNC;
 

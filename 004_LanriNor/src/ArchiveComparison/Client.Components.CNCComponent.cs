@@ -16,6 +16,7 @@ namespace ArchiveComparison
     using System.Linq.Expressions;
     using System.Runtime;
     using LanriNor.Client.CNC;
+    using CNCArchiveManager = LanriNor.Client.CNC.CNCArchiveManager;
     using LanriNor.Client.Components;
     using LanriNor.Share;
 
@@ -275,9 +276,9 @@ namespace ArchiveComparison
         internal sealed class UserIdModifiedFragment
         {
 
-            public I18n.I18n i18n;
+            public Fun.Blazor.I18n.I18n i18n;
 
-            public UserIdModifiedFragment(I18n.I18n i18n)
+            public UserIdModifiedFragment(Fun.Blazor.I18n.I18n i18n)
             {
                 this.i18n = i18n;
             }
@@ -295,9 +296,9 @@ namespace ArchiveComparison
         internal sealed class I18nState
         {
 
-            public I18n.I18n i18n;
+            public Fun.Blazor.I18n.I18n i18n;
 
-            public I18nState(I18n.I18n i18n)
+            public I18nState(Fun.Blazor.I18n.I18n i18n)
             {
                 this.i18n = i18n;
             }
@@ -308,7 +309,7 @@ namespace ArchiveComparison
         {
             internal static int Invoke(IComponent component, RenderTreeBuilder builder, int index)
             {
-                var stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                var stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // The pooled builder must be returned in finally, even if AddAttribute throws,
@@ -319,7 +320,7 @@ namespace ArchiveComparison
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 return index + 1;
@@ -425,7 +426,7 @@ namespace ArchiveComparison
         {
             internal static int Invoke(IComponent component, RenderTreeBuilder builder, int index)
             {
-                var stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                var stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // Same pooled build as the span variant; the builder is returned in finally
@@ -435,7 +436,7 @@ namespace ArchiveComparison
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 return index + 1;
@@ -546,7 +547,7 @@ namespace ArchiveComparison
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                var stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                var stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // This builds "font-size: 12px; ". The int is appended directly, so no culture
@@ -555,7 +556,7 @@ namespace ArchiveComparison
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 // Each attribute takes its own sequence number: style at index, Value at index +

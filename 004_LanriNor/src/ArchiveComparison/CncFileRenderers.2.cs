@@ -11,6 +11,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.CNC;
+using CNCArchiveManager = LanriNor.Client.CNC.CNCArchiveManager;
 using LanriNor.Client.Components;
 using LanriNor.Share.CNC;
 

@@ -335,11 +335,5 @@ namespace ArchiveComparison
                 return AValModule.bind<LoadingState<FileList>, NodeRenderFragment>(render, Hooks.CreateFilteredFiles(hook));
             }
         }
-
-        internal sealed partial class AsyncFolderRenderer : FSharpFunc<Tuple<IShareStore, IComponentHook, CNCApi, ISystemComponent, IProcessComponent>, Task<NodeRenderFragment>>
-        {
-            public NCFolderDetail ncFolder;
-            public FSharpOption<bool> hideJobBtn;
-        }
     }
 }

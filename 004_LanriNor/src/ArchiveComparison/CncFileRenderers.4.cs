@@ -12,6 +12,7 @@ using Fun.Blazor;
 using static Fun.Blazor.DslAdaptive;
 using Fun.Blazor.I18n;
 using LanriNor.Client.CNC;
+using CNCArchiveManager = LanriNor.Client.CNC.CNCArchiveManager;
 using LanriNor.Client.Components;
 using LanriNor.Client.Share;
 
@@ -51,7 +52,7 @@ namespace ArchiveComparison
         CommonExtensions.AddToObservable<Unit>(hook.OnFirstAfterRender, new ApplyFolderAction(ncFolder, hook));
         // Binding on the store's I18n value re-renders the file list whenever the language
         // changes; the task is already completed.
-        return Task.FromResult((NodeRenderFragment)adapt.Run(AValModule.bind((FSharpFunc<I18n, IAdaptiveValue<NodeRenderFragment>>)new I18nFilesRenderer(ncFolder, hideJobBtn, hook, api, _SystemComponent, _processComponent, clickUpload), ShareStore.__n2d01dbbac68516ca4cb65df9(shareStore))));
+        return Task.FromResult((NodeRenderFragment)adapt.Run(AValModule.bind((FSharpFunc<I18n, IAdaptiveValue<NodeRenderFragment>>)new I18nFilesRenderer(ncFolder, hideJobBtn, hook, api, _SystemComponent, _processComponent, clickUpload), ShareStore.GetI18n(shareStore))));
       }
     }
 

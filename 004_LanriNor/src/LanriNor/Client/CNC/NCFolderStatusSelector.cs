@@ -59,7 +59,7 @@ public static partial class NCFolderStatusSelector
                                         RenderSelect(variant, clearable, margin, isDisabled, hideLabel, i18n, items, current.Item1, current.Item2)),
                                     binding)),
                             Hooks_AppBasic.UseNCFolderStati(hook, null))),
-                    ShareStore.I18n(store))));
+                    ShareStore.GetI18n(store))));
         });
 
     private static IAdaptiveValue<NodeRenderFragment> RenderSelect(

@@ -168,7 +168,7 @@ public class CNCComponent : ICNCComponent
     {
         // I18n is read once when the button is built, so the default label uses the language
         // current at that moment.
-        var i18n = LanriNor.Client.Share.ShareStore.I18n(store).Value;
+        var i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
         var onClick = FSharpFunc<Unit, Unit>.FromConverter(_ =>
         {
             // The detail opens full screen and Escape closes it; the dialog's own close function

@@ -216,7 +216,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
             {
                 // The dialog title is localized through the "Common.MsgError" key. The message
                 // text x is shown as passed, with Error severity.
-                Dialogs.showErrorMsg(dialog, i18n.tran("Common.MsgError", Array.Empty<object>()), x, FSharpOption<Severity>.Some(Severity.Error));
+                Dialogs.ShowMessage(dialog, i18n.tran("Common.MsgError", Array.Empty<object>()), x, FSharpOption<Severity>.Some(Severity.Error));
                 return null;
             }
         }

@@ -36,7 +36,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<AdaptiveForm<NCFolderFilter, string>> CreateFolderFilterForm(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<AdaptiveForm<NCFolderFilter, string>>(uniqueKey + "NCFolderFilter", new AdaptiveForm<NCFolderFilter, string>(NCFolderFilter.DefaultValue));
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<AdaptiveForm<NCFolderFilter, string>>(uniqueKey + "NCFolderFilter", new AdaptiveForm<NCFolderFilter, string>(NCFolderFilter.DefaultValue));
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<AdaptiveForm<NCFileFilter, string>> CreateFileFilterForm(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<AdaptiveForm<NCFileFilter, string>>(uniqueKey + "NCFileFilter", new AdaptiveForm<NCFileFilter, string>(new NCFileFilter(Microsoft.FSharp.Collections.FSharpList<short>.Empty)));
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<AdaptiveForm<NCFileFilter, string>>(uniqueKey + "NCFileFilter", new AdaptiveForm<NCFileFilter, string>(new NCFileFilter(Microsoft.FSharp.Collections.FSharpList<short>.Empty)));
     }
 
     /// <summary>
@@ -54,12 +54,12 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<LoadingState<AppHttpClientExtensions.ODataResult<NCFolderBrief>>> CreateFolderList(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<LoadingState<AppHttpClientExtensions.ODataResult<NCFolderBrief>>>(uniqueKey + "NCFolders", LoadingState<AppHttpClientExtensions.ODataResult<NCFolderBrief>>.NotStartYet);
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<LoadingState<AppHttpClientExtensions.ODataResult<NCFolderBrief>>>(uniqueKey + "NCFolders", LoadingState<AppHttpClientExtensions.ODataResult<NCFolderBrief>>.NotStartYet);
     }
 
     public static ChangeableValue<LoadingState<NCFolderDetail>> CreateSelectedFolderDetail(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<LoadingState<NCFolderDetail>>(uniqueKey + "SelectedNCFolderDetail", LoadingState<NCFolderDetail>.NotStartYet);
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<LoadingState<NCFolderDetail>>(uniqueKey + "SelectedNCFolderDetail", LoadingState<NCFolderDetail>.NotStartYet);
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<LoadingState<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>>> CreateSelectedFolderFiles(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<LoadingState<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>>>(uniqueKey + "SelectedNCFoldersFiles", LoadingState<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>>.NotStartYet);
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<LoadingState<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>>>(uniqueKey + "SelectedNCFoldersFiles", LoadingState<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>>.NotStartYet);
     }
     
     /// <summary>
@@ -77,7 +77,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>> CreateSelectedFiles(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>>(uniqueKey + "SelectedNCFiles", Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>.Empty);
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>>(uniqueKey + "SelectedNCFiles", Microsoft.FSharp.Collections.FSharpList<NCFolderObjectFile>.Empty);
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<Microsoft.FSharp.Collections.FSharpList<int>> CreateCopiedFiles(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook).CreateCVal<Microsoft.FSharp.Collections.FSharpList<int>>(uniqueKey + "CopiedNCFiles", Microsoft.FSharp.Collections.FSharpList<int>.Empty);
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<Microsoft.FSharp.Collections.FSharpList<int>>(uniqueKey + "CopiedNCFiles", Microsoft.FSharp.Collections.FSharpList<int>.Empty);
     }
 
     /// <summary>
@@ -95,12 +95,12 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<bool> CreateIsBriefView(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<bool>(uniqueKey + "IsBriefView", false);
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<bool>(uniqueKey + "IsBriefView", false);
     }
 
     public static ChangeableValue<bool> CreatePreviewEverything(IComponentHook hook)
     {
-        return LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook).CreateCVal<bool>(uniqueKey + "PreviewEverything", false);
+        return LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<bool>(uniqueKey + "PreviewEverything", false);
     }
 
     /// <summary>

@@ -59,14 +59,14 @@ public static partial class NCFileExplorer
         {
             return DxfDisplayer.Create(makeFileSrc.Invoke(ncObjFile.dataId));
         }
-        FSharpOption<Unit> ifPic = LanriNor.Share.CNC.Utils.MatchImageFile(suffix);
+        FSharpOption<Unit> ifPic = LanriNor.Share.CNC.Utils.TryMatchImageType(suffix);
         if (ifPic != null)
         {
             // Images are requested at up to 1920 by 1920 for the pan-and-zoom view, not at
             // thumbnail size.
             return Photo.Panzoom(withSize(1920, 1920, makeFileSrc.Invoke(ncObjFile.dataId)));
         }
-        FSharpOption<Unit> ifVideo = LanriNor.Share.CNC.Utils.MatchVideoFile(suffix);
+        FSharpOption<Unit> ifVideo = LanriNor.Share.CNC.Utils.TryMatchVideoType(suffix);
         if (ifVideo != null)
         {
             return new NodeRenderFragment(new VideoElementRenderer(ncObjFile).Invoke);

@@ -168,7 +168,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
         DialogOptions options = new DialogOptions();
         // The explorer always opens full screen; no other dialog options are set.
         options.FullScreen = true;
-        Dialogs.OpenDialog(hook, options, new ExplorerDialogRender(defaultSelectedFile));
+        Dialogs.ShowDialog(hook, options, new ExplorerDialogRender(defaultSelectedFile));
       }
     }
 
@@ -418,7 +418,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
         options.FullScreen = true;
         // Same behaviour as OpenExplorerDialogHandler: a full-screen explorer dialog focused on
         // the default file.
-        Dialogs.OpenDialog(hook, options, new ExplorerDialogContent(defaultSelectedFile));
+        Dialogs.ShowDialog(hook, options, new ExplorerDialogContent(defaultSelectedFile));
       }
     }
 

@@ -8,11 +8,8 @@ using BlazorMonaco.Editor;
 using Fun.Blazor;
 using Fun.Result;
 using FSharp.Data.Adaptive;
-using LanriNor.Share.Dto.CNC;
-using LanriNor.Share.Dto.FileObject;
+using LanriNor.Share.CNC;
 using LanriNor.Client.Share;
-using LanriNor.Share.Data;
-using LanriNor.Web.Share;
 using LanriNor.Client.Components;
 using Path = System.IO.Path;
 using I18n = Fun.Blazor.I18n.I18n;
@@ -25,7 +22,7 @@ public static partial class NCFileUpdator
     {
         // The bytes are shown only if they look like text; otherwise a translated notice is shown
         // in place of the content, so binary files never reach the editor as raw characters.
-        FSharpValueOption<string> preview = Utils.IsPossibleTextChars(x, FSharpOption<bool>.Some(true));
+        FSharpValueOption<string> preview = global::Utils.DecodeText(x, FSharpOption<bool>.Some(true));
         if (preview.IsSome)
         {
             return preview.Item;

@@ -119,7 +119,7 @@ public static partial class NCFolderDetailView
             RenderComponent<MudHidden>(breakpointAttrs, PhotoColumn(ncFolder, sb => sb.Append("justify-content: center; "))));
 
         return Task.FromResult(DslAdaptive.adapt.Run(
-            Bind(ShareStore.UseI18n(store), i18n =>
+            Bind(ShareStore.GetI18n(store), i18n =>
                 Bind(Hooks_AppBasic.UseAppSettings(hook, null), settings =>
                 {
                     var isBriefViewState = Hooks.CreateIsBriefView(hook);

@@ -332,7 +332,7 @@ public static partial class NCFolderFilterView
         return Task.FromResult(DslAdaptive.adapt.Run(
             AValModule.bind<I18n, NodeRenderFragment>(
                 FuncConvert.FromFunc<I18n, IAdaptiveValue<NodeRenderFragment>>(i18n => I18nFilterBinder(hook, cncComp, sysComp, i18n)),
-                ShareStore.I18n(shareStore))));
+                ShareStore.GetI18n(shareStore))));
     }
 
     private static int DIComponentBuilder(IComponent comp, RenderTreeBuilder builder, int index)

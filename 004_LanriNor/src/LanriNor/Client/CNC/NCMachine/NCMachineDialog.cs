@@ -829,7 +829,7 @@ public static partial class NCMachineDialog
             FSharpFunc<Fun.Blazor.I18n.I18n, IAdaptiveValue<NodeRenderFragment>> content = new DialogContentFactory(onClose, onSelect, hook, selectedMachine);
             // The whole dialog content is bound to the current I18n value, so a language change
             // rebuilds the content with fresh translated text.
-            IAdaptiveValue<Fun.Blazor.I18n.I18n> i18n = ShareStore.I18n(store);
+            IAdaptiveValue<Fun.Blazor.I18n.I18n> i18n = ShareStore.GetI18n(store);
             // The content is built synchronously; the Task is only there to fit the render
             // function signature.
             return Task.FromResult(Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind(content, i18n)));

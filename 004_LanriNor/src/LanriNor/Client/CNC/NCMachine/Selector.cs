@@ -10,7 +10,7 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Share;
 using MachineBinding = System.Tuple<Microsoft.FSharp.Core.FSharpOption<int>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<int>, Microsoft.FSharp.Core.Unit>>;
-using MachineList = Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Machine.NCMachineBrief>;
+using MachineList = Microsoft.FSharp.Collections.FSharpList<LanriNor.Client.CNC.NCMachineBrief>;
 
 namespace LanriNor.Client.CNC.NCMachine
 {
@@ -456,7 +456,7 @@ namespace LanriNor.Client.CNC.NCMachine
                 IComponentHook hook = x.Item1;
                 IShareStore store = x.Item2;
                 // Binding on i18n first makes the whole selector depend on the current language.
-                IAdaptiveValue<Fun.Blazor.I18n.I18n> i18n = ShareStore.getI18n(store);
+                IAdaptiveValue<Fun.Blazor.I18n.I18n> i18n = ShareStore.GetI18n(store);
                 // The adaptive fragment is built synchronously, so the task is already completed;
                 // re-rendering on i18n or data changes is driven by the adaptive values, not by
                 // this task.
