@@ -11,7 +11,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using LanriNor.Share;
 using LanriNor.Share.CNC;
 using I18n = Fun.Blazor.I18n.I18n;
@@ -119,7 +119,7 @@ public static partial class NCFolderDetailView
             RenderComponent<MudHidden>(breakpointAttrs, PhotoColumn(ncFolder, sb => sb.Append("justify-content: center; "))));
 
         return Task.FromResult(DslAdaptive.adapt.Run(
-            Bind(ShareStore.UseI18n(store), i18n =>
+            Bind(ShareStore.GetI18n(store), i18n =>
                 Bind(Hooks_AppBasic.UseAppSettings(hook, null), settings =>
                 {
                     var isBriefViewState = Hooks.CreateIsBriefView(hook);
