@@ -12,7 +12,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.MachiningToolLean;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 
 namespace ToolDuploColumns;
 

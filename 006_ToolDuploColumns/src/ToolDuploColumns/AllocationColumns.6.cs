@@ -11,7 +11,7 @@ using Fun.Blazor;
 using FSharp.Data.Adaptive;
 using LanriNor.Client.Share;
 using LanriNor.Client;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using Fun.Result;
 using LanriNor.Client.Components;
 using static LanriNor.Client.Components.DataGridExtensions;

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.DslAdaptive;
+using static Fun.Blazor.DslAdaptive;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
@@ -30,7 +30,7 @@ namespace ToolDuploColumns
         ProcessApi processApi = services.Item3;
         IDialogService dialogService = services.Item4;
 
-        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.i18nOrDefault(shareStore).Value;
+        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(shareStore).Value;
         // A missing allowEdit option means editing is allowed; only an explicit Some(false) turns
         // it off.
         bool editAllowed = FSharpOption<bool>.get_IsNone(this.allowEdit) ? true : this.allowEdit.Value;

@@ -13,10 +13,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using LanriNor.Client.Components;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using static Microsoft.FSharp.Core.Operators;
 using static LanriNor.Client.Components.DataGridExtensions;
-using static LanriNor.Client.Process.MachiningToolLean;
+using LanriNor.Client.Process.MachiningToolLean;
 using IComponent = Microsoft.AspNetCore.Components.IComponent;
 
 namespace ToolDuploColumns

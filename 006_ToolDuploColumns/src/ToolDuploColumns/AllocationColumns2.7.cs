@@ -10,7 +10,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
-using static LanriNor.Client.Process.MachiningToolLean;
+using LanriNor.Client.Process.MachiningToolLean;
 
 namespace ToolDuploColumns;
 

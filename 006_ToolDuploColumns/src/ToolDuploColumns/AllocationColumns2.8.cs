@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 using Fun.Result;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -13,8 +13,8 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.MachiningToolLean;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Dialogs;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Table;
 
 namespace ToolDuploColumns
 {
@@ -314,7 +314,7 @@ namespace ToolDuploColumns
                 ProcessApi machiningApi = services.Item3;
                 IDialogService dialogService = services.Item4;
 
-                Fun.Blazor.I18n.I18n i18n = ShareStore.I18n(shareStore).Value;
+                Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(shareStore).Value;
                 // When the caller gives no value for useRealDuplo, it defaults to true. So the
                 // real mode applies unless a caller explicitly passes false.
                 bool useRealDuplo = Microsoft.FSharp.Core.Operators.DefaultArg(this.useRealDuplo, true);

@@ -11,8 +11,8 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.MachiningToolLean;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Dialogs;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Share;
 
 namespace ToolDuploColumns

@@ -188,7 +188,7 @@ namespace ToolDuploColumns
 
                 // Translations are read once, when this render function runs, and then passed into
                 // every child fragment.
-                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.I18n(LanriNor.Client.Share.Hooks.UseShareStore(hook)).Value;
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
 
                 // The flag starts as false. The load task and the loading indicator share this one
                 // instance.

@@ -16,7 +16,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Blazored.LocalStorage;
 using Fun.Blazor;
 using FSharp.Data.Adaptive;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 
 namespace ToolDuploColumns
 {

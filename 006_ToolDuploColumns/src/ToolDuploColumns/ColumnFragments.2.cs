@@ -11,7 +11,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using MudBlazor;
 using LanriNor.Client.Process.ToolDuplo;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using LanriNor.Share.Process;
 using HttpError = AppHttpClientExtensions.HttpError;
 

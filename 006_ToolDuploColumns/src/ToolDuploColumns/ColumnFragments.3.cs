@@ -9,7 +9,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.ToolDuplo;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 
 namespace ToolDuploColumns;
 

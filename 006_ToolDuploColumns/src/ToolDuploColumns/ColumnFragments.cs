@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Threading.Tasks;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Fun.Blazor;
 using FSharp.Data.Adaptive;
 using Microsoft.AspNetCore.Components;

@@ -8,7 +8,7 @@ using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Fun.Result;
 using LanriNor.Client.Components;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Client.Process;
 using LanriNor.Share.Process;
 using ToolDuploModel = LanriNor.Client.Process.ToolDuplo.ToolDuplo;

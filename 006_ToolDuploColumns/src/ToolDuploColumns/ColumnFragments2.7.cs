@@ -13,7 +13,7 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.ToolDuplo;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 
 namespace ToolDuploColumns;
 

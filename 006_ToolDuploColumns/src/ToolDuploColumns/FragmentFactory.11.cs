@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Microsoft.FSharp.Core;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 using Fun.Result;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.Job;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using Dialogs = LanriNor.Client.Share.Dialogs;
 using FSharpOperators = Microsoft.FSharp.Core.Operators;
 

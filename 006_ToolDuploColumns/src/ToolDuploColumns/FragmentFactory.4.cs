@@ -9,11 +9,11 @@ using Microsoft.FSharp.Collections;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Fun.Blazor.I18n;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 using Fun.Css.Internal;
 using LanriNor.Share;
 using LanriNor.Share.Process;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using LanriNor.Client.Components;
 
 namespace ToolDuploColumns {

@@ -6,8 +6,8 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Client.Share.BasicControls;
-using LanriNor.Client.Share.Fields;
+using static LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.Fields;
 using LanriNor.Share.Process;
 
 namespace ToolDuploColumns

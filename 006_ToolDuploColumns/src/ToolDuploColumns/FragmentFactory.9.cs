@@ -9,7 +9,7 @@ using Microsoft.FSharp.Core;
 using LanriNor.Share.Process;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.DslAdaptive;
+using static Fun.Blazor.DslAdaptive;
 using Fun.Blazor.I18n;
 using Fun.Blazor.Utils;
 using Fun.Result;

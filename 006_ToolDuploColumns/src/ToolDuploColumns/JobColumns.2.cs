@@ -9,7 +9,7 @@ using Fun.Blazor;
 using Fun.Blazor.I18n;
 using MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using LanriNor.Client.Process.Job;
 using LanriNor.Share.Process;
 

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Fun.Blazor;
 using FSharp.Data.Adaptive;
-using LanriNor.Client.Share.BasicControls;
+using static LanriNor.Client.Share.BasicControls;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using LanriNor.Client.Process.Job;

@@ -154,7 +154,7 @@ namespace ToolDuploColumns
         IComponentHook a = x.Item1;
         Fun.Blazor.IShareStore b = x.Item2;
         LanriNor.Client.Components.ProcessApi c = x.Item3;
-        I18n d = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(b).Value;
+        I18n d = LanriNor.Client.Share.ShareStore.GetI18n(b).Value;
         // A missing allowEdit counts as editable; only an explicit false turns editing off.
         // Example: None gives true, Some false gives false, Some true gives true.
         bool e = FSharpOption<bool>.get_IsNone(this.allowEdit) || this.allowEdit.Value;

@@ -24,7 +24,7 @@ namespace ToolDuploColumns
         IComponentHook hook = x.Item1;
         IShareStore store = x.Item2;
         ProcessApi api = x.Item3;
-        Fun.Blazor.I18n.I18n i18n = ShareStore.i18n(store).Value;
+        Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(store).Value;
         bool editAllowed = Microsoft.FSharp.Core.Operators.DefaultArg<bool>(allowEdit, true);
         bool canEdit = Stores.hasRights(store, new SystemRight[] { SystemRight.EditLocations }) ? editAllowed : false;
         FSharpOption<int> locationId = id != null && id.Value == 0 ? null : id;
@@ -148,7 +148,7 @@ namespace ToolDuploColumns
       }
       public override Unit Invoke(Unit _arg3)
       {
-        Dialogs.showFunDialog(dialogService, new DialogOptions
+        Dialogs.ShowFunDialog(dialogService, new DialogOptions
         {
           MaxWidth = MaxWidth.Small,
           FullWidth = true

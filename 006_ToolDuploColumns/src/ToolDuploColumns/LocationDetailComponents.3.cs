@@ -188,7 +188,7 @@ namespace ToolDuploColumns
                 IComponentHook hook = services.Item1;
                 IShareStore store = services.Item2;
                 ProcessApi processApi = services.Item3;
-                Fun.Blazor.I18n.I18n translator = ShareStore.__n2d01dbbac68516ca4cb65df9(store).Value;
+                Fun.Blazor.I18n.I18n translator = ShareStore.GetI18n(store).Value;
                 // Editing needs both the EditLocationPlaces right and the caller's permission;
                 // when the caller gives no value it defaults to true, so the right alone decides.
                 bool canEdit = Stores.__neb662b874a32850d003ac818(store, new SystemRight[] { SystemRight.EditLocationPlaces })

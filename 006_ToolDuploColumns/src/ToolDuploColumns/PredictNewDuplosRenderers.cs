@@ -17,7 +17,7 @@ using Heron.MudCalendar;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process;

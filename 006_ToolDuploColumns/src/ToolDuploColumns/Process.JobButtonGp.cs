@@ -436,7 +436,7 @@ namespace ToolDuploColumns
             /// </summary>
             internal void Invoke(MouseEventArgs _arg1)
             {
-                LanriNor.Client.Share.Dialogs.__na699dcf2ff46183a59ed2bb2(this.dialog, this.i18n.tran("Common.Msg.Warning", Array.Empty<object>()), this.i18n.tran("Common.Confirm", Array.Empty<object>()), this.i18n.tran("Common.BtnConfirm", Array.Empty<object>()), this.i18n.tran("Common.BtnCancel", Array.Empty<object>()), this.gotoNext, (FSharpOption<FSharpFunc<Unit, Unit>>)null, (FSharpOption<Severity>)null);
+                LanriNor.Client.Share.Dialogs.ShowMessageBox(this.dialog, this.i18n.tran("Common.Msg.Warning", Array.Empty<object>()), this.i18n.tran("Common.Confirm", Array.Empty<object>()), this.i18n.tran("Common.BtnConfirm", Array.Empty<object>()), this.i18n.tran("Common.BtnCancel", Array.Empty<object>()), this.gotoNext, (FSharpOption<FSharpFunc<Unit, Unit>>)null, (FSharpOption<Severity>)null);
             }
         }
 

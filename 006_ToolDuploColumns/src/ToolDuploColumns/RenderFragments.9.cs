@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.Utils.Internal;
+using static Fun.Blazor.Utils.Internal;
 using Fun.Result;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -114,7 +114,7 @@ namespace ToolDuploColumns
                 ProcessApi api = services.Item3;
                 IDialogService dialogService = services.Item4;
 
-                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.i18n(store).Value;
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
 
                 // Editing is allowed unless the caller explicitly passes false.
                 bool canEdit = Operators.DefaultArg(allowEdit, true);
@@ -346,7 +346,7 @@ namespace ToolDuploColumns
                     FullWidth = true
                 };
 
-                LanriNor.Client.Share.Dialogs.openDialog(
+                LanriNor.Client.Share.Dialogs.ShowDialog(
                     hook,
                     options,
                     new DialogBodyFactory(mlocationId, jobId, onFinished, dialogTitle, allowEdit));

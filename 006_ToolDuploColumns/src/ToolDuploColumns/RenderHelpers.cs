@@ -271,7 +271,7 @@ namespace ToolDuploColumns
                     CloseOnEscapeKey = true
                 };
                 FSharpFunc<global::LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment> lang = new JobTableDialogFactory(Process, ncFolderNr, toolListNr, hideNCFolderBtn);
-                global::LanriNor.Client.Share.Dialogs.Show(dialog, obj, lang);
+                global::LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, obj, lang);
             }
         }
 

@@ -291,7 +291,7 @@ namespace ToolDuploColumns
             {
                 // The pooled builder is turned into a string before the finally block returns it
                 // to the pool. Keep any use of the builder inside the try.
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     builder.AddAttribute(index, "style", stringBuilder.Append("padding").Append(": ").Append(8)
@@ -312,7 +312,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 index++;
@@ -429,7 +429,7 @@ namespace ToolDuploColumns
         {
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     builder.AddAttribute(index, "style", stringBuilder.Append("background-color").Append(": ").Append("transparent")
@@ -462,7 +462,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 index++;
@@ -736,7 +736,7 @@ namespace ToolDuploColumns
         {
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     builder.AddAttribute(index, "style", stringBuilder.Append("padding").Append(": ").Append(8)
@@ -757,7 +757,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 index++;
@@ -922,7 +922,7 @@ namespace ToolDuploColumns
         {
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     builder.AddAttribute(index, "style", stringBuilder.Append("background-color").Append(": ").Append("transparent")
@@ -935,7 +935,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 index++;
@@ -1044,7 +1044,7 @@ namespace ToolDuploColumns
             {
                 builder.OpenElement(index, ((IElementBuilder)div).Name);
                 int num = index + 1;
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // The color is evaluated on every render, so an item's color shifts from info
@@ -1062,7 +1062,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 // The style attribute took sequence num, so the text content takes the next
@@ -1687,7 +1687,7 @@ namespace ToolDuploColumns
                 AttrRenderFragment weekTemplate = new AttrRenderFragment(new WeekTemplateAttribute(viewMode, monthTemplate).Invoke);
                 AttrRenderFragment dayTemplate = new AttrRenderFragment(new DayTemplateAttribute(viewMode, weekTemplate).Invoke);
                 int sequence = dayTemplate.Invoke(comp, builder, num);
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // The negative top margin pulls the calendar up by 20px, and height 100% fills
@@ -1702,7 +1702,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 sequence++;
@@ -2003,7 +2003,7 @@ namespace ToolDuploColumns
             {
                 builder.OpenComponent<MudIconButton>(index);
                 int num = index + 1;
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // The 0px offsets are formatted with the invariant culture, as elsewhere in
@@ -2025,7 +2025,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 int num2 = num + 1;
@@ -2206,7 +2206,7 @@ namespace ToolDuploColumns
                 index4 = index2;
                 builder.OpenComponent<MudIconButton>(index4);
                 int num = index4 + 1;
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     StringBuilder positionStyle = stringBuilder.Append("position").Append(": ").Append("absolute")
@@ -2226,7 +2226,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 int num2 = num + 1;
@@ -2347,7 +2347,7 @@ namespace ToolDuploColumns
             {
                 builder.OpenElement(index, ((IElementBuilder)div).Name);
                 int num = index + 1;
-                StringBuilder stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                StringBuilder stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                 try
                 {
                     // Height appears twice. The later calc(100vh - 200px) wins, so the container
@@ -2379,7 +2379,7 @@ namespace ToolDuploColumns
                 }
                 finally
                 {
-                    Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                    Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                 }
 
                 int num2 = num + 1;
@@ -2543,7 +2543,7 @@ namespace ToolDuploColumns
 
             public override Unit Invoke(Unit unit)
             {
-                LanriNor.Client.Share.Dialogs.__ndd3a8ae6f65c17f079d78693(hook, new DialogOptions
+                LanriNor.Client.Share.Dialogs.ShowDialog(hook, new DialogOptions
                 {
                     MaxWidth = MaxWidth.Large,
                     FullWidth = true

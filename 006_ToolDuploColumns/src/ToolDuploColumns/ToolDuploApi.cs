@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.AspNetCore.Components;

@@ -340,7 +340,7 @@ namespace ToolDuploColumns
                 };
                 // The builder runs when the dialog service renders the dialog, receiving the props
                 // that hold its Close action.
-                Dialogs.showDialog(hook, options, new ToolDuploTransferDialogBuilder(toolDuploId, onClose, selectedLocationId, locationPlacePickOnly, onPlaceSelected, dialogTitle));
+                Dialogs.ShowDialog(hook, options, new ToolDuploTransferDialogBuilder(toolDuploId, onClose, selectedLocationId, locationPlacePickOnly, onPlaceSelected, dialogTitle));
                 return null;
             }
         }

@@ -11,7 +11,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Process.MachiningToolLean;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 
 namespace ToolDuploColumns;
 

@@ -17,7 +17,7 @@ namespace ToolDuploColumns
     using LanriNor.Client.Components;
     using LanriNor.Client.Process;
     using LanriNor.Client.Process.ToolDuplo;
-    using LanriNor.Client.Share.Table;
+    using static LanriNor.Client.Share.Table;
     
     internal static partial class AllocationFragments
     {

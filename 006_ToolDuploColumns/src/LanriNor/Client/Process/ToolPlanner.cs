@@ -10,7 +10,7 @@ using Fun.Blazor;
 using MudBlazor;
 
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 
 using ToolDuploColumns;
 

@@ -13,7 +13,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using LanriNor.Client.Components;
-using LanriNor.Client.Share.Dialogs;
+using static LanriNor.Client.Share.Dialogs;
 using LanriNor.Share.LogisticsTransaction;
 
 namespace LanriNor.Client.Process

@@ -1751,7 +1751,7 @@ namespace LanriNor.Client.Process.DuplicatesTransfer
             {
                 // The translator is resolved once each time the render function runs, not once per
                 // label.
-                var i18n = global::LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(global::LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook)).Value;
+                var i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // The ref starts as None. A null FSharpOption is None.
                 var duploQueryRef = new FSharpRef<FSharpOption<MudBlazor.MudTextField<string>>>(null);
                 return Task.FromResult<NodeRenderFragment>(new NodeRenderFragment(new DuploPageArgs(this.locations, this.location, hook, i18n, duploQueryRef).Invoke));

@@ -121,7 +121,7 @@ public static partial class JobList
             // read once, when this factory runs for a location value, so it is not tracked as a
             // value that can change later.
             var canAdd = LanriNor.Client.Components.Stores.__neb662b874a32850d003ac818(
-                LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook),
+                LanriNor.Client.Share.Hooks.GetShareStore(hook),
                 new[] { SystemRight.ExecuteAddJob });
 
             // The dialog is opened with the chosen location already filled in. With no location

@@ -234,7 +234,7 @@ public static partial class JobManager
             // Starts as Some, so the page opens with the detail side shown; only the
             // clear-selection handler sets it to None.
             var showDetail = new ChangeableValue<Selection>(FSharpOption<Unit>.Some(null));
-            var i18nStore = LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook));
+            var i18nStore = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook));
             // Rebinds whenever the translation store changes, so the back-button label follows the
             // current language.
             return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new DetailBinder(showDetail), i18nStore)));

@@ -11,7 +11,7 @@ using System.Web;
 using Fun.Blazor;
 using MudBlazor;
 using LanriNor.Client.Components;
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using FSharp.Data.Adaptive;
 using System.Runtime;
 using Fun.Result;
@@ -93,7 +93,7 @@ namespace LanriNor.Client.Process.Job
         // The right name is built from the step number: "%2d" pads to width two with a space, so
         // step 5 gives "PCS_JC 5_W" and step 12 gives "PCS_JC12_W". Enum.Parse throws when the
         // name is not a SystemRight member, and that case lands in the catch below.
-        result = Stores.__neb662b874a32850d003ac818(LanriNor.Client.Share.Hooks.__n12cceef183d68d455094a82b(hook), new LanriNor.Share.SystemRight[]{Enum.Parse<LanriNor.Share.SystemRight>(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("PCS_JC%2d%P()_W", new object[]{(object) step}, null)))});
+        result = Stores.__neb662b874a32850d003ac818(LanriNor.Client.Share.Hooks.GetShareStore(hook), new LanriNor.Share.SystemRight[]{Enum.Parse<LanriNor.Share.SystemRight>(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("PCS_JC%2d%P()_W", new object[]{(object) step}, null)))});
       }
       catch (Exception e)
       {

@@ -1,4 +1,4 @@
-using AppHttpClientExtensions;
+using static AppHttpClientExtensions;
 using Fun.Blazor;
 using Fun.OData.Query.DslCE;
 using Microsoft.FSharp.Collections;

@@ -1491,7 +1491,7 @@ namespace LanriNor.Client.Process.MachiningToolLean
 
       public override Task<NodeRenderFragment> Invoke(IShareStore store)
       {
-        Fun.Blazor.I18n.I18n i18n = ShareStore.__n2d01dbbac68516ca4cb65df9(store).Value;
+        Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(store).Value;
         Fun.Blazor.DslAdaptive.AdaptiviewBuilder adaptive = Fun.Blazor.DslAdaptive.adapt;
         AllocationMenuFactory factory = new AllocationMenuFactory(allAllocations, currentAllocation, onClick, i18n);
         // The filter starts empty; each menu instance owns its own ChangeableValue, so typing in

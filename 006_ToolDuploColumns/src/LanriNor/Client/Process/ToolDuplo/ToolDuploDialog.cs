@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Reflection;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.MachiningToolLean;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using System;
 using System.Linq;

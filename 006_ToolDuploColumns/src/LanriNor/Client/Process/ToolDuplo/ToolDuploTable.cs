@@ -4,7 +4,7 @@ using Microsoft.FSharp.Reflection;
 using MudBlazor.Extensions;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process.MachiningToolLean;
-using LanriNor.Client.Share.Table;
+using static LanriNor.Client.Share.Table;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using System;
 namespace LanriNor.Client.Process.ToolDuplo;
