@@ -248,7 +248,7 @@ namespace ToolDuploColumns
           MachiningToolLean.Tool tool = neededTool.Value;
           // A mismatched tool number shows a warning and stops here, so no allocation is started
           // for that duplo.
-          if (duplo.toolNrNavigation.Nr != tool.ToolNrValue)
+          if (duplo.toolNrNavigation.ToolNumber != tool.ToolNrValue)
           {
             AllocationColumns2.ShowToolNrMismatchDialog(this.dialog, this.i18n, null);
             return null;

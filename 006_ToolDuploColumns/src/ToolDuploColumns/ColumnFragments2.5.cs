@@ -67,7 +67,7 @@ internal static partial class ColumnFragments2 {
             // FSharp options represent None as null, so the null check is how a missing duplicate
             // becomes an empty cell instead of an exception.
             string text = toolDuplo != null
-                ? toolDuplo.Value.toolNrNavigation.Nr.ToString(CultureInfo.InvariantCulture)
+                ? toolDuplo.Value.toolNrNavigation.ToolNumber.ToString(CultureInfo.InvariantCulture)
                 : string.Empty;
             tb.AddContent(1, text);
             tb.CloseElement();
@@ -101,7 +101,7 @@ internal static partial class ColumnFragments2 {
             // The sort/filter expression unwraps toolDuplo without a check, unlike the cell
             // template, which shows a blank for a missing duplicate; sorting or filtering a row
             // whose toolDuplo is None would evaluate .Value on it.
-            Expression<Func<LocationPlaceDuplo, int>> property = x => x.toolDuplo.Value.toolNrNavigation.Nr;
+            Expression<Func<LocationPlaceDuplo, int>> property = x => x.toolDuplo.Value.toolNrNavigation.ToolNumber;
             AttrRenderFragment propertyFragment = new AttrRenderFragment(new ToolNrPropertyWriter(property).Invoke);
             // The header text is translated once, when the column is built, and passed on as a
             // plain string.

@@ -266,7 +266,7 @@ namespace ToolDuploColumns
             {
                 LocationPlaceCuo
                     location = new LocationPlaceCuo(x.Id, x.LocationId, x.Dim1, x.Dim2, x.Dim3, x.Name,
-                        duplo.toolNrNavigation.Nr, duplo.duploNr);
+                        duplo.toolNrNavigation.ToolNumber, duplo.duploNr);
 
                 return location;
             }
@@ -292,7 +292,7 @@ namespace ToolDuploColumns
             /// </summary>
             public override Unit Invoke(Unit _arg4)
             {
-                place.DefTool = duplo.toolNrNavigation.Nr;
+                place.DefTool = duplo.toolNrNavigation.ToolNumber;
                 place.DefDuploNr = duplo.duploNr;
 
                 return null;
@@ -390,7 +390,7 @@ namespace ToolDuploColumns
                     // The button is disabled when this duplicate's tool number and duplicate
                     // number both already match the place's default, so it only acts when it would
                     // change something.
-                    disabled = duplo.toolNrNavigation.Nr == placeValue.defToolValue
+                    disabled = duplo.toolNrNavigation.ToolNumber == placeValue.defToolValue
                                && duplo.duploNr == placeValue.defDuploNrValue;
                 }
 

@@ -179,9 +179,9 @@ namespace LanriNor.Client.Process.ToolDuplo {
 
     [System.Serializable]
     internal sealed class ApplyFilterClosure : FSharpFunc<Unit, Unit> {
-      public Microsoft.FSharp.Core.FSharpFunc<LanriNor.Share.Process.ToolDuploFilter, LanriNor.Share.Process.ToolDuploFilter> map;
+      public Microsoft.FSharp.Core.FSharpFunc<LanriNor.Client.Process.ToolDuplo.ToolDuploFilter, LanriNor.Client.Process.ToolDuplo.ToolDuploFilter> map;
       [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-      public FSharp.Data.Adaptive.ChangeableValue<LanriNor.Share.Process.ToolDuploFilter> @this;
+      public FSharp.Data.Adaptive.ChangeableValue<LanriNor.Client.Process.ToolDuplo.ToolDuploFilter> @this;
       public override Microsoft.FSharp.Core.Unit Invoke (Microsoft.FSharp.Core.Unit unitVar0) {
         // Reads the current filter and writes the mapped one back, so the map must return a
         // complete filter and not only the changed fields.

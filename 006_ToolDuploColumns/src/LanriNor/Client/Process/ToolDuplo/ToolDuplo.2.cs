@@ -108,7 +108,7 @@ public sealed class LocationPlaceDuplo : IEquatable<LocationPlaceDuplo>
                 ? FSharpValueOption<int>.NewValueSome(toolDuplo.Value.id)
                 : FSharpValueOption<int>.ValueNone,
             toolDuplo != null
-                ? FSharpValueOption<int>.NewValueSome(toolDuplo.Value.toolNrNavigation.Nr)
+                ? FSharpValueOption<int>.NewValueSome(toolDuplo.Value.toolNrNavigation.ToolNumber)
                 : FSharpValueOption<int>.ValueNone);
 
     /// <summary>
@@ -156,7 +156,7 @@ public sealed class LocationPlaceDuplo : IEquatable<LocationPlaceDuplo>
     public static FSharpList<string> RequiredFields =>
         ListModule.OfSeq(
             new[] { "Location.Name", "Location.LocationId", "Place.Id" }
-                .Concat(LanriNor.Client.Process.ToolDuplo.ToolDuplo.RequiredFields.Select(field => $"ToolDuplo.{field}")));
+                .Concat(LanriNor.Client.Process.ToolDuplo.ToolDuplo.RequiredFields.Select(@field => $"ToolDuplo.{@field}")));
 
     /// <summary>
     /// Hidden ToolDuplo fields are prefixed with "ToolDuplo'." rather than "ToolDuplo.", so they
@@ -165,7 +165,7 @@ public sealed class LocationPlaceDuplo : IEquatable<LocationPlaceDuplo>
     public static FSharpList<string> HiddenFields =>
         ListModule.OfSeq(
             new[] { "Location.LocationId", "Place.Id" }
-                .Concat(LanriNor.Client.Process.ToolDuplo.ToolDuplo.HiddenFields.Select(field => $"ToolDuplo'.{field}")));
+                .Concat(LanriNor.Client.Process.ToolDuplo.ToolDuplo.HiddenFields.Select(@field => $"ToolDuplo'.{@field}")));
 
     /// <summary>
     /// A null argument is never equal; the optional parts compare equal when both are None.
