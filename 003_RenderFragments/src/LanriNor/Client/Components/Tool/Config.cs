@@ -184,6 +184,13 @@ namespace LanriNor.Client.Components.Tool {
       public ChildItemsRenderer(IEnumerable<NodeRenderFragment> childItems) {
         this.childItems = childItems;
       }
+
+      // The children render one after another, each starting at the index the previous returned.
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
+        foreach (NodeRenderFragment child in this.childItems)
+          index = child.Invoke(comp, builder, index);
+        return index;
+      }
     }
     
     [Serializable]
@@ -198,7 +205,7 @@ namespace LanriNor.Client.Components.Tool {
       public override IAdaptiveValue<NodeRenderFragment> Invoke(I18n i18n) {
         // Binds the switch to the AutoPrintMarkReport field of ToolConfig through the field
         // expression; the list holds only this one child item.
-        IEnumerable<NodeRenderFragment> childItems = FSharpList<NodeRenderFragment>.Cons(adapt.Run(AValModule.bind<Tuple<bool, FSharpFunc<bool, Unit>>, NodeRenderFragment>(new AutoPrintBindingFactory(i18n), this.configForm.UseField<bool>(LeafExpressionConverter.QuotationToLambdaExpression<Func<ToolConfig, bool>>(FSharpExpr.Cast<Func<ToolConfig, bool>>(FSharpExpr.Deserialize40(typeof(d.o.Client.Components.Tool.Config), new Type[] { typeof(ToolConfig), typeof(Func<, >), typeof(bool), typeof(Tuple<, >), typeof(string), typeof(Tuple<, , , , >), typeof(int)  }, Array.Empty<Type>(), Array.Empty<FSharpExpr>(), new byte[] { 1, 1, 49, 1, 0, 1, 1, 48, 1, 1, 50, 1, 1, 120, 1, 19, 65, 117, 116, 111, 80, 114, 105, 110, 116, 77, 97, 114, 107, 82, 101, 112, 111, 114, 116, 1, 1, 51, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117, 103, 82, 97, 110, 103, 101, 1, 85, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 87, 105, 110, 84, 111, 111, 108, 46, 67, 108, 105, 101, 110, 116, 46, 67, 111, 109, 112, 111, 110, 101, 110, 116, 115, 92, 84, 111, 111, 108, 92, 67, 111, 110, 102, 105, 103, 46, 102, 115, 0, 128, 209, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 2, 1, 5, 0, 1, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 6, 1, 1, 1, 2, 7, 1, 0, 1, 1, 2, 8, 1, 1, 1, 2, 7, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 0, 0, 0, 1, 0, 12, 10, 1, 1, 2, 7, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 7, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 7, 1, 0, 0, 0, 1, 0, 20, 23, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 54, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 23, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 86, 1, 1, 2, 9, 1, 0, 0, 0, 0, 0, 0 })))))), FSharpList<NodeRenderFragment>.Empty);
+        IEnumerable<NodeRenderFragment> childItems = FSharpList<NodeRenderFragment>.Cons(adapt.Run(AValModule.bind<Tuple<bool, FSharpFunc<bool, Unit>>, NodeRenderFragment>(new AutoPrintBindingFactory(i18n), this.configForm.UseField<bool>(LeafExpressionConverter.QuotationToLambdaExpression<Func<ToolConfig, bool>>(FSharpExpr.Cast<Func<ToolConfig, bool>>(FSharpExpr.Deserialize40(typeof(Config), new Type[] { typeof(ToolConfig), typeof(Func<, >), typeof(bool), typeof(Tuple<, >), typeof(string), typeof(Tuple<, , , , >), typeof(int)  }, Array.Empty<Type>(), Array.Empty<FSharpExpr>(), new byte[] { 1, 1, 49, 1, 0, 1, 1, 48, 1, 1, 50, 1, 1, 120, 1, 19, 65, 117, 116, 111, 80, 114, 105, 110, 116, 77, 97, 114, 107, 82, 101, 112, 111, 114, 116, 1, 1, 51, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117, 103, 82, 97, 110, 103, 101, 1, 85, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 87, 105, 110, 84, 111, 111, 108, 46, 67, 108, 105, 101, 110, 116, 46, 67, 111, 109, 112, 111, 110, 101, 110, 116, 115, 92, 84, 111, 111, 108, 92, 67, 111, 110, 102, 105, 103, 46, 102, 115, 0, 128, 209, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 2, 1, 5, 0, 1, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 6, 1, 1, 1, 2, 7, 1, 0, 1, 1, 2, 8, 1, 1, 1, 2, 7, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 0, 0, 0, 1, 0, 12, 10, 1, 1, 2, 7, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 7, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 7, 1, 0, 0, 0, 1, 0, 20, 23, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 54, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 23, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 86, 1, 1, 2, 9, 1, 0, 0, 0, 0, 0, 0 })))))), FSharpList<NodeRenderFragment>.Empty);
         // The child list is fixed for one locale; a locale change reruns this binder through the
         // outer bind.
         return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new ChildItemsRenderer(childItems).Invoke));
@@ -240,7 +247,7 @@ namespace LanriNor.Client.Components.Tool {
         this.props.GetConfig = new ConfigJsonGetter(configForm);
         // Rebinding on the locale value lets labels follow language changes without reloading the
         // config.
-        IAdaptiveValue<NodeRenderFragment> view = AValModule.bind<I18n, NodeRenderFragment>(new ConfigFormBinder(configForm), ShareStore.useLocale(store));
+        IAdaptiveValue<NodeRenderFragment> view = AValModule.bind<I18n, NodeRenderFragment>(new ConfigFormBinder(configForm), ShareStore.GetI18n(store));
         return Task.FromResult<NodeRenderFragment>(adapt.Run(view));
       }
     }
