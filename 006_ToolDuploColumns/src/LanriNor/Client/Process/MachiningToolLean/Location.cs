@@ -169,7 +169,7 @@ public sealed class Location : global::System.IEquatable<Location>, global::Syst
             {
                 return num2;
             }
-            return AllocationWorkflows.MachiningToolComparer.CompareLocations(this, obj, null);
+            return ToolDuploColumns.MachiningToolComparer.CompareLocations(this, obj, null);
         }
         return 1;
     }
@@ -216,7 +216,7 @@ public sealed class Location : global::System.IEquatable<Location>, global::Syst
             {
                 return num2;
             }
-            return AllocationWorkflows.MachiningToolComparer.CompareLocationsWithComparer(comp, this, objTyped, null);
+            return ToolDuploColumns.MachiningToolComparer.CompareLocationsWithComparer(comp, this, objTyped, null);
         }
         return 1;
     }
@@ -230,7 +230,7 @@ public sealed class Location : global::System.IEquatable<Location>, global::Syst
         {
             return 0;
         }
-        return AllocationWorkflows.MachiningToolComparer.HashLocation(comp, this, null);
+        return ToolDuploColumns.MachiningToolComparer.HashLocation(comp, this, null);
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using Microsoft.FSharp.Core;
-using LanriNor.Shared.Process;
+using LanriNor.Share.Process;
 using ToolDuploColumns;
 
 namespace LanriNor.Client.Process.MachiningToolLean
@@ -395,7 +395,7 @@ namespace LanriNor.Client.Process
     using MudBlazor;
 
     [Serializable]
-    public class ToolPlanner
+    public partial class ToolPlanner
     {
         /// <summary>
         /// Builds a render fragment that hosts the planner dialog for one machine location and job.
