@@ -1,7 +1,5 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
-using LanriNor.Server.CNC;
-using LanriNor.Server.Domain;
 using LanriNor.Server.Pages;
 using LanriNor.Server.Setup;
 using LanriNor.Server.WTDashboard;
@@ -16,11 +14,9 @@ public partial class Program
    static partial void AddPartServices(WebApplicationBuilder builder)
    {
       var services = builder.Services;
-      services.AddScoped<CNCPermissionService>();
       services.AddScoped<DashboardStorage>();
       services.AddScoped<ConnectionStringsStorage>();
       services.AddScoped(SetupClient.SetupHttpClientHelperFactory.Invoke);
-      services.AddHostedService<FileCleaningBackgroundService>();
    }
 
    static partial void MapPartEndpoints(WebApplication app)
