@@ -5,6 +5,7 @@ using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Fun.Blazor.I18n;
 using Fun.Result;
+using LanriNor.Client.Login;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
