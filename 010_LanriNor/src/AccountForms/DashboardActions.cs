@@ -11,8 +11,8 @@ namespace AccountForms
   /// For example, widths 3 and 3 with heights 2 and 5 give -1.
   /// </summary>
   internal static int CompareItemConfigGeneric(LanriNor.Client.Dashboard.DashboardItemConfig @this, LanriNor.Client.Dashboard.DashboardItemConfig obj, Microsoft.FSharp.Core.Unit unitVar) {int matchValue;
-int thisWidth = @this.width;
-int otherWidth = obj.width;
+int thisWidth = @this.Width;
+int otherWidth = obj.Width;
 matchValue = ((thisWidth > otherWidth) ? (1) : 0) - ((thisWidth < otherWidth) ? (1) : 0);
 
     if (matchValue < 0) {
@@ -22,8 +22,8 @@ matchValue = ((thisWidth > otherWidth) ? (1) : 0) - ((thisWidth < otherWidth) ? 
         return matchValue;
     }
     else {
-int thisHeight = @this.height;
-int otherHeight = obj.height;
+int thisHeight = @this.Height;
+int otherHeight = obj.Height;
 int heightOrder = ((thisHeight > otherHeight) ? (1) : 0) - ((thisHeight < otherHeight) ? (1) : 0);
 
         if (heightOrder < 0) {
@@ -33,8 +33,8 @@ int heightOrder = ((thisHeight > otherHeight) ? (1) : 0) - ((thisHeight < otherH
             return heightOrder;
         }
         else {
-int thisLeft = @this.left;
-int otherLeft = obj.left;
+int thisLeft = @this.Left;
+int otherLeft = obj.Left;
 int leftOrder = ((thisLeft > otherLeft) ? (1) : 0) - ((thisLeft < otherLeft) ? (1) : 0);
 
             if (leftOrder < 0) {
@@ -44,8 +44,8 @@ int leftOrder = ((thisLeft > otherLeft) ? (1) : 0) - ((thisLeft < otherLeft) ? (
                 return leftOrder;
             }
             else {
-int thisTop = @this.top;
-int otherTop = obj.top;
+int thisTop = @this.Top;
+int otherTop = obj.Top;
 
                 return ((thisTop > otherTop) ? (1) : 0) - ((thisTop < otherTop) ? (1) : 0);
             }
@@ -57,8 +57,8 @@ int otherTop = obj.top;
 /// in step, or different call paths will sort items differently.
 /// </summary>
 internal static int CompareItemConfig(LanriNor.Client.Dashboard.DashboardItemConfig @this, LanriNor.Client.Dashboard.DashboardItemConfig objTemp, Microsoft.FSharp.Core.Unit unitVar) {int widthOrder;
-int thisWidth = @this.width;
-int otherWidth = objTemp.width;
+int thisWidth = @this.Width;
+int otherWidth = objTemp.Width;
 
 widthOrder = ((thisWidth > otherWidth) ? (1) : 0) - ((thisWidth < otherWidth) ? (1) : 0);
 
@@ -69,8 +69,8 @@ widthOrder = ((thisWidth > otherWidth) ? (1) : 0) - ((thisWidth < otherWidth) ? 
         return widthOrder;
     }
     else {
-int thisHeight = @this.height;
-int otherHeight = objTemp.height;
+int thisHeight = @this.Height;
+int otherHeight = objTemp.Height;
 int heightOrder = ((thisHeight > otherHeight) ? (1) : 0) - ((thisHeight < otherHeight) ? (1) : 0);
 
         if (heightOrder < 0) {
@@ -80,8 +80,8 @@ int heightOrder = ((thisHeight > otherHeight) ? (1) : 0) - ((thisHeight < otherH
             return heightOrder;
         }
         else {
-int thisLeft = @this.left;
-int otherLeft = objTemp.left;
+int thisLeft = @this.Left;
+int otherLeft = objTemp.Left;
 int leftOrder = ((thisLeft > otherLeft) ? (1) : 0) - ((thisLeft < otherLeft) ? (1) : 0);
 
             if (leftOrder < 0) {
@@ -91,8 +91,8 @@ int leftOrder = ((thisLeft > otherLeft) ? (1) : 0) - ((thisLeft < otherLeft) ? (
                 return leftOrder;
             }
             else {
-int thisTop = @this.top;
-int otherTop = objTemp.top;
+int thisTop = @this.Top;
+int otherTop = objTemp.Top;
 
                 return ((thisTop > otherTop) ? (1) : 0) - ((thisTop < otherTop) ? (1) : 0);
             }
@@ -101,6 +101,7 @@ int otherTop = objTemp.top;
   internal sealed class ClearEditFlagAction : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> {
         public LanriNor.Client.Dashboard.DashboardPageForm @this;
 
+        internal ClearEditFlagAction(LanriNor.Client.Dashboard.DashboardPageForm @this) { this.@this = @this; }
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
 // The editing flag is cleared before the form is reset to the current dashboard value, which drops
 // any unsaved edits held by the form.
@@ -194,7 +195,7 @@ return Microsoft.FSharp.Collections.SeqModule.TryFind<LanriNor.Share.Dashboard.D
 // Only the first constructor argument is replaced. The live-dashboard fields are copied from the
 // config captured when this setter was built, so a setter that outlives a config change writes
 // back those captured values.
-LanriNor.Client.Dashboard.DashboardConfig config = new LanriNor.Client.Dashboard.DashboardConfig(x, this.config.isLiveDashboard, this.config.liveDashboards);
+LanriNor.Client.Dashboard.DashboardConfig config = new LanriNor.Client.Dashboard.DashboardConfig(x, this.config.IsLiveDashboard, this.config.LiveDashboards);
 
 return this.setConfig.Invoke(config);}
   }
@@ -209,7 +210,7 @@ LanriNor.Client.Dashboard.DashboardConfig config = _arg3.Item1;
 
 // The flag is exposed as a value paired with a setter, so the caller can toggle pageMode without
 // handling the other config fields.
-return new System.Tuple<bool, Microsoft.FSharp.Core.FSharpFunc<bool, Microsoft.FSharp.Core.Unit>>(config.pageMode, new DashboardActions.ConfigWithFlagSetter(setConfig, config));}
+return new System.Tuple<bool, Microsoft.FSharp.Core.FSharpFunc<bool, Microsoft.FSharp.Core.Unit>>(config.PageMode, new DashboardActions.ConfigWithFlagSetter(setConfig, config));}
         internal static readonly DashboardActions.ConfigFlagSelector Instance = new DashboardActions.ConfigFlagSelector();
     }
 
@@ -220,6 +221,7 @@ public FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<i
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 
 public Microsoft.FSharp.Core.FSharpOption<int> x;
+        internal SetSelectedItemAction(FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<int>> @this, Microsoft.FSharp.Core.FSharpOption<int> x) { this.@this = @this; this.x = x; }
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
 this.@this.Value = this.x;
 
@@ -234,6 +236,7 @@ return null;}
         public Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.Unit> setItems;
         public Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem> items;
         public int itemId;
+        internal AddItemAction(LanriNor.Client.Dashboard.DashboardPageForm @this, System.Guid id, string name, Microsoft.FSharp.Core.FSharpOption<string> config, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.Unit> setItems, Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem> items, int itemId) { this.@this = @this; this.id = id; this.name = name; this.config = config; this.setItems = setItems; this.items = items; this.itemId = itemId; }
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
 // The third argument, Configuration, starts empty. A missing config option becomes an empty
 // string, so the last field is never null when the item is created.
@@ -257,6 +260,7 @@ return FSharp.Data.Adaptive.TransactionModule.transact<Microsoft.FSharp.Core.Uni
         public System.Guid id;
         public string name;
         public Microsoft.FSharp.Core.FSharpOption<string> config;
+        internal AddNewItemHandler(LanriNor.Client.Dashboard.DashboardPageForm @this, System.Guid id, string name, Microsoft.FSharp.Core.FSharpOption<string> config) { this.@this = @this; this.id = id; this.name = name; this.config = config; }
         public override Microsoft.FSharp.Core.Unit Invoke(System.Tuple<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.Unit>> _arg4) {
 Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.Unit> setItems = _arg4.Item2;
 Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem> items = _arg4.Item1;
@@ -326,6 +330,7 @@ public FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<i
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
 
 public Microsoft.FSharp.Core.FSharpOption<int> x;
+        internal ClearSelectionAction(FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<int>> @this, Microsoft.FSharp.Core.FSharpOption<int> x) { this.@this = @this; this.x = x; }
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0) {
 this.@this.Value = this.x;
 
@@ -335,6 +340,7 @@ return null;}
   internal sealed class RemoveItemHandler : Microsoft.FSharp.Core.FSharpFunc<System.Tuple<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.Unit>>, Microsoft.FSharp.Core.Unit> {
         public LanriNor.Client.Dashboard.DashboardPageForm @this;
         public int id;
+        internal RemoveItemHandler(LanriNor.Client.Dashboard.DashboardPageForm @this, int id) { this.@this = @this; this.id = id; }
         public override Microsoft.FSharp.Core.Unit Invoke(System.Tuple<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.Unit>> _arg6) {
 Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem>, Microsoft.FSharp.Core.Unit> setItems = _arg6.Item2;
 Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Dashboard.DashboardItem> items = _arg6.Item1;

@@ -21,13 +21,13 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   internal DashboardCategory category;
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-  internal Dashboard dashboard;
+  internal global::LanriNor.Share.Dashboard.Dashboard dashboard;
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   internal ChangeableValue<bool> editingFlag;
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
   internal ChangeableValue<FSharpOption<int>> selectedIndex;
   [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-  internal AdaptiveForm<Dashboard, string> adaptiveForm;
+  internal AdaptiveForm<global::LanriNor.Share.Dashboard.Dashboard, string> adaptiveForm;
   [CompilationMapping(SourceConstructFlags.Field, 0)]
   public DashboardCategory OriginalCategory
   {
@@ -39,7 +39,7 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
   }
 
   [CompilationMapping(SourceConstructFlags.Field, 1)]
-  public Dashboard OriginalDashboard
+  public global::LanriNor.Share.Dashboard.Dashboard OriginalDashboard
   {
     [DebuggerNonUserCode]
     get
@@ -69,7 +69,7 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
   }
 
   [CompilationMapping(SourceConstructFlags.Field, 4)]
-  public AdaptiveForm<Dashboard, string> Form
+  public AdaptiveForm<global::LanriNor.Share.Dashboard.Dashboard, string> Form
   {
     [DebuggerNonUserCode]
     get
@@ -79,7 +79,7 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
   }
 
   [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields | DynamicallyAccessedMemberTypes.NonPublicFields | DynamicallyAccessedMemberTypes.PublicProperties | DynamicallyAccessedMemberTypes.NonPublicProperties, typeof(DashboardPageForm))]
-  public DashboardPageForm(DashboardCategory originalCategory, Dashboard originalDashboard, ChangeableValue<bool> isEditing, ChangeableValue<FSharpOption<int>> selectedDashboardItem, AdaptiveForm<Dashboard, string> form)
+  public DashboardPageForm(DashboardCategory originalCategory, global::LanriNor.Share.Dashboard.Dashboard originalDashboard, ChangeableValue<bool> isEditing, ChangeableValue<FSharpOption<int>> selectedDashboardItem, AdaptiveForm<global::LanriNor.Share.Dashboard.Dashboard, string> form)
   {
     this.category = originalCategory;
     this.dashboard = originalDashboard;
@@ -112,7 +112,7 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
      -1640531527
      +
       (
-        LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<AdaptiveForm<Dashboard, string>>(comp,
+        LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<AdaptiveForm<global::LanriNor.Share.Dashboard.Dashboard, string>>(comp,
           this.adaptiveForm)
         +
         (
@@ -223,8 +223,8 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
         DashboardCategory otherCategory = obj.category;
         if (thisCategory.Equals((object)otherCategory, comp))
         {
-          Dashboard thisDashboard = this.dashboard;
-          Dashboard otherDashboard = obj.dashboard;
+          global::LanriNor.Share.Dashboard.Dashboard thisDashboard = this.dashboard;
+          global::LanriNor.Share.Dashboard.Dashboard otherDashboard = obj.dashboard;
           if (thisDashboard.Equals((object)otherDashboard, comp))
           {
             if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<ChangeableValue<bool>>(
@@ -236,7 +236,7 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
                                                                                              obj.selectedIndex))
               {
                 return LanguagePrimitives.HashCompare.
-                         GenericEqualityWithComparerIntrinsic<AdaptiveForm<Dashboard, string>>(comp,
+                         GenericEqualityWithComparerIntrinsic<AdaptiveForm<global::LanriNor.Share.Dashboard.Dashboard, string>>(comp,
                                                                                                this.adaptiveForm,
                                                                                                obj.adaptiveForm);
               }
@@ -281,8 +281,8 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
   /// are kept separately for comparison or reset.
   /// </summary>
   public static DashboardPageForm From(DashboardCategory category,
-                                      Dashboard dashboard,
-                                      AdaptiveForm<Dashboard, string> form,
+                                      global::LanriNor.Share.Dashboard.Dashboard dashboard,
+                                      AdaptiveForm<global::LanriNor.Share.Dashboard.Dashboard, string> form,
                                       [OptionalArgument] FSharpOption<int> selectedDashboardItem)
   {
     return new DashboardPageForm(category,
@@ -394,7 +394,7 @@ public sealed class DashboardPageForm : IEquatable<DashboardPageForm>, IStructur
                                                                                     obj.selectedIndex))
               {
                 return LanguagePrimitives.HashCompare.
-                         GenericEqualityERIntrinsic<AdaptiveForm<Dashboard, string>>(this.adaptiveForm,
+                         GenericEqualityERIntrinsic<AdaptiveForm<global::LanriNor.Share.Dashboard.Dashboard, string>>(this.adaptiveForm,
                                                                                      obj.adaptiveForm);
               }
               return false;
