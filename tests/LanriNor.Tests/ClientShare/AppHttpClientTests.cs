@@ -65,6 +65,20 @@ public class AppHttpClientTests
    }
 
    [Fact]
+   public async Task Post_sends_a_share_record_as_the_server_reads_it()
+   {
+      using var factory = LanriNor.Tests.Server.SqliteServer.Start();
+      var http = new AppHttpClientExtensions.AppHttpClient(await LanriNor.Tests.Server.SqliteServer.LoggedIn(factory), new Helper());
+
+      var created = await http.Post<LanriNor.Share.Machine.MachineCuo, int>("/api/v1/Machines",
+         new LanriNor.Share.Machine.MachineCuo(0, "Lathe 1", FSharpOption<string>.None), null, null);
+
+      Assert.True(created.IsOk);
+      var read = await http.Get<JsonElement>($"/api/v1/Machines/{created.ResultValue}", null, null);
+      Assert.Equal("Lathe 1", read.ResultValue.GetProperty("name").GetString());
+   }
+
+   [Fact]
    public void Json_options_carry_FSharp_options_and_lists_both_ways()
    {
       var value = new AppHttpClientExtensions.ODataResult<FSharpOption<int>>(
