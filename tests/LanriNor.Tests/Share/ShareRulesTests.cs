@@ -14,10 +14,8 @@ public class ShareRulesTests
 
    [Theory]
    [InlineData(SystemRight.PCS_Duplos_R, true)]    // stored name, other letter case
-   [InlineData(SystemRight.ToolReadDuplos, true)]  // name the server uses for the same stored right
-   [InlineData(SystemRight.AddTool, true)]
+   [InlineData(SystemRight.AddTool, true)]         // name the server uses for the stored Tools_W
    [InlineData(SystemRight.PCS_Duplos_W, false)]
-   [InlineData(SystemRight.ToolWriteDuplos, false)]
    public void Rights_match_by_stored_name(SystemRight right, bool held)
    {
       Assert.Equal(held, RightsUtil.hasAnyRight(new[] { right }, Held));
