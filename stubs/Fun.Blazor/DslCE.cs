@@ -234,22 +234,22 @@ namespace MudBlazor.Internal.DslCE
 
 namespace DevExpress.DashboardBlazor.DslCE
 {
-    [Serializable] public class DashboardDslSectionOne { }
-    [Serializable] public class DashboardDslSectionTwo { }
-    [Serializable] public class DashboardDslSectionThree { }
-    [Serializable] public class DashboardDslSectionFour { }
-    [Serializable] public class DashboardDslSectionFive { }
-    [Serializable] public class DashboardDslSectionSix { }
-    [Serializable] public class DashboardDslSectionSeven { }
-    [Serializable] public class DashboardDslSectionEight { }
-    [Serializable] public class DashboardDslSectionNine { }
-    [Serializable] public class DashboardDslSectionTen { }
-    [Serializable] public class DashboardDslSectionEleven { }
-    [Serializable] public class DashboardDslSectionTwelve { }
-    [Serializable] public class DashboardDslSectionThirteen { }
-    [Serializable] public class DashboardDslSectionFourteen { }
-    [Serializable] public class DashboardDslSectionFifteen { }
-    [Serializable] public class DashboardDslSectionSixteen { }
-    [Serializable] public class DashboardDslSectionSeventeen { }
-    [Serializable] public class DashboardDslSectionEighteen { }
+    [Serializable] public class DashboardDslSectionOne : global::DslCE.DashboardBuilderCe { }
+    [Serializable] public class DashboardDslSectionTwo : global::DslCE.DataSourceBuilderCe { }
+    [Serializable] public class DashboardDslSectionThree : global::DslCE.PanelBuilderCe { }
+    [Serializable] public class DashboardDslSectionFour : global::DslCE.ChartBuilderCe { }
+    [Serializable] public class DashboardDslSectionFive : global::DslCE.GridBuilderCe { }
+    [Serializable] public class DashboardDslSectionSix : global::DslCE.GaugeBuilderCe { }
+    [Serializable] public class DashboardDslSectionSeven : global::DslCE.MapBuilderCe { }
+    [Serializable] public class DashboardDslSectionEight : global::DslCE.PivotBuilderCe { }
+    [Serializable] public class DashboardDslSectionNine : global::DslCE.TextBuilderCe { }
+    [Serializable] public class DashboardDslSectionTen : global::DslCE.ImageBuilderCe { }
+    [Serializable] public class DashboardDslSectionEleven : global::DslCE.FilterBuilderCe { }
+    [Serializable] public class DashboardDslSectionTwelve : global::DslCE.ParameterBuilderCe { }
+    [Serializable] public class DashboardDslSectionThirteen : global::DslCE.LayoutBuilderCe { }
+    [Serializable] public class DashboardDslSectionFourteen : global::DslCE.ColumnBuilderCe { }
+    [Serializable] public class DashboardDslSectionFifteen : global::DslCE.SeriesBuilderCe { }
+    [Serializable] public class DashboardDslSectionSixteen : global::DslCE.AxisBuilderCe { }
+    [Serializable] public class DashboardDslSectionSeventeen : global::DslCE.LegendBuilderCe { }
+    [Serializable] public class DashboardDslSectionEighteen : global::DslCE.TooltipBuilderCe { }
 }
