@@ -39,7 +39,7 @@ public partial class ToolPlanner
             FuncConvert.FromFunc<IComponentHook, Task<NodeRenderFragment>>(hook =>
             {
                 FSharpFunc<Unit, Unit> onClick = FuncConvert.FromAction(() =>
-                    hook.UseDialog(
+                    LanriNor.Client.Share.Dialogs.ShowDialog(hook,
                         new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true },
                         FuncConvert.FromFunc<FunDialogProps, NodeRenderFragment>(props =>
                             ToolPlanner.Dialog(
