@@ -1,6 +1,6 @@
 namespace RenderFragments
 {
-    internal static class DialogFragmentFactory
+    internal static partial class DialogFragmentFactory
     {
         [global::System.Serializable()]
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]

@@ -253,6 +253,17 @@ namespace RenderFragments
             {
                 this.renders = renders;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                // Each fragment starts where the one before it ended.
+                int next = index;
+                foreach (NodeRenderFragment node in renders)
+                {
+                    next = node.Invoke(comp, builder, next);
+                }
+                return next;
+            }
         }
 
         internal sealed class OptionalComponentInvoker

@@ -255,6 +255,17 @@ namespace RenderFragments
             {
                 this.renders = renders;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                // Each fragment starts where the one before it ended.
+                int next = index;
+                foreach (NodeRenderFragment node in renders)
+                {
+                    next = node.Invoke(comp, builder, next);
+                }
+                return next;
+            }
         }
 
         internal sealed class OptionalComponentFragment
@@ -295,6 +306,38 @@ namespace RenderFragments
                 this.isLoadingMachines = isLoadingMachines;
                 this.setMachine = setMachine;
                 this.machine = machine;
+            }
+
+            /// <summary>
+            /// A clearable MudSelect over the machine numbers, one item per machine showing its
+            /// name; the select is keyed by the machine list, so a new list rebuilds it.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenComponent<MudSelect<FSharpOption<int>>>(index);
+                string label = i18n.tran("WTT.frmRoleRights.lblMachines", Array.Empty<object>());
+                AttrRenderFragment attrs = new AttrRenderFragment(new MarginLabelFragment(Margin, machines, label).Invoke);
+                attrs = new AttrRenderFragment(new ValueAttributeFragment(machine, attrs).Invoke);
+                attrs = new AttrRenderFragment(new ValueChangedFragment(setMachine, attrs).Invoke);
+                if (variant != null)
+                {
+                    attrs = new AttrRenderFragment(new VariantFragment(attrs, variant.Value).Invoke);
+                }
+                attrs = new AttrRenderFragment(new ClearableFragment(attrs).Invoke);
+
+                var items = new List<NodeRenderFragment>();
+                foreach (MachineBrief m in machines)
+                {
+                    AttrRenderFragment itemAttrs = new AttrRenderFragment(new ValueFragment(FSharpOption<int>.Some(m.Nr)).Invoke);
+                    NodeRenderFragment itemText = new NodeRenderFragment(new TextContentFragment(m.Name).Invoke);
+                    items.Add(new NodeRenderFragment(new SelectItemFragment(itemAttrs, itemText).Invoke));
+                }
+                NodeRenderFragment childContent = new NodeRenderFragment(new RenderListFragment(items.ToArray()).Invoke);
+
+                int next = attrs.Invoke(comp, builder, index + 1);
+                builder.AddAttribute(next, "ChildContent", new RenderFragment(new OptionalComponentFragment(childContent, FSharpOption<IComponent>.Some(comp)).Invoke));
+                builder.CloseComponent();
+                return next + 1;
             }
         }
 
@@ -488,6 +531,17 @@ namespace RenderFragments
             public NodeSequenceFragment(IEnumerable<NodeRenderFragment> nodes)
             {
                 this.nodes = nodes;
+            }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                // Each fragment starts where the one before it ended.
+                int next = index;
+                foreach (NodeRenderFragment node in nodes)
+                {
+                    next = node.Invoke(comp, builder, next);
+                }
+                return next;
             }
         }
 

@@ -62,6 +62,19 @@ namespace RenderFragments
             {
             }
 
+            /// <summary>
+            /// The loading bar under the list while the machines load (also on a reload, when the
+            /// old list stays shown); nothing once they are there.
+            /// </summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(LoadingState x)
+            {
+                if (x.IsLoading || x.IsReloading)
+                {
+                    return AValModule.constant<NodeRenderFragment>(Loader.linearLoader);
+                }
+                return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(IdentityRenderStep.Invoke));
+            }
+
             internal static readonly LoadingStateAdapter Instance = new LoadingStateAdapter();
         }
 
@@ -302,6 +315,21 @@ namespace RenderFragments
             public MachineItemHolder(MachineBrief item)
             {
                 this.item = item;
+            }
+
+            /// <summary>
+            /// One row of the list: the machine's name as a subtitle with its remark below it.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                var name = new NodeRenderFragment(new MudTextWithAttrStep(
+                    new AttrRenderFragment(TypoEightStep.Invoke),
+                    new NodeRenderFragment(new TextContentStep(item.Name).Invoke)).Invoke);
+                var rem = new NodeRenderFragment(new MudTextWithAttrRenderer(
+                    new AttrRenderFragment(TypoTenStep.Invoke),
+                    new NodeRenderFragment(new TextContentRenderer(item.Rem).Invoke)).Invoke);
+                int next = name.Invoke(comp, builder, index);
+                return rem.Invoke(comp, builder, next);
             }
         }
 
@@ -898,6 +926,17 @@ namespace RenderFragments
             {
                 this.fragments = fragments;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                // Each fragment starts where the one before it ended.
+                int next = index;
+                foreach (NodeRenderFragment node in fragments)
+                {
+                    next = node.Invoke(comp, builder, next);
+                }
+                return next;
+            }
         }
 
         internal sealed class DialogActionsFragmentRunner
@@ -1055,7 +1094,7 @@ namespace RenderFragments
                 // calls onSelect at once and no Select button is shown.
                 bool autoSelect2 = Operators.DefaultArg<bool>(autoSelect, true);
 
-                bool hasRights = Stores.userHasRight(
+                bool hasRights = Stores.HasAnyRight(
                     Hooks.GetShareStore(hook),
                     new[] { SystemRight.SystemRight_Machine });
 

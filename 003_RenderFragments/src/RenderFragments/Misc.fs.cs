@@ -153,6 +153,20 @@ namespace RenderFragments
       {
         this.missingRights = missingRights;
       }
+
+      /// <summary>
+      /// An error alert telling the user which rights the page needs (written in the invariant
+      /// culture, comma separated).
+      /// </summary>
+      public override Task<NodeRenderFragment> Invoke(IShareStore store)
+      {
+        Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(store).Value;
+        string rights = string.Join(", ", Array.ConvertAll(this.missingRights, r => FragmentFactories.RightToStringConverter.Instance.Invoke(r)));
+        string text = i18n.tran("Common.NoPermission", Array.Empty<object>()) + ": " + rights;
+        AttrRenderFragment attrs = new AttrRenderFragment(FragmentFactories.SeverityAlertFragment.Invoke);
+        NodeRenderFragment content = new NodeRenderFragment(new FragmentFactories.TextContentFragment(text).Invoke);
+        return Task.FromResult(new NodeRenderFragment(new FragmentFactories.AlertFragment(attrs, content).Invoke));
+      }
     }
 
     [Serializable]
