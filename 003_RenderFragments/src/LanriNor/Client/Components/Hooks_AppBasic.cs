@@ -126,11 +126,11 @@ namespace LanriNor.Client.Components
                 };
                 // Keys are compared ordinally and case-sensitively. The first entry with a
                 // matching Setting wins, so duplicates after it are ignored.
-                var a = SeqModule.TryFind(FuncConvert.FromFunc((AppSetting x) => string.Equals(x.Setting, key)), settings);
+                var found = SeqModule.TryFind(FuncConvert.FromFunc((AppSetting x) => string.Equals(x.Setting, key)), settings);
                 // When the matching setting exists but its ValC is None, the result is None, the
                 // same as a missing key. Callers cannot tell an unset value from an absent
                 // setting.
-                return a == null ? FSharpOption<string>.None : a.Value.ValC;
+                return found == null ? FSharpOption<string>.None : found.Value.ValC;
             }), AppSettingsHook(hook, null));
         }
 

@@ -274,7 +274,7 @@ namespace LanriNor.Client.Components
 
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   [Serializable]
-  public class WTDashboardApi
+  public partial class WTDashboardApi
   {
     internal AppHttpClient http;
     public WTDashboardApi(AppHttpClient http) => this.http = http;

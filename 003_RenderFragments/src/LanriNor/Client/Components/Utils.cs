@@ -110,7 +110,7 @@ public interface ISystemComponent
 /// <summary>
 /// Each API class wraps only the shared application HTTP client.
 /// </summary>
-public class SystemApi
+public partial class SystemApi
 {
     internal AppHttpClientExtensions.AppHttpClient http;
     public SystemApi(AppHttpClientExtensions.AppHttpClient http) => this.http = http;
