@@ -17,7 +17,13 @@ internal static partial class DialogFragmentFactory
      {
           // Created once per form, outside the render delegate, so the typed reason survives
           // re-renders; a new value per render would reset the text box.
-          var changeReason = new ChangeableValue<string>("");
+          return RevisionTrackingForm(i18n, rcTargetView, isCommentRequired, new ChangeableValue<string>(""));
+     }
+
+     /// <summary>The form over a reason cell the caller holds (the change dialog saves it).</summary>
+     internal static NodeRenderFragment RevisionTrackingForm(I18n i18n,
+                                NodeRenderFragment rcTargetView, IAdaptiveValue<bool> isCommentRequired, ChangeableValue<string> changeReason)
+     {
           return (comp, builder, index) =>
           {
                builder.OpenElement(index, "div");

@@ -39,18 +39,18 @@ static partial class DialogFragmentFactory {
                     NodeRenderFragment f1_0 = new NodeRenderFragment(new CloseButton(close).Invoke);
                     AttrRenderFragmentWrapper tmpValue3 = AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(new AttrRenderFragment(new TitleContentFragment(f1_0).Invoke));
                     renderDialogTitle = tmpValue3.Item;
-                    tmpValue2 = new AttrRenderFragment(new AttrFragmentForwarder(renderDialogTitle).Invoke);
+                    tmpValue2 = new AttrRenderFragment(new AttrRenderDelegator(renderDialogTitle).Invoke);
                 }
                 else {
-                    NodeRenderFragment titleContent = new NodeRenderFragment(new ContentFragment(dialogTitle).Invoke);
-                    NodeRenderFragment f1_2 = new NodeRenderFragment(new DialogTitleFragment(close, titleContent).Invoke);
-                    AttrRenderFragmentWrapper tmpValue5 = AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(new AttrRenderFragment(new TitleContentFragment2(f1_2).Invoke));
+                    NodeRenderFragment titleContent = ContentFragment(dialogTitle);
+                    NodeRenderFragment f1_2 = dialog(close, titleContent);
+                    AttrRenderFragmentWrapper tmpValue5 = AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(TitleContent(f1_2));
                     renderDialogTitle = tmpValue5.Item;
-                    tmpValue2 = new AttrRenderFragment(new RenderFragmentForwarder(renderDialogTitle).Invoke);
+                    tmpValue2 = new AttrRenderFragment(new AttrRenderForwarder(renderDialogTitle).Invoke);
                 }
                 AttrRenderFragment f1_4 = tmpValue2;
-                NodeRenderFragment f1_5 = new NodeRenderFragment(new RevisionTrackingFormFragment(i18n, isCommentRequired, rcTargetView, changeReason).Invoke);
-                AttrRenderFragment f1 = new AttrRenderFragment(new DialogContentFragment(f1_4, f1_5).Invoke);
+                NodeRenderFragment f1_5 = RevisionTrackingForm(i18n, rcTargetView, isCommentRequired, changeReason);
+                AttrRenderFragment f1 = DialogContent(f1_4, f1_5);
                 // The Save button is rebuilt whenever either the required flag or the comment text
                 // changes, so its disabled state and the captured reason always match the current
                 // values; the inner bind reads the comment, the outer one the flag.
@@ -60,7 +60,7 @@ static partial class DialogFragmentFactory {
                         // A comment of only spaces counts as missing when one is required; when it
                         // is not required, an empty comment still allows saving.
                         bool isDisabled = isCommentRequired && string.IsNullOrWhiteSpace(changeReason);
-                        AttrRenderFragment disabledAttr = new AttrRenderFragment(new ColoredDisabledFragment(isDisabled).Invoke);
+                        AttrRenderFragment disabledAttr = ColoredDisabledFragment(isDisabled);
                         AttrRenderFragment f_0 = new AttrRenderFragment((comp, builder, index) =>
                         {
                             // The disabled attributes come first, and their returned sequence
@@ -119,6 +119,21 @@ static partial class DialogFragmentFactory {
             this.onClose = onClose;
             this.ctx = ctx;
             this.changeReason = changeReason;
+        }
+
+        /// <summary>
+        /// Sends the change with its reason; once it is stored the history is loaded again (the
+        /// old rows stay shown meanwhile) and both dialogs close. A refused change leaves the
+        /// dialog open (the http helper reports the error).
+        /// </summary>
+        internal async Task Invoke(MouseEventArgs args) {
+            var change = new RCStateChangeDto(rcStateTarget, changeToState, changeReason);
+            FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = await rcStateApi.http.Post<RCStateChangeDto, Unit>("/api/v1/RCStates", change, null, null);
+            if (result.IsOk) {
+                ctx.Close.Invoke(null);
+                onClose.Invoke(null);
+                await ReloadRcHistories(rcStateTarget, rcStateApi, rcHistories, true);
+            }
         }
     }
 

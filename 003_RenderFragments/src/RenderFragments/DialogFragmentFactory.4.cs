@@ -403,6 +403,32 @@ namespace RenderFragments
                 this.rcStates = rcStates;
                 this.currentState = currentState;
             }
+
+            /// <summary>
+            /// One button per state, the current one filled. A click on another state opens the
+            /// change dialog for it; without the edit right every button stays disabled.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenElement(index, "div");
+                builder.AddAttribute(index + 1, "style", "display: flex; flex-wrap: wrap; gap: 8px; ");
+                int next = index + 2;
+                foreach (Rcstate rcState in rcStates)
+                {
+                    bool isCurrent = rcState.Id == currentState;
+                    AttrRenderFragment attrs = new AttrRenderFragment(new VariantSizeAttributes(isCurrent ? Variant.Filled : Variant.Outlined).Invoke);
+                    attrs = new AttrRenderFragment(new DisabledAttributeRenderer(attrs, !canEdit || isCurrent).Invoke);
+                    attrs = new AttrRenderFragment(new RcStateClickRenderer(rcStateTarget, rcStateApi, dialog, i18n, rcHistories, isCommentRequired, dialogTitle, rcTargetView, close, rcState, attrs).Invoke);
+                    NodeRenderFragment content = BuildRcStateView(hook, rcState.Id, false);
+                    builder.OpenComponent<MudButton>(next);
+                    int after = attrs.Invoke(comp, builder, next + 1);
+                    builder.AddAttribute(after, "ChildContent", new RenderFragment(new ComponentBodyRenderer(comp, content).Invoke));
+                    builder.CloseComponent();
+                    next = after + 1;
+                }
+                builder.CloseElement();
+                return next;
+            }
         }
     }
 }

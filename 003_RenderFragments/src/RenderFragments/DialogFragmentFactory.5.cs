@@ -31,6 +31,17 @@ internal static partial class DialogFragmentFactory
         {
             this.renders = renders;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            // Each fragment starts where the one before it ended.
+            int next = index;
+            foreach (NodeRenderFragment node in renders)
+            {
+                next = node.Invoke(comp, builder, next);
+            }
+            return next;
+        }
     }
 
     [CompilationMapping(SourceConstructFlags.Closure)]
@@ -163,6 +174,17 @@ internal static partial class DialogFragmentFactory
         public NodeList(IEnumerable<NodeRenderFragment> nodes)
         {
             this.nodes = nodes;
+        }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            // Each fragment starts where the one before it ended.
+            int next = index;
+            foreach (NodeRenderFragment node in nodes)
+            {
+                next = node.Invoke(comp, builder, next);
+            }
+            return next;
         }
     }
 

@@ -111,6 +111,20 @@ namespace RenderFragments
                 this.hook = hook;
                 this.rcHistories = rcHistories;
             }
+
+            /// <summary>
+            /// After the first render: the caller's state callback follows every loaded history
+            /// from now on, then the history is loaded.
+            /// </summary>
+            public override Task Invoke(Unit unitVar)
+            {
+                if (onStateChanged != null)
+                {
+                    hook.AddDispose(DslAdaptive.Extensions.AddLazyCallback<LoadingState<FSharpList<RCHistory>>>(
+                        rcHistories, new ActionAdapter(new LoadingStateChangeHandler(onStateChanged.Value))));
+                }
+                return ReloadRcHistories(rcStateTarget, rcStateApi, rcHistories, false);
+            }
         }
 
         /// <summary>

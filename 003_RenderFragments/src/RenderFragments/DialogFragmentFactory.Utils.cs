@@ -49,18 +49,35 @@ namespace RenderFragments {
       FSharpList<Rcstate> emptyItems;
       emptyItems = FSharpList<Rcstate>.Empty;
       // bind rather than map is used because the binder itself returns an adaptive fragment.
-      return adaptive.Run(AValModule.bind<Tuple<FSharpList<Rcstate>, bool>, NodeRenderFragment>(binder, AValModule.map<LoadingState<FSharpList<Rcstate>>, Tuple<FSharpList<Rcstate>, bool>>(new LoadingStateSplitter(emptyItems), rcStates)));
+      return adaptive.Run(AValModule.bind<Tuple<FSharpList<Rcstate>, bool>, NodeRenderFragment>(binder, AValModule.map<LoadingState<FSharpList<Rcstate>>, Tuple<FSharpList<Rcstate>, bool>>(new LoadingStateToStates(emptyItems), rcStates)));
     }
 
     internal static NodeRenderFragment RenderHistoryList(I18n i18n, FSharpList<RCHistory> histories, bool isLoading) {
-      var comp = new __naa5cd9883a1cb6d62c0e79dc<RCHistory>();
+      var comp = new MudTableBuilder<RCHistory>();
       // The table receives the loading flag separately so it can show an indicator while still
       // listing the previous rows.
       return new NodeRenderFragment(new RevisionHistoryTable(i18n, histories, isLoading, comp).Invoke);
     }
 
     internal static void OpenRcStateDialog(RCStateTarget rcStateTarget, RCStateApi rcStateApi, IDialogService dialog, I18n i18n, ChangeableValue<LoadingState<FSharpList<RCHistory>>> rcHistories, IAdaptiveValue<bool> isCommentRequired, string dialogTitle, NodeRenderFragment rcTargetView, short changeToState, FSharpFunc<Unit, Unit> onClose) {
-      LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, new RcDialogFactory(rcStateTarget, rcStateApi, i18n, rcHistories, isCommentRequired, dialogTitle, rcTargetView, changeToState, onClose));
+      LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, new DialogOptions { CloseOnEscapeKey = true }, renderChangeRCStateDialog(rcStateTarget, rcStateApi, i18n, rcHistories, isCommentRequired, dialogTitle, rcTargetView, changeToState, onClose));
+    }
+
+    /// <summary>
+    /// Loads the target's state history, newest change first. keepItems shows the rows already
+    /// there while loading (Reloading); otherwise the loader shows (Loading). A failed load ends
+    /// as an empty history.
+    /// </summary>
+    internal static async Task<Unit> ReloadRcHistories(RCStateTarget rcStateTarget, RCStateApi rcStateApi, ChangeableValue<LoadingState<FSharpList<RCHistory>>> rcHistories, bool keepItems) {
+      FSharpOption<FSharpList<RCHistory>> old = GetLoadedHistories(rcHistories.Value);
+      SetHistories(rcHistories, keepItems && old != null ? LoadingState<FSharpList<RCHistory>>.NewReloading(old.Value) : LoadingState<FSharpList<RCHistory>>.Loading);
+      var filter = new Fun.OData.Query.DslCE.Internal.FilterCombinator(new RcStateFilterClause(rcStateTarget, new Fun.OData.Query.DslCE.ODataAndFilterBuilder<object>()).Invoke);
+      var query = new Fun.OData.Query.DslCE.ODataQueryContext<RCHistory>(ListModule.OfArray(new[] {
+        Fun.OData.Query.Query.NewFilter(new Fun.OData.Query.DslCE.OdataAndQuery<object>().Run(filter)),
+        Fun.OData.Query.Query.NewOrderBy("ChangeDate desc")
+      }));
+      FSharpResult<ODataResult<RCHistory>, HttpError> result = await rcStateApi.GetRCStatesFor<RCHistory>(rcStateTarget, FSharpOption<Fun.OData.Query.DslCE.ODataQueryContext<RCHistory>>.Some(query), FSharpOption<bool>.Some(true), null);
+      return new ApplyHistoryResult(rcHistories, HistoryResultToLoaded.Instance).Invoke(result);
     }
 
     internal static NodeRenderFragment RenderRcTargetDialog(RCStateTarget rcStateTarget, RCStateApi rcStateApi, IComponentHook hook, IDialogService dialog, I18n i18n, ChangeableValue<LoadingState<FSharpList<RCHistory>>> rcHistories, bool canEdit, IAdaptiveValue<bool> isCommentRequired, string dialogTitle, NodeRenderFragment rcTargetView, FSharpFunc<Unit, Unit> close) {
@@ -341,6 +358,13 @@ namespace RenderFragments {
       internal LoadingRenderBinder(short state, bool noLabel) {
         this.state = state;
         this.noLabel = noLabel;
+      }
+
+      /// <summary>The state's badge, with a small loader beside it while the states load.</summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<FSharpList<Rcstate>, bool> x) {
+        NodeRenderFragment badge = new NodeRenderFragment(new RcStateBadgeRenderer(state, noLabel, x.Item1).Invoke);
+        NodeRenderFragment loader = new NodeRenderFragment(new LoadingIndicatorRenderer(x.Item2).Invoke);
+        return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new SequentialRenderFragment(badge, loader).Invoke));
       }
     }
   }

@@ -18,13 +18,21 @@ namespace RenderFragments;
 
 internal static partial class DialogFragmentFactory {
     internal sealed partial class AttrAndNodeFragment {
+        public AttrRenderFragment _arg1_0;
+        public NodeRenderFragment _arg1_1;
+
+        public AttrAndNodeFragment(AttrRenderFragment _arg1_0, NodeRenderFragment _arg1_1) {
+            this._arg1_0 = _arg1_0;
+            this._arg1_1 = _arg1_1;
+        }
+
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
             builder.OpenComponent<MudTd>(index);
             // Attributes start at index + 1 because index is the MudTd frame itself. ChildContent
             // takes the number the attribute fragment returns, and the next free number is one
             // past that.
             int next = _arg1_0.Invoke(comp, builder, index + 1);
-            builder.AddAttribute(next, "ChildContent", new RenderFragment(new WrappedContentFragment(_arg1_1, comp).Invoke));
+            builder.AddAttribute(next, "ChildContent", new RenderFragment(new ComponentFragmentAdapter(_arg1_1, comp).Invoke));
             builder.CloseComponent();
             return next + 1;
         }
@@ -32,6 +40,12 @@ internal static partial class DialogFragmentFactory {
 
     internal sealed partial class LanriNorUserColumnSelector : FSharpFunc<RCHistory, NodeRenderFragment> {
         internal LanriNorUserColumnSelector() {
+        }
+
+        /// <summary>The user who changed the state; none shows an empty cell.</summary>
+        public override NodeRenderFragment Invoke(RCHistory x) {
+            NodeRenderFragment content = new NodeRenderFragment(new TextContent(Operators.DefaultArg(x.LanriNorUser, "")).Invoke);
+            return new NodeRenderFragment(new AttrAndNodeFragment(new AttrRenderFragment(NoAttributes.Invoke), content).Invoke);
         }
 
         internal static readonly LanriNorUserColumnSelector Instance = new LanriNorUserColumnSelector();
@@ -103,6 +117,11 @@ internal static partial class DialogFragmentFactory {
         internal ChangeDateColumnSelector() {
         }
 
+        public override NodeRenderFragment Invoke(RCHistory x) {
+            NodeRenderFragment content = new NodeRenderFragment(new ChangeDateContent(x).Invoke);
+            return new NodeRenderFragment(new TdChildFragmentWithAttr(new AttrRenderFragment(MinWidthStyle.Invoke), content).Invoke);
+        }
+
         internal static readonly ChangeDateColumnSelector Instance = new ChangeDateColumnSelector();
     }
 
@@ -161,6 +180,11 @@ internal static partial class DialogFragmentFactory {
 
     internal sealed partial class CommentColumnSelector : FSharpFunc<RCHistory, NodeRenderFragment> {
         internal CommentColumnSelector() {
+        }
+
+        public override NodeRenderFragment Invoke(RCHistory x) {
+            NodeRenderFragment content = new NodeRenderFragment(new ChangeReasonContent(x).Invoke);
+            return new NodeRenderFragment(new TdChildFragmentAlt(new AttrRenderFragment(MinWidthStyleAlt.Invoke), content).Invoke);
         }
 
         internal static readonly CommentColumnSelector Instance = new CommentColumnSelector();
@@ -352,5 +376,94 @@ internal static partial class DialogFragmentFactory {
             builder.AddAttribute(index, "TitleContent", new RenderFragment(new OptionalComponentFragmentAlt(fragment, FSharpOption<IComponent>.Some(comp)).Invoke));
             return index + 1;
         }
+    }
+
+    internal static class NoAttributes {
+        internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
+            return index;
+        }
+    }
+
+    /// <summary>The header text of a history column, translated.</summary>
+    internal static NodeRenderFragment TranslateNode(I18n i18n, string key) {
+        return new NodeRenderFragment(new TextContent(i18n.tran(key, Array.Empty<object>())).Invoke);
+    }
+
+    /// <summary>The state the change went to, as the state's coloured identifier.</summary>
+    internal sealed class HistoryCellRenderer : FSharpFunc<RCHistory, NodeRenderFragment> {
+        public override NodeRenderFragment Invoke(RCHistory x) {
+            return LanriNor.Client.Components.RCStateViewUtils.Identifier(x.ChangeToState);
+        }
+
+        internal static readonly HistoryCellRenderer Instance = new HistoryCellRenderer();
+    }
+
+    internal sealed class RevisionCellRenderer : FSharpFunc<RCHistory, NodeRenderFragment> {
+        public override NodeRenderFragment Invoke(RCHistory x) {
+            return new NodeRenderFragment(new TextContent(x.Revision).Invoke);
+        }
+
+        internal static readonly RevisionCellRenderer Instance = new RevisionCellRenderer();
+    }
+
+    internal sealed class ScrollableItemsList {
+        public FSharpList<RCHistory> histories;
+
+        public ScrollableItemsList(FSharpList<RCHistory> histories) {
+            this.histories = histories;
+        }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
+            builder.AddAttribute(index, "Items", histories);
+            builder.AddAttribute(index + 1, "Height", "400px");
+            return index + 2;
+        }
+    }
+
+    /// <summary>One MudTable switch after the attributes of the chain before it.</summary>
+    internal abstract class TableSetting {
+        public AttrRenderFragment render;
+        public string name;
+        public object value;
+
+        protected TableSetting(AttrRenderFragment render, string name, object value) {
+            this.render = render;
+            this.name = name;
+            this.value = value;
+        }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
+            int next = render.Invoke(comp, builder, index);
+            builder.AddAttribute(next, name, value);
+            return next + 1;
+        }
+    }
+
+    internal sealed class LoadingToggle : TableSetting {
+        public LoadingToggle(bool isLoading, AttrRenderFragment render) : base(render, "Loading", isLoading) { }
+    }
+
+    internal sealed class DenseSetting : TableSetting {
+        public DenseSetting(AttrRenderFragment render) : base(render, "Dense", true) { }
+    }
+
+    internal sealed class StripedSetting : TableSetting {
+        public StripedSetting(AttrRenderFragment render) : base(render, "Striped", true) { }
+    }
+
+    internal sealed class FixedHeaderSetting : TableSetting {
+        public FixedHeaderSetting(AttrRenderFragment render) : base(render, "FixedHeader", true) { }
+    }
+
+    internal sealed class BreakpointSetting : TableSetting {
+        public BreakpointSetting(AttrRenderFragment render) : base(render, "Breakpoint", Breakpoint.None) { }
+    }
+
+    internal sealed class HorizontalScrollbarSetting : TableSetting {
+        public HorizontalScrollbarSetting(AttrRenderFragment render) : base(render, "HorizontalScrollbar", true) { }
+    }
+
+    internal sealed class ElevationSetting : TableSetting {
+        public ElevationSetting(AttrRenderFragment render) : base(render, "Elevation", 0) { }
     }
 }

@@ -96,8 +96,8 @@ namespace RenderFragments
             /// </summary>
             internal async Task Invoke(MouseEventArgs args)
             {
-                FSharpOption<string> remark = string.IsNullOrEmpty(rem.Value) ? null : FSharpOption<string>.Some(rem.Value);
-                var machine = new MachineCuo(nr, name.Value, remark);
+                // The remark goes as Some even when empty, as the machine list hands it on.
+                var machine = new MachineCuo(nr, name.Value, FSharpOption<string>.Some(rem.Value));
                 FSharpResult<int, AppHttpClientExtensions.HttpError> result = nr == 0
                     ? await api.http.Post<MachineCuo, int>("/api/v1/Machines", machine, null, null)
                     : await api.http.Put<MachineCuo, int>("/api/v1/Machines/" + nr, machine, null, null);

@@ -467,6 +467,17 @@ namespace RenderFragments
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                // Each fragment starts where the one before it ended.
+                int next = index;
+                foreach (NodeRenderFragment node in this.nodes)
+                {
+                    next = node.Invoke(comp, builder, next);
+                }
+                return next;
+            }
         }
 
         [Serializable]
@@ -540,6 +551,34 @@ namespace RenderFragments
                 this.items = items;
                 this.isLoadingItems = isLoadingItems;
                 return;
+            }
+
+            /// <summary>
+            /// The select over the states (each item a chip in the state's colours) bound to the
+            /// value and its setter, with the loading bar under it while the states load.
+            /// </summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<FSharpOption<short>, FSharpFunc<FSharpOption<short>, Microsoft.FSharp.Core.Unit>> _arg1)
+            {
+                FSharpOption<short> value = _arg1.Item1;
+                FSharpFunc<FSharpOption<short>, Microsoft.FSharp.Core.Unit> setValue = _arg1.Item2;
+                string label = this.noLabel ? "" : this.I18n.tran("RCTool.RevisionTrackingForm.colStateString", Array.Empty<object>());
+                AttrRenderFragment attrs = new AttrRenderFragment(new MarginLabelFragment(this.Margin, this.items, label).Invoke);
+                attrs = new AttrRenderFragment(new ValueFragment(value, attrs).Invoke);
+                attrs = new AttrRenderFragment(new ValueChangedFragment(setValue, attrs).Invoke);
+                if (this.variant != null)
+                {
+                    attrs = new AttrRenderFragment(new VariantFragment(attrs, this.variant.Value).Invoke);
+                }
+                attrs = new AttrRenderFragment(new ClearableFragment(attrs, Microsoft.FSharp.Core.Operators.DefaultArg<bool>(this.clearable, false)).Invoke);
+                List<NodeRenderFragment> options = new List<NodeRenderFragment>();
+                foreach (Rcstate item in this.items)
+                {
+                    AttrRenderFragment itemValue = new AttrRenderFragment(new ValueAttribute(FSharpOption<short>.Some(item.Id)).Invoke);
+                    options.Add(new NodeRenderFragment(new SelectItemFragment(itemValue, new NodeRenderFragment(new ChipItemFragment(item).Invoke)).Invoke));
+                }
+                NodeRenderFragment select = new NodeRenderFragment(new SelectFragment(attrs, new NodeRenderFragment(new NodeListHolder(options.ToArray()).Invoke)).Invoke);
+                NodeRenderFragment loading = new NodeRenderFragment(new LoadingRegion(this.isLoadingItems).Invoke);
+                return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new NodeListHolder(new[] { select, loading }).Invoke));
             }
         }
 
