@@ -365,6 +365,22 @@ internal sealed partial class JobStepsHolder
     {
         this.jobSteps = jobSteps;
     }
+
+    /// <summary>One select item per job step: the step's number as value, its label as text.</summary>
+    internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+    {
+        int next = index;
+        foreach (Tuple<int, string> step in jobSteps)
+        {
+            builder.OpenComponent<MudBlazor.MudSelectItem<int>>(next);
+            int a = new AttrRenderFragment(new NumberRenderer(step.Item1).Invoke).Invoke(comp, builder, next + 1);
+            NodeRenderFragment label = new NodeRenderFragment(new TextRenderer(step.Item2).Invoke);
+            builder.AddAttribute(a, "ChildContent", new RenderFragment(new ContentWriter(comp, label).Invoke));
+            builder.CloseComponent();
+            next = a + 1;
+        }
+        return next;
+    }
 }
 
 [global::System.Serializable]

@@ -161,4 +161,22 @@ public class RenderFragmentJobTests : BunitContext, IAsyncLifetime
 
       cut.WaitForAssertion(() => Assert.Contains(SystemRight.Tools_W + "", cut.Find(".mud-alert-text-error").TextContent), Wait);
    }
+
+   [Fact]
+   public void Job_step_selector_shows_the_count_and_adds_a_picked_step()
+   {
+      var popover = Render<MudPopoverProvider>();
+      // As the callers do, the choice goes back into the selected ids.
+      var ids = new ChangeableValue<FSharpList<int>>(ListModule.OfArray(new[] { 20 }));
+      var cut = Show(JobStepSelector.Create(ids, FuncConvert.FromAction<FSharpList<int>>(x =>
+         TransactionModule.transact(FuncConvert.FromAction(() => ids.Value = x))), null));
+
+      cut.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.FilterWithMaxStep (1)", cut.Markup), Wait);
+      cut.Find("div.mud-input-control").Click();
+      popover.WaitForAssertion(() => Assert.Equal(8, popover.FindAll(".mud-list-item").Count), Wait);
+      popover.FindAll(".mud-list-item").First(x => x.TextContent.Contains("F30Done")).Click();
+
+      cut.WaitForAssertion(() => Assert.Equal(new[] { 20, 30 }, ids.Value.OrderBy(x => x)), Wait);
+      cut.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.FilterWithMaxStep (2)", cut.Markup), Wait);
+   }
 }
