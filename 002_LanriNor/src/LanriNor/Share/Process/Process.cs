@@ -53,6 +53,8 @@ namespace LanriNor.Share.Process
         public int ToolNr => ToolNumber;
         public int DuploNr => DuploNumber;
         public int Kind => KindCode;
+        /// <summary>The record's field under its own name (constructor t; callers read .T).</summary>
+        public int T => KindCode;
         public double ToolLife => LifeValue;
         public FSharpOption<string> How => HowText;
         public FSharpOption<int> DefPlace => DefPlaceValue;

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Unit = Microsoft.FSharp.Core.Unit;
 using System.Threading.Tasks;
 using Microsoft.FSharp.Collections;
 using static LanriNor.Server.Auth;
