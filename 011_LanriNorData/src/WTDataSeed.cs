@@ -45,7 +45,11 @@ public static class WTDataSeed
             new TypeOfWearPart { Id = 3, Caption = "Inspect" });
         foreach (var jobType in Enum.GetValues<LanriNor.Share.Process.JTNrEnum>())
             db.TypeOfJobMaster.Add(new TypeOfJobMaster { Id = (short)jobType, Caption = jobType.ToString() });
-        db.TypeOfLogisticsState.Add(new TypeOfLogisticsState { Id = 0, Caption = "Open" });
+        // A booking's state: done, planned (on a purchase order), active (an open shopping item).
+        db.TypeOfLogisticsState.AddRange(
+            new TypeOfLogisticsState { Id = 0, Caption = "Done" },
+            new TypeOfLogisticsState { Id = 1, Caption = "Planned" },
+            new TypeOfLogisticsState { Id = 2, Caption = "Active" });
         for (var s = 0; s <= 80; s += 10)
             db.JobStatus.Add(new JobStatus { Id = s, Caption = "S" + s.ToString("00") });
         // The client picks job locations of type 6 and tool carts of type 3, and books a tool

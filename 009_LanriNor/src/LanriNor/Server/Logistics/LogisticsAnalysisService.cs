@@ -92,7 +92,10 @@ namespace LanriNor.Server.Logistics
 
         internal static IQueryable<Actions> expenses(WTDataContext db, LogisticsAnalysisReq req)
         {
-            var q = db.Actions.AsNoTracking().Include(x => x.Part).Where(x => ExpenseTypes.Contains(x.ActionTypeNr));
+            // A consumable issued into production is scrapped from there at once; the issue
+            // already counts it, so a scrap out of production does not count again.
+            var q = db.Actions.AsNoTracking().Include(x => x.Part).Where(x => ExpenseTypes.Contains(x.ActionTypeNr)
+                && !(x.ActionTypeNr == (int)LogisticsTransaction.Domain.ActionType.Scrap && x.AccountNrFromNavigation.AccountTypeNr == (int)LogisticsTransaction.Domain.CostCenterType.Production));
             if (req.From != null) q = q.Where(x => x.DateStart >= req.From);
             if (req.To != null) q = q.Where(x => x.DateStart <= req.To);
             if (req.FromAccountNr != null) q = q.Where(x => x.AccountNrFrom == req.FromAccountNr);

@@ -242,6 +242,13 @@ public class LogisticsController : ControllerBase
         return ControllerExtensions.ResultToActionResult<SitePartSummary>(this, summary);
     }
 
+    /// <summary>The route the client's GetSitePartsUnderMinStock calls; the query is the mediator's.</summary>
+    [HttpGet("Logistics/SiteParts/{siteNr}/UnderMinStock")]
+    public async Task<ControllerExtensions.ODataResult> GetSitePartsUnderMinStock([FromServices] IMediator mediator, int siteNr, ODataQueryOptions<SiteParts> options)
+    {
+        return ControllerExtensions.ApplyOData<SiteParts>(options, await mediator.Send(new Domain.QuerySitePartsUnderMinStock(siteNr)), null);
+    }
+
     [HttpPost("Logistics/SiteParts")]
     public Task<IActionResult> CreateOrUpdateSiteParts([FromServices] IMediator mediator, SitePartCuo x)
     {
