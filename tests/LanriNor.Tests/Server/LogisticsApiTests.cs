@@ -20,26 +20,17 @@ public class LogisticsApiTests(SignedInServer server) : IClassFixture<SignedInSe
       userName = "admin", text = "test", addressNr = (int?)null, commissionNr = (int?)null, price,
    };
 
-   async Task<int> Post(string url, object body)
-   {
-      var response = await Client.PostAsJsonAsync(url, body);
-      Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-      return await response.Content.ReadFromJsonAsync<int>();
-   }
-
-   async Task<JsonElement> Rows(string url) => (await Client.GetFromJsonAsync<JsonElement>(url)).GetProperty("value");
-
    async Task<(int site, int part, int[] costCenters)> Seeded()
    {
-      var costCenters = (await Rows("/api/v1/CostCenters?$orderby=AccountTypeNr,Nr")).EnumerateArray().Take(5).Select(x => x.GetProperty("nr").GetInt32()).ToArray();
-      var site = (await Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("siteNr").GetInt32();
-      var part = (await Rows("/api/v1/Parts?$filter=Descript eq 'Drill D8.5'"))[0].GetProperty("id").GetInt32();
+      var costCenters = (await Client.Rows("/api/v1/CostCenters?$orderby=AccountTypeNr,Nr")).EnumerateArray().Take(5).Select(x => x.GetProperty("nr").GetInt32()).ToArray();
+      var site = (await Client.Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("siteNr").GetInt32();
+      var part = (await Client.Rows("/api/v1/Parts?$filter=Descript eq 'Drill D8.5'"))[0].GetProperty("id").GetInt32();
       return (site, part, costCenters);
    }
 
    async Task Edited(string url, object created, object edited, string field, string value)
    {
-      var nr = await Post(url, created);
+      var nr = await Client.PostId(url, created);
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"{url}/{nr}", edited)).StatusCode);
       Assert.Equal(value, (await Client.GetFromJsonAsync<JsonElement>($"{url}/{nr}")).GetProperty(field).GetString());
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"{url}/{nr}")).StatusCode);
@@ -76,9 +67,9 @@ public class LogisticsApiTests(SignedInServer server) : IClassFixture<SignedInSe
       var (site, part, _) = await Seeded();
       var limits = new { siteNr = site, partId = part, orderMin = 8, orderMax = 20, orderQuant = 10, stock = 0, available = 0, place = "R1", price = 12.5, preferred = true, dduration = (string)null };
       Assert.Equal(HttpStatusCode.OK, (await Client.PostAsJsonAsync("/api/v1/Logistics/SiteParts", limits)).StatusCode);
-      var row = (await Rows($"/api/v1/Logistics/SiteParts/{site}/Part/{part}"))[0];
+      var row = (await Client.Rows($"/api/v1/Logistics/SiteParts/{site}/Part/{part}"))[0];
       Assert.Equal((8, "R1", 5), (row.GetProperty("orderMin").GetInt32(), row.GetProperty("place").GetString(), row.GetProperty("stock").GetInt32()));
-      var under = await Rows($"/api/v1/Logistics/SiteParts/{site}/UnderMinStock");
+      var under = await Client.Rows($"/api/v1/Logistics/SiteParts/{site}/UnderMinStock");
       Assert.Contains(under.EnumerateArray(), x => x.GetProperty("partId").GetInt32() == part);
    }
 
@@ -118,18 +109,18 @@ public class LogisticsApiTests(SignedInServer server) : IClassFixture<SignedInSe
       var (supplier, correction) = (cc[2], cc[3]);
       for (var i = 0; i < 2; i++)
          Assert.Equal(JsonValueKind.Null, (await (await Client.PostAsJsonAsync("/api/v1/Action", Booking(3, correction, supplier, part, 4))).Content.ReadFromJsonAsync<JsonElement>()).GetProperty("error").ValueKind);
-      var items = (await Rows("/api/v1/Actions?$filter=ActionTypeNr eq 3 and State eq 2")).EnumerateArray().Select(x => x.GetProperty("nr").GetInt32()).ToArray();
+      var items = (await Client.Rows("/api/v1/Actions?$filter=ActionTypeNr eq 3 and State eq 2")).EnumerateArray().Select(x => x.GetProperty("nr").GetInt32()).ToArray();
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"/api/v1/Actions/{items[1]}/ShoppingItem")).StatusCode);
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync("/api/v1/Actions/ShoppingItems", new[] { new { nr = items[0], value = 6, price = 9.5, text = "more" } })).StatusCode);
-      var item = (await Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0];
+      var item = (await Client.Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0];
       Assert.Equal((6, 9.5, "more"), (item.GetProperty("value").GetInt32(), item.GetProperty("price").GetDouble(), item.GetProperty("text").GetString()));
 
-      var supplierNr = await Post("/api/v1/Suppliers", new { id = 0, caption = "Cutters", address = "", tel = "", fax = "", email = "", text = "", rem = "" });
-      var po = await Post($"/api/v1/PurchaseOrders/FromCostCenter/{correction}/ToCostCenter/{supplier}",
+      var supplierNr = await Client.PostId("/api/v1/Suppliers", new { id = 0, caption = "Cutters", address = "", tel = "", fax = "", email = "", text = "", rem = "" });
+      var po = await Client.PostId($"/api/v1/PurchaseOrders/FromCostCenter/{correction}/ToCostCenter/{supplier}",
          new { number = 0, caption = "PO-1", subject = "Purchase", text = (string)null, addressNr = supplierNr, actionNrs = new[] { items[0] } });
-      var ordered = (await Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0];
+      var ordered = (await Client.Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0];
       Assert.Equal((1, po), (ordered.GetProperty("state").GetInt32(), ordered.GetProperty("commissionNr").GetInt32()));
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"/api/v1/PurchaseOrders/{po}")).StatusCode);
-      Assert.Equal(0, (await Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0].GetProperty("state").GetInt32());
+      Assert.Equal(0, (await Client.Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0].GetProperty("state").GetInt32());
    }
 }

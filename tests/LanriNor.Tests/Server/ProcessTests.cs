@@ -39,17 +39,8 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    static object Transfer(string kind, int target, int duploId) =>
       new { target = new Dictionary<string, object> { ["Case"] = kind, ["Fields"] = new[] { target } }, duploId };
 
-   async Task<int> Post(string url, object body)
-   {
-      var response = await Client.PostAsJsonAsync(url, body);
-      Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-      return await response.Content.ReadFromJsonAsync<int>();
-   }
-
-   async Task<JsonElement> Rows(string url) => (await Client.GetFromJsonAsync<JsonElement>(url)).GetProperty("value");
-
    async Task<int> Seeded(string url, string key, string name) =>
-      (await Rows($"{url}?$filter=Name eq '{name}'"))[0].GetProperty(key).GetInt32();
+      (await Client.Rows($"{url}?$filter=Name eq '{name}'"))[0].GetProperty(key).GetInt32();
 
    [Theory]
    [InlineData("/api/v1/Locations")]
@@ -70,7 +61,7 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    [Fact]
    public async Task Locations_are_created_renamed_pictured_and_deleted()
    {
-      var id = await Post("/api/v1/Locations", Location(0, 0, "Hall 1"));
+      var id = await Client.PostId("/api/v1/Locations", Location(0, 0, "Hall 1"));
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Locations/{id}", Location(0, 0, "Hall 2"))).StatusCode);
       Assert.Equal(HttpStatusCode.OK, (await Client.PostAsync($"/api/v1/Locations/{id}/Image", new ByteArrayContent(new byte[] { 1, 2, 3 }) { Headers = { ContentType = new("application/octet-stream") } })).StatusCode);
       var location = await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Locations/{id}");
@@ -84,7 +75,7 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    public async Task Places_are_created_renamed_and_deleted()
    {
       var crib = await Seeded("/api/v1/Locations", "locationId", "Tool crib");
-      var id = await Post("/api/v1/Locations/Places", Place(0, crib, "A9"));
+      var id = await Client.PostId("/api/v1/Locations/Places", Place(0, crib, "A9"));
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Locations/Places/{id}", Place(0, crib, "B9"))).StatusCode);
       Assert.Equal("B9", (await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Locations/Places/{id}")).GetProperty("name").GetString());
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"/api/v1/Locations/Places/{id}")).StatusCode);
@@ -95,13 +86,13 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    public async Task Jobs_are_created_given_duplos_edited_and_deleted()
    {
       var machine = await Seeded("/api/v1/Locations", "locationId", "DMU 50");
-      var toolList = (await Rows("/api/v1/ToolLists?$top=1"))[0].GetProperty("nr").GetInt32();
-      var job = await Post("/api/v1/Jobs", Job(machine, toolList, DateTime.Today));
-      var duplo = (await Rows("/api/v1/Tools/Duplos?$top=1"))[0].GetProperty("id").GetInt32();
+      var toolList = (await Client.Rows("/api/v1/ToolLists?$top=1"))[0].GetProperty("nr").GetInt32();
+      var job = await Client.PostId("/api/v1/Jobs", Job(machine, toolList, DateTime.Today));
+      var duplo = (await Client.Rows("/api/v1/Tools/Duplos?$top=1"))[0].GetProperty("id").GetInt32();
       var duplos = new[] { new { duploId = duplo, toolListToolNr = (int?)null, planLoc = (int?)machine, planPlace = (int?)null } };
       Assert.Equal(HttpStatusCode.OK, (await Client.PostAsJsonAsync($"/api/v1/Jobs/{job}/Duplos", duplos)).StatusCode);
-      Assert.Equal(duplo, (await Rows($"/api/v1/Tools/Duplos?JobIds={job}"))[0].GetProperty("id").GetInt32());
-      var jobDuplo = (await Rows($"/api/v1/Jobs/Duplos?$filter=JobId eq {job}"))[0].GetProperty("id").GetInt32();
+      Assert.Equal(duplo, (await Client.Rows($"/api/v1/Tools/Duplos?JobIds={job}"))[0].GetProperty("id").GetInt32());
+      var jobDuplo = (await Client.Rows($"/api/v1/Jobs/Duplos?$filter=JobId eq {job}"))[0].GetProperty("id").GetInt32();
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"/api/v1/Jobs/Duplos/{jobDuplo}")).StatusCode);
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Jobs/{job}", Job(machine, toolList, DateTime.Today.AddDays(1)))).StatusCode);
       Assert.Equal(DateTime.Today.AddDays(2), (await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Jobs/{job}")).GetProperty("endDate").GetDateTime());
@@ -113,7 +104,7 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    public async Task Tool_duplos_are_created_edited_partially_edited_and_deleted()
    {
       var crib = await Seeded("/api/v1/Locations", "locationId", "Tool crib");
-      var id = await Post("/api/v1/Tools/Duplos", Duplo(0, 1002, 7, crib, null));
+      var id = await Client.PostId("/api/v1/Tools/Duplos", Duplo(0, 1002, 7, crib, null));
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Tools/Duplos/{id}", Duplo(0, 1002, 8, crib, null))).StatusCode);
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Tools/Duplos/{id}/Partial", new { toolLife = 0.5, how = "reground" })).StatusCode);
       var duplo = await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Tools/Duplos/{id}");
@@ -127,7 +118,7 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    {
       var cart = await Seeded("/api/v1/Locations", "locationId", "Tool cart 1");
       var place = await Seeded("/api/v1/Locations/Places", "id", "W1");
-      var id = await Post("/api/v1/Tools/Duplos", Duplo(0, 1001, 20, cart, null));
+      var id = await Client.PostId("/api/v1/Tools/Duplos", Duplo(0, 1001, 20, cart, null));
       var moved = await (await Client.PutAsJsonAsync("/api/v1/Tools/Duplos/Transformation", Transfer("Place", place, id))).Content.ReadFromJsonAsync<JsonElement>();
       Assert.Equal((cart, place), (moved.GetProperty("curLoc").GetInt32(), moved.GetProperty("curPlace").GetInt32()));
       var crib = await Seeded("/api/v1/Locations", "locationId", "Tool crib");
@@ -141,13 +132,13 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    [Fact]
    public async Task New_duplos_are_predicted_where_overlapping_jobs_outnumber_the_duplos()
    {
-      var hall = await Post("/api/v1/Locations", Location(0, 0, "Hall P"));
-      var machine = await Post("/api/v1/Locations", Location(0, hall, "Machine P"));
-      await Post("/api/v1/Tools/Duplos", Duplo(0, 1001, 30, machine, null));
-      var toolList = (await Rows("/api/v1/ToolLists?$filter=Ident eq 'TL-1000'"))[0].GetProperty("nr").GetInt32();
+      var hall = await Client.PostId("/api/v1/Locations", Location(0, 0, "Hall P"));
+      var machine = await Client.PostId("/api/v1/Locations", Location(0, hall, "Machine P"));
+      await Client.PostId("/api/v1/Tools/Duplos", Duplo(0, 1001, 30, machine, null));
+      var toolList = (await Client.Rows("/api/v1/ToolLists?$filter=Ident eq 'TL-1000'"))[0].GetProperty("nr").GetInt32();
       var start = DateTime.Today.AddDays(3);
-      var first = await Post("/api/v1/Jobs", Job(machine, toolList, start));
-      var second = await Post("/api/v1/Jobs", Job(machine, toolList, start));
+      var first = await Client.PostId("/api/v1/Jobs", Job(machine, toolList, start));
+      var second = await Client.PostId("/api/v1/Jobs", Job(machine, toolList, start));
       var time = Uri.EscapeDataString(start.AddDays(5).ToString("s"));
       var predicted = await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Tools/NewDuplos/Prediction?TargetTime={time}&RootLocation={hall}");
       var items = predicted.EnumerateArray().Select(x => (x.GetProperty("toolNr").GetInt32(), x.GetProperty("jobId").GetInt32(), x.GetProperty("count").GetInt32())).OrderBy(x => x).ToArray();
@@ -162,8 +153,8 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    {
       var crib = await Seeded("/api/v1/Locations", "locationId", "Tool crib");
       var a1 = await Seeded("/api/v1/Locations/Places", "id", "A1");
-      var duplo = (await Rows("/api/v1/Tools/Duplos?$filter=CurPlace eq null")).EnumerateArray().Select(x => x.GetProperty("id").GetInt32()).FirstOrDefault();
-      duplo = duplo != 0 ? duplo : await Post("/api/v1/Tools/Duplos", Duplo(0, 1001, 40, crib, null));
+      var duplo = (await Client.Rows("/api/v1/Tools/Duplos?$filter=CurPlace eq null")).EnumerateArray().Select(x => x.GetProperty("id").GetInt32()).FirstOrDefault();
+      duplo = duplo != 0 ? duplo : await Client.PostId("/api/v1/Tools/Duplos", Duplo(0, 1001, 40, crib, null));
       async Task<string> Refusal(HttpResponseMessage response)
       {
          Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
@@ -174,10 +165,10 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
       Assert.Contains("Process.Place.NotEmpty", await Refusal(await Client.DeleteAsync($"/api/v1/Locations/Places/{a1}")));
       Assert.Contains("Process.Location.NotEmpty", await Refusal(await Client.DeleteAsync($"/api/v1/Locations/{crib}")));
 
-      var account = (await Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("nr").GetInt32();
-      var parent = await Post("/api/v1/Locations", Location(0, 0, "Hall C", account));
-      var child = await Post("/api/v1/Locations", Location(0, parent, "Machine C"));
-      var place = await Post("/api/v1/Locations/Places", Place(0, child, "C1"));
+      var account = (await Client.Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("nr").GetInt32();
+      var parent = await Client.PostId("/api/v1/Locations", Location(0, 0, "Hall C", account));
+      var child = await Client.PostId("/api/v1/Locations", Location(0, parent, "Machine C"));
+      var place = await Client.PostId("/api/v1/Locations/Places", Place(0, child, "C1"));
       Assert.Equal(account, await Client.GetFromJsonAsync<int>($"/api/v1/Locations/Places/{place}/CostCenter"));
    }
 }
