@@ -305,6 +305,20 @@ internal static partial class CostCenterCharts
             this.i18n = i18n;
             this.items = items;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            // One bar series of the available counts: X is the cost center caption, Y the count.
+            builder.OpenComponent<ApexPointSeries<Tuple<CostCenter, int>>>(index);
+            AttrRenderFragment series = new AttrRenderFragment(new ChartSeriesAttributes(items, i18n.tran("Domain.Part.Available", Array.Empty<object>())).Invoke);
+            AttrRenderFragment xValue = new AttrRenderFragment(new XValueAttribute(new Func<Tuple<CostCenter, int>, object>(CaptionSelector.Invoke)).Invoke);
+            AttrRenderFragment yValue = new AttrRenderFragment(new YValueAttribute(new Func<Tuple<CostCenter, int>, decimal?>(DecimalValueSelector.Invoke)).Invoke);
+            AttrRenderFragment withX = new AttrRenderFragment(new CombinedAttributes(series, xValue).Invoke);
+            AttrRenderFragment withY = new AttrRenderFragment(new ChainedAttributes(withX, yValue).Invoke);
+            int next = new AttrRenderFragment(new SeriesTypeAttribute(withY).Invoke).Invoke(comp, builder, index + 1);
+            builder.CloseComponent();
+            return next;
+        }
     }
 
     internal sealed class ChildContentRenderer
@@ -360,6 +374,15 @@ internal static partial class CostCenterCharts
         public FragmentListRenderer(IEnumerable<NodeRenderFragment> nodes)
         {
             this.nodes = nodes;
+        }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            // The fragments follow each other, each starting where the one before stopped.
+            int next = index;
+            foreach (NodeRenderFragment node in nodes)
+                next = node.Invoke(comp, builder, next);
+            return next;
         }
     }
 

@@ -10,7 +10,6 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components.Part;
-using LanriNor.Client.Share.Common;
 using LanriNor.Share.Logistics;
 
 namespace RenderFragments {

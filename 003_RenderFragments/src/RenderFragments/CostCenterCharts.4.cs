@@ -406,6 +406,16 @@ internal static partial class CostCenterCharts
             this.chartView = chartView;
             this.tableView = tableView;
         }
+
+        /// <summary>
+        /// The dialog content: the grey filter area, a divider, then the chart or the table.
+        /// </summary>
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            int next = new GreyAreaView(filters).Invoke(comp, builder, index);
+            next = DividerView.Invoke(comp, builder, next);
+            return new ChartTableContainer(isTableView, chartView, tableView).Invoke(comp, builder, next);
+        }
     }
 
     internal sealed class ComponentFragmentInvokerB

@@ -28,6 +28,36 @@ namespace RenderFragments
       return FSharpOption<int>.Some(y.Value);
     }
 
+    /// <summary>
+    /// Loads what of the part is available on each of the given cost centers (one request per
+    /// cost center account) into costCenterAvailables: Reloading (or Loading) while it runs, then
+    /// Loaded with the count per cost center; a cost center whose request fails is left out. The
+    /// chart, once rendered, is told to redraw its series.
+    /// </summary>
+    internal static async Task<Unit> LoadCostCenterAvailabilities(
+      int partId,
+      global::LanriNor.Client.Components.LogisticsApi logisticsApi,
+      ChangeableValue<LoadingState<FSharpMap<global::LanriNor.Share.Logistics.CostCenter, int>>> costCenterAvailables,
+      FSharpRef<FSharpOption<ApexChart<Tuple<global::LanriNor.Share.Logistics.CostCenter, int>>>> chartRef,
+      FSharpList<global::LanriNor.Share.Logistics.CostCenter> costCenters)
+    {
+      TransactionModule.transact<Unit>(new ReloadAvailabilityAction(costCenterAvailables));
+      FSharpFunc<FSharpList<global::LanriNor.Share.LogisticsAnalysis.PartAvailable>, int> countOf = new AvailableCountOrZero(FirstAvailableCount.Instance);
+      FSharpMap<global::LanriNor.Share.Logistics.CostCenter, int> map = MapModule.Empty<global::LanriNor.Share.Logistics.CostCenter, int>();
+      foreach (global::LanriNor.Share.Logistics.CostCenter costCenter in costCenters)
+      {
+        FSharpResult<FSharpList<global::LanriNor.Share.LogisticsAnalysis.PartAvailable>, global::AppHttpClientExtensions.HttpError> result =
+          await logisticsApi.GetSitePartAvailable(costCenter.Nr, FSharpList<int>.Cons(partId, FSharpList<int>.Empty));
+        if (result.IsOk)
+          map = map.Add(costCenter, countOf.Invoke(result.ResultValue));
+      }
+      TransactionModule.transact<Unit>(new SetAvailabilityAction(costCenterAvailables, LoadingState<FSharpMap<global::LanriNor.Share.Logistics.CostCenter, int>>.NewLoaded(map)));
+      FSharpOption<ApexChart<Tuple<global::LanriNor.Share.Logistics.CostCenter, int>>> chart = chartRef.contents;
+      if (chart != null)
+        await chart.Value.UpdateSeriesAsync(true);
+      return null;
+    }
+
     internal static void SetGridRef(
       ChangeableValue<FSharpOption<MudDataGrid<global::LanriNor.Client.Components.Part.PartCostCenterAvailableInfoModule.PartCostCenterAvailable>>> gridRef,
       FSharpOption<MudDataGrid<global::LanriNor.Client.Components.Part.PartCostCenterAvailableInfoModule.PartCostCenterAvailable>> fn)
