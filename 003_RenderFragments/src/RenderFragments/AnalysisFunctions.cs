@@ -397,6 +397,11 @@ internal static partial class AnalysisFunctions
 		internal KeyValueToGuidTuple()
 		{
 		}
+
+		public override Tuple<Guid, decimal> Invoke(KeyValuePair<Guid, decimal> kv)
+		{
+			return new Tuple<Guid, decimal>(kv.Key, kv.Value);
+		}
 	}
 
 	[Serializable]
@@ -421,6 +426,11 @@ internal static partial class AnalysisFunctions
 
 		internal GuidPairToTuple()
 		{
+		}
+
+		public override Tuple<Guid, decimal> Invoke(KeyValuePair<Guid, decimal> kv)
+		{
+			return new Tuple<Guid, decimal>(kv.Key, kv.Value);
 		}
 	}
 
@@ -471,6 +481,12 @@ internal static partial class AnalysisFunctions
 
 		internal ObjectToStringConverter()
 		{
+		}
+
+		public override string Invoke(object x)
+		{
+			// Like F#'s string: null gives an empty text.
+			return x == null ? "" : x.ToString();
 		}
 	}
 

@@ -12,6 +12,7 @@ using Microsoft.FSharp.Core;
 using LanriNor.Client.Components;
 
 using ToolList = LanriNor.Client.Components.ToolList;
+using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 namespace RenderFragments {
     internal static partial class ColumnFactories {
         /// <summary>

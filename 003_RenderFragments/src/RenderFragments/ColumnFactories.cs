@@ -9,6 +9,7 @@ using LanriNor.Client.Components;
 using LanriNor.Client.Components.ToolList;
 using LanriNor.Client.Share;
 using LanriNor.Share.Tool;
+using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 
 
 namespace RenderFragments

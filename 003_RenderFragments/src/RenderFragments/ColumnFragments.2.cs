@@ -13,7 +13,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 
 using Tool = LanriNor.Client.Components.Tool;
 namespace RenderFragments

@@ -20,6 +20,7 @@ using LanriNor.Client.Components.Tool;
 using static LanriNor.Client.Share.Table;
 using LanriNor.Share;
 using LanriNor.Share.Tool;
+using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 namespace RenderFragments;
 
 internal static partial class ColumnFragments

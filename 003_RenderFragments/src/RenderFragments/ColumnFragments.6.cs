@@ -7,7 +7,6 @@ using Fun.Blazor;
 using Fun.Blazor.I18n;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.AspNetCore.WebUtilities;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Linq.RuntimeHelpers;
 using Microsoft.FSharp.Quotations;

@@ -12,7 +12,7 @@ using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Fun.Result;
 using Fun.Blazor.I18n;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using LanriNor.Client.Components;
 using Tool = LanriNor.Client.Components.Tool;
 namespace RenderFragments
