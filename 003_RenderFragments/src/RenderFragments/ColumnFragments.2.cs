@@ -531,6 +531,24 @@ namespace RenderFragments
                 this.toolParts0 = toolParts0;
                 this.item = item;
             }
+
+            /// <summary>
+            /// The row's actions: the part's 3D shape and, for a user who may edit, removing the
+            /// part (at its position) from the tool after a confirmation.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenElement(index, "div");
+                builder.AddAttribute(index + 1, "style", "display: flex; align-items: center; ");
+                int next = this.basicComp.STLDialogBtn($"/api/v1/Parts/{this.item.partBrief.Id}/STL", null, null, FSharpOption<Size>.Some(Size.Small), null).Invoke(comp, builder, index + 2);
+                if (this.canEdit)
+                {
+                    FSharpFunc<Unit, Task<Unit>> onDelete = new ColumnFragments.ToolPartUpdateClosure(this.toolNr, this.toolApi, this.toolParts, this.dataGrid, this.item);
+                    next = LanriNor.Client.Components.DeleteBtn.Create(onDelete, null, FSharpOption<Size>.Some(Size.Small), null, FSharpOption<bool>.Some(true), null, null, null, null, null, null).Invoke(comp, builder, next);
+                }
+                builder.CloseElement();
+                return next;
+            }
         }
 
         [Serializable]

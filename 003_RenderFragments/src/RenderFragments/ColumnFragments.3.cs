@@ -297,6 +297,20 @@ internal static partial class ColumnFragments
             this.revision = revision;
             this.state = state;
         }
+
+        /// <summary>
+        /// A row of the release state's identifier and the revision number, 4px apart.
+        /// </summary>
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            builder.OpenElement(index, ((IElementBuilder)DslElements_generated.div).Name);
+            string gap = 4.ToString((string)null, CultureInfo.InvariantCulture) + "px";
+            builder.AddAttribute(index + 1, "style", new FlexStyle(gap).Invoke(new StringBuilder()).ToString());
+            int next = sysComp.RCStateIdentifier(state.contents).Invoke(comp, builder, index + 2);
+            next = new RevisionSpan(revision).Invoke(comp, builder, next);
+            builder.CloseElement();
+            return next;
+        }
     }
 
     [CompilationMapping(SourceConstructFlags.Closure)]
@@ -340,6 +354,23 @@ internal static partial class ColumnFragments
         {
             this.sysComp = sysComp;
             this.comp = comp;
+        }
+
+        /// <summary>
+        /// The part's newest release entry (the head of its history): revision and state; a part
+        /// with no history shows nothing.
+        /// </summary>
+        internal RenderFragment Invoke(CellContext<ToolParts> ctx)
+        {
+            FSharpOption<FSharpList<RCHistory>> history = ctx.Item.partBrief.Rcparts;
+            FSharpOption<RCHistory> newest = history == null ? null : SeqModule.TryHead<RCHistory>(history.Value);
+            NodeRenderFragment render;
+            if (newest == null)
+                render = NoOpRender.Invoke;
+            else
+                render = new ComponentState(sysComp, new FSharpRef<int>(newest.Value.Revision), new FSharpRef<short>(newest.Value.ChangeToState)).Invoke;
+            IComponent component = DefaultArg(comp, (IComponent)null);
+            return new RenderFragment(new RenderWithComponent(render, FSharpOption<IComponent>.Some(component)).Invoke);
         }
     }
 

@@ -154,9 +154,8 @@ namespace RenderFragments
 
             internal RenderFragment Invoke(CellContext<ToolParts> x)
             {
-                // Uactiv is bool?, so the indicator receives null as well as true or false; how
-                // null looks is up to boolIndicator.
-                NodeRenderFragment indicator = LanriNor.Client.Share.BasicControls.boolIndicator(x.Item.partBrief.Uactiv);
+                // Uactiv is bool? on the part; an unset value shows as false.
+                NodeRenderFragment indicator = LanriNor.Client.Share.BasicControls.boolIndicator(x.Item.partBrief.Uactiv.GetValueOrDefault());
                 IComponent component = Operators.DefaultArg<IComponent>(comp, null);
                 return new RenderFragment(new ActiveIndicatorRender(indicator, FSharpOption<IComponent>.Some(component)).Invoke);
             }
@@ -262,8 +261,8 @@ namespace RenderFragments
 
             internal RenderFragment Invoke(CellContext<ToolParts> x)
             {
-                // Cutter is bool?, so null reaches the indicator together with true and false.
-                NodeRenderFragment indicator = LanriNor.Client.Share.BasicControls.boolIndicator(x.Item.partBrief.Cutter);
+                // Cutter is bool? on the part; an unset value shows as false.
+                NodeRenderFragment indicator = LanriNor.Client.Share.BasicControls.boolIndicator(x.Item.partBrief.Cutter.GetValueOrDefault());
                 IComponent component = Operators.DefaultArg<IComponent>(comp, null);
                 return new RenderFragment(new CutterIndicatorRender(indicator, FSharpOption<IComponent>.Some(component)).Invoke);
             }

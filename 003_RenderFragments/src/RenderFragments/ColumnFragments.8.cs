@@ -31,6 +31,17 @@ namespace RenderFragments
         this.fragments = fragments;
       }
 
+      /// <summary>
+      /// The fragments one after the other, each starting at the index the one before returned.
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        int next = index;
+        foreach (Fun.Blazor.NodeRenderFragment fragment in this.fragments)
+          next = fragment.Invoke(comp, builder, next);
+        return next;
+      }
+
     }
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
@@ -309,6 +320,67 @@ namespace RenderFragments
         this.dataGrid = dataGrid;
         this.gridRefreshKey = gridRefreshKey;
       }
+
+      /// <summary>
+      /// The grid for one (parts, isLoading) pair: its attributes, the columns in their order, the
+      /// pager (with the part picker that adds a part when the user may edit) and the reference
+      /// capture that fills gridRef.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<FSharpList<Tool.ToolParts>, bool> tupledArg)
+      {
+        FSharpList<Tool.ToolParts> items = tupledArg.Item1;
+        bool isLoading = tupledArg.Item2;
+        AttrRenderFragment attrs = new AttrRenderFragment(new ColumnFragments.DataGridRenderFragment(this.gridRefreshKey, items).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.LoadingRenderFragment(isLoading, attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.HoverRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.ElevationRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.DenseRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.StripedRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.BorderedRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.FixedHeaderRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.BreakpointRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.FilterModeRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.ColumnsPanelReorderingRenderFragment(attrs).Invoke);
+        attrs = new AttrRenderFragment(new ColumnFragments.ColumnResizeModeRenderFragment(attrs).Invoke);
+        NodeRenderFragment[] columns = new NodeRenderFragment[]
+        {
+          new NodeRenderFragment(new ColumnFragments.ActionsColumn(this.toolNr, this.toolApi, this.basicComp, this.canEdit, this.toolParts, this.dataGrid, items).Invoke),
+          new NodeRenderFragment(new ColumnFragments.PropertyColumnBuilder(this.sysComp).Invoke),
+          new NodeRenderFragment(ColumnFragments.IntColumnFragment.Invoke),
+          new NodeRenderFragment(new ColumnFragments.NullableIntColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.UidColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.MidColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.DesignColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.DescriptColumnHolder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.DmcColumn(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.LengthColumn(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.LengthColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.RadiusColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.MainArcColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.ActiveColumnBuilder(this.i18n).Invoke),
+          new NodeRenderFragment(new ColumnFragments.CutterColumnBuilder(this.i18n).Invoke)
+        };
+        NodeRenderFragment columnsNode = new NodeRenderFragment(new ColumnFragments.FragmentSequence(columns).Invoke);
+        AttrRenderFragment columnsAttr = new AttrRenderFragment(new ColumnFragments.ColumnsAttributeBuilder(columnsNode).Invoke);
+        AttrRenderFragment allAttrs = new AttrRenderFragment(new ColumnFragments.ChainedRenderFragment(attrs, columnsAttr).Invoke);
+        List<NodeRenderFragment> pagerContent = new List<NodeRenderFragment>();
+        if (this.canEdit)
+        {
+          pagerContent.Add(global::LanriNor.Client.Share.BasicControls.spaceH4);
+          pagerContent.Add(this.toolComp.PartSelectorDialogBtn(
+            FSharpOption<FSharpFunc<int, Unit>>.Some(new ColumnFragments.ToolPartsRefresher(this.toolNr, this.toolApi, this.toolParts, this.dataGrid)),
+            FSharpOption<Variant>.Some(Variant.Filled),
+            null,
+            null,
+            FSharpOption<bool>.Some(false),
+            null,
+            FSharpOption<string>.Some("<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 13h-6v6h-2v-6H5v-2h6V5h2v6h6v2z\"/>"),
+            null));
+        }
+        AttrRenderFragment gridContent = global::LanriNor.Client.Components.DataGridExtensions.BuildDataGrid<Tool.ToolParts, object>(null, allAttrs, this.hook, this.dataGrid, FSharpOption<IEnumerable<NodeRenderFragment>>.Some(pagerContent.ToArray()));
+        PostRenderFragment gridRefCapture = new PostRenderFragment(new ColumnFragments.GridReferenceCaptureBuilder(new ColumnFragments.GridCaptureHandler(this.gridRef)).Invoke);
+        return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new ColumnFragments.DataGridComponentBuilder(gridContent, gridRefCapture).Invoke));
+      }
     }
 
     [Serializable]
@@ -455,6 +527,22 @@ namespace RenderFragments
         this.toolParts = toolParts;
         this.gridRef = gridRef;
         this.dataGrid = dataGrid;
+      }
+
+      /// <summary>
+      /// A flex column holding the grid, which is built anew each time the grid's refresh key
+      /// changes.
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        builder.OpenElement(index, "div");
+        builder.AddAttribute(index + 1, "style", "display: flex; flex-direction: column; gap: 15px; ");
+        IAdaptiveValue<NodeRenderFragment> grid = AValModule.bind<string, NodeRenderFragment>(
+          new ColumnFragments.ToolPartsBindingFactory(this.toolNr, this.hook, this.toolApi, this.basicComp, this.toolComp, this.sysComp, this.i18n, this.canEdit, this.toolParts, this.gridRef, this.dataGrid),
+          this.dataGrid.gridRefreshKey);
+        int next = DslAdaptive.adapt.Run(grid).Invoke(comp, builder, index + 2);
+        builder.CloseElement();
+        return next;
       }
     }
 

@@ -40,6 +40,7 @@ namespace RenderFragments {
   using LanriNor.Client.Components.Tool;
   
   using System.ComponentModel;
+  using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
   
   
   internal static partial class ColumnFragments {
@@ -57,7 +58,7 @@ namespace RenderFragments {
         // instance never asks the share store, so canEdit stays false whatever rights the user
         // holds.
         if (this.isEditable) {
-          canEdit = Stores.hasRights(Hooks.GetShareStore(comp), new SystemRight[] { SystemRight.EditToolParts });
+          canEdit = Stores.HasRights(Hooks.GetShareStore(comp), new SystemRight[] { SystemRight.EditToolParts });
         } else {
           canEdit = false;
         }
@@ -74,7 +75,7 @@ namespace RenderFragments {
         comp.AddFirstAfterRenderTask(new LoadToolPartsClosure(toolNr, toolApi, state, gridContext));
         // Every change of the grid's refresh key reloads the parts; the subscription is handed to
         // AddDispose so it ends with the component.
-        comp.AddDispose(Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<string>(gridContext.refreshKeyValue, new ToolPartsRefreshClosure(toolNr, toolApi, state, gridContext)));
+        comp.AddDispose(Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<string>(gridContext.gridRefreshKey, new ToolPartsRefreshClosure(toolNr, toolApi, state, gridContext)));
         return Task.FromResult<NodeRenderFragment>(new NodeRenderFragment(new ToolPartsBindingState(this.toolNr, comp, toolApi, database, toolAssembly, toolInfo, i18n, canEdit, state, table, gridContext).Invoke));
       }
     }

@@ -1,4 +1,8 @@
+using System;
 using System.Collections;
+using System.Threading.Tasks;
+using Fun.OData.Query;
+using LanriNor.Client.Components;
 using System.Collections.Generic;
 using System.Linq;
 using FSharp.Data.Adaptive;
@@ -6,6 +10,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components.Tool;
+using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 using PartsLoading = Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<LanriNor.Client.Components.Tool.ToolParts>>;
 
 namespace RenderFragments;
@@ -23,6 +28,50 @@ internal static partial class ColumnFragments
     /// Stores the grid reference, or None to clear it, inside a transaction, so readers such as
     /// GridRefReader see the change through the adaptive system.
     /// </summary>
+    /// <summary>
+    /// Loads the parts of the tool (with each part) into toolParts: Reloading (or Loading) while
+    /// it runs, then Loaded; a failed request leaves an empty list.
+    /// </summary>
+    internal static async Task<Unit> LoadToolParts(int toolNr, ToolApi toolApi, ChangeableValue<PartsLoading> toolParts, DataGridExtensions.DataGridContext<ToolParts, object> dataGrid, Unit unitVar)
+    {
+        TransactionModule.transact(new ToolPartsReloader(toolParts));
+        FSharpList<Query> partsOfTool = FSharpList<Query>.Cons(Query.NewOrderBy("Pos"), FSharpList<Query>.Cons(
+            Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("Part", FSharpList<Query>.Empty), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)),
+            FSharpList<Query>.Empty));
+        FSharpList<Query> queries = FSharpList<Query>.Cons(
+            Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("ToolParts", partsOfTool), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)),
+            FSharpList<Query>.Empty);
+        FSharpResult<ToolWithParts, AppHttpClientExtensions.HttpError> result = await toolApi.GetById<ToolWithParts>(toolNr, FSharpOption<FSharpList<Query>>.Some(queries));
+        if (result.IsOk)
+            new ToolPartsLoadedHandler(toolParts).Invoke(result.ResultValue.ToolParts);
+        else
+            SetToolParts(toolParts, PartsLoading.NewLoaded(FSharpList<ToolParts>.Empty));
+        return null;
+    }
+
+    /// <summary>
+    /// Adds the part to the tool (the server gives it the next position), then loads the tool's
+    /// parts again.
+    /// </summary>
+    internal static async Task<Unit> RefreshToolParts(int toolNr, ToolApi toolApi, ChangeableValue<PartsLoading> toolParts, DataGridExtensions.DataGridContext<ToolParts, object> dataGrid, int partId)
+    {
+        FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = await toolApi.http.Post($"/api/v1/Tools/{toolNr}/Parts/{partId}", FuncConvert.FromAction<System.Net.Http.HttpRequestMessage>(_ => { }), null, null);
+        if (result.IsOk)
+            await LoadToolParts(toolNr, toolApi, toolParts, dataGrid, null);
+        return null;
+    }
+
+    /// <summary>
+    /// Removes the part at its position from the tool, then loads the tool's parts again.
+    /// </summary>
+    internal static async Task<Unit> UpdateToolPart(int toolNr, ToolApi toolApi, ChangeableValue<PartsLoading> toolParts, DataGridExtensions.DataGridContext<ToolParts, object> dataGrid, int partId, int position)
+    {
+        FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = await toolApi.http.Delete($"/api/v1/Tools/{toolNr}/Parts/{partId}/Pos/{position}", null, null);
+        if (result.IsOk)
+            await LoadToolParts(toolNr, toolApi, toolParts, dataGrid, null);
+        return null;
+    }
+
     internal static void SetGridRef(ChangeableValue<FSharpOption<MudDataGrid<ToolParts>>> gridRef, FSharpOption<MudDataGrid<ToolParts>> fn)
     {
         TransactionModule.transact(new GridOptionAssigner(gridRef, fn));
@@ -51,6 +100,18 @@ internal static partial class ColumnFragments
     /// </summary>
     internal sealed class PartPrefixSequence : IEnumerable<string>
     {
+        internal PartPrefixSequence()
+        {
+        }
+
+        /// <summary>
+        /// The form the generated sequence is created in (state and current item); the names are
+        /// computed on each enumeration, so neither is kept.
+        /// </summary>
+        internal PartPrefixSequence(int pc, string current)
+        {
+        }
+
         /// <summary>
         /// Recomputes the prefixed names each time it is enumerated, so every pass reflects the
         /// current contents of HiddenFields.

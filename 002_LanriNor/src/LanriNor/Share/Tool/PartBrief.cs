@@ -75,7 +75,7 @@ public sealed class PartBrief: IEquatable<PartBrief>, IStructuralEquatable {
         return this.id;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 1)]
-    public int? RowNumber { get {
+    public int? Unr { get {
         return this.unr;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 2)]
@@ -95,7 +95,7 @@ public sealed class PartBrief: IEquatable<PartBrief>, IStructuralEquatable {
         return this.descript;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 6)]
-    public double? DesignDiameter { get {
+    public double? Dmc { get {
         return this.dmc;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 7)]
@@ -143,39 +143,39 @@ public sealed class PartBrief: IEquatable<PartBrief>, IStructuralEquatable {
         return this.rcparts;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 18)]
-    public string Extra1 { get {
+    public string U1 { get {
         return this.u1;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 19)]
-    public string Extra2 { get {
+    public string U2 { get {
         return this.u2;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 20)]
-    public string Extra3 { get {
+    public string U3 { get {
         return this.u3;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 21)]
-    public string Extra4 { get {
+    public string U4 { get {
         return this.u4;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 22)]
-    public string Extra5 { get {
+    public string U5 { get {
         return this.u5;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 23)]
-    public string Extra6 { get {
+    public string U6 { get {
         return this.u6;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 24)]
-    public string Extra7 { get {
+    public string U7 { get {
         return this.u7;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 25)]
-    public string Extra8 { get {
+    public string U8 { get {
         return this.u8;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 26)]
-    public string Extra9 { get {
+    public string U9 { get {
         return this.u9;
     } }
     [CompilationMapping(SourceConstructFlags.Field, 27)]
@@ -241,7 +241,7 @@ public sealed class PartBrief: IEquatable<PartBrief>, IStructuralEquatable {
         return this.GetHashCode(LanguagePrimitives.GenericEqualityComparer);
     }
     /// <summary>
-    /// Equality under a given comparer. It checks Id, RowNumber and Mid itself, then leaves the
+    /// Equality under a given comparer. It checks Id, Unr and Mid itself, then leaves the
     /// measures and remaining fields to EqualPartBriefMeasures. The cheap checks run first, so most
     /// mismatches stop before the fuller comparison.
     /// </summary>
@@ -292,6 +292,19 @@ public sealed class PartBrief: IEquatable<PartBrief>, IStructuralEquatable {
     /// The property name as a string, for code that refers to the field by name. It must match the
     /// SiteParts property, or lookups by this name will miss it.
     /// </summary>
+    /// <summary>
+    /// Id is the only field a part always has. A new list on every read.
+    /// </summary>
+    public static FSharpList<string> RequiredFields { get {
+        return FSharpList<string>.Cons("Id", FSharpList<string>.Empty);
+    } }
+    /// <summary>
+    /// The fields a part grid starts with hidden (rework history, corner radius and main arc,
+    /// wear part, info link). A new list on every read.
+    /// </summary>
+    public static FSharpList<string> HiddenFields { get {
+        return FSharpList<string>.Cons("Rcparts", FSharpList<string>.Cons("Cradius", FSharpList<string>.Cons("CmainArc", FSharpList<string>.Cons("WearPart", FSharpList<string>.Cons("InfoLink2", FSharpList<string>.Empty)))));
+    } }
     public static string SitePartsFieldName { get {
         return "SiteParts";
     } }
