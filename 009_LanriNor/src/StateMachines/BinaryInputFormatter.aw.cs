@@ -129,6 +129,28 @@ namespace StateMachines
             public NodeRenderFragment bodyContent;
 
             public LayoutRenderer(NodeRenderFragment bodyContent) => this.bodyContent = bodyContent;
+
+            /// <summary>
+            /// A whole static page: the stylesheets in the head, the theme provider, the body content
+            /// and the MudBlazor and htmx scripts in the body.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.AddMarkupContent(index, "<!DOCTYPE html>\n");
+                builder.OpenElement(index + 1, ((IElementBuilder)DslElements_generated.__nc3d87aa16b886aeb689d65c5).Name);
+                builder.OpenElement(index + 2, ((IElementBuilder)DslElements_generated.head).Name);
+                int next = new StylesheetLink("/_content/MudBlazor/MudBlazor.min.css").Invoke(comp, builder, index + 3);
+                next = new StylesheetLinkCopy("/_content/" + "LanriNor.Web" + ".Client.Share/index.css").Invoke(comp, builder, next);
+                builder.CloseElement();
+                builder.OpenElement(next, ((IElementBuilder)DslElements_generated.body).Name);
+                next = MudThemeProviderRenderer.Invoke(comp, builder, next + 1);
+                next = this.bodyContent.Invoke(comp, builder, next);
+                next = MudBlazorScriptRenderer.Invoke(comp, builder, next);
+                next = HtmxScriptRenderer.Invoke(comp, builder, next);
+                builder.CloseElement();
+                builder.CloseElement();
+                return next;
+            }
         }
     }
 }

@@ -207,6 +207,27 @@ namespace StateMachines
                 Config = config;
                 IsDocs = isDocs;
             }
+
+            /// <summary>
+            /// The head's content: meta, title, the stylesheets of MudBlazor, Client.Share, Monaco and
+            /// the dashboard, and the import map the client's modules read.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                index = CharsetMeta.Invoke(comp, builder, index);
+                index = ViewportMeta.Invoke(comp, builder, index);
+                index = TitleElement.Invoke(comp, builder, index);
+                index = new StylesheetLink("/_content/MudBlazor/MudBlazor.min.css").Invoke(comp, builder, index);
+                index = new CustomStylesheetLink("/_content/" + "LanriNor.Web" + ".Client.Share/fonts/fonts.css").Invoke(comp, builder, index);
+                index = new HrefStylesheetLink("/_content/" + "LanriNor.Web" + ".Client.Share/index.css").Invoke(comp, builder, index);
+                index = MonacoStylesheet.Invoke(comp, builder, index);
+                index = DevExpressLightStylesheet.Invoke(comp, builder, index);
+                index = DevExpressAnalyticsCommonStylesheet.Invoke(comp, builder, index);
+                index = DevExpressAnalyticsLightStylesheet.Invoke(comp, builder, index);
+                index = DevExpressQueryBuilderStylesheet.Invoke(comp, builder, index);
+                index = DevExpressDashboardLightStylesheet.Invoke(comp, builder, index);
+                return ImportMapScript.Invoke(comp, builder, index);
+            }
         }
 
         /// <summary>
@@ -242,6 +263,13 @@ namespace StateMachines
             public NodeList(IEnumerable<NodeRenderFragment> nodes)
             {
                 Nodes = nodes;
+            }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                foreach (var node in Nodes)
+                    index = node.Invoke(comp, builder, index);
+                return index;
             }
         }
 
@@ -417,6 +445,8 @@ namespace StateMachines
             {
                 ChildItems = childItems;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => new NodeList(ChildItems).Invoke(comp, builder, index);
         }
 
         internal sealed class HrefStylesheetLink
@@ -556,6 +586,27 @@ namespace StateMachines
             {
                 Root = root;
                 BlazorJs = blazorJs;
+            }
+
+            /// <summary>
+            /// The body: the client's root, the scripts of MudBlazor, Monaco (in their order) and
+            /// the dashboard, then the Blazor script that starts the root.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenElement(index, "body");
+                int next = Root.Invoke(comp, builder, index + 1);
+                next = MudBlazorScript.Invoke(comp, builder, next);
+                next = MonacoLoaderScript.Invoke(comp, builder, next);
+                next = MonacoRequireConfigScript.Invoke(comp, builder, next);
+                next = MonacoEditorScript.Invoke(comp, builder, next);
+                next = MonacoInteropScript.Invoke(comp, builder, next);
+                next = DevExpressScripts.Invoke(comp, builder, next);
+                next = D3FunnelLibraryScript.Invoke(comp, builder, next);
+                next = D3FunnelScript.Invoke(comp, builder, next);
+                next = BlazorJs.Invoke(comp, builder, next);
+                builder.CloseElement();
+                return next;
             }
         }
 

@@ -1,3 +1,5 @@
+using DevExpress.DashboardWeb;
+using Fun.Blazor;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
 using LanriNor.Server.Pages;
@@ -14,18 +16,21 @@ public partial class Program
    static partial void AddPartServices(WebApplicationBuilder builder)
    {
       var services = builder.Services;
+      services.AddFunBlazorServer();
       services.AddScoped<DashboardStorage>();
       services.AddScoped<ConnectionStringsStorage>();
+      services.AddScoped<DashboardConfigurator>(SetupWTDashboards.DashboardHandlers.DashboardConfiguratorFactory);
       services.AddScoped(SetupClient.SetupHttpClientHelperFactory.Invoke);
    }
 
    static partial void MapPartEndpoints(WebApplication app)
    {
       SetupWTDashboards.DashboardHandlers.DashboardRouteMapper(app);
+      app.MapPost("/api/wt-dashboards/{id}/copying/{name}", SetupWTDashboards.DashboardHandlers.CopyDashboardEndpoint).RequireAuthorization();
       // Host pages: /client runs the WebAssembly client, /light the same client in Blazor Server
-      // mode; any other page request lands on /client.
-      app.MapGet("/client/{**path}", new SetupClient.ClientPageRouteHandler1(ClientPageMode.NewWASM(false)).Invoke);
-      app.MapGet("/light/{**path}", new SetupClient.ClientPageRouteHandler2(ClientPageMode.SERVER).Invoke);
+      // mode; `/` lands on /client.
+      app.MapFunBlazor("/client/{**path}", new SetupClient.ClientPageRouteHandler1(ClientPageMode.NewWASM(false)));
+      app.MapFunBlazor("/light/{**path}", new SetupClient.ClientPageRouteHandler2(ClientPageMode.SERVER));
       app.MapGet("/", SetupClient.RedirectToClient.Invoke);
    }
 }

@@ -20,6 +20,15 @@ namespace LanriNor.Server.Setup
             public string cookie;
             public string baseUrl;
 
+            public SetupHttpClientHelper(IServiceProvider serviceProvider, LanriNor.Client.Share.Notification notify, NavigationManager nav, string cookie, string baseUrl)
+            {
+                ServiceProvider = serviceProvider;
+                this.notify = notify;
+                this.nav = nav;
+                this.cookie = cookie;
+                this.baseUrl = baseUrl;
+            }
+
             string AppHttpClientExtensions.IHttpClientHelper.GetCookie() => cookie;
 
             string AppHttpClientExtensions.IHttpClientHelper.GetBaseUrl() => baseUrl;
@@ -39,7 +48,7 @@ namespace LanriNor.Server.Setup
                 var str = ServiceProvider.GetService<IShareStore>();
                 // Other errors go through the shared store and notification service; GetService
                 // returns null if IShareStore is not registered.
-                error.Handle(ShareStore.__n2d01dbbac68516ca4cb65df9(str).Value, notify);
+                error.Handle(ShareStore.GetI18n(str).Value, notify);
             }
         }
 

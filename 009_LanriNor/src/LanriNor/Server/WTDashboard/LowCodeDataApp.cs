@@ -80,7 +80,7 @@ namespace StateMachines
             System.IO.File.WriteAllText(targetFile, System.Text.RegularExpressions.Regex.Replace(content, pattern, match => replacement));
         }
 
-        internal static Task<FSharpResult<string, LanriNor.Server.ControllerExtensions.ResponseError<string>>> CopyDashboardName(CopyWTDashboard request, Unit unitVar)
+        internal static Task<FSharpResult<string, LanriNor.Server.ControllerExtensions.ResponseError<string>>> CopyDashboardName(CopyWTDashboard request, Microsoft.FSharp.Core.Unit unitVar)
         {
             string uniqueId = "USER-" + request.name;
             return Task.FromResult(FSharpResult<string, LanriNor.Server.ControllerExtensions.ResponseError<string>>.NewOk(uniqueId));
