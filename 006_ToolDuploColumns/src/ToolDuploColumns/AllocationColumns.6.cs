@@ -20,6 +20,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using System.Runtime.CompilerServices;
 
+using MachiningToolLean = LanriNor.Client.Process.MachiningToolLean;
 namespace ToolDuploColumns;
 
 internal static partial class AllocationColumns {

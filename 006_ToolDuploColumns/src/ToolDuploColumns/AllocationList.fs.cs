@@ -14,6 +14,7 @@ using System.Text;
 using System.Threading.Tasks;
 using LanriNor.Client.Process;
 
+using MachiningToolLean = LanriNor.Client.Process.MachiningToolLean;
 namespace ToolDuploColumns
 {
     internal static partial class AllocationColumns2

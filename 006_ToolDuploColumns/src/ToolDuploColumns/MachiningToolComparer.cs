@@ -9,8 +9,8 @@ namespace ToolDuploColumns {
   /// type id, then the parent location (None before Some), then the tool cart, tool crib and
   /// storage location ids, in field order.
   /// </summary>
-  internal static class MachiningToolComparer {
-    static int CompareOption<T> (IComparer comp, FSharpOption<T> a, FSharpOption<T> b) =>
+  internal static partial class MachiningToolComparer {
+    internal static int CompareOption<T> (IComparer comp, FSharpOption<T> a, FSharpOption<T> b) =>
       a == null ? (b == null ? 0 : -1)
       : b == null ? 1
       : comp.Compare(a.Value, b.Value);

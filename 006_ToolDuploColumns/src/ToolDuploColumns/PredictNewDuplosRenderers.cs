@@ -23,6 +23,7 @@ using LanriNor.Client.Components;
 using LanriNor.Client.Process;
 using LanriNor.Client.Share;
 using LanriNor.Share.Process;
+using PredictNewDuplos = LanriNor.Client.Process.PredictNewDuplos;
 namespace ToolDuploColumns
 {
     internal static partial class PredictNewDuplosRenderers

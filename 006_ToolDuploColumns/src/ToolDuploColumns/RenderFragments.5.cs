@@ -11,6 +11,7 @@ using LanriNor.Client.Components;
 using LanriNor.Client.Process;
 using static LanriNor.Client.Share.Table;
 
+using MachiningToolLean = LanriNor.Client.Process.MachiningToolLean;
 namespace ToolDuploColumns
 {
   internal static partial class RenderFragments

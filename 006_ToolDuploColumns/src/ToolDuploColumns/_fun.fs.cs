@@ -18,6 +18,7 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process;
 
+using MachiningToolLean = LanriNor.Client.Process.MachiningToolLean;
 namespace ToolDuploColumns
 {
 internal static partial class RenderFragments

@@ -1,3 +1,4 @@
+using MachiningToolLean = LanriNor.Client.Process.MachiningToolLean;
 namespace ToolDuploColumns
 {
     using FSharp.Data.Adaptive;

@@ -585,7 +585,7 @@ public class GotoNextStep {
         // A new component instance is created per call, so each render fragment carries its own
         // copy of the arguments.
         return new NodeRenderFragment(
-            new global::AllocationWorkflows.StepButtonBuilders.StepDIComponent(jobId, currentStep, jobType, jobMLocationId, btnId, disabled, onFinished, size, variant).Invoke);
+            new global::ToolDuploColumns.StepButtonBuilders.StepDIComponent(jobId, currentStep, jobType, jobMLocationId, btnId, disabled, onFinished, size, variant).Invoke);
     }
 }
 
@@ -645,7 +645,7 @@ public class JobDetailDialog {
         // values, giving the button component a single key for the job it opens.
         var value = new Tuple<FSharpOption<int>,FSharpOption<int>>(jobId, locationId);
         return new NodeRenderFragment(
-            new global::AllocationWorkflows.FragmentFactory.JobIconButtonComponent(jobId, locationId, label, variant, color, icon, size, vertical, allowEdit, onChanged, useEndIcon, value).Invoke);
+            new global::ToolDuploColumns.FragmentFactory.JobIconButtonComponent(jobId, locationId, label, variant, color, icon, size, vertical, allowEdit, onChanged, useEndIcon, value).Invoke);
     }
 }
 
@@ -674,7 +674,7 @@ public class JobTable {
         // Each call builds a fresh renderer, so state shared between tables must live outside this
         // fragment.
         return new NodeRenderFragment(
-            new global::AllocationWorkflows.JobColumns.JobsTableRenderer(hideNCFolderBtn, useSavedDataGrid, setInitState).Invoke);
+            new global::ToolDuploColumns.JobColumns.JobsTableRenderer(hideNCFolderBtn, useSavedDataGrid, setInitState).Invoke);
     }
 }
 

@@ -238,9 +238,9 @@ namespace LanriNor.Client.Process.Job
                 // Nested names are prefixed with the navigation property name. A field "Id" from
                 // the location list becomes "Mlocation.Id". The prefix must match the property
                 // name for path-based queries to resolve.
-                fields.AddRange(MlocationNavigation.RequiredFields.Select(field => "Mlocation." + field));
-                fields.AddRange(LanriNor.Client.Process.Job.NcfolderNrNavigation.RequiredFields.Select(field => "NcfolderNrNavigation." + field));
-                fields.AddRange(LanriNor.Client.Process.Job.ToolListNrNavigation.RequiredFields.Select(field => "ToolListNrNavigation." + field));
+                fields.AddRange(MlocationNavigation.RequiredFields.Select(@field => "Mlocation." + @field));
+                fields.AddRange(LanriNor.Client.Process.Job.NcfolderNrNavigation.RequiredFields.Select(@field => "NcfolderNrNavigation." + @field));
+                fields.AddRange(LanriNor.Client.Process.Job.ToolListNrNavigation.RequiredFields.Select(@field => "ToolListNrNavigation." + @field));
                 return ListModule.OfSeq(fields);
             }
         }

@@ -16,7 +16,6 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Process.PredictNewDuplos;
 using LanriNor.Client.Process.Job;
-using LanriNor.Client.Process.JobDetail;
 using LanriNor.Share.Process;
 using Heron.MudCalendar;
 using ToolDuploColumns;

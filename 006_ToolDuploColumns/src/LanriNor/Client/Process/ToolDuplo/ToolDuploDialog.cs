@@ -38,7 +38,7 @@ public class ToolDuploDialog
 
         // The renderer's Invoke is passed as a method group, so the fragment runs it on each
         // render with the arguments captured here.
-        return new NodeRenderFragment(new AllocationWorkflows.BlazorDslHelpers.DialogComponentRenderer(
+        return new NodeRenderFragment(new global::ToolDuploColumns.BlazorDslHelpers.DialogComponentRenderer(
             onClose,
             onSaved,
             toolNr,
@@ -73,7 +73,7 @@ public class ToolDuploDialog
             IComponentHook//To ensure that the component has an owner to get IJSRuntime
             >>();
 
-        return new NodeRenderFragment(new AllocationWorkflows.BlazorDslHelpers.ToolButtonComponent(
+        return new NodeRenderFragment(new global::ToolDuploColumns.BlazorDslHelpers.ToolButtonComponent(
             toolNr,
             toolDuploId,
             onSaved,

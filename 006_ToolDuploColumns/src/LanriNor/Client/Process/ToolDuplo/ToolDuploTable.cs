@@ -39,7 +39,7 @@ public class ToolDuploTable
 
         // Place and location targets are forwarded together, and each selection callback fires
         // only if the caller supplied it.
-        return new NodeRenderFragment(new AllocationWorkflows.ColumnFragments.DuploTableOptions(
+        return new NodeRenderFragment(new global::ToolDuploColumns.ColumnFragments.DuploTableOptions(
             setInitState,
             targetPlaceId, targetLocationId,
             onTransformed, onDuploSelected,
