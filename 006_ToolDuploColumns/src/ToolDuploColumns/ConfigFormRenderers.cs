@@ -414,7 +414,7 @@ namespace ToolDuploColumns
             public override Task<NodeRenderFragment> Invoke(Tuple<IComponentHook, IShareStore> x)
             {
                 IComponentHook hook = x.Item1;
-                I18n i18n = Hooks.__nabf7e8c16db802157d9822bf(hook);
+                I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 ToolDuploWidgetConfig config;
                 FSharpOption<ToolDuploWidgetConfig> l0;
                 // Any parse failure, including malformed or empty JSON, falls back to a config

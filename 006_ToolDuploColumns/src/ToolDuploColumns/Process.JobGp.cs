@@ -61,7 +61,7 @@ namespace ToolDuploColumns
                 IDialogService dialog = x.Item3;
                 ISystemComponent sysComp = x.Item4;
 
-                I18n i18n = LanriNor.Client.Components.Hooks.__nabf7e8c16db802157d9822bf(hook);
+                I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 bool hasRight = LanriNor.Client.Process.Job.Hooks.CheckJobRight(hook, this.currentStep);
                 // The button is disabled when the caller asks for it or when the user lacks the
                 // right for this step. A granted right never overrides an explicit disabled=true.

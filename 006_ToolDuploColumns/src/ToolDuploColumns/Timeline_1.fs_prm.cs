@@ -334,7 +334,7 @@ namespace ToolDuploColumns
 
             public override int Invoke(LanriNor.Client.Process.PredictNewDuplos.PredictedFactoryNewDuploBundle x)
             {
-                return x.toolBrief.toolId;
+                return x.toolBrief.toolNr;
             }
 
             internal static readonly BundleKeySelector Instance = new BundleKeySelector();
@@ -1103,7 +1103,7 @@ namespace ToolDuploColumns
 
             public override int Invoke(LanriNor.Client.Process.PredictNewDuplos.PredictedFactoryNewDuploBundle x)
             {
-                return x.toolBrief.toolId;
+                return x.toolBrief.toolNr;
             }
 
             internal static readonly BundleIdSelector Instance = new BundleIdSelector();
@@ -1157,7 +1157,7 @@ namespace ToolDuploColumns
 
             public override DateTime Invoke(LanriNor.Client.Process.PredictNewDuplos.PredictedFactoryNewDuploBundle x)
             {
-                return x.jobBrief.startTime.Date;
+                return x.jobBrief.prepDateTime.Date;
             }
 
             internal static readonly BundleStartDateSelector Instance = new BundleStartDateSelector();
@@ -1220,7 +1220,7 @@ namespace ToolDuploColumns
             public override Tuple<DateTime, DateTime> Invoke(
                 LanriNor.Client.Process.PredictNewDuplos.PredictedFactoryNewDuploBundle x)
             {
-                return new Tuple<DateTime, DateTime>(x.jobBrief.startTime, x.jobBrief.endTime);
+                return new Tuple<DateTime, DateTime>(x.jobBrief.prepDateTime, x.jobBrief.endDateTime);
             }
 
             internal static readonly BundleDateRangeSelector Instance = new BundleDateRangeSelector();
@@ -1249,7 +1249,7 @@ namespace ToolDuploColumns
 
             public override int Invoke(LanriNor.Client.Process.PredictNewDuplos.PredictedFactoryNewDuploBundle x)
             {
-                return x.toolBrief.toolId;
+                return x.toolBrief.toolNr;
             }
 
             internal static readonly BundleGroupKeySelector Instance = new BundleGroupKeySelector();
@@ -1318,7 +1318,7 @@ namespace ToolDuploColumns
                 Invoke(LanriNor.Client.Process.PredictNewDuplos.PredictedFactoryNewDuploBundle x)
             {
                 return new Tuple<DateTime, DateTime, LanriNor.Client.Process.PredictNewDuplos.MlocationNavigation>(
-                    x.jobBrief.startTime, x.jobBrief.endTime, x.jobBrief.location);
+                    x.jobBrief.prepDateTime, x.jobBrief.endDateTime, x.jobBrief.locationNavigation);
             }
 
             internal static readonly BundleLocationRangeSelector Instance = new BundleLocationRangeSelector();
@@ -2460,7 +2460,7 @@ namespace ToolDuploColumns
                 if (string.IsNullOrEmpty(title))
                 {
                     NodeRenderFragment closeButton = new NodeRenderFragment(new CloseIconButton(close).Invoke);
-                    AttrRenderFragment wrapped = Utils.Internal.AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(
+                    AttrRenderFragment wrapped = Fun.Blazor.Utils.Internal.AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(
                         new AttrRenderFragment(new TitleContentAttribute(closeButton).Invoke)).Item;
                     titleAttributes = new AttrRenderFragment(new RenderPassThrough(wrapped).Invoke);
                 }
@@ -2469,7 +2469,7 @@ namespace ToolDuploColumns
                     object titleText = title;
                     NodeRenderFragment titleContent = new NodeRenderFragment(new ObjectContentRenderer(titleText).Invoke);
                     NodeRenderFragment titleNode = new NodeRenderFragment(new DialogTitleRenderer(close, titleContent).Invoke);
-                    AttrRenderFragment wrapped = Utils.Internal.AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(
+                    AttrRenderFragment wrapped = Fun.Blazor.Utils.Internal.AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(
                         new AttrRenderFragment(new DialogTitleAttribute(titleNode).Invoke)).Item;
                     titleAttributes = new AttrRenderFragment(new DialogPassThrough(wrapped).Invoke);
                 }
@@ -2515,7 +2515,7 @@ namespace ToolDuploColumns
 
             public override NodeRenderFragment Invoke(LanriNor.Client.Share.Dialogs.FunDialogProps ctx)
             {
-                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Components.Hooks.__nabf7e8c16db802157d9822bf(hook);
+                Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 return new NodeRenderFragment(new TimelineDialogRenderer(bundles, color, ctx, i18n).Invoke);
             }
         }
@@ -2620,7 +2620,7 @@ namespace ToolDuploColumns
             public override
                 Task<NodeRenderFragment> Invoke(IComponentHook hook)
             {
-                TimelineDialogOpener openDialog = new TimelineDialogOpener(bundles, color, hook);
+                TimelineDialogOpener openDialog = new TimelineDialogOpener(bundles, this.color, hook);
                 FSharpOption<NodeRenderFragment> label;
                 // A label is rendered only when one is given. Otherwise no label fragment is
                 // passed on.

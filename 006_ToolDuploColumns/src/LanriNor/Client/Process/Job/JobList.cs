@@ -526,7 +526,7 @@ public static partial class JobList
 
         public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
         {
-            var i18n = LanriNor.Client.Components.Hooks.__nabf7e8c16db802157d9822bf(hook);
+            var i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             // The filter comes from the store under a fixed key, so it lasts beyond this component
             // instance and is shared by everything that reads the same key. If nothing is stored
             // yet, it starts at JobFilter.DefaultValue.

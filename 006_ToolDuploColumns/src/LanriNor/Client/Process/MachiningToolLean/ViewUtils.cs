@@ -484,7 +484,7 @@ namespace LanriNor.Client.Process.MachiningToolLean
       {
         IComponentHook hook = services.Item1;
         IToolComponent toolComp = services.Item2;
-        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Components.Hooks.__nabf7e8c16db802157d9822bf(hook);
+        Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         // Tool life is shown unless the caller explicitly passes false; an omitted option counts
         // as true.
         bool showLife = showToolLife != null ? showToolLife.Value : true;
