@@ -1266,7 +1266,7 @@ namespace LanriNor.Client.Process.DuplicatesTransfer
                 // through the same hook source shares this value. That shared flag is how the
                 // input gets disabled while a transfer runs. Renaming the key on one side only
                 // would break that link.
-                return Task.FromResult<NodeRenderFragment>(global::Fun.Blazor.DslAdaptive.adapt.Run(global::FSharp.Data.Adaptive.AValModule.bind<bool, NodeRenderFragment>(new TransferStateFunc(this.location, this.hook, this.I18n, this.duploQueryRef, scopedHook), global::LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook).CreateCVal<bool>($"DuplicatesTransfer-{"IsTransferingDuplo"}", false))));
+                return Task.FromResult<NodeRenderFragment>(global::Fun.Blazor.DslAdaptive.adapt.Run(global::FSharp.Data.Adaptive.AValModule.bind<bool, NodeRenderFragment>(new TransferStateFunc(this.location, this.hook, this.I18n, this.duploQueryRef, scopedHook), global::LanriNor.Client.Share.Hooks.GetShareStore(this.hook).CreateCVal<bool>($"DuplicatesTransfer-{"IsTransferingDuplo"}", false))));
             }
         }
 
