@@ -41,6 +41,8 @@ namespace LanriNor.Server.Starter
       services.AddHttpContextAccessor();
       services.AddScoped<Notification>();
       services.AddScoped<AppHttpClientExtensions.IHttpClientHelper>(Startup.HttpClientHelperFactory.Invoke);
+      services.AddHttpClient<AppHttpClientExtensions.AppHttpClient>()
+        .ConfigurePrimaryHttpMessageHandler(() => new System.Net.Http.HttpClientHandler { ServerCertificateCustomValidationCallback = Startup.CertificateValidator.Invoke });
 
       WebApplication app = builder.Build();
       app.UseStaticFiles();

@@ -18,7 +18,7 @@ namespace LanriNor.Client.Docs
     /// </summary>
     public static NodeRenderFragment WidgetDoc(Guid widgetId)
     {
-      return new NodeRenderFragment(new WidgetDocRenderer(widgetId).Invoke);
+      return new NodeRenderFragment(new DocsClosures.WidgetDocsComponent(widgetId).Invoke);
     }
   }
 }

@@ -292,7 +292,7 @@ namespace LanriNor.Client.Docs
 
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
-        builder.AddAttribute(index, "Checked", (object)x);
+        builder.AddAttribute(index, "Value", (object)x);
         return (index + 1);
       }
     }
@@ -367,7 +367,7 @@ namespace LanriNor.Client.Docs
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
         int next = this.render.Invoke(comp, builder, index);
-        builder.AddAttribute<bool>(next, "CheckedChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)comp, new Action<bool>(new OnCheckedChanged(this.hook, this.langStr).Invoke)));
+        builder.AddAttribute<bool>(next, "ValueChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)comp, new Action<bool>(new OnCheckedChanged(this.hook, this.langStr).Invoke)));
         return next + 1;
       }
     }
@@ -489,7 +489,7 @@ namespace LanriNor.Client.Docs
         builder.OpenRegion(sequence);
         if (doc.Contents.Count>1)
         {
-          DocPage.nav(doc,hook,preferLang,comp,builder,null);
+          DocPage.nav(doc, hook, preferLang).Invoke(comp, builder, 0);
         }
         builder.CloseRegion();
         return sequence + 1;

@@ -35,7 +35,7 @@ public static partial class Main
         // outer router fall through to its catch-all.
         if (doc is null)
             return null;
-        return FSharpOption<NodeRenderFragment>.Some(docPage(docLang, doc.Value));
+        return FSharpOption<NodeRenderFragment>.Some(DocPage.docPage(docLang, doc.Value));
     }
 
     /// <summary>
@@ -104,7 +104,7 @@ public static partial class Main
                             var doc = Utils.findDocById(id.Value, dis);
                             // A well-formed Guid that names no doc still returns Some, so later
                             // routes are not tried for it.
-                            return FSharpOption<NodeRenderFragment>.Some(doc is null ? notfoundPage : docPage(null, doc.Value));
+                            return FSharpOption<NodeRenderFragment>.Some(doc is null ? notfoundPage : DocPage.docPage(null, doc.Value));
                         }),
                         FuncConvert.FromFunc<string, FSharpOption<NodeRenderFragment>>(url => routeDoc(dis, url))
                     };
@@ -149,7 +149,7 @@ public static partial class Main
             Hooks.loadDocTree(hook);
             return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind(
                 FuncConvert.FromFunc<Fun.Blazor.I18n.I18n, IAdaptiveValue<NodeRenderFragment>>(i18n => mainView(hook, i18n)),
-                (IAdaptiveValue<Fun.Blazor.I18n.I18n>)ShareStore.i18n(LanriNor.Client.Share.Hooks.shareStore(hook)))));
+                (IAdaptiveValue<Fun.Blazor.I18n.I18n>)ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)))));
         }));
         builder.AddAttribute(index + 2, "IsStatic", true);
         builder.CloseComponent();

@@ -62,7 +62,7 @@ namespace LanriNor.Client.Docs
 
         private static Task<NodeRenderFragment> renderInjected(FSharpFunc<Unit, Unit> onClose, IComponentHook hook, ILocalStorageService localStorage)
         {
-            IAdaptiveValue<Fun.Blazor.I18n.I18n> i18nValue = Hooks.GetShareStore(hook).I18n;
+            IAdaptiveValue<Fun.Blazor.I18n.I18n> i18nValue = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook));
             var content = AValModule.bind(
                 FuncConvert.FromFunc<Fun.Blazor.I18n.I18n, IAdaptiveValue<NodeRenderFragment>>(
                     i18n => AValModule.constant(renderContent(onClose, localStorage, i18n))),
@@ -129,7 +129,7 @@ namespace LanriNor.Client.Docs
             builder.AddAttribute(index + 3, "OnClick",
                 EventCallback.Factory.Create<MouseEventArgs>(comp, _ =>
                 {
-                    _ = localStorage.SetItemAsync("release-version", currentVersion);
+                    localStorage.SetItemAsync("release-version", currentVersion);
                     onClose.Invoke(null);
                 }));
             builder.CloseComponent();

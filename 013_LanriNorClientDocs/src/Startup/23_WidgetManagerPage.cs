@@ -243,6 +243,8 @@ namespace LanriNor.Client.Docs
         // The hook passes null as the initial value, so the state may start as a tag with no list.
         // The caller substitutes the empty list below.
         ChangeableValue<LoadingState<FSharpList<DocTreeNode>>> adaptiveState = LanriNor.Client.Docs.Hooks.useAdaptiveState<FSharpList<DocTreeNode>>(hook, (FSharpList<DocTreeNode>) null);
+        // Nothing else may have loaded the tree yet (the docs main page loads it too).
+        if (adaptiveState.Value.IsNotStartYet) LanriNor.Client.Docs.Hooks.loadDocTree(hook);
         FSharpList<DocTreeNode> empty = FSharpList<DocTreeNode>.Empty;
         // Maps the loading state to a (list, isLoading) pair and binds the view for this widget to
         // it, so the view is rebuilt whenever the state changes. The task is already completed
@@ -279,6 +281,28 @@ namespace LanriNor.Client.Docs
         int next = isStaticSequence + 1;
         builder.CloseComponent();
         return next;
+      }
+    }
+  }
+}
+
+namespace LanriNor.Client.Docs
+{
+  // WidgetDocsView's body, lost from the first commit: the widget's doc page once the tree is in.
+  internal static partial class DocsClosures
+  {
+    internal sealed partial class WidgetDocsView
+    {
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<FSharpList<DocTreeNode>, bool> docs)
+      {
+        if (docs.Item2)
+        {
+          return AValModule.constant(LanriNor.Client.Share.Loader.linearLoader);
+        }
+        FSharpOption<DocBrief> doc = Utils.findDocById(this.widgetId, docs.Item1);
+        return AValModule.constant(doc == null
+          ? new NodeRenderFragment(EmptyFragment.Invoke)
+          : new DocPageMapper(null).Invoke(doc.Value));
       }
     }
   }

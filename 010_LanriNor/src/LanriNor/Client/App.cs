@@ -24,15 +24,15 @@ namespace LanriNor.Client
   [AutoOpenAttribute]
   public static partial class App
   {
-    public static NodeRenderFragment RootView => global::AccountForms.App2.Client.App.RootFragment;
+    public static NodeRenderFragment RootView => global::g.n.Client.App.RootFragment;
 
-    internal static NodeRenderFragment ShellFragment => global::AccountForms.App2.Client.App.HeadFragment;
+    internal static NodeRenderFragment ShellFragment => global::g.n.Client.App.HeadFragment;
 
     internal static ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, NavigationManager>>> TupleComponentBuilder =>
-      global::AccountForms.App2.Client.App.NavigationLayout;
+      global::g.n.Client.App.NavigationLayout;
 
     internal static ComponentWithChildBuilder<DIComponent<IComponentHook>> HookComponentBuilder =>
-      global::AccountForms.App2.Client.App.HookLayout;
+      global::g.n.Client.App.HookLayout;
 
     internal sealed class TupleComponentKeyFragment
     {
@@ -233,7 +233,7 @@ namespace LanriNor.Client
         // Binding to the adaptive dark-mode flag rebuilds the inner fragment whenever the flag
         // changes; the task is already complete because nothing here waits.
         return Task.FromResult(DslAdaptive.adapt.Run(
-          AValModule.bind<bool, NodeRenderFragment>(ThemeValueFactory.Instance, Hooks_Config.isDarkMode(hook))));
+          AValModule.bind<bool, NodeRenderFragment>(ThemeValueFactory.Instance, Hooks_Config.UseIsDarkTheme(hook))));
       }
 
       internal static readonly HookRenderFactory Instance = new HookRenderFactory();

@@ -8,7 +8,7 @@ namespace g.n.Client;
 /// <summary>
 /// Root and head render fragments plus the layouts that inject hook and navigation services.
 /// </summary>
-internal static class App
+internal static partial class App
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal static readonly NodeRenderFragment RootFragment;

@@ -76,7 +76,7 @@ namespace LanriNor.Server.Starter.UI
         {
           SelfHostUtils.serverEnvironment = new[]
           {
-            Tuple.Create("ASPNETCORE_URLS", url.Replace("://*", "://0.0.0.0")),
+            Tuple.Create("Urls", url.Replace("://*", "://0.0.0.0")),
             Tuple.Create("AppSettings__SecurityKey", settings.SecurityKey.ToString()),
           };
           started = SelfHostUtils.startServer(((HostSetting.SelfHost)settings.Host).Item.AutoStart);
