@@ -14,10 +14,15 @@ namespace LanriNor.Client.Docs
   [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class DocBrief : IEquatable<DocBrief>, IStructuralEquatable, IComparable<DocBrief>, IComparable, IStructuralComparable
   {
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpOption<Guid> id { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpMap<string, string> titles { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpMap<string, string> Contents { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpMap<string, string> files { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpMap<string, string> children { get; }
 
     public DocBrief(FSharpOption<Guid> id, FSharpMap<string, string> titles, FSharpMap<string, string> Contents, FSharpMap<string, string> files, FSharpMap<string, string> children)
