@@ -448,7 +448,7 @@ public static partial class SelectorBtn
             var state = new SelectorState(machine, fullwidth, variant, hook, i18n);
             // Passing null takes the hook's default query. The result is a changeable
             // LoadingState, which is unwrapped into the list and a busy flag below.
-            ChangeableValue<LoadingState<FSharpList<NCMachineBrief>>> machines = hook.UseNCMachines(null);
+            ChangeableValue<LoadingState<FSharpList<NCMachineBrief>>> machines = Hooks_AppBasic.NCMachinesHook(hook, null);
             FSharpList<NCMachineBrief> empty = FSharpList<NCMachineBrief>.Empty;
             IAdaptiveValue<Tuple<FSharpList<NCMachineBrief>, bool>> unwrapped = AValModule.map<LoadingState<FSharpList<NCMachineBrief>>, Tuple<FSharpList<NCMachineBrief>, bool>>(new LoadingStateUnwrapper(empty), machines);
             return AValModule.bind<Tuple<FSharpList<NCMachineBrief>, bool>, NodeRenderFragment>(state, unwrapped);
