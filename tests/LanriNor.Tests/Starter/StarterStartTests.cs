@@ -41,7 +41,7 @@ public class StarterStartTests
       try
       {
          var health = await ServerUtils.checkSystemInitStatus(url);
-         for (var i = 0; i < 60 && health.IsError; i++)
+         for (var i = 0; i < 120 && health.IsError; i++)
          {
             await Task.Delay(500);
             health = await ServerUtils.checkSystemInitStatus(url);

@@ -58,7 +58,7 @@ public static partial class NCFolderStatusSelector
                                     FuncConvert.FromFunc<Tuple<FSharpOption<int>, FSharpFunc<FSharpOption<int>, Unit>>, IAdaptiveValue<NodeRenderFragment>>(current =>
                                         RenderSelect(variant, clearable, margin, isDisabled, hideLabel, i18n, items, current.Item1, current.Item2)),
                                     binding)),
-                            Hooks_AppBasic.UseNCFolderStati(hook, null))),
+                            Hooks_AppBasic.NcFolderClassificationsHook(hook, null))),
                     ShareStore.GetI18n(store))));
         });
 

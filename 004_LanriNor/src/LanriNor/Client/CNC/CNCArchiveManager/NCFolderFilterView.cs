@@ -115,7 +115,7 @@ public static partial class NCFolderFilterView
     {
         // The attribute is read once at AdaptiveToken.Top, so the label does not track later
         // changes to the attribute; a missing attribute falls back to the default label.
-        var value = Hooks_AppBasic.UseAttr(hook, key).GetValue(AdaptiveToken.Top);
+        var value = Hooks_AppBasic.AppSettingValueHook(hook, key).GetValue(AdaptiveToken.Top);
         return value != null ? value.Value : fallback();
     }
 

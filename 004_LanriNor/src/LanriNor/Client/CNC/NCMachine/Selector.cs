@@ -10,7 +10,7 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Share;
 using MachineBinding = System.Tuple<Microsoft.FSharp.Core.FSharpOption<int>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<int>, Microsoft.FSharp.Core.Unit>>;
-using MachineList = Microsoft.FSharp.Collections.FSharpList<LanriNor.Client.CNC.NCMachineBrief>;
+using MachineList = Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Machine.NCMachineBrief>;
 
 namespace LanriNor.Client.CNC.NCMachine
 {
@@ -428,7 +428,7 @@ namespace LanriNor.Client.CNC.NCMachine
                 LoadingMachinesAdaptive render = new LoadingMachinesAdaptive(machine, variant, Margin, i18n);
                 // The machine list is fetched through the component hook, so it is tied to this
                 // DIComponent instance's lifetime.
-                ChangeableValue<LoadingState<MachineList>> machinesState = Hooks_AppBasic.getMachines(hook, null);
+                ChangeableValue<LoadingState<MachineList>> machinesState = Hooks_AppBasic.NCMachinesHook(hook, null);
                 MachineList empty = MachineList.Empty;
                 // The loading state is reduced to a (list, isLoading) pair so the selector only
                 // depends on those two facts, with an empty list as the fallback.

@@ -131,7 +131,7 @@ public static partial class SelectorBtn
             // Medium maximum width combined with FullWidth true makes the dialog stretch to the
             // medium breakpoint regardless of its content.
             var options = new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true };
-            hook.ShowDialog(options, new NCMachineDialogFactory(setMachine));
+            ShowDialog(hook, options, new NCMachineDialogFactory(setMachine));
         }
     }
 
@@ -242,7 +242,7 @@ public static partial class SelectorBtn
             }
             else
             {
-                var name = new NodeRenderFragment(new ContentFragment(machine.Value.Name).Invoke);
+                var name = new NodeRenderFragment(new ContentFragment(machine.Value.Nr).Invoke);
                 // The name is added as content at 0, and the returned 1 is where the clear icon's
                 // component sequence starts.
                 int index = name.Invoke(comp, builder, 0);
@@ -475,7 +475,7 @@ public static partial class SelectorBtn
             // The adaptive chain is built synchronously, so the task is already completed. The
             // i18n value is the outer bind, and a language change rebuilds everything beneath it,
             // including the UseNCMachines call.
-            return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nBinder(machine, fullwidth, variant, hook), store.UseI18n())));
+            return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nBinder(machine, fullwidth, variant, hook), ShareStore.GetI18n(store))));
         }
     }
 
