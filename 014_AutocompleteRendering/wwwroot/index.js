@@ -94,4 +94,15 @@
       img.addEventListener("click", function () { window.imageZoom.open(img.src); });
     });
   };
+  // Grid export: the text is saved by the browser as a file.
+  window.downloadTextFile = function (fileName, text) {
+    var url = URL.createObjectURL(new Blob([text], { type: "text/csv;charset=utf-8" }));
+    var a = document.createElement("a");
+    a.href = url;
+    a.download = fileName;
+    document.body.appendChild(a);
+    a.click();
+    a.remove();
+    URL.revokeObjectURL(url);
+  };
 })();

@@ -32,7 +32,7 @@ namespace RenderFragments
             FSharpOption<int> maxDownloadCount = null) =>
             Inject((hook, snackbar) =>
             {
-                I18n i18n = ShareStore.GetI18n(hook);
+                I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // State starts as None (null for an F# option), meaning not downloading.
                 var isDownloading = new ChangeableValue<FSharpOption<CancellationTokenSource>>(null);
                 var fields = ignoreFields == null ? Enumerable.Empty<string>() : ignoreFields.Value;
@@ -63,7 +63,7 @@ namespace RenderFragments
             FSharpOption<IEnumerable<string>> ignoreFields = null) =>
             Inject((hook, snackbar) =>
             {
-                I18n i18n = ShareStore.GetI18n(hook);
+                I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 var isDownloading = new ChangeableValue<FSharpOption<CancellationTokenSource>>(null);
                 var fields = ignoreFields == null ? Enumerable.Empty<string>() : ignoreFields.Value;
                 var setIsDownloading = DownloadingSetter(isDownloading);
