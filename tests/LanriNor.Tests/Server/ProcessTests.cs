@@ -127,6 +127,24 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
       Assert.Equal((crib, JsonValueKind.Null, place), (duplo.GetProperty("curLoc").GetInt32(), duplo.GetProperty("curPlace").ValueKind, duplo.GetProperty("prevPlace").GetInt32()));
    }
 
+   /// The seeded job's two duplos work 30 of their tools' 120 minutes (a quarter of a life).
+   [Fact]
+   public async Task Finishing_a_job_stamps_the_user_and_uses_up_its_duplos_tool_life()
+   {
+      var job = (await Client.Rows("/api/v1/Jobs?$filter=OrderNo eq 'ORD-1000'"))[0];
+      var id = job.GetProperty("id").GetInt32();
+      var lives = async () => (await Client.Rows($"/api/v1/Tools/Duplos?JobIds={id}&$orderby=Id")).EnumerateArray().Select(x => x.GetProperty("toolLife").GetDouble()).ToArray();
+      var before = await lives();
+      var finished = new
+      {
+         id, orderNo = "ORD-1000", status = 60, qty = 10, rem = (string)null, mlocationId = job.GetProperty("mlocationId").GetInt32(), toolCartId = (int?)null,
+         ncfolderNr = (int?)null, toolListNr = job.GetProperty("toolListNr").GetInt32(), prepDate = job.GetProperty("prepDate").GetDateTime(), endDate = job.GetProperty("endDate").GetDateTime(),
+      };
+      Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Jobs/{id}", finished)).StatusCode);
+      Assert.Equal("admin", (await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Jobs/{id}")).GetProperty("s60user").GetString());
+      Assert.Equal(before.Select(x => Math.Max(0, x - 0.25)), await lives());
+   }
+
    /// A hall with one machine under it, one duplo of tool 1001 there and none of 1002; two jobs at
    /// the same time need both tools: the second job needs a new 1001, both need a new 1002.
    [Fact]

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Fun.Blazor.I18n;
 using MediatR;
+using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.FSharp.Core;
 using LanriNor.Data;
@@ -166,27 +167,36 @@ namespace LanriNor.Server.Process
         }
     }
 
+    /// <summary>
+    /// Creates or edits a job as the signed-in user. A job reaching status 60 is finished: the
+    /// user and time are stamped and its duplos lose the tool life their operating time used.
+    /// </summary>
     [Serializable]
     public class CreateOrUpdateJobHandler : IRequestHandler<CreateOrUpdateJob, FSharpResult<int, ResponseError<string>>>
     {
+        internal const int FinishedStatus = 60;
+
         internal WTDataContext dbContext;
         internal I18n i18n;
+        internal IHttpContextAccessor httpContextAccessor;
 
-        public CreateOrUpdateJobHandler(WTDataContext dbContext, I18n i18n)
+        public CreateOrUpdateJobHandler(WTDataContext dbContext, I18n i18n, IHttpContextAccessor httpContextAccessor)
         {
             this.dbContext = dbContext;
             this.i18n = i18n;
+            this.httpContextAccessor = httpContextAccessor;
         }
 
         public async Task<FSharpResult<int, ResponseError<string>>> Handle(CreateOrUpdateJob request, CancellationToken cancellationToken)
         {
             var data = request.Data;
             var now = DateTime.Now;
+            var user = Auth.GetUser(httpContextAccessor.HttpContext).Name;
             Jobs job;
             if (data.Id <= 0)
             {
                 // A new job starts its first step (S00) now.
-                job = dbContext.Jobs.Add(new Jobs { Gdate = now, S00date = now }).Entity;
+                job = dbContext.Jobs.Add(new Jobs { Gdate = now, Guser = user, S00date = now, S00user = user }).Entity;
             }
             else
             {
@@ -194,6 +204,7 @@ namespace LanriNor.Server.Process
                 if (job == null)
                     return ProcessResults.Refused<int>(i18n, "Process.Job.NotFound", request);
             }
+            var finishing = data.Status == FinishedStatus && job.Status != FinishedStatus;
             job.OrderNo = data.OrderNo;
             job.Status = data.Status;
             job.Qty = data.Qty;
@@ -205,6 +216,16 @@ namespace LanriNor.Server.Process
             job.PrepDate = data.PrepDate;
             job.EndDate = data.EndDate;
             job.Mdate = now;
+            job.Muser = user;
+            if (finishing && job.Id > 0)
+            {
+                await JobStepTasks.StampJobUser(job, user, null);
+                var used = await dbContext.JobDuplos.Include(x => x.Duplo).Include(x => x.ToolListToolNavigation)
+                    .Where(x => x.JobId == job.Id && x.ToolListTool != null).ToListAsync(cancellationToken);
+                var reduced = await JobStepTasks.ProcessToolDuplos(used.GetEnumerator());
+                if (reduced.IsError)
+                    return FSharpResult<int, ResponseError<string>>.NewError(reduced.ErrorValue);
+            }
             await dbContext.SaveChangesAsync(cancellationToken);
             return FSharpResult<int, ResponseError<string>>.NewOk(job.Id);
         }
