@@ -51,10 +51,10 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    [InlineData("/api/v1/Jobs/Steps")]
    [InlineData("/api/v1/Jobs/Duplos")]
    [InlineData("/api/v1/Tools/Duplos")]
-   [InlineData("/api/v1/Tools/Locations/Places/Duplos")]
+   [InlineData("/api/v1/Tools/Locations/Places/Duplos?HasCurrentDuplo=true&$expand=Location,Place,ToolDuplo&")]
    public async Task Process_lists_answer_with_the_seeded_rows(string url)
    {
-      var page = await Client.GetFromJsonAsync<JsonElement>(url + "?$top=1&$count=true");
+      var page = await Client.GetFromJsonAsync<JsonElement>(url + (url.Contains('?') ? "" : "?") + "$top=1&$count=true");
       Assert.True(page.GetProperty("@odata.count").GetInt32() >= 1);
    }
 

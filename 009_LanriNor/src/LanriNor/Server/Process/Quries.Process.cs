@@ -61,10 +61,14 @@ public static partial class Quries {
       var has = req.HasCurrentDuplo.Value;
       places = places.Where(p => p.ToolDuplosCurPlaceNavigation.Any() == has);
     }
+    // The navigations are set too, so $expand of Location, Place and ToolDuplo reaches them.
     return places.Select(p => new LocationPlaceDuplo {
       LocationId = p.LocationId,
       PlaceId = p.Id,
-      ToolDuploId = p.ToolDuplosCurPlaceNavigation.Select(d => (int?)d.Id).FirstOrDefault()
+      ToolDuploId = p.ToolDuplosCurPlaceNavigation.Select(d => (int?)d.Id).FirstOrDefault(),
+      Location = p.Location,
+      Place = p,
+      ToolDuplo = p.ToolDuplosCurPlaceNavigation.FirstOrDefault()
     });
   }
 
