@@ -105,7 +105,7 @@ public class LogisticsApiTests(SignedInServer server) : IClassFixture<SignedInSe
    [Fact]
    public async Task Shopping_items_are_edited_deleted_and_put_on_a_purchase_order()
    {
-      var (_, part, cc) = await Seeded();
+      var (site, part, cc) = await Seeded();
       var (supplier, correction) = (cc[2], cc[3]);
       for (var i = 0; i < 2; i++)
          Assert.Equal(JsonValueKind.Null, (await (await Client.PostAsJsonAsync("/api/v1/Action", Booking(3, correction, supplier, part, 4))).Content.ReadFromJsonAsync<JsonElement>()).GetProperty("error").ValueKind);
@@ -120,6 +120,7 @@ public class LogisticsApiTests(SignedInServer server) : IClassFixture<SignedInSe
          new { number = 0, caption = "PO-1", subject = "Purchase", text = (string)null, addressNr = supplierNr, actionNrs = new[] { items[0] } });
       var ordered = (await Client.Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0];
       Assert.Equal((1, po), (ordered.GetProperty("state").GetInt32(), ordered.GetProperty("commissionNr").GetInt32()));
+      Assert.Contains((await Client.Rows($"/api/v1/PurchaseOrders?SiteNr={site}")).EnumerateArray(), x => x.GetProperty("nr").GetInt32() == po);
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"/api/v1/PurchaseOrders/{po}")).StatusCode);
       Assert.Equal(0, (await Client.Rows($"/api/v1/Actions?$filter=Nr eq {items[0]}"))[0].GetProperty("state").GetInt32());
    }

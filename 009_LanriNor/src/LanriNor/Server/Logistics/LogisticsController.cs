@@ -391,6 +391,19 @@ public class LogisticsController : ControllerBase
         return ControllerExtensions.ErrorToActionResult(this, result);
     }
 
+    /// <summary>
+    /// The purchase orders the client lists (GetPurchaseOrders); with a site, those booking on
+    /// its cost centres.
+    /// </summary>
+    [HttpGet("PurchaseOrders")]
+    public ControllerExtensions.ODataResult GetPurchaseOrders(ODataQueryOptions<Commissions> options, [FromQuery] PurchaseOrdersReq req)
+    {
+        var query = toolDbContext.Commissions.AsNoTracking();
+        if (req?.SiteNr != null)
+            query = query.Where(c => c.Actions.Any(a => a.AccountNrFromNavigation.SiteNr == req.SiteNr || a.AccountNrToNavigation.SiteNr == req.SiteNr));
+        return ControllerExtensions.ApplyOData<Commissions>(options, query, null);
+    }
+
     [HttpPost("PurchaseOrders/FromCostCenter/{fromNr}/ToCostCenter/{toNr}")]
     public Task<IActionResult> CreateCommision([FromServices] IMediator mediator, int fromNr, int toNr, PurchaseOrderCuo po)
     {
