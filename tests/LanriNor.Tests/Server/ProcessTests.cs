@@ -63,10 +63,12 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    {
       var id = await Client.PostId("/api/v1/Locations", Location(0, 0, "Hall 1"));
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Locations/{id}", Location(0, 0, "Hall 2"))).StatusCode);
-      Assert.Equal(HttpStatusCode.OK, (await Client.PostAsync($"/api/v1/Locations/{id}/Image", new ByteArrayContent(new byte[] { 1, 2, 3 }) { Headers = { ContentType = new("application/octet-stream") } })).StatusCode);
-      var location = await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Locations/{id}");
-      Assert.Equal("Hall 2", location.GetProperty("name").GetString());
-      Assert.Equal(Convert.ToBase64String(new byte[] { 1, 2, 3 }), location.GetProperty("locationPic").GetString());
+      var png = new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2 };
+      Assert.Equal(HttpStatusCode.OK, (await Client.PostAsync($"/api/v1/Locations/{id}/Image", new ByteArrayContent(png) { Headers = { ContentType = new("application/octet-stream") } })).StatusCode);
+      Assert.Equal("Hall 2", (await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Locations/{id}")).GetProperty("name").GetString());
+      var image = await Client.GetAsync($"/api/v1/Locations/{id}/Image?key=1");
+      Assert.Equal("image/png", image.Content.Headers.ContentType.MediaType);
+      Assert.Equal(png, await image.Content.ReadAsByteArrayAsync());
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"/api/v1/Locations/{id}")).StatusCode);
       Assert.Equal(HttpStatusCode.NotFound, (await Client.GetAsync($"/api/v1/Locations/{id}")).StatusCode);
    }

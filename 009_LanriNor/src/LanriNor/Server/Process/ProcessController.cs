@@ -32,7 +32,7 @@ namespace LanriNor.Server.Process;
 /// </summary>
 [Serializable()]
 [ApiController, Authorize, Route("/api/v1")]
-public class ProcessController : ControllerBase
+public partial class ProcessController : ControllerBase
 {
     internal WTDataContext toolDbContext;
     /// <summary>
