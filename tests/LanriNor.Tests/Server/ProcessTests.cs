@@ -191,4 +191,22 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
       var place = await Client.PostId("/api/v1/Locations/Places", Place(0, child, "C1"));
       Assert.Equal(account, await Client.GetFromJsonAsync<int>($"/api/v1/Locations/Places/{place}/CostCenter"));
    }
+
+   /// Transfer takes either duplo right: a role holding only the transfer right moves a duplo,
+   /// but may not edit it.
+   [Fact]
+   public async Task The_transfer_right_alone_moves_a_duplo_but_does_not_edit_it()
+   {
+      var role = await Client.PostId("/api/v1/Roles", new { userRoleId = 0, userRole = "Setters" });
+      var right = (await Client.Rows("/api/v1/Rights?$filter=Name eq 'WW_PCS_duplo_transfer'"))[0].GetProperty("appRightId").GetInt32();
+      Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Roles/{role}/Rights", new { rightsToAdd = new[] { right }, rightsToRemove = new int[0] })).StatusCode);
+      var user = await Client.PostId("/api/v1/Users", new { appUserId = 0, name = "setter", password = "pw", newPassword = (string)null });
+      Assert.Equal(HttpStatusCode.OK, (await Client.PostAsync($"/api/v1/Roles/{role}/Users/{user}", null)).StatusCode);
+      var cart = await Seeded("/api/v1/Locations", "locationId", "Tool cart 1");
+      var duplo = await Client.PostId("/api/v1/Tools/Duplos", Duplo(0, 1002, 50, cart, null));
+
+      using var setter = await SqliteServer.LoggedIn(server.Factory, "setter", "pw");
+      Assert.Equal(HttpStatusCode.OK, (await setter.PutAsJsonAsync("/api/v1/Tools/Duplos/Transformation", Transfer("Location", cart, duplo))).StatusCode);
+      Assert.Equal(HttpStatusCode.Forbidden, (await setter.PutAsJsonAsync($"/api/v1/Tools/Duplos/{duplo}", Duplo(0, 1002, 51, cart, null))).StatusCode);
+   }
 }

@@ -14,7 +14,7 @@ namespace LanriNor.Server
             if (user == null)
                 return false;
             return rights
-                .Select(value => value.ToString(CultureInfo.InvariantCulture))
+                .Select(value => LanriNor.Share.Account.RightsUtil.storedName(value))
                 .All(value => user.Rights.Contains(value));
         }
     }

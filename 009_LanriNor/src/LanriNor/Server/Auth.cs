@@ -103,7 +103,7 @@ namespace LanriNor.Server
                     var user = GetUser(context);
                     if (user != null
                         && rights
-                            .Select(value => value.ToString(CultureInfo.InvariantCulture))
+                            .Select(value => LanriNor.Share.Account.RightsUtil.storedName(value))
                             .All(value => user.Rights.Contains(value)))
                         return Task.CompletedTask;
 
@@ -174,7 +174,7 @@ namespace LanriNor.Server
                 return false;
 
             return rights
-                .Select(value => value.ToString(CultureInfo.InvariantCulture))
+                .Select(value => LanriNor.Share.Account.RightsUtil.storedName(value))
                 .Any(value => user.Rights.Contains(value));
         }
     }
