@@ -52,7 +52,7 @@ namespace RenderFragments {
             /// so renaming the property keeps the filter in step.
             /// </summary>
             internal StringBuilder Invoke(StringBuilder sb) {
-                Expression<Func<ToolListBrief, int>> selector = x => x.Number;
+                Expression<Func<ToolListBrief, int>> selector = x => x.Nr;
                 string name = Fun.OData.Query.Internal.Utils.getExpressionName(selector);
                 return Builder.EQ(Fun.OData.Query.DslCE.Internal.emptyFilterCombinator, name, Number).Invoke(sb);
             }
@@ -246,10 +246,10 @@ namespace RenderFragments {
             /// <summary>
             /// This emits "&lt;op&gt;contains(&lt;field&gt;, '&lt;text&gt;')". Single quotes are
             /// doubled for OData before URL-encoding. For example, O'Brien becomes
-            /// contains(Identity, 'O%27%27Brien').
+            /// contains(Ident, 'O%27%27Brien').
             /// </summary>
             internal StringBuilder Invoke(StringBuilder sb) {
-                Expression<Func<ToolListBrief, string>> selector = x => x.Identity;
+                Expression<Func<ToolListBrief, string>> selector = x => x.Ident;
                 string name = Fun.OData.Query.Internal.Utils.getExpressionName(selector);
                 // A null search text adds no clause, only the combinator's output.
                 if (str == null) {

@@ -64,6 +64,7 @@ public class RenderFragmentJobTests : BunitContext, IAsyncLifetime
       Services.AddSingleton(new RCStateApi(app));
       Services.AddSingleton(new MachineApi(app));
       Services.AddSingleton(new SystemApi(app));
+      Services.AddSingleton(new ToolApi(app));
       // The signed-in admin holds every right.
       var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
       var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
@@ -178,5 +179,21 @@ public class RenderFragmentJobTests : BunitContext, IAsyncLifetime
 
       cut.WaitForAssertion(() => Assert.Equal(new[] { 20, 30 }, ids.Value.OrderBy(x => x)), Wait);
       cut.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.FilterWithMaxStep (2)", cut.Markup), Wait);
+   }
+
+   [Fact]
+   public async Task Tool_list_quick_search_shows_the_given_list_and_finds_lists_by_identity()
+   {
+      int nr;
+      using (var scope = factory.Services.CreateScope())
+         nr = (await scope.ServiceProvider.GetRequiredService<WTDataContext>().ToolLists.SingleAsync(x => x.Ident == "TL-1000")).Nr;
+      var shown = Show(LanriNor.Client.Components.ToolList.QuickSearch.Create(FSharpOption<int>.Some(nr), null, FSharpOption<bool>.Some(true), null, null, null));
+      shown.WaitForAssertion(() => Assert.Contains("TL-1000", shown.Markup), Wait);
+
+      var popover = Render<MudPopoverProvider>();
+      var cut = Show(LanriNor.Client.Components.ToolList.QuickSearch.Create(null, null, null, null, null, null));
+      cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll("input")), Wait);
+      cut.Find("input").Input("L-10");
+      popover.WaitForAssertion(() => Assert.Contains("TL-1000", popover.Markup), Wait);
    }
 }
