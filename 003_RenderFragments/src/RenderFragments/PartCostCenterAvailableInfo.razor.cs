@@ -13,6 +13,7 @@ using MudBlazor;
 using MudBlazor.DslCE;
 using LanriNor.Client.Components;
 using LanriNor.Share.Logistics;
+using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 using PartCostCenterAvailable = LanriNor.Client.Components.Part.PartCostCenterAvailableInfoModule.PartCostCenterAvailable;
 
 namespace RenderFragments;
