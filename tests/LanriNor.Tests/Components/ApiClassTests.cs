@@ -12,20 +12,12 @@ namespace LanriNor.Tests.Components;
 /// The client's API classes read the lists the lookup hooks cache.
 public class ApiClassTests
 {
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
    [Fact]
    public async Task Cost_centres_come_through_LogisticsApi_one_page_or_all_pages()
    {
       using var factory = SqliteServer.Start();
       using var client = await SqliteServer.LoggedIn(factory);
-      var api = new LogisticsApi(new AppHttpClientExtensions.AppHttpClient(client, new Helper()));
+      var api = new LogisticsApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
       var takeOne = FSharpOption<FSharpList<Query>>.Some(ListModule.OfArray(new[] { Query.NewTake(1) }));
 
       var one = await api.GetCostCenters<CostCenter>(takeOne, null, null);

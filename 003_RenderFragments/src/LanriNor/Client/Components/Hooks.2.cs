@@ -4,13 +4,13 @@ using LanriNor.Share;
 namespace LanriNor.Client.Components;
 
 [AutoOpen]
-public static class Hooks
+public static partial class Hooks
 {
     /// <summary>
     /// This extracts the navigated site brief from a navigation entry. It is a cached singleton so
     /// it can be passed where an F# function is expected.
     /// </summary>
-    internal sealed class SiteNavigationReader : FSharpFunc<SiteNavigationEntry<SiteBrief>, SiteBrief>
+    internal sealed class SiteNavigationReader : FSharpFunc<Link<SiteBrief>, SiteBrief>
     {
         internal static readonly SiteNavigationReader Instance = new SiteNavigationReader();
 
@@ -18,7 +18,7 @@ public static class Hooks
         {
         }
 
-        public override SiteBrief Invoke(SiteNavigationEntry<SiteBrief> entry)
+        public override SiteBrief Invoke(Link<SiteBrief> entry)
         {
             return entry.SiteNrNavigation;
         }
@@ -27,7 +27,7 @@ public static class Hooks
     /// <summary>
     /// This does the same as SiteNavigationReader. Both return SiteNrNavigation unchanged.
     /// </summary>
-    internal sealed class SiteNavigationLookup : FSharpFunc<SiteNavigationEntry<SiteBrief>, SiteBrief>
+    internal sealed class SiteNavigationLookup : FSharpFunc<Link<SiteBrief>, SiteBrief>
     {
         internal static readonly SiteNavigationLookup Instance = new SiteNavigationLookup();
 
@@ -35,7 +35,7 @@ public static class Hooks
         {
         }
 
-        public override SiteBrief Invoke(SiteNavigationEntry<SiteBrief> entry)
+        public override SiteBrief Invoke(Link<SiteBrief> entry)
         {
             return entry.SiteNrNavigation;
         }

@@ -40,7 +40,7 @@ public static partial class Hooks
           var sites1 = ListModule.Map(
             FuncConvert.FromFunc<AppUserRoleBrief, FSharpList<SiteBrief>>((roleLink) =>
             {
-              return ListModule.Map(SiteNavigationReader.Shared, roleLink.SiteUserRoleLinks);
+              return ListModule.Map(SiteNavigationReader.Instance, roleLink.SiteUserRoleLinks);
             }), data.Value);
           // Duplicates are removed by Nr, keeping the first occurrence, then sorted by Name; two
           // links to site 7 under different roles give one entry.
@@ -59,7 +59,7 @@ public static partial class Hooks
           var sites = ListModule.Map(
             FuncConvert.FromFunc<AppUserRoleBrief, FSharpList<SiteBrief>>((roleLink) =>
             {
-              return ListModule.Map(SiteNavigationLookup.Shared, roleLink.SiteUserRoleLinks);
+              return ListModule.Map(SiteNavigationLookup.Instance, roleLink.SiteUserRoleLinks);
             }), data.Value);
           return LoadingState<FSharpList<SiteBrief>>.NewReloading(
             ListModule.SortBy(FuncConvert.FromFunc<SiteBrief, string>(_ => _.Name),

@@ -157,7 +157,7 @@ namespace LanriNor.Client.Components.Part
         // The store key "part-SelectedPartIds" is what shares this selection with every other
         // component that reads the same key; the empty list is used only when the key has no value
         // yet.
-        var selectedIds = ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<FSharpList<int>>("part-" + "SelectedPartIds", FSharpList<int>.Empty);
+        var selectedIds = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpList<int>>("part-" + "SelectedPartIds", FSharpList<int>.Empty);
         // The write runs inside an adaptive transaction so dependents see one change, and the
         // current list is read in the same step the new one is built from.
         TransactionModule.transact<Unit>(new ToggleSelectionAction(enableMutiSelect, e, selectedIds));

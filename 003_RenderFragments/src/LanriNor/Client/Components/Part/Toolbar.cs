@@ -187,6 +187,9 @@ namespace LanriNor.Client.Components.Part
             public FSharpOption<string> SearchText;
 
             internal SearchFilter(FSharpOption<string> searchText) => SearchText = searchText;
+
+            /// <summary>The filter with the new search text; the type and site choice stay.</summary>
+            public override PartFilter Invoke(PartFilter filter) => new PartFilter(filter.ToolType, SearchText, filter.CurrentSiteDataOnly);
         }
 
         internal sealed class TextChangeHandler : FSharpFunc<string, Task<Unit>>

@@ -47,7 +47,7 @@ namespace LanriNor.Client.Components.Site
 
 			public override bool Invoke(SiteBrief x)
 			{
-				return x.Nr == SiteNr;
+				return x.SiteId == SiteNr;
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace LanriNor.Client.Components.Site
 				// A null option is F# None; an empty selection leaves the stored number as it was.
 				if (site != null)
 				{
-					localStorage.SetItemAsync<FSharpOption<int>>(LanriNor.Client.Components.Hooks.hwp<string>(hook, "selected-site-nr"), FSharpOption<int>.Some(site.Value.Nr));
+					localStorage.SetItemAsync<FSharpOption<int>>(LanriNor.Client.Components.Hooks.hwp<string>(hook, "selected-site-nr"), FSharpOption<int>.Some(site.Value.SiteId));
 				}
 				return null;
 			}
@@ -106,6 +106,29 @@ namespace LanriNor.Client.Components.Site
 				this.hook = hook;
 				this.store = store;
 				this.localStorage = localStorage;
+			}
+
+			/// <summary>
+			/// Brings back the site the user chose last time (if the user's sites hold it and none is
+			/// chosen yet), then keeps every later choice in the browser storage.
+			/// </summary>
+			public override Unit Invoke(Unit unitVar0)
+			{
+				ChangeableValue<FSharpOption<SiteBrief>> selectedSite = LanriNor.Client.Components.Stores.GetSelectedSite(store);
+				_ = RestoreAsync(selectedSite);
+				return null;
+			}
+
+			async System.Threading.Tasks.Task RestoreAsync(ChangeableValue<FSharpOption<SiteBrief>> selectedSite)
+			{
+				FSharpOption<int> savedNr = await localStorage.GetItemAsync<FSharpOption<int>>(LanriNor.Client.Components.Hooks.hwp<string>(hook, "selected-site-nr"));
+				if (savedNr != null && selectedSite.Value == null)
+				{
+					var sites = ((IStoreManager)store).CreateCVal<Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>>("UserSites", Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>.NotStartYet).Value;
+					if (sites is Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>.Loaded loaded)
+						TransactionModule.transact(new SetSelectedSiteAction(Microsoft.FSharp.Collections.SeqModule.TryFind(new SiteNrPredicate(savedNr.Value), loaded.Item), selectedSite));
+				}
+				hook.AddDispose(FSharp.Data.Adaptive.EvaluationCallbackExtensions.AddCallback(selectedSite, new SaveSelectedSiteNr(hook, localStorage)));
 			}
 		}
 	}

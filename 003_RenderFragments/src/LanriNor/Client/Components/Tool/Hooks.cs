@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Microsoft.AspNetCore.Components;

@@ -215,6 +215,9 @@ namespace LanriNor.Client.Components.Tool
             {
                 Text = text;
             }
+
+            public override ToolFilter Invoke(ToolFilter f) =>
+                new ToolFilter(f.toolTypeOption, f.machineTypeOption, Text, f.partGeneralSearchText);
         }
 
         internal sealed class TextFilterHandler : FSharpFunc<string, Unit>
@@ -595,6 +598,9 @@ namespace LanriNor.Client.Components.Tool
             {
                 Text = text;
             }
+
+            public override ToolFilter Invoke(ToolFilter f) =>
+                new ToolFilter(f.toolTypeOption, f.machineTypeOption, f.generalSearchText, Text);
         }
 
         internal sealed class PartTextFilterHandler : FSharpFunc<string, Unit>

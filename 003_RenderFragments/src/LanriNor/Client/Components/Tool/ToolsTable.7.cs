@@ -7,11 +7,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using System.Collections.Generic;
-using LanriNor.Share.Dto;
-using LanriNor.Share.Dto.Common;
-using LanriNor.Share.StatusConfig;
 using LanriNor.Share.Tool;
-using LanriNor.Share.Record;
 using Operators = Microsoft.FSharp.Core.Operators;
 using System;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -265,10 +261,10 @@ public static partial class ToolsTable
         public ISystemComponent sysComp;
         public I18n i18n;
         public ChangeableValue<FSharpOption<MudDataGrid<ToolBrief>>> gridRef;
-        public DataGridExtensions.DataGridContext<ToolBrief, ToolFilter> dataGrid;
+        public LanriNor.Client.Components.DataGridExtensions.DataGridContext<ToolBrief, ToolFilter> dataGrid;
         public string gridRefreshKey;
 
-        internal DataGridFragmentFactory(bool enableMutiSelect, bool autoPrint, bool dialogMode, IComponentHook hook, ISystemComponent sysComp, I18n i18n, ChangeableValue<FSharpOption<MudDataGrid<ToolBrief>>> gridRef, DataGridExtensions.DataGridContext<ToolBrief, ToolFilter> dataGrid, string gridRefreshKey)
+        internal DataGridFragmentFactory(bool enableMutiSelect, bool autoPrint, bool dialogMode, IComponentHook hook, ISystemComponent sysComp, I18n i18n, ChangeableValue<FSharpOption<MudDataGrid<ToolBrief>>> gridRef, LanriNor.Client.Components.DataGridExtensions.DataGridContext<ToolBrief, ToolFilter> dataGrid, string gridRefreshKey)
         {
             this.enableMutiSelect = enableMutiSelect;
             this.autoPrint = autoPrint;

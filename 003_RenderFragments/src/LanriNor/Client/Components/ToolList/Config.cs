@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Share;
-using LanriNor.Shared.ToolList;
 
 namespace LanriNor.Client.Components.ToolList;
 

@@ -1,4 +1,4 @@
-using DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using Fun.Blazor;
 using Fun.OData.Query.DslCE;
 using FSharp.Data.Adaptive;

@@ -227,6 +227,8 @@ namespace LanriNor.Client.Components.ToolList
             {
                 this.x = x;
             }
+
+            public override ToolListFilter Invoke(ToolListFilter f) => new ToolListFilter(x, f.ToolGeneralSearch, f.MachineType);
         }
 
         internal sealed class SearchTextHandler : FSharpFunc<string, Task<Unit>>
@@ -603,6 +605,8 @@ namespace LanriNor.Client.Components.ToolList
             {
                 this.x = x;
             }
+
+            public override ToolListFilter Invoke(ToolListFilter f) => new ToolListFilter(f.GeneralSearch, x, f.MachineType);
         }
 
         internal sealed class ToolTextHandler : FSharpFunc<string, Task<Unit>>

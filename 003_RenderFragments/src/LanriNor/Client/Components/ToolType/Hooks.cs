@@ -65,7 +65,7 @@ namespace LanriNor.Client.Components.ToolType
 
         private static IStoreManager Store(IComponentHook hook)
         {
-            return (IStoreManager)LanriNor.Client.Share.Hooks.ShareStore(hook);
+            return (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook);
         }
 
         private static IAdaptiveValue<FSharpList<ClassGroups2Cuo>> Group1SelectionMapper(IComponentHook hook, FSharpList<ClassGroups1Cuo> types, FSharpOption<ClassGroups1Cuo> selected)

@@ -2,7 +2,6 @@ using System;
 using Fun.Blazor;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Share.Shared;
 
 namespace LanriNor.Client.Components.ToolType;
 

@@ -1,0 +1,24 @@
+using Fun.Blazor;
+using Fun.Result;
+using FSharp.Data.Adaptive;
+using LanriNor.Share.Account;
+
+namespace LanriNor.Client.Components;
+
+public static partial class Hooks
+{
+    /// <summary>
+    /// The browser storage key of a value the signed-in user keeps (the user's name before the
+    /// key), so users sharing a browser keep their own; before sign-in, the key alone.
+    /// </summary>
+    public static string hwp<T>(IComponentHook hook, T key)
+    {
+        var user = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<LoadingState<AccountResp>>("CurrentUser", LoadingState<AccountResp>.Loading).Value;
+        return user switch
+        {
+            LoadingState<AccountResp>.Loaded loaded => $"{loaded.Item.Name}-{key}",
+            LoadingState<AccountResp>.Reloading reloading => $"{reloading.Item.Name}-{key}",
+            _ => $"{key}",
+        };
+    }
+}
