@@ -99,8 +99,9 @@ namespace LanriNor.Client.Components
         }
 
         /// <summary>
-        /// Creates the config through makFunc with the create flag set to true; PutConfig is the
-        /// same call with the flag false. A missing withoutWaiting option is treated as false.
+        /// Saves a shared config through makFunc (its flag true, read back with UseSharedConfig);
+        /// PutConfig saves the user's own (flag false, read with UseUserConfig). A missing
+        /// withoutWaiting option is treated as false.
         /// </summary>
         public static Task<FSharpResult<Microsoft.FSharp.Core.Unit, AppHttpClientExtensions.HttpError>> PostConfig<T>(IComponentHook hook, 
             string key, 
@@ -225,7 +226,7 @@ namespace LanriNor.Client.Components
 
         internal static AppHttpClientExtensions.HttpError NotifySaveConfigFailedByHook(IComponentHook hook, AppHttpClientExtensions.HttpError e)
         {
-            Hooks.notification(hook, ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value.tran("Common.Msg.SaveConfigFailed"));
+            Hooks.notification(hook, ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value.tran("Common.Msg.SaveConfigFailed"));
             return e;
         }
 

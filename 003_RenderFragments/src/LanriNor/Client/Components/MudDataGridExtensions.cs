@@ -17,6 +17,6 @@ public static partial class MudDataGridExtensions
 
         var rows = JsonSerializer.Deserialize<List<JsonElement>>(JsonSerializer.Serialize(items, jsonOptions));
 
-        return ToItemsDictionary(gridRef, rows);
+        return ToFlatMap(gridRef, rows);
     }
 }
