@@ -20,13 +20,22 @@ namespace LanriNor.Client.Components
     // user, its Data the value as JSON; a sequence config is every row under the key.
     public static partial class Hooks_Config
     {
-        internal static string ConfigFilter(string key, bool isShared) =>
-            $"Label eq '{key.Replace("'", "''")}'" + (isShared ? " and UserId eq null" : " and UserId ne null");
+        /// <summary>The rows under key: shared ones have no user; the user's own carry the signed-in user's name.</summary>
+        internal static string ConfigFilter(IComponentHook hook, string key, bool isShared)
+        {
+            string label = $"Label eq '{key.Replace("'", "''")}'";
+            if (isShared)
+                return label + " and UserId eq null";
+            var user = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<LoadingState<LanriNor.Share.Account.AccountResp>>("CurrentUser", LoadingState<LanriNor.Share.Account.AccountResp>.Loading).Value;
+            return user is LoadingState<LanriNor.Share.Account.AccountResp>.Loaded loaded
+                ? label + $" and UserId eq '{loaded.Item.Name.Replace("'", "''")}'"
+                : label + " and UserId ne null";
+        }
 
         internal static Task<FSharpResult<ODataResult<UserDataConfig>, HttpError>> ReadConfigRows(IComponentHook hook, string key, bool isShared) =>
             hook.ServiceProvider.GetRequiredService<AppHttpClient>().ODataQuery<UserDataConfig>(
                 "/api/v1/config",
-                FSharpOption<ODataQueryContext<UserDataConfig>>.Some(new ODataQueryContext<UserDataConfig>(ListModule.OfArray(new[] { Query.NewFilter(ConfigFilter(key, isShared)) }))),
+                FSharpOption<ODataQueryContext<UserDataConfig>>.Some(new ODataQueryContext<UserDataConfig>(ListModule.OfArray(new[] { Query.NewFilter(ConfigFilter(hook, key, isShared)) }))),
                 FSharpOption<bool>.Some(true), null, null, null);
 
         /// <summary>
