@@ -103,7 +103,7 @@ public static class WTDataSeed
         foreach (var part in new[] { holder, endMill, drill })
             db.SiteParts.Add(new SiteParts { SiteNrNavigation = site, Part = part, Stock = 5, Available = 5, OrderMin = 1, OrderMax = 10, OrderQuant = 5, Price = 50f });
 
-        var machine = new Machines { Name = "DMU 50", Tdigits = 2, Places = 30 };
+        var machine = new Machines { Name = "DMU 50", Rem = "", Tdigits = 2, Places = 30 };
         db.Machines.Add(machine);
         Tools Tool(int nr, string descript, Parts cutter, float length) => new Tools
         {
