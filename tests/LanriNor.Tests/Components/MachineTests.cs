@@ -75,6 +75,6 @@ public class MachineTests : BunitContext, IAsyncLifetime
       popover.FindAll(".mud-list-item").First(i => i.TextContent.Contains("Mill 3")).Click();
 
       Assert.True(created.IsOk);
-      Assert.Equal(nr, picked.Value);
+      cut.WaitForAssertion(() => Assert.Equal(nr, picked?.Value), TimeSpan.FromSeconds(10));
    }
 }

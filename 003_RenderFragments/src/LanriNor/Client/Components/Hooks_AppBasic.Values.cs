@@ -1,11 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using FSharp.Data.Adaptive;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Fun.Result;
 using LanriNor.Share;
 using static AppHttpClientExtensions;
+using static LanriNor.Share.Reports;
+using Fun.Blazor;
+using ShareHooks = LanriNor.Client.Share.Hooks;
 
 namespace LanriNor.Client.Components
 {
@@ -22,6 +26,17 @@ namespace LanriNor.Client.Components
       if (x.IsError)
         return LoadingState<FSharpList<T>>.NotStartYet;
       return LoadingState<FSharpList<T>>.NewLoaded(ListModule.OfSeq(x.ResultValue.Value.SelectMany(row => row.Values).Where(v => v != null).Distinct()));
+    }
+
+    /// <summary>The report templates of the category (their paths), loaded once per category.</summary>
+    public static ChangeableValue<LoadingState<FSharpList<string>>> UseReportPaths(IComponentHook hook, ReportsCategory category, [OptionalArgument] FSharpOption<bool> reload)
+    {
+      var shouldReload = reload != null && reload.Value;
+      return ShareHooks.UseLocalData(hook, "ReportPaths-" + ReportsCategory.getString.Invoke(category), shouldReload, FuncConvert.FromFunc(async (ReportApi api) =>
+      {
+        var x = await api.GetTemplates(category);
+        return x.IsError ? LoadingState<FSharpList<string>>.NotStartYet : LoadingState<FSharpList<string>>.NewLoaded(x.ResultValue);
+      }));
     }
 
     /// <summary>
