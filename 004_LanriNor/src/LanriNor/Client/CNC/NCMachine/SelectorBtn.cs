@@ -131,7 +131,7 @@ public static partial class SelectorBtn
             // Medium maximum width combined with FullWidth true makes the dialog stretch to the
             // medium breakpoint regardless of its content.
             var options = new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true };
-            hook.ShowDialog(options, new NCMachineDialogFactory(setMachine));
+            ShowDialog(hook, options, new NCMachineDialogFactory(setMachine));
         }
     }
 
@@ -242,7 +242,7 @@ public static partial class SelectorBtn
             }
             else
             {
-                var name = new NodeRenderFragment(new ContentFragment(machine.Value.Name).Invoke);
+                var name = new NodeRenderFragment(new ContentFragment(machine.Value.Nr).Invoke);
                 // The name is added as content at 0, and the returned 1 is where the clear icon's
                 // component sequence starts.
                 int index = name.Invoke(comp, builder, 0);
@@ -448,7 +448,7 @@ public static partial class SelectorBtn
             var state = new SelectorState(machine, fullwidth, variant, hook, i18n);
             // Passing null takes the hook's default query. The result is a changeable
             // LoadingState, which is unwrapped into the list and a busy flag below.
-            ChangeableValue<LoadingState<FSharpList<NCMachineBrief>>> machines = hook.UseNCMachines(null);
+            ChangeableValue<LoadingState<FSharpList<NCMachineBrief>>> machines = Hooks_AppBasic.NCMachinesHook(hook, null);
             FSharpList<NCMachineBrief> empty = FSharpList<NCMachineBrief>.Empty;
             IAdaptiveValue<Tuple<FSharpList<NCMachineBrief>, bool>> unwrapped = AValModule.map<LoadingState<FSharpList<NCMachineBrief>>, Tuple<FSharpList<NCMachineBrief>, bool>>(new LoadingStateUnwrapper(empty), machines);
             return AValModule.bind<Tuple<FSharpList<NCMachineBrief>, bool>, NodeRenderFragment>(state, unwrapped);
@@ -475,7 +475,7 @@ public static partial class SelectorBtn
             // The adaptive chain is built synchronously, so the task is already completed. The
             // i18n value is the outer bind, and a language change rebuilds everything beneath it,
             // including the UseNCMachines call.
-            return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nBinder(machine, fullwidth, variant, hook), store.UseI18n())));
+            return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nBinder(machine, fullwidth, variant, hook), ShareStore.GetI18n(store))));
         }
     }
 
