@@ -442,6 +442,14 @@ namespace LanriNor.Share.Tool
     internal readonly FSharpOption<FSharpList<RCHistory>> rctoolLists;
     internal readonly DateTime? gdate;
     internal readonly DateTime? mdate;
+    /// <summary>
+    /// The number and NC program under the names the server's rows, the constructor and the
+    /// client's readers use (ToolNumber and NcProgram are the same values).
+    /// </summary>
+    public int Nr => toolNumber;
+
+    public string Ncp => ncProgram;
+
     public int ToolNumber
     {
       [DebuggerNonUserCode()]

@@ -77,7 +77,7 @@ public static partial class PartsTable
             // context force a full grid re-render.
             return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<string, NodeRenderFragment>(
                 new PartsGridBuilder(enableMutiSelect, auttoPrint, dialogMode, hook, component, i18n, sortLabels, filterMenuRef, gridRef),
-                gridRef.refreshKeyValue)));
+                gridRef.gridRefreshKey)));
         }
     }
 

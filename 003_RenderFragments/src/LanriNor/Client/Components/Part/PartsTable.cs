@@ -45,7 +45,7 @@ public static partial class PartsTable
     internal static Task<GridData<PartBrief>> LoadPartsData(
         bool auttoPrint, IComponentHook hook,
         DataGridExtensions.DataGridContext<PartBrief, PartFilter> dataGrid,
-        GridState<PartBrief> gridState) => dataGrid.loadDataFn.Invoke(new GridDataProvider(auttoPrint, hook));
+        GridState<PartBrief> gridState) => dataGrid.loadData.Invoke(new GridDataProvider(auttoPrint, hook));
 
     /// <summary>
     /// Walks an F# list from the head. The empty list is the node whose TailOrNull is null, so an

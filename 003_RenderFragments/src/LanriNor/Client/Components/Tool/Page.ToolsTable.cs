@@ -35,7 +35,7 @@ namespace LanriNor.Client.Components.Tool
         {
             // The grid state argument is ignored here; paging and sorting come from whatever the
             // context's loader reads.
-            return dataGrid.loadDataFn.Invoke(new ServerDataLoader(autoPrint, hook));
+            return dataGrid.loadData.Invoke(new ServerDataLoader(autoPrint, hook));
         }
 
         internal static bool ListContains<T>(int value, T e, FSharpList<int> xs)

@@ -24,7 +24,7 @@ namespace LanriNor.Client.Components.ToolList
         internal static NodeRenderFragment RenderHighlightedText(IComponentHook hook, string txt) {
             // The highlight term comes from the shared filter's generalSearch on every call. It
             // therefore follows the current search without any extra wiring.
-            FSharpOption<string> search = ((IStoreManager)hook.store()).CreateCVal<ToolListFilter>("toolist-" + "ToolListsFilter", ToolListFilter.DefaultValue).Value.generalSearch;
+            FSharpOption<string> search = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<ToolListFilter>("toolist-" + "ToolListsFilter", ToolListFilter.DefaultValue).Value.generalSearch;
             // With no search text, an empty string is passed as the highlight.
             string queryStr = search != null ? search.Value : "";
             return new NodeRenderFragment(new HighlightedTextFragment(txt, queryStr).Invoke);
@@ -33,7 +33,7 @@ namespace LanriNor.Client.Components.ToolList
         internal static Task<GridData<ToolListBrief>> LoadServerData(bool autoPrint, IComponentHook hook, DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter> dataGrid, GridState<ToolListBrief> state) {
             // The GridState from MudBlazor is not used. Paging, sorting and filtering come from
             // the grid context's loadDataFn instead.
-            return dataGrid.loadDataFn.Invoke(new ServerDataLoader(autoPrint, hook));
+            return dataGrid.loadData.Invoke(new ServerDataLoader(autoPrint, hook));
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace LanriNor.Client.Components.ToolList
                 // The filter is read from the same store key that TableRenderer and
                 // RenderHighlightedText use. Setting it to DefaultValue therefore also clears the
                 // search text used for highlighting.
-                ChangeableValue<ToolListFilter> filter = ((IStoreManager)this.hook.store()).CreateCVal<ToolListFilter>("toolist-" + "ToolListsFilter", ToolListFilter.DefaultValue);
+                ChangeableValue<ToolListFilter> filter = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<ToolListFilter>("toolist-" + "ToolListsFilter", ToolListFilter.DefaultValue);
                 ToolListFilter defaultFilter = ToolListFilter.DefaultValue;
                 return TransactionModule.transact<Unit>(new FilterSetter(filter, defaultFilter));
             }
@@ -174,7 +174,7 @@ namespace LanriNor.Client.Components.ToolList
                 TransactionModule.transact<Unit>(new GridRefSetter(this.gridRef, noGrid));
                 // This is the same store key under which TableRenderer publishes the context, so
                 // the reset undoes that publication.
-                ChangeableValue<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>> gridContextRef = ((IStoreManager)this.hook.store()).CreateCVal<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>>("toolist-" + "GridRef", null);
+                ChangeableValue<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>> gridContextRef = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>>("toolist-" + "GridRef", null);
                 FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>> noContext = null;
                 return TransactionModule.transact<Unit>(new GridContextSetter(gridContextRef, noContext));
             }
@@ -218,7 +218,7 @@ namespace LanriNor.Client.Components.ToolList
             public override Task<GridData<ToolListBrief>> Invoke(DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter> ctx) {
                 // The autoPrint flag is always passed as Some, and the last two optional arguments
                 // as None.
-                return LanriNor.Client.Share.Hooks.grt(this.hook, ctx, FSharpOption<bool>.Some(this.autoPrint), null, null);
+                return Hooks.grt(this.hook, ctx, FSharpOption<bool>.Some(this.autoPrint), null, null);
             }
         }
 
@@ -428,7 +428,7 @@ namespace LanriNor.Client.Components.ToolList
             internal void Invoke(DataGridRowClickEventArgs<ToolListBrief> e) {
                 // The selection is looked up through the store on every click rather than
                 // captured, so the click always acts on the current shared list.
-                ChangeableValue<FSharpList<int>> selection = ((IStoreManager)this.hook.store()).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
+                ChangeableValue<FSharpList<int>> selection = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
                 // The selection change runs inside a transaction so that adaptive values depending
                 // on the selection update together once it commits.
                 TransactionModule.transact<Unit>(new RowClickHandler(this.enableMutiSelect, e, selection));
@@ -1439,12 +1439,12 @@ namespace LanriNor.Client.Components.ToolList
                 NodeRenderFragment[] columns = new NodeRenderFragment[9];
                 // The list of all row numbers comes from the store key "toolist-ToolListNrs". Its
                 // initial value is empty when nothing has written it yet.
-                ChangeableValue<FSharpList<int>> allNrs = ((IStoreManager)this.hook.store()).CreateCVal<FSharpList<int>>("toolist-" + "ToolListNrs", FSharpList<int>.Empty);
+                ChangeableValue<FSharpList<int>> allNrs = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<FSharpList<int>>("toolist-" + "ToolListNrs", FSharpList<int>.Empty);
                 // The same store key is read twice: once as the value shown by the selection
                 // column, once as the target written by SelectionUpdater. Both refer to
                 // "toolist-SelectedToolListNrs", the same key RowClickInvoker updates.
-                ChangeableValue<FSharpList<int>> selectedValue = ((IStoreManager)this.hook.store()).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
-                ChangeableValue<FSharpList<int>> selectionTarget = ((IStoreManager)this.hook.store()).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
+                ChangeableValue<FSharpList<int>> selectedValue = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
+                ChangeableValue<FSharpList<int>> selectionTarget = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
                 // The last argument is true when multi-select is off, so the checkbox column
                 // follows the same single-selection rule as row clicks.
                 columns[0] = MudDataGridUtils.SelectableColumn<int, ToolListBrief>(NrSelector.Instance, allNrs, selectedValue, new SelectionUpdater(selectionTarget), FSharpOption<bool>.Some(!this.enableMutiSelect));
@@ -1463,7 +1463,7 @@ namespace LanriNor.Client.Components.ToolList
                 // The attribute chain is wrapped once more so the pager content is added to the
                 // grid. resizeAttr runs before columnsAttr, so every plain attribute is written
                 // before the Columns fragment.
-                AttrRenderFragment gridAttrs = DataGridExtensions.RenderPagerContent<ToolListBrief, ToolListFilter>(gridBuilder, new AttrRenderFragment(new ChainedFragment(resizeAttr, columnsAttr).Invoke), this.hook, this.dataGrid, null);
+                AttrRenderFragment gridAttrs = DataGridExtensions.BuildDataGrid<ToolListBrief, ToolListFilter>(gridBuilder, new AttrRenderFragment(new ChainedFragment(resizeAttr, columnsAttr).Invoke), this.hook, this.dataGrid, null);
                 FSharpFunc<MudDataGrid<ToolListBrief>, Unit> captureGrid = new GridReferenceCapture(this.gridRef);
                 PostRenderFragment refCapture = new PostRenderFragment(new ComponentRefFragment(captureGrid).Invoke);
                 // The fragment itself is constant. Any rebuild comes only from the two enclosing
@@ -1492,7 +1492,7 @@ namespace LanriNor.Client.Components.ToolList
                 this.dataGrid = dataGrid;
             }
             public override IAdaptiveValue<NodeRenderFragment> Invoke(string gridRefreshKey) {
-                ChangeableValue<FSharpList<int>> selectedNrs = ((IStoreManager)this.hook.store()).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
+                ChangeableValue<FSharpList<int>> selectedNrs = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).CreateCVal<FSharpList<int>>("toolist-" + "SelectedToolListNrs", FSharpList<int>.Empty);
                 // The bind depends on the selection list, so every row click or checkbox change
                 // rebuilds the grid fragment. The row-class function then sees the new list,
                 // because RowClassSelector captures a snapshot of the list, not the changeable
@@ -1530,21 +1530,21 @@ namespace LanriNor.Client.Components.ToolList
                 // "toollists-table-dialog" instead of "toollists-table". The two uses therefore do
                 // not share whatever the grid context stores under that name.
                 string suffix = this.saveFilterState ? "" : "-dialog";
-                ChangeableValue<ToolListFilter> filter = ((IStoreManager)hook.store()).CreateCVal<ToolListFilter>("toolist-" + "ToolListsFilter", ToolListFilter.DefaultValue);
+                ChangeableValue<ToolListFilter> filter = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<ToolListFilter>("toolist-" + "ToolListsFilter", ToolListFilter.DefaultValue);
                 // The two FSharpOption<bool> flags both take !saveFilterState, so they switch on
                 // together exactly when filter state is not kept. "RctoolLists" is passed as a
                 // one-element list, matching the history column's property name. ResetGridState is
                 // handed over as the reset callback, and InitFilterAction as the filter
                 // initialiser.
                 DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter> dataGrid = DataGridExtensions.CreateDataGridContext<ToolListBrief, ToolListFilter>(hook, "toollists-table" + suffix, new GridRefGetter(gridRef), null, FSharpOption<ChangeableValue<ToolListFilter>>.Some(filter), FSharpOption<FSharpFunc<Unit, Unit>>.Some(new InitFilterAction(hook)), FSharpOption<IEnumerable<string>>.Some(FSharpList<string>.Cons("RctoolLists", FSharpList<string>.Empty)), null, null, null, null, FSharpOption<bool>.Some(!this.saveFilterState), FSharpOption<bool>.Some(!this.saveFilterState), FSharpOption<FSharpFunc<Unit, Unit>>.Some(new ResetGridState(hook, gridRef)), null, null);
-                ChangeableValue<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>> gridContextRef = ((IStoreManager)hook.store()).CreateCVal<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>>("toolist-" + "GridRef", null);
+                ChangeableValue<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>> gridContextRef = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>>("toolist-" + "GridRef", null);
                 // The new context is published to the store under "toolist-GridRef", where
                 // ResetGridState later sets it back to None.
                 TransactionModule.transact<Unit>(new GridContextAssigner(gridContextRef, FSharpOption<DataGridExtensions.DataGridContext<ToolListBrief, ToolListFilter>>.Some(dataGrid)));
-                // The outer bind depends on dataGrid.refreshKeyValue. Each new refresh key
+                // The outer bind depends on dataGrid.gridRefreshKey. Each new refresh key
                 // rebuilds the whole grid fragment through RefreshKeyBinder, and that key is also
                 // set as the grid's render key.
-                return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<string, NodeRenderFragment>(new RefreshKeyBinder(this.enableMutiSelect, this.autoPrint, this.dialogMode, hook, sysComp, i18n, gridRef, dataGrid), dataGrid.refreshKeyValue)));
+                return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<string, NodeRenderFragment>(new RefreshKeyBinder(this.enableMutiSelect, this.autoPrint, this.dialogMode, hook, sysComp, i18n, gridRef, dataGrid), dataGrid.gridRefreshKey)));
             }
         }
 
