@@ -58,6 +58,8 @@ public static class WTDataSeed
         var mask = new Masks { Nr = 1, Code = "STD", Text = "Standard" };
         db.Owner.Add(owner);
         db.Masks.Add(mask);
+        // The mask a tool gets when the editor sends none.
+        db.Masks.Add(new Masks { Nr = 0, Code = "", Text = "None" });
 
         // The admin: one role linked to every right, each stored under the name rights are
         // matched by, and to the site below.
@@ -84,6 +86,11 @@ public static class WTDataSeed
             ActionTypeNr = 1, UserRole = adminRole, Caption = "Issue",
             AccountNrFromNavigation = accounts[0], AccountNrToNavigation = accounts[4]
         });
+
+        // A material class (standard, material groups) for the cutting data.
+        var matGroup1 = new MatGroups1 { Pos = 1, Description = "Steel", StandardNrNavigation = new Standards { Name = "ISO" } };
+        var matGroup2 = new MatGroups2 { Pos = 1, Description = "Unalloyed steel", MatGroup1NrNavigation = matGroup1 };
+        db.MatClasses.Add(new MatClasses { Pos = 1, Description = "C45", Quality = "P1", Dmc = "", MatGroup2NrNavigation = matGroup2 });
 
         // Class groups, parts and tools built from them.
         var group1 = new ClassGroups1 { Name = "Milling" };

@@ -196,19 +196,19 @@ namespace LanriNor.Share.Tool;
                 int toolListNr,
                 int toolNr,
                 FSharpOption<bool> movePosDown,
-                FSharpOption<int> t,
+                FSharpOption<int> type,
                 FSharpOption<string> rem,
                 FSharpOption<string> how,
                 FSharpOption<double> time,
                 FSharpOption<double> operatingTime,
                 FSharpOption<double> toolQuantity,
-                FSharpOption<int> d,
-                FSharpOption<int> d2,
-                FSharpOption<int> d3,
-                FSharpOption<int> h,
-                FSharpOption<int> h2,
-                FSharpOption<int> h3,
-                FSharpOption<short> s,
+                FSharpOption<int> diameter,
+                FSharpOption<int> diameter2,
+                FSharpOption<int> diameter3,
+                FSharpOption<int> height,
+                FSharpOption<int> height2,
+                FSharpOption<int> height3,
+                FSharpOption<short> speed,
                 FSharpOption<double> size,
                 FSharpOption<short> revolver,
                 FSharpOption<int> station,
@@ -218,19 +218,19 @@ namespace LanriNor.Share.Tool;
                 this.toolListNr = toolListNr;
                 this.toolNr = toolNr;
                 this.movePosDown = movePosDown;
-                type = t;
+                this.type = type;
                 this.rem = rem;
                 this.how = how;
                 this.time = time;
                 this.operatingTime = operatingTime;
                 this.toolQuantity = toolQuantity;
-                diameter = d;
-                diameter2 = d2;
-                diameter3 = d3;
-                height = h;
-                height2 = h2;
-                height3 = h3;
-                speed = s;
+                this.diameter = diameter;
+                this.diameter2 = diameter2;
+                this.diameter3 = diameter3;
+                this.height = height;
+                this.height2 = height2;
+                this.height3 = height3;
+                this.speed = speed;
                 this.size = size;
                 this.revolver = revolver;
                 this.station = station;
@@ -359,19 +359,19 @@ namespace LanriNor.Share.Tool;
                     toolListNr: 0,
                     toolNr: 0,
                     movePosDown: null,
-                    t: null,
+                    type: null,
                     rem: null,
                     how: null,
                     time: null,
                     operatingTime: null,
                     toolQuantity: null,
-                    d: null,
-                    d2: null,
-                    d3: null,
-                    h: null,
-                    h2: null,
-                    h3: null,
-                    s: null,
+                    diameter: null,
+                    diameter2: null,
+                    diameter3: null,
+                    height: null,
+                    height2: null,
+                    height3: null,
+                    speed: null,
                     size: null,
                     revolver: null,
                     station: null,

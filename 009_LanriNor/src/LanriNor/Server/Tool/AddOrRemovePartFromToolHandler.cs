@@ -7,7 +7,6 @@ using LanriNor.Data;
 using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
-using LanriNor.Web.Data;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.FSharp.Core;
 using Fun.Result;
@@ -18,21 +17,21 @@ using Microsoft.FSharp.Control;
 
 namespace LanriNor.Server.Tool;
 
-public partial class AddOrRemovePartFromToolHandler(LanriNorContext ctx) : IRequestHandler<AddOrRemovePartFromTool, FSharpResult<Unit, ResponseError<string>>>
+public partial class AddOrRemovePartFromToolHandler(WTDataContext ctx) : IRequestHandler<AddOrRemovePartFromTool, FSharpResult<Unit, ResponseError<string>>>
 {
   
   /// <summary>
-  /// With deleteCommand set, removes one link matching partId and, when a position is given, that
+  /// With IsRemoving set, removes one link matching partId and, when a position is given, that
   /// position; otherwise inserts a new link and runs every link of the tool through processPart.
   /// </summary>
   public async Task<FSharpResult<Unit, ResponseError<string>>> addOrRemoveSinglePartFromTool(AddOrRemovePartFromTool request)
   {
-    if (request.deleteCommand)
+    if (request.IsRemoving)
     {
-      var toolLinks = await ctx.ToolParts.Where(x => x.ToolId == request.ToolId).ToListAsync();
+      var toolLinks = await ctx.ToolParts.Where(x => x.ToolNr == request.ToolNr).ToListAsync();
       // Without a position the first link with this partId in list order is removed, so which
       // duplicate goes is not fixed.
-      var link = toolLinks.FirstOrDefault(x => x.PartId == request.partId && (request.optionalPosition == null || request.optionalPosition.Value == x.Pos));
+      var link = toolLinks.FirstOrDefault(x => x.PartId == request.PartId && (request.Position == null || request.Position.Value == x.Pos));
       if (link == null)
       {
         return "not found".Fail();
@@ -42,20 +41,18 @@ public partial class AddOrRemovePartFromToolHandler(LanriNorContext ctx) : IRequ
     }
     else
     {
-      // Adding needs an explicit position; only deletion may leave it out.
-      if (request.optionalPosition == null)
-      {
-        return "optionalPosition missing".Fail();
-      }
+      // Without a position the part goes after the tool's last one.
+      var position = request.Position ?? FSharpOption<short>.Some((short)((await ctx.ToolParts.Where(x => x.ToolNr == request.ToolNr).MaxAsync(x => (short?)x.Pos) ?? 0) + 1));
       await ctx.ToolParts.AddAsync(new ToolParts()
       {
-        PartId = request.partId,
-        ToolId = request.ToolId,
-        Pos = request.optionalPosition.Value
+        PartId = request.PartId,
+        ToolNr = request.ToolNr,
+        Pos = position.Value,
+        Nbr = 1
       });
       // The query does not see the link added above, since it is only tracked and not yet saved;
       // links are walked from highest position down.
-      using var e = ( await ctx.ToolParts.Where(x => x.ToolId == request.ToolId).ToListAsync()).OrderByDescending(x => x.Pos).GetEnumerator();
+      using var e = ( await ctx.ToolParts.Where(x => x.ToolNr == request.ToolNr).ToListAsync()).OrderByDescending(x => x.Pos).GetEnumerator();
       var changesResult = await ApplyPartChanges(e);
       if (changesResult.IsError)
       {

@@ -1,10 +1,10 @@
 using Unit = Microsoft.FSharp.Core.Unit;
 using MediatR;
+using LanriNor.Data;
 using System.Threading;
 using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
-using LanriNor.Web.Data;
 using Fun.Result;
 using Microsoft.FSharp.Core;
 using System.Threading.Tasks;
@@ -13,7 +13,7 @@ using Microsoft.FSharp.Control;
 
 namespace LanriNor.Server.Tool;
 
-public class DeleteToolHandler(LanriNorContext ctx) : IRequestHandler<DeleteTool, FSharpResult<Unit, ResponseError<string>>>
+public class DeleteToolHandler(WTDataContext ctx) : IRequestHandler<DeleteTool, FSharpResult<Unit, ResponseError<string>>>
 {
   public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(DeleteTool request, CancellationToken cancellationToken)
   { 
@@ -21,7 +21,7 @@ public class DeleteToolHandler(LanriNorContext ctx) : IRequestHandler<DeleteTool
     // changed.
     await using var tran = await ctx.Database.BeginTransactionAsync(cancellationToken);
 
-    var deleteResult = await request.ToolId.DeleteTool(ctx);
+    var deleteResult = await request.Nr.DeleteTool(ctx);
     if (deleteResult.IsError)
       return FSharpResult<Unit, ResponseError<string>>.NewError(deleteResult.ErrorValue);
 

@@ -4,7 +4,6 @@ using LanriNor.Data;
 using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
-using LanriNor.Web.Data;
 using Fun.Result;
 using Microsoft.FSharp.Core;
 using System.Threading.Tasks;
@@ -18,11 +17,11 @@ namespace LanriNor.Server.Tool;
 /// Returns whatever LoadTool gives for the id, with no existence check here, so this handler never
 /// returns an error itself.
 /// </summary>
-public class GetToolHandler(LanriNorContext ctx) : IRequestHandler<GetTool, FSharpResult<LanriNor.Data.Tools, ResponseError<string>>>
+public class GetToolHandler(WTDataContext ctx) : IRequestHandler<GetTool, FSharpResult<LanriNor.Data.Tools, ResponseError<string>>>
 {
   public async Task<FSharpResult<LanriNor.Data.Tools, ResponseError<string>>> Handle(GetTool request, CancellationToken cancellationToken)
   {
-    var tool = await request.ToolId.LoadTool(ctx);
+    var tool = await request.Nr.LoadTool(ctx);
     return(tool).Succeed();
   }
 }

@@ -330,6 +330,27 @@ namespace LanriNor.Server.Tool
             return ControllerExtensions.ErrorToActionResult(this, t);
         }
 
+        [HttpGet("Tools/{nr}/Image")]
+        [RightsAuthorize(SystemRight.AddTool)]
+        public async Task<IActionResult> GetToolImage([FromServices]IMediator mediator, int nr)
+        {
+            var result = await mediator.Send(new UpdateToolImageResource(nr));
+            return result.IsOk ? File(result.ResultValue, "application/octet-stream") : NotFound();
+        }
+
+        /// The tool's picture, uploaded as the first file of a multipart form.
+        [HttpPost("Tools/{nr}/Shape")]
+        [RightsAuthorize(SystemRight.UpdateTool)]
+        public async Task<IActionResult> UpdateToolShape([FromServices]IMediator mediator, int nr)
+        {
+            var file = (await Request.ReadFormAsync()).Files.FirstOrDefault();
+            if (file == null)
+                return BadRequest("no image");
+            await using var content = file.OpenReadStream();
+            var cmd = new UpdateToolImage(nr, file.FileName, this.HttpContext.User.Identity.Name, content);
+            return await ControllerExtensions.ErrorToActionResult(this, mediator.Send(cmd));
+        }
+
         [HttpPost("Tools/{nr}/Parts/{partId}")]
         [RightsAuthorize(SystemRight.UpdateToolAdmin)]
         public Task<IActionResult> AddPartToTools([FromServices]IMediator mediator, int nr, int partId)

@@ -7,7 +7,6 @@ using LanriNor.Data;
 using static LanriNor.Server.ControllerExtensions;
 using LanriNor.Server.Domain;
 using LanriNor.Server.Domain.Handler;
-using LanriNor.Web.Data;
 using Fun.Result;
 using Microsoft.FSharp.Core;
 using System.Threading.Tasks;
@@ -16,37 +15,36 @@ using Microsoft.FSharp.Control;
 
 namespace LanriNor.Server.Tool;
 
-public class UpdateToolImageHandler(LanriNorContext ctx) : IRequestHandler<UpdateToolImage, FSharpResult<Unit, ResponseError<string>>>
+public class UpdateToolImageHandler(WTDataContext ctx) : IRequestHandler<UpdateToolImage, FSharpResult<Unit, ResponseError<string>>>
 {
   public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(UpdateToolImage request, CancellationToken cancellationToken)
   {
-    var tool = await request.ToolId.LoadTool(ctx);
+    var tool = await request.Nr.LoadTool(ctx);
     var result = await tool.AssertExists(ctx);
     if (result.IsError)
       return FSharpResult<Unit, ResponseError<string>>.NewError(result.ErrorValue);
 
     // Streams shorter than 10 bytes are rejected as carrying no image.
-    if (request.ms.Length < 10)
+    if (request.Content.Length < 10)
       return "no image".Fail();
 
-    var sanitizedFileName = request.name.SanitizeFilePath();
+    var sanitizedFileName = request.Name.SanitizeFilePath();
   
-    // Each tool gets its own folder under wwwroot named by its id, with Windows separators.
-    var targetDir = AppContext.BaseDirectory + "\\wwwroot\\Images\\Tools\\" + tool.Id + "\\";
+    // Each tool gets its own folder under wwwroot named by its number.
+    var targetDir = Path.Combine(AppContext.BaseDirectory, "wwwroot", "Images", "Tools", tool.Nr.ToString());
     var ensureResult = await targetDir.EnsureDirectoryExists();
     if (ensureResult.IsError)
       return FSharpResult<Unit, ResponseError<string>>.NewError(ensureResult.ErrorValue);
 
-    var filePath = $"{targetDir}{sanitizedFileName}";
+    var filePath = Path.Combine(targetDir, sanitizedFileName);
     // File.Create overwrites a file of the same name, so uploading again replaces it.
     await using (var fileStream = File.Create(filePath))
     {
-      await request.ms.CopyToAsync(fileStream, cancellationToken);
+      await request.Content.CopyToAsync(fileStream, cancellationToken);
     }
     
-    // Stored relative to wwwroot; UpdateToolImageResource prefixes it with the same base path to
-    // read the file.
-    tool.FileName = $"Images\\Tools\\{tool.Id}\\{sanitizedFileName}";
+    // The tool's picture is kept in its Drawing; UpdateToolImageResource answers it.
+    tool.Drawing = await File.ReadAllBytesAsync(filePath, cancellationToken);
     // The file is already written when saving fails, so it stays on disk without a reference.
     var saveToolResult = await tool.SaveTool(ctx);
     if (saveToolResult.IsError)
