@@ -26,6 +26,8 @@ public static partial class AppHttpClientExtensions
   {
     options.PropertyNameCaseInsensitive = true;
     options.Converters.Add(new JsonFSharpConverter());
+    // An entity read with its included navigations points back at itself (file -> type -> files).
+    options.ReferenceHandler = System.Text.Json.Serialization.ReferenceHandler.IgnoreCycles;
     return options;
   }
 

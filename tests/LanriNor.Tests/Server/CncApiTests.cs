@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace LanriNor.Tests.Server;
+
+/// The CNC archive as the CNC pages call it: a program uploaded into a folder, edited and renamed,
+/// and the machine's special function run for the folder.
+public class CncApiTests(SignedInServer server) : IClassFixture<SignedInServer>
+{
+   LanriNor.Data.WTDataContext Db() => server.Factory.Services.CreateScope().ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+
+   string DiskPath(LanriNor.Data.NcobjectsFiles file) =>
+      Path.Combine(Db().NcmachinePath.Single(x => x.NcobjectTypeNr == file.NcobjectTypeNr).FilePath, file.RelDir, file.FileName);
+
+   [Fact]
+   public async Task A_program_is_uploaded_into_a_folder_then_edited_and_renamed()
+   {
+      var client = server.Client;
+      var folder = (await client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      var up = await client.PostAsJsonAsync($"/api/v1/NCFolder/{folder}/NCFile/html/O1001.nc", "G0 X0");
+      Assert.True(up.IsSuccessStatusCode, up.StatusCode + await up.Content.ReadAsStringAsync());
+      var file = Db().NcobjectsFiles.Single(x => x.FileName == "O1001.nc");
+      Assert.Equal("G0 X0", File.ReadAllText(DiskPath(file)));
+      Assert.True(Db().NcfoldersObjectsFiles.Any(x => x.NcfolderNr == folder && x.NcobjectsFilesNr == file.Nr));
+
+      File.Delete(Path.Combine(Path.GetDirectoryName(DiskPath(file)), "O1002.nc")); // the archive folder outlives the test's database
+      var put = await client.PutAsJsonAsync($"/api/v1/NCFiles/html/{file.Nr}?name=O1002.nc", "G0 X1");
+      Assert.True(put.IsSuccessStatusCode, put.StatusCode + await put.Content.ReadAsStringAsync());
+      var edited = Db().NcobjectsFiles.Single(x => x.Nr == file.Nr);
+      Assert.Equal(("O1002.nc", 1), (edited.FileName, edited.Revision));
+      Assert.Equal("G0 X1", File.ReadAllText(DiskPath(edited)));
+      Assert.False(File.Exists(DiskPath(file)));
+   }
+
+   [Fact]
+   public async Task A_file_of_a_type_the_archive_does_not_know_is_refused()
+   {
+      var folder = (await server.Client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      Assert.Equal(HttpStatusCode.BadRequest, (await server.Client.PostAsJsonAsync($"/api/v1/NCFolder/{folder}/NCFile/html/setup.xyz", "x")).StatusCode);
+   }
+
+   [Fact]
+   public async Task The_special_function_runs_the_machine_command_when_it_has_one()
+   {
+      var folder = (await server.Client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      Assert.Equal(HttpStatusCode.BadRequest, (await server.Client.PostAsync($"/api/v1/NCFolder/{folder}/SpecialFunction", null)).StatusCode);
+      var db = Db();
+      var machine = db.Ncfolders.Where(x => x.Nr == folder).Select(x => x.NcmachineNrNavigation).Single();
+      (machine.CommandExe, machine.CommandParams) = ("sh", "-c \"test %NCFolderName% = O1000\"");
+      db.SaveChanges();
+      Assert.Equal(HttpStatusCode.OK, (await server.Client.PostAsync($"/api/v1/NCFolder/{folder}/SpecialFunction", null)).StatusCode);
+   }
+}
