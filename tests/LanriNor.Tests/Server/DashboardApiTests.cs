@@ -39,6 +39,9 @@ public class DashboardApiTests
       var copy = await client.PostAsync($"/api/wt-dashboards/{id}/copying/Mine", null);
       Assert.Equal("USER-Mine", await copy.Content.ReadFromJsonAsync<string>());
       Assert.Contains("Text=\"Mine\"", await client.GetStringAsync("/api/dashboard/dashboards/USER-Mine"));
+      var listed = await client.GetStringAsync("/api/wt-dashboards");
+      Assert.Contains("\"USER-Mine\"", listed);
+      Assert.Contains("\"Stock 2\"", listed);
    }
 
    [Theory]

@@ -26,6 +26,7 @@ public partial class Program
    static partial void MapPartEndpoints(WebApplication app)
    {
       SetupWTDashboards.DashboardHandlers.DashboardRouteMapper(app);
+      app.MapGet("/api/wt-dashboards", (DashboardStorage storage) => storage.DashboardInfos()).RequireAuthorization();
       app.MapPost("/api/wt-dashboards/{id}/copying/{name}", SetupWTDashboards.DashboardHandlers.CopyDashboardEndpoint).RequireAuthorization();
       // Host pages: /client runs the WebAssembly client, /light the same client in Blazor Server
       // mode; `/` lands on /client.

@@ -37,4 +37,9 @@ public partial class DashboardStorage {
         : null;
 
     internal string UserDashboardFile(string name) => CombinePath(this.userDashboardsDir, name + ".xml");
+
+    /// The dashboards with their titles (the id where a file has no title), as the client lists them.
+    internal IEnumerable<LanriNor.Share.WTDashboard.WTDashboardInfo> DashboardInfos() =>
+        DashboardNameSequence().Select(id => new LanriNor.Share.WTDashboard.WTDashboardInfo(id,
+            (string)LoadDashboard(id).Root?.Element("Title")?.Attribute("Text") ?? id)).ToList();
 }
