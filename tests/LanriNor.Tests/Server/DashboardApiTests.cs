@@ -1,4 +1,12 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using LanriNor.Server.Dashboard;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Json;
@@ -42,6 +50,28 @@ public class DashboardApiTests
       var listed = await client.GetStringAsync("/api/wt-dashboards");
       Assert.Contains("\"USER-Mine\"", listed);
       Assert.Contains("\"Stock 2\"", listed);
+   }
+
+   /// Saving a dashboard again builds its widgets anew: the stored widgets' ids come back with it.
+   [Fact]
+   public async Task A_dashboard_is_added_to_its_category_and_saved_again_with_its_widgets()
+   {
+      using var factory = SqliteServer.Start();
+      await SqliteServer.LoggedIn(factory);
+      using var scope = factory.Services.CreateScope();
+      var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.Web.WTWebDbContext>();
+      var i18n = scope.ServiceProvider.GetRequiredService<Fun.Blazor.I18n.I18n>();
+      var category = db.DashboardCategories.Single();
+      static LanriNor.Share.Dashboard.DashboardItem Widget(int id, string name) => new(id, name, "{}", Guid.NewGuid(), "{}");
+      var input = new LanriNor.Share.Dashboard.DashboardCuo("Stock", "", "{}", 1, ListModule.OfArray(new[] { Widget(0, "A"), Widget(0, "B") })) { CategoryId = category.Id };
+      var id = (await CreateOrUpdateDashboard.createOrUpdateDashboardTask(db, i18n, "admin", null, input)).ResultValue;
+      Assert.Contains(id, JsonSerializer.Deserialize<int[]>(db.DashboardCategories.AsNoTracking().Single().DashboardsJson));
+
+      var stored = db.DashboardItems.AsNoTracking().Where(x => x.DashboardId == id).OrderBy(x => x.Name).ToArray();
+      input.DashboardItems = ListModule.OfArray(new[] { Widget(stored[0].Id, "A2"), Widget(stored[1].Id, "B2"), Widget(0, "C") });
+      db.ChangeTracker.Clear();
+      Assert.True((await CreateOrUpdateDashboard.createOrUpdateDashboardTask(db, i18n, "admin", FSharpOption<int>.Some(id), input)).IsOk);
+      Assert.Equal(new[] { "A2", "B2", "C" }, db.DashboardItems.AsNoTracking().Where(x => x.DashboardId == id).Select(x => x.Name).OrderBy(x => x).ToArray());
    }
 
    [Theory]

@@ -419,6 +419,9 @@ namespace LanriNor.Share.Dashboard
             set { dashboardItems = value; }
         }
 
+        /// <summary>The category the dashboard is created in (the server's handler reads it).</summary>
+        public int CategoryId { get; set; }
+
         public DashboardCuo(string name, string description, string configuration, int order, FSharpList<DashboardItem> dashboardItems)
         {
             this.name = name;

@@ -54,7 +54,7 @@ namespace LanriNor.Server.Dashboard
             }
 
             var category = dashboardCategoryE.ResultValue;
-            var item = input.Items.Values.Select(toWebDashboardItem).ToArray();
+            var item = input.DashboardItems.Select(toWebDashboardItem).ToArray();
 
             var dashboard = new WebDashboard
             {
@@ -93,7 +93,15 @@ namespace LanriNor.Server.Dashboard
 
         public static async Task<FSharpResult<Unit, string>> tryPatchToDb(WTWebDbContext db, Fun.Blazor.I18n.I18n i18n, string user, WebDashboard dashboard, DashboardCuo input)
         {
-            var items = input.Items.Values.Select(toWebDashboardItem).ToArray();
+            // The widgets are built anew (the old rows are deleted below), so none keeps its id.
+            var items = input.DashboardItems.Select(toWebDashboardItem).Select(it => { it.Id = 0; return it; }).ToArray();
+
+            var dE = await tryCheckDataNotAssignedToUser(db, i18n, dashboard, user);
+
+            if (dE.IsError)
+            {
+                return FSharpResult<Unit, string>.NewError(dE.ErrorValue);
+            }
 
             dashboard.Name = input.Name;
             dashboard.Description = input.Description;
@@ -102,13 +110,6 @@ namespace LanriNor.Server.Dashboard
             dashboard.Items = items;
             // 快速地删除所有构件
             await db.DbSet<WebDashboardItem>().Where(it => it.DashboardId == dashboard.Id).ExecuteDeleteAsync();
-
-            var dE = await tryCheckDataNotAssignedToUser(db, i18n, dashboard, user);
-
-            if (dE.IsError)
-            {
-                return FSharpResult<Unit, string>.NewError(dE.ErrorValue);
-            }
 
             db.DbSet<WebDashboard>().Update(dashboard);
 
