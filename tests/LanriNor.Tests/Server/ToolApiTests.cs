@@ -25,7 +25,7 @@ public class ToolApiTests(SignedInServer server) : IClassFixture<SignedInServer>
    LanriNor.Data.WTDataContext Db() => server.Factory.Services.CreateScope().ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
 
    [Fact]
-   public async Task A_part_is_created_updated_and_deleted()
+   public async Task A_part_is_created_updated_given_a_picture_and_deleted()
    {
       var client = server.Client;
       var part = new PartCuo { Number = 7, Mid = "P007", Descript = Some("Insert"), WearPart = 1, Cutter = true, Diameter = 12.0 };
@@ -33,6 +33,9 @@ public class ToolApiTests(SignedInServer server) : IClassFixture<SignedInServer>
       (part.Id, part.Descript) = (id, Some("Insert 2"));
       Assert.Equal(HttpStatusCode.OK, (await Send(HttpMethod.Put, "/api/v1/Parts", part)).StatusCode);
       Assert.Equal("Insert 2", (await client.GetFromJsonAsync<JsonElement>($"/api/v1/Parts/{id}")).GetProperty("descript").GetString());
+      var picture = new byte[] { 1, 2, 3, 4 };
+      Assert.Equal(HttpStatusCode.OK, (await client.PostAsync($"/api/v1/Parts/{id}/Shape", new MultipartFormDataContent { { new ByteArrayContent(picture), "file", "insert.png" } })).StatusCode);
+      Assert.Equal(picture, await client.GetByteArrayAsync($"/api/v1/Parts/{id}/Image"));
       Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/api/v1/Parts/{id}")).StatusCode);
       Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/api/v1/Parts/{id}")).StatusCode);
    }

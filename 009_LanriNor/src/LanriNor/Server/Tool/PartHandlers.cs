@@ -8,6 +8,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.FSharp.Core;
 using LanriNor.Data;
 using LanriNor.Server.Domain;
+using StateMachines;
 using static LanriNor.Server.ControllerExtensions;
 using Unit = Microsoft.FSharp.Core.Unit;
 
@@ -48,6 +49,30 @@ namespace LanriNor.Server.Tool
             }
             await db.SaveChangesAsync(ct);
             return FSharpResult<int, ResponseError<string>>.NewOk(p.Id);
+        }
+    }
+
+    /// <summary>
+    /// The part's picture from an upload: kept in the part's picture row (made for it when it has
+    /// none) as its detail and draft image.
+    /// </summary>
+    [Serializable]
+    public class UpdatePartShapeHandler(WTDataContext db, I18n i18n) : IRequestHandler<UpdatePartShape, FSharpResult<Unit, ResponseError<string>>>
+    {
+        public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(UpdatePartShape request, CancellationToken ct)
+        {
+            var part = await db.Parts.Include(x => x.PartPic).FirstOrDefaultAsync(x => x.Id == request.PartId, ct);
+            if (part == null)
+                return FSharpResult<Unit, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Tool.NotFound"), request));
+            part.PartPic ??= new PartPics { OwnerNr = part.OwnerNr, Nr = part.Nr };
+            using var bytes = new System.IO.MemoryStream();
+            await request.Content.CopyToAsync(bytes, ct);
+            var saved = await PartPictureStore.SavePartPicture(part, bytes.ToArray(), null);
+            if (saved.IsError)
+                return saved;
+            (part.Umdate, part.Usign, part.PartPic.Mdate) = (DateTime.Now, request.User, DateTime.Now);
+            await db.SaveChangesAsync(ct);
+            return saved;
         }
     }
 

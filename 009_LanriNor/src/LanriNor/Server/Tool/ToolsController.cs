@@ -277,6 +277,27 @@ namespace LanriNor.Server.Tool
         }
 
 
+        [HttpGet("Parts/{id}/Image")]
+        [RightsAuthorize(SystemRight.AddPart)]
+        public IActionResult GetPartImage(int id)
+        {
+            var picture = toolDbContext.Parts.AsNoTracking().Where(x => x.Id == id).Select(x => x.PartPic.PicDetail).FirstOrDefault();
+            return picture == null ? NotFound() : File(picture, "application/octet-stream");
+        }
+
+        /// The part's picture, uploaded as the first file of a multipart form.
+        [HttpPost("Parts/{id}/Shape")]
+        [RightsAuthorize(SystemRight.UpdatePart)]
+        public async Task<IActionResult> UpdatePartShape([FromServices]IMediator mediator, int id)
+        {
+            var file = (await Request.ReadFormAsync()).Files.FirstOrDefault();
+            if (file == null)
+                return BadRequest("no image");
+            await using var content = file.OpenReadStream();
+            var cmd = new UpdatePartShape(this.HttpContext.User.Identity.Name, id, file.FileName, content);
+            return await ControllerExtensions.ErrorToActionResult(this, mediator.Send(cmd));
+        }
+
         [HttpGet("Tools")]
         [RightsAuthorize(SystemRight.AddTool)]
         public ControllerExtensions.ODataResult GetAssemblies(ODataQueryOptions<Tools> options)
