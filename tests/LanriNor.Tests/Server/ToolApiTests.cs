@@ -69,6 +69,14 @@ public class ToolApiTests(SignedInServer server) : IClassFixture<SignedInServer>
    }
 
    [Fact]
+   public async Task A_tool_without_a_name_or_still_in_use_is_refused()
+   {
+      Assert.Equal(HttpStatusCode.BadRequest, (await Send(HttpMethod.Post, "/api/v1/Tools", new ToolCuo { Descript = Some("  "), Gsign = "", Msign = "" })).StatusCode);
+      Assert.Equal(HttpStatusCode.BadRequest, (await server.Client.DeleteAsync("/api/v1/Tools/1001")).StatusCode);
+      Assert.Equal(2, Db().ToolParts.Count(x => x.ToolNr == 1001));
+   }
+
+   [Fact]
    public async Task Cutting_data_of_a_tool_is_written_read_and_deleted()
    {
       static CutDataCuo Data(int nr, float vc) => new(nr, null, Some(1001), 1, 2f, 5f, 10f, null, vc, 0.05f, 0f, 0f, 0, 0f, 4, 0f, 0f, true, null, null);

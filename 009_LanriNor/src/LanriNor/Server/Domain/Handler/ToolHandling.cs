@@ -34,13 +34,9 @@ namespace LanriNor.Server.Domain.Handler
         public static FSharpResult<string, ResponseError<string>> Sanitize(this FSharpOption<string> name, Tools tool, DbSet<Tools> tools) =>
             name == null || string.IsNullOrWhiteSpace(name.Value) ? "Tool.NameRequired".Fail<string>() : name.Value.Trim().Succeed();
 
-        /// A new tool without a number gets the next free one; a number another tool holds is refused.
-        public static FSharpResult<int, ResponseError<string>> Sanitize(this int nr, Tools tool, DbSet<Tools> tools)
-        {
-            if (nr <= 0)
-                return ((tools.Max(x => (int?)x.Nr) ?? 0) + 1).Succeed();
-            return tool.Nr != nr && tools.Any(x => x.Nr == nr) ? "Tool.NumberTaken".Fail<int>() : nr.Succeed();
-        }
+        /// A new tool without a number gets the next free one (a stored number names its tool).
+        public static FSharpResult<int, ResponseError<string>> Sanitize(this int nr, Tools tool, DbSet<Tools> tools) =>
+            (nr > 0 ? nr : (tools.Max(x => (int?)x.Nr) ?? 0) + 1).Succeed();
 
         /// The fields the tool editor sends, signed by the user.
         public static void CopyFrom(this Tools tool, ToolCuo x, string user)
