@@ -1,0 +1,33 @@
+using System.IO;
+using System.Net.Http.Json;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace LanriNor.Tests.Server;
+
+/// The report templates of a category are listed from the users' report folder, and a report is run
+/// from one of them (the plain report runtime), falling back to the transaction table without one.
+public class ReportApiTests
+{
+   [Fact]
+   public async Task Templates_are_listed_and_a_transaction_report_is_run()
+   {
+      var dir = Directory.CreateTempSubdirectory("wt-reports-").FullName;
+      Directory.CreateDirectory(Path.Combine(dir, "6-Stock", "Transactions"));
+      File.WriteAllText(Path.Combine(dir, "6-Stock", "Transactions", "Transactions.mrt"), "<Report />");
+      using var factory = SqliteServer.Start().WithWebHostBuilder(b => b.UseSetting("WTSettings:UserReportsDir", dir));
+      var client = await SqliteServer.LoggedIn(factory);
+
+      Assert.Equal(new[] { @"UserReport:6-Stock\Transactions\Transactions.mrt" },
+         await client.GetFromJsonAsync<string[]>("/api/v1/Reports/6-Stock/Templates"));
+
+      static string Output(string url) => File.ReadAllText(Path.Combine(SystemPaths.tempReportFolder, Path.GetFileName(url)));
+      var report = await (await client.PostAsJsonAsync("/api/v1/Reports/Actions/Report", new { siteNr = 1, ids = new long[0] })).Content.ReadAsStringAsync();
+      Assert.StartsWith("Transactions\nSite: 1", Output(report));
+
+      File.Delete(Path.Combine(dir, "6-Stock", "Transactions", "Transactions.mrt"));
+      var table = await (await client.PostAsJsonAsync("/api/v1/Reports/Actions/Report", new { siteNr = 1, ids = new long[0] })).Content.ReadAsStringAsync();
+      Assert.EndsWith(".xls", table);
+      Assert.StartsWith("Nr\tDate", Output(table));
+   }
+}
