@@ -26,9 +26,13 @@ namespace LanriNor.Share
             this.changeDate = changeDate;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Id => id;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public FSharpOption<short> ChangeFromState => changeFromState;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpOption<short> ChangeToState => changeToState;
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public FSharpOption<DateTime> ChangeDate => changeDate;
 
         Tuple<int, FSharpOption<short>, FSharpOption<short>, FSharpOption<DateTime>> Fields => Tuple.Create(id, changeFromState, changeToState, changeDate);

@@ -37,14 +37,23 @@ namespace LanriNor.Client.Process.DuplicatesTransfer
             this.toolNrNavigation = toolNrNavigation;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Id => id;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int T => typeCode;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public int DuploNr => duploNr;
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public double ToolLife => toolLife;
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public FSharpOption<string> UniqueText => uniqueText;
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public FSharpOption<int> CurLoc => curLoc;
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpOption<int> CurPlace => curPlace;
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public int ToolNr => toolNr;
+        [CompilationMapping(SourceConstructFlags.Field, 8)]
         public NrNavigation<string, int> ToolNrNavigation => toolNrNavigation;
 
         public override string ToString() =>
@@ -91,14 +100,23 @@ namespace LanriNor.Client.Process.DuplicatesTransfer
             this.toolDuplosCurPlaceNavigation = toolDuplosCurPlaceNavigation;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Id => id;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int LocationId => locationId;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public int Dim1 => dim1;
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public int Dim2 => dim2;
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public int Dim3 => dim3;
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public FSharpOption<string> Name => name;
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public int DefTool => defTool;
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public int DefDuploNr => defDuploNr;
+        [CompilationMapping(SourceConstructFlags.Field, 8)]
         public FSharpList<IntPair<int, int>> ToolDuplosCurPlaceNavigation => toolDuplosCurPlaceNavigation;
 
         public override string ToString() =>

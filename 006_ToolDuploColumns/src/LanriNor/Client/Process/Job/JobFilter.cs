@@ -27,10 +27,15 @@ public sealed class JobFilter : IEquatable<JobFilter> {
         this.nCFolderNrs = nCFolderNrs;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpOption<short> RcState => rcState;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpList<int> JobStep => jobStep;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpOption<int> LocationId => locationId;
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public FSharpOption<string> GeneralSearch => generalSearch;
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public FSharpList<int> NCFolderNrs => nCFolderNrs;
 
     public static JobFilter DefaultValue =>

@@ -25,8 +25,11 @@ namespace LanriNor.Client.Process.PredictNewDuplos
             jobMasterLink = jobMaster;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Id => locationKey;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Name => nameText;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public FSharpOption<JobMasterNavigation> JobMaster => jobMasterLink;
 
         Tuple<int, string, FSharpOption<JobMasterNavigation>> Fields => Tuple.Create(locationKey, nameText, jobMasterLink);

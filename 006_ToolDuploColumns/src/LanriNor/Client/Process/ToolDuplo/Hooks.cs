@@ -14,9 +14,8 @@ using LanriNor;
 using LanriNor.Client;
 using LanriNor.Client.Share;
 using LanriNor.Client.Components;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using LanriNor.Share;
-using LanriNor.Share.Models;
 using LanriNor.Share.Process;
 using static AppHttpClientExtensions;
 
@@ -35,7 +34,7 @@ namespace LanriNor.Client.Process.ToolDuplo {
     /// </summary>
     public static ChangeableValue<ToolDuploFilter> CreateFilterState (IComponentHook hook) {
       return
-        ((IStoreManager)LanriNor.Client.Share.Hooks.GetStoreManager(hook)).CreateCVal(
+        ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             Hooks.storeKey + "ToolDuploFilter"
           , ToolDuploFilter.DefaultValue
 
@@ -48,7 +47,7 @@ namespace LanriNor.Client.Process.ToolDuplo {
     /// </summary>
     public static ChangeableValue<FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>> CreateGridRefState (IComponentHook hook) {
       return
-        ((IStoreManager)LanriNor.Client.Share.Hooks.GetStoreManager(hook)).CreateCVal(
+        ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             Hooks.storeKey + "GridRef"
           , default(FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>)
 
@@ -62,7 +61,7 @@ namespace LanriNor.Client.Process.ToolDuplo {
     /// </summary>
     public static ChangeableValue<FSharpList<LocationPlaceDuploRowBrief>> CreateAllRowBriefsState (IComponentHook hook) {
       return
-        ((IStoreManager)LanriNor.Client.Share.Hooks.GetStoreManager(hook)).CreateCVal(
+        ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             Hooks.storeKey + "AllLocationPlaceDuploRowBriefs"
           , FSharpList<LocationPlaceDuploRowBrief>.Empty
 
@@ -76,7 +75,7 @@ namespace LanriNor.Client.Process.ToolDuplo {
     /// </summary>
     public static ChangeableValue<FSharpList<LocationPlaceDuploRowBrief>> CreateSelectedRowBriefsState (IComponentHook hook) {
       return
-        ((IStoreManager)LanriNor.Client.Share.Hooks.GetStoreManager(hook)).CreateCVal(
+        ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal(
             Hooks.storeKey + "SelectedLocationPlaceDuploRowBriefs"
           , FSharpList<LocationPlaceDuploRowBrief>.Empty
 

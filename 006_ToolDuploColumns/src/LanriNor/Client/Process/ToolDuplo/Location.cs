@@ -19,7 +19,9 @@ public sealed class Location : IEquatable<Location> {
         this.name = name;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int LocationId => locationNumber;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Name => name;
 
     public bool Equals(Location obj) =>

@@ -8,8 +8,8 @@ using ToolDuploColumns;
 
 /// <summary>
 /// A place of a location in the tool duplo rows (missing from the first commit; written from its
-/// users: ToolDuplo.2.cs, HashCombiners.HashPlace and the place columns). Record equality over all
-/// fields; the hash is HashCombiners.HashPlace.
+/// users: ToolDuplo.2.cs, HashCombiners.HashPlace and the place columns, which edit its mutable
+/// fields in place). Record equality over all fields; the hash is HashCombiners.HashPlace.
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.RecordType)]
@@ -32,13 +32,20 @@ public sealed class Place : IEquatable<Place>, IStructuralEquatable {
         defDuploNrValue = defDuploNr;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int Id => placeNumber;
-    public string Name => placeName;
-    public int? Dim1 => dim1Value;
-    public int? Dim2 => dim2Value;
-    public int? Dim3 => dim3Value;
-    public int? DefTool => defToolValue;
-    public int? DefDuploNr => defDuploNrValue;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
+    public string Name { get => placeName; set => placeName = value; }
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
+    public int? Dim1 { get => dim1Value; set => dim1Value = value; }
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
+    public int? Dim2 { get => dim2Value; set => dim2Value = value; }
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
+    public int? Dim3 { get => dim3Value; set => dim3Value = value; }
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
+    public int? DefTool { get => defToolValue; set => defToolValue = value; }
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
+    public int? DefDuploNr { get => defDuploNrValue; set => defDuploNrValue = value; }
 
     public int GetHashCode(IEqualityComparer comp) => HashCombiners.HashPlace(comp, this, null);
 

@@ -22,8 +22,11 @@ public sealed class ToolDuploFilter : IEquatable<ToolDuploFilter> {
         this.locationTypeId = locationTypeId;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public FSharpList<int> JobSteps => jobSteps;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpOption<int> LocationId => locationIdValue;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpOption<int> LocationTypeId => locationTypeId;
 
     public static ToolDuploFilter DefaultValue => new ToolDuploFilter(FSharpList<int>.Empty, null, null);
