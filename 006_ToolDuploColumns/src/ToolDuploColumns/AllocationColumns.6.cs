@@ -355,7 +355,7 @@ internal static partial class AllocationColumns {
 
             // The column fragment is written after all plain grid parameters, so Columns always
             // comes last among the attributes.
-            AttrRenderFragment render = DataGridExtensions.BuildDataGrid<MachiningToolLean.Allocation, object>(dataGridExtensions, new AttrRenderFragment(new AllocationColumns.SequencedAttrFragment(render13, columns).Invoke), hook, dataGrid, null);
+            AttrRenderFragment render = global::LanriNor.Client.Components.DataGridExtensions.BuildDataGrid<MachiningToolLean.Allocation, object>(dataGridExtensions, new AttrRenderFragment(new AllocationColumns.SequencedAttrFragment(render13, columns).Invoke), hook, dataGrid, null);
             FSharpFunc<MudDataGrid<MachiningToolLean.Allocation>, Microsoft.FSharp.Core.Unit> eventHandler = new AllocationColumns.GridRefCapture(gridRef);
             PostRenderFragment postfn = new PostRenderFragment(new AllocationColumns.GridReferenceCapture(eventHandler).Invoke);
             return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new AllocationColumns.DataGridComponentFragment(render, postfn).Invoke));

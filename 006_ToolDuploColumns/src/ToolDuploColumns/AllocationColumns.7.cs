@@ -14,7 +14,7 @@ using static Microsoft.FSharp.Core.OptimizedClosures;
 using static Microsoft.FSharp.Core.Operators.Unchecked;
 using FSharp.Data.Adaptive;
 using Fun.Result;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using LanriNor.Client.Process;
 using LanriNor.Client.Components;
 using I18n = Fun.Blazor.I18n.I18n;

@@ -32,7 +32,7 @@ internal static partial class AllocationColumns2
             ChangeableValue<FSharpOption<MudDataGrid<Allocation>>> gridRef,
             ChangeableValue<FSharpOption<Job>> job,
             IAdaptiveValue<FSharpOption<int>> toolCartId,
-            DataGridExtensions.DataGridContext<Allocation, object> dataGrid,
+            global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Allocation, object> dataGrid,
             FSharpFunc<Allocation, FSharpFunc<Allocation, Unit>> swapAllocation,
             string gridRefreshKey)
         {
@@ -112,7 +112,7 @@ internal static partial class AllocationColumns2
         public ChangeableValue<FSharpOption<MudDataGrid<Allocation>>> gridRef;
         public ChangeableValue<FSharpOption<Job>> job;
         public IAdaptiveValue<FSharpOption<int>> toolCartId;
-        public DataGridExtensions.DataGridContext<Allocation, object> dataGrid;
+        public global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Allocation, object> dataGrid;
         public FSharpFunc<Allocation, FSharpFunc<Allocation, Unit>> swapAllocation;
 
         internal GridRefreshBuilder(
@@ -126,7 +126,7 @@ internal static partial class AllocationColumns2
             ChangeableValue<FSharpOption<MudDataGrid<Allocation>>> gridRef,
             ChangeableValue<FSharpOption<Job>> job,
             IAdaptiveValue<FSharpOption<int>> toolCartId,
-            DataGridExtensions.DataGridContext<Allocation, object> dataGrid,
+            global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Allocation, object> dataGrid,
             FSharpFunc<Allocation, FSharpFunc<Allocation, Unit>> swapAllocation)
         {
             this.hook = hook;

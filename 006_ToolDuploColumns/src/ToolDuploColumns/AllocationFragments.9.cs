@@ -303,7 +303,7 @@ namespace ToolDuploColumns
 
                 // The grid's state is kept under the key "tool-setup"; other grids using the same
                 // key share that state. The Some(50) argument sets a fixed number for this grid.
-                var gridContext = DataGridExtensions.UseDataGrid<Allocation, object>(
+                var gridContext = global::LanriNor.Client.Components.DataGridExtensions.UseDataGrid<Allocation, object>(
                     hook,
                     "tool-setup",
                     new GridRefGetter(grid),

@@ -11,7 +11,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Web.Share;
 using Microsoft.Extensions.DependencyInjection;
 using Blazored.LocalStorage;
 using Fun.Blazor;

@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using LanriNor.Client.Process.ToolDuplo;
 using static Fun.Blazor.Utils.Internal;
 

@@ -1,4 +1,3 @@
-using LanriNor.Web.Client.Components.Exts;
 
 namespace ToolDuploColumns
 {

@@ -85,7 +85,7 @@ internal static partial class PredictNewDuplosRenderers
                 null,
                 null);
 
-            var grid = DataGridExtensions.BuildDataGrid<Bundle, object>(
+            var grid = global::LanriNor.Client.Components.DataGridExtensions.BuildDataGrid<Bundle, object>(
                 gridDsl,
                 gridAttrs,
                 hook,
@@ -116,9 +116,9 @@ internal static partial class PredictNewDuplosRenderers
         public ChangeableValue<BundlesState> bundles;
         public ChangeableValue<DateTime> targetTime;
         public ChangeableValue<int> rootLocation;
-        public DataGridExtensions.DataGridContext<Bundle, object> dataGrid;
+        public global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Bundle, object> dataGrid;
 
-        internal GridRefreshBinder(IComponentHook hook, ProcessApi processApi, ToolApi toolApi, ISystemComponent coreComp, I18n i18n, ChangeableValue<FSharpOption<MudDataGrid<Bundle>>> gridRef, ChangeableValue<BundlesState> bundles, ChangeableValue<DateTime> targetTime, ChangeableValue<int> rootLocation, DataGridExtensions.DataGridContext<Bundle, object> dataGrid)
+        internal GridRefreshBinder(IComponentHook hook, ProcessApi processApi, ToolApi toolApi, ISystemComponent coreComp, I18n i18n, ChangeableValue<FSharpOption<MudDataGrid<Bundle>>> gridRef, ChangeableValue<BundlesState> bundles, ChangeableValue<DateTime> targetTime, ChangeableValue<int> rootLocation, global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Bundle, object> dataGrid)
         {
             this.hook = hook;
             this.processApi = processApi;
@@ -219,7 +219,7 @@ internal static partial class PredictNewDuplosRenderers
             var rootLocation = new ChangeableValue<int>(1);
 
             // 初始化
-            var dataGrid = DataGridExtensions.UseDataGrid<Bundle, object>(
+            var dataGrid = global::LanriNor.Client.Components.DataGridExtensions.UseDataGrid<Bundle, object>(
                 hook,
                 "predict-factory-new-duplos-table",
                 new GridRefReader(gridRef),

@@ -151,8 +151,8 @@ namespace ToolDuploColumns
 
                 // The grid key "tool-machine-setup" identifies this grid's context; 50 is passed
                 // as the page size option.
-                DataGridExtensions.DataGridContext<Allocation, object> ctx =
-                    DataGridExtensions.FSFunDataGridCreate<Allocation, object>(
+                global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Allocation, object> ctx =
+                    global::LanriNor.Client.Components.DataGridExtensions.FSFunDataGridCreate<Allocation, object>(
                         hook,
                         "tool-machine-setup",
                         new DataGridRefGetter(machineLocationGridCtx),

@@ -57,12 +57,12 @@ namespace LanriNor.Client.Process.Job
     }
 
     [CompilationArgumentCounts(new int[]{1, 0})]
-    public static ChangeableValue<FSharpOption<DataGridExtensions.DataGridContext<JobBrief, JobFilter>>> GridRefValue(IComponentHook a)
+    public static ChangeableValue<FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<JobBrief, JobFilter>>> GridRefValue(IComponentHook a)
     {
       IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(a);
       string key = "process-job-" + "GridRef";
       // No grid context until the data grid registers itself.
-      return arg.CreateCVal<FSharpOption<DataGridExtensions.DataGridContext<JobBrief, JobFilter>>>(key, null);
+      return arg.CreateCVal<FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<JobBrief, JobFilter>>>(key, null);
     }
 
     [CompilationArgumentCounts(new int[]{1, 0})]

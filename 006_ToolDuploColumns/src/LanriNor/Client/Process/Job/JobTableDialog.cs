@@ -2,7 +2,6 @@ using System;
 using Fun.Blazor;
 using Fun.Blazor.Integration.MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Client.Process.Json;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Share.Process;

@@ -8,7 +8,7 @@ namespace LanriNor.Client.Process.ToolDuplo
     /// </summary>
     internal static class GridContextExtensions
     {
-        internal static void StateHasChanged<TItem, TFilter>(this DataGridExtensions.DataGridContext<TItem, TFilter> ctx) =>
+        internal static void StateHasChanged<TItem, TFilter>(this global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<TItem, TFilter> ctx) =>
             _ = ctx.Reload(null, null);
     }
 }

@@ -20,7 +20,7 @@ using LanriNor.Share.Process;
 using static AppHttpClientExtensions;
 
 namespace LanriNor.Client.Process.ToolDuplo {
-  public static class Hooks {
+  public static partial class Hooks {
     /// <summary>
     /// Every state key on this screen starts with this prefix, so two screens only share a stored
     /// value if their full keys match exactly.
