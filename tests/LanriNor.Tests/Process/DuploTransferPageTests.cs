@@ -86,9 +86,30 @@ public class DuploTransferPageTests : BunitContext, IAsyncLifetime
       cut.WaitForAssertion(() => Assert.Equal("7-2 -> Mill 3", cut.Find(".mud-success-text").TextContent));
       var transfer = Assert.Single(server.Transfers);
       Assert.Contains("42", transfer);
+      Assert.Contains("Location", transfer);
 
       cut.Find("input").Change("nothing");
       cut.WaitForAssertion(() => Assert.Contains("nothing", cut.Find(".mud-error-text").TextContent));
       Assert.Single(server.Transfers);
+   }
+
+   // A place target sends the place (not its location) and logs the place by its name, or by its
+   // dimensions when it has none.
+   [Theory]
+   [InlineData("Shelf A", "7-2 -> Shelf A")]
+   [InlineData(null, "7-2 -> 1/2/3")]
+   public void A_place_target_moves_the_copy_into_that_place(string name, string logged)
+   {
+      var mill = new MlocationDetail(3, 0, "Mill 3", null, 2, new LocationType(2, "Machine"), null);
+      var place = new LocationPlace(55, 3, 1, 2, 3, name == null ? null : FSharpOption<string>.Some(name), 0, 0, FSharpList<IntPair<int, int>>.Empty);
+      var cut = Render<NodeHost>(p => p.Add(x => x.Node,
+         Page2.page2(FSharpList<MlocationDetail>.Cons(mill, FSharpList<MlocationDetail>.Empty), SelectedTarget.NewPlace(place))));
+
+      cut.Find("input").Change("D-7-2");
+
+      cut.WaitForAssertion(() => Assert.Equal(logged, cut.Find(".mud-success-text").TextContent));
+      var transfer = Assert.Single(server.Transfers);
+      Assert.Contains("55", transfer);
+      Assert.Contains("Place", transfer);
    }
 }
