@@ -12,29 +12,15 @@ using LanriNor.Client.Components;
 using LanriNor.Client.Process.DuplicatesTransfer;
 using LanriNor.Share.Process;
 using LanriNor.Tests.ClientShare;
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using MudBlazor.Services;
 using Xunit;
 using static AppHttpClientExtensions;
 
 namespace LanriNor.Tests.Process;
 
-public class DuploTransferPageTests : BunitContext, IAsyncLifetime
+public class DuploTransferPageTests : ProcessUiContext
 {
-   Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
-
-   Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
-
-   sealed class Helper : IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(HttpError error) { }
-   }
-
    /// <summary>Answers the duplo lookup by unique text and records the transfer requests.</summary>
    sealed class FakeServer : HttpMessageHandler
    {
@@ -62,16 +48,11 @@ public class DuploTransferPageTests : BunitContext, IAsyncLifetime
       }
    }
 
-   readonly FakeServer server = new();
+   readonly FakeServer server;
 
-   public DuploTransferPageTests()
-   {
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddSingleton(new AppHttpClient(new HttpClient(server) { BaseAddress = new Uri("http://localhost") }, new Helper()));
-      Services.AddScoped<ProcessApi>();
-   }
+   public DuploTransferPageTests() : this(new FakeServer()) { }
+
+   DuploTransferPageTests(FakeServer server) : base(server) => this.server = server;
 
    // A scanned code moves that copy to the chosen machine and logs it; an unknown code logs a
    // failure and moves nothing.

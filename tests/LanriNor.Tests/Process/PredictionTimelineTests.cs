@@ -8,23 +8,14 @@ using LanriNor.Share.Process;
 using LanriNor.Tests.ClientShare;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using MudBlazor.Services;
 using Xunit;
 
 namespace LanriNor.Tests.Process;
 
-public class PredictionTimelineTests : BunitContext, IAsyncLifetime
+public class PredictionTimelineTests : ProcessUiContext
 {
-   Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
 
-   Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
-
-   public PredictionTimelineTests()
-   {
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-   }
+   public PredictionTimelineTests() : base(null) { }
 
    static PredictedFactoryNewDuploBundle Bundle(int jobId, int toolNr, DateTime start, DateTime end) =>
       new(new PredictedFactoryNewDuploResultItem(toolNr, jobId, 1),
