@@ -399,7 +399,7 @@ namespace ToolDuploColumns
                 // The div wraps an adaptive node: the inner bind re-runs whenever the hook's
                 // file-list state changes, so the drop-down is rebuilt with the new list and keeps
                 // the form's current value.
-                l0 = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<FSharpList<string>>, NodeRenderFragment>(new ConfigFormRenderers.AutocompleteAdaptiveBinder(i18n, configForm), Hooks_AppBasic.__ne59853cc93636a6217267c39(hook, null))).Invoke(comp, builder, index2);
+                l0 = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<FSharpList<string>>, NodeRenderFragment>(new ConfigFormRenderers.AutocompleteAdaptiveBinder(i18n, configForm), Hooks_AppBasic.ToolPresettingsHook(hook, null))).Invoke(comp, builder, index2);
                 builder.CloseElement();
                 return l0;
             }
