@@ -1,19 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using Fun.Blazor;
-using Fun.Blazor.I18n;
-using Fun.Result;
 using FSharp.Data.Adaptive;
-using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.AspNetCore.Components.Web;
-using Microsoft.FSharp.Collections;
+using Fun.Blazor;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Linq.RuntimeHelpers;
-using Microsoft.FSharp.Quotations;
-using System.Text.Json;
-using LanriNor.Client.Components;
 
 namespace ToolDuploColumns
 {
