@@ -25,14 +25,6 @@ public class DocsTests : BunitContext, IAsyncLifetime
 
    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
 
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
    /// The server side of the docs: the tree at the docs url, each content url its html.
    sealed class DocsServer(string tree) : HttpMessageHandler
    {
@@ -63,8 +55,7 @@ public class DocsTests : BunitContext, IAsyncLifetime
       JSInterop.Mode = JSRuntimeMode.Loose;
       Services.AddMudServices();
       Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new AppHttpClientExtensions.AppHttpClient(
-         new HttpClient(new DocsServer(json)) { BaseAddress = new Uri("http://localhost/") }, new Helper()));
+      Services.AddScoped(_ => FakeServer.Client(new DocsServer(json)));
       Services.GetRequiredService<NavigationManager>().NavigateTo("/client/docs?path=guide.md");
 
       var cut = Render<NodeHost>(p => p.Add(x => x.Node, Main.mainPage));

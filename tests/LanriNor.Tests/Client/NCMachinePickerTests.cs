@@ -26,14 +26,6 @@ public class NCMachinePickerTests : BunitContext, IAsyncLifetime
 
    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
 
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
    /// The server's NC machines (OData), two machines.
    sealed class MachinesServer : HttpMessageHandler
    {
@@ -53,8 +45,7 @@ public class NCMachinePickerTests : BunitContext, IAsyncLifetime
       JSInterop.Mode = JSRuntimeMode.Loose;
       Services.AddMudServices();
       Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new CNCApi(new AppHttpClientExtensions.AppHttpClient(
-         new HttpClient(new MachinesServer()) { BaseAddress = new Uri("http://localhost/") }, new Helper())));
+      Services.AddScoped(_ => new CNCApi(FakeServer.Client(new MachinesServer())));
       var machine = new ChangeableValue<FSharpOption<int>>(null);
       var setMachine = FuncConvert.FromAction<FSharpOption<int>>(v => TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ =>
       {
