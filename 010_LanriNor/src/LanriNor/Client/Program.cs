@@ -30,6 +30,15 @@ namespace LanriNor.Client
             services.AddScoped(Startup.ClientHttpHelperFactory.Invoke);
             services.AddScoped(sp => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
             services.AddScoped<AppHttpClientExtensions.AppHttpClient>();
+            services.AddScoped<LanriNor.Client.Components.AccountApi>();
+            services.AddScoped<LanriNor.Client.Components.SystemApi>();
+            services.AddScoped<LanriNor.Client.Components.SiteApi>();
+            services.AddScoped<LanriNor.Client.Components.MachineApi>();
+            services.AddScoped<LanriNor.Client.Components.CNCApi>();
+            services.AddScoped<LanriNor.Client.Components.ToolApi>();
+            services.AddScoped<LanriNor.Client.Components.LogisticsApi>();
+            services.AddScoped<LanriNor.Client.Components.ProcessApi>();
+            services.AddScoped<LanriNor.Client.Components.WTDashboardApi>();
             return builder.Build().RunAsync();
         }
     }
