@@ -49,6 +49,7 @@ namespace LanriNor.Server.Starter
       app.MapBlazorHub();
       app.MapFunBlazor("/", Startup.IndexRoute.Instance);
       app.MapFunBlazor("/docs/{**path}", Startup.IndexDocsRoute.Instance);
+      app.MapFunBlazor("/" + SYS.DocsRouteSegment + "/{**path}", Startup.IndexDocsRoute.Instance);
       app.MapGet("/api/v1/system/logo", Startup.LogoEndpoint.Invoke);
 
       AnsiConsole.Write(Startup.Banner);

@@ -9,7 +9,6 @@ using Bunit;
 using Fun.Blazor;
 using LanriNor.Client.Docs;
 using LanriNor.Client.Share;
-using LanriNor.Tests.ClientShare;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
@@ -44,7 +43,7 @@ public class DocsTests : BunitContext, IAsyncLifetime
       MapModule.OfArray(Array.ConvertAll(pairs, p => Tuple.Create(p.Item1, p.Item2)));
 
    [Fact]
-   public void Docs_page_lists_the_tree_and_shows_a_doc_in_the_preferred_language()
+   public void Starters_docs_page_lists_the_tree_and_shows_a_doc_in_the_preferred_language()
    {
       var guide = new DocBrief(null, Map(("en", "Guide"), ("de", "Anleitung")), Map(("en", "/docs/guide.en.html"), ("de", "/docs/guide.de.html")),
          Map(("en", "guide.md")), Map());
@@ -58,7 +57,7 @@ public class DocsTests : BunitContext, IAsyncLifetime
       Services.AddScoped(_ => FakeServer.Client(new DocsServer(json)));
       Services.GetRequiredService<NavigationManager>().NavigateTo("/client/docs?path=guide.md");
 
-      var cut = Render<NodeHost>(p => p.Add(x => x.Node, Main.mainPage));
+      var cut = Render<LanriNor.Server.Starter.UI.IndexDocs>();
 
       cut.WaitForAssertion(() => Assert.Contains("html of /docs/guide.en.html", cut.Markup));
       Assert.Contains("Release notes", cut.Markup);
