@@ -22,6 +22,7 @@ namespace LanriNor.Client
             var builder = WebAssemblyHostBuilder.CreateDefault(args);
             AccountForms.HostSetup.HostBuilder = builder;
             AccountForms.HostSetup.Services = builder.Services;
+            builder.RootComponents.Add<ClientRoot>("#app");
             var services = builder.Services;
             services.AddMudServices();
             services.AddBlazoredLocalStorage(ClientDI.LocalStorageSetup.Invoke);
