@@ -42,8 +42,8 @@ public class DocsTests : BunitContext, IAsyncLifetime
    static FSharpMap<string, string> Map(params (string, string)[] pairs) =>
       MapModule.OfArray(Array.ConvertAll(pairs, p => Tuple.Create(p.Item1, p.Item2)));
 
-   [Fact]
-   public void Starters_docs_page_lists_the_tree_and_shows_a_doc_in_the_preferred_language()
+   /// The docs server with a release-notes category holding a guide in two languages; at the guide.
+   void ServeDocs()
    {
       var guide = new DocBrief(null, Map(("en", "Guide"), ("de", "Anleitung")), Map(("en", "/docs/guide.en.html"), ("de", "/docs/guide.de.html")),
          Map(("en", "guide.md")), Map());
@@ -56,12 +56,29 @@ public class DocsTests : BunitContext, IAsyncLifetime
       Services.AddFunBlazorWasm();
       Services.AddScoped(_ => FakeServer.Client(new DocsServer(json)));
       Services.GetRequiredService<NavigationManager>().NavigateTo("/client/docs?path=guide.md");
+   }
 
+   [Fact]
+   public void Starters_docs_page_lists_the_tree_and_shows_a_doc_in_the_preferred_language()
+   {
+      ServeDocs();
       var cut = Render<LanriNor.Server.Starter.UI.IndexDocs>();
 
       cut.WaitForAssertion(() => Assert.Contains("html of /docs/guide.en.html", cut.Markup));
       Assert.Contains("Release notes", cut.Markup);
       cut.FindAll("input[type=checkbox]")[0].Change(true);
       cut.WaitForAssertion(() => Assert.Contains("html of /docs/guide.de.html", cut.Markup));
+   }
+
+   [Fact]
+   public void Client_root_renders_the_themed_shell_and_routes_the_docs()
+   {
+      ServeDocs();
+      var cut = Render<LanriNor.Client.ClientRoot>();
+
+      cut.WaitForAssertion(() => Assert.Contains("html of /docs/guide.en.html", cut.Markup));
+      cut.FindComponent<MudBlazor.MudThemeProvider>();
+      cut.FindComponent<MudBlazor.MudDialogProvider>();
+      cut.FindComponent<MudBlazor.MudSnackbarProvider>();
    }
 }
