@@ -30,6 +30,9 @@ namespace LanriNor.Share{
         return this.siteId;
       }
     }
+
+    /// <summary>The site number under the name the constructor and the callers use.</summary>
+    public int Nr => this.siteId;
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
     public string Name
     {

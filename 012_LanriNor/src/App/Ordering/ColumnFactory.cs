@@ -23,7 +23,7 @@ using Unit = Microsoft.FSharp.Core.Unit;
 using LanriNor.Share.Tool;
 using LanriNor.Client.Logistics.Analysis;
 using LanriNor.Client.Components;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 
 
 

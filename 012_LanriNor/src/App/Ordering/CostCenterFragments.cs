@@ -158,7 +158,7 @@ internal static partial class CostCenterFragments
 		public bool isDisabled;
 		public FSharpOption<LanriNor.Share.Logistics.CostCenter> selectedCostCenter;
 
-		public ListDetailRenderer(IComponentHook hook, bool isDisabled, FSharpOption<LanriNor.Share.Logistics.CostCenter> selectedCostCenter, LanriNor.Client.Share.__ne54318646039b62cbba7903c<LanriNor.Share.Logistics.CostCenter> listDetail)
+		public ListDetailRenderer(IComponentHook hook, bool isDisabled, FSharpOption<LanriNor.Share.Logistics.CostCenter> selectedCostCenter, LanriNor.Client.Share.ListDetailBuilder<LanriNor.Share.Logistics.CostCenter> listDetail)
 		{
 			this.hook = hook;
 			this.isDisabled = isDisabled;
@@ -170,7 +170,7 @@ internal static partial class CostCenterFragments
 		{
 			builder.OpenComponent<LanriNor.Client.Share.ListDetail<LanriNor.Share.Logistics.CostCenter>>(index);
 			int next = index + 1;
-			LanriNor.Client.Share.__ne54318646039b62cbba7903c<LanriNor.Share.Logistics.CostCenter> listDetail = ele;
+			LanriNor.Client.Share.ListDetailBuilder<LanriNor.Share.Logistics.CostCenter> listDetail = ele;
 			// A new unselect handler is made on every render. It looks up the selection store
 			// through the hook each time it is invoked.
 			FSharpFunc<Unit, Unit> unSelect = new SelectionTransaction(hook);
@@ -209,7 +209,7 @@ internal static partial class CostCenterFragments
 
 		public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpOption<LanriNor.Share.Logistics.CostCenter> selectedCostCenter)
 		{
-			LanriNor.Client.Share.__ne54318646039b62cbba7903c<LanriNor.Share.Logistics.CostCenter> listDetail = new LanriNor.Client.Share.__ne54318646039b62cbba7903c<LanriNor.Share.Logistics.CostCenter>();
+			LanriNor.Client.Share.ListDetailBuilder<LanriNor.Share.Logistics.CostCenter> listDetail = new LanriNor.Client.Share.ListDetailBuilder<LanriNor.Share.Logistics.CostCenter>();
 			// A fresh list/detail builder is made for each selection value. It is wrapped as a
 			// constant because the bind above already handles the changes.
 			return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new ListDetailRenderer(hook, isDisabled, selectedCostCenter, listDetail).Invoke));

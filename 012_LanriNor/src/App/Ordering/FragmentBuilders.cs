@@ -403,7 +403,7 @@ namespace App.Ordering
       {
         // UseI18n is called inside the hook function, so the localizer is resolved from the
         // component's own hook each time RenderFn runs.
-        I18n i18n = LanriNor.Client.Components.Hooks.UseI18n(hook);
+        I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         return global::System.Threading.Tasks.Task.FromResult<NodeRenderFragment>(new NodeRenderFragment(new FragmentBuilders.RenderState(this.status, i18n).Invoke));
       }
     }

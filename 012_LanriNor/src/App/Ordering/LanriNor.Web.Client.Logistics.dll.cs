@@ -1,4 +1,4 @@
-namespace App.Ordering
+namespace App.Ordering.CostCenterViews
 {
   using System;
   using System.Collections.Generic;
@@ -1128,6 +1128,8 @@ namespace App.Ordering
       {
         this.fragments = fragments;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(fragments, comp, builder, index);
     }
 
     [Serializable]

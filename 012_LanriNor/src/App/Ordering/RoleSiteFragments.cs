@@ -421,6 +421,8 @@ namespace App.Ordering
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         internal sealed partial class SortedRolesContext : FSharpFunc<Tuple<FSharpOption<int>, FSharpFunc<FSharpOption<int>, Unit>>, IAdaptiveValue<NodeRenderFragment>>

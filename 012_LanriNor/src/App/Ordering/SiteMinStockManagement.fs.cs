@@ -13,7 +13,7 @@ using Microsoft.FSharp.Linq.RuntimeHelpers;
 using Microsoft.FSharp.Quotations;
 using MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using LanriNor.Client.Logistics.Analysis;
 using LanriNor.Share.Tool;
 
@@ -177,6 +177,8 @@ namespace App.Ordering
             {
                 this.fragments = fragments;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(fragments, comp, builder, index);
         }
 
         [Serializable]

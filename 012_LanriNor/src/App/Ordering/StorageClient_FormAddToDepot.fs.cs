@@ -18,7 +18,8 @@ using LanriNor.Share.Site;
 using LanriNor.Client.Logistics.StorageClient;
 using static LanriNor.Client.Share.Dialogs;
 using static LanriNor.Client.Logistics.StorageClient.Hooks;
-namespace App.Ordering
+using Hooks = LanriNor.Client.Logistics.StorageClient.Hooks;
+namespace App.Ordering.CostCenterViews
 {
   internal static partial class RenderFragments
   {
@@ -159,6 +160,8 @@ namespace App.Ordering
       {
         this.nodes = nodes;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     [Serializable]
@@ -467,7 +470,7 @@ namespace App.Ordering
         NodeRenderFragment headerContent = new NodeRenderFragment(new NodesFragment((IEnumerable<NodeRenderFragment>) headerNodes).Invoke);
         DslAdaptive.AdaptiviewBuilder adaptBuilder = DslAdaptive.adapt;
         SiteListBinder binder = new SiteListBinder(this.roleSites, hook, disabled, headerContent);
-        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sitesState = LanriNor.Client.Components.Hooks_AppBasic.UseSites(hook, (FSharpOption<bool>) null);
+        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sitesState = LanriNor.Client.Components.Hooks_AppBasic.SitesHook(hook, (FSharpOption<bool>) null);
         // The LoadingState is mapped to a plain list first, and then the list is bound to the
         // binder. The binder runs again only when the mapped list changes, not on every state
         // change that leaves the list the same. adapt.Run turns the adaptive value into a render
@@ -769,7 +772,7 @@ namespace App.Ordering
         Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
         DslAdaptive.AdaptiviewBuilder adaptBuilder = DslAdaptive.adapt;
         SiteListContext binder = new SiteListContext(this.roleSites, hook, disabled, i18n);
-        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sitesState = LanriNor.Client.Components.Hooks_AppBasic.UseSites(hook, (FSharpOption<bool>) null);
+        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sitesState = LanriNor.Client.Components.Hooks_AppBasic.SitesHook(hook, (FSharpOption<bool>) null);
         // Same pipeline as SiteListRenderer, except that the binder receives i18n instead of a
         // prebuilt header.
         return Task.FromResult<NodeRenderFragment>(adaptBuilder.Run((IAdaptiveValue<NodeRenderFragment>) AValModule.bind<FSharpList<SiteBrief>, NodeRenderFragment>((FSharpFunc<FSharpList<SiteBrief>, IAdaptiveValue<NodeRenderFragment>>) binder, (IAdaptiveValue<FSharpList<SiteBrief>>) AValModule.map<LoadingState<FSharpList<SiteBrief>>, FSharpList<SiteBrief>>((FSharpFunc<LoadingState<FSharpList<SiteBrief>>, FSharpList<SiteBrief>>) LoadingStateSitesSelectorAlt.Instance, (IAdaptiveValue<LoadingState<FSharpList<SiteBrief>>>) sitesState))));
@@ -932,6 +935,8 @@ namespace App.Ordering
       {
         this.renders = renders;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(renders, comp, builder, index);
     }
 
     [CompilationMapping(SourceConstructFlags.Closure)]

@@ -257,6 +257,9 @@ namespace LanriNor.Share.Logistics
             }
         }
 
+        /// <summary>The rule number under the name the constructor and the callers use.</summary>
+        public int Nr => Number;
+
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int ActionTypeNr
         {

@@ -18,7 +18,7 @@ namespace LanriNor.Client.Logistics
         using CostCenter = LanriNor.Share.Logistics.CostCenter; // the folder namespace Logistics.CostCenter hides the record
         public static partial class Utils
         {
-            public static CostCenter IFHCostCenter { get; } = new CostCenter(51101, "Interner Fahrzeugbedarf (BDE)");
+            public static CostCenter IFHCostCenter { get; } = new CostCenter(51101, -1, "Interner Fahrzeugbedarf (BDE)", -1);
 
             public static IEnumerable<string> filterStr(string q, IEnumerable<string> items)
             {
@@ -159,7 +159,7 @@ namespace LanriNor.Client.Logistics
 
             public static FSharpOption<Article> getArticleByPartId(FSharpList<Article> articles, int id)
             {
-                return ListModule.TryFind(FSharpFunc<Article, bool>.FromConverter(x => x.part.PartId == id), articles);
+                return ListModule.TryFind(FSharpFunc<Article, bool>.FromConverter(x => x.part.Id == id), articles);
             }
 
             public static FSharpOption<Tuple<FSharpList<Article>, FSharpList<Article>>> PartitionArticles(FSharpList<Article> parts)

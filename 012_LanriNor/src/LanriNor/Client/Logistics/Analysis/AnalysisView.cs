@@ -70,7 +70,7 @@ namespace LanriNor.Client.Logistics.Analysis
                     case 1:
                         // Labels with no budget entry become 0. For example, labels [A; B] and
                         // budgets {A: 5} give [5; 0].
-                        return FSharp.Data.Adaptive.AValModule.map(AnalysisView.LoadingStateToValues.Instance, FSharp.Data.Adaptive.AValModule.map(new AnalysisView.LabelDataMapper(labelData), LanriNor.Client.Components.Hooks_Config.__ndeadd21d32410a193ddd63f3<Budgets>(hook, "AnalysisBudgetKey", null, null, null)));
+                        return FSharp.Data.Adaptive.AValModule.map(AnalysisView.LoadingStateToValues.Instance, FSharp.Data.Adaptive.AValModule.map(new AnalysisView.LabelDataMapper(labelData), LanriNor.Client.Components.Hooks_Config.UseSharedConfig<Budgets>(hook, "AnalysisBudgetKey", null, null, null)));
                 }
             // An empty sequence here means the chart has nothing to plot. No error is raised.
             return FSharp.Data.Adaptive.AValModule.constant<IEnumerable<double>>(FSharpList<double>.Empty);
@@ -705,6 +705,8 @@ namespace LanriNor.Client.Logistics.Analysis
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         [Serializable]

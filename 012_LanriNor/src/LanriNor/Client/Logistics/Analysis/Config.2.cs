@@ -302,6 +302,8 @@ public static partial class Config
         {
             this.renders = renders;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(renders, comp, builder, index);
     }
 
     internal sealed class OptionalComponentFragment

@@ -210,6 +210,8 @@ namespace LanriNor.Client.Logistics.Analysis
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         internal static class IdentityRenderer

@@ -227,7 +227,7 @@ public static partial class Config {
       var valueYears = ListModule.OfSeq(from x_1 in Enumerable.Range(2000, 101) select x_1);
       // The budget data is looked up under the fixed key "AnalysisBudgetKey"; the result is
       // already complete, so Task.FromResult is enough.
-      return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<LoadingState<Budgets>, NodeRenderFragment>(new BudgetStateView(hook, i18n, selectedYear1, valueYears), LanriNor.Client.Components.Hooks_Config.Get<Budgets>(hook, "AnalysisBudgetKey", null, null, null))));
+      return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<LoadingState<Budgets>, NodeRenderFragment>(new BudgetStateView(hook, i18n, selectedYear1, valueYears), LanriNor.Client.Components.Hooks_Config.UseSharedConfig<Budgets>(hook, "AnalysisBudgetKey", null, null, null))));
     }
     
   }

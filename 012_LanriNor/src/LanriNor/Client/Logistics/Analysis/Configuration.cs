@@ -16,19 +16,6 @@ using LanriNor.Client.Components;
 using static AppHttpClientExtensions;
 using Microsoft.FSharp.Linq.RuntimeHelpers;
 using Microsoft.FSharp.Linq;
-using static LanriNor.Shared.CustomOption;
-using static LanriNor.Shared.constraints;
-using static LanriNor.Shared.ErrorHandler;
-using static LanriNor.Shared.ManualMapper;
-using static LanriNor.Shared.operators;
-using static LanriNor.Shared.StatusConvertor;
-using static LanriNor.Shared.TextForamatter;
-using static LanriNor.Shared.ExpressionTreeOperators;
-using static LanriNor.Shared.FSharp.Impl;
-using static LanriNor.Shared.FSharp.Domain;
-using static LanriNor.Shared.StatusConvertor.Project;
-using static LanriNor.Shared.StatusConvertor.Client;
-using static LanriNor.Shared.StatusConvertor.Logistics;
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -150,7 +137,7 @@ public static partial class Config
                 var updated = new Budgets(budgets.budgetMap.Add(selectedYear1, yearBudgets));
                 // The whole Budgets value is stored under "AnalysisBudgetKey", so every year's map
                 // is written back, not just the edited one.
-                Task<FSharpResult<Unit, HttpError>> task = Hooks_Config.__ned8f568d696311452160b9cc<Budgets>(
+                Task<FSharpResult<Unit, HttpError>> task = Hooks_Config.PutConfig<Budgets>(
                     hook, "AnalysisBudgetKey", updated, null, null, null);
                 // Returning null is how F# unit is represented here; callers get no success or
                 // failure result.

@@ -46,6 +46,8 @@ namespace LanriNor.Client.Logistics.CostCenter
             internal LoadingFragmentMapper()
             {
             }
+
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(LoadingState<FSharpList<CostCenter>> state) => LoadingFragments.ForState(state);
         }
 
         [Serializable]
@@ -76,6 +78,12 @@ namespace LanriNor.Client.Logistics.CostCenter
             public ChangeableValue<FSharpOption<CostCenter>> target;
 
             public FSharpOption<CostCenter> value;
+
+            internal SelectedCostCenterSetter(ChangeableValue<FSharpOption<CostCenter>> targetArg, FSharpOption<CostCenter> valueArg)
+            {
+                this.target = targetArg;
+                this.value = valueArg;
+            }
 
             public override Unit Invoke(Unit unit)
             {
@@ -155,6 +163,8 @@ namespace LanriNor.Client.Logistics.CostCenter
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         [Serializable]
@@ -441,6 +451,8 @@ namespace LanriNor.Client.Logistics.CostCenter
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         [Serializable]
@@ -454,6 +466,17 @@ namespace LanriNor.Client.Logistics.CostCenter
             {
                 this.isDisabled = isDisabled;
                 this.hook = hook;
+            }
+
+            /// <summary>Each row ends with its delete button and a chevron.</summary>
+            public override NodeRenderFragment Invoke(CostCenter item)
+            {
+                IEnumerable<NodeRenderFragment> nodes = new NodeRenderFragment[]
+                {
+                    new NodeRenderFragment(new EditButtonRenderer(isDisabled, hook, item).Invoke),
+                    new NodeRenderFragment(ChevronIconRenderer.Invoke),
+                };
+                return new NodeRenderFragment(new ChildNodesRenderer(nodes).Invoke);
             }
         }
 
@@ -527,13 +550,13 @@ namespace LanriNor.Client.Logistics.CostCenter
 
             public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
             {
-                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Components.Hooks.getI18n(hook);
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // The selected site is read once, when the loader runs, and is captured by
                 // SiteCostCenterListSelector. Both Value accesses assume a site is already
                 // selected. If no site is selected, this line fails instead of showing an empty
                 // list.
-                SiteBrief selectedSite = LanriNor.Client.Components.Stores.getSelectedSite(LanriNor.Client.Share.Hooks.getApiClient(hook)).Value.Value;
-                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = LanriNor.Client.Components.Hooks_AppBasic.useLoadingCostCenters(hook, null);
+                SiteBrief selectedSite = LanriNor.Client.Components.Stores.GetSelectedSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value.Value;
+                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = LanriNor.Client.Components.Hooks_AppBasic.CostCentersHook(hook, null);
                 // The loading indicator is bound to the whole loading state, so it follows every
                 // state change independently of the filtered rows.
                 NodeRenderFragment value = DslAdaptive.adapt.Run(AValModule.bind(LoadingFragmentMapper.Instance, costCenters));

@@ -30,7 +30,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<FSharpOption<CostCenter>> SelectedCostCenter(IComponentHook a)
     {
-        return ((IStoreManager)a.UseShareStore()).CreateCVal<FSharpOption<CostCenter>>($"{storeKey}SelectedCostCenter", null);
+        return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(a)).CreateCVal<FSharpOption<CostCenter>>($"{storeKey}SelectedCostCenter", null);
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public static partial class Hooks
     /// </summary>
     public static ChangeableValue<bool> SavingFlag(IComponentHook a)
     {
-        return ((IStoreManager)a.UseShareStore()).CreateCVal<bool>($"{storeKey}IsSaving", false);
+        return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(a)).CreateCVal<bool>($"{storeKey}IsSaving", false);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public static partial class Hooks
     /// </summary>
     public static AdaptiveForm<CostCenter, string> CreateCostCenterForm(IComponentHook hook, CostCenter x)
     {
-        I18n _value3 = hook.UseShareStore().UseI18n().Value;
+        I18n _value3 = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         ChangeableValue<FSharpOption<CostCenter>> _arg = SelectedCostCenter(hook);
         FSharpOption<CostCenter> x_mut = FSharpOption<CostCenter>.Some(x);
         // The selection is written inside a transaction so that adaptive dependents see the change
@@ -79,9 +79,9 @@ public static partial class Hooks
     /// </summary>
     public static void ConfirmDelete(IComponentHook hook, int nr)
     {
-        I18n _value2 = hook.UseShareStore().UseI18n().Value;
+        I18n _value2 = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         string _arg = _value2.tran("Common.ConfirmDelete", new object[0]);
-        hook.UseConfirm(_arg, new Hooks.ConfirmDeleteAction(hook, nr));
+        LanriNor.Client.Logistics.ConfirmDialogs.DeleteDlg(hook, _arg, new Hooks.ConfirmDeleteAction(hook, nr));
     }
 
     [Serializable]
@@ -114,6 +114,12 @@ public static partial class Hooks
         public ChangeableValue<FSharpOption<CostCenter>> @this;
 
         public FSharpOption<CostCenter> x;
+
+        internal SetSelectedCostCenter(ChangeableValue<FSharpOption<CostCenter>> thisArg, FSharpOption<CostCenter> xArg)
+        {
+            this.@this = thisArg;
+            this.x = xArg;
+        }
 
         public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
         {
@@ -319,10 +325,10 @@ public static partial class Hooks
                 // Rebuilt from the submitted data, so the list and selection show what was sent,
                 // not a reloaded copy.
                 CostCenter a = new CostCenter(_value, data.AccountTypeNr, data.Caption, data.SiteNr);
-                ChangeableValue<LoadingState<FSharpList<CostCenter>>> _arg2 = hook.UseCostCenters(null);
+                ChangeableValue<LoadingState<FSharpList<CostCenter>>> _arg2 = LanriNor.Client.Components.Hooks_AppBasic.CostCentersHook(hook, null);
                 FSharpList<CostCenter> _added = FSharpList<CostCenter>.Cons(a, FSharpList<CostCenter>.Empty);
                 Hooks.OtherThanNrFilter filter_arg_mut = new Hooks.OtherThanNrFilter(_value);
-                LoadingState<FSharpList<CostCenter>> _value2 = hook.UseCostCenters(null).Value;
+                LoadingState<FSharpList<CostCenter>> _value2 = LanriNor.Client.Components.Hooks_AppBasic.CostCentersHook(hook, null).Value;
                 FSharpList<CostCenter> _value3;
                 // Only Loaded and Reloading carry a list. Any other state is treated as empty, so
                 // the result holds just the saved entry.
@@ -348,7 +354,7 @@ public static partial class Hooks
             }
             // Reached on success and on failure, so the saving flag never stays set after a
             // response.
-            IStoreManager _value11 = hook.UseShareStore();
+            IStoreManager _value11 = LanriNor.Client.Share.Hooks.GetShareStore(hook);
             bool _value12 = false;
             _value11.CreateCVal<bool>($"{storeKey}IsSaving", _value12).Value = _value12;
             return null;
@@ -409,9 +415,9 @@ public static partial class Hooks
         {
             if (!result.IsError)
             {
-                ChangeableValue<LoadingState<FSharpList<CostCenter>>> _arg2 = hook.UseCostCenters(null);
+                ChangeableValue<LoadingState<FSharpList<CostCenter>>> _arg2 = LanriNor.Client.Components.Hooks_AppBasic.CostCentersHook(hook, null);
                 Hooks.NotDeletedNrFilter filter_arg_mut = new Hooks.NotDeletedNrFilter(nr);
-                LoadingState<FSharpList<CostCenter>> _value = hook.UseCostCenters(null).Value;
+                LoadingState<FSharpList<CostCenter>> _value = LanriNor.Client.Components.Hooks_AppBasic.CostCentersHook(hook, null).Value;
                 FSharpList<CostCenter> option;
                 // States without a list become an empty Loaded list.
                 if (_value is LoadingState<FSharpList<CostCenter>>.Loaded loaded)
@@ -429,7 +435,7 @@ public static partial class Hooks
                 _arg2.Value = LoadingState<FSharpList<CostCenter>>.NewLoaded(ListModule.Filter<CostCenter>(filter_arg_mut, option));
             }
             // Reset for both outcomes, like the save action.
-            IStoreManager _value6 = hook.UseShareStore();
+            IStoreManager _value6 = LanriNor.Client.Share.Hooks.GetShareStore(hook);
             bool _value7 = false;
             _value6.CreateCVal<bool>($"{storeKey}IsSaving", _value7).Value = _value7;
             // Clears the selection only if it is the deleted entry. Another selection is kept, and
@@ -460,6 +466,18 @@ public static partial class Hooks
         {
             this.hook = hook;
             this.nr = nr;
+        }
+
+        /// <summary>
+        /// Marks the list as saving, deletes the cost centre on the server, then applies the
+        /// outcome to the list and the selection in one transaction.
+        /// </summary>
+        public override async Task<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit _arg)
+        {
+            TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new Hooks.MarkSaving { @this = SavingFlag(hook) });
+            AppHttpClient http = Fun.Blazor.DIComponentExtensions.GetMultipleServices<AppHttpClient>(hook.ServiceProvider);
+            FSharpResult<Microsoft.FSharp.Core.Unit, HttpError> result = await http.Delete($"/api/v1/CostCenters/{nr}", null, null);
+            return TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new Hooks.DeleteCostCenterAction(hook, nr, result));
         }
     }
 }

@@ -249,6 +249,8 @@ public static partial class Histories
         {
             this.fragments = fragments;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(fragments, comp, builder, index);
     }
 
     internal sealed class ComponentFragmentRenderer2

@@ -13,6 +13,7 @@ using MudBlazor;
 using LanriNor.Client.Components;
 using LanriNor.Share.Account;
 using LanriNor.Share.Logistics;
+using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 
 namespace LanriNor.Client.Logistics.Histories
 {
@@ -283,7 +284,7 @@ namespace LanriNor.Client.Logistics.Histories
                 // can still resolve centers from other sites while pickers show only the current
                 // site.
                 AppUserColumnsBinder binder = new AppUserColumnsBinder(hook, i18n, gridRef, dataGrid, partColumns, gridRefreshKey, costCenters, sortedCostCenters);
-                ChangeableValue<LoadingState<FSharpList<AppUser>>> appUsers = Hooks_AppBasic.UseAppUsers(hook, FSharpOption<bool>.None);
+                ChangeableValue<LoadingState<FSharpList<AppUser>>> appUsers = Hooks_AppBasic.AppUsersHook(hook, FSharpOption<bool>.None);
                 FSharpList<AppUser> defaultUsers = FSharpList<AppUser>.Empty;
                 // The columns are bound to the users list, so a change in users rebuilds only this
                 // inner part while the cost center result above stays fixed.
@@ -345,7 +346,7 @@ namespace LanriNor.Client.Logistics.Histories
                 CostCenterColumnsBinder binder = new CostCenterColumnsBinder(hook, i18n, gridRef, dataGrid, partColumns, gridRefreshKey);
                 // Cost centers are requested through the hook with no option given; the default
                 // empty list is used until loading completes.
-                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.UseCostCenters(hook, FSharpOption<bool>.None);
+                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.CostCentersHook(hook, FSharpOption<bool>.None);
                 FSharpList<CostCenter> defaultCostCenters = FSharpList<CostCenter>.Empty;
                 // Binding means the nested users subscription is recreated whenever the cost
                 // center pair changes, including the loading flag flipping from true to false.

@@ -122,6 +122,8 @@ namespace LanriNor.Client.Logistics.Histories
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         internal sealed class CaptionSelector : FSharpFunc<CostCenter, string>

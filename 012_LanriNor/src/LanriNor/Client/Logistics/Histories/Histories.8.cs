@@ -7,8 +7,8 @@ namespace LanriNor.Client.Logistics.Histories
     using Microsoft.AspNetCore.Components.Rendering;
     using Microsoft.FSharp.Core;
     using MudBlazor;
-    using LanriNor.Client.Components.DataGridExtensions;
-    using LanriNor.Client.Share.Table;
+    using static LanriNor.Client.Components.DataGridExtensions;
+    using static LanriNor.Client.Share.Table;
     using LanriNor.Client.Share;
     
     public static partial class Histories

@@ -4,7 +4,6 @@ using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using MudBlazor;
-using LanriNor.Client.Common;
 namespace LanriNor.Client.Logistics.Histories;
 public static partial class Histories
 {

@@ -14,14 +14,10 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Linq;
 using Microsoft.FSharp.Reflection;
 using MudBlazor;
-using LanriNor.Client.Logistics.OrdersRequests;
 using LanriNor.Client.Share;
-using LanriNor.Client.Share.Components;
 using static LanriNor.Client.Share.Table;
 using LanriNor.Share.Account;
 using LanriNor.Share.Logistics;
-using LanriNor.Share.Output;
-using LanriNor.Share.Utils;
 using Fun.Blazor.Utils;
 using System.Linq.Expressions;
 using MudBlazor.Utilities;
@@ -144,6 +140,8 @@ namespace LanriNor.Client.Logistics.Histories
       {
           this.nodes = nodes;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     [Serializable]

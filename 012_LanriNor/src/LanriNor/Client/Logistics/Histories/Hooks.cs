@@ -16,7 +16,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.JSInterop;
 using MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Client.Components.DataGridExtensions;
+using static LanriNor.Client.Components.DataGridExtensions;
 using static Fun.OData.Query.DslCE.Internal;
 
 namespace LanriNor.Client.Logistics.Histories
@@ -54,7 +54,7 @@ public static class Hooks
     [CompilationArgumentCounts([1, 1])]
     public static string BuildGridFilter(IComponentHook hook, DataGridContext<TransactionItem, Unit> context)
     {
-        int siteNr = LanriNor.Client.Components.Stores.__necce56be39420a81dc564197(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
+        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
         // Reads the grid's current state now, so the filter matches what the grid shows at the
         // time of this call.
         GridState<TransactionItem> state = context.getMudGridState.Invoke(null);

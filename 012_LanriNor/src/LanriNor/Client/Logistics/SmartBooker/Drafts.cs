@@ -844,6 +844,8 @@ public static partial class Drafts
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed class DraftListBuilder : FSharpFunc<FSharpOption<Draft>, IAdaptiveValue<NodeRenderFragment>>

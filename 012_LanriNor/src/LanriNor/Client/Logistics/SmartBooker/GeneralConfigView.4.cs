@@ -107,6 +107,8 @@ public static partial class GeneralConfigView
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed partial class SiteCostCentersFragment
@@ -350,7 +352,7 @@ public static partial class GeneralConfigView
             var costCentersLoaded = new CostCentersLoadedFragment(isDisabled, configForm, hook, i18n, sites, isLoadingSites);
             // The cost centers hook is created inside the sites bind, so it is created again
             // whenever the sites value changes.
-            var allCostCenters = Hooks_AppBasic.UseAllCostCenters(hook, FSharpOption<bool>.None);
+            var allCostCenters = Hooks_AppBasic.CostCentersHook(hook, FSharpOption<bool>.None);
             return AValModule.bind(
                 costCentersLoaded,
                 AValModule.map(new CostCentersLoadingState(FSharpList<CostCenter>.Empty), allCostCenters));

@@ -413,6 +413,8 @@ public static partial class GeneralConfigView
     {
       this.childItems = childItems;
     }
+
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(childItems, comp, builder, index);
   }
   [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
   internal sealed class BarcodeFragmentSequence
@@ -423,6 +425,8 @@ public static partial class GeneralConfigView
     {
       this.nodes = nodes;
     }
+
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
   }
   [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
   internal sealed class LabelAttributeRenderer2

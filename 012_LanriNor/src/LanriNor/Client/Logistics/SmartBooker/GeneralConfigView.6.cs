@@ -13,8 +13,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using LanriNor.Client.Logistics.SmartBooker;
-using LanriNor.Web.Client.Components;
-using LanriNor.Web.Share.Logistics;
+using LanriNor.Client.Components;
+using LanriNor.Share.Logistics;
 using Fun.Blazor.Operators;
 using static Microsoft.FSharp.Core.FSharpOption<object>;
 

@@ -114,6 +114,8 @@ public static partial class GeneralConfigView
         {
             this.fragments = fragments;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(fragments, comp, builder, index);
     }
 
     [Serializable]
@@ -219,7 +221,7 @@ public static partial class GeneralConfigView
             // Site briefs come from a shared hook. The mapper below turns each loading state into
             // a list plus a flag, with an empty list as the fallback, so the renderer always gets
             // a list.
-            ChangeableValue<LoadingState<FSharpList<SiteBrief>>> siteBriefs = Hooks_AppBasic.UseSiteBriefs(hook, null);
+            ChangeableValue<LoadingState<FSharpList<SiteBrief>>> siteBriefs = Hooks_AppBasic.SitesHook(hook, null);
             NodeRenderFragment costCentersConfig = DslAdaptive.adapt.Run(
                 AValModule.bind<Tuple<FSharpList<SiteBrief>, bool>, NodeRenderFragment>(
                     new SiteBriefsRenderer(isDisabled, configForm, hook, i18n),

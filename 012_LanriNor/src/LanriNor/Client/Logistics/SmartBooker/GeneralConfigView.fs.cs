@@ -824,7 +824,6 @@ namespace LanriNor.Client.Logistics.SmartBooker
             internal static readonly TertiarySoundSetter Instance = new TertiarySoundSetter();
         }
 
-        [Serializable]
         internal sealed partial class QuaternarySoundGetter : FSharpFunc<Sounds, string>
         {
             [DebuggerNonUserCode]

@@ -635,7 +635,7 @@ public static partial class Hooks
         public override IAdaptiveValue<bool> Invoke(FSharpList<SiteBrief> sites)
         {
             SiteCostCenterCollectionMapper mapper = new SiteCostCenterCollectionMapper(hook, sites);
-            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.__nd9fe6fb03bb6170064625735(hook, null);
+            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.CostCentersHook(hook, null);
             FSharpFunc<LoadingState<FSharpList<CostCenter>>, Tuple<FSharpList<CostCenter>, bool>> withLoadingFlag = new CostCentersWithLoadingFlag(FSharpList<CostCenter>.Empty);
             return AValModule.bind<FSharpList<CostCenter>, bool>(mapper, AValModule.map<LoadingState<FSharpList<CostCenter>>, FSharpList<CostCenter>>(new CostCentersOrDefault(withLoadingFlag), costCenters));
         }
@@ -692,7 +692,7 @@ public static partial class Hooks
         {
             // The store's current site is read each time the predicate runs, not captured when it
             // is built.
-            return config.siteNr == LanriNor.Client.Components.Stores.__necce56be39420a81dc564197(store).Nr;
+            return config.siteNr == LanriNor.Client.Components.Stores.GetCurrentSite(store).Nr;
         }
     }
 
@@ -877,7 +877,7 @@ public static partial class Hooks
         public override IAdaptiveValue<bool> Invoke(bool isLoadingUsers)
         {
             CostCenterLoadingMapper mapper = new CostCenterLoadingMapper(hook, isLoadingUsers);
-            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.__nd9fe6fb03bb6170064625735(hook, null);
+            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.CostCentersHook(hook, null);
             return AValModule.bind<bool, bool>(mapper, AValModule.map<LoadingState<FSharpList<CostCenter>>, bool>(CostCentersIsLoading.Instance, costCenters));
         }
     }
@@ -1414,7 +1414,7 @@ public static partial class Hooks
     {
         // Reload defaults to false and the finished callback defaults to a no-op, so callers may
         // pass null for either.
-        return LanriNor.Client.Components.Hooks_Config.__ndeadd21d32410a193ddd63f3<GeneralConfig>(hook, "smartbooker-general-config", FSharpOption<bool>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false)), FSharpOption<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>(onFinished, NoOpCallback.Instance)), null);
+        return LanriNor.Client.Components.Hooks_Config.UseSharedConfig<GeneralConfig>(hook, "smartbooker-general-config", FSharpOption<bool>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false)), FSharpOption<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>(onFinished, NoOpCallback.Instance)), null);
     }
 
     public static IAdaptiveValue<GeneralConfig> GeneralConfigValue(IComponentHook hook)
@@ -1515,7 +1515,7 @@ public static partial class Hooks
     public static IAdaptiveValue<bool> HasSites(IComponentHook hook)
     {
         SitesHaveCostCenters mapper = new SitesHaveCostCenters(hook);
-        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sites = Hooks_AppBasic.__n887e33d4dd280a688eaec781(hook, null);
+        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sites = Hooks_AppBasic.SitesHook(hook, null);
         FSharpList<SiteBrief> empty = FSharpList<SiteBrief>.Empty;
         FSharpFunc<LoadingState<FSharpList<SiteBrief>>, Tuple<FSharpList<SiteBrief>, bool>> withLoadingFlag = new SitesWithLoadingFlag(empty);
         return AValModule.bind<FSharpList<SiteBrief>, bool>(mapper, AValModule.map<LoadingState<FSharpList<SiteBrief>>, FSharpList<SiteBrief>>(new SitesOrDefault(withLoadingFlag), sites));
@@ -1530,7 +1530,7 @@ public static partial class Hooks
     public static IAdaptiveValue<bool> AreUsersLoaded(IComponentHook hook)
     {
         UsersLoadingMapper mapper = new UsersLoadingMapper(hook);
-        ChangeableValue<LoadingState<FSharpList<AppUser>>> users = Hooks_AppBasic.__nc9fd43a836dbdf65d0756197(hook, null);
+        ChangeableValue<LoadingState<FSharpList<AppUser>>> users = Hooks_AppBasic.AppUsersHook(hook, null);
         return AValModule.bind<bool, bool>(mapper, AValModule.map<LoadingState<FSharpList<AppUser>>, bool>(AppUsersIsLoading.Instance, users));
     }
 
@@ -1594,7 +1594,7 @@ public static partial class Hooks
 
     public static cbn<string, string, string> BuildTransactionLabels(IComponentHook hook, UnValidatedActionDto dto)
     {
-        ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenterState = Hooks_AppBasic.__nd9fe6fb03bb6170064625735(hook, null);
+        ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenterState = Hooks_AppBasic.CostCentersHook(hook, null);
         FSharpList<CostCenter> costCenters = AValModule.map<LoadingState<FSharpList<CostCenter>>, FSharpList<CostCenter>>(CostCentersOrEmpty.Instance, costCenterState).GetValue(AdaptiveToken.Top);
 
         FSharpOption<CostCenter> debitAccount = ListModule.TryFind<CostCenter>(new DebitAccountMatcher(dto), costCenters);

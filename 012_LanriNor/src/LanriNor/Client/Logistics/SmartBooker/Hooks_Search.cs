@@ -5,7 +5,6 @@ using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.FSharp.Core;
 using LanriNor.Client.Components;
-using LanriNor.Client.Components.Layouts;
 using LanriNor.Client.Share;
 using Fun.Result;
 using Microsoft.FSharp.Collections;
@@ -49,7 +48,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
       Tuple<ToolApi, IShareStore> services = DIComponentExtensions.__ndece05296041cfb711f606c3<Tuple<ToolApi, IShareStore>>(hook.ServiceProvider);
       IShareStore shareStore = services.Item2;
       ToolApi api = services.Item1;
-      int siteNr = LanriNor.Client.Components.Stores.__necce56be39420a81dc564197(shareStore).Nr;
+      int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(shareStore).Nr;
       // The site filter applies only to the expanded SiteParts. The part itself is matched on UNr,
       // and at most one row is requested.
       FSharpList<Query> queries = QueryList(

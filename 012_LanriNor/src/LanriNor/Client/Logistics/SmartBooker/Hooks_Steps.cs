@@ -344,7 +344,7 @@ public static partial class Hooks_Steps
                         {
                             var value = preReady.Item1;
 
-                            var usersState = Hooks_AppBasic.LoadUsers(hook, null).GetValue(AdaptiveToken.Top);
+                            var usersState = Hooks_AppBasic.AppUsersHook(hook, null).GetValue(AdaptiveToken.Top);
                             FSharpOption<FSharpList<AppUser>> maybeAppUsers = usersState switch
                             {
                                 LoadingState<FSharpList<AppUser>>.Loaded loaded => FSharpOption<FSharpList<AppUser>>.Some(loaded.Item),

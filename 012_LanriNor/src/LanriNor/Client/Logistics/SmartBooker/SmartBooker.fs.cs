@@ -12,7 +12,6 @@ using System.Threading.Tasks;
 using LanriNor.Client.Logistics;
 using LanriNor.Client.Share;
 using LanriNor.Share;
-using LanriNor.Share.SmartBooker;
 
 namespace LanriNor.Client.Logistics.SmartBooker
 {

@@ -97,6 +97,8 @@ namespace LanriNor.Client.Logistics.SmartBooker
       {
         this.nodes = nodes;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     [Serializable]
@@ -191,6 +193,8 @@ namespace LanriNor.Client.Logistics.SmartBooker
       {
         this.renders = renders;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(renders, comp, builder, index);
     }
 
     [Serializable]

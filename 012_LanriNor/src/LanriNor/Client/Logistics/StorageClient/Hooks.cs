@@ -81,7 +81,7 @@ public static partial class Hooks
     public static void ConfirmDeleteSite(IComponentHook hook, int nr)
     {
         Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
-        Components.Hooks.__n17cdaa1fe10a39de1a24611f(hook, i18n.tran("Common.ConfirmDelete", System.Array.Empty<object>()), (FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>)new DeleteSiteHandler(hook, nr));
+        LanriNor.Client.Logistics.ConfirmDialogs.DeleteDlg(hook, i18n.tran("Common.ConfirmDelete", System.Array.Empty<object>()), (FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>)new DeleteSiteHandler(hook, nr));
     }
 
     /// <summary>
@@ -91,7 +91,7 @@ public static partial class Hooks
     public static void ConfirmRemoveSiteFromRole(IComponentHook hook, int siteNr, int roleNr)
     {
         Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
-        Components.Hooks.__n17cdaa1fe10a39de1a24611f(hook, i18n.tran("Common.ConfirmDelete", System.Array.Empty<object>()), (FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>)new RemoveSiteHandler(hook, siteNr, roleNr));
+        LanriNor.Client.Logistics.ConfirmDialogs.DeleteDlg(hook, i18n.tran("Common.ConfirmDelete", System.Array.Empty<object>()), (FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>)new RemoveSiteHandler(hook, siteNr, roleNr));
     }
 
     [Serializable]

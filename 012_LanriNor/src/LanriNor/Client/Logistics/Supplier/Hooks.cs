@@ -72,8 +72,32 @@ namespace LanriNor.Client.Logistics.Supplier
             var i18n = ShareStore.GetI18n(ShareHooks.GetShareStore(hook)).Value;
             // The delete runs only from the dialog's confirm handler, so nothing is removed unless
             // the user confirms.
-            ComponentHooks.DeleteDlg(hook, i18n.tran("Common.ConfirmDelete", Array.Empty<object>()), DeleteConfirmedHandler(hook, nr));
+            LanriNor.Client.Logistics.ConfirmDialogs.DeleteDlg(hook, i18n.tran("Common.ConfirmDelete", Array.Empty<object>()), DeleteConfirmedHandler(hook, nr));
         }
+
+        /// <summary>
+        /// Creates the supplier (Nr 0) or updates it; the outcome goes to the list, the selection
+        /// and the saving flag in one transaction.
+        /// </summary>
+        public static async void SaveSupplier(IComponentHook hook, SupplierCuo data)
+        {
+            TransactionModule.transact(FuncConvert.FromAction(() => { IsSavingState(hook).Value = true; }));
+            var http = DIComponentExtensions.GetMultipleServices<AppHttpClientExtensions.AppHttpClient>(hook.ServiceProvider);
+            var result = data.Nr == 0
+                ? await http.Post<SupplierCuo, int>("/api/v1/Suppliers", data, null, null)
+                : await http.Put<SupplierCuo, int>($"/api/v1/Suppliers/{data.Nr}", data, null, null);
+            TransactionModule.transact(new SaveSupplierContinuation(hook, data, result));
+        }
+
+        /// <summary>The confirmed delete: marks saving, deletes on the server, applies the outcome.</summary>
+        private static FSharpFunc<Unit, System.Threading.Tasks.Task<Unit>> DeleteConfirmedHandler(IComponentHook hook, int nr) =>
+            FuncConvert.FromFunc<Unit, System.Threading.Tasks.Task<Unit>>(async _ =>
+            {
+                TransactionModule.transact(FuncConvert.FromAction(() => { IsSavingState(hook).Value = true; }));
+                var http = DIComponentExtensions.GetMultipleServices<AppHttpClientExtensions.AppHttpClient>(hook.ServiceProvider);
+                var result = await http.Delete($"/api/v1/Suppliers/{nr}", null, null);
+                return TransactionModule.transact(new DeleteSupplierContinuation(hook, nr, result));
+            });
 
         private static FSharpList<SupplierCuo> LoadedSuppliers(LoadingState<FSharpList<SupplierCuo>> state)
         {
@@ -108,7 +132,7 @@ namespace LanriNor.Client.Logistics.Supplier
                     // The saved copy takes the number returned by the server, so a newly created
                     // supplier gets its real key before it is put in the list and selected.
                     var saved = new SupplierCuo(nr, data.Caption, data.Address, data.Tel, data.Fax, data.Email, data.Text, data.Rem);
-                    var list = Hooks_AppBasic.UseLoadPageSize(hook, FSharpOption<bool>.None);
+                    var list = Hooks_AppBasic.SuppliersHook(hook, FSharpOption<bool>.None);
                     // Any entry with the same number is dropped before the saved one is prepended,
                     // so an edited supplier is replaced rather than duplicated and ends up first
                     // in the list.
@@ -141,7 +165,7 @@ namespace LanriNor.Client.Logistics.Supplier
             {
                 if (result.IsOk)
                 {
-                    var list = Hooks_AppBasic.UseLoadPageSize(hook, FSharpOption<bool>.None);
+                    var list = Hooks_AppBasic.SuppliersHook(hook, FSharpOption<bool>.None);
                     // After a successful delete the list is rebuilt as Loaded without the removed
                     // number; a number not in the list leaves it unchanged.
                     var remaining = ListModule.Filter(FuncConvert.FromFunc<SupplierCuo, bool>(s => s.Nr != nr), LoadedSuppliers(list.Value));

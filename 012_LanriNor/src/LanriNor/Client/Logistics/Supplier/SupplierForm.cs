@@ -328,6 +328,22 @@ namespace LanriNor.Client.Logistics.Supplier
                 this.i18n = i18n;
                 this.supplierForm = supplierForm;
             }
+
+            /// <summary>The fields in form order: caption, address, tel, fax, email, text, remark.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                IEnumerable<NodeRenderFragment> fields = new NodeRenderFragment[]
+                {
+                    DslAdaptive.adapt.Run(AValModule.bind(new AdaptiveCaptionField(isDisabled, i18n), supplierForm.UseFieldWithErrors(x => x.Caption))),
+                    DslAdaptive.adapt.Run(AValModule.bind(new AdaptiveAddressField(isDisabled, i18n), supplierForm.UseFieldWithErrors(x => x.Address))),
+                    DslAdaptive.adapt.Run(AValModule.bind(new AdaptiveTelField(isDisabled, i18n), supplierForm.UseFieldWithErrors(x => x.Tel))),
+                    DslAdaptive.adapt.Run(AValModule.bind(new AdaptiveFaxField(isDisabled, i18n), supplierForm.UseFieldWithErrors(x => x.Fax))),
+                    DslAdaptive.adapt.Run(AValModule.bind(new AdaptiveEmailField(isDisabled, i18n), supplierForm.UseFieldWithErrors(x => x.Email))),
+                    DslAdaptive.adapt.Run(AValModule.bind(new AdaptiveTextField(isDisabled, i18n), supplierForm.UseFieldWithErrors(x => x.Text))),
+                    DslAdaptive.adapt.Run(AValModule.bind(new AdaptiveRemarkField(isDisabled, i18n), supplierForm.UseFieldWithErrors(x => x.Rem))),
+                };
+                return LanriNor.Client.Logistics.LoadingFragments.Sequence(fields, comp, builder, index);
+            }
         }
 
         internal sealed class AdaptiveTextField : FSharpFunc<Tuple<Tuple<FSharpOption<string>, FSharpFunc<FSharpOption<string>, Unit>>, FSharpList<string>>, IAdaptiveValue<NodeRenderFragment>>
@@ -490,7 +506,7 @@ namespace LanriNor.Client.Logistics.Supplier
                 // The saving flag lives in a shared store under a fixed key with false as the
                 // default, so every place that reads or writes this key sees the same saving state
                 // for suppliers.
-                IStoreManager store = (IStoreManager)LanriNor.Client.Share.Hooks.UseContext(hook);
+                IStoreManager store = (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 // The save button is rebuilt whenever the saving flag changes; hasChanges and
                 // isErrorsEmpty are fixed values captured from the enclosing binds.
                 return AValModule.bind<bool, NodeRenderFragment>(
@@ -555,6 +571,23 @@ namespace LanriNor.Client.Logistics.Supplier
                 this.i18n = i18n;
                 this.supplierForm = supplierForm;
             }
+
+            /// <summary>The action row: cancel (follows the saving flag and the changes), then save (follows the changes and the errors).</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenElement(index, "div");
+                builder.AddAttribute(index + 1, "style", "display: flex; justify-content: flex-end; gap: 8px; margin-top: 12px;");
+                IEnumerable<NodeRenderFragment> buttons = new NodeRenderFragment[]
+                {
+                    DslAdaptive.adapt.Run(AValModule.bind(new SaveStateBinder(supplier, i18n, supplierForm), Hooks.IsSavingState(hook))),
+                    DslAdaptive.adapt.Run(AValModule.bind(new ErrorsBinder(isDisabled, hook, i18n, supplierForm), supplierForm.UseHasChanges())),
+                };
+                builder.OpenRegion(index + 2);
+                LanriNor.Client.Logistics.LoadingFragments.Sequence(buttons, comp, builder, 0);
+                builder.CloseRegion();
+                builder.CloseElement();
+                return index + 3;
+            }
         }
 
         internal sealed partial class SupplierFormContext
@@ -573,6 +606,13 @@ namespace LanriNor.Client.Logistics.Supplier
                 this.i18n = i18n;
                 this.supplierForm = supplierForm;
             }
+
+            /// <summary>The fields, then the cancel and save buttons.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                int next = new FormContext(isDisabled, i18n, supplierForm).Invoke(comp, builder, index);
+                return new SupplierFormState(isDisabled, supplier, hook, i18n, supplierForm).Invoke(comp, builder, next);
+            }
         }
 
         internal sealed class SupplierFormTask : FSharpFunc<IComponentHook, Task<NodeRenderFragment>>
@@ -590,7 +630,7 @@ namespace LanriNor.Client.Logistics.Supplier
             {
                 // The I18n value is read once here; the labels built from it do not follow later
                 // language changes within this instance.
-                I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.UseContext(hook)).Value;
+                I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // The form is created once per component instance and seeded with the given
                 // supplier, which cancel later restores.
                 AdaptiveForm<SupplierCuo, string> supplierForm = Hooks.CreateSupplierForm(hook, supplier);

@@ -45,6 +45,8 @@ namespace LanriNor.Client.Logistics.Supplier
             }
 
             internal static readonly LoadingStateToView Instance = new LoadingStateToView();
+
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(LoadingState<FSharpList<SupplierCuo>> state) => LoadingFragments.ForState(state);
         }
 
         internal sealed class ContentRenderer
@@ -70,6 +72,12 @@ namespace LanriNor.Client.Logistics.Supplier
         {
             public ChangeableValue<FSharpOption<SupplierCuo>> @this;
             public FSharpOption<SupplierCuo> Value;
+
+            internal SelectionSetter(ChangeableValue<FSharpOption<SupplierCuo>> thisArg, FSharpOption<SupplierCuo> ValueArg)
+            {
+                this.@this = thisArg;
+                this.Value = ValueArg;
+            }
 
             /// <summary>
             /// Runs inside a transaction. The change to the selection is published to dependents
@@ -146,6 +154,8 @@ namespace LanriNor.Client.Logistics.Supplier
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         internal sealed class CaptionSelector : FSharpFunc<SupplierCuo, string>
@@ -360,6 +370,8 @@ namespace LanriNor.Client.Logistics.Supplier
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         internal sealed partial class SupplierItemFactory : FSharpFunc<SupplierCuo, NodeRenderFragment>
@@ -371,6 +383,17 @@ namespace LanriNor.Client.Logistics.Supplier
             {
                 this.isDisabled = isDisabled;
                 this.hook = hook;
+            }
+
+            /// <summary>Each row ends with its delete button and a chevron.</summary>
+            public override NodeRenderFragment Invoke(SupplierCuo item)
+            {
+                IEnumerable<NodeRenderFragment> nodes = new NodeRenderFragment[]
+                {
+                    new NodeRenderFragment(new SupplierItemButtonRenderer(isDisabled, hook, item).Invoke),
+                    new NodeRenderFragment(ChevronIconRenderer.Invoke),
+                };
+                return new NodeRenderFragment(new NodeListHolder(nodes).Invoke);
             }
         }
 
@@ -442,6 +465,37 @@ namespace LanriNor.Client.Logistics.Supplier
             internal AsyncListRenderer(bool isDisabled)
             {
                 this.isDisabled = isDisabled;
+            }
+
+            /// <summary>
+            /// The suppliers sorted by caption with a caption filter; the header holds the add
+            /// caption and the new-supplier button, the loading bar sits under the list, and a
+            /// row click selects the supplier for the form.
+            /// </summary>
+            public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
+            {
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
+                ChangeableValue<LoadingState<FSharpList<SupplierCuo>>> suppliers = LanriNor.Client.Components.Hooks_AppBasic.SuppliersHook(hook, null);
+                NodeRenderFragment loading = DslAdaptive.adapt.Run(AValModule.bind(LoadingStateToView.Instance, suppliers));
+                IEnumerable<NodeRenderFragment> header = new NodeRenderFragment[]
+                {
+                    new NodeRenderFragment(new ContentRenderer(i18n.tran("Common.BtnAdd", Array.Empty<object>())).Invoke),
+                    new NodeRenderFragment(new ClearButtonRenderer(isDisabled, hook).Invoke),
+                };
+                FSharpFunc<FSharpOption<SupplierCuo>, Unit> setSelected = new TransactedSelectionSetter(Hooks.SelectedSupplierState(hook));
+                return Task.FromResult(LanriNor.Client.Share.ListView.WithFilter<SupplierCuo>(
+                    AValModule.map(SortedSuppliersMapper.Instance, suppliers),
+                    CaptionContainsFilter.Instance,
+                    SupplierCaptionRenderer.Instance,
+                    null,
+                    FSharpOption<FSharpFunc<SupplierCuo, IAdaptiveValue<bool>>>.Some(new IsSelectedBinder(hook)),
+                    FSharpOption<FSharpFunc<SupplierCuo, NodeRenderFragment>>.Some(new SupplierItemFactory(isDisabled, hook)),
+                    null,
+                    FSharpOption<NodeRenderFragment>.Some(new NodeRenderFragment(new NodesHolder(header).Invoke)),
+                    FSharpOption<NodeRenderFragment>.Some(loading),
+                    FSharpOption<FSharpFunc<SupplierCuo, Unit>>.Some(new SupplierOptionWrapper(setSelected)),
+                    null,
+                    null));
             }
         }
 

@@ -943,6 +943,8 @@ namespace LanriNor.Client.Logistics.ToolRequestor
             {
                 this.renders = renders;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(renders, comp, builder, index);
         }
         [Serializable()]
         internal sealed class OptionalComponentRender

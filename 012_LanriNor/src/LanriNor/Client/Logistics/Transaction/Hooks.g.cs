@@ -15,7 +15,6 @@ namespace LanriNor.Client.Logistics.Transaction
   using System.Diagnostics;
   using LanriNor.Share;
   using LanriNor.Share.Account;
-  using Microsoft.Extensions.ObjectPool;
   using Fun.Blazor.I18n;
   using Microsoft.FSharp.Quotations;
   using Microsoft.FSharp.Linq;
@@ -59,7 +58,7 @@ namespace LanriNor.Client.Logistics.Transaction
     [CompilationArgumentCounts(new int[] { 1, 1 })]
     public static IAdaptiveValue<LoadingState<FSharpList<TransactionWithCostCenter>>> TransactionsForRole(IComponentHook hook, int roleId)
     {
-      ChangeableValue<LoadingState<FSharpList<TransactionWithCostCenter>>> transactions = Hooks_AppBasic.__n61d09df33545a54172f143f0(hook, (FSharpOption<bool>)null);
+      ChangeableValue<LoadingState<FSharpList<TransactionWithCostCenter>>> transactions = Hooks_AppBasic.TransactionsHook(hook, (FSharpOption<bool>)null);
       FSharpFunc<FSharpList<TransactionWithCostCenter>, FSharpList<TransactionWithCostCenter>> filterList;
       FSharpFunc<TransactionWithCostCenter, bool> matchesRole = new RoleIdMatcher(roleId);
       filterList = new ListFilter(matchesRole);
@@ -100,11 +99,34 @@ namespace LanriNor.Client.Logistics.Transaction
       return withAccountFrom.AddValidators<int>(accountNrToField, accountToFlag, FSharpList<FSharpFunc<AdaptiveForm<RoleActionAccountCuo, string>, FSharpFunc<int, FSharpList<string>>>>.Cons(new MinValueValidatorExtra(messageFor), FSharpList<FSharpFunc<AdaptiveForm<RoleActionAccountCuo, string>, FSharpFunc<int, FSharpList<string>>>>.Empty));
     }
     
+    /// <summary>
+    /// Creates the rule (Nr 0) or updates it, then reloads the rules and, once they are loaded,
+    /// selects the saved one by its number and clears the saving flag. A failed save only
+    /// clears the flag.
+    /// </summary>
+    public static async void SaveTransaction(IComponentHook hook, RoleActionAccountCuo data)
+    {
+      TransactionModule.transact<Unit>(new SetFlagTrue { @this = Hooks.IsSaving(hook) });
+      AppHttpClientExtensions.AppHttpClient http = DIComponentExtensions.GetMultipleServices<AppHttpClientExtensions.AppHttpClient>(hook.ServiceProvider);
+      FSharpResult<int, AppHttpClientExtensions.HttpError> result = data.Nr == 0
+        ? await http.Post<RoleActionAccountCuo, int>("/api/v1/RoleActionAccounts", data, null, null)
+        : await http.Put<RoleActionAccountCuo, int>($"/api/v1/RoleActionAccounts/{data.Nr}", data, null, null);
+      if (result.IsError)
+      {
+        Hooks.IsSaving(hook).Value = false;
+        return;
+      }
+      int nr = data.Nr == 0 ? result.ResultValue : data.Nr;
+      FSharpRef<IDisposable> disposable = new FSharpRef<IDisposable>(null);
+      ChangeableValue<LoadingState<FSharpList<TransactionWithCostCenter>>> transactions = Hooks_AppBasic.TransactionsHook(hook, FSharpOption<bool>.Some(true));
+      disposable.contents = transactions.AddCallback(new LoadedHandler(hook, nr, disposable));
+    }
+
     [CompilationArgumentCounts(new int[] { 1, 1 })]
     public static void ConfirmDeleteTransaction(IComponentHook hook, int transactionNr)
     {
       I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
-      LanriNor.Client.Components.Hooks.__n17cdaa1fe10a39de1a24611f(hook, i18n.tran("Common.ConfirmDelete", new object[] {}), new ConfirmDeleteCallback(hook, transactionNr));
+      LanriNor.Client.Logistics.ConfirmDialogs.DeleteDlg(hook, i18n.tran("Common.ConfirmDelete", new object[] {}), new ConfirmDeleteCallback(hook, transactionNr));
     }
     
     [Serializable]
@@ -509,10 +531,10 @@ namespace LanriNor.Client.Logistics.Transaction
           FSharpList<TransactionWithCostCenter> items;
           if (result.Tag != 1)
           {
-            ChangeableValue<LoadingState<FSharpList<TransactionWithCostCenter>>> transactions = Hooks_AppBasic.__n61d09df33545a54172f143f0(hook, (FSharpOption<bool>)null);
+            ChangeableValue<LoadingState<FSharpList<TransactionWithCostCenter>>> transactions = Hooks_AppBasic.TransactionsHook(hook, (FSharpOption<bool>)null);
             
             TransactionNrNotMatcher notMatching = new TransactionNrNotMatcher(transactionNr);
-            state = Hooks_AppBasic.__n61d09df33545a54172f143f0(hook, (FSharpOption<bool>)null).Value;
+            state = Hooks_AppBasic.TransactionsHook(hook, (FSharpOption<bool>)null).Value;
             FSharpOption<FSharpList<TransactionWithCostCenter>> loadedItems;
             switch (state.Tag)
             {
@@ -583,6 +605,18 @@ namespace LanriNor.Client.Logistics.Transaction
       {
         this.hook = hook;
         this.transactionNr = transactionNr;
+      }
+
+      /// <summary>
+      /// Marks saving, deletes the rule on the server and applies the outcome to the list and the
+      /// selection in one transaction.
+      /// </summary>
+      public override async Task<Unit> Invoke(Unit unit)
+      {
+        TransactionModule.transact<Unit>(new SetFlagTrueAlt { @this = Hooks.IsSaving(hook) });
+        AppHttpClientExtensions.AppHttpClient http = DIComponentExtensions.GetMultipleServices<AppHttpClientExtensions.AppHttpClient>(hook.ServiceProvider);
+        FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = await http.Delete($"/api/v1/RoleActionAccounts/{transactionNr}", null, null);
+        return TransactionModule.transact<Unit>(new DeleteTransactionAction(hook, transactionNr, result));
       }
     }
     

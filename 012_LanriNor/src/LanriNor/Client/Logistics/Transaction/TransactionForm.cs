@@ -971,6 +971,23 @@ namespace LanriNor.Client.Logistics.Transaction
                 this.i18n = i18n;
                 this.transactionForm = transactionForm;
             }
+
+            /// <summary>The action row: cancel (follows the saving flag and the changes), then save (follows the changes and the errors).</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenElement(index, "div");
+                builder.AddAttribute(index + 1, "style", "display: flex; justify-content: flex-end; gap: 8px; margin-top: 12px;");
+                IEnumerable<NodeRenderFragment> buttons = new NodeRenderFragment[]
+                {
+                    Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<bool, NodeRenderFragment>(new SavingStateBinder(transaction, i18n, transactionForm), Hooks.IsSaving(hook))),
+                    Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<bool, NodeRenderFragment>(new ValidationBinder(isDisabled, hook, i18n, transactionForm), transactionForm.UseHasChanges())),
+                };
+                builder.OpenRegion(index + 2);
+                LanriNor.Client.Logistics.LoadingFragments.Sequence(buttons, comp, builder, 0);
+                builder.CloseRegion();
+                builder.CloseElement();
+                return index + 3;
+            }
         }
 
         [Serializable]
@@ -1064,6 +1081,8 @@ namespace LanriNor.Client.Logistics.Transaction
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         [Serializable]
@@ -1206,7 +1225,7 @@ namespace LanriNor.Client.Logistics.Transaction
                 ActionTypeCostCenterBinder binder = new ActionTypeCostCenterBinder(isDisabled, i18n, transactionForm, actionTypeNr);
                 // Fetched on every change of the action type. The same hook is read again for the
                 // target selector in TransactionFormRenderer.
-                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.UseCostCenters(hook, null);
+                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.CostCentersHook(hook, null);
                 FSharpList<CostCenter> empty = FSharpList<CostCenter>.Empty;
                 IAdaptiveValue<Tuple<FSharpList<CostCenter>, bool>> mapped = AValModule.map<LoadingState<FSharpList<CostCenter>>, Tuple<FSharpList<CostCenter>, bool>>(new LoadingStateMapper(empty), (IAdaptiveValue<LoadingState<FSharpList<CostCenter>>>)costCenters);
                 return AValModule.bind<Tuple<FSharpList<CostCenter>, bool>, NodeRenderFragment>(binder, mapped);
@@ -1304,6 +1323,8 @@ namespace LanriNor.Client.Logistics.Transaction
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         [Serializable]
@@ -2060,6 +2081,20 @@ namespace LanriNor.Client.Logistics.Transaction
             {
                 this.items = items;
             }
+
+            /// <summary>One select item per transaction type: its number as value, its caption as text.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                foreach (TransactionType item in items)
+                {
+                    string caption = item.Caption;
+                    builder.OpenComponent<MudSelectItem<int>>(index);
+                    builder.AddAttribute(index + 1, "Value", item.Number);
+                    builder.AddAttribute(index + 2, "ChildContent", (RenderFragment)(tb => tb.AddContent(0, caption)));
+                    builder.CloseComponent();
+                }
+                return index + 3;
+            }
         }
 
         [Serializable]
@@ -2113,6 +2148,8 @@ namespace LanriNor.Client.Logistics.Transaction
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         [Serializable]
@@ -2261,6 +2298,22 @@ namespace LanriNor.Client.Logistics.Transaction
                 this.fromCostCenter = fromCostCenter;
                 this.toCostCenter = toCostCenter;
             }
+
+            /// <summary>Caption, action type, source and target cost centre, then the action row.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                IAdaptiveValue<Tuple<FSharpList<TransactionType>, bool>> transactionTypes = AValModule.map<LoadingState<FSharpList<TransactionType>>, Tuple<FSharpList<TransactionType>, bool>>(
+                    new TransactionTypeLoadingMapper(FSharpList<TransactionType>.Empty), Hooks_AppBasic.TransactionTypesHook(hook, null));
+                IEnumerable<NodeRenderFragment> nodes = new NodeRenderFragment[]
+                {
+                    Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<Tuple<Tuple<string, FSharpFunc<string, Unit>>, FSharpList<string>>, NodeRenderFragment>(new TextFieldBinder(isDisabled, i18n), transactionForm.UseFieldWithErrors<string>(x => x.Caption))),
+                    Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<Tuple<FSharpList<TransactionType>, bool>, NodeRenderFragment>(new TransactionTypeBinder(isDisabled, i18n, transactionForm), transactionTypes)),
+                    fromCostCenter,
+                    toCostCenter,
+                    actions,
+                };
+                return LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
+            }
         }
 
         [Serializable]
@@ -2292,7 +2345,7 @@ namespace LanriNor.Client.Logistics.Transaction
                 NodeRenderFragment fromCostCenter = Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<int, NodeRenderFragment>(
                     new CostCenterLoadBinder(isDisabled, hook, i18n, transactionForm),
                     transactionForm.UseFieldValue<int>(x => x.ActionTypeNr)));
-                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.UseCostCenters(hook, null);
+                ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.CostCentersHook(hook, null);
                 FSharpList<CostCenter> empty = FSharpList<CostCenter>.Empty;
                 IAdaptiveValue<Tuple<FSharpList<CostCenter>, bool>> mapped = AValModule.map<LoadingState<FSharpList<CostCenter>>, Tuple<FSharpList<CostCenter>, bool>>(new DefaultLoadingMapper(empty), (IAdaptiveValue<LoadingState<FSharpList<CostCenter>>>)costCenters);
                 // The target selector reacts to load state, then action type, then source, through

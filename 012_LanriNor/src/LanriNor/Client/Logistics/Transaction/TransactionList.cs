@@ -136,6 +136,8 @@ public static partial class TransactionList
         internal LoadingStateToFragment()
         {
         }
+
+        public override IAdaptiveValue<NodeRenderFragment> Invoke(LoadingState<FSharpList<TransactionWithCostCenter>> state) => LoadingFragments.ForState(state);
     }
 
     internal sealed class ContentRenderer
@@ -161,6 +163,12 @@ public static partial class TransactionList
     {
         public ChangeableValue<FSharpOption<RoleActionAccountCuo>> @this;
         public FSharpOption<RoleActionAccountCuo> x;
+
+        internal SetSelectionAction(ChangeableValue<FSharpOption<RoleActionAccountCuo>> thisArg, FSharpOption<RoleActionAccountCuo> xArg)
+        {
+            this.@this = thisArg;
+            this.x = xArg;
+        }
 
         public override Unit Invoke(Unit unit)
         {
@@ -232,6 +240,8 @@ public static partial class TransactionList
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed class CaptionContainsFilter : OptimizedClosures.FSharpFunc<string, RoleActionAccountCuo, bool>
@@ -394,6 +404,8 @@ public static partial class TransactionList
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed partial class ItemRenderFactory : FSharpFunc<RoleActionAccountCuo, NodeRenderFragment>
@@ -405,6 +417,17 @@ public static partial class TransactionList
         {
             this.isDisabled = isDisabled;
             this.hook = hook;
+        }
+
+        /// <summary>Each row ends with its delete button and a chevron.</summary>
+        public override NodeRenderFragment Invoke(RoleActionAccountCuo item)
+        {
+            IEnumerable<NodeRenderFragment> nodes = new NodeRenderFragment[]
+            {
+                new NodeRenderFragment(new DeleteButtonRenderer(isDisabled, hook, item).Invoke),
+                new NodeRenderFragment(ChevronIconRenderer.Invoke),
+            };
+            return new NodeRenderFragment(new FragmentContainer(nodes).Invoke);
         }
     }
 
@@ -471,10 +494,10 @@ public static partial class TransactionList
 
         public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
         {
-            var localizer = LanriNor.Client.Components.Hooks.i18n(hook);
+            var localizer = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             // The site is read once, when the page is built. Items are filtered against this
             // snapshot, not against an adaptive value.
-            SiteBrief site = LanriNor.Client.Components.Stores.site(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value.Value;
+            SiteBrief site = LanriNor.Client.Components.Stores.GetSelectedSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value.Value;
             IAdaptiveValue<LoadingState<FSharpList<TransactionWithCostCenter>>> transactions = Hooks.TransactionsForRole(hook, roleId);
             IAdaptiveValue<FSharpList<RoleActionAccountCuo>> items = AValModule.map(new LoadingStateToActions(site), transactions);
             // The loading fragment is rebuilt from the loading state every time that state

@@ -19,6 +19,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using MudBlazor;
 using MudBlazor.DslCE;
 using LanriNor.Client.Share;
+using I18n = Fun.Blazor.I18n;
 
 namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
 {
@@ -611,6 +612,8 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
       {
         this.renders = renders;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(renders, comp, builder, index);
     }
 
     [CompilationMapping(SourceConstructFlags.Closure)]
@@ -717,6 +720,8 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
       {
         this.nodes = nodes;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     [Serializable]
@@ -828,6 +833,8 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
       {
         this.nodes = nodes;
       }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     [Serializable]
@@ -1063,7 +1070,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
               new LoadingCheckAction(hook)),
             FSharpList<IDisposable>.Empty));
 
-        LanriNor.Client.Components.Hooks.AddReloadHandler(hook, new ResetAndReloadAction(hook));
+        LanriNor.Client.Components.Hooks.RegisterFocusedWidgetRefresher(hook, new ResetAndReloadAction(hook));
         return null;
       }
     }
@@ -1672,10 +1679,10 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
                             row.Value.Item2;
 
           var fSharpOption =
-                ((item2.history.fromCostCenter is null)
+                ((item2.history.accountFromCostCenter is null)
                   ? (FSharpOption<string>)(null)
                   : FSharpOption<string>.Some(
-                      item2.history.fromCostCenter.Value.Caption));
+                      item2.history.accountFromCostCenter.Value.Caption));
 
           var item3 = ((fSharpOption is null)
                          ? ""
@@ -1712,10 +1719,10 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
                             row.Value.Item2;
 
           var fSharpOption =
-                ((item2.history.toCostCenter is null)
+                ((item2.history.accountToCostCenter is null)
                   ? (FSharpOption<string>)(null)
                   : FSharpOption<string>.Some(
-                      item2.history.toCostCenter.Value.Caption));
+                      item2.history.accountToCostCenter.Value.Caption));
 
           var item3 = ((fSharpOption is null)
                          ? ""
@@ -1884,10 +1891,10 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
                             row.Value.Item2;
 
           var fSharpOption =
-                ((item2.history.startDate is null)
+                ((item2.history.dateStart is null)
                   ? (FSharpOption<string>)(null)
                   : FSharpOption<string>.Some(
-                      item2.history.startDate.Value.ToString(
+                      item2.history.dateStart.Value.ToString(
                         "yyyy-MM-dd HH:mm:ss")));
 
           var item3 = ((fSharpOption is null)

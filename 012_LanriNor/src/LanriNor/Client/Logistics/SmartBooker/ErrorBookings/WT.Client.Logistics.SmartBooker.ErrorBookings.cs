@@ -21,7 +21,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     {
       // Every state here is created through the store manager under a fixed key, so each call with
       // the same hook reaches the same shared value instead of a fresh one.
-      var adaptives = hook.GetStoreManager();
+      var adaptives = LanriNor.Client.Share.Hooks.GetShareStore(hook);
       var cval = adaptives.CreateCVal(
         "smart-booker-error-bookings-" + "ErrorBookings",
         LoadingState<FSharpList<TransactHistoryBundle>>.NotStartYet);
@@ -31,7 +31,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     public static ChangeableValue<ErrorBookingFilter> CreateFilterState(
       IComponentHook hook)
     {
-      var adaptives = hook.GetStoreManager();
+      var adaptives = LanriNor.Client.Share.Hooks.GetShareStore(hook);
       var cval = adaptives.CreateCVal(
         "smart-booker-error-bookings-" + "ErrorBookingsFilter",
         new ErrorBookingFilter(1, 10, 0));
@@ -41,7 +41,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     public static ChangeableValue<int> CreateTotalCountState(
       IComponentHook hook)
     {
-      var adaptives = hook.GetStoreManager();
+      var adaptives = LanriNor.Client.Share.Hooks.GetShareStore(hook);
       var cval = adaptives.CreateCVal(
         "smart-booker-error-bookings-" + "TransactionTotalCount",
         0);
@@ -51,7 +51,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     public static ChangeableValue<FSharpList<TransactionHistoryBrief>>
       CreateBriefsCacheState(IComponentHook hook)
     {
-      var adaptives = hook.GetStoreManager();
+      var adaptives = LanriNor.Client.Share.Hooks.GetShareStore(hook);
       var cval = adaptives.CreateCVal(
         "smart-booker-error-bookings-" + "TransactionHistoryBriefsCache",
         FSharpList<TransactionHistoryBrief>.Empty);

@@ -296,6 +296,8 @@ public static partial class SimpleScanner_Page2
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed class ArticlesStateMapper : FSharpFunc<bool, IAdaptiveValue<NodeRenderFragment>>
@@ -413,6 +415,8 @@ public static partial class SimpleScanner_Page2
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed partial class RenderFnProvider : FSharpFunc<IComponentHook, Task<NodeRenderFragment>>

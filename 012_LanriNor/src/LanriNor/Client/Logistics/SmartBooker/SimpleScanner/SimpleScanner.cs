@@ -55,10 +55,10 @@ public static partial class SimpleScanner
 
     internal sealed class TransactionViewSelector : FSharpFunc<bool, IAdaptiveValue<NodeRenderFragment>>
     {
-        public FSharpList<LogisticsTransaction.TransactLog> logs;
+        public FSharpList<LanriNor.Share.LogisticsTransaction.TransactLog> logs;
         public bool isTransacting;
 
-        internal TransactionViewSelector(FSharpList<LogisticsTransaction.TransactLog> logs, bool isTransacting)
+        internal TransactionViewSelector(FSharpList<LanriNor.Share.LogisticsTransaction.TransactLog> logs, bool isTransacting)
         {
             this.logs = logs;
             this.isTransacting = isTransacting;
@@ -86,9 +86,9 @@ public static partial class SimpleScanner
     internal sealed class TransactionBindingSelector : FSharpFunc<bool, IAdaptiveValue<NodeRenderFragment>>
     {
         public IComponentHook hook;
-        public FSharpList<LogisticsTransaction.TransactLog> logs;
+        public FSharpList<LanriNor.Share.LogisticsTransaction.TransactLog> logs;
 
-        internal TransactionBindingSelector(IComponentHook hook, FSharpList<LogisticsTransaction.TransactLog> logs)
+        internal TransactionBindingSelector(IComponentHook hook, FSharpList<LanriNor.Share.LogisticsTransaction.TransactLog> logs)
         {
             this.hook = hook;
             this.logs = logs;
@@ -104,7 +104,7 @@ public static partial class SimpleScanner
         }
     }
 
-    internal sealed class LogsViewSelector : FSharpFunc<FSharpList<LogisticsTransaction.TransactLog>, IAdaptiveValue<NodeRenderFragment>>
+    internal sealed class LogsViewSelector : FSharpFunc<FSharpList<LanriNor.Share.LogisticsTransaction.TransactLog>, IAdaptiveValue<NodeRenderFragment>>
     {
         public IComponentHook hook;
 
@@ -113,7 +113,7 @@ public static partial class SimpleScanner
             this.hook = hook;
         }
 
-        public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpList<LogisticsTransaction.TransactLog> logs)
+        public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpList<LanriNor.Share.LogisticsTransaction.TransactLog> logs)
         {
             // The key here uses the "smart-booker-" prefix, not "simple-scanner-". The transaction
             // flag is therefore read from the SmartBooker's share store entry.

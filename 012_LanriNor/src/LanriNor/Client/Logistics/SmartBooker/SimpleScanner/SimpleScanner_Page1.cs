@@ -318,6 +318,8 @@ public static partial class SimpleScanner_Page1
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed class ToolbarFragmentFactory : FSharpFunc<bool, IAdaptiveValue<NodeRenderFragment>>
@@ -527,6 +529,8 @@ public static partial class SimpleScanner_Page1
         {
             this.nodes = nodes;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
     }
 
     internal sealed partial class RenderTaskFunc : FSharpFunc<Tuple<IComponentHook, IShareStore>, Task<NodeRenderFragment>>

@@ -8,7 +8,6 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
   using System;
   using System.Diagnostics;
   using LanriNor.Client.Logistics.SmartBooker;
-  using LanriNor.Share.LogisticsAssemblyArticle;
 
   [global::Microsoft.FSharp.Core.AutoOpen]
   [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]

@@ -111,7 +111,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
             // A negative availability is clamped to zero only when a transaction is selected and
             // its action type id is 5; with no selection or any other action type, the negative
             // value is shown as is.
-            return available < 0 && selected is { Value: var role } && role.actionType.id == 5 ? 0 : available;
+            return available < 0 && selected is { Value: var role } && role.actionType.nr == 5 ? 0 : available;
         }
 
         /// <summary>
