@@ -14,6 +14,12 @@ internal static partial class CostCenterFragments
 		public ChangeableValue<FSharpOption<LanriNor.Share.Logistics.CostCenter>> @this;
 		public FSharpOption<LanriNor.Share.Logistics.CostCenter> Selection;
 
+		internal SelectionSetter(ChangeableValue<FSharpOption<LanriNor.Share.Logistics.CostCenter>> thisArg, FSharpOption<LanriNor.Share.Logistics.CostCenter> SelectionArg)
+		{
+		    this.@this = thisArg;
+		    this.Selection = SelectionArg;
+		}
+
 		public override Unit Invoke(Unit unit)
 		{
 			@this.Value = Selection;
@@ -157,6 +163,7 @@ internal static partial class CostCenterFragments
 		public IComponentHook hook;
 		public bool isDisabled;
 		public FSharpOption<LanriNor.Share.Logistics.CostCenter> selectedCostCenter;
+		public LanriNor.Client.Share.ListDetailBuilder<LanriNor.Share.Logistics.CostCenter> ele;
 
 		public ListDetailRenderer(IComponentHook hook, bool isDisabled, FSharpOption<LanriNor.Share.Logistics.CostCenter> selectedCostCenter, LanriNor.Client.Share.ListDetailBuilder<LanriNor.Share.Logistics.CostCenter> listDetail)
 		{
@@ -239,7 +246,7 @@ internal static partial class CostCenterFragments
 				// The update right is read once with AdaptiveToken.Top, with no subscription. A
 				// change in rights is only picked up when this fragment is built again, for
 				// example after the dashboard context changes.
-				isDisabled = !LanriNor.Client.Components.Stores.__na7fb36dc3ed5c7b9a2691635(LanriNor.Client.Share.Hooks.GetShareStore(hook), ctx.Value.DashboardId, LanriNor.Share.Permission.Right.Update).GetValue(AdaptiveToken.Top);
+				isDisabled = !LanriNor.Client.Components.Stores.HasPermission(LanriNor.Client.Share.Hooks.GetShareStore(hook), LanriNor.Share.Permission.PermissionTarget.NewDashboard(ctx.Value.DashboardId), LanriNor.Share.Permission.Right.Update).GetValue(AdaptiveToken.Top);
 			}
 			// The bind makes the list/detail view rebuild whenever the selected cost center
 			// changes. isDisabled stays fixed for the lifetime of that bind.

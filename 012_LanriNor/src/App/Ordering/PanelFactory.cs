@@ -141,6 +141,9 @@ internal static class PanelFactory {
 		public TabPanelList(global::System.Collections.Generic.IEnumerable<global::Fun.Blazor.NodeRenderFragment> renders) {
 			this.renders = renders;
 		}
+		internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index) {
+			return global::LanriNor.Client.Logistics.LoadingFragments.Sequence(renders, comp, builder, index);
+		}
 	}
 	[global::System.Serializable]
 	[global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
@@ -285,6 +288,19 @@ internal static class PanelFactory {
 			this.i18n = i18n;
 			this.setPanelIndex = setPanelIndex;
 			this.panelIndex = panelIndex;
+		}
+		/// <summary>
+		/// The tab headers, then the three manager panels in tab order (cost centres 600px wide,
+		/// booking rules per role 800px, suppliers 1200px); only the panel of the active tab shows.
+		/// </summary>
+		internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index) {
+			var nodes = new global::Fun.Blazor.NodeRenderFragment[] {
+				new global::Fun.Blazor.NodeRenderFragment(new TabsRenderer(i18n, setPanelIndex, panelIndex).Invoke),
+				BuildPanel(panelIndex, 0, ManagerPanelFactory.Instance, new global::Fun.Css.Internal.CombineKeyValue(MaxWidth600Style.Invoke)),
+				BuildPanel(panelIndex, 1, ManagerPanelFactoryO.Instance, new global::Fun.Css.Internal.CombineKeyValue(MaxWidth800Style.Invoke)),
+				BuildPanel(panelIndex, 2, ManagerPanelFactoryW.Instance, new global::Fun.Css.Internal.CombineKeyValue(MaxWidth1200Style.Invoke)),
+			};
+			return global::LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
 		}
 	}
 	[global::System.Serializable]

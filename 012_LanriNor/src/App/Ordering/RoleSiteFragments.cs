@@ -588,7 +588,7 @@ namespace App.Ordering
                     // it, so isDisabled is fixed for this render of the context; a later change to
                     // the user's rights is only seen when the cascaded dashboard context is
                     // consumed again.
-                    var canUpdate = Stores.UserHasRight(ShareHooks.GetShareStore(hook), ctx.Value.DashboardId, Right.Update);
+                    var canUpdate = Stores.HasPermission(ShareHooks.GetShareStore(hook), LanriNor.Share.Permission.PermissionTarget.NewDashboard(ctx.Value.DashboardId), Right.Update);
                     isDisabled = !canUpdate.GetValue(AdaptiveToken.Top);
                 }
 

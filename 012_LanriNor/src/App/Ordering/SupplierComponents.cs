@@ -20,6 +20,12 @@ namespace App.Ordering
             public ChangeableValue<FSharpOption<SupplierCuo>> Target;
             public FSharpOption<SupplierCuo> NewSelection;
 
+            internal SelectionSetter(ChangeableValue<FSharpOption<SupplierCuo>> TargetArg, FSharpOption<SupplierCuo> NewSelectionArg)
+            {
+                this.Target = TargetArg;
+                this.NewSelection = NewSelectionArg;
+            }
+
             public override Unit Invoke(Unit unitVar0)
             {
                 // This must only run inside a transaction, as TransactionModule.transact does for
@@ -254,10 +260,7 @@ namespace App.Ordering
                     // GetValue with AdaptiveToken.Top reads the permission once without
                     // registering a dependency, so a later permission change does not update
                     // isDisabled from here.
-                    isDisabled = !Stores.UseDashboardPermission(
-                        LanriNor.Client.Share.Hooks.UsePermissionStore(hook),
-                        ctx.Value.DashboardId,
-                        Right.Update).GetValue(AdaptiveToken.Top);
+                    isDisabled = !Stores.HasPermission(LanriNor.Client.Share.Hooks.GetShareStore(hook), LanriNor.Share.Permission.PermissionTarget.NewDashboard(ctx.Value.DashboardId), Right.Update).GetValue(AdaptiveToken.Top);
                 }
 
                 // Binding to the selected-supplier state rebuilds the list/detail fragment each

@@ -163,6 +163,9 @@ namespace App.Ordering
             internal EmptyRoleRenderer()
             {
             }
+
+            /// <summary>A role row ends with a chevron only; roles are not deleted here.</summary>
+            public override NodeRenderFragment Invoke(Role role) => new NodeRenderFragment(ChevronIconRenderer.Invoke);
         }
 
         internal sealed class SetSelectedValueAction : FSharpFunc<Unit, Unit>
@@ -222,6 +225,12 @@ namespace App.Ordering
         {
             public ChangeableValue<FSharpOption<RoleActionAccountCuo>> Target;
             public FSharpOption<RoleActionAccountCuo> NewValue;
+
+            internal ClearCostCenterAction(ChangeableValue<FSharpOption<RoleActionAccountCuo>> TargetArg, FSharpOption<RoleActionAccountCuo> NewValueArg)
+            {
+                this.Target = TargetArg;
+                this.NewValue = NewValueArg;
+            }
 
             public override Unit Invoke(Unit unit)
             {
@@ -361,6 +370,12 @@ namespace App.Ordering
             public ChangeableValue<FSharpOption<RoleActionAccountCuo>> Target;
             public FSharpOption<RoleActionAccountCuo> NewValue;
 
+            internal ResetCostCenterCommand(ChangeableValue<FSharpOption<RoleActionAccountCuo>> TargetArg, FSharpOption<RoleActionAccountCuo> NewValueArg)
+            {
+                this.Target = TargetArg;
+                this.NewValue = NewValueArg;
+            }
+
             public override Unit Invoke(Unit unit)
             {
                 Target.Value = NewValue;
@@ -496,6 +511,7 @@ namespace App.Ordering
             public bool isDisabled;
             public Role role;
             public FSharpOption<RoleActionAccountCuo> selectedCostCenter;
+            public ListDetailBuilder<RoleActionAccountCuo> detailBuilder;
 
             public TransactionDetailView(IComponentHook hook, bool isDisabled, Role role, FSharpOption<RoleActionAccountCuo> selectedCostCenter, ListDetailBuilder<RoleActionAccountCuo> detailBuilder)
             {
@@ -611,6 +627,7 @@ namespace App.Ordering
             public NodeRenderFragment listView;
             public FSharpFunc<FSharpOption<Role>, Unit> setSelectedRole;
             public FSharpOption<Role> selectedRole;
+            public ListDetailBuilder<Role> detailBuilder;
 
             public RoleListViewState(IComponentHook hook, bool isDisabled, NodeRenderFragment listView, FSharpFunc<FSharpOption<Role>, Unit> setSelectedRole, FSharpOption<Role> selectedRole, ListDetailBuilder<Role> detailBuilder)
             {
@@ -620,6 +637,24 @@ namespace App.Ordering
                 this.setSelectedRole = setSelectedRole;
                 this.selectedRole = selectedRole;
                 this.detailBuilder = detailBuilder;
+            }
+
+            /// <summary>
+            /// The roles on the left (titled with the selected role's name, unselect clears the
+            /// role), the selected role's booking rules as detail. Attributes in order: UnSelect,
+            /// SelectedItem, title, List, ListWidth, Detail.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenComponent<ListDetail<Role>>(index);
+                var unSelect = new AttrRenderFragment(new UnSelectAttributeRenderer(new ClearRoleSelection(setSelectedRole)).Invoke);
+                var title = detailBuilder.TitleStr(new AttrRenderFragment(new SelectedRoleRenderer(selectedRole, unSelect).Invoke), UserRoleNameSelector.Instance);
+                var list = new AttrRenderFragment(new ListAttributeRenderer(listView, title).Invoke);
+                var listWidth = new AttrRenderFragment(new ListWidthAttributeRenderer(list, FSharpOption<int>.Some(250)).Invoke);
+                var detail = new AttrRenderFragment(new DetailAttributeRenderer(listWidth, new RoleTransactionPanel(hook, isDisabled)).Invoke);
+                int next = detail.Invoke(comp, builder, index + 1);
+                builder.CloseComponent();
+                return next;
             }
         }
 
@@ -652,6 +687,12 @@ namespace App.Ordering
             public ChangeableValue<FSharpOption<Role>> Target;
             public FSharpOption<Role> NewValue;
 
+            internal AssignSelectedRoleAction(ChangeableValue<FSharpOption<Role>> TargetArg, FSharpOption<Role> NewValueArg)
+            {
+                this.Target = TargetArg;
+                this.NewValue = NewValueArg;
+            }
+
             public override Unit Invoke(Unit unit)
             {
                 Target.Value = NewValue;
@@ -662,6 +703,11 @@ namespace App.Ordering
         internal sealed partial class AssignSelectedRoleHandler : FSharpFunc<FSharpOption<Role>, Unit>
         {
             public ChangeableValue<FSharpOption<Role>> Target;
+
+            internal AssignSelectedRoleHandler(ChangeableValue<FSharpOption<Role>> TargetArg)
+            {
+                this.Target = TargetArg;
+            }
 
             public override Unit Invoke(FSharpOption<Role> x)
             {
@@ -702,9 +748,9 @@ namespace App.Ordering
                 // once, at the moment this renders. It does not subscribe, so a later change in
                 // rights shows up only when this renderer runs again.
                 bool isDisabled = ctx == null
-                    || !Stores.HasAnyRights(ShareHooks.GetServices(hook), ctx.Value.DashboardId, Right.Update).GetValue(AdaptiveToken.Top);
+                    || !Stores.HasPermission(ShareHooks.GetShareStore(hook), LanriNor.Share.Permission.PermissionTarget.NewDashboard(ctx.Value.DashboardId), Right.Update).GetValue(AdaptiveToken.Top);
                 // The roles are re-sorted every time the role items store changes.
-                IAdaptiveValue<FSharpList<Role>> roles = AValModule.map(SortRolesByName.Instance, Stores.GetRoleItems(ShareHooks.GetServices(hook)));
+                IAdaptiveValue<FSharpList<Role>> roles = AValModule.map(SortRolesByName.Instance, ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal("Roles", ListModule.Empty<Role>()));
                 // Selection is decided per item from the shared SelectedRole value, not from
                 // whatever the list keeps internally.
                 var isSelected = FSharpOption<FSharpFunc<Role, IAdaptiveValue<bool>>>.Some(new RoleSelectedValue(hook));

@@ -11,7 +11,7 @@ namespace LanriNor.Client.Logistics;
 
 [AutoOpen]
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class Widgets
+public static partial class Widgets
 {
     public static global::Fun.Blazor.NodeRenderFragment analysisWidget(LanriNor.Client.Components.WidgetViewProp props)
     {

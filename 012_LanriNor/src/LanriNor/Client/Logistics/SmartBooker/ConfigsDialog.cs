@@ -41,7 +41,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
                         var dashboard = dashboardContext.Value;
                         // The permission is read once with AdaptiveToken.Top, so it is a snapshot
                         // for this render and does not follow later permission changes.
-                        hasPermission = LanriNor.Client.Components.Stores.HasDashboardPermission(store, dashboard.DashboardId, Permission.Right.Update).GetValue(AdaptiveToken.Top);
+                        hasPermission = LanriNor.Client.Components.Stores.HasPermission(store, LanriNor.Share.Permission.PermissionTarget.NewDashboard(dashboard.DashboardId), Permission.Right.Update).GetValue(AdaptiveToken.Top);
                     }
                     else
                     {

@@ -1,0 +1,60 @@
+using System.Linq;
+using LanriNor.Client.Logistics.SmartBooker;
+using LanriNor.Share.Logistics;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace LanriNor.Tests.Logistics;
+
+/// <summary>The smart booker's booking choices: which cost centre a typed text picks, which targets a source allows, which rule is which action.</summary>
+public class SmartBookerRulesTests
+{
+    static readonly CostCenter Lager = new(1, 1, "Lager", 7);
+    static readonly CostCenter Lagerplatz = new(2, 1, "Lagerplatz", 7);
+    static readonly CostCenter Maschine = new(3, 2, "Maschine", 7);
+    static readonly CostCenter Fremd = new(4, 5, "Verbrauch", 8);
+
+    static RoleActionAccountDetail Rule(int nr, int action, CostCenter from, CostCenter to) =>
+        new(nr, new ActionTypeNrNavigation(action, "a" + action), 1, from, to, "r" + nr);
+
+    [Theory]
+    [InlineData("lager", true, "Lager")]        // exact caption wins although it also prefixes "Lagerplatz"
+    [InlineData("masch", true, "Maschine")]     // a unique prefix resolves to the full caption
+    [InlineData("lag", false, "lag")]           // an ambiguous prefix stays in editing
+    [InlineData("xyz", false, "xyz")]
+    public void Typed_cost_centre_text_picks_a_cost_centre_only_when_it_is_unambiguous(string typed, bool ready, string shown)
+    {
+        Step<string, CostCenter> step = Utils.makeCostCenterStep(typed, new[] { Lager, Lagerplatz, Maschine });
+
+        Assert.Equal(ready, step.IsReady);
+        Assert.Equal(shown, step.Value1);
+    }
+
+    [Fact]
+    public void Targets_follow_the_chosen_source_on_the_site_without_repeats()
+    {
+        var rules = ListModule.OfArray(new[]
+        {
+            Rule(1, 1, Lager, Maschine),
+            Rule(2, 2, Lager, Maschine),
+            Rule(3, 1, Lager, Lagerplatz),
+            Rule(4, 1, Maschine, Lager),
+            Rule(5, 1, Fremd, Fremd),
+        });
+
+        Assert.Equal(new[] { 3, 2 }, Utils.getToCostCenters(rules, 7, Lager.Nr).Select(c => c.Nr).OrderByDescending(n => n));
+        Assert.Equal(new[] { 1, 3 }, Utils.getFromCostCenters(rules, 7).Select(c => c.Nr));
+    }
+
+    [Fact]
+    public void Each_booking_kind_is_its_action_code_and_no_rule_is_no_kind()
+    {
+        var transfer = FSharpOption<RoleActionAccountDetail>.Some(Rule(1, 9, Lager, Lagerplatz));
+
+        Assert.True(Utils.isTransfer.Invoke(transfer));
+        Assert.False(Utils.isIssue.Invoke(transfer));
+        Assert.False(Utils.isTransfer.Invoke(null));
+        Assert.True(Utils.isMakePO.Invoke(FSharpOption<RoleActionAccountDetail>.Some(Rule(2, 3, Lager, Maschine))));
+    }
+}
