@@ -1,6 +1,8 @@
 using System.Linq;
 using LanriNor.Client.Logistics.SmartBooker;
+using LanriNor.Client.Share;
 using LanriNor.Share.Logistics;
+using SmartUtils = LanriNor.Client.Logistics.SmartBooker.Utils;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xunit;
@@ -25,7 +27,7 @@ public class SmartBookerRulesTests
     [InlineData("xyz", false, "xyz")]
     public void Typed_cost_centre_text_picks_a_cost_centre_only_when_it_is_unambiguous(string typed, bool ready, string shown)
     {
-        Step<string, CostCenter> step = Utils.makeCostCenterStep(typed, new[] { Lager, Lagerplatz, Maschine });
+        Step<string, CostCenter> step = SmartUtils.makeCostCenterStep(typed, new[] { Lager, Lagerplatz, Maschine });
 
         Assert.Equal(ready, step.IsReady);
         Assert.Equal(shown, step.Value1);
@@ -43,8 +45,8 @@ public class SmartBookerRulesTests
             Rule(5, 1, Fremd, Fremd),
         });
 
-        Assert.Equal(new[] { 3, 2 }, Utils.getToCostCenters(rules, 7, Lager.Nr).Select(c => c.Nr).OrderByDescending(n => n));
-        Assert.Equal(new[] { 1, 3 }, Utils.getFromCostCenters(rules, 7).Select(c => c.Nr));
+        Assert.Equal(new[] { 3, 2 }, SmartUtils.getToCostCenters(rules, 7, Lager.Nr).Select(c => c.Nr).OrderByDescending(n => n));
+        Assert.Equal(new[] { 1, 3 }, SmartUtils.getFromCostCenters(rules, 7).Select(c => c.Nr));
     }
 
     [Fact]
@@ -52,9 +54,9 @@ public class SmartBookerRulesTests
     {
         var transfer = FSharpOption<RoleActionAccountDetail>.Some(Rule(1, 9, Lager, Lagerplatz));
 
-        Assert.True(Utils.isTransfer.Invoke(transfer));
-        Assert.False(Utils.isIssue.Invoke(transfer));
-        Assert.False(Utils.isTransfer.Invoke(null));
-        Assert.True(Utils.isMakePO.Invoke(FSharpOption<RoleActionAccountDetail>.Some(Rule(2, 3, Lager, Maschine))));
+        Assert.True(SmartUtils.isTransfer.Invoke(transfer));
+        Assert.False(SmartUtils.isIssue.Invoke(transfer));
+        Assert.False(SmartUtils.isTransfer.Invoke(null));
+        Assert.True(SmartUtils.isMakePO.Invoke(FSharpOption<RoleActionAccountDetail>.Some(Rule(2, 3, Lager, Maschine))));
     }
 }
