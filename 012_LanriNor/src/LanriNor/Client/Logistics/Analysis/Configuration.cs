@@ -137,7 +137,7 @@ public static partial class Config
                 var updated = new Budgets(budgets.budgetMap.Add(selectedYear1, yearBudgets));
                 // The whole Budgets value is stored under "AnalysisBudgetKey", so every year's map
                 // is written back, not just the edited one.
-                Task<FSharpResult<Unit, HttpError>> task = Hooks_Config.PutConfig<Budgets>(
+                Task<FSharpResult<Unit, HttpError>> task = Hooks_Config.PostConfig<Budgets>(
                     hook, "AnalysisBudgetKey", updated, null, null, null);
                 // Returning null is how F# unit is represented here; callers get no success or
                 // failure result.

@@ -8,7 +8,6 @@ using LanriNor.Client.Components;
 using LanriNor.Client.Share;
 using LanriNor.Share.Logistics;
 using ShareHooks = LanriNor.Client.Share.Hooks;
-using ComponentHooks = LanriNor.Client.Components.Hooks;
 using SupplierFieldValidator = Microsoft.FSharp.Core.FSharpFunc<Fun.Blazor.AdaptiveForm<LanriNor.Share.Logistics.SupplierCuo, string>, Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Collections.FSharpList<string>>>;
 using SupplierOptionalFieldValidator = Microsoft.FSharp.Core.FSharpFunc<Fun.Blazor.AdaptiveForm<LanriNor.Share.Logistics.SupplierCuo, string>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<string>, Microsoft.FSharp.Collections.FSharpList<string>>>;
 
