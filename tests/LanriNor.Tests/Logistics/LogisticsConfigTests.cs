@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Bunit;
 using Fun.Blazor;
 using LanriNor.Client.Components;
+using LanriNor.Client.Logistics.CostCenter;
 using LanriNor.Client.Logistics.Supplier;
 using LanriNor.Client.Share;
 using LanriNor.Share.Logistics;
@@ -14,8 +15,8 @@ using Xunit;
 
 namespace LanriNor.Tests.Logistics;
 
-/// The suppliers tab of the logistics configuration against the server over SQLite.
-public class SupplierManagerTests : BunitContext, IAsyncLifetime
+/// The logistics configuration (suppliers, cost centres) against the server over SQLite.
+public class LogisticsConfigTests : BunitContext, IAsyncLifetime
 {
     Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
 
@@ -29,10 +30,9 @@ public class SupplierManagerTests : BunitContext, IAsyncLifetime
         public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
     }
 
-    [Fact]
-    public async Task A_supplier_typed_into_the_form_is_saved_on_the_server_and_listed()
+    /// The client's services over a signed-in client of the server.
+    async Task<System.Net.Http.HttpClient> Client(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server)
     {
-        using var server = SqliteServer.Start();
         var client = await SqliteServer.LoggedIn(server);
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddMudServices();
@@ -40,6 +40,15 @@ public class SupplierManagerTests : BunitContext, IAsyncLifetime
         var http = new AppHttpClientExtensions.AppHttpClient(client, new Helper());
         Services.AddScoped(_ => http);
         Services.AddScoped(_ => new LogisticsApi(http));
+        Services.AddScoped(_ => new SiteApi(http));
+        return client;
+    }
+
+    [Fact]
+    public async Task A_supplier_typed_into_the_form_is_saved_on_the_server_and_listed()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
 
         var list = Render<NodeHost>(p => p.Add(x => x.Node, SupplierList.supplierList(false)));
         var form = Render<NodeHost>(p => p.Add(x => x.Node, SupplierForm.supplierForm(false, SupplierCuo.defaultValue)));
@@ -49,5 +58,23 @@ public class SupplierManagerTests : BunitContext, IAsyncLifetime
 
         list.WaitForAssertion(() => Assert.Contains("Cutters GmbH", list.Markup), TimeSpan.FromSeconds(10));
         Assert.Contains("Cutters GmbH", await client.GetStringAsync("/api/v1/Suppliers"));
+    }
+
+    [Fact]
+    public async Task A_cost_centre_typed_into_the_form_is_created_on_the_server()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+
+        Render<MudBlazor.MudPopoverProvider>();
+        var form = Render<NodeHost>(p => p.Add(x => x.Node, CostCenterForm.costCenterFormView(false, new CostCenter(0, 1, "", 1))));
+        form.Find("input").Change("Werkzeugausgabe");
+        form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")));
+        form.FindAll("button")[^1].Click();
+
+        string costCenters = "";
+        for (int i = 0; i < 50 && !costCenters.Contains("Werkzeugausgabe"); i++, await Task.Delay(200))
+            costCenters = await client.GetStringAsync("/api/v1/CostCenters");
+        Assert.Contains("Werkzeugausgabe", costCenters);
     }
 }
