@@ -5,6 +5,7 @@ using Fun.Blazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Logistics.CostCenter;
 using LanriNor.Client.Logistics.Supplier;
+using LanriNor.Client.Logistics.Transaction;
 using LanriNor.Client.Share;
 using LanriNor.Share.Logistics;
 using LanriNor.Tests.ClientShare;
@@ -15,7 +16,7 @@ using Xunit;
 
 namespace LanriNor.Tests.Logistics;
 
-/// The logistics configuration (suppliers, cost centres) against the server over SQLite.
+/// The logistics configuration (suppliers, cost centres, booking rules per role) against the server over SQLite.
 public class LogisticsConfigTests : BunitContext, IAsyncLifetime
 {
     Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
@@ -76,5 +77,24 @@ public class LogisticsConfigTests : BunitContext, IAsyncLifetime
         for (int i = 0; i < 50 && !costCenters.Contains("Werkzeugausgabe"); i++, await Task.Delay(200))
             costCenters = await client.GetStringAsync("/api/v1/CostCenters");
         Assert.Contains("Werkzeugausgabe", costCenters);
+    }
+
+    [Fact]
+    public async Task A_booking_rule_named_in_the_form_is_created_for_the_role_on_the_server()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+
+        // Return (action 2) from the seeded outflow cost centre (5) to stock (1) for the admin role (1).
+        Render<MudBlazor.MudPopoverProvider>();
+        var form = Render<NodeHost>(p => p.Add(x => x.Node, TransactionForm.transactionForm(false, new RoleActionAccountCuo(0, 2, 1, 1, 5, ""))));
+        form.Find("input").Input("Return to stock");
+        form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+        form.FindAll("button")[^1].Click();
+
+        string rules = "";
+        for (int i = 0; i < 50 && !rules.Contains("Return to stock"); i++, await Task.Delay(200))
+            rules = await client.GetStringAsync("/api/v1/RoleActionAccounts");
+        Assert.Contains("Return to stock", rules);
     }
 }
