@@ -389,6 +389,41 @@ namespace App.Ordering
         this.status = status;
         this.Localizer = localizer;
       }
+      /// <summary>
+      /// One log line in a flex row: started in the default colour with an info icon, done in
+      /// green with a check, ignored in orange and failed in red (both indented).
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        NodeRenderFragment line;
+        switch (this.status)
+        {
+          case LanriNor.Share.LogisticsTransaction.TransactLog.Started started:
+            line = Row(new NodeRenderFragment(new FragmentBuilders.MudTextFragment(new AttrRenderFragment(FragmentBuilders.ColorTypoFragment.Invoke), new NodeRenderFragment(new FragmentBuilders.TextFragment(started.Item).Invoke)).Invoke), new NodeRenderFragment(FragmentBuilders.MudIconFragment.Invoke));
+            break;
+          case LanriNor.Share.LogisticsTransaction.TransactLog.Successed successed:
+            line = Row(new NodeRenderFragment(new FragmentBuilders.MudTextChildFragment(new AttrRenderFragment(FragmentBuilders.ColorFiveTypoFragment.Invoke), new NodeRenderFragment(new FragmentBuilders.PlainTextFragment(successed.Item).Invoke)).Invoke), new NodeRenderFragment(FragmentBuilders.CheckIconFragment.Invoke));
+            break;
+          case LanriNor.Share.LogisticsTransaction.TransactLog.Ignored ignored:
+            line = new NodeRenderFragment(new FragmentBuilders.MudTextContentFragment(new AttrRenderFragment(FragmentBuilders.MarginTypoFragment.Invoke), new NodeRenderFragment(new FragmentBuilders.ContentFragment(ignored.Item).Invoke)).Invoke);
+            break;
+          default:
+            line = new NodeRenderFragment(new FragmentBuilders.MudTextRenderFragment(new AttrRenderFragment(FragmentBuilders.MarginColorFragment.Invoke), new NodeRenderFragment(new FragmentBuilders.ContentTextFragment(((LanriNor.Share.LogisticsTransaction.TransactLog.Failed)this.status).Item).Invoke)).Invoke);
+            break;
+        }
+        return line.Invoke(comp, builder, index);
+      }
+
+      static NodeRenderFragment Row(NodeRenderFragment text, NodeRenderFragment icon) => (comp, builder, index) =>
+      {
+        builder.OpenElement(index, "div");
+        builder.AddAttribute(index + 1, "style", "display: flex; align-items: center; gap: 4px; ");
+        builder.OpenRegion(index + 2);
+        icon.Invoke(comp, builder, text.Invoke(comp, builder, 0));
+        builder.CloseRegion();
+        builder.CloseElement();
+        return index + 3;
+      };
     }
     [global::System.Serializable]
     internal sealed class HookRenderFunc : FSharpFunc<IComponentHook, global::System.Threading.Tasks.Task<NodeRenderFragment>>
@@ -482,6 +517,19 @@ namespace App.Ordering
         this.transactLogs = transactLogs;
         this.isTransacting = isTransacting;
       }
+      /// <summary>
+      /// A progress bar while a booking runs, then the log lines: newest first when desc (the
+      /// store holds them newest first), else oldest first.
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        var nodes = new global::System.Collections.Generic.List<NodeRenderFragment>();
+        if (this.isTransacting)
+          nodes.Add(LanriNor.Client.Logistics.LoadingFragments.Progress);
+        foreach (var log in this.desc ? (global::System.Collections.Generic.IEnumerable<LanriNor.Share.LogisticsTransaction.TransactLog>)this.transactLogs : ListModule.Reverse(this.transactLogs))
+          nodes.Add(new NodeRenderFragment(new FragmentBuilders.DIComponentFragment(log).Invoke));
+        return LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
+      }
     }
 [global::System.Serializable]
     internal sealed partial class DescAdaptiveFunc : FSharpFunc<bool, global::FSharp.Data.Adaptive.IAdaptiveValue<NodeRenderFragment>>
@@ -493,6 +541,10 @@ namespace App.Ordering
       {
         this.desc = desc;
         this.transactLogs = transactLogs;
+      }
+      public override global::FSharp.Data.Adaptive.IAdaptiveValue<NodeRenderFragment> Invoke(bool isTransacting)
+      {
+        return global::FSharp.Data.Adaptive.AValModule.constant(new NodeRenderFragment(new FragmentBuilders.TransactState(this.desc, this.transactLogs, isTransacting).Invoke));
       }
     }
 [global::System.Serializable]
@@ -511,7 +563,7 @@ namespace App.Ordering
         // The flag is looked up by the name "smart-booker-IsTransacting" with a default of false.
         // Any code that sets the busy state has to use exactly this name, or this bind only ever
         // sees the default.
-        return FSharp.Data.Adaptive.AValModule.bind<bool, NodeRenderFragment>(new FragmentBuilders.DescAdaptiveFunc(this.desc, transactLogs), LanriNor.Client.Share.Hooks.UseStore(this.hook).CreateCVal<bool>("smart-booker-" + "IsTransacting", false));
+        return FSharp.Data.Adaptive.AValModule.bind<bool, NodeRenderFragment>(new FragmentBuilders.DescAdaptiveFunc(this.desc, transactLogs), LanriNor.Client.Share.Hooks.GetShareStore(this.hook).CreateCVal<bool>("smart-booker-" + "IsTransacting", false));
       }
     }
 [global::System.Serializable]

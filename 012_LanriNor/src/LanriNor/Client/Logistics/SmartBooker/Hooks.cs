@@ -145,6 +145,17 @@ public static partial class Hooks
             this.myDrafts = myDrafts;
             this.isLoadingMyDrafts = isLoadingMyDrafts;
         }
+
+        /// <summary>
+        /// The user's own drafts first, then the tool requests newest first (by id); loading while
+        /// either list loads.
+        /// </summary>
+        public override Tuple<FSharpList<Draft>, bool> Invoke(Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool> toolRequests)
+        {
+            FSharpList<Draft> mine = ListModule.Map(FuncConvert.FromFunc<SimpleDraft, Draft>(Draft.NewMyDraft), myDrafts);
+            FSharpList<Draft> requests = ListModule.Map(FuncConvert.FromFunc<SequenceConfig<SimpleDraft>, Draft>(Draft.NewToolRequest), ListModule.SortWith(SequenceConfigIdComparer.Instance, toolRequests.Item1));
+            return new Tuple<FSharpList<Draft>, bool>(ListModule.Append(mine, requests), isLoadingMyDrafts || toolRequests.Item2);
+        }
     }
 
     internal sealed class SequenceConfigOrDefault : FSharpFunc<LoadingState<FSharpList<SequenceConfig<SimpleDraft>>>, Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool>>
@@ -362,6 +373,21 @@ public static partial class Hooks
             this.hook = hook;
             OrFilterBuilder = orFilterBuilder;
         }
+
+        /// <summary>"UserRoleId eq N" for each of the user's roles (the share store's "Roles"), joined by or.</summary>
+        internal StringBuilder Invoke(StringBuilder sb)
+        {
+            FSharpList<Role> roles = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpList<Role>>("Roles", FSharpList<Role>.Empty).Value;
+            bool first = true;
+            foreach (Role role in roles)
+            {
+                if (!first)
+                    sb.Append(OrFilterBuilder.Operator);
+                sb.Append(RoleUserIdFilter.Instance.Invoke(role));
+                first = false;
+            }
+            return sb;
+        }
     }
 
     internal sealed class AndFilterBuilderHolder
@@ -417,6 +443,27 @@ public static partial class Hooks
         internal LogisticsTransactionsFetcher(IComponentHook hook)
         {
             this.hook = hook;
+        }
+
+        /// <summary>
+        /// The booking rules of the user's roles with their action type and cost centres, leaving
+        /// out the order and delivery kinds (3, 4, 7, 8) the smart booker does not book.
+        /// </summary>
+        public override async Task<LoadingState<FSharpList<RoleActionAccountDetail>>> Invoke(LogisticsApi api)
+        {
+            StringBuilder filter = new AndFilterBuilderHolder(hook, new ODataAndFilterBuilder<object>()).Invoke(new StringBuilder());
+            FSharpList<Fun.OData.Query.Query> queries = ListModule.OfArray(new[]
+            {
+                Fun.OData.Query.Query.NewFilter(filter.ToString()),
+                Fun.OData.Query.Query.NewExpandEx(ListModule.OfArray(new[]
+                {
+                    Tuple.Create("ActionTypeNrNavigation", FSharpList<Fun.OData.Query.Query>.Empty),
+                    Tuple.Create("AccountNrFromNavigation", FSharpList<Fun.OData.Query.Query>.Empty),
+                    Tuple.Create("AccountNrToNavigation", FSharpList<Fun.OData.Query.Query>.Empty),
+                })),
+            });
+            var result = await api.GetRoleActionAccounts<RoleActionAccountDetail>(FSharpOption<FSharpList<Fun.OData.Query.Query>>.Some(queries), FSharpOption<bool>.Some(true), null);
+            return ODataResultToLoadingState.Instance.Invoke(result);
         }
     }
 
