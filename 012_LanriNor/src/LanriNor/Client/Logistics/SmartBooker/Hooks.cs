@@ -145,6 +145,17 @@ public static partial class Hooks
             this.myDrafts = myDrafts;
             this.isLoadingMyDrafts = isLoadingMyDrafts;
         }
+
+        /// <summary>
+        /// The user's own drafts first, then the tool requests newest first (by id); loading while
+        /// either list loads.
+        /// </summary>
+        public override Tuple<FSharpList<Draft>, bool> Invoke(Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool> toolRequests)
+        {
+            FSharpList<Draft> mine = ListModule.Map(FuncConvert.FromFunc<SimpleDraft, Draft>(Draft.NewMyDraft), myDrafts);
+            FSharpList<Draft> requests = ListModule.Map(FuncConvert.FromFunc<SequenceConfig<SimpleDraft>, Draft>(Draft.NewToolRequest), ListModule.SortWith(SequenceConfigIdComparer.Instance, toolRequests.Item1));
+            return new Tuple<FSharpList<Draft>, bool>(ListModule.Append(mine, requests), isLoadingMyDrafts || toolRequests.Item2);
+        }
     }
 
     internal sealed class SequenceConfigOrDefault : FSharpFunc<LoadingState<FSharpList<SequenceConfig<SimpleDraft>>>, Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool>>
@@ -362,6 +373,21 @@ public static partial class Hooks
             this.hook = hook;
             OrFilterBuilder = orFilterBuilder;
         }
+
+        /// <summary>"UserRoleId eq N" for each of the user's roles (the share store's "Roles"), joined by or.</summary>
+        internal StringBuilder Invoke(StringBuilder sb)
+        {
+            FSharpList<Role> roles = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpList<Role>>("Roles", FSharpList<Role>.Empty).Value;
+            bool first = true;
+            foreach (Role role in roles)
+            {
+                if (!first)
+                    sb.Append(OrFilterBuilder.Operator);
+                sb.Append(RoleUserIdFilter.Instance.Invoke(role));
+                first = false;
+            }
+            return sb;
+        }
     }
 
     internal sealed class AndFilterBuilderHolder
@@ -417,6 +443,27 @@ public static partial class Hooks
         internal LogisticsTransactionsFetcher(IComponentHook hook)
         {
             this.hook = hook;
+        }
+
+        /// <summary>
+        /// The booking rules of the user's roles with their action type and cost centres, leaving
+        /// out the order and delivery kinds (3, 4, 7, 8) the smart booker does not book.
+        /// </summary>
+        public override async Task<LoadingState<FSharpList<RoleActionAccountDetail>>> Invoke(LogisticsApi api)
+        {
+            StringBuilder filter = new AndFilterBuilderHolder(hook, new ODataAndFilterBuilder<object>()).Invoke(new StringBuilder());
+            FSharpList<Fun.OData.Query.Query> queries = ListModule.OfArray(new[]
+            {
+                Fun.OData.Query.Query.NewFilter(filter.ToString()),
+                Fun.OData.Query.Query.NewExpandEx(ListModule.OfArray(new[]
+                {
+                    Tuple.Create("ActionTypeNrNavigation", FSharpList<Fun.OData.Query.Query>.Empty),
+                    Tuple.Create("AccountNrFromNavigation", FSharpList<Fun.OData.Query.Query>.Empty),
+                    Tuple.Create("AccountNrToNavigation", FSharpList<Fun.OData.Query.Query>.Empty),
+                })),
+            });
+            var result = await api.GetRoleActionAccounts<RoleActionAccountDetail>(FSharpOption<FSharpList<Fun.OData.Query.Query>>.Some(queries), FSharpOption<bool>.Some(true), null);
+            return ODataResultToLoadingState.Instance.Invoke(result);
         }
     }
 
@@ -635,7 +682,7 @@ public static partial class Hooks
         public override IAdaptiveValue<bool> Invoke(FSharpList<SiteBrief> sites)
         {
             SiteCostCenterCollectionMapper mapper = new SiteCostCenterCollectionMapper(hook, sites);
-            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.__nd9fe6fb03bb6170064625735(hook, null);
+            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.CostCentersHook(hook, null);
             FSharpFunc<LoadingState<FSharpList<CostCenter>>, Tuple<FSharpList<CostCenter>, bool>> withLoadingFlag = new CostCentersWithLoadingFlag(FSharpList<CostCenter>.Empty);
             return AValModule.bind<FSharpList<CostCenter>, bool>(mapper, AValModule.map<LoadingState<FSharpList<CostCenter>>, FSharpList<CostCenter>>(new CostCentersOrDefault(withLoadingFlag), costCenters));
         }
@@ -692,7 +739,7 @@ public static partial class Hooks
         {
             // The store's current site is read each time the predicate runs, not captured when it
             // is built.
-            return config.siteNr == LanriNor.Client.Components.Stores.__necce56be39420a81dc564197(store).Nr;
+            return config.siteNr == LanriNor.Client.Components.Stores.GetCurrentSite(store).Nr;
         }
     }
 
@@ -877,7 +924,7 @@ public static partial class Hooks
         public override IAdaptiveValue<bool> Invoke(bool isLoadingUsers)
         {
             CostCenterLoadingMapper mapper = new CostCenterLoadingMapper(hook, isLoadingUsers);
-            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.__nd9fe6fb03bb6170064625735(hook, null);
+            ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenters = Hooks_AppBasic.CostCentersHook(hook, null);
             return AValModule.bind<bool, bool>(mapper, AValModule.map<LoadingState<FSharpList<CostCenter>>, bool>(CostCentersIsLoading.Instance, costCenters));
         }
     }
@@ -1414,7 +1461,7 @@ public static partial class Hooks
     {
         // Reload defaults to false and the finished callback defaults to a no-op, so callers may
         // pass null for either.
-        return LanriNor.Client.Components.Hooks_Config.__ndeadd21d32410a193ddd63f3<GeneralConfig>(hook, "smartbooker-general-config", FSharpOption<bool>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false)), FSharpOption<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>(onFinished, NoOpCallback.Instance)), null);
+        return LanriNor.Client.Components.Hooks_Config.UseSharedConfig<GeneralConfig>(hook, "smartbooker-general-config", FSharpOption<bool>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false)), FSharpOption<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<FSharpFunc<FSharpOption<GeneralConfig>, Unit>>(onFinished, NoOpCallback.Instance)), null);
     }
 
     public static IAdaptiveValue<GeneralConfig> GeneralConfigValue(IComponentHook hook)
@@ -1515,7 +1562,7 @@ public static partial class Hooks
     public static IAdaptiveValue<bool> HasSites(IComponentHook hook)
     {
         SitesHaveCostCenters mapper = new SitesHaveCostCenters(hook);
-        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sites = Hooks_AppBasic.__n887e33d4dd280a688eaec781(hook, null);
+        ChangeableValue<LoadingState<FSharpList<SiteBrief>>> sites = Hooks_AppBasic.SitesHook(hook, null);
         FSharpList<SiteBrief> empty = FSharpList<SiteBrief>.Empty;
         FSharpFunc<LoadingState<FSharpList<SiteBrief>>, Tuple<FSharpList<SiteBrief>, bool>> withLoadingFlag = new SitesWithLoadingFlag(empty);
         return AValModule.bind<FSharpList<SiteBrief>, bool>(mapper, AValModule.map<LoadingState<FSharpList<SiteBrief>>, FSharpList<SiteBrief>>(new SitesOrDefault(withLoadingFlag), sites));
@@ -1530,7 +1577,7 @@ public static partial class Hooks
     public static IAdaptiveValue<bool> AreUsersLoaded(IComponentHook hook)
     {
         UsersLoadingMapper mapper = new UsersLoadingMapper(hook);
-        ChangeableValue<LoadingState<FSharpList<AppUser>>> users = Hooks_AppBasic.__nc9fd43a836dbdf65d0756197(hook, null);
+        ChangeableValue<LoadingState<FSharpList<AppUser>>> users = Hooks_AppBasic.AppUsersHook(hook, null);
         return AValModule.bind<bool, bool>(mapper, AValModule.map<LoadingState<FSharpList<AppUser>>, bool>(AppUsersIsLoading.Instance, users));
     }
 
@@ -1594,7 +1641,7 @@ public static partial class Hooks
 
     public static cbn<string, string, string> BuildTransactionLabels(IComponentHook hook, UnValidatedActionDto dto)
     {
-        ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenterState = Hooks_AppBasic.__nd9fe6fb03bb6170064625735(hook, null);
+        ChangeableValue<LoadingState<FSharpList<CostCenter>>> costCenterState = Hooks_AppBasic.CostCentersHook(hook, null);
         FSharpList<CostCenter> costCenters = AValModule.map<LoadingState<FSharpList<CostCenter>>, FSharpList<CostCenter>>(CostCentersOrEmpty.Instance, costCenterState).GetValue(AdaptiveToken.Top);
 
         FSharpOption<CostCenter> debitAccount = ListModule.TryFind<CostCenter>(new DebitAccountMatcher(dto), costCenters);
