@@ -25,7 +25,8 @@ public static partial class AppHttpClientExtensions
   public static JsonSerializerOptions setJsonOptions(JsonSerializerOptions options)
   {
     options.PropertyNameCaseInsensitive = true;
-    options.Converters.Add(new JsonFSharpConverter());
+    // Records keep the server's nullable columns as Nullable fields, so a null in the answer is a value.
+    options.Converters.Add(new JsonFSharpConverter(allowNullFields: true));
     return options;
   }
 

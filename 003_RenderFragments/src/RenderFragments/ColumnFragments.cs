@@ -35,8 +35,10 @@ internal static partial class ColumnFragments
     internal static async Task<Unit> LoadToolParts(int toolNr, ToolApi toolApi, ChangeableValue<PartsLoading> toolParts, DataGridExtensions.DataGridContext<ToolParts, object> dataGrid, Unit unitVar)
     {
         TransactionModule.transact(new ToolPartsReloader(toolParts));
+        // The part with its release history and site stock, so every field of its brief is there.
+        FSharpList<Query> partFields = FSharpList<Query>.Cons(Query.NewExpandEx(ListModule.OfArray(new[] { Tuple.Create("Rcparts", FSharpList<Query>.Empty), Tuple.Create("SiteParts", FSharpList<Query>.Empty) })), FSharpList<Query>.Empty);
         FSharpList<Query> partsOfTool = FSharpList<Query>.Cons(Query.NewOrderBy("Pos"), FSharpList<Query>.Cons(
-            Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("Part", FSharpList<Query>.Empty), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)),
+            Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("Part", partFields), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)),
             FSharpList<Query>.Empty));
         FSharpList<Query> queries = FSharpList<Query>.Cons(
             Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("ToolParts", partsOfTool), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)),

@@ -14,6 +14,7 @@ namespace LanriNor.Client.Components.Tool
     /// A parts-list row pairing a position with a part; equality and hashing compare both the
     /// position and the part, so the same part at two positions gives two distinct rows.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ToolParts : IEquatable<ToolParts>, IStructuralEquatable
     {
         internal int position;
@@ -25,8 +26,10 @@ namespace LanriNor.Client.Components.Tool
             partBrief = part;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Pos => position;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public PartBrief Part => partBrief;
 
         /// <summary>
@@ -108,6 +111,7 @@ namespace LanriNor.Client.Components.Tool
     /// Wraps the ordered rows of one tool; two instances are equal only when their row lists are
     /// equal element by element in the same order.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ToolWithParts : IEquatable<ToolWithParts>, IStructuralEquatable
     {
         internal FSharpList<ToolParts> parts;
@@ -117,6 +121,7 @@ namespace LanriNor.Client.Components.Tool
             parts = toolParts;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public FSharpList<ToolParts> ToolParts => parts;
 
         public override string ToString()
