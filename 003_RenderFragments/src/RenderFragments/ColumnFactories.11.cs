@@ -93,7 +93,7 @@ namespace RenderFragments {
         // Rows are sorted by the key from ToolIdSelector on every render, so the displayed order
         // does not depend on the order in which the list arrives. An empty list stays empty.
         FSharpList<ToolLists> items = SeqModule.ToList<ToolLists>(SeqModule.SortBy<ToolLists, int>(ToolIdSelector.Instance, current));
-        mudDataGrid<ToolLists> grid = new mudDataGrid<ToolLists>();
+        var grid = new MudBlazor.DslCE.__n9dd69072024a873e77ee3f36<ToolLists>();
 
         // The refresh key and the sorted items are bound together here, so a new key or a new list
         // reaches the grid through this first attribute in the chain.
@@ -175,7 +175,7 @@ namespace RenderFragments {
         }
         // Both the attribute chain and the pager content are handed over here. Nothing is added to
         // the grid after this call except the reference capture.
-        AttrRenderFragment gridContent = LanriNor.Client.Components.DataGridExtensions.RenderPagerContent<ToolLists, object>(grid, allAttrs, hook, dataGrid, FSharpOption<IEnumerable<NodeRenderFragment>>.Some((IEnumerable<NodeRenderFragment>)pagerContent.ToArray()));
+        AttrRenderFragment gridContent = LanriNor.Client.Components.DataGridExtensions.BuildDataGrid<ToolLists, object>(grid, allAttrs, hook, dataGrid, FSharpOption<IEnumerable<NodeRenderFragment>>.Some((IEnumerable<NodeRenderFragment>)pagerContent.ToArray()));
         // Stores the rendered MudDataGrid instance in gridRef, so other code can reach the grid
         // after it has been rendered.
         PostRenderFragment gridRefCapture = new PostRenderFragment(new GridRefCaptureAttribute(gridRef).Invoke);

@@ -101,7 +101,7 @@ internal static partial class ColumnFactories
         {
             // The label is the position wrapped as "#" + pos + "()". For example, pos 3 gives
             // "#3()".
-            string label = $"#{item.pos}()";
+            string label = $"#{item.pos}";
             builder.AddContent(index, label);
             return index + 1;
         }
@@ -218,6 +218,26 @@ internal static partial class ColumnFactories
             this.safeToolLists = safeToolLists;
             this.item = item;
             this.i = i;
+        }
+
+        /// <summary>
+        /// The row's position label and, for a user who may edit, moving the tool up or down in
+        /// the list and removing it (after a confirmation).
+        /// </summary>
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            builder.OpenElement(index, "div");
+            builder.AddAttribute(index + 1, "style", "display: flex; align-items: center; ");
+            AttrRenderFragment labelAttrs = new AttrRenderFragment(new TypographyAttributeRenderer(new AttrRenderFragment(InlineStyleRenderer.Invoke)).Invoke);
+            int next = new MudTextRenderer(new NodeRenderFragment(new ItemLabelRenderer(item).Invoke), labelAttrs).Invoke(comp, builder, index + 2);
+            if (canEdit)
+            {
+                next = new MoveUpButtonRenderer(toolListNr, toolApi, toolLists, dataGrid, item, i).Invoke(comp, builder, next);
+                next = new MoveDownButtonRenderer(toolListNr, toolApi, toolLists, dataGrid, safeToolLists, item, i).Invoke(comp, builder, next);
+                next = DeleteBtn.Create(new ToolListAsyncAction(toolListNr, toolApi, toolLists, item), null, FSharpOption<Size>.Some(Size.Small), null, FSharpOption<bool>.Some(true), null, null, null, null, null, null).Invoke(comp, builder, next);
+            }
+            builder.CloseElement();
+            return next;
         }
     }
 

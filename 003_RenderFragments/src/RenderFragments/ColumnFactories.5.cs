@@ -58,13 +58,13 @@ namespace RenderFragments
 
             /// <summary>
             /// Builds the content of one cell for a row. The row's time field is read as seconds,
-            /// so 3725 becomes a TimeSpan of 1 h 2 min 5 s before Utils.TSToS formats it.
+            /// so 3725 becomes a TimeSpan of 1 h 2 min 5 s before Utils.FormatDuration formats it.
             /// TimeSpan.FromSeconds throws for NaN or values outside the TimeSpan range, so such a
             /// time fails this cell's render.
             /// </summary>
             internal global::Microsoft.AspNetCore.Components.RenderFragment Invoke(global::MudBlazor.CellContext<global::LanriNor.Client.Components.ToolList.ToolLists> ctx)
             {
-                object durationText = Utils.TSToS(TimeSpan.FromSeconds(ctx.Item.time));
+                object durationText = Utils.FormatDuration(TimeSpan.FromSeconds(ctx.Item.time));
                 global::Fun.Blazor.NodeRenderFragment content = new global::Fun.Blazor.NodeRenderFragment(new ContentRenderer(durationText).Invoke);
                 // DefaultArg turns None into null, and the result is wrapped in Some again. This
                 // way OptionalComponentRender always receives an option, and a missing component

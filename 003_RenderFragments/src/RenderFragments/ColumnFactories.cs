@@ -10,6 +10,7 @@ using LanriNor.Client.Components.ToolList;
 using LanriNor.Client.Share;
 using LanriNor.Share.Tool;
 using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
+using Fun.OData.Query;
 
 
 namespace RenderFragments
@@ -430,6 +431,66 @@ namespace RenderFragments
 				toolLists.Value = transform.Invoke(toolLists.Value);
 				return null;
 			}
+		}
+
+		/// <summary>
+		/// Loads the list's tools (each with its tool and the tool's release history) into
+		/// toolLists, in position order: Reloading (or Loading) while it runs, then Loaded; a
+		/// failed request leaves an empty list.
+		/// </summary>
+		internal static async Task<Unit> LoadToolListAsync(int toolListNr, ToolApi toolApi, ChangeableValue<LoadingState<FSharpList<ToolLists>>> toolLists, DataGridExtensions.DataGridContext<ToolLists, object> dataGrid, Unit unitVar)
+		{
+			TransactionModule.transact<Unit>(new ToolListReloader(toolLists));
+			FSharpList<Query> tool = FSharpList<Query>.Cons(Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("Rctools", FSharpList<Query>.Empty), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)), FSharpList<Query>.Empty);
+			FSharpList<Query> tools = FSharpList<Query>.Cons(Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("ToolNrNavigation", tool), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)), FSharpList<Query>.Empty);
+			FSharpList<Query> queries = FSharpList<Query>.Cons(Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create("ToolList", tools), FSharpList<Tuple<string, FSharpList<Query>>>.Empty)), FSharpList<Query>.Empty);
+			FSharpResult<ToolListWithTools, AppHttpClientExtensions.HttpError> result = await toolApi.GetToolList<ToolListWithTools>(toolListNr, FSharpOption<FSharpList<Query>>.Some(queries));
+			FSharpList<ToolLists> items = result.IsOk ? ListModule.SortWith<ToolLists>(FuncConvert.FromFunc<ToolLists, ToolLists, int>((a, b) => ToolNrSelector.Instance.Invoke(a).CompareTo(ToolNrSelector.Instance.Invoke(b))), result.ResultValue.ToolList) : FSharpList<ToolLists>.Empty;
+			TransactionModule.transact<Unit>(new ToolListsStateSetter(toolLists, LoadingState<FSharpList<ToolLists>>.NewLoaded(items)));
+			return null;
+		}
+
+		/// <summary>Loads the list's tools again.</summary>
+		internal static Task<Unit> RefreshToolListAsync(int toolListNr, ToolApi toolApi, ChangeableValue<LoadingState<FSharpList<ToolLists>>> toolLists, DataGridExtensions.DataGridContext<ToolLists, object> dataGrid, Unit unitVar) =>
+			LoadToolListAsync(toolListNr, toolApi, toolLists, dataGrid, unitVar);
+
+		/// <summary>Adds the tool to the list (the confirmed form of ConfirmDeleteTool).</summary>
+		internal static Task<Unit> RefreshToolListAsync(int toolListNr, ToolApi toolApi, ChangeableValue<LoadingState<FSharpList<ToolLists>>> toolLists, DataGridExtensions.DataGridContext<ToolLists, object> dataGrid, int toolNr, Unit unitVar) =>
+			ExecuteDeleteTool(toolListNr, toolApi, toolLists, dataGrid, toolNr, unitVar);
+
+		/// <summary>
+		/// Adds the tool at the end of the list (the server gives it the next position), then loads
+		/// the list's tools again.
+		/// </summary>
+		internal static async Task<Unit> ExecuteDeleteTool(int toolListNr, ToolApi toolApi, ChangeableValue<LoadingState<FSharpList<ToolLists>>> toolLists, DataGridExtensions.DataGridContext<ToolLists, object> dataGrid, int toolNr, Unit unitVar)
+		{
+			FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = await toolApi.http.Post($"/api/v1/ToolLists/{toolListNr}/Tools/{toolNr}", FuncConvert.FromAction<System.Net.Http.HttpRequestMessage>(_ => { }), null, null);
+			if (result.IsOk)
+				await LoadToolListAsync(toolListNr, toolApi, toolLists, dataGrid, null);
+			return null;
+		}
+
+		/// <summary>
+		/// Removes the list's entry nr (of tool toolNr); on success the row leaves the loaded list
+		/// without a new load.
+		/// </summary>
+		internal static async Task<Unit> ApplyToolChangeAsync(int toolListNr, ToolApi toolApi, ChangeableValue<LoadingState<FSharpList<ToolLists>>> toolLists, int toolNr, int nr)
+		{
+			FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = await toolApi.http.Delete($"/api/v1/ToolLists/{toolListNr}/Tools/{toolNr}/{nr}", null, null);
+			if (result.IsOk)
+				TransactionModule.transact<Unit>(new ToolListsUpdater(toolLists, new LoadingStateMapper(new ListFilter(new NotSelectedPredicate(nr)))));
+			return null;
+		}
+
+		/// <summary>
+		/// Moves the list's entry nr one position down (or up), then loads the list's tools again.
+		/// </summary>
+		internal static async Task MoveToolListItem(int toolListNr, ToolApi toolApi, ChangeableValue<LoadingState<FSharpList<ToolLists>>> toolLists, DataGridExtensions.DataGridContext<ToolLists, object> dataGrid, int toolNr, int nr, bool down)
+		{
+			ToolListToolUpdateDto move = new ToolListToolUpdateDto(nr, toolListNr, toolNr, FSharpOption<bool>.Some(down), null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
+			FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = await toolApi.http.Put<ToolListToolUpdateDto, Unit>($"/api/v1/ToolLists/{toolListNr}/Tools/{toolNr}", move, null, null);
+			if (result.IsOk)
+				await LoadToolListAsync(toolListNr, toolApi, toolLists, dataGrid, null);
 		}
 
 		/// <summary>

@@ -115,7 +115,7 @@ namespace RenderFragments {
         int index2 = index1 + 1;
         // The outer bind tracks the grid's refresh key, so a new key re-renders the grid while the
         // column layout stays in this one flex column.
-        num1 = DslAdaptive.adapt.Run(AValModule.bind((FSharpFunc<string, IAdaptiveValue<NodeRenderFragment>>) (new ColumnFactories.GridRefreshBinding(toolListNr, hook, toolApi, toolComp, sysComp, dialog, i18n, canEdit, toolLists, isUpdatingFields, selectedToolListsNr, gridRef, dataGrid)), dataGrid.refreshKeyValue)).Invoke(comp, builder, index2);
+        num1 = DslAdaptive.adapt.Run(AValModule.bind((FSharpFunc<string, IAdaptiveValue<NodeRenderFragment>>) (new ColumnFactories.GridRefreshBinding(toolListNr, hook, toolApi, toolComp, sysComp, dialog, i18n, canEdit, toolLists, isUpdatingFields, selectedToolListsNr, gridRef, dataGrid)), dataGrid.gridRefreshKey)).Invoke(comp, builder, index2);
         builder.CloseElement();
         return num1;
       }
@@ -167,7 +167,7 @@ namespace RenderFragments {
         hook.AddFirstAfterRenderTask(task);
         // Every later change of the refresh key reloads the lists; the callback is registered for
         // disposal so it stops firing after the component goes away.
-        hook.AddDispose(DslAdaptive.Extensions.AddLazyCallback<string>(dataGrid.refreshKeyValue, (FSharpFunc<string, Unit>) new ColumnFactories.GridRefreshHandler2(toolListNr, toolApi, v1, dataGrid)));
+        hook.AddDispose(DslAdaptive.Extensions.AddLazyCallback<string>(dataGrid.gridRefreshKey, (FSharpFunc<string, Unit>) new ColumnFactories.GridRefreshHandler2(toolListNr, toolApi, v1, dataGrid)));
         NodeRenderFragment nodeRenderFragment = new NodeRenderFragment(new ColumnFactories.ToolListRenderer(toolListNr, hook, toolApi, toolComp, sysComp, dialog, i18n, canEdit, v1, v2, v3, v4, dataGrid).Invoke);
         return Task.FromResult<NodeRenderFragment>(nodeRenderFragment);
       }

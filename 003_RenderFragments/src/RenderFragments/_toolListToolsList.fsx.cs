@@ -381,6 +381,17 @@ internal static partial class ColumnFactories
         {
             this.fragments = fragments;
         }
+
+        /// <summary>
+        /// The fragments one after the other, each starting at the index the one before returned.
+        /// </summary>
+        internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index)
+        {
+            int next = index;
+            foreach (global::Fun.Blazor.NodeRenderFragment fragment in this.fragments)
+                next = fragment.Invoke(comp, builder, next);
+            return next;
+        }
     }
 
     /// <summary>

@@ -140,6 +140,18 @@ namespace RenderFragments {
                 this.revision = revision;
                 this.state = state;
             }
+            /// <summary>
+            /// A row of the release state's identifier and the revision number, 4px apart.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
+                builder.OpenElement(index, ((IElementBuilder)DslElements_generated.div).Name);
+                string gap = 4.ToString((string)null, System.Globalization.CultureInfo.InvariantCulture) + "px";
+                builder.AddAttribute(index + 1, "style", new FlexStyleBuilder(gap).Invoke(new StringBuilder()).ToString());
+                int next = sysComp.RCStateIdentifier(state.contents).Invoke(comp, builder, index + 2);
+                next = new RevisionSpanFragment(revision).Invoke(comp, builder, next);
+                builder.CloseElement();
+                return next;
+            }
         }
     }
 }
@@ -187,6 +199,18 @@ namespace RenderFragments {
             public CellTemplateClosure(ISystemComponent sysComp, FSharpOption<IComponent> comp) {
                 this.sysComp = sysComp;
                 this.comp = comp;
+            }
+            /// <summary>
+            /// The tool's newest release entry (the head of its history): state and revision; a
+            /// tool with no history shows nothing.
+            /// </summary>
+            internal RenderFragment Invoke(CellContext<ToolLists> ctx) {
+                FSharpOption<FSharpList<RCHistory>> history = ctx.Item.toolNrNavigation.Rctools;
+                FSharpOption<RCHistory> newest = history == null ? null : SeqModule.TryHead<RCHistory>(history.Value);
+                NodeRenderFragment render = newest == null
+                    ? new NodeRenderFragment(PassThroughFragment.Invoke)
+                    : new NodeRenderFragment(new ToolStatusClosure(sysComp, new FSharpRef<int>(newest.Value.Revision), new FSharpRef<short>(newest.Value.ChangeToState)).Invoke);
+                return new RenderFragment(new NodeRenderClosure(render, FSharpOption<IComponent>.Some(Operators.DefaultArg(comp, (IComponent)null))).Invoke);
             }
         }
     }
@@ -600,6 +624,14 @@ namespace RenderFragments {
             public FSharpOption<IComponent> comp;
             public ComponentHolder(FSharpOption<IComponent> comp) {
                 this.comp = comp;
+            }
+            /// <summary>
+            /// The tool's description as the cell's text.
+            /// </summary>
+            internal RenderFragment Invoke(CellContext<ToolLists> ctx) {
+                object text = ctx.Item.toolNrNavigation.Descript;
+                NodeRenderFragment render = (c, b, i) => { b.AddContent(i, text); return i + 1; };
+                return new RenderFragment(new NodeRenderClosure(render, FSharpOption<IComponent>.Some(Operators.DefaultArg(comp, (IComponent)null))).Invoke);
             }
         }
     }

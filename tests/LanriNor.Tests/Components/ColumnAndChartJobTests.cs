@@ -71,6 +71,21 @@ public class ColumnAndChartJobTests : BunitContext, IAsyncLifetime
    }
 
    [Fact]
+   public void Tool_list_shows_its_tools_in_position_order()
+   {
+      var cut = Show(LanriNor.Client.Components.ToolList.ToolListToolsList.Create(1, false));
+
+      cut.WaitForAssertion(() =>
+      {
+         var rows = cut.FindAll("tbody tr").Select(r => r.TextContent).ToList();
+         Assert.Equal(2, rows.Count);
+         Assert.Contains("#1", rows[0]);
+         Assert.Contains("End mill D10 in shrink chuck", rows[0]);
+         Assert.Contains("Drill D8.5 in shrink chuck", rows[1]);
+      }, TimeSpan.FromSeconds(10));
+   }
+
+   [Fact]
    public void Tool_parts_list_shows_the_tools_parts_in_position_order()
    {
       var cut = Show(ToolPartsList.Create(1001, false));

@@ -11,6 +11,7 @@ namespace LanriNor.Share.Tool
   /// value needs a new instance. Equality is by value, not by reference.
   /// </summary>
   [Serializable()]
+  [CompilationMapping(SourceConstructFlags.RecordType)]
   public sealed class ToolBrief : IEquatable<ToolBrief>, IStructuralEquatable
   {
     internal readonly int toolNumber;
@@ -33,6 +34,9 @@ namespace LanriNor.Share.Tool
     internal readonly double? toolLife;
     internal readonly DateTime? gdate;
     internal readonly DateTime? mdate;
+    // The tool entity (and the record's constructor) name this field Nr.
+    [System.Text.Json.Serialization.JsonPropertyName("Nr")]
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public int ToolNumber
     {
       [DebuggerNonUserCode()]
@@ -42,6 +46,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string Descript
     {
       [DebuggerNonUserCode()]
@@ -51,6 +56,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string Design
     {
       [DebuggerNonUserCode()]
@@ -60,6 +66,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public string Sort
     {
       [DebuggerNonUserCode()]
@@ -69,6 +76,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public int? TNumber
     {
       [DebuggerNonUserCode()]
@@ -78,6 +86,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public string ToolInfoLink2
     {
       [DebuggerNonUserCode()]
@@ -87,6 +96,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 6)]
     public FSharpOption<FSharpList<RCHistory>> Rctools
     {
       [DebuggerNonUserCode()]
@@ -96,6 +106,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 7)]
     public string OldName
     {
       [DebuggerNonUserCode()]
@@ -105,7 +116,8 @@ namespace LanriNor.Share.Tool
       }
     }
 
-    public float? Diameter
+    [CompilationMapping(SourceConstructFlags.Field, 8)]
+    public float? Dmc
     {
       [DebuggerNonUserCode()]
       get
@@ -114,6 +126,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 9)]
     public float? CLength
     {
       [DebuggerNonUserCode()]
@@ -123,6 +136,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 10)]
     public float? RColl
     {
       [DebuggerNonUserCode()]
@@ -132,6 +146,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 11)]
     public float? LColl
     {
       [DebuggerNonUserCode()]
@@ -141,6 +156,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 12)]
     public float? CRadius
     {
       [DebuggerNonUserCode()]
@@ -150,6 +166,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 13)]
     public float? CmainArc
     {
       [DebuggerNonUserCode()]
@@ -159,7 +176,8 @@ namespace LanriNor.Share.Tool
       }
     }
 
-    public float? ArcLength
+    [CompilationMapping(SourceConstructFlags.Field, 14)]
+    public float? CArc
     {
       [DebuggerNonUserCode()]
       get
@@ -168,7 +186,8 @@ namespace LanriNor.Share.Tool
       }
     }
 
-    public float? Pitch
+    [CompilationMapping(SourceConstructFlags.Field, 15)]
+    public float? P
     {
       [DebuggerNonUserCode()]
       get
@@ -177,6 +196,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 16)]
     public float? Length
     {
       [DebuggerNonUserCode()]
@@ -186,6 +206,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 17)]
     public double? ToolLife
     {
       [DebuggerNonUserCode()]
@@ -195,6 +216,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 18)]
     public DateTime? Gdate
     {
       [DebuggerNonUserCode()]
@@ -204,6 +226,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 19)]
     public DateTime? Mdate
     {
       [DebuggerNonUserCode()]
@@ -335,7 +358,7 @@ namespace LanriNor.Share.Tool
     {
       get
       {
-        return FSharpList<String>.Cons("RctoolLists", FSharpList<String>.Cons("OldName", FSharpList<String>.Cons("CLength", FSharpList<String>.Cons("RColl", FSharpList<String>.Cons("LColl", FSharpList<String>.Cons("CRadius", FSharpList<String>.Cons("CmainArc", FSharpList<String>.Cons("ArcLength", FSharpList<String>.Cons("Pitch", FSharpList<String>.Cons("Length", FSharpList<String>.Cons("ToolLife", FSharpList<String>.Empty)))))))))));
+        return FSharpList<String>.Cons("RctoolLists", FSharpList<String>.Cons("OldName", FSharpList<String>.Cons("CLength", FSharpList<String>.Cons("RColl", FSharpList<String>.Cons("LColl", FSharpList<String>.Cons("CRadius", FSharpList<String>.Cons("CmainArc", FSharpList<String>.Cons("CArc", FSharpList<String>.Cons("P", FSharpList<String>.Cons("Length", FSharpList<String>.Cons("ToolLife", FSharpList<String>.Empty)))))))))));
       }
     }
 
