@@ -32,6 +32,17 @@ namespace RenderFragments
         this.binding = binding;
         this.binding2 = binding2;
       }
+
+      /// <summary>
+      /// The three diameter fields (D, D2, D3), a third of the row each.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<int?, FSharpFunc<int?, Unit>> binding3)
+      {
+        NodeRenderFragment d = new NodeRenderFragment(new MudItemWithAttributes(new AttrRenderFragment(ExtraSmallSizeWriter.Invoke), new NodeRenderFragment(new ReadOnlyNumericField(binding).Invoke)).Invoke);
+        NodeRenderFragment d2 = new NodeRenderFragment(new MudItemWithAttributesCopy(new AttrRenderFragment(ExtraSmallSizeWriterSecond.Invoke), new NodeRenderFragment(new ReadOnlyNumericFieldCopy(binding2).Invoke)).Invoke);
+        NodeRenderFragment d3 = new NodeRenderFragment(new MudItemWithAttributesThird(new AttrRenderFragment(ExtraSmallSizeWriterThird.Invoke), new NodeRenderFragment(new ReadOnlyNumericFieldThird(binding3).Invoke)).Invoke);
+        return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new SequencedRenderer(d, new NodeRenderFragment(new SequencedRendererCopy(d2, d3).Invoke)).Invoke));
+      }
     }
 
     [Serializable]

@@ -227,6 +227,17 @@ namespace RenderFragments
                 this.binding = binding;
                 this.binding2 = binding2;
             }
+
+            /// <summary>
+            /// The three height fields (H, H2, H3), a third of the row each.
+            /// </summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<int?, FSharpFunc<int?, Unit>> binding3)
+            {
+                NodeRenderFragment h = new NodeRenderFragment(new MudItemFragment(new AttrRenderFragment(ExtraSmallAttributes.Invoke), new NodeRenderFragment(new NumericFieldFragment(binding).Invoke)).Invoke);
+                NodeRenderFragment h2 = new NodeRenderFragment(new MudItemWrapperFragment(new AttrRenderFragment(ExtraSmallColumnAttributes.Invoke), new NodeRenderFragment(new NumericFieldBindingFragment(binding2).Invoke)).Invoke);
+                NodeRenderFragment h3 = new NodeRenderFragment(new MudItemRenderer(new AttrRenderFragment(ExtraSmallGridAttributes.Invoke), new NodeRenderFragment(new NumericFieldRenderer(binding3).Invoke)).Invoke);
+                return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new RenderInSequence(h, new NodeRenderFragment(new RenderInSequence(h2, h3).Invoke)).Invoke));
+            }
         }
 
         internal sealed class ToolFieldBinder : FSharpFunc<Tuple<int?, FSharpFunc<int?, Unit>>, IAdaptiveValue<NodeRenderFragment>>

@@ -136,6 +136,15 @@ namespace RenderFragments
       {
         this.renders = renders;
       }
+
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        // Each fragment continues at the index the one before it returned.
+        int next = index;
+        foreach (NodeRenderFragment render in this.renders)
+          next = render.Invoke(comp, builder, next);
+        return next;
+      }
     }
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
@@ -249,6 +258,12 @@ namespace RenderFragments
         this.setSelectedSite = setSelectedSite;
         this.selectedSite = selectedSite;
       }
+
+      /// <summary>
+      /// The site select of the filter bar.
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) =>
+        new CostCenterCharts.SiteSelectorView(this.Localizer, this.userSites, this.setSelectedSite, this.selectedSite).Invoke(comp, builder, index);
     }
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
@@ -259,6 +274,15 @@ namespace RenderFragments
       public NodesFragment(IEnumerable<NodeRenderFragment> nodes)
       {
         this.nodes = nodes;
+      }
+
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        // Each fragment continues at the index the one before it returned.
+        int next = index;
+        foreach (NodeRenderFragment render in this.nodes)
+          next = render.Invoke(comp, builder, next);
+        return next;
       }
     }
     [Serializable]

@@ -154,7 +154,7 @@ namespace RenderFragments
         global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<global::LanriNor.Client.Components.Part.PartCostCenterAvailableInfoModule.PartCostCenterAvailable, object> gridContext =
         global::LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<global::LanriNor.Client.Components.Part.PartCostCenterAvailableInfoModule.PartCostCenterAvailable, object>(hook, "PartCostCenterAvailableInfoTableView", new DataGridRefSetter(dataGridRef), null, null, null, null, FSharpOption<int>.Some( 50), FSharpOption<bool>.Some(false), null, null, null, null, null, null, FSharpOption<bool>.Some(true));
         // The whole table fragment is rebuilt each time the grid context's refresh key changes.
-        tableView = adaptBuilder.Run(AValModule.bind<string, NodeRenderFragment>( new CostCenterGridBuilder(hook, i18n, availability, dataGridRef, gridContext), gridContext.refreshKeyValue));
+        tableView = adaptBuilder.Run(AValModule.bind<string, NodeRenderFragment>( new CostCenterGridBuilder(hook, i18n, availability, dataGridRef, gridContext), gridContext.gridRefreshKey));
         return Task.FromResult<NodeRenderFragment>(new NodeRenderFragment(new DashboardState(onClose, i18n, isTableView, filters, chartView, tableView).Invoke));
       }
     }

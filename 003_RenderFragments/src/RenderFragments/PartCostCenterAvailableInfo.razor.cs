@@ -46,6 +46,15 @@ internal static partial class CostCenterCharts
         {
             this.fragments = fragments;
         }
+
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            // The columns follow each other, each starting where the one before stopped.
+            int next = index;
+            foreach (NodeRenderFragment fragment in fragments)
+                next = fragment.Invoke(comp, builder, next);
+            return next;
+        }
     }
 
     internal sealed class FragmentWithComponent
@@ -225,14 +234,14 @@ internal static partial class CostCenterCharts
         public IComponentHook hook;
         public I18n I18n;
         public ChangeableValue<FSharpOption<MudDataGrid<PartCostCenterAvailable>>> gridRef;
-        public DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid;
+        public LanriNor.Client.Components.DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid;
         public string gridRefreshKey;
 
         internal CostCenterGridFactory(
             IComponentHook hook,
             I18n i18n,
             ChangeableValue<FSharpOption<MudDataGrid<PartCostCenterAvailable>>> gridRef,
-            DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid,
+            LanriNor.Client.Components.DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid,
             string gridRefreshKey)
         {
             this.hook = hook;
@@ -303,7 +312,7 @@ internal static partial class CostCenterCharts
                 CsvFile.DirectDownloadBtn<PartCostCenterAvailable>(new GridRefGetter(gridRef), null, null, null, null)
             });
 
-            var render = DataGridExtensions.RenderPagerContent<PartCostCenterAvailable, object>(
+            var render = LanriNor.Client.Components.DataGridExtensions.BuildDataGrid<PartCostCenterAvailable, object>(
                 grid,
                 new AttrRenderFragment(new SequencedFragments(attrs, columnsAttr).Invoke),
                 hook,
@@ -325,14 +334,14 @@ internal static partial class CostCenterCharts
         public I18n I18n;
         public ChangeableValue<LoadingState<FSharpMap<CostCenter, int>>> costCenterAvailables;
         public ChangeableValue<FSharpOption<MudDataGrid<PartCostCenterAvailable>>> gridRef;
-        public DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid;
+        public LanriNor.Client.Components.DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid;
 
         internal CostCenterGridBuilder(
             IComponentHook hook,
             I18n i18n,
             ChangeableValue<LoadingState<FSharpMap<CostCenter, int>>> costCenterAvailables,
             ChangeableValue<FSharpOption<MudDataGrid<PartCostCenterAvailable>>> gridRef,
-            DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid)
+            LanriNor.Client.Components.DataGridExtensions.DataGridContext<PartCostCenterAvailable, object> dataGrid)
         {
             this.hook = hook;
             this.I18n = i18n;

@@ -140,6 +140,7 @@ namespace LanriNor.Share.Tool;
         /// nr, then toolListNr, then toolNr, and BriefEquality settles the rest.
         /// </summary>
         [Serializable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class ToolListToolUpdateDto : IEquatable<ToolListToolUpdateDto>, IStructuralEquatable, IComparable<ToolListToolUpdateDto>, IComparable, IStructuralComparable
         {
             internal int nr;
@@ -164,26 +165,47 @@ namespace LanriNor.Share.Tool;
             internal FSharpOption<int> station;
             internal FSharpOption<int> orientation;
 
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public int Nr => nr;
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
             public int ToolListNr => toolListNr;
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public int ToolNr => toolNr;
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public FSharpOption<bool> MovePosDown => movePosDown;
-            public FSharpOption<int> Type => type;
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
+            public FSharpOption<int> T => type;
+            [CompilationMapping(SourceConstructFlags.Field, 5)]
             public FSharpOption<string> Rem => rem;
+            [CompilationMapping(SourceConstructFlags.Field, 6)]
             public FSharpOption<string> How => how;
+            [CompilationMapping(SourceConstructFlags.Field, 7)]
             public FSharpOption<double> Time => time;
+            [CompilationMapping(SourceConstructFlags.Field, 8)]
             public FSharpOption<double> OperatingTime => operatingTime;
+            [CompilationMapping(SourceConstructFlags.Field, 9)]
             public FSharpOption<double> ToolQuantity => toolQuantity;
-            public FSharpOption<int> Diameter => diameter;
-            public FSharpOption<int> Diameter2 => diameter2;
-            public FSharpOption<int> Diameter3 => diameter3;
-            public FSharpOption<int> Height => height;
-            public FSharpOption<int> Height2 => height2;
-            public FSharpOption<int> Height3 => height3;
-            public FSharpOption<short> Speed => speed;
+            [CompilationMapping(SourceConstructFlags.Field, 10)]
+            public FSharpOption<int> D => diameter;
+            [CompilationMapping(SourceConstructFlags.Field, 11)]
+            public FSharpOption<int> D2 => diameter2;
+            [CompilationMapping(SourceConstructFlags.Field, 12)]
+            public FSharpOption<int> D3 => diameter3;
+            [CompilationMapping(SourceConstructFlags.Field, 13)]
+            public FSharpOption<int> H => height;
+            [CompilationMapping(SourceConstructFlags.Field, 14)]
+            public FSharpOption<int> H2 => height2;
+            [CompilationMapping(SourceConstructFlags.Field, 15)]
+            public FSharpOption<int> H3 => height3;
+            [CompilationMapping(SourceConstructFlags.Field, 16)]
+            public FSharpOption<short> S => speed;
+            [CompilationMapping(SourceConstructFlags.Field, 17)]
             public FSharpOption<double> Size => size;
+            [CompilationMapping(SourceConstructFlags.Field, 18)]
             public FSharpOption<short> Revolver => revolver;
+            [CompilationMapping(SourceConstructFlags.Field, 19)]
             public FSharpOption<int> Station => station;
+            [CompilationMapping(SourceConstructFlags.Field, 20)]
             public FSharpOption<int> Orientation => orientation;
 
             /// <summary>

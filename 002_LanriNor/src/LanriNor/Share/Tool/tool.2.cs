@@ -465,7 +465,7 @@ namespace LanriNor.Share.Tool
     internal readonly FSharpOption<FSharpList<RCHistory>> rctoolLists;
     internal readonly DateTime? gdate;
     internal readonly DateTime? mdate;
-    public int ToolNumber
+    public int Nr
     {
       [DebuggerNonUserCode()]
       get
@@ -492,7 +492,7 @@ namespace LanriNor.Share.Tool
       }
     }
 
-    public string NcProgram
+    public string Ncp
     {
       [DebuggerNonUserCode()]
       get
