@@ -26,7 +26,9 @@ public static partial class AppHttpClientExtensions
   {
     options.PropertyNameCaseInsensitive = true;
     // Records keep the server's nullable columns as Nullable fields, so a null in the answer is a value.
-    options.Converters.Add(new JsonFSharpConverter(allowNullFields: true));
+    // An option field the answer does not hold (a DTO field the entity lacks, e.g. a tool-list
+    // entry's MovePosDown) reads as None.
+    options.Converters.Add(new JsonFSharpConverter(JsonFSharpOptions.Default().WithAllowNullFields(true).WithSkippableOptionFields(SkippableOptionFields.Always, true)));
     return options;
   }
 

@@ -566,7 +566,7 @@ namespace RenderFragments
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class FormState
+    internal sealed partial class FormState
     {
       public Fun.Blazor.I18n.I18n i18n;
 

@@ -22,7 +22,8 @@ using System.Reflection;
 
 namespace LanriNor.Tests.Components;
 
-/// The column-factory, column-fragment and cost-centre-chart components of 003, with the client's
+/// The column-factory, column-fragment, cost-centre-chart and binding-fragment (tool-list tool
+/// editor) components of 003, with the client's
 /// services over the SQLite server, signed in as admin.
 public class ColumnAndChartJobTests : BunitContext, IAsyncLifetime
 {
@@ -48,6 +49,7 @@ public class ColumnAndChartJobTests : BunitContext, IAsyncLifetime
       Services.AddFunBlazorWasm();
       Services.AddSingleton(app);
       Services.AddSingleton(new ToolApi(app));
+      Services.AddScoped<LanriNor.Client.Share.Notification>();
       Services.AddSingleton(new LogisticsApi(app));
       Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
       Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
@@ -82,6 +84,22 @@ public class ColumnAndChartJobTests : BunitContext, IAsyncLifetime
          Assert.Contains("#1", rows[0]);
          Assert.Contains("End mill D10 in shrink chuck", rows[0]);
          Assert.Contains("Drill D8.5 in shrink chuck", rows[1]);
+      }, TimeSpan.FromSeconds(10));
+   }
+
+   [Fact]
+   public void Tool_list_tool_editor_opens_with_the_list_entry_loaded()
+   {
+      var dialogs = Render<MudDialogProvider>();
+      var btn = Show(LanriNor.Client.Components.ToolList.ToolListToolEditor.Btn(1, 2, null));
+
+      btn.Find("button").Click();
+
+      dialogs.WaitForAssertion(() =>
+      {
+         // the seed's second entry of list 1: tool 1002 as T 2
+         Assert.Contains("TL#1 - T#1002", dialogs.Markup);
+         Assert.Equal("2", dialogs.FindAll("input").First().GetAttribute("value"));
       }, TimeSpan.FromSeconds(10));
    }
 
