@@ -25,7 +25,10 @@ public static partial class AppHttpClientExtensions
   public static JsonSerializerOptions setJsonOptions(JsonSerializerOptions options)
   {
     options.PropertyNameCaseInsensitive = true;
-    options.Converters.Add(new JsonFSharpConverter());
+    // Records keep the server's nullable columns as Nullable fields, so a null in the answer is a value.
+    // An option field the answer does not hold (a DTO field the entity lacks, e.g. a tool-list
+    // entry's MovePosDown) reads as None.
+    options.Converters.Add(new JsonFSharpConverter(JsonFSharpOptions.Default().WithAllowNullFields(true).WithSkippableOptionFields(SkippableOptionFields.Always, true)));
     // An entity read with its included navigations points back at itself (file -> type -> files).
     options.ReferenceHandler = System.Text.Json.Serialization.ReferenceHandler.IgnoreCycles;
     return options;
