@@ -275,6 +275,8 @@ internal static partial class AnalysisFunctions
 	[Serializable]
 	internal sealed partial class AccumulateValueFunction : FSharpFunc<Tuple<AnalysisYDefinition, object>, Unit>
 	{
+		public Dictionary<Guid, decimal> values;
+
 		internal AccumulateValueFunction(Dictionary<Guid, decimal> values)
 		{
 			this.values = values;
@@ -451,7 +453,7 @@ internal static partial class AnalysisFunctions
 			Dictionary<Guid, decimal> dictionary = new Dictionary<Guid, decimal>();
 			// All value pairs of every row in the group are flattened and accumulated in row
 			// order. This order matters for the pairwise average.
-			IEnumerable<Tuple<AnalysisYDefinition, object>> values = SeqModule.Concat(SeqModule.Map(SecondItemSelector.Instance, item2));
+			IEnumerable<Tuple<AnalysisYDefinition, object>> values = SeqModule.Concat<IEnumerable<Tuple<AnalysisYDefinition, object>>, Tuple<AnalysisYDefinition, object>>(SeqModule.Map(SecondItemSelector.Instance, item2));
 			SeqModule.Iterate(CreateAccumulator(dictionary), values);
 			// The result is an immutable map copied from the per-group dictionary, which is
 			// created fresh for each group.

@@ -595,11 +595,11 @@ namespace LanriNor.Client.Components.Analysis
             // the grouping or time order is kept unchanged.
             switch (this.Sort.Tag)
             {
-                case AnalysisSort.Tags.Asc when SortBy != null:
+                case AnalysisSort.Tags.Ascending when SortBy != null:
                     sorted = SeqModule.SortBy<Tuple<object, FSharpMap<Guid, decimal>>, decimal>(
                         new AnalysisFunctions.GuidValueLookup(SortBy.Value), processed);
                     break;
-                case AnalysisSort.Tags.Desc when SortBy != null:
+                case AnalysisSort.Tags.Descending when SortBy != null:
                     sorted = SeqModule.SortWith<Tuple<object, FSharpMap<Guid, decimal>>>(
                         new AnalysisFunctions.GuidValueComparer(SortBy.Value), processed);
                     break;

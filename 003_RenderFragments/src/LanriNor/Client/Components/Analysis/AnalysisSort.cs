@@ -44,6 +44,14 @@ namespace LanriNor.Client.Components.Analysis
 
       # endregion
 
+      public static class Tags
+      {
+         public const int Ascending = 0;
+         public const int Descending = 1;
+         public const int None = 2;
+      }
+
+
       [DynamicDependency(DynamicallyAccessedMemberTypes.PublicFields
                        | DynamicallyAccessedMemberTypes.NonPublicFields
                        | DynamicallyAccessedMemberTypes.PublicNestedTypes

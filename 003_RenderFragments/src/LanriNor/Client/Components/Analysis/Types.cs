@@ -72,13 +72,13 @@ public sealed class AnalysisContext : IEquatable<AnalysisContext>, IStructuralEq
     /// </summary>
     public Tuple<string, string> GetODataSelectAndExpand()
     {
-        var handleUnit = CostCenterDashboard.AnalysisFunctions.ExpandGroupsFunction.Instance;
+        var handleUnit = RenderFragments.AnalysisFunctions.ExpandGroupsFunction.Instance;
         var sSelect = new StringBuilder();
         var sExpand = new StringBuilder();
         // The expand loop starts at depth 0 and fills sSelect and sExpand in place; both builders
         // must exist before the call.
         FSharpFunc<int, StringBuilder>.InvokeFast<StringBuilder, FSharpList<string>, Unit>(
-            new CostCenterDashboard.AnalysisFunctions.ExpandLoopPartial(handleUnit), 0, sSelect, sExpand, requiredFieldList);
+            new RenderFragments.AnalysisFunctions.ExpandLoopPartial(handleUnit), 0, sSelect, sExpand, requiredFieldList);
         // Single quotes are stripped from both strings after building, so no field name can carry
         // a quote into the OData select or expand text.
         var s1 = sSelect.ToString().Replace("'", "");
