@@ -9,7 +9,6 @@ using Bunit;
 using Fun.Blazor;
 using LanriNor.Client.Docs;
 using LanriNor.Client.Share;
-using LanriNor.Tests.ClientShare;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
@@ -24,14 +23,6 @@ public class DocsTests : BunitContext, IAsyncLifetime
    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
 
    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
-
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
 
    /// The server side of the docs: the tree at the docs url, each content url its html.
    sealed class DocsServer(string tree) : HttpMessageHandler
@@ -51,8 +42,8 @@ public class DocsTests : BunitContext, IAsyncLifetime
    static FSharpMap<string, string> Map(params (string, string)[] pairs) =>
       MapModule.OfArray(Array.ConvertAll(pairs, p => Tuple.Create(p.Item1, p.Item2)));
 
-   [Fact]
-   public void Docs_page_lists_the_tree_and_shows_a_doc_in_the_preferred_language()
+   /// The docs server with a release-notes category holding a guide in two languages; at the guide.
+   void ServeDocs()
    {
       var guide = new DocBrief(null, Map(("en", "Guide"), ("de", "Anleitung")), Map(("en", "/docs/guide.en.html"), ("de", "/docs/guide.de.html")),
          Map(("en", "guide.md")), Map());
@@ -63,15 +54,31 @@ public class DocsTests : BunitContext, IAsyncLifetime
       JSInterop.Mode = JSRuntimeMode.Loose;
       Services.AddMudServices();
       Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new AppHttpClientExtensions.AppHttpClient(
-         new HttpClient(new DocsServer(json)) { BaseAddress = new Uri("http://localhost/") }, new Helper()));
+      Services.AddScoped(_ => FakeServer.Client(new DocsServer(json)));
       Services.GetRequiredService<NavigationManager>().NavigateTo("/client/docs?path=guide.md");
+   }
 
-      var cut = Render<NodeHost>(p => p.Add(x => x.Node, Main.mainPage));
+   [Fact]
+   public void Starters_docs_page_lists_the_tree_and_shows_a_doc_in_the_preferred_language()
+   {
+      ServeDocs();
+      var cut = Render<LanriNor.Server.Starter.UI.IndexDocs>();
 
       cut.WaitForAssertion(() => Assert.Contains("html of /docs/guide.en.html", cut.Markup));
       Assert.Contains("Release notes", cut.Markup);
       cut.FindAll("input[type=checkbox]")[0].Change(true);
       cut.WaitForAssertion(() => Assert.Contains("html of /docs/guide.de.html", cut.Markup));
+   }
+
+   [Fact]
+   public void Client_root_renders_the_themed_shell_and_routes_the_docs()
+   {
+      ServeDocs();
+      var cut = Render<LanriNor.Client.ClientRoot>();
+
+      cut.WaitForAssertion(() => Assert.Contains("html of /docs/guide.en.html", cut.Markup));
+      cut.FindComponent<MudBlazor.MudThemeProvider>();
+      cut.FindComponent<MudBlazor.MudDialogProvider>();
+      cut.FindComponent<MudBlazor.MudSnackbarProvider>();
    }
 }

@@ -1,0 +1,100 @@
+using System;
+using System.Threading.Tasks;
+using Bunit;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Client.Logistics.CostCenter;
+using LanriNor.Client.Logistics.Supplier;
+using LanriNor.Client.Logistics.Transaction;
+using LanriNor.Client.Share;
+using LanriNor.Share.Logistics;
+using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Server;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+using Xunit;
+
+namespace LanriNor.Tests.Logistics;
+
+/// The logistics configuration (suppliers, cost centres, booking rules per role) against the server over SQLite.
+public class LogisticsConfigTests : BunitContext, IAsyncLifetime
+{
+    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
+
+    sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+    {
+        public string GetCookie() => "";
+        public string GetBaseUrl() => "";
+        public bool IsLightMode => false;
+        public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
+    }
+
+    /// The client's services over a signed-in client of the server.
+    async Task<System.Net.Http.HttpClient> Client(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server)
+    {
+        var client = await SqliteServer.LoggedIn(server);
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddMudServices();
+        Services.AddFunBlazorWasm();
+        var http = new AppHttpClientExtensions.AppHttpClient(client, new Helper());
+        Services.AddScoped(_ => http);
+        Services.AddScoped(_ => new LogisticsApi(http));
+        Services.AddScoped(_ => new SiteApi(http));
+        return client;
+    }
+
+    [Fact]
+    public async Task A_supplier_typed_into_the_form_is_saved_on_the_server_and_listed()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+
+        var list = Render<NodeHost>(p => p.Add(x => x.Node, SupplierList.supplierList(false)));
+        var form = Render<NodeHost>(p => p.Add(x => x.Node, SupplierForm.supplierForm(false, SupplierCuo.defaultValue)));
+        form.Find("input").Change("Cutters GmbH");
+        form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")));
+        form.FindAll("button")[^1].Click();
+
+        list.WaitForAssertion(() => Assert.Contains("Cutters GmbH", list.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("Cutters GmbH", await client.GetStringAsync("/api/v1/Suppliers"));
+    }
+
+    [Fact]
+    public async Task A_cost_centre_typed_into_the_form_is_created_on_the_server()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+
+        Render<MudBlazor.MudPopoverProvider>();
+        var form = Render<NodeHost>(p => p.Add(x => x.Node, CostCenterForm.costCenterFormView(false, new CostCenter(0, 1, "", 1))));
+        form.Find("input").Change("Werkzeugausgabe");
+        form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")));
+        form.FindAll("button")[^1].Click();
+
+        string costCenters = "";
+        for (int i = 0; i < 50 && !costCenters.Contains("Werkzeugausgabe"); i++, await Task.Delay(200))
+            costCenters = await client.GetStringAsync("/api/v1/CostCenters");
+        Assert.Contains("Werkzeugausgabe", costCenters);
+    }
+
+    [Fact]
+    public async Task A_booking_rule_named_in_the_form_is_created_for_the_role_on_the_server()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+
+        // Return (action 2) from the seeded outflow cost centre (5) to stock (1) for the admin role (1).
+        Render<MudBlazor.MudPopoverProvider>();
+        var form = Render<NodeHost>(p => p.Add(x => x.Node, TransactionForm.transactionForm(false, new RoleActionAccountCuo(0, 2, 1, 1, 5, ""))));
+        form.Find("input").Input("Return to stock");
+        form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+        form.FindAll("button")[^1].Click();
+
+        string rules = "";
+        for (int i = 0; i < 50 && !rules.Contains("Return to stock"); i++, await Task.Delay(200))
+            rules = await client.GetStringAsync("/api/v1/RoleActionAccounts");
+        Assert.Contains("Return to stock", rules);
+    }
+}
