@@ -29,17 +29,17 @@ namespace RenderFragments
       {
         NodeRenderFragment[] rows = new NodeRenderFragment[]
         {
-          Item(DslAdaptive.adapt.Run(AValModule.bind(IntNumericFieldFactory.Instance, Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.T))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(ShortNumericFieldFactory.Instance, Hooks.toNullableBinding<short>(toolForm.UseField<FSharpOption<short>>(x => x.S))))),
-          DslAdaptive.adapt.Run(AValModule.bind(new ToolFormValueSelector(toolForm), Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.D)))),
-          DslAdaptive.adapt.Run(AValModule.bind(new ToolFieldBindingFactory(toolForm), Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.H)))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFragmentFactory.Instance, Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.Time))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFieldFactory.Instance, Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.OperatingTime))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFragmentFactory.Instance, Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.ToolQuantity))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFieldFactory.Instance, Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.Size))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericShortFragmentFactory.Instance, Hooks.toNullableBinding<short>(toolForm.UseField<FSharpOption<short>>(x => x.Revolver))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(IntNumericFieldRendererFactory.Instance, Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.Station))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericFieldBindingFactory.Instance, Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.Orientation))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(IntNumericFieldFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.T))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(ShortNumericFieldFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<short>(toolForm.UseField<FSharpOption<short>>(x => x.S))))),
+          DslAdaptive.adapt.Run(AValModule.bind(new ToolFormValueSelector(toolForm), LanriNor.Client.Share.Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.D)))),
+          DslAdaptive.adapt.Run(AValModule.bind(new ToolFieldBindingFactory(toolForm), LanriNor.Client.Share.Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.H)))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFragmentFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.Time))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFieldFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.OperatingTime))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFragmentFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.ToolQuantity))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericDoubleFieldFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<double>(toolForm.UseField<FSharpOption<double>>(x => x.Size))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericShortFragmentFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<short>(toolForm.UseField<FSharpOption<short>>(x => x.Revolver))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(IntNumericFieldRendererFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.Station))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(NumericFieldBindingFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.Orientation))))),
           Item(DslAdaptive.adapt.Run(AValModule.bind(TextFieldFactory.Instance, Hooks.toStringBinding(toolForm.UseField<FSharpOption<string>>(x => x.Rem))))),
           Item(DslAdaptive.adapt.Run(AValModule.bind(TextFieldRendererFactory.Instance, Hooks.toStringBinding(toolForm.UseField<FSharpOption<string>>(x => x.How))))),
         };
