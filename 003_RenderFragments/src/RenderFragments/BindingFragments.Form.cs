@@ -40,8 +40,8 @@ namespace RenderFragments
           Item(DslAdaptive.adapt.Run(AValModule.bind(NumericShortFragmentFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<short>(toolForm.UseField<FSharpOption<short>>(x => x.Revolver))))),
           Item(DslAdaptive.adapt.Run(AValModule.bind(IntNumericFieldRendererFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.Station))))),
           Item(DslAdaptive.adapt.Run(AValModule.bind(NumericFieldBindingFactory.Instance, LanriNor.Client.Share.Hooks.toNullableBinding<int>(toolForm.UseField<FSharpOption<int>>(x => x.Orientation))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(TextFieldFactory.Instance, Hooks.toStringBinding(toolForm.UseField<FSharpOption<string>>(x => x.Rem))))),
-          Item(DslAdaptive.adapt.Run(AValModule.bind(TextFieldRendererFactory.Instance, Hooks.toStringBinding(toolForm.UseField<FSharpOption<string>>(x => x.How))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(TextFieldFactory.Instance, LanriNor.Client.Share.Hooks.toStringBinding(toolForm.UseField<FSharpOption<string>>(x => x.Rem))))),
+          Item(DslAdaptive.adapt.Run(AValModule.bind(TextFieldRendererFactory.Instance, LanriNor.Client.Share.Hooks.toStringBinding(toolForm.UseField<FSharpOption<string>>(x => x.How))))),
         };
         return new MudGridBuilder(new AttrRenderFragment(SpacingAttributes.Invoke), new NodeRenderFragment(new FragmentListRenderer(rows).Invoke)).Invoke(comp, builder, index);
       }

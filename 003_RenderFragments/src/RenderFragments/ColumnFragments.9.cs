@@ -51,14 +51,14 @@ namespace RenderFragments {
         ISystemComponent database = x.Item3;
         IToolComponent toolAssembly = x.Item4;
         ISystemComponent toolInfo = x.Item5;
-        I18n i18n = ShareStore.GetI18n(Hooks.GetShareStore(comp)).Value;
+        I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(comp)).Value;
         bool canEdit;
         
         // Edit rights are checked only when the component was created as editable; a read-only
         // instance never asks the share store, so canEdit stays false whatever rights the user
         // holds.
         if (this.isEditable) {
-          canEdit = Stores.HasRights(Hooks.GetShareStore(comp), new SystemRight[] { SystemRight.EditToolParts });
+          canEdit = Stores.HasRights(LanriNor.Client.Share.Hooks.GetShareStore(comp), new SystemRight[] { SystemRight.EditToolParts });
         } else {
           canEdit = false;
         }

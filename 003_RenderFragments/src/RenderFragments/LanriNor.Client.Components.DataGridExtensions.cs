@@ -141,13 +141,13 @@ namespace RenderFragments {
         IToolComponent toolComp = x.Item3;
         ISystemComponent sysComp = x.Item4;
         IDialogService dialog = x.Item5;
-        global::Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value;
+        global::Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         bool canEdit;
         // Editing needs both the view to allow it and the user to hold the EditToolLists right; if
         // the view disallows it the right is not checked at all.
         if (isEditable)
         {
-          canEdit = Stores.HasAnyRight(Hooks.GetShareStore(hook), new SystemRight[] { SystemRight.EditToolLists });
+          canEdit = Stores.HasAnyRight(LanriNor.Client.Share.Hooks.GetShareStore(hook), new SystemRight[] { SystemRight.EditToolLists });
         }
         else
           canEdit = false;
