@@ -56,4 +56,37 @@ public class CncApiTests(SignedInServer server) : IClassFixture<SignedInServer>
       db.SaveChanges();
       Assert.Equal(HttpStatusCode.OK, (await server.Client.PostAsync($"/api/v1/NCFolder/{folder}/SpecialFunction", null)).StatusCode);
    }
+
+   [Fact]
+   public async Task A_folder_is_updated_a_tool_list_put_into_it_and_a_file_deleted()
+   {
+      var client = server.Client;
+      var folder = (await client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      Assert.Equal(HttpStatusCode.OK, (await client.PutAsJsonAsync($"/api/v1/NCFolders/{folder}", new { ncfolderStatusNr = (int?)null, rem = "checked" })).StatusCode);
+      Assert.Equal("checked", Db().Ncfolders.Single(x => x.Nr == folder).Rem);
+
+      var db = Db();
+      var type = new LanriNor.Data.NcobjectTypes { Caption = "TL", Descript = "Tool list", FileExtension = "tl", InternalServerType = 2, UseFile = false };
+      var role = db.NcroleObjectTypes.First().UserRoleId; // the admin role may put tool lists into folders
+      db.NcroleObjectTypes.Add(new LanriNor.Data.NcroleObjectTypes { UserRoleId = role, NcobjectTypeNrNavigation = type });
+      db.NcroleObjectTypeVerbs.Add(new LanriNor.Data.NcroleObjectTypeVerbs { UserRoleId = role, NcobjectTypeVerbNrNavigation = new LanriNor.Data.NcobjectTypeVerbs
+         { NcobjectTypeNrNavigation = type, NcobjectVerbNr = (int)LanriNor.Share.CNC.NCObjectAction.Create } });
+      db.SaveChanges();
+      var toolList = Db().ToolLists.First();
+      var put = await client.PostAsync($"/api/v1/NCFolder/{folder}/ToolList/{toolList.Nr}", null);
+      Assert.True(put.IsSuccessStatusCode, put.StatusCode + await put.Content.ReadAsStringAsync());
+      Assert.True(Db().NcobjectsFiles.Any(x => x.ToolListNr == toolList.Nr && x.FileName == toolList.Ident));
+
+      Assert.True((await client.PostAsJsonAsync($"/api/v1/NCFolder/{folder}/NCFile/html/O1003.nc", "G0")).IsSuccessStatusCode);
+      var file = Db().NcobjectsFiles.Single(x => x.FileName == "O1003.nc");
+      Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/api/v1/NCFiles/{file.Nr}")).StatusCode);
+      Assert.False(Db().NcobjectsFiles.Any(x => x.Nr == file.Nr) || File.Exists(DiskPath(file)));
+   }
+
+   [Fact]
+   public async Task Sending_a_file_through_an_unknown_port_is_refused()
+   {
+      var file = Db().NcobjectsFiles.First().Nr;
+      Assert.Equal(HttpStatusCode.BadRequest, (await server.Client.PostAsync($"/api/v1/NCPorts/999/NCFile/{file}?isOutCmd=true", null)).StatusCode);
+   }
 }

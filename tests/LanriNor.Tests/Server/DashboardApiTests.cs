@@ -74,6 +74,26 @@ public class DashboardApiTests
       Assert.Equal(new[] { "A2", "B2", "C" }, db.DashboardItems.AsNoTracking().Where(x => x.DashboardId == id).Select(x => x.Name).OrderBy(x => x).ToArray());
    }
 
+   [Fact]
+   public async Task A_widget_dashboard_is_created_and_updated_over_http_and_a_user_config_read()
+   {
+      using var factory = SqliteServer.Start();
+      var client = await SqliteServer.LoggedIn(factory);
+      using var scope = factory.Services.CreateScope();
+      var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.Web.WTWebDbContext>();
+      var body = new { name = "Stock", description = "", configuration = "{}", order = 1, dashboardItems = new object[0], categoryId = db.DashboardCategories.Single().Id };
+      var created = await client.PostAsJsonAsync("/api/v1/Dashboards", body);
+      Assert.True(created.IsSuccessStatusCode, await created.Content.ReadAsStringAsync());
+      var id = await created.Content.ReadFromJsonAsync<int>();
+      Assert.Equal(HttpStatusCode.OK, (await client.PutAsJsonAsync($"/api/v1/Dashboards/{id}", body with { name = "Stock 2" })).StatusCode);
+      Assert.Equal("Stock 2", db.Dashboards.AsNoTracking().Single(x => x.Id == id).Name);
+
+      db.UserDatas.Add(new LanriNor.Data.Web.UserData { Label = "theme", UserId = "admin", Data = "\"dark\"" });
+      db.SaveChanges();
+      Assert.Equal("dark", await client.GetFromJsonAsync<string>("/api/v1/config/user/theme"));
+      Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/v1/config/user/none")).StatusCode);
+   }
+
    [Theory]
    [InlineData("/api/dashboard/dashboards/OTHER-x", HttpStatusCode.NotFound)]
    [InlineData("/api/dashboard/dashboards/USER-missing", HttpStatusCode.NotFound)]

@@ -133,4 +133,22 @@ public partial class CNCController : ControllerBase {
 
         return options.ApplyOData(queryable);
     }
+
+    [HttpDelete("NCFiles/{id}")]
+    public Task<IActionResult> DeleteNCFile(int id, [FromServices] IMediator mediator)
+        => this.ErrorToActionResult(mediator.Send(new Domain.DeleteNCFile(id)));
+
+    [HttpPut("NCFolders/{nr}")]
+    public Task<IActionResult> UpdateNCFolder(int nr, [FromBody] NCFolderUpdateDto data, [FromServices] IMediator mediator)
+        => this.ErrorToActionResult(mediator.Send(new Domain.UpdateNCFolder(nr, data)));
+
+    /// The tool list's file is put into the folder.
+    [HttpPost("NCFolder/{ncFolderNr}/ToolList/{toolListNr}")]
+    public Task<IActionResult> UploadNCFileToolList(int ncFolderNr, int toolListNr, [FromServices] IMediator mediator)
+        => this.ErrorToActionResult(mediator.Send(new Domain.UploadNCFileToolList(Auth.GetCurrentUser(HttpContext).Value.Name, toolListNr, ncFolderNr)));
+
+    /// The file is sent to the machine through the port (isOutCmd picks the port's out command).
+    [HttpPost("NCPorts/{portNr}/NCFile/{ncFileNr}")]
+    public Task<IActionResult> RunCNCInterface(int portNr, int ncFileNr, [FromQuery] bool? isOutCmd, [FromServices] IMediator mediator)
+        => this.ErrorToActionResult(mediator.Send(new Domain.RunCNCInterface(portNr, isOutCmd.HasValue ? Microsoft.FSharp.Core.FSharpOption<bool>.Some(isOutCmd.Value) : null, ncFileNr)));
 }

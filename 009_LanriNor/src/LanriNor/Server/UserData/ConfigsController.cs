@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.OData.Query;
@@ -33,6 +34,14 @@ namespace LanriNor.Server.UserData
             // AsNoTracking fits this read-only query, and the OData options are applied to it
             // before it runs.
             return ControllerExtensions.cnv<LanriNor.Data.Web.UserData>(options, db.UserDatas.AsNoTracking(), null);
+        }
+
+        /// One config of the signed-in user, by its key.
+        [HttpGet("user/{key}")]
+        public IActionResult GetUserConfig(string key)
+        {
+            var user = Auth.GetCurrentUser(HttpContext).Value.Name;
+            return handle(db.UserDatas.AsNoTracking().FirstOrDefault(x => x.Label == key && x.UserId == user));
         }
 
         /// <summary>
