@@ -114,7 +114,7 @@ public static class WTDataSeed
         foreach (var part in new[] { holder, endMill, drill })
             db.SiteParts.Add(new SiteParts { SiteNrNavigation = site, Part = part, Stock = 5, Available = 5, OrderMin = 1, OrderMax = 10, OrderQuant = 5, Price = 50f });
 
-        var machine = new Machines { Name = "DMU 50", Tdigits = 2, Places = 30 };
+        var machine = new Machines { Name = "DMU 50", Rem = "", Tdigits = 2, Places = 30 };
         db.Machines.Add(machine);
         Tools Tool(int nr, string descript, Parts cutter, float length) => new Tools
         {
@@ -126,8 +126,9 @@ public static class WTDataSeed
         var tool2 = Tool(1002, "Drill D8.5 in shrink chuck", drill, 135f);
         db.Tools.AddRange(tool1, tool2);
         var toolList = new ToolLists { Ident = "TL-1000", Descript = "Housing, first side", MachineNrNavigation = machine, Gdate = now, Mdate = now, Ncp = "O1000" };
-        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool1, T = 1, Pos = 1 });
-        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool2, T = 2, Pos = 2 });
+        // Each tool works a quarter of its life time per job.
+        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool1, T = 1, Pos = 1, Time = 120f, OperatingTime = 30f });
+        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool2, T = 2, Pos = 2, Time = 120f, OperatingTime = 30f });
         db.ToolLists.Add(toolList);
 
         // A job master, a storage with places and the machine with its magazine.

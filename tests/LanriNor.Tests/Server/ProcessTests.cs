@@ -51,10 +51,10 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    [InlineData("/api/v1/Jobs/Steps")]
    [InlineData("/api/v1/Jobs/Duplos")]
    [InlineData("/api/v1/Tools/Duplos")]
-   [InlineData("/api/v1/Tools/Locations/Places/Duplos")]
+   [InlineData("/api/v1/Tools/Locations/Places/Duplos?HasCurrentDuplo=true&$expand=Location,Place,ToolDuplo&")]
    public async Task Process_lists_answer_with_the_seeded_rows(string url)
    {
-      var page = await Client.GetFromJsonAsync<JsonElement>(url + "?$top=1&$count=true");
+      var page = await Client.GetFromJsonAsync<JsonElement>(url + (url.Contains('?') ? "" : "?") + "$top=1&$count=true");
       Assert.True(page.GetProperty("@odata.count").GetInt32() >= 1);
    }
 
@@ -63,10 +63,12 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
    {
       var id = await Client.PostId("/api/v1/Locations", Location(0, 0, "Hall 1"));
       Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Locations/{id}", Location(0, 0, "Hall 2"))).StatusCode);
-      Assert.Equal(HttpStatusCode.OK, (await Client.PostAsync($"/api/v1/Locations/{id}/Image", new ByteArrayContent(new byte[] { 1, 2, 3 }) { Headers = { ContentType = new("application/octet-stream") } })).StatusCode);
-      var location = await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Locations/{id}");
-      Assert.Equal("Hall 2", location.GetProperty("name").GetString());
-      Assert.Equal(Convert.ToBase64String(new byte[] { 1, 2, 3 }), location.GetProperty("locationPic").GetString());
+      var png = new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2 };
+      Assert.Equal(HttpStatusCode.OK, (await Client.PostAsync($"/api/v1/Locations/{id}/Image", new ByteArrayContent(png) { Headers = { ContentType = new("application/octet-stream") } })).StatusCode);
+      Assert.Equal("Hall 2", (await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Locations/{id}")).GetProperty("name").GetString());
+      var image = await Client.GetAsync($"/api/v1/Locations/{id}/Image?key=1");
+      Assert.Equal("image/png", image.Content.Headers.ContentType.MediaType);
+      Assert.Equal(png, await image.Content.ReadAsByteArrayAsync());
       Assert.Equal(HttpStatusCode.OK, (await Client.DeleteAsync($"/api/v1/Locations/{id}")).StatusCode);
       Assert.Equal(HttpStatusCode.NotFound, (await Client.GetAsync($"/api/v1/Locations/{id}")).StatusCode);
    }
@@ -127,6 +129,24 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
       Assert.Equal((crib, JsonValueKind.Null, place), (duplo.GetProperty("curLoc").GetInt32(), duplo.GetProperty("curPlace").ValueKind, duplo.GetProperty("prevPlace").GetInt32()));
    }
 
+   /// The seeded job's two duplos work 30 of their tools' 120 minutes (a quarter of a life).
+   [Fact]
+   public async Task Finishing_a_job_stamps_the_user_and_uses_up_its_duplos_tool_life()
+   {
+      var job = (await Client.Rows("/api/v1/Jobs?$filter=OrderNo eq 'ORD-1000'"))[0];
+      var id = job.GetProperty("id").GetInt32();
+      var lives = async () => (await Client.Rows($"/api/v1/Tools/Duplos?JobIds={id}&$orderby=Id")).EnumerateArray().Select(x => x.GetProperty("toolLife").GetDouble()).ToArray();
+      var before = await lives();
+      var finished = new
+      {
+         id, orderNo = "ORD-1000", status = 60, qty = 10, rem = (string)null, mlocationId = job.GetProperty("mlocationId").GetInt32(), toolCartId = (int?)null,
+         ncfolderNr = (int?)null, toolListNr = job.GetProperty("toolListNr").GetInt32(), prepDate = job.GetProperty("prepDate").GetDateTime(), endDate = job.GetProperty("endDate").GetDateTime(),
+      };
+      Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Jobs/{id}", finished)).StatusCode);
+      Assert.Equal("admin", (await Client.GetFromJsonAsync<JsonElement>($"/api/v1/Jobs/{id}")).GetProperty("s60user").GetString());
+      Assert.Equal(before.Select(x => Math.Max(0, x - 0.25)), await lives());
+   }
+
    /// A hall with one machine under it, one duplo of tool 1001 there and none of 1002; two jobs at
    /// the same time need both tools: the second job needs a new 1001, both need a new 1002.
    [Fact]
@@ -170,5 +190,23 @@ public class ProcessTests(SignedInServer server) : IClassFixture<SignedInServer>
       var child = await Client.PostId("/api/v1/Locations", Location(0, parent, "Machine C"));
       var place = await Client.PostId("/api/v1/Locations/Places", Place(0, child, "C1"));
       Assert.Equal(account, await Client.GetFromJsonAsync<int>($"/api/v1/Locations/Places/{place}/CostCenter"));
+   }
+
+   /// Transfer takes either duplo right: a role holding only the transfer right moves a duplo,
+   /// but may not edit it.
+   [Fact]
+   public async Task The_transfer_right_alone_moves_a_duplo_but_does_not_edit_it()
+   {
+      var role = await Client.PostId("/api/v1/Roles", new { userRoleId = 0, userRole = "Setters" });
+      var right = (await Client.Rows("/api/v1/Rights?$filter=Name eq 'WW_PCS_duplo_transfer'"))[0].GetProperty("appRightId").GetInt32();
+      Assert.Equal(HttpStatusCode.OK, (await Client.PutAsJsonAsync($"/api/v1/Roles/{role}/Rights", new { rightsToAdd = new[] { right }, rightsToRemove = new int[0] })).StatusCode);
+      var user = await Client.PostId("/api/v1/Users", new { appUserId = 0, name = "setter", password = "pw", newPassword = (string)null });
+      Assert.Equal(HttpStatusCode.OK, (await Client.PostAsync($"/api/v1/Roles/{role}/Users/{user}", null)).StatusCode);
+      var cart = await Seeded("/api/v1/Locations", "locationId", "Tool cart 1");
+      var duplo = await Client.PostId("/api/v1/Tools/Duplos", Duplo(0, 1002, 50, cart, null));
+
+      using var setter = await SqliteServer.LoggedIn(server.Factory, "setter", "pw");
+      Assert.Equal(HttpStatusCode.OK, (await setter.PutAsJsonAsync("/api/v1/Tools/Duplos/Transformation", Transfer("Location", cart, duplo))).StatusCode);
+      Assert.Equal(HttpStatusCode.Forbidden, (await setter.PutAsJsonAsync($"/api/v1/Tools/Duplos/{duplo}", Duplo(0, 1002, 51, cart, null))).StatusCode);
    }
 }
