@@ -159,6 +159,9 @@ public static class WTDataSeed
         job.JobDuplos.Add(new JobDuplos { Duplo = duplo2, ToolListToolNavigation = toolList.ToolList.Last(), PlanLocNavigation = machineLocation });
         db.Jobs.Add(job);
 
+        // The release (RC) states a part, tool, tool list or NC object moves between.
+        db.Rcstates.AddRange(new Rcstates { Id = 1, Name = "Draft" }, new Rcstates { Id = 2, Name = "Released" });
+
         // The CNC archive: a machine whose "NC" files (extension nc) lie under a folder of the
         // temp directory, a folder with one program, and the admin role allowed every verb.
         var ncMachine = new Ncmachines { Name = "DMU 50", Descript = "5 axis", CommandToolTip = "Special function" };

@@ -16,6 +16,7 @@ public class ListJobTests(SignedInServer server) : IClassFixture<SignedInServer>
    [InlineData("/api/v1/ToolLists", 1)]
    [InlineData("/api/v1/CostCenters", 1)]
    [InlineData("/api/v1/Rights", 1)]
+   [InlineData("/api/v1/RCStates", 2)]
    [InlineData("/api/v1/RCStates/Parts", 0)]
    [InlineData("/api/v1/Dashboards", 0)]
    [InlineData("/api/v1/config", 0)]

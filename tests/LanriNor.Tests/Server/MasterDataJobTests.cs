@@ -47,13 +47,7 @@ public class MasterDataJobTests(SignedInServer server) : IClassFixture<SignedInS
    [Fact]
    public async Task A_release_state_change_goes_into_the_history()
    {
-      var (factory, client) = (server.Factory, server.Client);
-      using (var scope = factory.Services.CreateScope())
-      {
-         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
-         db.Rcstates.Add(new LanriNor.Data.Rcstates { Id = 1, Name = "Released" });
-         db.SaveChanges();
-      }
+      var client = server.Client;
       var change = new { target = new System.Collections.Generic.Dictionary<string, object> { ["Case"] = "Part", ["Fields"] = new[] { 1 } }, changeToState = 1, changeReason = "checked" };
       Assert.Equal(HttpStatusCode.OK, (await client.PostAsJsonAsync("/api/v1/RCStates", change)).StatusCode);
       var history = await client.GetFromJsonAsync<JsonElement>("/api/v1/RCStates/Parts?$filter=PartId eq 1");
