@@ -421,6 +421,8 @@ namespace App.Ordering
             {
                 this.nodes = nodes;
             }
+
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
         }
 
         internal sealed partial class SortedRolesContext : FSharpFunc<Tuple<FSharpOption<int>, FSharpFunc<FSharpOption<int>, Unit>>, IAdaptiveValue<NodeRenderFragment>>
@@ -586,7 +588,7 @@ namespace App.Ordering
                     // it, so isDisabled is fixed for this render of the context; a later change to
                     // the user's rights is only seen when the cascaded dashboard context is
                     // consumed again.
-                    var canUpdate = Stores.UserHasRight(ShareHooks.GetShareStore(hook), ctx.Value.DashboardId, Right.Update);
+                    var canUpdate = Stores.HasPermission(ShareHooks.GetShareStore(hook), LanriNor.Share.Permission.PermissionTarget.NewDashboard(ctx.Value.DashboardId), Right.Update);
                     isDisabled = !canUpdate.GetValue(AdaptiveToken.Top);
                 }
 
