@@ -32,11 +32,11 @@ namespace LanriNor.Client.Logistics.SmartBooker
         {
             // CreateCVal takes a key and a default, so every component that uses the same key
             // reads and writes one shared value. The counter starts at 0.
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<int>(KeyPrefix + "TimeoutCount", 0);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<int>(KeyPrefix + "TimeoutCount", 0);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<LanriNor.Client.Logistics.SmartBooker.Steps> StepsStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<LanriNor.Client.Logistics.SmartBooker.Steps>(KeyPrefix + "Steps", LanriNor.Client.Logistics.SmartBooker.Steps.DefaultValue);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<LanriNor.Client.Logistics.SmartBooker.Steps>(KeyPrefix + "Steps", LanriNor.Client.Logistics.SmartBooker.Steps.DefaultValue);
         }
         /// <summary>
         /// Reads the same "Steps" key as StepsStore, so the result follows whatever value
@@ -46,57 +46,57 @@ namespace LanriNor.Client.Logistics.SmartBooker
         {
             // The key and default here must stay identical to those in StepsStore; a different key
             // would create a separate value that never changes from its default.
-            global::FSharp.Data.Adaptive.ChangeableValue<LanriNor.Client.Logistics.SmartBooker.Steps> cVal = ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<LanriNor.Client.Logistics.SmartBooker.Steps>(KeyPrefix + "Steps", LanriNor.Client.Logistics.SmartBooker.Steps.DefaultValue);
+            global::FSharp.Data.Adaptive.ChangeableValue<LanriNor.Client.Logistics.SmartBooker.Steps> cVal = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<LanriNor.Client.Logistics.SmartBooker.Steps>(KeyPrefix + "Steps", LanriNor.Client.Logistics.SmartBooker.Steps.DefaultValue);
             return AValModule.map<LanriNor.Client.Logistics.SmartBooker.Steps, bool>(StepFilter.Instance, cVal);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<RoleActionAccountDetail>> SelectedTransactionStore(IComponentHook hook)
         {
             // null is the F# None, so no transaction is selected until one is set.
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<RoleActionAccountDetail>>(KeyPrefix + "SelectedTransaction", null);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<RoleActionAccountDetail>>(KeyPrefix + "SelectedTransaction", null);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Collections.FSharpList<Article>> ArticlesStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<Article>>(KeyPrefix + "Articles", FSharpList<Article>.Empty);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<Article>>(KeyPrefix + "Articles", FSharpList<Article>.Empty);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Collections.FSharpList<AssemblyArticle>> AssemblyArticlesStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<AssemblyArticle>>(KeyPrefix + "AssemblyArticles", FSharpList<AssemblyArticle>.Empty);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<AssemblyArticle>>(KeyPrefix + "AssemblyArticles", FSharpList<AssemblyArticle>.Empty);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Collections.FSharpList<ToolListArticle>> ToolListArticlesStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<ToolListArticle>>(KeyPrefix + "ToolListArticles", FSharpList<ToolListArticle>.Empty);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<ToolListArticle>>(KeyPrefix + "ToolListArticles", FSharpList<ToolListArticle>.Empty);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Collections.FSharpList<IFHArticle>> IFHArticlesStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<IFHArticle>>(KeyPrefix + "IFHArticles", FSharpList<IFHArticle>.Empty);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<IFHArticle>>(KeyPrefix + "IFHArticles", FSharpList<IFHArticle>.Empty);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<Article>> SelectedArticleStore(IComponentHook hook)
         {
             // Starts as None, meaning no article is selected.
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<Article>>(KeyPrefix + "SelectedArticle", null);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<Article>>(KeyPrefix + "SelectedArticle", null);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Collections.FSharpList<int>> ExcludedBookingItemsStore(IComponentHook hook)
         {
             // Holds integer ids of booking items to leave out. The list starts empty, and nothing
             // here stops the same id from appearing twice.
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<int>>(KeyPrefix + "ExcludedBookingItems", FSharpList<int>.Empty);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<int>>(KeyPrefix + "ExcludedBookingItems", FSharpList<int>.Empty);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Collections.FSharpList<TransactLog>> TransactLogsStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<TransactLog>>(KeyPrefix + "TransactLogs", FSharpList<TransactLog>.Empty);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<TransactLog>>(KeyPrefix + "TransactLogs", FSharpList<TransactLog>.Empty);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<bool> IsLoadingArticlesStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<bool>(KeyPrefix + "IsLoadingArticles", false);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(KeyPrefix + "IsLoadingArticles", false);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<bool> IsTransactingStore(IComponentHook hook)
         {
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<bool>(KeyPrefix + "IsTransacting", false);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<bool>(KeyPrefix + "IsTransacting", false);
         }
         public static global::FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<Draft>> SelectedDraftStore(IComponentHook hook)
         {
             // Starts as None, meaning no draft is selected.
-            return ((IStoreManager)Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<Draft>>(KeyPrefix + "SelectedDraft", null);
+            return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<Draft>>(KeyPrefix + "SelectedDraft", null);
         }
         /// <summary>
         /// A single reusable function object passed to AValModule.map, so IsFinalStep does not need
