@@ -4,7 +4,7 @@ namespace AccountForms
   {
     internal static global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, global::AppHttpClientExtensions.HttpError>> CompleteAsync(global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit> onClose, global::Fun.Blazor.IComponentHook hook, global::Microsoft.FSharp.Core.Unit unitVar)
     {
-      global::FSharp.Data.Adaptive.ChangeableValue<global::Fun.Result.LoadingState<global::Microsoft.FSharp.Collections.FSharpList<global::LanriNor.Share.Account.AppUser>>> users = global::LanriNor.Client.Components.Hooks_AppBasic.__nc9fd43a836dbdf65d0756197(hook, global::Microsoft.FSharp.Core.FSharpOption<bool>.Some(true));
+      global::FSharp.Data.Adaptive.ChangeableValue<global::Fun.Result.LoadingState<global::Microsoft.FSharp.Collections.FSharpList<global::LanriNor.Share.Account.AppUser>>> users = global::LanriNor.Client.Components.Hooks_AppBasic.AppUsersHook(hook, global::Microsoft.FSharp.Core.FSharpOption<bool>.Some(true));
       onClose.Invoke((Microsoft.FSharp.Core.Unit)null);
       return global::System.Threading.Tasks.Task.FromResult<global::Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, global::AppHttpClientExtensions.HttpError>>(global::Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, global::AppHttpClientExtensions.HttpError>.NewOk((Microsoft.FSharp.Core.Unit)null));
     }
