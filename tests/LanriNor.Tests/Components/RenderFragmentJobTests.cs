@@ -49,7 +49,6 @@ public class RenderFragmentJobTests : BunitContext, IAsyncLifetime
       using (var scope = factory.Services.CreateScope())
       {
          var db = scope.ServiceProvider.GetRequiredService<WTDataContext>();
-         db.Rcstates.AddRange(new Rcstates { Id = 1, Name = "Draft" }, new Rcstates { Id = 2, Name = "Released" });
          // The client reads a machine's remark as text (no null).
          (await db.Machines.SingleAsync()).Rem = "5-axis";
          // Tool 1001 was made a draft before.
