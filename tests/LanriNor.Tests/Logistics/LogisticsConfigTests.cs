@@ -17,34 +17,8 @@ using Xunit;
 namespace LanriNor.Tests.Logistics;
 
 /// The logistics configuration (suppliers, cost centres, booking rules per role) against the server over SQLite.
-public class LogisticsConfigTests : BunitContext, IAsyncLifetime
+public class LogisticsConfigTests : LogisticsContext
 {
-    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
-
-    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
-
-    sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-    {
-        public string GetCookie() => "";
-        public string GetBaseUrl() => "";
-        public bool IsLightMode => false;
-        public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-    }
-
-    /// The client's services over a signed-in client of the server.
-    async Task<System.Net.Http.HttpClient> Client(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server)
-    {
-        var client = await SqliteServer.LoggedIn(server);
-        JSInterop.Mode = JSRuntimeMode.Loose;
-        Services.AddMudServices();
-        Services.AddFunBlazorWasm();
-        var http = new AppHttpClientExtensions.AppHttpClient(client, new Helper());
-        Services.AddScoped(_ => http);
-        Services.AddScoped(_ => new LogisticsApi(http));
-        Services.AddScoped(_ => new SiteApi(http));
-        return client;
-    }
-
     [Fact]
     public async Task A_supplier_typed_into_the_form_is_saved_on_the_server_and_listed()
     {

@@ -21,6 +21,8 @@ namespace LanriNor.Share{
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     internal string siteName;
 
+    // The server's site rows (/api/v1/Sites, a role link's SiteNrNavigation) name the key "Nr".
+    [global::System.Text.Json.Serialization.JsonPropertyName("nr")]
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
     public int SiteId
     {

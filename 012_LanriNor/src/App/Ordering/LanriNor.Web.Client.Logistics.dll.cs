@@ -820,6 +820,49 @@ namespace App.Ordering.CostCenterViews
           this.Data = value;
         }
       }
+
+      /// <summary>
+      /// Waits for the save request (arg); on success runs onSaved (when given) and closes the
+      /// dialog. The saving flag is cleared in both cases.
+      /// </summary>
+      public void MoveNext()
+      {
+        try
+        {
+          if (this.ResumptionPoint == 0)
+          {
+            this.awaiter = this.arg.GetAwaiter();
+            if (!this.awaiter.IsCompleted)
+            {
+              this.ResumptionPoint = 1;
+              this.Data.MethodBuilder.AwaitUnsafeOnCompleted(ref this.awaiter, ref this);
+              return;
+            }
+          }
+          FSharpResult<Unit, AppHttpClientExtensions.HttpError> result = this.awaiter.GetResult();
+          if (result.IsOk)
+          {
+            TransactionModule.transact<Unit>(new ClearSavingAfterSave(this.isSaving));
+            if (this.onSaved != null)
+              this.onSaved.Value.Invoke(null);
+            this.onClose.Invoke(null);
+          }
+          else
+          {
+            TransactionModule.transact<Unit>(new ClearSaving(this.isSaving));
+          }
+          this.Data.MethodBuilder.SetResult(this.Data.Result);
+        }
+        catch (Exception e)
+        {
+          this.Data.MethodBuilder.SetException(e);
+        }
+      }
+
+      public void SetStateMachine(IAsyncStateMachine machine)
+      {
+        this.Data.MethodBuilder.SetStateMachine(machine);
+      }
     }
 
     [Serializable]
@@ -850,6 +893,34 @@ namespace App.Ordering.CostCenterViews
         this.hook = hook;
         this.isSaving = isSaving;
         this.siteForm = siteForm;
+      }
+
+      /// <summary>
+      /// Sets the saving flag and starts SaveAsyncStateMachine over the save request: a new site
+      /// (Nr 0) is posted, an existing one put; a saved site reloads the shared site list.
+      /// </summary>
+      internal void Invoke(MouseEventArgs args)
+      {
+        TransactionModule.transact<Unit>(new SetSavingTrue(this.isSaving));
+        SaveAsyncStateMachine machine = default;
+        machine.onClose = this.onClose;
+        machine.onSaved = this.onSaved;
+        machine.isSaving = this.isSaving;
+        machine.arg = Save(this.hook, this.siteForm.GetValue());
+        machine.Data.MethodBuilder = AsyncTaskMethodBuilder<Unit>.Create();
+        machine.Data.MethodBuilder.Start(ref machine);
+      }
+
+      static async Task<FSharpResult<Unit, AppHttpClientExtensions.HttpError>> Save(IComponentHook hook, SiteCuo site)
+      {
+        AppHttpClientExtensions.AppHttpClient http = DIComponentExtensions.GetMultipleServices<AppHttpClientExtensions.AppHttpClient>(hook.ServiceProvider);
+        FSharpResult<int, AppHttpClientExtensions.HttpError> result = site.Nr == 0
+          ? await http.Post<SiteCuo, int>("/api/v1/Sites", site, null, null)
+          : await http.Put<SiteCuo, int>($"/api/v1/Sites/{site.Nr}", site, null, null);
+        if (result.IsError)
+          return FSharpResult<Unit, AppHttpClientExtensions.HttpError>.NewError(result.ErrorValue);
+        LanriNor.Client.Components.Hooks_AppBasic.SitesHook(hook, FSharpOption<bool>.Some(true));
+        return FSharpResult<Unit, AppHttpClientExtensions.HttpError>.NewOk(null);
       }
     }
 

@@ -142,6 +142,9 @@ namespace App.Ordering
             {
             }
 
+            /// <summary>A role row ends with a chevron only; roles are not deleted here.</summary>
+            public override NodeRenderFragment Invoke(RoleWithSites role) => new NodeRenderFragment(ChevronIconRenderer.Invoke);
+
             internal static readonly EmptyRoleFragment Instance = new EmptyRoleFragment();
         }
 
@@ -402,14 +405,33 @@ namespace App.Ordering
             public FSharpFunc<FSharpOption<int>, Unit> setSelectedRoleId;
             public FSharpOption<RoleWithSites> selectedRole;
             public NodeRenderFragment list;
+            public ListDetailBuilder<RoleWithSites> navSelect;
 
-            public RoleListState(bool isDisabled, FSharpFunc<FSharpOption<int>, Unit> setSelectedRoleId, FSharpOption<RoleWithSites> selectedRole, NodeRenderFragment list, NavSelect<RoleWithSites> navSelect)
+            public RoleListState(bool isDisabled, FSharpFunc<FSharpOption<int>, Unit> setSelectedRoleId, FSharpOption<RoleWithSites> selectedRole, NodeRenderFragment list, ListDetailBuilder<RoleWithSites> navSelect)
             {
                 this.isDisabled = isDisabled;
                 this.setSelectedRoleId = setSelectedRoleId;
                 this.selectedRole = selectedRole;
                 this.list = list;
                 this.navSelect = navSelect;
+            }
+
+            /// <summary>
+            /// The roles on the left (titled with the selected role's name; unselect clears the
+            /// selection), the selected role's sites as detail. Attributes in order: UnSelect,
+            /// SelectedItem, title, List, ListWidth, Detail.
+            /// </summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                builder.OpenComponent<ListDetail<RoleWithSites>>(index);
+                var unSelect = new AttrRenderFragment(new UnSelectAttribute(new ClearSelectionAction(setSelectedRoleId)).Invoke);
+                var title = navSelect.TitleStr(new AttrRenderFragment(new SelectedItemAttribute(selectedRole, unSelect).Invoke), RoleLabelSelector.Instance);
+                var listAttr = new AttrRenderFragment(new ListAttribute(list, title).Invoke);
+                var listWidth = new AttrRenderFragment(new ListWidthAttribute(listAttr, FSharpOption<int>.Some(250)).Invoke);
+                var detail = new AttrRenderFragment(new DetailAttribute(listWidth, new RoleListItemFactory(isDisabled)).Invoke);
+                int next = detail.Invoke(comp, builder, index + 1);
+                builder.CloseComponent();
+                return next;
             }
         }
 
@@ -441,12 +463,42 @@ namespace App.Ordering
                 this.isLoadingRoles = isLoadingRoles;
                 this.sortedRoles = sortedRoles;
             }
+
+            /// <summary>
+            /// The loading bar over the sorted role list (a chevron per row, the selected role
+            /// marked from the shared selected id), next to the selected role's sites.
+            /// </summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<FSharpOption<int>, FSharpFunc<FSharpOption<int>, Unit>> selection)
+            {
+                FSharpOption<int> selectedId = selection.Item1;
+                FSharpFunc<FSharpOption<int>, Unit> setSelectedRoleId = selection.Item2;
+                FSharpOption<RoleWithSites> selectedRole = selectedId == null ? null : ArrayModule.TryFind(new RoleIdMatcher(selectedId.Value), sortedRoles);
+                NodeRenderFragment listView = ListView.Build<RoleWithSites>(
+                    sortedRoles,
+                    RoleContentFragment.Instance,
+                    null,
+                    FSharpOption<FSharpFunc<RoleWithSites, IAdaptiveValue<bool>>>.Some(new RoleSelectionState(hook)),
+                    null,
+                    FSharpOption<FSharpFunc<RoleWithSites, NodeRenderFragment>>.Some(EmptyRoleFragment.Instance),
+                    null,
+                    null,
+                    FSharpOption<FSharpFunc<RoleWithSites, Unit>>.Some(new RoleSelectionHandler(setSelectedRoleId)),
+                    FSharpOption<Fun.Css.Internal.CombineKeyValue>.Some(MinWidthStyle.Invoke));
+                NodeRenderFragment list = new NodeRenderFragment(new NodeSequenceHolder(new NodeRenderFragment[] { new NodeRenderFragment(new LoadingRegion(isLoadingRoles).Invoke), listView }).Invoke);
+                return AValModule.constant(new NodeRenderFragment(new RoleListState(isDisabled, setSelectedRoleId, selectedRole, list, new ListDetailBuilder<RoleWithSites>()).Invoke));
+            }
         }
 
         internal sealed partial class AssignSelectionAction : FSharpFunc<Unit, Unit>
         {
             public ChangeableValue<FSharpOption<int>> selection;
             public FSharpOption<int> NewValue;
+
+            internal AssignSelectionAction(ChangeableValue<FSharpOption<int>> selection, FSharpOption<int> newValue)
+            {
+                this.selection = selection;
+                NewValue = newValue;
+            }
 
             public override Unit Invoke(Unit unit)
             {
@@ -458,6 +510,11 @@ namespace App.Ordering
         internal sealed partial class SelectionSetter : FSharpFunc<FSharpOption<int>, Unit>
         {
             public ChangeableValue<FSharpOption<int>> selection;
+
+            internal SelectionSetter(ChangeableValue<FSharpOption<int>> selection)
+            {
+                this.selection = selection;
+            }
 
             public override Unit Invoke(FSharpOption<int> x)
             {

@@ -422,6 +422,22 @@ namespace App.Ordering.CostCenterViews
         this.isDisabled = isDisabled;
         this.headerContent = headerContent;
       }
+      /// <summary>
+      /// The sites not yet linked to the role, one row each: name (under the header with the
+      /// add-site button), a button linking it to the role and a button deleting the site.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpList<SiteBrief> sites)
+      {
+        FSharpList<SiteBrief> available = ListModule.Filter<SiteBrief>(new SiteNotInRolePredicate(this.roleSites), sites);
+        NodeRenderFragment empty = LanriNor.Client.Logistics.LoadingFragments.Empty;
+        var columns = new Tuple<NodeRenderFragment, FSharpFunc<SiteBrief, NodeRenderFragment>>[]
+        {
+          Tuple.Create(this.headerContent, SiteNameFragmentFactory.Instance),
+          Tuple.Create(empty, (FSharpFunc<SiteBrief, NodeRenderFragment>) new SiteRoleButtonFactory(this.roleSites, this.hook, this.isDisabled)),
+          Tuple.Create(empty, (FSharpFunc<SiteBrief, NodeRenderFragment>) new SiteButtonFactory(this.hook, this.isDisabled)),
+        };
+        return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new SiteTableFragment<SiteBrief>(available, columns, BackgroundStyleAppender.Invoke).Invoke));
+      }
     }
 
     [Serializable]
@@ -734,6 +750,55 @@ namespace App.Ordering.CostCenterViews
         this.isDisabled = isDisabled;
         this.i18n = i18n;
       }
+      /// <summary>
+      /// The sites linked to the role, one row each under the role's name: the site name and a
+      /// button unlinking it. Links to sites that are not (or no longer) loaded are not shown.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpList<SiteBrief> sites)
+      {
+        FSharpList<Tuple<SiteBrief, SiteUserRoleLink>> used = ListModule.Choose<SiteUserRoleLink, Tuple<SiteBrief, SiteUserRoleLink>>(new SiteLinkFinder(sites), this.roleSites.siteUserRoleLinks);
+        var columns = new Tuple<NodeRenderFragment, FSharpFunc<Tuple<SiteBrief, SiteUserRoleLink>, NodeRenderFragment>>[]
+        {
+          Tuple.Create(new NodeRenderFragment(new ValueFragment((object) this.roleSites.userRole).Invoke), SiteLinkLabelFactory.Instance),
+          Tuple.Create(LanriNor.Client.Logistics.LoadingFragments.Empty, (FSharpFunc<Tuple<SiteBrief, SiteUserRoleLink>, NodeRenderFragment>) new SiteLinkButtonFactory(this.hook, this.isDisabled)),
+        };
+        return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new SiteTableFragment<Tuple<SiteBrief, SiteUserRoleLink>>(used, columns, SurfaceStyleAppender.Invoke).Invoke));
+      }
+    }
+
+    /// <summary>A dense MudTable of the rows with the given columns (header, cell) and background style.</summary>
+    [CompilationMapping(SourceConstructFlags.Closure)]
+    [Serializable]
+    internal sealed class SiteTableFragment<T>
+    {
+      public IEnumerable<T> items;
+      public IEnumerable<Tuple<NodeRenderFragment, FSharpFunc<T, NodeRenderFragment>>> columns;
+      public Func<StringBuilder, StringBuilder> style;
+      public SiteTableFragment(IEnumerable<T> items, IEnumerable<Tuple<NodeRenderFragment, FSharpFunc<T, NodeRenderFragment>>> columns, Func<StringBuilder, StringBuilder> style)
+      {
+        this.items = items;
+        this.columns = columns;
+        this.style = style;
+      }
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        builder.OpenComponent<MudTable<T>>(index);
+        builder.AddAttribute(index + 1, "Items", this.items);
+        builder.AddAttribute(index + 2, "Dense", true);
+        builder.AddAttribute(index + 3, "Elevation", 0);
+        StringBuilder styleBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
+        try
+        {
+          builder.AddAttribute(index + 4, "style", this.style(styleBuilder).ToString());
+        }
+        finally
+        {
+          Fun.Blazor.Utils.Internal.stringBuilderPool.Return(styleBuilder);
+        }
+        int next = LanriNor.Client.Share.Table.WithColumns<T>(null, new AttrRenderFragment((c, b, i) => i), this.columns).Invoke(comp, builder, index + 5);
+        builder.CloseComponent();
+        return next;
+      }
     }
 
     [Serializable]
@@ -969,6 +1034,21 @@ namespace App.Ordering.CostCenterViews
       {
         this.roleSites = roleSites;
         this.isDisabled = isDisabled;
+      }
+      /// <summary>
+      /// Two half-width columns of a MudGrid: the role's sites on the left (each can be unlinked,
+      /// arrow right) and the other sites on the right (each can be linked, arrow left).
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        FSharpOption<bool> disabled = FSharpOption<bool>.Some(this.isDisabled);
+        NodeRenderFragment used = new NodeRenderFragment(new MudItemFragment(new AttrRenderFragment(ExtraSmallColumn.Invoke), RoleSiteList.UsedSites(this.roleSites, disabled)).Invoke);
+        NodeRenderFragment available = new NodeRenderFragment(new MudItemWrapperFragment(new AttrRenderFragment(ExtraSmallColumnAttributes.Invoke), RoleSiteList.AvailableSitesList(this.roleSites, disabled)).Invoke);
+        NodeRenderFragment items = new NodeRenderFragment(new RendersFragment(new NodeRenderFragment[] { used, available }).Invoke);
+        builder.OpenComponent<MudGrid>(index);
+        builder.AddAttribute(index + 1, "ChildContent", (MulticastDelegate) new RenderFragment(new OptionalComponentInvoker(items, FSharpOption<IComponent>.Some(comp)).Invoke));
+        builder.CloseComponent();
+        return index + 2;
       }
     }
 

@@ -94,6 +94,19 @@ public static partial class Hooks
         LanriNor.Client.Logistics.ConfirmDialogs.DeleteDlg(hook, i18n.tran("Common.ConfirmDelete", System.Array.Empty<object>()), (FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>)new RemoveSiteHandler(hook, siteNr, roleNr));
     }
 
+    /// <summary>
+    /// Asks before linking the site to the role (same yes/no box as the removals, with the role
+    /// named); yes runs AddSiteHandler.
+    /// </summary>
+    public static void ConfirmAddSiteToRole(IComponentHook hook, int siteNr, int roleNr, string roleName)
+    {
+        Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
+        MudBlazor.IDialogService dialogService = Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<MudBlazor.IDialogService>(hook.ServiceProvider);
+        _ = LanriNor.Client.Share.Dialogs.ShowMessageBox(dialogService, roleName, i18n.tran("WTT.SiteForm.SiteForm", System.Array.Empty<object>()),
+            i18n.tran("Common.BtnOk", System.Array.Empty<object>()), i18n.tran("Common.BtnCancel", System.Array.Empty<object>()),
+            new AddSiteHandler(hook, siteNr, roleNr, roleName), null, null);
+    }
+
     [Serializable]
     [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class RoleWithSites : IEquatable<RoleWithSites>, System.Collections.IStructuralEquatable, IComparable<RoleWithSites>, IComparable, System.Collections.IStructuralComparable
@@ -270,7 +283,7 @@ public static partial class Hooks
                     if (userRoleId == obj.userRoleId)
                     {
                         if (string.Equals(userRole, obj.userRole))
-                            return HashCompare.GenericEqualityERIntrinsic<FSharpList<SiteUserRoleLink>>(siteUserRoleLinks, obj.siteUserRoleLinks);
+                            return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpList<SiteUserRoleLink>>(siteUserRoleLinks, obj.siteUserRoleLinks);
 
                         return false;
                     }
@@ -483,6 +496,19 @@ public static partial class Hooks
         {
         }
 
+        /// <summary>
+        /// Every role with its site links: the links come in one request through the expanded
+        /// SiteUserRoleLinks, and all pages are fetched.
+        /// </summary>
+        public override async Task<LoadingState<FSharpList<RoleWithSites>>> Invoke(AccountApi api)
+        {
+            FSharpList<Fun.OData.Query.Query> queries = FSharpList<Fun.OData.Query.Query>.Cons(
+                Fun.OData.Query.Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Fun.OData.Query.Query>>>.Cons(Tuple.Create("SiteUserRoleLinks", FSharpList<Fun.OData.Query.Query>.Empty), FSharpList<Tuple<string, FSharpList<Fun.OData.Query.Query>>>.Empty)),
+                FSharpList<Fun.OData.Query.Query>.Empty);
+            FSharpResult<ODataResult<RoleWithSites>, HttpError> result = await api.GetRoles<RoleWithSites>(FSharpOption<FSharpList<Fun.OData.Query.Query>>.Some(queries), FSharpOption<bool>.Some(true), null);
+            return RoleLoadingMapper.Instance.Invoke(result);
+        }
+
         internal static readonly LoadRolesFunc Instance = new LoadRolesFunc();
     }
 
@@ -545,9 +571,9 @@ public static partial class Hooks
                 // The value is read twice: once to obtain the cell to write, and once to get its
                 // current state. Both calls pass the same arguments, so they are expected to
                 // resolve the same cell.
-                ChangeableValue<LoadingState<FSharpList<LanriNor.Share.SiteBrief>>> changeableValue = __n887e33d4dd280a688eaec781(hook, null);
+                ChangeableValue<LoadingState<FSharpList<LanriNor.Share.SiteBrief>>> changeableValue = SitesHook(hook, null);
                 OtherSiteFilter arg = new OtherSiteFilter(nr);
-                LoadingState<FSharpList<LanriNor.Share.SiteBrief>> state = __n887e33d4dd280a688eaec781(hook, null).Value;
+                LoadingState<FSharpList<LanriNor.Share.SiteBrief>> state = SitesHook(hook, null).Value;
                 FSharpOption<FSharpList<LanriNor.Share.SiteBrief>> fSharpOption = state.Tag switch
                 {
                     0 => null,
@@ -592,6 +618,18 @@ public static partial class Hooks
         {
             this.hook = hook;
             this.nr = nr;
+        }
+
+        /// <summary>
+        /// Deletes the site on the server while the saving flag is up; on success the site leaves
+        /// the cached site list (SiteRemovedContinuation), and the flag is cleared either way.
+        /// </summary>
+        public override async Task<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit _arg)
+        {
+            TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new SetFlagTrue { @this = GetIsSaving(hook) });
+            AppHttpClient http = DIComponentExtensions.GetMultipleServices<AppHttpClient>(hook.ServiceProvider);
+            FSharpResult<Microsoft.FSharp.Core.Unit, HttpError> result = await http.Delete($"/api/v1/Sites/{nr}", null, null);
+            return TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new SiteRemovedContinuation(hook, nr, result));
         }
     }
 
@@ -854,6 +892,44 @@ public static partial class Hooks
             this.hook = hook;
             this.siteNr = siteNr;
             this.roleNr = roleNr;
+        }
+
+        /// <summary>Unlinks the site from the role on the server, then from the cached role list.</summary>
+        public override async Task<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit _arg)
+        {
+            TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new SetFlagTrueLater { @this = GetIsSaving(hook) });
+            AppHttpClient http = DIComponentExtensions.GetMultipleServices<AppHttpClient>(hook.ServiceProvider);
+            FSharpResult<Microsoft.FSharp.Core.Unit, HttpError> result = await http.Delete($"/api/v1/Sites/{siteNr}/Role/{roleNr}", null, null);
+            return TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new RemoveSiteContinuation(hook, siteNr, roleNr, result));
+        }
+    }
+
+    [Serializable]
+    internal sealed class AddSiteHandler : FSharpFunc<Microsoft.FSharp.Core.Unit, Task<Microsoft.FSharp.Core.Unit>>
+    {
+        public IComponentHook hook;
+
+        public int siteNr;
+
+        public int roleNr;
+
+        public string roleName;
+
+        internal AddSiteHandler(IComponentHook hook, int siteNr, int roleNr, string roleName)
+        {
+            this.hook = hook;
+            this.siteNr = siteNr;
+            this.roleNr = roleNr;
+            this.roleName = roleName;
+        }
+
+        /// <summary>Links the site to the role on the server, then in the cached role list.</summary>
+        public override async Task<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit _arg)
+        {
+            TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new SetFlagTrueOnce { @this = GetIsSaving(hook) });
+            AppHttpClient http = DIComponentExtensions.GetMultipleServices<AppHttpClient>(hook.ServiceProvider);
+            FSharpResult<Microsoft.FSharp.Core.Unit, HttpError> result = await http.Post($"/api/v1/Sites/{siteNr}/Role/{roleNr}", FuncConvert.FromAction<System.Net.Http.HttpRequestMessage>(_ => { }), null, null);
+            return TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new AddRoleContinuation(hook, siteNr, roleNr, roleName, result));
         }
     }
 }
