@@ -86,6 +86,10 @@ namespace LanriNor.Client.Logistics.Analysis
 
         public Budgets(FSharpMap<int, FSharpMap<int, double>> budgetMap) => this.budgetMap = budgetMap ?? MapModule.Empty<int, FSharpMap<int, double>>();
 
+        /// <summary>The budgets by month label ("MM/yy", as the months' analysis labels them).</summary>
+        public FSharpMap<string, double> FlatMap() =>
+            MapModule.OfList(ListModule.Collect(App.Ordering.AnalysisConfigComparison.MonthlyLabelListMapper.DefaultInstance, MapModule.ToList(budgetMap)));
+
         public override string ToString() => ExtraTopLevelOperators.PrintFormatToString(new PrintfFormat<FSharpFunc<Budgets, string>, Unit, string, string, Budgets>("%+A")).Invoke(this);
         public int GetHashCode(IEqualityComparer comp) => comp.GetHashCode(budgetMap);
         public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);

@@ -5,6 +5,8 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Fun.Blazor;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace LanriNor.Client.Logistics.Analysis
 {
@@ -74,6 +76,108 @@ namespace LanriNor.Client.Logistics.Analysis
                 }
             // An empty sequence here means the chart has nothing to plot. No error is raised.
             return FSharp.Data.Adaptive.AValModule.constant<IEnumerable<double>>(FSharpList<double>.Empty);
+        }
+
+        /// <summary>The server path under /api/v1/Logistics/Analysis/ of each analysis type.</summary>
+        internal static string AnalysisPath(AnalysisType analysisType)
+        {
+            switch (analysisType.Tag)
+            {
+                case 0: return "Months/WearParts/Expenses";
+                case 1: return "Parts/Expenses";
+                case 2: return "Accounts/WearParts/Expenses";
+                case 3: return "Users/WearParts/Expenses";
+                case 4: return "Bookings/Expenses";
+                case 5: return "Suppliers/Expenses";
+                case 6: return "Parts/SiteParts/Values";
+                case 7: return "Masks/SiteParts/Values";
+                default: return "Site/MinStock";
+            }
+        }
+
+        /// <summary>
+        /// Loads the configured analysis into labelData: Loading the first time, Reloading (the old
+        /// data stays shown) when asked to reload or when data is already there; when it is in,
+        /// refreshKey moves on so the chart is drawn anew.
+        /// </summary>
+        internal static async void LoadData(AnalysisConfig configData, AppHttpClientExtensions.AppHttpClient http, FSharp.Data.Adaptive.ChangeableValue<int> refreshKey, LanriNor.Share.LogisticsAnalysis.LogisticsAnalysisReq req, FSharp.Data.Adaptive.ChangeableValue<Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>> labelData, [OptionalArgument] FSharpOption<bool> reload)
+        {
+            Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>> current = labelData.Value;
+            Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>> start = current switch
+            {
+                Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>.Loaded loaded => Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>.NewReloading(loaded.Item),
+                Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>.Reloading reloading => reloading,
+                _ => Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>.Loading,
+            };
+            AnalysisView.SetLabelData(labelData, start);
+            FSharpResult<LanriNor.Share.LogisticsAnalysis.LabelData<double>, AppHttpClientExtensions.HttpError> result = await AnalysisView.LoadAnalysis(http, req, AnalysisView.AnalysisPath(configData.analysisType));
+            new AnalysisView.LoadResultHandler(labelData).Invoke(result);
+            FSharp.Data.Adaptive.TransactionModule.transact<Unit>(new AnalysisView.RefreshKeySetter(refreshKey, refreshKey.Value + 1));
+        }
+
+        /// <summary>The request of the configured analysis: its dates, top, price or amount and site.</summary>
+        internal static LanriNor.Share.LogisticsAnalysis.LogisticsAnalysisReq MakeRequest(AnalysisConfig configData)
+        {
+            return new LanriNor.Share.LogisticsAnalysis.LogisticsAnalysisReq(
+                configData.fromDate == null ? (DateTime?)null : configData.fromDate.Value,
+                configData.toDate == null ? (DateTime?)null : configData.toDate.Value,
+                configData.top == null ? (int?)null : configData.top.Value,
+                configData.priceOrAmount,
+                null, null, null, null,
+                configData.siteNr == null ? (short?)null : (short)configData.siteNr.Value);
+        }
+
+        /// <summary>
+        /// The chart.js configuration of the data: the analysis values, one colour per label, and
+        /// (for the budgeted months) the budgets as a second data set.
+        /// </summary>
+        internal static string ChartConfig(AnalysisConfig configData, LanriNor.Share.LogisticsAnalysis.LabelData<double> labelData, IEnumerable<double> budgets)
+        {
+            string[] labels = SeqModule.ToArray(labelData.Labels);
+            var datasets = new List<object>
+            {
+                new Dictionary<string, object>
+                {
+                    ["label"] = configData.analysisType.ToString(),
+                    ["data"] = SeqModule.ToArray(labelData.Data),
+                    ["backgroundColor"] = SeqModule.ToArray(SeqModule.Map(AnalysisView.ColorProvider.Instance, labels)),
+                },
+            };
+            double[] budgetValues = SeqModule.ToArray(budgets);
+            if (budgetValues.Length > 0)
+                datasets.Add(new Dictionary<string, object> { ["label"] = "Budgets", ["data"] = budgetValues, ["type"] = "line" });
+            var config = new Dictionary<string, object>
+            {
+                ["type"] = configData.chartType.IsPie ? "pie" : (configData.chartType.IsLine ? "line" : "bar"),
+                ["data"] = new Dictionary<string, object> { ["labels"] = labels, ["datasets"] = datasets },
+                ["options"] = new Dictionary<string, object> { ["responsive"] = true, ["maintainAspectRatio"] = false },
+            };
+            return System.Text.Json.JsonSerializer.Serialize(config);
+        }
+
+        /// <summary>The data as a two-column table: label and value.</summary>
+        internal static int RenderTable(LanriNor.Share.LogisticsAnalysis.LabelData<double> labelData, IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            builder.OpenComponent<MudBlazor.MudSimpleTable>(index);
+            builder.AddAttribute(index + 1, "Dense", true);
+            builder.AddAttribute(index + 2, "ChildContent", (RenderFragment)(tb =>
+            {
+                tb.OpenElement(0, "tbody");
+                foreach (Tuple<string, double> row in SeqModule.Zip(labelData.Labels, labelData.Data))
+                {
+                    tb.OpenElement(1, "tr");
+                    tb.OpenElement(2, "td");
+                    tb.AddContent(3, row.Item1);
+                    tb.CloseElement();
+                    tb.OpenElement(4, "td");
+                    tb.AddContent(5, row.Item2.ToString("N2"));
+                    tb.CloseElement();
+                    tb.CloseElement();
+                }
+                tb.CloseElement();
+            }));
+            builder.CloseComponent();
+            return index + 3;
         }
 
         internal static Fun.Blazor.NodeRenderFragment BuildRenderFragment(AnalysisConfig configData, Fun.Blazor.IComponentHook hook, LanriNor.Share.LogisticsAnalysis.LabelData<double> labelData)
@@ -539,6 +643,15 @@ namespace LanriNor.Client.Logistics.Analysis
                 this.configData = configData;
                 this.labelData = labelData;
             }
+
+            /// <summary>The data as a table, or as a chart with the budget values beside it.</summary>
+            public override FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.NodeRenderFragment> Invoke(IEnumerable<double> values)
+            {
+                LanriNor.Share.LogisticsAnalysis.LabelData<double> data = this.labelData;
+                if (this.configData.chartType.IsTable)
+                    return FSharp.Data.Adaptive.AValModule.constant(new Fun.Blazor.NodeRenderFragment((comp, builder, index) => AnalysisView.RenderTable(data, comp, builder, index)));
+                return FSharp.Data.Adaptive.AValModule.constant(LanriNor.Client.Share.ChartJs.Create(AnalysisView.ChartConfig(this.configData, data, values)));
+            }
         }
 
         [Serializable]
@@ -693,6 +806,25 @@ namespace LanriNor.Client.Logistics.Analysis
                 this.configData = configData;
                 this.hook = hook;
             }
+
+            /// <summary>
+            /// The analysis' title over its chart once data is there (a progress bar over it while
+            /// it reloads), a progress bar alone while it first loads, nothing before.
+            /// </summary>
+            public override FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.NodeRenderFragment> Invoke(Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>> state)
+            {
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(this.hook)).Value;
+                Fun.Blazor.NodeRenderFragment title = new Fun.Blazor.NodeRenderFragment(new AnalysisView.MudTextComponent(new Fun.Blazor.AttrRenderFragment(AnalysisView.TypographyAttributes.Invoke), new Fun.Blazor.NodeRenderFragment(new AnalysisView.TitleContent(i18n.tran("Widgets.Analysis." + this.configData.analysisType.ToString(), System.Array.Empty<object>())).Invoke)).Invoke);
+                switch (state)
+                {
+                    case Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>.Loaded loaded:
+                        return FSharp.Data.Adaptive.AValModule.constant(new Fun.Blazor.NodeRenderFragment(new AnalysisView.NodesHolder(new[] { title, AnalysisView.BuildRenderFragment(this.configData, this.hook, loaded.Item) }).Invoke));
+                    case Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>.Reloading reloading:
+                        return FSharp.Data.Adaptive.AValModule.constant(new Fun.Blazor.NodeRenderFragment(new AnalysisView.NodesHolder(new[] { LanriNor.Client.Logistics.LoadingFragments.Progress, title, AnalysisView.BuildRenderFragment(this.configData, this.hook, reloading.Item) }).Invoke));
+                    default:
+                        return FSharp.Data.Adaptive.AValModule.constant(state.IsLoading ? LanriNor.Client.Logistics.LoadingFragments.Progress : new Fun.Blazor.NodeRenderFragment(AnalysisView.EmptyRenderer.Invoke));
+                }
+            }
         }
 
         [Serializable]
@@ -718,6 +850,21 @@ namespace LanriNor.Client.Logistics.Analysis
             internal DIRenderFn(AnalysisConfig configData)
             {
                 this.configData = configData;
+            }
+
+            /// <summary>
+            /// Holds this widget's data and refresh key; after the first render the data is loaded
+            /// (and again every refresh period when one is set).
+            /// </summary>
+            public override System.Threading.Tasks.Task<Fun.Blazor.NodeRenderFragment> Invoke(System.Tuple<Fun.Blazor.IComponentHook, Fun.Blazor.IShareStore, AppHttpClientExtensions.AppHttpClient> x)
+            {
+                Fun.Blazor.IComponentHook hook = x.Item1;
+                AppHttpClientExtensions.AppHttpClient http = x.Item3;
+                var labelData = new FSharp.Data.Adaptive.ChangeableValue<Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>>(Fun.Result.LoadingState<LanriNor.Share.LogisticsAnalysis.LabelData<double>>.NotStartYet);
+                var refreshKey = new FSharp.Data.Adaptive.ChangeableValue<int>(0);
+                LanriNor.Share.LogisticsAnalysis.LogisticsAnalysisReq req = AnalysisView.MakeRequest(this.configData);
+                CommonExtensions.AddToObservable(hook.OnFirstAfterRender, new AnalysisView.RefreshScheduler(this.configData, hook, http, refreshKey, req, labelData));
+                return System.Threading.Tasks.Task.FromResult(Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind(new AnalysisView.NodeHookMapper(this.configData, hook), labelData)));
             }
         }
 

@@ -236,6 +236,18 @@ namespace LanriNor.Client.Logistics.Analysis
                 this.i18n = i18n;
                 this.configForm = configForm;
             }
+
+            /// <summary>
+            /// The from and to dates, then the settings of the analysis type (chart type, top,
+            /// price or amount), each part rebuilt only when its own fields change.
+            /// </summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(AnalysisType analysisType)
+            {
+                IAdaptiveValue<NodeRenderFragment> from = AValModule.bind(new DatePickerFactory(i18n), Hooks.toNullableBinding<DateTime>(configForm.UseField<FSharpOption<DateTime>>(x => x.FromDate)));
+                IAdaptiveValue<NodeRenderFragment> to = AValModule.bind(new DateRangeAdaptiveFactory(i18n), Hooks.toNullableBinding<DateTime>(configForm.UseField<FSharpOption<DateTime>>(x => x.ToDate)));
+                IAdaptiveValue<NodeRenderFragment> dates = AValModule.bind(new AdaptiveWrapMapper(to), from);
+                return AValModule.bind(new AdaptiveWrapMapper(new AnalysisTypeRenderFunc(i18n, configForm).Invoke(analysisType)), dates);
+            }
         }
 
         internal static class PassThroughRenderer
@@ -449,6 +461,14 @@ namespace LanriNor.Client.Logistics.Analysis
                 this.chartType = chartType;
                 this.bindingTop = bindingTop;
             }
+
+            /// <summary>The top-N field and the price-or-amount switch.</summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<bool, FSharpFunc<bool, Unit>> bindingPriceOrAmount) =>
+                AValModule.constant(new NodeRenderFragment(new NodeSequence2(new[]
+                {
+                    new NodeRenderFragment(new TopNumericField(i18n, bindingTop).Invoke),
+                    new NodeRenderFragment(new PriceOrAmountSwitch(i18n, bindingPriceOrAmount).Invoke),
+                }).Invoke));
         }
 
         internal sealed partial class AnalysisChartFormFactory : FSharpFunc<Tuple<int?, FSharpFunc<int?, Unit>>, IAdaptiveValue<NodeRenderFragment>>

@@ -86,6 +86,10 @@ namespace LanriNor.Client.Logistics.Analysis
             {
             }
 
+            /// <summary>An analysis type with no settings of its own adds nothing to the form.</summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(AnalysisType analysisType) =>
+                AValModule.constant(new NodeRenderFragment(PassThroughRenderer2.Invoke));
+
             internal static readonly AnalysisTypeDefaultFunc DefaultInstance = new AnalysisTypeDefaultFunc();
         }
 
@@ -156,7 +160,7 @@ namespace LanriNor.Client.Logistics.Analysis
                 // values, not from the JSON it started with.
                 props.GetConfig = new AnalysisConfigSerializer(configForm);
 
-                return Task.FromResult(new NodeRenderFragment(new ConfigFormContext(store, i18n, configForm).Invoke));
+                return Task.FromResult(new NodeRenderFragment(new ConfigFormContext(store, i18n, configForm) { hook = hook }.Invoke));
             }
         }
 

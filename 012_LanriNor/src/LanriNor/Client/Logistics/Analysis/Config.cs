@@ -104,6 +104,8 @@ public static partial class Config {
    }
 
     internal IEnumerable<NodeRenderFragment> nodes;
+
+    internal int Invoke(Microsoft.AspNetCore.Components.IComponent comp, RenderTreeBuilder builder, int index) => LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
   }
 
   [System.Serializable]

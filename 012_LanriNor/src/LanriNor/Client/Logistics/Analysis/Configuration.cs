@@ -389,7 +389,7 @@ public static partial class Config
         }
     }
 
-    internal sealed class YearSelectorState
+    internal sealed partial class YearSelectorState
     {
         public I18n i18n;
         public FSharpList<int> validYears;

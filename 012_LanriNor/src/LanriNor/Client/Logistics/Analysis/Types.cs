@@ -6,7 +6,9 @@ namespace LanriNor.Client.Logistics.Analysis
     /// <summary>
     /// 图表类型鉴别联合
     /// </summary>
+    // F# unions (SumType, one UnionCase per case) so that the widget settings they sit in read back from JSON.
     [Serializable]
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public sealed class ChartType : IEquatable<ChartType>, IStructuralEquatable, IComparable<ChartType>, IComparable, IStructuralComparable
     {
         /// <summary>
@@ -23,24 +25,36 @@ namespace LanriNor.Client.Logistics.Analysis
             _tag = tag;
         }
 
+        public static class Tags
+        {
+            public const int Bar = 0;
+            public const int Line = 1;
+            public const int Pie = 2;
+            public const int Table = 3;
+        }
+
         /// <summary>
         /// 柱状图
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
         public static ChartType Bar { get; } = new ChartType(0);
 
         /// <summary>
         /// 折线图
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
         public static ChartType Line { get; } = new ChartType(1);
 
         /// <summary>
         /// 饼状图
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
         public static ChartType Pie { get; } = new ChartType(2);
 
         /// <summary>
         /// 表格
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
         public static ChartType Table { get; } = new ChartType(3);
 
         public bool IsBar => Tag == 0;
@@ -131,6 +145,7 @@ namespace LanriNor.Client.Logistics.Analysis
     /// 统计类型鉴别联合
     /// </summary>
     [Serializable]
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
     public sealed class AnalysisType : IEquatable<AnalysisType>, IStructuralEquatable, IComparable<AnalysisType>, IComparable, IStructuralComparable
     {
         internal readonly int _tag;
@@ -143,54 +158,79 @@ namespace LanriNor.Client.Logistics.Analysis
             _tag = tag;
         }
 
+        public static class Tags
+        {
+            public const int MonthsWearPartsExpenses = 0;
+            public const int WearExpensesPerPart = 1;
+            public const int AccountsWearPartsExpenses = 2;
+            public const int UsersWearPartsExpenses = 3;
+            public const int BookingsExpenses = 4;
+            public const int SuppliersExpenses = 5;
+            public const int PartsSitePartsValues = 6;
+            public const int MasksSitePartsValues = 7;
+            public const int SitePartMinStock = 8;
+        }
+
         /// <summary>
         /// 月度备件更换费用
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
         public static AnalysisType MonthsWearPartsExpenses { get; } = new AnalysisType(0);
 
         /// <summary>
         /// 单次备件更换费用
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
         public static AnalysisType WearExpensesPerPart { get; } = new AnalysisType(1);
 
         /// <summary>
         /// 账号备件更换费用
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)]
         public static AnalysisType AccountsWearPartsExpenses { get; } = new AnalysisType(2);
 
         /// <summary>
         /// 员工备件更换费用
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 3)]
         public static AnalysisType UsersWearPartsExpenses { get; } = new AnalysisType(3);
 
         /// <summary>
         /// 维修工单费用
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 4)]
         public static AnalysisType BookingsExpenses { get; } = new AnalysisType(4);
 
         /// <summary>
         /// 供应商交易费用
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 5)]
         public static AnalysisType SuppliersExpenses { get; } = new AnalysisType(5);
 
         /// <summary>
         /// 备件仓库价值
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 6)]
         public static AnalysisType PartsSitePartsValues { get; } = new AnalysisType(6);
 
         /// <summary>
         /// 工装夹具仓库价值
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 7)]
         public static AnalysisType MasksSitePartsValues { get; } = new AnalysisType(7);
 
         /// <summary>
         /// 仓库备件最小储备
         /// </summary>
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 8)]
         public static AnalysisType SitePartMinStock { get; } = new AnalysisType(8);
 
         public bool IsMonthsWearPartsExpenses => Tag == 0;
 
         public bool IsWearExpensesPerPart => Tag == 1;
+
+        /// <summary>The analyses compared with the monthly budgets (config key "AnalysisBudgetKey"): the months' wear-part expenses.</summary>
+        public bool IsDiff => Tag == 0;
 
         public bool IsAccountsWearPartsExpenses => Tag == 2;
 
