@@ -106,3 +106,19 @@
     URL.revokeObjectURL(url);
   };
 })();
+
+// The logistics booking terminal's acoustic feedback: a saved sound (its data url), or a short
+// tone of the given frequency for the built-in ones.
+window.audioUtils = {
+    play: function (src) {
+        return new Audio(src).play();
+    },
+    beep: function (frequency) {
+        const context = new (window.AudioContext || window.webkitAudioContext)();
+        const oscillator = context.createOscillator();
+        oscillator.frequency.value = frequency;
+        oscillator.connect(context.destination);
+        oscillator.start();
+        oscillator.stop(context.currentTime + 0.2);
+    }
+};

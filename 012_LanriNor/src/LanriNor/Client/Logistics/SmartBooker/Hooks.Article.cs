@@ -177,6 +177,33 @@ public static class Hooks_Article
             Hooks.GeneralConfigValue(hook));
 
     /// <summary>
+    /// The collected articles' stock from the server: how many the source cost centre holds
+    /// (available) and how many are on order for the site (ordered). A failed request leaves that
+    /// figure as it was.
+    /// </summary>
+    public static async System.Threading.Tasks.Task<Unit> setTransactionArticleFromDB(this IComponentHook hook)
+    {
+        FSharpList<Article> articles = ArticlesStore(hook).Value;
+        if (articles.IsEmpty)
+            return null;
+        var api = Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<LanriNor.Client.Components.LogisticsApi>(hook.ServiceProvider);
+        int[] partIds = articles.Select(x => x.part.id).Distinct().ToArray();
+        FSharpOption<global::LanriNor.Share.Logistics.CostCenter> from = Stores.StepsStore(hook).Value.fromCostCenter.Value2;
+        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
+        FSharpOption<FSharpList<PartAvailable>> available = from == null ? null : ToAvailableOption(await api.GetSitePartAvailable(from.Value.Nr, partIds));
+        FSharpOption<FSharpList<PartOrdered>> ordered = ToOrderedOption(await api.GetSitePartsOrdered(siteNr, partIds));
+        Transact(() =>
+        {
+            ArticlesStore(hook).Value = ListModule.Map(ToFSharpFunc<Article, Article>(a => new Article(a.part,
+                a.amount,
+                available == null ? a.available : available.Value.Where(x => x.Id == a.part.id).Sum(x => x.Value),
+                ordered == null ? a.ordered : ordered.Value.Where(x => x.Id == a.part.id).Sum(x => x.Debit),
+                a.sitePart, a.assemblyNr, a.toolListIdent, a.jobName)), ArticlesStore(hook).Value);
+        });
+        return null;
+    }
+
+    /// <summary>
     /// An HTTP error becomes None, dropping the error detail; callers cannot tell a failed request
     /// from missing data.
     /// </summary>

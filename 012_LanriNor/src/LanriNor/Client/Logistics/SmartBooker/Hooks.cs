@@ -196,7 +196,7 @@ public static partial class Hooks
         {
             DraftsLoadingFlagMapper mapper = new DraftsLoadingFlagMapper(drafts.Item1, drafts.Item2);
             FSharpList<SequenceConfig<SimpleDraft>> empty = FSharpList<SequenceConfig<SimpleDraft>>.Empty;
-            return AValModule.map<Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool>, Tuple<FSharpList<Draft>, bool>>(mapper, AValModule.map<LoadingState<FSharpList<SequenceConfig<SimpleDraft>>>, Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool>>(new SequenceConfigOrDefault(empty), ecl(hook, null)));
+            return AValModule.map<Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool>, Tuple<FSharpList<Draft>, bool>>(mapper, AValModule.map<LoadingState<FSharpList<SequenceConfig<SimpleDraft>>>, Tuple<FSharpList<SequenceConfig<SimpleDraft>>, bool>>(new SequenceConfigOrDefault(empty), ToolRequests(hook, null)));
         }
     }
 
@@ -825,7 +825,7 @@ public static partial class Hooks
 
         public override IAdaptiveValue<bool> Invoke(bool isLoadingGenrealConfig)
         {
-            return AValModule.map<bool, bool>(new AnyLoadingFlag(isLoadingUsers, isLoadingCostCenters, isLoadingTransactions, isLoadingGenrealConfig), AValModule.map<LoadingState<UserConfig>, bool>(UserConfigIsLoading.Instance, ecr(hook, null)));
+            return AValModule.map<bool, bool>(new AnyLoadingFlag(isLoadingUsers, isLoadingCostCenters, isLoadingTransactions, isLoadingGenrealConfig), AValModule.map<LoadingState<UserConfig>, bool>(UserConfigIsLoading.Instance, LoadUserConfig(hook, null)));
         }
     }
 
@@ -1006,7 +1006,7 @@ public static partial class Hooks
         public override Unit Invoke(Unit unit)
         {
             IShareStore store = LanriNor.Client.Share.Hooks.GetShareStore(hook);
-            MudBlazor.IDialogService dialogService = Fun.Blazor.DIComponentExtensions.__ndece05296041cfb711f606c3<MudBlazor.IDialogService>(hook.ServiceProvider);
+            MudBlazor.IDialogService dialogService = Fun.Blazor.DIComponentExtensions.GetMultipleServices<MudBlazor.IDialogService>(hook.ServiceProvider);
             Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
             FSharpFunc<string, string> tran = new I18nStringTranslator(i18n);
             LanriNor.Client.Share.Dialogs.ShowMessage(dialogService, tran.Invoke("Common.MsgError"), tran.Invoke("Widgets.Logistics.GeneralConfig.NotAllSitesAreConfiguredWithMustCostCenter"), FSharpOption<MudBlazor.Severity>.Some(MudBlazor.Severity.Error));
@@ -1079,6 +1079,11 @@ public static partial class Hooks
     {
         public ChangeableValue<int> @this;
 
+        internal IncrementTimeoutCount(ChangeableValue<int> @this)
+        {
+            this.@this = @this;
+        }
+
         public override Unit Invoke(Unit unit)
         {
             @this.Value = 1 + @this.Value;
@@ -1105,7 +1110,7 @@ public static partial class Hooks
                 // Once the count has passed the limit, the task is awaited synchronously on the
                 // timer thread and the counter is not incremented or reset here, so the handler
                 // runs again on every later tick until something else resets the count.
-                Task<Unit> task = edh(hook);
+                Task<Unit> task = LogOut(hook);
                 task.Wait();
                 return task.Result;
             }
@@ -1123,6 +1128,11 @@ public static partial class Hooks
     internal sealed partial class ResetTimeoutCount : FSharpFunc<Unit, Unit>
     {
         public ChangeableValue<int> @this;
+
+        internal ResetTimeoutCount(ChangeableValue<int> @this)
+        {
+            this.@this = @this;
+        }
 
         public override Unit Invoke(Unit unit)
         {
@@ -1221,8 +1231,8 @@ public static partial class Hooks
         {
             // Both loads are requested with reload true so that cached results are refreshed on
             // each poll rather than returned as they stand.
-            eck(hook, FSharpOption<bool>.Some(true));
-            ecl(hook, FSharpOption<bool>.Some(true));
+            MyDrafts(hook, FSharpOption<bool>.Some(true));
+            ToolRequests(hook, FSharpOption<bool>.Some(true));
             return null;
         }
     }
@@ -1230,6 +1240,11 @@ public static partial class Hooks
     internal sealed partial class ResetTimeoutCounter : FSharpFunc<Unit, Unit>
     {
         public ChangeableValue<int> @this;
+
+        internal ResetTimeoutCounter(ChangeableValue<int> @this)
+        {
+            this.@this = @this;
+        }
 
         public override Unit Invoke(Unit unit)
         {
@@ -1283,7 +1298,7 @@ public static partial class Hooks
 
         public override Unit Invoke(Audio audio)
         {
-            edj(hook, audio);
+            PlayAudio(hook, audio);
             return null;
         }
     }
@@ -1406,7 +1421,7 @@ public static partial class Hooks
 
         public override bool Invoke(Article article)
         {
-            return article.part.dcw == dto.PartId;
+            return article.part.id == dto.PartId;
         }
     }
 
@@ -1471,19 +1486,19 @@ public static partial class Hooks
 
     public static IAdaptiveValue<FSharpList<Audio>> AudioListValue(IComponentHook hook)
     {
-        return AValModule.map<LoadingState<FSharpList<Audio>>, FSharpList<Audio>>(AudioListOrEmpty.Instance, ece(hook, null));
+        return AValModule.map<LoadingState<FSharpList<Audio>>, FSharpList<Audio>>(AudioListOrEmpty.Instance, UseAudios(hook, null));
     }
 
     public static IAdaptiveValue<FSharpList<string>> StringListValue(IComponentHook hook)
     {
-        return AValModule.map<LoadingState<FSharpList<string>>, FSharpList<string>>(StringListOrEmpty.Instance, ech(hook, null));
+        return AValModule.map<LoadingState<FSharpList<string>>, FSharpList<string>>(StringListOrEmpty.Instance, usePendingReasons(hook, null));
     }
 
     public static IAdaptiveValue<Tuple<FSharpList<Draft>, bool>> DraftsWithLoadingFlag(IComponentHook hook)
     {
         DraftsLoadingMapper mapper = new DraftsLoadingMapper(hook);
         FSharpList<SimpleDraft> empty = FSharpList<SimpleDraft>.Empty;
-        return AValModule.bind<Tuple<FSharpList<SimpleDraft>, bool>, Tuple<FSharpList<Draft>, bool>>(mapper, AValModule.map<LoadingState<FSharpList<SimpleDraft>>, Tuple<FSharpList<SimpleDraft>, bool>>(new SimpleDraftsOrDefault(empty), eck(hook, null)));
+        return AValModule.bind<Tuple<FSharpList<SimpleDraft>, bool>, Tuple<FSharpList<Draft>, bool>>(mapper, AValModule.map<LoadingState<FSharpList<SimpleDraft>>, Tuple<FSharpList<SimpleDraft>, bool>>(new SimpleDraftsOrDefault(empty), MyDrafts(hook, null)));
     }
 
     public static IAdaptiveValue<bool> HasToolRequestDraft(IComponentHook hook)
@@ -1494,7 +1509,7 @@ public static partial class Hooks
 
     public static IAdaptiveValue<UserConfig> UserConfigValue(IComponentHook hook)
     {
-        return AValModule.map<LoadingState<UserConfig>, UserConfig>(UserConfigOrDefault.Instance, ecr(hook, null));
+        return AValModule.map<LoadingState<UserConfig>, UserConfig>(UserConfigOrDefault.Instance, LoadUserConfig(hook, null));
     }
 
     internal static LoadingState<AppHttpClientExtensions.ODataResult<RoleActionAccountDetail>> ToLoadingState(FSharpResult<AppHttpClientExtensions.ODataResult<RoleActionAccountDetail>, AppHttpClientExtensions.HttpError> result)
@@ -1570,7 +1585,7 @@ public static partial class Hooks
 
     public static IAdaptiveValue<bool> HasMustCostCenter(IComponentHook hook)
     {
-        IShareStore store = Fun.Blazor.DIComponentExtensions.__ndece05296041cfb711f606c3<IShareStore>(hook.ServiceProvider);
+        IShareStore store = Fun.Blazor.DIComponentExtensions.GetMultipleServices<IShareStore>(hook.ServiceProvider);
         return AValModule.map<GeneralConfig, bool>(new StoreSiteMustFlag(store), GeneralConfigValue(hook));
     }
 
@@ -1659,12 +1674,12 @@ public static partial class Hooks
             Article value = article.Value;
             FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, FSharpFunc<string, string>>>, Unit, string, string, Tuple<string, string, string>>("%s%s%s"));
             StringFormatCurried formatter = new StringFormatCurried(format);
-            FSharpOption<int> quantity = value.part.dcx;
+            FSharpOption<int> quantity = value.part.unr;
             // The quantity is formatted with the invariant culture and followed by a space; with
             // quantity 5, part text "Drill" and suffix "A" the label reads "5 Drill -A".
             string quantityText = quantity != null ? quantity.Value.ToString(CultureInfo.InvariantCulture) + " " : "";
-            string partText = value.part.dcz;
-            FSharpOption<string> suffix = value.part.dcy;
+            string partText = value.part.mid;
+            FSharpOption<string> suffix = value.part.uid;
             string suffixText = suffix != null ? " -" + suffix.Value : "";
             articleText = FSharpFunc<string, string>.InvokeFast<string, string>(formatter, quantityText, partText, suffixText);
         }

@@ -21,6 +21,13 @@ using Hooks_AppBasic = LanriNor.Client.Components.Hooks_AppBasic;
 [AutoOpen]
 public static partial class Hooks_Steps
 {
+    /// <summary>A step the employee completed (Ready) is acknowledged with the entry-accepted sound.</summary>
+    internal static void serverHandle<T0, T1>(IComponentHook hook, Step<T0, T1> step)
+    {
+        if (step.IsReady)
+            Hooks.PlayAudioForConfig(hook, FuncConvert.FromFunc<Sounds, string>(x => x.entryAcceptedSound));
+    }
+
     public static void InitSteps(IComponentHook hook)
     {
         var config = Hooks.GeneralConfigValue(hook).GetValue(AdaptiveToken.Top);
@@ -183,7 +190,7 @@ public static partial class Hooks_Steps
             var oldSteps = steps.Value;
 
             steps.Value = new Steps(
-                oldSteps.day,
+                oldSteps.user,
                 Step<string, CostCenter>.NewEditing(oldSteps.fromCostCenter.Value1, Random.Shared.Next()),
                 Step<string, CostCenter>.NewDisabled(oldSteps.toCostCenter.Value1),
                 Step<string, string>.NewDisabled(oldSteps.reason.Value1),
@@ -203,7 +210,7 @@ public static partial class Hooks_Steps
                     {
                         // The "ifh" cost center is put at the head of the list only when
                         // HasMustCostCenter is true.
-                        var rst = Utils.getFromCostCenters(transactions, ComponentStores.CurrentSite(store).Nr);
+                        var rst = Utils.getFromCostCenters(transactions, ComponentStores.GetCurrentSite(store).Nr);
 
                         if (enableIFH)
                         {
@@ -218,7 +225,7 @@ public static partial class Hooks_Steps
     public static IAdaptiveValue<FSharpList<CostCenter>> ToCostCenters(IComponentHook hook)
     {
         var store = hook.ServiceProvider.GetRequiredService<IShareStore>();
-        var site = ComponentStores.CurrentSite(store);
+        var site = ComponentStores.GetCurrentSite(store);
 
         return AValModule.bind(
             FuncConvert.FromFunc<FSharpList<RoleActionAccountDetail>, IAdaptiveValue<FSharpList<CostCenter>>>(transactions =>
@@ -298,7 +305,7 @@ public static partial class Hooks_Steps
             // promoted only for a Ready source, so a source that fails to resolve also demotes the
             // target.
             steps.Value = new Steps(
-                current.day,
+                current.user,
                 step is Step<string, CostCenter>.PreReady preReady
                     ? MakeCostCenterStep(hook, preReady.Item1)(FromCostCenters(hook).GetValue(AdaptiveToken.Top))
                     : step,
@@ -325,7 +332,7 @@ public static partial class Hooks_Steps
         if (config.requireSelectUser)
         {
             disposes.Add(DslAdaptive.Extensions.AddLazyCallback(
-                AValModule.map(FuncConvert.FromFunc<Steps, Step<string, string>>(x => x.day), steps),
+                AValModule.map(FuncConvert.FromFunc<Steps, Step<string, string>>(x => x.user), steps),
                 FuncConvert.FromAction<Step<string, string>>(step =>
                 {
                     serverHandle(hook, step);
@@ -412,7 +419,7 @@ public static partial class Hooks_Steps
                         var current = steps.Value;
 
                         steps.Value = new Steps(
-                            current.day,
+                            current.user,
                             current.fromCostCenter,
                             Step<string, CostCenter>.NewReady(Utils.IFHCostCenter.Caption, Utils.IFHCostCenter, Random.Shared.Next()),
                             Step<string, string>.NewReady("", "ifh", Random.Shared.Next()),
@@ -441,7 +448,7 @@ public static partial class Hooks_Steps
                     // source. Only a Ready target promotes the reason step; any other state
                     // demotes it so later steps cannot stay open on an unconfirmed target.
                     steps.Value = new Steps(
-                        current.day,
+                        current.user,
                         current.fromCostCenter,
                         step is Step<string, CostCenter>.PreReady preReady
                             ? MakeCostCenterStep(hook, preReady.Item1)(ToCostCenters(hook).GetValue(AdaptiveToken.Top))
@@ -485,7 +492,7 @@ public static partial class Hooks_Steps
                     }
 
                     steps.Value = new Steps(
-                        current.day,
+                        current.user,
                         current.fromCostCenter,
                         current.toCostCenter,
                         reasonStep,

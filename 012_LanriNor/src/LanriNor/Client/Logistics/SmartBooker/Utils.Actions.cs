@@ -5,6 +5,9 @@ namespace LanriNor.Client.Logistics.SmartBooker
 {
     public static partial class Utils
     {
+        /// <summary>The amount kept between min and max: ensureAmount(0, 1000000, -2) is 0.</summary>
+        public static int ensureAmount(int min, int max, int value) => Math.Max(min, Math.Min(max, value));
+
         /// <summary>
         /// True when a booking rule is selected and its action type has the given code (1 issue,
         /// 2 return, 3 make PO, 4 delivery, 5 increase, 6 decrease, 9 transfer); no rule is never
