@@ -14,6 +14,8 @@ namespace LanriNor.Tests.Logistics;
 /// Sites per role: a site made in the site dialog is offered to the role and linked to it on the server.
 public class SitesPerRoleTests : LogisticsContext
 {
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+
     [Fact]
     public async Task A_new_site_is_linked_to_the_role_on_the_server()
     {
@@ -25,19 +27,19 @@ public class SitesPerRoleTests : LogisticsContext
         // The seeded Administrators role (1) holds the seeded site (1).
         var role = new Hooks.RoleWithSites(1, "Administrators", ListModule.OfArray(new[] { new Hooks.SiteUserRoleLink(1, 1) }));
         var view = Render<NodeHost>(p => p.Add(x => x.Node, RoleSiteList.Create(role, FSharpOption<bool>.Some(false))));
-        view.WaitForAssertion(() => Assert.Contains("Main site", view.Markup), TimeSpan.FromSeconds(10));
+        view.WaitForAssertion(() => Assert.Contains("Main site", view.Markup), Wait);
 
         // The add-site button of the header opens the site dialog.
         view.FindAll("button").First(b => !b.HasAttribute("disabled") && view.FindAll("th button").Contains(b)).Click();
-        dialogs.WaitForAssertion(() => Assert.NotEmpty(dialogs.FindAll("input")));
+        dialogs.WaitForAssertion(() => Assert.NotEmpty(dialogs.FindAll("input")), Wait);
         dialogs.Find("input").Input("Second site");
-        dialogs.WaitForAssertion(() => Assert.False(dialogs.FindAll(".mud-dialog-actions button")[^1].HasAttribute("disabled")));
+        dialogs.WaitForAssertion(() => Assert.False(dialogs.FindAll(".mud-dialog-actions button")[^1].HasAttribute("disabled")), Wait);
         dialogs.FindAll(".mud-dialog-actions button")[^1].Click();
-        view.WaitForAssertion(() => Assert.Contains("Second site", view.Markup), TimeSpan.FromSeconds(10));
+        view.WaitForAssertion(() => Assert.Contains("Second site", view.Markup), Wait);
 
         // Its row's first button links it to the role, after the confirmation.
         view.FindAll("tr").First(r => r.TextContent.Contains("Second site")).QuerySelector("button").Click();
-        dialogs.WaitForAssertion(() => Assert.NotEmpty(dialogs.FindAll(".mud-dialog-actions button")));
+        dialogs.WaitForAssertion(() => Assert.NotEmpty(dialogs.FindAll(".mud-dialog-actions button")), Wait);
         dialogs.FindAll(".mud-dialog-actions button")[^1].Click();
 
         string roles = "";

@@ -464,7 +464,7 @@ public static partial class Drafts
         {
             // A fixed 24-hour format is used, for example 2024-03-05 14:07:09, independent of the
             // user's locale.
-            var text = Draft.SimpleDraft.createdAt.ToString("yyyy-MM-dd HH:mm:ss");
+            var text = Draft.SimpleDraft.dec.ToString("yyyy-MM-dd HH:mm:ss");
             tb.AddContent(0, text);
         }
     }
@@ -807,6 +807,49 @@ public static partial class Drafts
             Translator = translator;
             this.filteredDrafts = filteredDrafts;
             tableBuilder = builder;
+        }
+
+        public DraftsBuilder<Draft> tableBuilder;
+
+        /// <summary>
+        /// The drafts as a table (created, employee, from, to, reason, remove); choosing a row
+        /// closes the dialog and takes the draft up.
+        /// </summary>
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            builder.OpenComponent<MudTable<Draft>>(index);
+            var attributes = new AttrRenderFragment(new SelectionTableAttributes(onClose, hook,
+                new AttrRenderFragment(new StripedAttributes(new AttrRenderFragment(new DenseAttributes(new AttrRenderFragment(new ElevationAttributes(
+                    new AttrRenderFragment(new HoverRowAttributes(new AttrRenderFragment(new DraftDataGrid(filteredDrafts).Invoke)).Invoke)).Invoke)).Invoke)).Invoke)).Invoke);
+            int next = attributes.Invoke(comp, builder, index + 1);
+            var headers = new[]
+            {
+                TranslatedHeaderFragment(Translator, "Widgets.Logistics.Draft.CreatedAt"),
+                TranslatedHeaderFragment(Translator, "Widgets.Logistics.Draft.User"),
+                TranslatedHeaderFragment(Translator, "Widgets.Logistics.Draft.From"),
+                TranslatedHeaderFragment(Translator, "Widgets.Logistics.Draft.To"),
+                TranslatedHeaderFragment(Translator, "Widgets.Logistics.Draft.Reason"),
+                new NodeRenderFragment(EmptyHeaderCell.Invoke),
+            };
+            var cells = new FSharpFunc<Draft, NodeRenderFragment>[]
+            {
+                CreatedAtCellFactory.Instance, FirstFieldCellFactory.Instance, SecondFieldCellFactory.Instance,
+                ThirdFieldCellFactory.Instance, FourthFieldCellFactory.Instance, new DraftActionCellFactory(hook),
+            };
+            builder.AddAttribute(next, "HeaderContent", (RenderFragment)(tb =>
+            {
+                int i = 0;
+                foreach (NodeRenderFragment header in headers)
+                    i = header.Invoke(comp, tb, i);
+            }));
+            builder.AddAttribute(next + 1, "RowTemplate", (RenderFragment<Draft>)(draft => tb =>
+            {
+                int i = 0;
+                foreach (FSharpFunc<Draft, NodeRenderFragment> cell in cells)
+                    i = cell.Invoke(draft).Invoke(comp, tb, i);
+            }));
+            builder.CloseComponent();
+            return next + 2;
         }
     }
 

@@ -40,7 +40,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
             }
             if (command == "log out")
             {
-                _ = Hooks.edh(hook);
+                _ = Hooks.LogOut(hook);
                 return;
             }
 
@@ -88,7 +88,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
 
             if (!string.IsNullOrEmpty(q))
             {
-                _ = Hooks_Search.ead(hook, q);
+                _ = Hooks_Search.SearchArticle(hook, q);
             }
         }
 

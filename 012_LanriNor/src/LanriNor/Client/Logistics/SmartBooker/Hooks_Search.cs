@@ -45,7 +45,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
     /// </summary>
     public static Task<FSharpOption<PartArticle>> LoadPartArticle(IComponentHook hook, int nr)
     {
-      Tuple<ToolApi, IShareStore> services = DIComponentExtensions.__ndece05296041cfb711f606c3<Tuple<ToolApi, IShareStore>>(hook.ServiceProvider);
+      Tuple<ToolApi, IShareStore> services = DIComponentExtensions.GetMultipleServices<Tuple<ToolApi, IShareStore>>(hook.ServiceProvider);
       IShareStore shareStore = services.Item2;
       ToolApi api = services.Item1;
       int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(shareStore).Nr;
@@ -56,6 +56,51 @@ namespace LanriNor.Client.Logistics.SmartBooker
         Query.NewFilter(FormatNumber("UNr eq %d", nr)),
         Query.NewTake(1));
       return Utils.handleODataResult(api.GetParts<PartArticle>(FSharpOption<FSharpList<Query>>.Some(queries), null, null, null, null));
+    }
+
+    /// <summary>
+    /// The scanned or typed text as an article: one already collected (by unit number or mid)
+    /// counts one more; a number loads that part, other text the first tool list whose ident holds
+    /// it (all its tools' parts, marked with the list). Found articles are acknowledged (below
+    /// their site's minimum stock with that sound), nothing found is denied; the collected
+    /// articles' stock is read afterwards.
+    /// </summary>
+    public static async Task<Unit> SearchArticle(IComponentHook hook, string q)
+    {
+      ChangeableValue<bool> loading = LanriNor.Client.Share.Hooks.GetShareStore(hook).CreateCVal<bool>("smart-booker-" + "IsLoadingArticles", false);
+      TransactionModule.transact<Unit>(new Hooks_Search.SetLoadingTrueAction { @this = loading });
+      FSharpOption<Article> existing = FindArticle(hook, q);
+      if (existing != null)
+      {
+        Hooks.PlayAudioForConfig(hook, Hooks_Search.SoundKeySelector.Instance);
+        return TransactionModule.transact<Unit>(new Hooks_Search.IncrementArticleAmountAction(hook, existing.Value));
+      }
+      FSharpList<Article> newArticles;
+      FSharpOption<ToolListArticle> toolList = null;
+      if (int.TryParse(q, out int nr))
+      {
+        FSharpOption<PartArticle> part = await LoadPartArticle(hook, nr);
+        newArticles = part == null ? FSharpList<Article>.Empty
+          : FSharpList<Article>.Cons(new Article(part.Value, 1, 0, 0, ListModule.TryHead(part.Value.siteParts), null, null, null), FSharpList<Article>.Empty);
+      }
+      else
+      {
+        Tuple<ToolApi, IShareStore> services = DIComponentExtensions.GetMultipleServices<Tuple<ToolApi, IShareStore>>(hook.ServiceProvider);
+        toolList = await LoadToolListArticle(services.Item1, LanriNor.Client.Components.Stores.GetCurrentSite(services.Item2).Nr, q, null);
+        newArticles = toolList == null ? FSharpList<Article>.Empty
+          : ListModule.Map(new Hooks_Search.ArticleDataApplier(toolList.Value), ListModule.Collect(Hooks_Search.ToolListArticlesMapper.Instance, toolList.Value.toolLists));
+      }
+      if (newArticles.IsEmpty)
+      {
+        Hooks.PlayAudioForConfig(hook, Hooks_Search.SoundValueSelector.Instance);
+        return TransactionModule.transact<Unit>(new Hooks_Search.ClearErrorFlagAction { @this = loading });
+      }
+      bool belowMinimum = ListModule.Exists(FuncConvert.FromFunc<Article, bool>(a => a.sitePart != null && a.sitePart.Value.StockValue < a.sitePart.Value.OrderMinValue), newArticles);
+      Hooks.PlayAudioForConfig(hook, belowMinimum ? Hooks_Search.SoundLabelSelector.Instance : Hooks_Search.SoundAltKeySelector.Instance);
+      FSharpList<Article> all = ListModule.Append(Stores.ArticlesStore(hook).Value, newArticles);
+      TransactionModule.transact<Unit>(new Hooks_Search.ApplyLoadedArticlesAction(hook, null, toolList, newArticles, all));
+      TransactionModule.transact<Unit>(new Hooks_Search.ClearLoadingFlagAction { @this = loading });
+      return await Hooks_Article.setTransactionArticleFromDB(hook);
     }
 
     internal static FSharpOption<Article> FindArticle(IComponentHook hook, string f)

@@ -6,7 +6,15 @@ namespace LanriNor.Client.Logistics.SmartBooker
     public static partial class Utils
     {
         /// <summary>The amount kept between min and max: ensureAmount(0, 1000000, -2) is 0.</summary>
-        public static int ensureAmount(int min, int max, int value) => Math.Max(min, Math.Min(max, value));
+        public static T ensureAmount<T>(T min, T max, T value) where T : IComparable<T> =>
+            value.CompareTo(min) < 0 ? min : (value.CompareTo(max) > 0 ? max : value);
+
+        /// <summary>The first row of an OData answer; none (also for a failed request) is None.</summary>
+        public static async System.Threading.Tasks.Task<Microsoft.FSharp.Core.FSharpOption<T>> handleODataResult<T>(System.Threading.Tasks.Task<Microsoft.FSharp.Core.FSharpResult<AppHttpClientExtensions.ODataResult<T>, AppHttpClientExtensions.HttpError>> query)
+        {
+            var result = await query;
+            return result.IsOk && !result.ResultValue.Value.IsEmpty ? Microsoft.FSharp.Core.FSharpOption<T>.Some(result.ResultValue.Value.Head) : null;
+        }
 
         /// <summary>
         /// True when a booking rule is selected and its action type has the given code (1 issue,

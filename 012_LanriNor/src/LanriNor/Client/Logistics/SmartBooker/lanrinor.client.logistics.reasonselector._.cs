@@ -393,6 +393,15 @@ namespace LanriNor.Client.Logistics.SmartBooker
         this.hook = hook;
         this.reasons = reasons;
       }
+
+      /// <summary>One button group per pending reason: choose it, or remove it from the list.</summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        var nodes = new System.Collections.Generic.List<NodeRenderFragment>();
+        foreach (string item in this.reasons)
+          nodes.Add(new NodeRenderFragment(new ReasonSelector.ReasonButtonGroupBuilder(this.onSelect, this.onClose, this.hook, this.reasons, item).Invoke));
+        return new ReasonSelector.NodeListHolder(nodes).Invoke(comp, builder, index);
+      }
     }
 
     [Serializable]
@@ -424,7 +433,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         // Pipeline: the hook's loading state is mapped to a pair of list and loading flag, with an
         // empty list as the fallback, then bound to a node list. bind is used because the renderer
         // returns an adaptive value, which here is always a constant.
-        int index1 = DslAdaptive.adapt.Run(AValModule.bind<Tuple<FSharpList<string>,bool>,NodeRenderFragment>((FSharpFunc<Tuple<FSharpList<string>,bool>,IAdaptiveValue<NodeRenderFragment>>) new ReasonSelector.ReasonListRenderer(this.onSelect, this.onClose, this.hook), AValModule.map<LoadingState<FSharpList<string>>,Tuple<FSharpList<string>,bool>>((FSharpFunc<LoadingState<FSharpList<string>>,Tuple<FSharpList<string>,bool>>) new ReasonSelector.LoadingStateMapper(FSharpList<string>.Empty), Hooks.usePendingReasons(this.hook, (FSharpOption<string>) null)))).Invoke(comp, builder, seq1);
+        int index1 = DslAdaptive.adapt.Run(AValModule.bind<Tuple<FSharpList<string>,bool>,NodeRenderFragment>((FSharpFunc<Tuple<FSharpList<string>,bool>,IAdaptiveValue<NodeRenderFragment>>) new ReasonSelector.ReasonListRenderer(this.onSelect, this.onClose, this.hook), AValModule.map<LoadingState<FSharpList<string>>,Tuple<FSharpList<string>,bool>>((FSharpFunc<LoadingState<FSharpList<string>>,Tuple<FSharpList<string>,bool>>) new ReasonSelector.LoadingStateMapper(FSharpList<string>.Empty), Hooks.usePendingReasons(this.hook, (FSharpOption<bool>) null)))).Invoke(comp, builder, seq1);
         builder.CloseElement();
         return index1;
       }
