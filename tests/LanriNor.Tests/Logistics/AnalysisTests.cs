@@ -24,4 +24,22 @@ public class AnalysisTests : LogisticsContext
         view.WaitForAssertion(() => Assert.Contains("Widgets.Analysis.SitePartMinStock", view.Markup), TimeSpan.FromSeconds(10));
         Assert.NotEmpty(view.FindAll("table"));
     }
+
+    [Fact]
+    public async Task The_settings_view_hands_back_settings_the_widget_reads()
+    {
+        using var server = SqliteServer.Start();
+        await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+
+        const string saved = "{\"RefreshPeriodSec\":30,\"AnalysisType\":{\"Case\":\"SuppliersExpenses\"},\"ChartType\":{\"Case\":\"Pie\"},\"PriceOrAmount\":false}";
+        var props = new WidgetConfigViewProp("", saved, null, null);
+        var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.analysisWidgetConfig(props)));
+        view.WaitForAssertion(() => Assert.NotNull(props.GetConfig), TimeSpan.FromSeconds(10));
+
+        var read = AppHttpClientExtensions.fromJson<LanriNor.Client.Logistics.Analysis.AnalysisConfig>(props.GetConfig.Invoke(null));
+        Assert.True(read.IsOk);
+        Assert.Equal(LanriNor.Client.Logistics.Analysis.AnalysisType.SuppliersExpenses, read.ResultValue.AnalysisType);
+        Assert.Equal(30, read.ResultValue.RefreshPeriodSec);
+    }
 }
