@@ -28,9 +28,11 @@ public class HostPageTests
    public async Task The_light_page_prerenders_the_client_for_the_blazor_hub()
    {
       using var factory = SqliteServer.Start();
-      var page = await factory.CreateClient().GetStringAsync("/light/tools");
+      var client = factory.CreateClient();
+      var page = await client.GetStringAsync("/light/tools");
       Assert.Contains("<base href=\"/light/\"", page);
       Assert.Contains("<!--Blazor:", page);
       Assert.Contains("src=\"/_framework/blazor.server.js\"", page);
+      Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/_framework/blazor.server.js")).StatusCode);
    }
 }

@@ -48,9 +48,11 @@ public class MasterDataJobTests(SignedInServer server) : IClassFixture<SignedInS
    public async Task A_release_state_change_goes_into_the_history()
    {
       var client = server.Client;
-      var change = new { target = new System.Collections.Generic.Dictionary<string, object> { ["Case"] = "Part", ["Fields"] = new[] { 1 } }, changeToState = 1, changeReason = "checked" };
+      var change = new { target = new System.Collections.Generic.Dictionary<string, object> { ["Case"] = "Part", ["Fields"] = new[] { 1 } }, changeToState = 2, changeReason = "checked" };
       Assert.Equal(HttpStatusCode.OK, (await client.PostAsJsonAsync("/api/v1/RCStates", change)).StatusCode);
       var history = await client.GetFromJsonAsync<JsonElement>("/api/v1/RCStates/Parts?$filter=PartId eq 1");
-      Assert.Equal("checked", history.GetProperty("value")[0].GetProperty("changeReason").GetString());
+      var row = history.GetProperty("value")[0];
+      // The part had no history: it changes from the first release state.
+      Assert.Equal(("checked", 1, 2), (row.GetProperty("changeReason").GetString(), row.GetProperty("changeFromState").GetInt32(), row.GetProperty("changeToState").GetInt32()));
    }
 }

@@ -6,7 +6,8 @@ using Xunit;
 namespace LanriNor.Tests.Server;
 
 /// The report templates of a category are listed from the users' report folder, and a report is run
-/// from one of them (the plain report runtime), falling back to the transaction table without one.
+/// from one of them (the plain report runtime), falling back to the transaction table without one;
+/// the output is fetched from the URL the run answers.
 public class ReportApiTests
 {
    [Fact]
@@ -21,13 +22,12 @@ public class ReportApiTests
       Assert.Equal(new[] { @"UserReport:6-Stock\Transactions\Transactions.mrt" },
          await client.GetFromJsonAsync<string[]>("/api/v1/Reports/6-Stock/Templates"));
 
-      static string Output(string url) => File.ReadAllText(Path.Combine(SystemPaths.tempReportFolder, Path.GetFileName(url)));
       var report = await (await client.PostAsJsonAsync("/api/v1/Reports/Actions/Report", new { siteNr = 1, ids = new long[0] })).Content.ReadAsStringAsync();
-      Assert.StartsWith("Transactions\nSite: 1", Output(report));
+      Assert.StartsWith("Transactions\nSite: 1", await client.GetStringAsync(report));
 
       File.Delete(Path.Combine(dir, "6-Stock", "Transactions", "Transactions.mrt"));
       var table = await (await client.PostAsJsonAsync("/api/v1/Reports/Actions/Report", new { siteNr = 1, ids = new long[0] })).Content.ReadAsStringAsync();
       Assert.EndsWith(".xls", table);
-      Assert.StartsWith("Nr\tDate", Output(table));
+      Assert.StartsWith("Nr\tDate", await client.GetStringAsync(table));
    }
 }

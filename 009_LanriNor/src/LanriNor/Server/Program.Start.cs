@@ -1,10 +1,12 @@
 using System;
+using System.IO;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.OData;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.FileProviders;
 using Microsoft.FSharp.Core;
 using Serilog;
 using LanriNor.Server.Account;
@@ -84,6 +86,9 @@ public partial class Program
       // The WebAssembly client's files under /client, the Client.Share assets under /_content.
       app.UseBlazorFrameworkFiles("/client");
       app.UseStaticFiles();
+      // The public folder the server writes into (report outputs under /temp-reports, the logo).
+      Directory.CreateDirectory(SystemPaths.publicFolder);
+      app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(SystemPaths.publicFolder) });
       app.UseRouting();
       app.UseAuthentication();
       app.UseAuthorization();

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
@@ -28,6 +29,9 @@ public partial class Program
    public static void Main(string[] args)
    {
       var builder = WebApplication.CreateBuilder(args);
+      // The client's and the libraries' files (/client/_framework, /_content, /_framework) as the
+      // build lists them, in every environment; a published server has them in wwwroot instead.
+      builder.WebHost.UseStaticWebAssets();
       DI.AddDatabases(builder.Services, builder.Configuration);
 
       AddServices(builder);

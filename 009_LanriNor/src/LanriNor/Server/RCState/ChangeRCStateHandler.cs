@@ -24,27 +24,30 @@ namespace LanriNor.Server.RCState
         public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(ChangeRCState request, CancellationToken ct)
         {
             var d = request.Data;
+            // An item without a history is in the first release state (the histories read the
+            // from-state as a value).
+            var first = await db.Rcstates.OrderBy(x => x.Id).Select(x => (short?)x.Id).FirstOrDefaultAsync(ct);
             switch (d.Target)
             {
                 case RCStateTarget.Part t:
                     var part = await db.Rcparts.Where(x => x.PartId == t.Item).OrderByDescending(x => x.Id).FirstOrDefaultAsync(ct);
-                    db.Rcparts.Add(new Rcparts { PartId = t.Item, Revision = Next(part?.Revision), ChangeFromState = part?.ChangeToState, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
+                    db.Rcparts.Add(new Rcparts { PartId = t.Item, Revision = Next(part?.Revision), ChangeFromState = part?.ChangeToState ?? first, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
                     break;
                 case RCStateTarget.Tool t:
                     var tool = await db.Rctools.Where(x => x.ToolsNr == t.Item).OrderByDescending(x => x.Id).FirstOrDefaultAsync(ct);
-                    db.Rctools.Add(new Rctools { ToolsNr = t.Item, Revision = Next(tool?.Revision), ChangeFromState = tool?.ChangeToState, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
+                    db.Rctools.Add(new Rctools { ToolsNr = t.Item, Revision = Next(tool?.Revision), ChangeFromState = tool?.ChangeToState ?? first, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
                     break;
                 case RCStateTarget.ToolList t:
                     var list = await db.RctoolLists.Where(x => x.ToolListsNr == t.Item).OrderByDescending(x => x.Id).FirstOrDefaultAsync(ct);
-                    db.RctoolLists.Add(new RctoolLists { ToolListsNr = t.Item, Revision = Next(list?.Revision), ChangeFromState = list?.ChangeToState, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
+                    db.RctoolLists.Add(new RctoolLists { ToolListsNr = t.Item, Revision = Next(list?.Revision), ChangeFromState = list?.ChangeToState ?? first, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
                     break;
                 case RCStateTarget.NCFolder t:
                     var folder = await db.Rcncfolders.Where(x => x.NcfoldersNr == t.Item).OrderByDescending(x => x.Id).FirstOrDefaultAsync(ct);
-                    db.Rcncfolders.Add(new Rcncfolders { NcfoldersNr = t.Item, Revision = Next(folder?.Revision), ChangeFromState = folder?.ChangeToState, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
+                    db.Rcncfolders.Add(new Rcncfolders { NcfoldersNr = t.Item, Revision = Next(folder?.Revision), ChangeFromState = folder?.ChangeToState ?? first, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
                     break;
                 case RCStateTarget.NCFile t:
                     var file = await db.RcncobjectsFiles.Where(x => x.NcobjectsFilesNr == t.Item).OrderByDescending(x => x.Id).FirstOrDefaultAsync(ct);
-                    db.RcncobjectsFiles.Add(new RcncobjectsFiles { NcobjectsFilesNr = t.Item, Revision = Next(file?.Revision), ChangeFromState = file?.ChangeToState, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
+                    db.RcncobjectsFiles.Add(new RcncobjectsFiles { NcobjectsFilesNr = t.Item, Revision = Next(file?.Revision), ChangeFromState = file?.ChangeToState ?? first, ChangeToState = d.ChangeToState, ChangeReason = d.ChangeReason, ChangeDate = DateTime.Now, LanriNorUser = request.User });
                     break;
             }
             await db.SaveChangesAsync(ct);
