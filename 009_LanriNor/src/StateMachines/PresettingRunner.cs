@@ -22,8 +22,10 @@ namespace StateMachines
             proc.BeginOutputReadLine();
 
             // WaitForExit waits at most 3600000 ms, one hour; the started result is overwritten
-            // here and never checked before ExitCode is read.
+            // here. The timed wait does not wait for the output handler, the untimed one does, so
+            // the error below holds the program's whole output.
             started = proc.WaitForExit(3600000);
+            if (started) proc.WaitForExit();
             if (proc.ExitCode != 0)
             {
                 string error = outSB.ToString();
