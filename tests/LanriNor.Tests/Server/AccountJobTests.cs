@@ -16,7 +16,8 @@ public class AccountJobTests
    {
       using var factory = SqliteServer.Start();
       using var client = await SqliteServer.LoggedIn(factory);
-      Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Permissions")).StatusCode);
+      // The current user's permissions: admin's role holds some.
+      Assert.NotEmpty(await client.GetFromJsonAsync<JsonElement[]>("/api/Permissions"));
       var roles = await client.GetFromJsonAsync<JsonElement>("/api/v1/Roles?$count=true");
       Assert.True(roles.GetProperty("@odata.count").GetInt32() >= 1);
    }
