@@ -51,6 +51,8 @@ namespace LanriNor.Server.Starter
       app.MapFunBlazor("/docs/{**path}", Startup.IndexDocsRoute.Instance);
       app.MapFunBlazor("/" + SYS.DocsRouteSegment + "/{**path}", Startup.IndexDocsRoute.Instance);
       app.MapGet("/api/v1/system/logo", Startup.LogoEndpoint.Invoke);
+      app.MapGet("/api/v1/Docs", DocsEndpoints.Tree);
+      app.MapGet("/api/v1/Docs/File", DocsEndpoints.File);
 
       AnsiConsole.Write(Startup.Banner);
       AnsiConsole.WriteLine(Startup.url);
