@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using LanriNor.Server.Starter.UI;
+using Microsoft.FSharp.Core;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -29,13 +34,15 @@ public class StarterStartTests
       listener.Stop();
       var url = $"http://127.0.0.1:{port}";
       var dir = Directory.CreateTempSubdirectory("wt-starter-").FullName;
-      SelfHostUtils.serverEnvironment = new[]
+      File.WriteAllText(Path.Combine(dir, "zoller.txt"), "");
+      var settings = Setting.DefaultValue;
+      settings.presettingDirectory = FSharpOption<string>.Some(dir);
+      SelfHostUtils.serverEnvironment = Hooks.ServerEnvironment(settings, url).Concat(new[]
       {
-         Tuple.Create("Urls", url),
          Tuple.Create("Database__Provider", "Sqlite"),
          Tuple.Create("ConnectionStrings__WTData", $"Data Source={Path.Combine(dir, "wtdata.db")}"),
          Tuple.Create("ConnectionStrings__WTWeb", $"Data Source={Path.Combine(dir, "wtweb.db")}"),
-      };
+      }).ToArray();
       Assert.True(SelfHostUtils.startServer(false).IsOk);
       var child = ServerUtils.getServerProcess().ResultValue.Value;
       try
@@ -47,6 +54,12 @@ public class StarterStartTests
             health = await ServerUtils.checkSystemInitStatus(url);
          }
          Assert.True(health.IsOk, health.IsError ? health.ErrorValue : "");
+         // the presetting folder set in the starter's settings reaches the server
+         Assert.True((await ServerUtils.initSystemServer(url, settings.SecurityKey.ToString())).IsOk);
+         using var client = new HttpClient { BaseAddress = new Uri(url) };
+         client.DefaultRequestHeaders.Add("client-mode", "wasm");
+         (await client.PostAsync("/api/login?wasm=true", new FormUrlEncodedContent(new Dictionary<string, string> { ["Username"] = "admin", ["Password"] = "admin" }))).EnsureSuccessStatusCode();
+         Assert.Contains("zoller.txt", await client.GetStringAsync("/api/v1/Tools/Presets?$select=Position"));
       }
       finally
       {

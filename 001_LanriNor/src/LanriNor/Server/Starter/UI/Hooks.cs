@@ -55,6 +55,36 @@ namespace LanriNor.Server.Starter.UI
     }
 
     /// <summary>
+    /// The settings the self-hosted server reads, under the names it reads them: its url, the
+    /// security key, the folders and options set on the "Other" page and, when a database server
+    /// is named, the connection strings of the web app's catalog (WTWeb) and the tool catalog (WTData).
+    /// </summary>
+    internal static Tuple<string, string>[] ServerEnvironment(Setting settings, string url)
+    {
+      var env = new System.Collections.Generic.List<Tuple<string, string>>
+      {
+        Tuple.Create("Urls", url.Replace("://*", "://0.0.0.0")),
+        Tuple.Create("AppSettings__SecurityKey", settings.SecurityKey.ToString()),
+      };
+      void Add(string name, object value) { if (value != null) env.Add(Tuple.Create(name, value.ToString())); }
+      Add("WTSettings__UserReportsDir", settings.UserReportsDirOverride?.Value);
+      Add("WTSettings__UserDashboardsDir", settings.UserDashboardsDir?.Value);
+      Add("WTSettings__PresettingDir", settings.PresettingDir?.Value);
+      Add("WTSettings__PresettingToolListDir", settings.PresettingToolListDir?.Value);
+      Add("AppSettings__Title", settings.CustomTitle?.Value);
+      Add("AppSettings__WindowsLogin", settings.WindowsLogin?.Value);
+      DatabaseSetting db = settings.Database;
+      if (!string.IsNullOrEmpty(db.Server))
+      {
+        string auth = db.Auth is DbAuthSettings.SqlServerAuth sql ? $"User Id={sql.Item.User};Password={sql.Item.Password}" : "Integrated Security=true";
+        string ConnectionString(string catalog) => $"Server={db.Server};Database={catalog};{auth};TrustServerCertificate=true";
+        Add("ConnectionStrings__WTWeb", ConnectionString(db.Catalog));
+        Add("ConnectionStrings__WTData", db.WTCatalog == null ? null : ConnectionString(db.WTCatalog.Value));
+      }
+      return env.ToArray();
+    }
+
+    /// <summary>
     /// Saves the settings, starts the server (IIS site, or the self-hosted server as a child
     /// process), waits for its health check and sends it the security key (SystemInit).
     /// </summary>
@@ -74,11 +104,7 @@ namespace LanriNor.Server.Starter.UI
         }
         else
         {
-          SelfHostUtils.serverEnvironment = new[]
-          {
-            Tuple.Create("Urls", url.Replace("://*", "://0.0.0.0")),
-            Tuple.Create("AppSettings__SecurityKey", settings.SecurityKey.ToString()),
-          };
+          SelfHostUtils.serverEnvironment = ServerEnvironment(settings, url);
           started = SelfHostUtils.startServer(((HostSetting.SelfHost)settings.Host).Item.AutoStart);
         }
       }
