@@ -34,6 +34,12 @@ namespace LanriNor.Share.Tool
     internal readonly double? toolLife;
     internal readonly DateTime? gdate;
     internal readonly DateTime? mdate;
+    /// <summary>
+    /// The number under the name the server's rows, the constructor and the client's readers use
+    /// (ToolNumber is the same value).
+    /// </summary>
+    public int Nr => toolNumber;
+
     // The tool entity (and the record's constructor) name this field Nr.
     [System.Text.Json.Serialization.JsonPropertyName("Nr")]
     [CompilationMapping(SourceConstructFlags.Field, 0)]

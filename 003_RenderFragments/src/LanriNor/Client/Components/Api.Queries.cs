@@ -57,6 +57,10 @@ namespace LanriNor.Client.Components
     public Task<FSharpResult<ODataResult<T>, HttpError>> GetToolLists<T>([OptionalArgument] FSharpOption<FSharpList<Query>> queries, [OptionalArgument] FSharpOption<bool> fetchAll, [OptionalArgument] FSharpOption<int> pageSize) =>
       ApiQueries.List<T>(this.http, "/api/v1/ToolLists", queries, fetchAll, pageSize);
 
+    /// <summary>The tools (the tool explorer's page).</summary>
+    public Task<FSharpResult<ODataResult<T>, HttpError>> GetTools<T>([OptionalArgument] FSharpOption<FSharpList<Query>> queries, [OptionalArgument] FSharpOption<bool> fetchAll, [OptionalArgument] FSharpOption<int> pageSize) =>
+      ApiQueries.List<T>(this.http, "/api/v1/Tools", queries, fetchAll, pageSize);
+
     /// <summary>One tool by its number.</summary>
     public Task<FSharpResult<T, HttpError>> GetById<T>(int toolNr, [OptionalArgument] FSharpOption<FSharpList<Query>> queries) =>
       this.http.ODataQuerySingle<T>($"/api/v1/Tools/{toolNr}", ApiQueries.Context<T>(queries), null, null);

@@ -88,7 +88,7 @@ public static partial class ToolsTable
         }
     }
 
-    internal sealed class FragmentList
+    internal sealed partial class FragmentList
     {
         public IEnumerable<NodeRenderFragment> fragments;
 

@@ -75,7 +75,7 @@ namespace LanriNor.Client.Components.Tool
             }
         }
 
-        internal sealed class RowContext
+        internal sealed partial class RowContext
         {
             public ISystemComponent sysComp;
             public FSharpRef<int> revision;

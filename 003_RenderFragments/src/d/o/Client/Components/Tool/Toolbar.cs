@@ -12,4 +12,11 @@ internal static class Toolbar
 
     internal static readonly ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, IShareStore, IToolComponent, ISystemComponent>>> ComponentBuilder;
     internal static int Index;
+
+    // The module's values, set once as the module starts (their initialiser was lost).
+    static Toolbar()
+    {
+        Content = new NodeRenderFragment(LanriNor.Client.Components.Tool.Toolbar.DiComponentRenderer.Invoke);
+        ComponentBuilder = new ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, IShareStore, IToolComponent, ISystemComponent>>>();
+    }
 }
