@@ -1,7 +1,7 @@
 namespace RenderFragments
 {
   using static AppHttpClientExtensions;
-  using AppRequest;
+
   using Fun.Blazor;
   using Fun.Blazor.I18n;
   using FSharp.Data.Adaptive;
@@ -20,10 +20,10 @@ namespace RenderFragments
   using System.Text;
   using System.Threading.Tasks;
   using LanriNor.Client.Components;
-  using LanriNor.Share.Stock;
+
   using LanriNor.Share.Tool;
-  using LanriNor.Share.Util;
-  using LanriNor.Share.Vars;
+
+
 
   internal static partial class RenderFragments2
   {

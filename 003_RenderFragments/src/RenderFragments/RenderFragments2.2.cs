@@ -454,7 +454,7 @@ namespace RenderFragments
     /// the editable flag, tool number and view mode captured at render time.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class AdaptiveRenderFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<int,global::Microsoft.FSharp.Core.FSharpFunc<int,global::Microsoft.FSharp.Core.Unit>>,global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>>
+    internal sealed partial class AdaptiveRenderFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<int,global::Microsoft.FSharp.Core.FSharpFunc<int,global::Microsoft.FSharp.Core.Unit>>,global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>>
     {
       public bool isEditable;
       public global::Microsoft.FSharp.Core.FSharpFunc<short,global::Microsoft.FSharp.Core.Unit> onRCStateChanged;

@@ -229,7 +229,7 @@ internal static partial class RenderFragments2 {
   }
 
   [Serializable]
-  internal sealed class ToolShapeToolbarFunc : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>> {
+  internal sealed partial class ToolShapeToolbarFunc : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>> {
     public NodeRenderFragment toolShape;
     public NodeRenderFragment toolbar;
 
