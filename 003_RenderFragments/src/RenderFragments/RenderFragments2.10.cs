@@ -23,7 +23,7 @@ namespace RenderFragments
                 // Attributes are accepted only while the component is open and before any child
                 // frame or CloseComponent. That is why the attribute fragment runs first. It
                 // starts at index + 1 because index belongs to the component frame.
-                var nextIndex = _arg1_0.Invoke(comp, builder, index + 1);
+                var nextIndex = attrs.Invoke(comp, builder, index + 1);
                 // ChildContent takes the number the attribute fragment returned. The body fragment
                 // is rendered into its own builder and numbers from 0 again.
                 builder.AddAttribute(nextIndex, "ChildContent", new global::Microsoft.AspNetCore.Components.RenderFragment(new global::RenderFragments.RenderFragments2.DimensionInfoRenderer(toolDimentionInfo, comp).Invoke));

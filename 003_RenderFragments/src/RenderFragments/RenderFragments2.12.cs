@@ -70,7 +70,7 @@ namespace RenderFragments
                 // instead of patching individual fields.
                 return AValModule.bind<int, NodeRenderFragment>(
                     new ToolFormFactory(onClose, onSaved, hook, store, toolApi, isLoading, rowIndex),
-                    toolForm.UseFieldValue<int>(x => x.Nr));
+                    toolForm.UseFieldValue<int>(x => x.Number));
             }
         }
 
@@ -340,7 +340,7 @@ namespace RenderFragments
         /// Holds a sequence of node fragments to be rendered one after another.
         /// </summary>
         [Serializable]
-        internal sealed class FragmentSequence
+        internal sealed partial class FragmentSequence
         {
             public IEnumerable<NodeRenderFragment> fragments;
 

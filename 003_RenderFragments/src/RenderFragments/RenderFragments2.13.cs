@@ -149,7 +149,7 @@ internal static partial class RenderFragments2
             // so the injected services, the form and the load task are created again instead of
             // being reused.
             string key = "DIComponent-" + Guid.NewGuid().ToString();
-            AttrRenderFragment keyAttr = new AttrRenderFragment(new DialogHostKey(key).Invoke);
+            AttrRenderFragment keyAttr = new AttrRenderFragment(new RenderKey(key).Invoke);
             int next = keyAttr.Invoke(comp, builder, index + 1);
             // RenderFn receives the injected hook, store, ToolApi and snackbar as one tuple;
             // IsStatic false lets the component re-render when its state changes.

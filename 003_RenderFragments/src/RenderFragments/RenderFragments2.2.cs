@@ -261,7 +261,7 @@ namespace RenderFragments
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialName]
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class ImageViewState
+    internal sealed partial class ImageViewState
     {
       public global::Fun.Blazor.I18n.I18n i18n;
       public global::Microsoft.FSharp.Core.FSharpFunc<bool,global::Microsoft.FSharp.Core.Unit> setIsViewImage;

@@ -22,7 +22,7 @@ namespace RenderFragments
         // The returned sequence number is dropped because a RenderFragment delegate returns void;
         // the child's sequence numbers restart at 0, which Blazor allows since a child content
         // fragment has its own frame range.
-        int num = this._arg1_1.Invoke(this.comp, tb, 0);
+        int num = this.content.Invoke(this.comp, tb, 0);
       }
     }
 

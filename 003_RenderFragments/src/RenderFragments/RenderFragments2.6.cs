@@ -9,7 +9,7 @@ namespace RenderFragments
             /// sequence space, so the index returned by the inner call is not needed and is
             /// discarded.
             /// </summary>
-            internal void Invoke(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder tb) => _ = this._arg1_1.Invoke(this.comp, tb, 0);
+            internal void Invoke(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder tb) => _ = this.body.Invoke(this.comp, tb, 0);
         }
         /// <summary>
         /// Wraps one piece of content in a MudItem grid cell with the given item attributes, so
@@ -142,7 +142,7 @@ namespace RenderFragments
         /// </summary>
         [System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class ToolFormState3
+        internal sealed partial class ToolFormState3
         {
             public global::Fun.Blazor.AdaptiveForm<global::LanriNor.Share.Tool.ToolCuo, string> toolForm;
 
@@ -283,7 +283,7 @@ namespace RenderFragments
         /// </summary>
         [System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class ToolFormStateTwo
+        internal sealed partial class ToolFormStateTwo
         {
             public global::Fun.Blazor.AdaptiveForm<global::LanriNor.Share.Tool.ToolCuo, string> toolForm;
 
@@ -415,7 +415,7 @@ namespace RenderFragments
         /// </summary>
         [System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class ToolFormStateThree
+        internal sealed partial class ToolFormStateThree
         {
             public global::Fun.Blazor.AdaptiveForm<global::LanriNor.Share.Tool.ToolCuo, string> toolForm;
 
@@ -546,7 +546,7 @@ namespace RenderFragments
         /// </summary>
         [System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class ToolFormStateFour
+        internal sealed partial class ToolFormStateFour
         {
             public global::Fun.Blazor.AdaptiveForm<global::LanriNor.Share.Tool.ToolCuo, string> toolForm;
 

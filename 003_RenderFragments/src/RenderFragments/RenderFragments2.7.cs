@@ -194,7 +194,7 @@ namespace RenderFragments
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ToolFormContext
+    internal sealed partial class ToolFormContext
     {
       /// <summary>
       /// Holds the same three values as the other form holders. isEditable keeps the value it was
@@ -317,7 +317,7 @@ namespace RenderFragments
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ToolFormHolder
+    internal sealed partial class ToolFormHolder
     {
       /// <summary>
       /// The form reference is shared, not copied, so edits made through it are visible to every
@@ -439,7 +439,7 @@ namespace RenderFragments
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ToolFormCapture2
+    internal sealed partial class ToolFormCapture2
     {
       public AdaptiveForm<ToolCuo, string> toolForm;
       public bool isEditable;
@@ -569,7 +569,7 @@ namespace RenderFragments
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ToolFormBinding
+    internal sealed partial class ToolFormBinding
     {
       public AdaptiveForm<ToolCuo, string> toolForm;
       public bool isEditable;

@@ -128,7 +128,7 @@ internal static partial class RenderFragments2 {
   [CompilationMapping(SourceConstructFlags.Closure)]
   [Serializable]
   [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-  internal sealed class RenderSequence2 {
+  internal sealed partial class RenderSequence2 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public IEnumerable<NodeRenderFragment> renders;
 

@@ -4,6 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;
 using LanriNor.Share;
+using LanriNor.Client;
 using static Fun.Blazor.DslAdaptive;
 
 namespace RenderFragments

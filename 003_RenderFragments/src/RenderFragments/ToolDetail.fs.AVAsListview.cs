@@ -259,7 +259,7 @@ internal static partial class RenderFragments2
 			// captured at render. Re-saving an unchanged state therefore does not notify callers.
 			if (InitialValue != s)
 			{
-				var loadingTask = global::LanriNor.Client.Components.Tool.Hooks.gzm(hook, null, null);
+				var loadingTask = global::LanriNor.Client.Components.Tool.Hooks.ReloadGrid(hook, null, null);
 				// The state cell is written inside a transaction so adaptive dependents are marked
 				// dirty together and the detail view re-renders with the new colour bar.
 				global::FSharp.Data.Adaptive.TransactionModule.transact<global::Microsoft.FSharp.Core.Unit>(new SetStateAction(rcState, s));

@@ -30,7 +30,7 @@ namespace RenderFragments {
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ToolFormCapture {
+    internal sealed partial class ToolFormCapture {
       public AdaptiveForm<ToolCuo, string> toolForm;
       public bool isEditable;
       public I18n i18n;
@@ -137,7 +137,7 @@ namespace RenderFragments {
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class FormEditorCapture {
+    internal sealed partial class FormEditorCapture {
       public AdaptiveForm<ToolCuo, string> toolForm;
       public bool isEditable;
       public I18n i18n;
@@ -244,7 +244,7 @@ namespace RenderFragments {
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class FormStateCapture {
+    internal sealed partial class FormStateCapture {
       public AdaptiveForm<ToolCuo, string> toolForm;
       public bool isEditable;
       public I18n i18n;
@@ -351,7 +351,7 @@ namespace RenderFragments {
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class EditorStateCapture {
+    internal sealed partial class EditorStateCapture {
       public AdaptiveForm<ToolCuo, string> toolForm;
       public bool isEditable;
       public I18n i18n;

@@ -10,23 +10,28 @@ using LanriNor.Tests.ClientShare;
 using LanriNor.Tests.Server;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using FSharp.Data.Adaptive;
 using MudBlazor.Services;
+using AppUserRights = LanriNor.Share.Account.AppUserRights;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
 
-/// The tool explorer's toolbar and tools table (its layout as Explorer puts it) over the server:
-/// the table lists the server's tools, and the toolbar's search fields narrow them.
+/// The tool explorer's toolbar and tools table (its layout as Explorer puts it) and the tool
+/// editor over the server, signed in as admin.
 public class ToolExplorerTests : BunitContext, IAsyncLifetime
 {
    WebApplicationFactory<LanriNor.Server.Program> factory;
    HttpClient http;
+   AppHttpClientExtensions.AppHttpClient app;
 
    async Task IAsyncLifetime.InitializeAsync()
    {
       factory = SqliteServer.Start();
       http = await SqliteServer.LoggedIn(factory);
-      var app = new AppHttpClientExtensions.AppHttpClient(http, new NoInspectHelper());
+      app = new AppHttpClientExtensions.AppHttpClient(http, new NoInspectHelper());
       JSInterop.Mode = JSRuntimeMode.Loose;
       Services.AddMudServices();
       Services.AddFunBlazorWasm();
@@ -35,6 +40,10 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       // compiled yet; their buttons render empty here.
       Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
       Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
+      var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
+      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
+      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
+      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
    }
 
    async Task IAsyncLifetime.DisposeAsync()
@@ -61,5 +70,24 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
 
       cut.WaitForAssertion(() => Assert.DoesNotContain(dropped, Rows()), TimeSpan.FromSeconds(10));
       Assert.Contains(kept, Rows());
+   }
+
+   [Fact]
+   public void The_editor_saves_a_new_tool_on_the_server()
+   {
+      int saved = 0;
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      Render<MudBlazor.MudPopoverProvider>();
+      var onSaved = FSharpOption<FSharpFunc<Unit, Unit>>.Some(FSharpFunc<Unit, Unit>.FromConverter(_ => { saved++; return null; }));
+      var btn = Render<NodeHost>(p => p.Add(x => x.Node, ToolDetail.Btn(null, null, null, null, null, onSaved, null)));
+
+      btn.Find("button").Click();
+      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(10));
+      dialogs.FindAll("input").First().Change("Reamer D6");
+      dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
+
+      dialogs.WaitForAssertion(() => Assert.Equal(1, saved), TimeSpan.FromSeconds(10));
+      var tools = app.ODataQuery<LanriNor.Share.Tool.ToolBrief>("/api/v1/Tools", null, FSharpOption<bool>.Some(true), null, null, null).Result;
+      Assert.Contains(tools.ResultValue.Value, t => t.Descript == "Reamer D6");
    }
 }

@@ -6,7 +6,7 @@ using MudBlazor;
 
 namespace LanriNor.Client.Components.Tool
 {
-    public class ToolDetail
+    public partial class ToolDetail
     {
         /// <summary>
         /// toolNr is optional; the same dialog host is called whether or not a number is given.
