@@ -19,8 +19,8 @@ using Xunit;
 
 namespace LanriNor.Tests.Components;
 
-/// The tool explorer's toolbar and tools table (its layout as Explorer puts it) and the tool
-/// editor over the server, signed in as admin.
+/// The tool explorer (toolbar and tools table) and the tool editor over the server, signed in as
+/// admin.
 public class ToolExplorerTests : BunitContext, IAsyncLifetime
 {
    WebApplicationFactory<LanriNor.Server.Program> factory;
@@ -58,9 +58,8 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
    [InlineData(1, "Z4", "End mill D10 in shrink chuck", "Drill D8.5 in shrink chuck")]
    public void The_table_lists_the_tools_and_a_search_field_narrows_them(int field, string search, string kept, string dropped)
    {
-      NodeRenderFragment explorer = (c, b, i) => ToolsTable.toolsTable(false, true, false, false).Invoke(c, b, Toolbar.toolbar.Invoke(c, b, i));
       Render<MudBlazor.MudPopoverProvider>();
-      var cut = Render<NodeHost>(p => p.Add(x => x.Node, explorer));
+      var cut = Render<NodeHost>(p => p.Add(x => x.Node, Explorer.create(new Explorer.Props(false, false, true, false))));
       // the cells' text (a search word is marked inside the cell)
       string Rows() => string.Join("|", cut.FindAll("tbody td").Select(td => td.TextContent));
       cut.WaitForAssertion(() => Assert.Contains(dropped, Rows()), TimeSpan.FromSeconds(10));
@@ -89,5 +88,23 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       dialogs.WaitForAssertion(() => Assert.Equal(1, saved), TimeSpan.FromSeconds(10));
       var tools = app.ODataQuery<LanriNor.Share.Tool.ToolBrief>("/api/v1/Tools", null, FSharpOption<bool>.Some(true), null, null, null).Result;
       Assert.Contains(tools.ResultValue.Value, t => t.Descript == "Reamer D6");
+   }
+
+   [Fact]
+   public void The_explorer_opens_the_addressed_tool_in_the_editor_and_saves_a_change()
+   {
+      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("?selectedToolNr=1002");
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      Render<MudBlazor.MudPopoverProvider>();
+      Render<NodeHost>(p => p.Add(x => x.Node, Explorer.create(new Explorer.Props(false, false, true, false))));
+
+      dialogs.WaitForAssertion(() => Assert.Equal("Drill D8.5 in shrink chuck", dialogs.FindAll("input").First().GetAttribute("value")), TimeSpan.FromSeconds(10));
+      dialogs.FindAll("input").First().Change("Drill D8.5 long");
+      dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
+
+      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(10));
+      var tool = app.Get<System.Text.Json.JsonElement>("/api/v1/Tools/1002", null, null).Result.ResultValue;
+      Assert.Equal("Drill D8.5 long", tool.GetProperty("descript").GetString());
+      Assert.Equal(8.5f, tool.GetProperty("dmc").GetSingle());
    }
 }

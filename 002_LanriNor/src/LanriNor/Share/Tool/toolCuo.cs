@@ -21,6 +21,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal int number;
 
+        // The tool entity and the record's constructor name this field Nr.
+        [System.Text.Json.Serialization.JsonPropertyName("Nr")]
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Number
         {
@@ -288,6 +290,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<float> diameter;
 
+        // The tool entity and the record's constructor name this field Dmc.
+        [System.Text.Json.Serialization.JsonPropertyName("Dmc")]
         [CompilationMapping(SourceConstructFlags.Field, 14)]
         public FSharpOption<float> Diameter
         {
@@ -396,6 +400,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<float> arcLength;
 
+        // The tool entity and the record's constructor name this field CArc.
+        [System.Text.Json.Serialization.JsonPropertyName("CArc")]
         [CompilationMapping(SourceConstructFlags.Field, 20)]
         public FSharpOption<float> ArcLength
         {
@@ -414,6 +420,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<float> pitch;
 
+        // The tool entity and the record's constructor name this field P.
+        [System.Text.Json.Serialization.JsonPropertyName("P")]
         [CompilationMapping(SourceConstructFlags.Field, 21)]
         public FSharpOption<float> Pitch
         {
@@ -450,6 +458,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<float> startX;
 
+        // The tool entity and the record's constructor name this field X1.
+        [System.Text.Json.Serialization.JsonPropertyName("X1")]
         [CompilationMapping(SourceConstructFlags.Field, 23)]
         public FSharpOption<float> StartX
         {
@@ -468,6 +478,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<float> startZ;
 
+        // The tool entity and the record's constructor name this field Z1.
+        [System.Text.Json.Serialization.JsonPropertyName("Z1")]
         [CompilationMapping(SourceConstructFlags.Field, 24)]
         public FSharpOption<float> StartZ
         {
@@ -486,6 +498,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<float> startRadius;
 
+        // The tool entity and the record's constructor name this field R1.
+        [System.Text.Json.Serialization.JsonPropertyName("R1")]
         [CompilationMapping(SourceConstructFlags.Field, 25)]
         public FSharpOption<float> StartRadius
         {
@@ -540,6 +554,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<string> annotation1;
 
+        // The tool entity and the record's constructor name this field Awv1.
+        [System.Text.Json.Serialization.JsonPropertyName("Awv1")]
         [CompilationMapping(SourceConstructFlags.Field, 28)]
         public FSharpOption<string> Annotation1
         {
@@ -558,6 +574,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<string> annotation2;
 
+        // The tool entity and the record's constructor name this field Awv2.
+        [System.Text.Json.Serialization.JsonPropertyName("Awv2")]
         [CompilationMapping(SourceConstructFlags.Field, 29)]
         public FSharpOption<string> Annotation2
         {
@@ -576,6 +594,8 @@ namespace LanriNor.Share.Tool
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<string> annotation3;
 
+        // The tool entity and the record's constructor name this field Awv3.
+        [System.Text.Json.Serialization.JsonPropertyName("Awv3")]
         [CompilationMapping(SourceConstructFlags.Field, 30)]
         public FSharpOption<string> Annotation3
         {
