@@ -9,7 +9,6 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using LanriNor.Share;
 using LanriNor.Share.Tool;
-using LanriNor.Share_Client;
 using static Fun.Blazor.DslAdaptive;
 
 namespace RenderFragments

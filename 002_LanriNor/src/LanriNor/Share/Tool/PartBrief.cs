@@ -289,6 +289,17 @@ public sealed class PartBrief: IEquatable<PartBrief>, IStructuralEquatable {
             : head.Value;
     } }
     /// <summary>
+    /// The first site part's values, as the parts grid shows and binds them (no record fields, so
+    /// an OData select of the record leaves them out).
+    /// </summary>
+    public int SiteId => this.FirstSitePart.SiteNr;
+    public string Place => this.FirstSitePart.Place;
+    public int? Stock => this.FirstSitePart.Stock;
+    public int? Available => this.FirstSitePart.Available;
+    public double? JPrice() => this.FirstSitePart.Price;
+    /// <summary>The last change (Umdate).</summary>
+    public DateTime? Modified => this.umdate;
+    /// <summary>
     /// The property name as a string, for code that refers to the field by name. It must match the
     /// SiteParts property, or lookups by this name will miss it.
     /// </summary>

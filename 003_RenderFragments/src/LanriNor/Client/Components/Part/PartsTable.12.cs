@@ -171,6 +171,13 @@ namespace LanriNor.Client.Components.Part
       {
         this.comp = comp;
       }
+
+      /// <summary>The row's last change as date and time, empty when it has none.</summary>
+      internal RenderFragment Invoke(CellContext<PartBrief> ctx)
+      {
+        var content = new NodeRenderFragment(new ContentWriter(ctx.Item.Modified.HasValue ? ctx.Item.Modified.Value.ToString("yyyy-MM-dd HH:mm") : "").Invoke);
+        return new RenderFragment(new NodeRenderer2(content, FSharpOption<IComponent>.Some(Microsoft.FSharp.Core.Operators.DefaultArg(comp, null))).Invoke);
+      }
     }
 
     internal sealed class ModifiedColumnBuilder
@@ -279,6 +286,13 @@ namespace LanriNor.Client.Components.Part
       public ComponentHolder(FSharpOption<IComponent> comp)
       {
         this.comp = comp;
+      }
+
+      /// <summary>The row's inserted date and time, empty when it has none.</summary>
+      internal RenderFragment Invoke(CellContext<PartBrief> ctx)
+      {
+        var content = new NodeRenderFragment(new ObjectContentWriter(ctx.Item.Gdate.HasValue ? ctx.Item.Gdate.Value.ToString("yyyy-MM-dd HH:mm") : "").Invoke);
+        return new RenderFragment(new ComponentNodeRenderer(content, FSharpOption<IComponent>.Some(Microsoft.FSharp.Core.Operators.DefaultArg(comp, null))).Invoke);
       }
     }
 

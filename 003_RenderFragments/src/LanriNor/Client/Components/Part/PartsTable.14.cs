@@ -44,7 +44,7 @@ public static partial class PartsTable
             // Pages and dialogs get different keys, so a dialog's grid state never overwrites the
             // page's saved state.
             string key = "parts-table" + (saveFilterState ? "" : "-dialog");
-            IStoreManager storeManager = Hooks.GetShareStore(hook);
+            IStoreManager storeManager = LanriNor.Client.Share.Hooks.GetShareStore(hook);
             // The context reads the grid through filterMenuRef, which starts as None and is only
             // filled once the grid instance exists.
             DataGridExtensions.DataGridContext<PartBrief, PartFilter> gridRef = DataGridExtensions.CreateDataGridContext<PartBrief, PartFilter>(

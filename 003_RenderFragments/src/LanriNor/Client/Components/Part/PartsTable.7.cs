@@ -97,7 +97,7 @@ public static partial class PartsTable
         /// </summary>
         internal RenderFragment Invoke(CellContext<PartBrief> context)
         {
-            NodeRenderFragment indicator = BasicControls.boolIndicator(context.Item.Uactiv);
+            NodeRenderFragment indicator = BasicControls.boolIndicator(context.Item.Uactiv.GetValueOrDefault());
             // Rewrapping with DefaultArg turns None into Some(null), so the renderer always
             // receives Some.
             FSharpOption<IComponent> owner = FSharpOption<IComponent>.Some(Operators.DefaultArg<IComponent>(comp, null));
@@ -201,7 +201,7 @@ public static partial class PartsTable
         {
             // Same shape as the Uactiv cell, but it reads Cutter. Keep it in step with the
             // Property expression in CutterColumnBuilder.
-            NodeRenderFragment indicator = BasicControls.boolIndicator(context.Item.Cutter);
+            NodeRenderFragment indicator = BasicControls.boolIndicator(context.Item.Cutter.GetValueOrDefault());
             FSharpOption<IComponent> owner = FSharpOption<IComponent>.Some(Operators.DefaultArg<IComponent>(comp, null));
             return new RenderFragment(new CutterIndicatorRenderer(indicator, owner).Invoke);
         }

@@ -101,6 +101,21 @@ public static partial class PartsTable
         {
             this.items = items;
         }
+
+        /// <summary>One select item per (id, name), showing the name.</summary>
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+        {
+            foreach (Tuple<int, string> item in items)
+            {
+                builder.OpenRegion(index);
+                builder.OpenComponent<MudSelectItem<int?>>(0);
+                builder.AddAttribute(1, "Value", (int?)item.Item1);
+                builder.AddAttribute(2, "ChildContent", new RenderFragment(new NodeFragmentHolder(comp, new NodeRenderFragment(new TypeNameContent(item.Item2).Invoke)).Invoke));
+                builder.CloseComponent();
+                builder.CloseRegion();
+            }
+            return index + 1;
+        }
     }
 
     internal sealed class ComponentNodeFragment

@@ -272,6 +272,12 @@ public static partial class PartsTable
         public ChangeableValue<FSharpOption<DataGridExtensions.DataGridContext<PartBrief, PartFilter>>> Target;
         public FSharpOption<DataGridExtensions.DataGridContext<PartBrief, PartFilter>> NewContext;
 
+        internal GridContextWriter(ChangeableValue<FSharpOption<DataGridExtensions.DataGridContext<PartBrief, PartFilter>>> target, FSharpOption<DataGridExtensions.DataGridContext<PartBrief, PartFilter>> newContext)
+        {
+            Target = target;
+            NewContext = newContext;
+        }
+
         public override Unit Invoke(Unit unitVar0)
         {
             this.Target.Value = NewContext;
