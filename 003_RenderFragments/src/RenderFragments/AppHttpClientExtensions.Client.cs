@@ -26,7 +26,7 @@ namespace RenderFragments
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal struct SavePartStateMachine<TPartId> : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<Unit>>
+    internal partial struct SavePartStateMachine<TPartId> : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<Unit>>
     {
       public TaskStateMachineData<Unit> Data;
       public int ResumptionPoint;
@@ -54,7 +54,7 @@ namespace RenderFragments
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal struct LoadPartCountStateMachine : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<FSharpResult<Unit, AppHttpClientExtensions.HttpError>>>
+    internal partial struct LoadPartCountStateMachine : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<FSharpResult<Unit, AppHttpClientExtensions.HttpError>>>
     {
       public TaskStateMachineData<FSharpResult<Unit, AppHttpClientExtensions.HttpError>> Data;
       public int ResumptionPoint;
@@ -81,7 +81,7 @@ namespace RenderFragments
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal struct AwaitResultStateMachine : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<Unit>>
+    internal partial struct AwaitResultStateMachine : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<Unit>>
     {
       public TaskStateMachineData<Unit> Data;
       public int ResumptionPoint;
@@ -101,7 +101,7 @@ namespace RenderFragments
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal struct PartFormLoadStateMachine : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<Unit>>
+    internal partial struct PartFormLoadStateMachine : IAsyncStateMachine, IResumableStateMachine<TaskStateMachineData<Unit>>
     {
       public TaskStateMachineData<Unit> Data;
       public int ResumptionPoint;
@@ -126,7 +126,7 @@ namespace RenderFragments
     /// start a new load.
     /// </summary>
     [Serializable]
-    internal sealed class PartFormHandler : FSharpFunc<Unit, Task>
+    internal sealed partial class PartFormHandler : FSharpFunc<Unit, Task>
     {
       public IComponentHook hook;
       public ToolApi toolApi;

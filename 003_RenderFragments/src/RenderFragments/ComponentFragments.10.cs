@@ -103,7 +103,7 @@ static partial class ComponentFragments
   /// Holds the part form and editability flag that this form's renderers share. The flag is stored
   /// as given at construction.
   /// </summary>
-  internal sealed class PartFormState4
+  internal sealed partial class PartFormState4
   {
     public AdaptiveForm<PartCuo, string> partForm;
     public bool isEditable;
@@ -184,7 +184,7 @@ static partial class ComponentFragments
   /// <summary>
   /// Holds the shared part form and editability flag for the renderers of this form.
   /// </summary>
-  internal sealed class EditablePartFormState
+  internal sealed partial class EditablePartFormState
   {
     public AdaptiveForm<PartCuo, string> partForm;
     public bool isEditable;
@@ -264,7 +264,7 @@ static partial class ComponentFragments
   /// <summary>
   /// Holds the part form and editability flag shared across this form's renderers.
   /// </summary>
-  internal sealed class PartFormHolder
+  internal sealed partial class PartFormHolder
   {
     public AdaptiveForm<PartCuo, string> partForm;
     public bool isEditable;
@@ -343,7 +343,7 @@ static partial class ComponentFragments
   /// <summary>
   /// Holds the part form together with its editability flag for this form's renderers.
   /// </summary>
-  internal sealed class PartFormEditor
+  internal sealed partial class PartFormEditor
   {
     public AdaptiveForm<PartCuo, string> partForm;
     public bool isEditable;

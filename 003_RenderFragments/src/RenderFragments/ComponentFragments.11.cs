@@ -22,10 +22,11 @@ internal static partial class ComponentFragments
         {
             NodeRenderFragment[] rows =
             {
-                new NodeRenderFragment(new MudItemRowOne(mudItem6_4_3, new NodeRenderFragment(new PartFormRowOne(partForm, isEditable).Invoke)).Invoke),
-                new NodeRenderFragment(new MudItemRowTwo(mudItem6_4_3, new NodeRenderFragment(new PartFormRowTwo(partForm, isEditable).Invoke)).Invoke),
-                new NodeRenderFragment(new MudItemRowThree(mudItem6_4_3, new NodeRenderFragment(new PartFormRowThree(partForm, isEditable).Invoke)).Invoke),
-                new NodeRenderFragment(new MudItemFragmentBuilder(mudItem6_4_3, new NodeRenderFragment(new PartFormRowFour(partForm, isEditable).Invoke)).Invoke),
+                new NodeRenderFragment(new MudItemRenderer2(mudItem6_4_3, new NodeRenderFragment(new PartFormState5(partForm, isEditable).Invoke)).Invoke),
+                new NodeRenderFragment(new MudItemWrapper(mudItem6_4_3, new NodeRenderFragment(new PartFormHolder2(partForm, isEditable).Invoke)).Invoke),
+                new NodeRenderFragment(new MudItemBinder(mudItem6_4_3, new NodeRenderFragment(new PartFormSnapshot3(partForm, isEditable).Invoke)).Invoke),
+                new NodeRenderFragment(new MudItemHost(mudItem6_4_3, new NodeRenderFragment(new PartFormEditor2(partForm, isEditable).Invoke)).Invoke),
+                new NodeRenderFragment(new MudItemFragmentBuilder(mudItem6_4_3, new NodeRenderFragment(new PartFormViewer(partForm, isEditable).Invoke)).Invoke),
                 new NodeRenderFragment(new MudItemWrapperBuilder(mudItem6_4_3, new NodeRenderFragment(new PartFormState4(partForm, isEditable).Invoke)).Invoke),
                 new NodeRenderFragment(new MudItemContentBuilder(mudItem6_4_3, new NodeRenderFragment(new EditablePartFormState(partForm, isEditable).Invoke)).Invoke),
                 new NodeRenderFragment(new MudItemBoxBuilder(mudItem6_4_3, new NodeRenderFragment(new PartFormHolder(partForm, isEditable).Invoke)).Invoke),
@@ -174,7 +175,7 @@ internal static partial class ComponentFragments
         {
             // Each date value yields a new binding on the sign field, so the span always pairs the
             // current date with the current signer.
-            return AValModule.bind(new DateSpanFactory(date), partForm.UseFieldValue<string>(part => part.sign));
+            return AValModule.bind(new DateSpanFactory(date), partForm.UseFieldValue<string>(part => part.Gsign));
         }
     }
 
@@ -191,7 +192,7 @@ internal static partial class ComponentFragments
 
         internal int Invoke(IComponent c, RenderTreeBuilder b, int i)
         {
-            var dateValue = partForm.UseFieldValue<FSharpOption<DateTime>>(part => part.date);
+            var dateValue = partForm.UseFieldValue<FSharpOption<DateTime>>(part => part.Gdate);
             // The date is bound first and the signer inside it, so the label rebuilds when either
             // field changes; adapt turns the adaptive fragment into one renderable node.
             var content = DslAdaptive.adapt.Run(AValModule.bind(new FormDateBinder(partForm), dateValue));

@@ -31,8 +31,8 @@ internal static partial class ComponentFragments
             // that number. With index 10 and one attribute, the attribute gets 11 and ChildContent
             // 12, and 13 is returned to the caller.
             builder.OpenComponent<MudText>(index);
-            int next = _arg1_0.Invoke(comp, builder, index + 1);
-            builder.AddAttribute(next, "ChildContent", new RenderFragment(new SecondaryContentRunner(_arg1_1, comp).Invoke));
+            int next = attrFragment.Invoke(comp, builder, index + 1);
+            builder.AddAttribute(next, "ChildContent", new RenderFragment(new SecondaryContentRunner(nodeFragment, comp).Invoke));
             builder.CloseComponent();
             return next + 1;
         }

@@ -147,7 +147,7 @@ internal static partial class ComponentFragments
             {
                 // The returned task is not awaited. The state change and the callback below run
                 // right away, without waiting for it.
-                Task<Unit> pending = Hooks.hic(hook, null, null);
+                Task<Unit> pending = LanriNor.Client.Components.Hooks.hasChanged(hook, null, null);
                 // Setting rcState inside a transaction re-evaluates the bindings in LoadingBinder,
                 // which rebuilds the marker and the form with the new state.
                 TransactionModule.transact(new RcStateSetter(rcState, s));
@@ -514,7 +514,7 @@ internal static partial class ComponentFragments
     }
 
     [Serializable]
-    internal sealed class ToolViewFactory : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>>
+    internal sealed partial class ToolViewFactory : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>>
     {
         public FSharpFunc<Unit, Unit> onClose;
 

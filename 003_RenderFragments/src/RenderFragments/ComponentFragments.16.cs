@@ -378,6 +378,9 @@ namespace RenderFragments
             {
                 this.fragments = fragments;
             }
+
+            /// <summary>The fragments one after the other.</summary>
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => RenderAll(fragments, comp, builder, index);
         }
 
         [Serializable]

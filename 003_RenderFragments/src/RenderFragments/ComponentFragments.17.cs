@@ -173,7 +173,7 @@ namespace RenderFragments {
 
                     if (useNavigation is not null) {
                         if (useNavigation.Value) {
-                            Hooks.NavigateToSelectedPart(hook, FSharpOption<int>.Some(partId.Value));
+                            LanriNor.Client.Components.Hooks.NavigateToSelectedPart(hook, FSharpOption<int>.Some(partId.Value));
                             // Returning here stops the dialog from opening as well.
                             return;
                         }
@@ -183,7 +183,7 @@ namespace RenderFragments {
 
                 // Clicking the backdrop does not close this dialog. It closes only through
                 // ctx.Close, which becomes the form's onClose.
-                dialog.ShowDialog(new DialogOptions() { MaxWidth = MaxWidth.ExtraLarge, FullWidth = true, BackdropClick = false }, new PartDetailDialogFactory(partId, onSaved));
+                LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, new DialogOptions() { MaxWidth = MaxWidth.ExtraLarge, FullWidth = true, BackdropClick = false }, new PartDetailDialogFactory(partId, onSaved));
             }
         }
 

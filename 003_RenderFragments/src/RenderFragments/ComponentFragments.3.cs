@@ -240,7 +240,7 @@ internal static partial class ComponentFragments
 
     [Serializable]
     [global::System.Runtime.CompilerServices.SpecialName]
-    internal sealed class ImageViewState
+    internal sealed partial class ImageViewState
     {
         public global::Fun.Blazor.I18n.I18n Localizer;
 
@@ -523,7 +523,7 @@ internal static partial class ComponentFragments
     /// Holds the values that the view for one part id needs; the id arrives as the bound value.
     /// </summary>
     [Serializable]
-    internal sealed class AdaptiveValueBinder : global::Microsoft.FSharp.Core.FSharpFunc<int, global::FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.NodeRenderFragment>>
+    internal sealed partial class AdaptiveValueBinder : global::Microsoft.FSharp.Core.FSharpFunc<int, global::FSharp.Data.Adaptive.IAdaptiveValue<Fun.Blazor.NodeRenderFragment>>
     {
         public bool isEditable;
 

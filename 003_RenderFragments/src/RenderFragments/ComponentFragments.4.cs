@@ -171,7 +171,7 @@ namespace RenderFragments
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [SpecialName]
-    internal sealed class FormState
+    internal sealed partial class FormState
     {
       /// <summary>
       /// Holds the values the part form closures share: the form, the edit flag, the RC state

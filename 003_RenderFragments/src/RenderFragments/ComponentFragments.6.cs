@@ -104,7 +104,7 @@ namespace RenderFragments
         /// Holds the part form, the edit flag and the translations together, so one closure object
         /// can capture all three values that the item content needs.
         /// </summary>
-        internal sealed class PartFormState
+        internal sealed partial class PartFormState
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -210,7 +210,7 @@ namespace RenderFragments
             }
         }
 
-        internal sealed class PartFormStateTwo
+        internal sealed partial class PartFormStateTwo
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -309,7 +309,7 @@ namespace RenderFragments
             }
         }
 
-        internal sealed class PartFormStateThree
+        internal sealed partial class PartFormStateThree
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -412,7 +412,7 @@ namespace RenderFragments
             }
         }
 
-        internal sealed class PartFormStateFour
+        internal sealed partial class PartFormStateFour
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -512,7 +512,7 @@ namespace RenderFragments
             }
         }
 
-        internal sealed class PartFormStateFive
+        internal sealed partial class PartFormStateFive
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;

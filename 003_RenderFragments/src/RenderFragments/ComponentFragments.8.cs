@@ -202,7 +202,7 @@ namespace RenderFragments
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [SpecialName]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class PartFormState2
+    internal sealed partial class PartFormState2
     {
       public AdaptiveForm<PartCuo, string> partForm;
       public bool isEditable;
@@ -320,7 +320,7 @@ namespace RenderFragments
     [SpecialName]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class PartFormHost
+    internal sealed partial class PartFormHost
     {
       public AdaptiveForm<PartCuo, string> partForm;
       public bool isEditable;
@@ -543,7 +543,7 @@ namespace RenderFragments
     [CompilationMapping(SourceConstructFlags.Closure)]
     [SpecialName]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class PartFormSource
+    internal sealed partial class PartFormSource
     {
       public AdaptiveForm<PartCuo, string> partForm;
       public bool isEditable;
@@ -689,7 +689,7 @@ namespace RenderFragments
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
     [SpecialName]
-    internal sealed class PartFormSnapshot
+    internal sealed partial class PartFormSnapshot
     {
       public AdaptiveForm<PartCuo, string> partForm;
       public bool isEditable;

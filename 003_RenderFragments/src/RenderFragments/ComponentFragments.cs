@@ -64,7 +64,7 @@ namespace RenderFragments
             // Both fields take the next number. For Unr 41, Unr becomes Some 42 and Mid becomes
             // "42".
             int current = value.Value;
-            FSharpFunc<FSharpOption<int>, Unit> valueSetter = partForm.UseFieldSetter<FSharpOption<int>>(part => part.Unr);
+            FSharpFunc<FSharpOption<int>, Unit> valueSetter = partForm.UseFieldSetter<FSharpOption<int>>(part => part.ExternalNumber);
             valueSetter.Invoke(FSharpOption<int>.Some(current + 1));
             FSharpFunc<string, Unit> maidSetter = partForm.UseFieldSetter<string>(part => part.Mid);
             int value3 = current + 1;

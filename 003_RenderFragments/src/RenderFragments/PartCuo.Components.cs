@@ -74,7 +74,7 @@ namespace RenderFragments
         /// Pairs a part form with whether it may be edited. Both fields are public and can still be
         /// reassigned after construction.
         /// </summary>
-        internal sealed class PartFormState5
+        internal sealed partial class PartFormState5
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -191,7 +191,7 @@ namespace RenderFragments
         /// <summary>
         /// Pairs the part form with its edit flag. Both fields stay reassignable.
         /// </summary>
-        internal sealed class PartFormHolder2
+        internal sealed partial class PartFormHolder2
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -301,7 +301,7 @@ namespace RenderFragments
         /// <summary>
         /// Holds the part form together with whether it may be edited.
         /// </summary>
-        internal sealed class PartFormSnapshot3
+        internal sealed partial class PartFormSnapshot3
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -411,7 +411,7 @@ namespace RenderFragments
         /// <summary>
         /// Holds the part form together with its edit flag.
         /// </summary>
-        internal sealed class PartFormEditor2
+        internal sealed partial class PartFormEditor2
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;
@@ -521,7 +521,7 @@ namespace RenderFragments
         /// <summary>
         /// Holds the part form and whether it may be edited. Both fields can be reassigned.
         /// </summary>
-        internal sealed class PartFormViewer
+        internal sealed partial class PartFormViewer
         {
             public AdaptiveForm<PartCuo, string> partForm;
             public bool isEditable;

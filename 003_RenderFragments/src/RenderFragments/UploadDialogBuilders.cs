@@ -612,13 +612,14 @@ namespace RenderFragments
       }
 
       /// <summary>
-      /// Renders the picker button as a label whose for attribute is the upload component's input
-      /// id. In standard HTML, clicking a label bound to an input activates that input, which opens
-      /// the file chooser.
+      /// Renders the picker button as a label; a click on it (the upload's activator) opens the
+      /// file chooser.
       /// </summary>
-      internal RenderFragment Invoke(FileUploadButtonTemplateContext<IBrowserFile> ctx)
+      internal RenderFragment Invoke()
       {
-        string id = ctx.Id;
+        // MudBlazor 7 gives its activator no input id: the upload opens the chooser itself on a
+        // click of its activator content, so the label is left without a for id.
+        string id = null;
         AttrRenderFragment attrRenderFragment1 = new AttrRenderFragment(new UploadDialogBuilders.ForAttribute(id).Invoke);
         AttrRenderFragment attrRenderFragment2 = new AttrRenderFragment(new UploadDialogBuilders.LeadingAttributes(attrRenderFragment1).Invoke);
         // HtmlTag is appended after the for attribute. Its index is whatever LeadingAttributes
@@ -661,11 +662,11 @@ namespace RenderFragments
         int comp_1 = attrRenderFragment.Invoke(comp_, builder, index_1);
         RenderTreeBuilder builder_ = builder;
         int sequence = comp_1;
-        string name = "ButtonTemplate";
+        string name = "ActivatorContent";
         FSharpOption<IComponent> some = FSharpOption<IComponent>.Some(comp_);
         // The template receives the upload context for each render, so the label's for id always
         // matches the current input id.
-        builder_.AddAttribute(sequence, name, (object) new RenderFragment<FileUploadButtonTemplateContext<IBrowserFile>>(new UploadDialogBuilders.FileUploadButtonTemplate(this.i18n, some).Invoke));
+        builder_.AddAttribute(sequence, name, (object) new UploadDialogBuilders.FileUploadButtonTemplate(this.i18n, some).Invoke());
         int index_ = comp_1 + 1;
         builder.CloseComponent();
         return index_;

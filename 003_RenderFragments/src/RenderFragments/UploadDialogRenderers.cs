@@ -485,11 +485,13 @@ internal static partial class UploadDialogRenderers
             this.comp = comp;
         }
 
-        internal RenderFragment Invoke(FileUploadButtonTemplateContext<IBrowserFile> ctx)
+        internal RenderFragment Invoke()
         {
-            // The button renders as a label whose for attribute points at the upload input's id.
-            // Clicking it then opens the file picker without a separate input control.
-            var forAttr = new AttrRenderFragment(new LabelForAttr(ctx.Id).Invoke);
+            // MudBlazor 7 gives its activator no input id: the upload opens the chooser itself on
+            // a click of its activator content, so the label is left without a for id.
+            string id = null;
+            // The button renders as a label; a click on it opens the file picker.
+            var forAttr = new AttrRenderFragment(new LabelForAttr(id).Invoke);
             var innerAttrs = new AttrRenderFragment(new InnerAttrForwarder(forAttr).Invoke);
             var buttonAttrs = new AttrRenderFragment(new LabelTagBuilder(innerAttrs).Invoke);
             var label = new NodeRenderFragment(new UploadLabelBuilder(Localizer).Invoke);
@@ -516,14 +518,14 @@ internal static partial class UploadDialogRenderers
         {
             builder.OpenComponent<MudFileUpload<IBrowserFile>>(index);
             // The attribute fragment starts at index + 1, after the component frame.
-            // ButtonTemplate then uses the number it returns.
+            // ActivatorContent then uses the number it returns.
             var inputAttrs = new AttrRenderFragment(new FileInputBuilder(new FileSelectedHandler(file)).Invoke);
             int next = inputAttrs.Invoke(comp, builder, index + 1);
             var owner = FSharpOption<IComponent>.Some(comp);
             // MudFileUpload gives the template a context whose Id belongs to its hidden input. The
             // label in the template links to that Id.
-            builder.AddAttribute(next, "ButtonTemplate",
-                (object)new RenderFragment<FileUploadButtonTemplateContext<IBrowserFile>>(new FileUploadTemplate(Localizer, owner).Invoke));
+            builder.AddAttribute(next, "ActivatorContent",
+                (object)new FileUploadTemplate(Localizer, owner).Invoke());
             builder.CloseComponent();
             return next + 1;
         }

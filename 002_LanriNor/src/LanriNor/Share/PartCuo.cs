@@ -12,6 +12,7 @@ namespace LanriNor.Share
         /// </summary>
         [Serializable]
         [CLIMutable]
+        [CompilationMapping(SourceConstructFlags.RecordType)]
         public sealed class PartCuo : IEquatable<PartCuo>, IStructuralEquatable, IComparable<PartCuo>, IComparable,
             IStructuralComparable
         {
@@ -64,196 +65,235 @@ namespace LanriNor.Share
             /// <summary>
             /// ID
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 0)]
             public int Id { get { return id; } set { id = value; } }
 
             /// <summary>
             /// POSNR
             /// </summary>
-            public int Number { get { return number; } set { number = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 1)]
+            [System.Text.Json.Serialization.JsonPropertyName("Nr")] public int Number { get { return number; } set { number = value; } }
 
             /// <summary>
             /// MATNR
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 2)]
             public string Mid { get { return mid; } set { mid = value; } }
 
             /// <summary>
             /// WERKS
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 3)]
             public FSharpOption<string> Uid { get { return externalId; } set { externalId = value; } }
 
             /// <summary>
             /// LGORT
             /// </summary>
-            public FSharpOption<int> ExternalNumber { get { return externalNumber; } set { externalNumber = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 4)]
+            [System.Text.Json.Serialization.JsonPropertyName("Unr")] public FSharpOption<int> ExternalNumber { get { return externalNumber; } set { externalNumber = value; } }
 
             /// <summary>
             /// MAKTX
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 5)]
             public FSharpOption<string> Descript { get { return descript; } set { descript = value; } }
 
             /// <summary>
             /// ZGH
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 6)]
             public FSharpOption<string> Design { get { return design; } set { design = value; } }
 
             /// <summary>
             /// ZPXLB 1件刀/2件刀
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 7)]
             public FSharpOption<string> Sort { get { return sort; } set { sort = value; } }
 
             /// <summary>
             /// ZSYCD 适用床
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 8)]
             public FSharpOption<string> Adapt { get { return adapt; } set { adapt = value; } }
 
             /// <summary>
             /// ZCXXWJ
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 9)]
             public int WearPart { get { return wearPart; } set { wearPart = value; } }
 
             /// <summary>
             /// ZESSION
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 10)]
             public FSharpOption<int> Uclass { get { return classCode; } set { classCode = value; } }
 
             /// <summary>
             /// ZZT
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 11)]
             public bool Uactiv { get { return isActive; } set { isActive = value; } }
 
             /// <summary>
             /// ZYJJG
             /// </summary>
-            public double Diameter { get { return diameter; } set { diameter = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 12)]
+            [System.Text.Json.Serialization.JsonPropertyName("Dmc")] public double Diameter { get { return diameter; } set { diameter = value; } }
 
             /// <summary>
             /// ZZXCD
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 13)]
             public double Clength { get { return cutLength; } set { cutLength = value; } }
 
             /// <summary>
             /// ZTGCD
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 14)]
             public double Length { get { return length; } set { length = value; } }
 
             /// <summary>
             /// ZRJ
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 15)]
             public FSharpOption<double> Cradius { get { return cornerRadius; } set { cornerRadius = value; } }
 
             /// <summary>
             /// ZQXJ
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 16)]
             public FSharpOption<double> CmainArc { get { return mainArc; } set { mainArc = value; } }
 
             /// <summary>
             /// 寿命
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 17)]
             public FSharpOption<string> Urem { get { return remarkText; } set { remarkText = value; } }
 
             /// <summary>
             /// 1章备注
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 18)]
             public FSharpOption<string> Rem1 { get { return remark1; } set { remark1 = value; } }
 
             /// <summary>
             /// 2章备注
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 19)]
             public FSharpOption<string> Rem2 { get { return remark2; } set { remark2 = value; } }
 
             /// <summary>
             /// ZDINB2
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 20)]
             public FSharpOption<string> Dinnorm { get { return dinStandard; } set { dinStandard = value; } }
 
             /// <summary>
             /// ZISOB2
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 21)]
             public FSharpOption<string> Isonorm { get { return isoStandard; } set { isoStandard = value; } }
 
             /// <summary>
             /// ZDDJ
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 22)]
             public bool Cutter { get { return hasCutter; } set { hasCutter = value; } }
 
             /// <summary>
             /// ZTOR 安装扭矩
             /// </summary>
-            public FSharpOption<string> Custom1 { get { return custom1; } set { custom1 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 23)]
+            [System.Text.Json.Serialization.JsonPropertyName("U1")] public FSharpOption<string> Custom1 { get { return custom1; } set { custom1 = value; } }
 
             /// <summary>
             /// ZRESY 刀架刀片
             /// </summary>
-            public FSharpOption<string> Custom2 { get { return custom2; } set { custom2 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 24)]
+            [System.Text.Json.Serialization.JsonPropertyName("U2")] public FSharpOption<string> Custom2 { get { return custom2; } set { custom2 = value; } }
 
             /// <summary>
             /// ZRACE1 滚道
             /// </summary>
-            public FSharpOption<string> Custom3 { get { return custom3; } set { custom3 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 25)]
+            [System.Text.Json.Serialization.JsonPropertyName("U3")] public FSharpOption<string> Custom3 { get { return custom3; } set { custom3 = value; } }
 
             /// <summary>
             /// ZRACE2 丝母
             /// </summary>
-            public FSharpOption<string> Custom4 { get { return custom4; } set { custom4 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 26)]
+            [System.Text.Json.Serialization.JsonPropertyName("U4")] public FSharpOption<string> Custom4 { get { return custom4; } set { custom4 = value; } }
 
             /// <summary>
             /// ZSZYT
             /// </summary>
-            public FSharpOption<string> Custom5 { get { return custom5; } set { custom5 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 27)]
+            [System.Text.Json.Serialization.JsonPropertyName("U5")] public FSharpOption<string> Custom5 { get { return custom5; } set { custom5 = value; } }
 
             /// <summary>
             /// ZJHYT
             /// </summary>
-            public FSharpOption<string> Custom6 { get { return custom6; } set { custom6 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 28)]
+            [System.Text.Json.Serialization.JsonPropertyName("U6")] public FSharpOption<string> Custom6 { get { return custom6; } set { custom6 = value; } }
 
             /// <summary>
             /// ZDQN 底切槽数
             /// </summary>
-            public FSharpOption<string> Custom7 { get { return custom7; } set { custom7 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 29)]
+            [System.Text.Json.Serialization.JsonPropertyName("U7")] public FSharpOption<string> Custom7 { get { return custom7; } set { custom7 = value; } }
 
             /// <summary>
             /// ZDQD
             /// </summary>
-            public FSharpOption<string> Custom8 { get { return custom8; } set { custom8 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 30)]
+            [System.Text.Json.Serialization.JsonPropertyName("U8")] public FSharpOption<string> Custom8 { get { return custom8; } set { custom8 = value; } }
 
             /// <summary>
             /// ZQGCS 前导角
             /// </summary>
-            public FSharpOption<string> Custom9 { get { return custom9; } set { custom9 = value; } }
+            [CompilationMapping(SourceConstructFlags.Field, 31)]
+            [System.Text.Json.Serialization.JsonPropertyName("U9")] public FSharpOption<string> Custom9 { get { return custom9; } set { custom9 = value; } }
 
             /// <summary>
             /// CHART
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 32)]
             public short Following { get { return followCount; } set { followCount = value; } }
 
             /// <summary>
             /// ZGG 包装规格
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 33)]
             public FSharpOption<int> PackageSize { get { return packageSize; } set { packageSize = value; } }
 
             /// <summary>
             /// ZJLZL 重量
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 34)]
             public double Weight { get { return weight; } set { weight = value; } }
 
             /// <summary>
             /// ERDAT
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 35)]
             public FSharpOption<DateTime> Gdate { get { return groupDate; } set { groupDate = value; } }
 
             /// <summary>
             /// Udate
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 36)]
             public FSharpOption<DateTime> Umdate { get { return updateDate; } set { updateDate = value; } }
 
             /// <summary>
             /// ERNAM
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 37)]
             public string Gsign { get { return groupSign; } set { groupSign = value; } }
 
             /// <summary>
             /// UZNAM
             /// </summary>
+            [CompilationMapping(SourceConstructFlags.Field, 38)]
             public string Usign { get { return userSign; } set { userSign = value; } }
 
             /// <summary>

@@ -19,6 +19,19 @@ public class PartDetail
         return new NodeRenderFragment(new RenderFragments.ComponentFragments.PartFormComponent(onClose, partId, onSaved).Invoke);
     }
 
+    /// <summary>
+    /// The part form over partForm (read-only unless isEditable); onRCStateChanged gets the new
+    /// release state after a change.
+    /// </summary>
+    public static NodeRenderFragment Form(
+        AdaptiveForm<LanriNor.Share.Tool.PartCuo, string> partForm,
+        bool isEditable,
+        FSharpFunc<short, Unit> onRCStateChanged,
+        Fun.Blazor.I18n.I18n i18n)
+    {
+        return RenderFragments.ComponentFragments.PartForm(partForm, isEditable, onRCStateChanged, i18n);
+    }
+
     //按钮
     public static NodeRenderFragment Btn(
         [OptionalArgument] FSharpOption<int> partId,

@@ -311,9 +311,9 @@ public static partial class PartsTable
 
     internal sealed class NullableIntFilterHandler
     {
-        public Column<PartBrief> ctx;
+        public FilterContext<PartBrief> ctx;
 
-        public NullableIntFilterHandler(Column<PartBrief> ctx)
+        public NullableIntFilterHandler(FilterContext<PartBrief> ctx)
         {
             this.ctx = ctx;
         }
@@ -328,26 +328,26 @@ public static partial class PartsTable
             {
                 // Value and Operator must both be set before ApplyFilterAsync runs, because the
                 // grid reads them from this same definition.
-                ctx.FilterContext.FilterDefinition.Value = (object)v.Value;
-                ctx.FilterContext.FilterDefinition.Operator = "equals";
+                ctx.FilterDefinition.Value = (object)v.Value;
+                ctx.FilterDefinition.Operator = "equals";
                 // The returned task is discarded rather than awaited, so this handler returns
                 // before filtering finishes.
-                _ = ctx.FilterContext.Actions.ApplyFilterAsync.Invoke(ctx.FilterContext.FilterDefinition);
+                _ = ctx.Actions.ApplyFilterAsync.Invoke(ctx.FilterDefinition);
                 return;
             }
             // The stored value is reset first so the box comes back empty after the filter is
             // cleared.
-            ctx.FilterContext.FilterDefinition.Value = null;
-            _ = ctx.FilterContext.Actions.ClearFilterAsync.Invoke(ctx.FilterContext.FilterDefinition);
+            ctx.FilterDefinition.Value = null;
+            _ = ctx.Actions.ClearFilterAsync.Invoke(ctx.FilterDefinition);
         }
     }
 
     internal sealed class ValueChangedFragment
     {
-        public Column<PartBrief> ctx;
+        public FilterContext<PartBrief> ctx;
         public AttrRenderFragment render;
 
-        public ValueChangedFragment(Column<PartBrief> ctx, AttrRenderFragment render)
+        public ValueChangedFragment(FilterContext<PartBrief> ctx, AttrRenderFragment render)
         {
             this.ctx = ctx;
             this.render = render;
@@ -365,9 +365,9 @@ public static partial class PartsTable
 
     internal sealed class ClearFilterHandler
     {
-        public Column<PartBrief> ctx;
+        public FilterContext<PartBrief> ctx;
 
-        public ClearFilterHandler(Column<PartBrief> ctx)
+        public ClearFilterHandler(FilterContext<PartBrief> ctx)
         {
             this.ctx = ctx;
         }
@@ -378,17 +378,17 @@ public static partial class PartsTable
         /// </summary>
         internal void Invoke(MouseEventArgs args)
         {
-            ctx.FilterContext.FilterDefinition.Value = null;
-            _ = ctx.FilterContext.Actions.ClearFilterAsync.Invoke(ctx.FilterContext.FilterDefinition);
+            ctx.FilterDefinition.Value = null;
+            _ = ctx.Actions.ClearFilterAsync.Invoke(ctx.FilterDefinition);
         }
     }
 
     internal sealed partial class ClearButtonFragment
     {
-        public Column<PartBrief> ctx;
+        public FilterContext<PartBrief> ctx;
         public AttrRenderFragment render;
 
-        public ClearButtonFragment(Column<PartBrief> ctx, AttrRenderFragment render)
+        public ClearButtonFragment(FilterContext<PartBrief> ctx, AttrRenderFragment render)
         {
             this.ctx = ctx;
             this.render = render;

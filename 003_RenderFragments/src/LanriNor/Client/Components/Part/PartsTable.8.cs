@@ -200,7 +200,7 @@ public static partial class PartsTable
         {
             int next = render.Invoke(comp, builder, index);
             FSharpOption<IComponent> owner = FSharpOption<IComponent>.Some(comp);
-            builder.AddAttribute(next, "FilterTemplate", (object)new RenderFragment<Column<PartBrief>>(new WearPartTypesState(wearPartTypes, owner).Invoke));
+            builder.AddAttribute(next, "FilterTemplate", (object)new RenderFragment<FilterContext<PartBrief>>(new WearPartTypesState(wearPartTypes, owner).Invoke));
             return next + 1;
         }
     }

@@ -131,9 +131,9 @@ public static partial class PartsTable
         /// The wear-part column's filter: a clearable select of the wear-part types; a choice
         /// filters the column for that type, clearing it drops the filter.
         /// </summary>
-        internal RenderFragment Invoke(Column<PartBrief> ctx)
+        internal RenderFragment Invoke(FilterContext<PartBrief> ctx)
         {
-            int? value = ctx.FilterContext.FilterDefinition?.Value is int v ? v : (int?)null;
+            int? value = ctx.FilterDefinition?.Value is int v ? v : (int?)null;
             var attrs = new AttrRenderFragment(new MarginValueFragment(value).Invoke);
             attrs = new AttrRenderFragment(new ValueChangedFragment(ctx, attrs).Invoke);
             attrs = new AttrRenderFragment(new ClearableFragment(attrs).Invoke);
