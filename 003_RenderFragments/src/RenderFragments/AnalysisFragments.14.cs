@@ -126,7 +126,7 @@ namespace RenderFragments
     }
 
     [Serializable]
-    internal sealed class AnalysisPanelFactory<T> : FSharpFunc<global::System.Tuple<global::Fun.Blazor.IComponentHook, global::LanriNor.Client.Share.Notification, global::MudBlazor.ILocalizationInterceptor, global::Microsoft.JSInterop.IJSRuntime>, global::System.Threading.Tasks.Task<global::Fun.Blazor.NodeRenderFragment>>
+    internal sealed partial class AnalysisPanelFactory<T> : FSharpFunc<global::System.Tuple<global::Fun.Blazor.IComponentHook, global::LanriNor.Client.Share.Notification, global::MudBlazor.ILocalizationInterceptor, global::Microsoft.JSInterop.IJSRuntime>, global::System.Threading.Tasks.Task<global::Fun.Blazor.NodeRenderFragment>>
     {
       public global::LanriNor.Client.Components.Analysis.AnalysisSource<T> source;
 

@@ -11,7 +11,6 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components.Analysis;
-using LanriNor.Client.Components.Global;
 
 namespace RenderFragments;
 
