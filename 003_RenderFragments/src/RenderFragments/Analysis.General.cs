@@ -171,7 +171,7 @@ namespace RenderFragments
                 // Every click starts a load through hop with the shared cancellation reference, so
                 // a later load can cancel one still running; the last argument is always null from
                 // this handler.
-                return hop(settingsForm, loadData, notification, loadedData, CancellationSource, null);
+                return LoadReport(settingsForm, loadData, notification, loadedData, CancellationSource, null);
             }
         }
 

@@ -446,7 +446,7 @@ internal static partial class AnalysisFragments
         }
     }
 
-    internal sealed class AnalysisItems
+    internal sealed partial class AnalysisItems
     {
         public IEnumerable<AnalysisYDefinition> items;
 

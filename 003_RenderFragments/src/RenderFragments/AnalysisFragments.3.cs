@@ -428,7 +428,7 @@ namespace RenderFragments
             }
         }
 
-        internal sealed class NodeSequence
+        internal sealed partial class NodeSequence
         {
             public IEnumerable<NodeRenderFragment> nodes;
 

@@ -529,7 +529,7 @@ namespace RenderFragments
         }
         [global::System.Serializable, global::System.Runtime.CompilerServices.CompilerGenerated]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class NodeFragmentSequence
+        internal sealed partial class NodeFragmentSequence
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::System.Collections.Generic.IEnumerable<global::Fun.Blazor.NodeRenderFragment> renders;

@@ -338,7 +338,7 @@ namespace RenderFragments
             {
                 // Every click starts a submission that shares the ref with the cancel handler, so
                 // a later cancel reaches the load started here.
-                return AnalysisFragments.doSubmissionAsync(settingsForm, loadData, notification, loadedData, cts,
+                return AnalysisFragments.LoadReport(settingsForm, loadData, notification, loadedData, cts,
                     null);
             }
         }

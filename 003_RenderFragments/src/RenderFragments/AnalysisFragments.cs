@@ -204,7 +204,7 @@ internal static partial class AnalysisFragments {
     /// per initialization, and it holds the same cancellation reference and loaded-data cell as its
     /// owner.
     /// </summary>
-    public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unit) { (hook.AddDispose(FSharp.Data.Adaptive.EvaluationCallbackExtensions.AddCallback<Guid>(settingsForm.UseFieldValue<Guid>(x => x.Id), (Microsoft.FSharp.Core.FSharpFunc<Guid, Microsoft.FSharp.Core.Unit>)(new AnalysisFragments.ReportSelectionHandler(settingsForm, loadData, selectedReportId, notification, loadedData, CancellationSource))))); return (null); }
+    public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unit) { hook.AddDispose(FSharp.Data.Adaptive.EvaluationCallbackExtensions.AddCallback<Guid>(settingsForm.UseFieldValue<Guid>(x => x.Id), (Microsoft.FSharp.Core.FSharpFunc<Guid, Microsoft.FSharp.Core.Unit>)(new AnalysisFragments.ReportSelectionHandler(settingsForm, loadData, selectedReportId, notification, loadedData, CancellationSource)))); return (null); }
   }
 
   internal sealed class FilterTitleSelector<T> : Microsoft.FSharp.Core.FSharpFunc<MudBlazor.IFilterDefinition<T>, string> {

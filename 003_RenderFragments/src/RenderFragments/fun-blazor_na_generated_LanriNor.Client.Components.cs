@@ -292,7 +292,7 @@ namespace RenderFragments {
                 return next + 1;
             }
         }
-        internal sealed class FragmentSequence2 {
+        internal sealed partial class FragmentSequence2 {
             public System.Collections.Generic.IEnumerable<Fun.Blazor.NodeRenderFragment> fragments;
             public FragmentSequence2(System.Collections.Generic.IEnumerable<Fun.Blazor.NodeRenderFragment> fragments) {
                 this.fragments = fragments;
