@@ -299,7 +299,7 @@ internal static partial class AnalysisFragments
         }
     }
 
-    internal sealed class ItemsSequence
+    internal sealed partial class ItemsSequence
     {
         public IEnumerable<Tuple<string, string>> items;
 

@@ -113,5 +113,196 @@ namespace RenderFragments
         return index + 1;
       }
     }
+
+    internal sealed partial class FieldFilter
+    {
+      /// <summary>Keeps a (field, title) pair whose field is not chosen yet.</summary>
+      public override bool Invoke(Tuple<string, string> field) => !ListModule.Contains(field.Item1, fields);
+    }
+
+    internal sealed partial class AnalysisDataHolder
+    {
+      /// <summary>
+      /// One point series per Y definition over the items: x the item's key (dates formatted),
+      /// y the definition's measure of it, drawn as the settings' chart type.
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        ApexCharts.SeriesType seriesType = settings.ChartType.Tag switch
+        {
+          1 => ApexCharts.SeriesType.Line,
+          2 => ApexCharts.SeriesType.Area,
+          _ => ApexCharts.SeriesType.Bar,
+        };
+        foreach (AnalysisYDefinition y in items0)
+        {
+          var attrs = new AttrRenderFragment(new SeriesTypeAttributeFragment(seriesType).Invoke);
+          attrs = new AttrRenderFragment(new NameAttributeFragment(attrs, y.Name).Invoke);
+          attrs = new AttrRenderFragment(new ItemsAttributeFragment(attrs, items).Invoke);
+          var xValue = new AttrRenderFragment(new XValueAttributeFragment(new Func<Tuple<object, FSharpMap<Guid, decimal>>, object>(new DelegateInvoker(ItemSelector.Instance).Invoke)).Invoke);
+          attrs = new AttrRenderFragment(new SequenceFragment(attrs, xValue).Invoke);
+          var yValue = new Func<Tuple<object, FSharpMap<Guid, decimal>>, decimal?>(new NullableDelegateInvoker(new NullableValueSelector(new SecondItemLookup(new KeyLookup(y.Id)))).Invoke);
+          builder.OpenRegion(index);
+          builder.OpenComponent<ApexCharts.ApexPointSeries<Tuple<object, FSharpMap<Guid, decimal>>>>(0);
+          int next = attrs.Invoke(comp, builder, 1);
+          builder.AddAttribute(next, "YValue", yValue);
+          builder.CloseComponent();
+          builder.CloseRegion();
+        }
+        return index + 1;
+      }
+    }
+
+    internal sealed partial class LoadingFormSelector
+    {
+      /// <summary>
+      /// The chart of the loaded data (also while it reloads) once the chart's height is known;
+      /// nothing before.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(LoadingState<double> height)
+      {
+        FSharpList<Tuple<object, FSharpMap<Guid, decimal>>> items = loadedData switch
+        {
+          LoadingState<FSharpList<Tuple<object, FSharpMap<Guid, decimal>>>>.Loaded l => l.Item,
+          LoadingState<FSharpList<Tuple<object, FSharpMap<Guid, decimal>>>>.Reloading r => r.Item,
+          _ => null,
+        };
+        if (items == null || !(height is LoadingState<double>.Loaded h))
+          return AValModule.constant(new NodeRenderFragment(IdentityFragment.Invoke));
+        return AValModule.constant(new NodeRenderFragment(new AnalysisChartFragment(items, h.Item, settingsForm.GetValue()).Invoke));
+      }
+    }
+
+    internal sealed partial class ChartRenderer
+    {
+      /// <summary>
+      /// The chart for the loaded data at the chart's height (the default height: the page gives
+      /// no measured one).
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(LoadingState<FSharpList<Tuple<object, FSharpMap<Guid, decimal>>>> data)
+      {
+        var height = new ChangeableValue<LoadingState<double>>(LoadingState<double>.Loading);
+        TransactionModule.transact(new SetValueAction(height, LoadedStateMapper.Instance.Invoke(null)));
+        return AValModule.bind(new LoadingFormSelector(settingsForm, data), height);
+      }
+    }
+
+    internal sealed partial class ChartContentRenderer
+    {
+      /// <summary>Once the chart's container is rendered, the chart follows the loaded data.</summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpOption<ElementReference> container) =>
+        container == null
+          ? AValModule.constant(new NodeRenderFragment(PassThroughRenderer.Invoke))
+          : AValModule.bind(new ChartRenderer(settingsForm, js, chartContainerId), loadedData);
+    }
+
+    internal sealed partial class SettingsFormContentFragment
+    {
+      /// <summary>The settings' first row: how many to show (Top), then the sort field.</summary>
+      internal void Invoke(RenderTreeBuilder tb)
+      {
+        var top = DslAdaptive.adapt.Run(AValModule.bind(new NumericFieldFactory(Localizer), settingsForm.UseField(x => x.Top)));
+        int next = new MudItemFragment3(new AttrRenderFragment(GridSizeAttributes2.Invoke), top).Invoke(comp, tb, 0);
+        new MudItemFragment3(new AttrRenderFragment(GridSizeAttributes2.Invoke), sortField).Invoke(comp, tb, next);
+      }
+    }
+
+    internal sealed partial class OpenSettingsFragmentFactory
+    {
+      /// <summary>
+      /// The settings in a panel that opens and closes (kept in the open flag): Top and sort, the
+      /// X fields, the Y fields.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<bool, FSharpFunc<bool, Unit>> open)
+      {
+        var body = new NodeRenderFragment(new FragmentSequence(new[] { new NodeRenderFragment(new MudGridFragment2(settingsForm, Localizer, sortField).Invoke), xField, yFields }).Invoke);
+        AttrRenderFragment panelAttrs = (comp, builder, index) =>
+        {
+          builder.AddAttribute(index, "Text", Localizer.tran("Analysis.Settings"));
+          builder.AddAttribute(index + 1, "Expanded", open.Item1);
+          builder.AddAttribute(index + 2, "ExpandedChanged", EventCallback.Factory.Create<bool>(comp, (Action<bool>)(x => open.Item2.Invoke(x))));
+          return index + 3;
+        };
+        var panel = new NodeRenderFragment(new MudExpansionPanelFragment(panelAttrs, body).Invoke);
+        AttrRenderFragment panelsAttrs = (comp, builder, index) => index;
+        return AValModule.constant(new NodeRenderFragment(new MudExpansionPanelsFragment(panelsAttrs, panel).Invoke));
+      }
+    }
+
+    internal sealed partial class SettingsGridContent
+    {
+      /// <summary>The settings' type row: what is analysed, then how it is drawn.</summary>
+      internal void Invoke(RenderTreeBuilder tb)
+      {
+        var type = DslAdaptive.adapt.Run(AValModule.bind(new AnalysisTypeItemFactory(i18n), settingsForm.UseField(x => x.Type)));
+        var chart = DslAdaptive.adapt.Run(AValModule.bind(new ChartTypeFieldBuilder(i18n), settingsForm.UseField(x => x.ChartType)));
+        int next = new ItemFragment(new AttrRenderFragment(GridSizeAttributes.Invoke), type).Invoke(comp, tb, 0);
+        new ItemFragment(new AttrRenderFragment(GridSizeAttributes.Invoke), chart).Invoke(comp, tb, next);
+      }
+    }
+
+    internal sealed partial class ItemsSequence
+    {
+      /// <summary>One select item per (field, title), showing the title.</summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        foreach (Tuple<string, string> item in items)
+        {
+          builder.OpenRegion(index);
+          builder.OpenComponent<MudSelectItem<string>>(0);
+          builder.AddAttribute(1, "Value", item.Item1);
+          builder.AddAttribute(2, "ChildContent", (RenderFragment)(tb => tb.AddContent(0, item.Item2)));
+          builder.CloseComponent();
+          builder.CloseRegion();
+        }
+        return index + 1;
+      }
+    }
+
+    internal sealed partial class YFieldSelectorFactory
+    {
+      /// <summary>
+      /// One row per Y definition (its field, its name, its measure, its delete button), then the
+      /// button that adds one.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<FSharpList<AnalysisYDefinition>, FSharpFunc<FSharpList<AnalysisYDefinition>, Unit>> binding)
+      {
+        FSharpList<AnalysisYDefinition> yFields = binding.Item1;
+        FSharpFunc<FSharpList<AnalysisYDefinition>, Unit> setYFields = binding.Item2;
+        var rows = new List<NodeRenderFragment>();
+        foreach (AnalysisYDefinition yField in yFields)
+        {
+          var label = new AttrRenderFragment(new LabelFragment2(Translator.tran("Analysis.Field")).Invoke);
+          var value = new AttrRenderFragment(new FieldValueFragment(yField.Field).Invoke);
+          AttrRenderFragment labelled = (c, b, i) => value.Invoke(c, b, label.Invoke(c, b, i));
+          var selectAttrs = new AttrRenderFragment(new YFieldSelectorFragment(availableYFields, yFields, setYFields, yField, labelled).Invoke);
+          var select = new NodeRenderFragment(new MudSelectFragment(selectAttrs, new NodeRenderFragment(new ItemsSequence(availableYFields).Invoke)).Invoke);
+          rows.Add(new NodeRenderFragment(new MudGridFragment(new[]
+          {
+            new NodeRenderFragment(new MudItemFragment2(new AttrRenderFragment(XsGridItemSpan.Invoke), select).Invoke),
+            new NodeRenderFragment(new MudItemRenderer2(new AttrRenderFragment(ExtraSmallGridRenderer.Invoke), new NodeRenderFragment(new YNameFieldRenderer(Translator, yFields, setYFields, yField).Invoke)).Invoke),
+            new NodeRenderFragment(new MudItemWithContent(new AttrRenderFragment(ExtraSmallGridRenderer.Invoke), new NodeRenderFragment(new AnalysisFunctionSelect(Translator, yFields, setYFields, yField).Invoke)).Invoke),
+            new NodeRenderFragment(new MudItemWithContent(new AttrRenderFragment(ExtraSmallGridRenderer.Invoke), new NodeRenderFragment(new DeleteYFieldButton(yFields, setYFields, yField).Invoke)).Invoke),
+          }).Invoke));
+        }
+        rows.Add(new NodeRenderFragment(new AddYFieldBlock(Translator, yFields, setYFields).Invoke));
+        return AValModule.constant(new NodeRenderFragment(new FragmentSequence(rows).Invoke));
+      }
+    }
+
+    internal sealed partial class YFieldsRenderFactory
+    {
+      /// <summary>
+      /// Over the chart, while the settings differ from the shown data or nothing is loaded: the
+      /// refresh overlay (enabled with an X and a Y field); otherwise nothing.
+      /// </summary>
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpList<AnalysisYDefinition> yFields)
+      {
+        bool loaded = loadedData0 is LoadingState<FSharpList<Tuple<object, FSharpMap<Guid, decimal>>>>.Loaded;
+        if (!hasChanges && loaded)
+          return AValModule.constant(new NodeRenderFragment(EmptyFragment.Invoke));
+        return AValModule.constant(new NodeRenderFragment(new LoadingOverlayRenderer(settingsForm, loadData, notification, Translator, loadedData, CancellationSource, xFields, yFields).Invoke));
+      }
+    }
   }
 }
