@@ -100,7 +100,7 @@ namespace RenderFragments
     /// section and chart.
     /// </summary>
     [Serializable][CompilationMapping(SourceConstructFlags.Closure)][StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)][SpecialName]
-    internal sealed class AnalysisLayout
+    internal sealed partial class AnalysisLayout
     {
       public global::Fun.Blazor.AdaptiveForm<global::LanriNor.Client.Components.Analysis.AnalysisSettings, string> settingsForm;
 

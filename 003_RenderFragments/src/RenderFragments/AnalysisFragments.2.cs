@@ -322,7 +322,7 @@ internal static partial class AnalysisFragments
         }
     }
 
-    internal sealed class AnalysisSourceHolder<T>
+    internal sealed partial class AnalysisSourceHolder<T>
     {
         public AnalysisSource<T> source;
         public ILocalizationInterceptor mudLocalizer;

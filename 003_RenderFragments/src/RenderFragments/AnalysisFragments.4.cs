@@ -293,7 +293,7 @@ internal static partial class AnalysisFragments
         }
     }
 
-    internal sealed class XFieldSelectionState<T>
+    internal sealed partial class XFieldSelectionState<T>
     {
         public AnalysisSource<T> source;
         public FSharpList<Tuple<string, string>> availableXFields;

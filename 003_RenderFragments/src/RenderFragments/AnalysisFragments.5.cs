@@ -433,7 +433,7 @@ namespace RenderFragments
         /// Keeps together the state each generated field button needs, so all of them share one
         /// source and one pair of setters.
         /// </summary>
-        internal sealed class FieldItemsHolder<T>
+        internal sealed partial class FieldItemsHolder<T>
         {
             public AnalysisSource<T> source;
             public FSharpFunc<FSharpList<string>, Unit> setFields;

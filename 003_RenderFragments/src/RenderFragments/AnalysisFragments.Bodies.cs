@@ -304,5 +304,210 @@ namespace RenderFragments
         return AValModule.constant(new NodeRenderFragment(new LoadingOverlayRenderer(settingsForm, loadData, notification, Translator, loadedData, CancellationSource, xFields, yFields).Invoke));
       }
     }
+
+    internal sealed partial class FieldItemsHolder<T>
+    {
+      /// <summary>One menu item per field not chosen yet (its title); a click adds it.</summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        foreach (Tuple<string, string> item in items)
+        {
+          builder.OpenRegion(index);
+          builder.OpenComponent<MudMenuItem>(0);
+          int next = new FieldClickRenderer<T>(source, setFields, fields, setTimeSequence, item.Item1).Invoke(comp, builder, 1);
+          builder.AddAttribute(next, "ChildContent", new RenderFragment(new ComponentContentRenderer2(comp, new NodeRenderFragment(new TitleContentRenderer(item.Item2).Invoke)).Invoke));
+          builder.CloseComponent();
+          builder.CloseRegion();
+        }
+        return index + 1;
+      }
+    }
+
+    internal sealed partial class XFieldSelectionState<T>
+    {
+      /// <summary>
+      /// The X fields ("X"): a chip per chosen field (its title; closing it takes the field out)
+      /// and a menu of the fields not chosen yet.
+      /// </summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        var chips = new List<NodeRenderFragment>();
+        foreach (string field in fields)
+        {
+          FSharpOption<Tuple<string, string>> found = SeqModule.TryFind(new FieldMatcher(field), availableXFields);
+          string title = found != null ? found.Value.Item2 : field;
+          chips.Add((c, b, i) =>
+          {
+            b.OpenComponent<MudChip<string>>(i);
+            int next = new ChipCloseRenderer<T>(source, setFields, fields, setTimeSequence, field).Invoke(c, b, i + 1);
+            b.AddAttribute(next, "ChildContent", (RenderFragment)(tb => tb.AddContent(0, title)));
+            b.CloseComponent();
+            return next + 1;
+          });
+        }
+        var menuItems = new NodeRenderFragment(new FieldItemsHolder<T>(source, setFields, fields, setTimeSequence, ListModule.Filter(new FieldFilter(fields), availableXFields)).Invoke);
+        chips.Add((c, b, i) =>
+        {
+          b.OpenComponent<MudMenu>(i);
+          int next = IconVariantAttributes.Invoke(c, b, i + 1);
+          b.AddAttribute(next, "ChildContent", (RenderFragment)(tb => menuItems.Invoke(c, tb, 0)));
+          b.CloseComponent();
+          return next + 1;
+        });
+        var content = new NodeRenderFragment(new FragmentSequence(chips).Invoke);
+        return new MudFieldRenderer(new AttrRenderFragment(LabelAttributes.Invoke), content).Invoke(comp, builder, index);
+      }
+    }
+
+    /// <summary>
+    /// The X-field part of the settings for one time-sequence state: the X fields, and with a
+    /// single date field the time-sequence switch. (Lost from the first commit; named by its
+    /// caller AnalysisPanelBinder.)
+    /// </summary>
+    internal sealed class SettingsFormAdaptiveFactory<T> : FSharpFunc<Tuple<bool, FSharpFunc<bool, Unit>>, IAdaptiveValue<NodeRenderFragment>>
+    {
+      public AnalysisSource<T> source;
+      public AdaptiveForm<AnalysisSettings, string> settingsForm;
+      public Fun.Blazor.I18n.I18n Localizer;
+      public FSharpList<Tuple<string, string>> availableXFields;
+      public FSharpFunc<FSharpList<string>, Unit> setFields;
+      public FSharpList<string> fields;
+
+      internal SettingsFormAdaptiveFactory(AnalysisSource<T> source, AdaptiveForm<AnalysisSettings, string> settingsForm, Fun.Blazor.I18n.I18n localizer, FSharpList<Tuple<string, string>> availableXFields, FSharpFunc<FSharpList<string>, Unit> setFields, FSharpList<string> fields)
+      {
+        this.source = source;
+        this.settingsForm = settingsForm;
+        Localizer = localizer;
+        this.availableXFields = availableXFields;
+        this.setFields = setFields;
+        this.fields = fields;
+      }
+
+      public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<bool, FSharpFunc<bool, Unit>> timeSequence)
+      {
+        var nodes = new List<NodeRenderFragment>
+        {
+          new NodeRenderFragment(new MudItemRenderer(new AttrRenderFragment(GridColumnAttributes.Invoke), new NodeRenderFragment(new XFieldSelectionState<T>(source, availableXFields, setFields, fields, timeSequence.Item2).Invoke)).Invoke),
+        };
+        if (IsSingleDateTimeField(source, fields))
+          nodes.Add(new NodeRenderFragment(new MudItemLayoutRenderer(new NodeRenderFragment(new TimeSequenceSwitchRenderer(Localizer, timeSequence.Item2, timeSequence.Item1).Invoke), new AttrRenderFragment(new ResponsiveColumnRenderer((c, b, i) => i).Invoke)).Invoke));
+        return AValModule.constant(new NodeRenderFragment(new FragmentSequence(nodes).Invoke));
+      }
+    }
+
+    internal sealed partial class AnalysisPanelBinder<T>
+    {
+      public AnalysisSource<T> source;
+      public AdaptiveForm<AnalysisSettings, string> settingsForm;
+      public Fun.Blazor.I18n.I18n Localizer;
+      public FSharpList<Tuple<string, string>> availableXFields;
+
+      internal AnalysisPanelBinder(AnalysisSource<T> source, AdaptiveForm<AnalysisSettings, string> settingsForm, Fun.Blazor.I18n.I18n localizer, FSharpList<Tuple<string, string>> availableXFields)
+      {
+        this.source = source;
+        this.settingsForm = settingsForm;
+        Localizer = localizer;
+        this.availableXFields = availableXFields;
+      }
+    }
+
+    internal sealed partial class AnalysisSourceHolder<T>
+    {
+      /// <summary>The source grid's filters as chips ("title: operator value"); nothing without filters.</summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        foreach (IFilterDefinition<T> filter in source.Item.FilterDefinitions)
+        {
+          string text = $"{new FilterTitleSelector<T>().Invoke(filter)}: {filter.Operator} {filter.Value}";
+          builder.OpenRegion(index);
+          builder.OpenComponent<MudChip<string>>(0);
+          builder.AddAttribute(1, "Size", Size.Small);
+          builder.AddAttribute(2, "ChildContent", (RenderFragment)(tb => tb.AddContent(0, text)));
+          builder.CloseComponent();
+          builder.CloseRegion();
+        }
+        return index + 1;
+      }
+    }
+
+    internal sealed partial class AnalysisLayout
+    {
+      /// <summary>A column: the source's filters, the settings, then the chart under its refresh overlay.</summary>
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+      {
+        builder.OpenElement(index, ((IElementBuilder)DslElements_generated.div).Name);
+        var sb = new System.Text.StringBuilder();
+        builder.AddAttribute(index + 1, "style", new FlexColumnStyle("8px").Invoke(sb).ToString());
+        int next = filtersView.Invoke(comp, builder, index + 2);
+        next = settings.Invoke(comp, builder, next);
+        builder.OpenElement(next, ((IElementBuilder)DslElements_generated.div).Name);
+        builder.AddAttribute(next + 1, "style", "position: relative; ");
+        int inner = reloaderBtn.Invoke(comp, builder, next + 2);
+        inner = chartView.Invoke(comp, builder, inner);
+        builder.CloseElement();
+        builder.CloseElement();
+        return inner;
+      }
+    }
+
+    internal sealed partial class AnalysisPanelFactory<T>
+    {
+      /// <summary>
+      /// The analysis panel over the source grid: the settings (Top and sort, X fields from the
+      /// grid's columns, Y fields from its number columns, type and chart type) in a panel, the
+      /// refresh overlay while the settings differ from the shown data, and the chart; the
+      /// selected report loads after the first render and when it is chosen again.
+      /// </summary>
+      public override Task<NodeRenderFragment> Invoke(Tuple<IComponentHook, Notification, ILocalizationInterceptor, Microsoft.JSInterop.IJSRuntime> services)
+      {
+        IComponentHook hook = services.Item1;
+        Notification notification = services.Item2;
+        Microsoft.JSInterop.IJSRuntime js = services.Item4;
+        Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
+        var loadedData = new ChangeableValue<LoadingState<FSharpList<Tuple<object, FSharpMap<Guid, decimal>>>>>(LoadingState<FSharpList<Tuple<object, FSharpMap<Guid, decimal>>>>.NotStartYet);
+        var cts = new FSharpRef<CancellationTokenSource>(null);
+        var open = new ChangeableValue<bool>(Operators.DefaultArg(openSettings, false));
+        var chartContainerRef = new ChangeableValue<FSharpOption<ElementReference>>(null);
+        string chartContainerId = "analysis-chart-" + Guid.NewGuid().ToString("N");
+        var columns = source.Item.RenderedColumns.Where(new ExcludeFieldColumnFilter<T>(excludeField).Invoke).Where(c => !string.IsNullOrEmpty(c.PropertyName)).ToList();
+        var availableXFields = ListModule.OfSeq(columns.Select(c => Tuple.Create(c.PropertyName, c.Title ?? c.PropertyName)));
+        var availableYFields = ListModule.OfSeq(columns.Where(new NumericColumnFilter<T>().Invoke).Select(c => Tuple.Create(c.PropertyName, c.Title ?? c.PropertyName)));
+
+        var sortField = new NodeRenderFragment(new FlexDivRenderer(settingsForm, i18n).Invoke);
+        var xField = DslAdaptive.adapt.Run(AValModule.bind(new AnalysisPanelBinder<T>(source, settingsForm, i18n, availableXFields), settingsForm.UseFieldWithErrors(x => x.XFields)));
+        var yFields = DslAdaptive.adapt.Run(AValModule.bind(new YFieldSelectorFactory(i18n, availableYFields), settingsForm.UseField(x => x.YFields)));
+        var settingsPanels = DslAdaptive.adapt.Run(AValModule.bind(new OpenSettingsFragmentFactory(settingsForm, i18n, sortField, xField, yFields), AValModule.map(new BoolBindingTupleFactory(new OpenSettingsToggle(open)), open)));
+        var settings = new NodeRenderFragment(new FragmentSequence(new[] { new NodeRenderFragment(new SettingsGrid(settingsForm, i18n).Invoke), settingsPanels }).Invoke);
+        var reloader = DslAdaptive.adapt.Run(AValModule.bind(new HasChangesRenderer(settingsForm, loadData, notification, i18n, loadedData, cts), settingsForm.UseHasChanges()));
+        var chartAttrs = new AttrRenderFragment(new ChartContainerBinding(chartContainerId, new ChartContainerRefHandler(chartContainerRef)).Invoke);
+        var chartContent = DslAdaptive.adapt.Run(AValModule.bind(new ChartContentRenderer(settingsForm, js, loadedData, chartContainerId), chartContainerRef));
+        NodeRenderFragment chartView = (c, b, i) =>
+        {
+          b.OpenElement(i, ((IElementBuilder)DslElements_generated.div).Name);
+          int next = chartAttrs.Invoke(c, b, i + 1);
+          next = chartContent.Invoke(c, b, next);
+          b.CloseElement();
+          return next;
+        };
+        var filtersView = new NodeRenderFragment(new AnalysisSourceHolder<T>(source, services.Item3).Invoke);
+        hook.AddFirstAfterRenderTask(FSharpFunc<Unit, Task>.FromConverter(_ =>
+        {
+          new ReportComponentInitializer(settingsForm, loadData, selectedReportId, hook, notification, loadedData, cts).Invoke(null);
+          return selectedReportId != null ? (Task)LoadReport(settingsForm, loadData, notification, loadedData, cts, null) : Task.CompletedTask;
+        }));
+        hook.AddDispose(new CancelOnDispose(cts));
+        return Task.FromResult(new NodeRenderFragment(new AnalysisLayout(settingsForm, i18n, filtersView, reloader, settings, chartView).Invoke));
+      }
+    }
+
+    /// <summary>Cancels a load still running when the panel goes.</summary>
+    internal sealed class CancelOnDispose : IDisposable
+    {
+      public FSharpRef<CancellationTokenSource> cts;
+
+      public CancelOnDispose(FSharpRef<CancellationTokenSource> cts) => this.cts = cts;
+
+      public void Dispose() => cts.contents?.Cancel();
+    }
   }
 }
