@@ -11,7 +11,7 @@ using DevExpress.DashboardBlazor;
 /// Holds the DevExpress script bundle the dashboard and reporting viewer need, plus the handler
 /// that adds the custom dashboard add-ons when the dashboard loads its scripts.
 /// </summary>
-public static class Utils
+public static partial class Utils
 {
     /// <summary>
     /// Built once and shared by every render. The paths are passed to ofScript in this order, and
