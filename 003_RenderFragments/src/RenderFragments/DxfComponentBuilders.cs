@@ -8,7 +8,7 @@ namespace RenderFragments
   /// number and returns the next free one. Callers chain these return values, so a step that writes
   /// a different number of frames shifts every sequence number after it.
   /// </summary>
-  internal static class DxfComponentBuilders
+  internal static partial class DxfComponentBuilders
   {
     [System.Serializable]
     [global::System.Runtime.CompilerServices.SpecialName]
@@ -36,7 +36,7 @@ namespace RenderFragments
     /// will hold the container element once it has been rendered.
     /// </summary>
     [System.Serializable]
-    internal sealed class AfterRenderTask : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::System.Threading.Tasks.Task>
+    internal sealed partial class AfterRenderTask : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::System.Threading.Tasks.Task>
     {
       public string dxfFile;
       public Microsoft.JSInterop.IJSRuntime js;

@@ -296,7 +296,7 @@ internal static partial class RenderClosures
         }
     }
 
-    internal sealed class NodeList
+    internal sealed partial class NodeList
     {
         public IEnumerable<NodeRenderFragment> nodes;
 
@@ -327,7 +327,7 @@ internal static partial class RenderClosures
         }
     }
 
-    internal sealed class ReportPrintContext
+    internal sealed partial class ReportPrintContext
     {
         public FSharpFunc<Unit, Unit> onPrint;
         public FSharpList<int> ids;
@@ -386,7 +386,7 @@ internal static partial class RenderClosures
         }
     }
 
-    internal sealed class ReportTreeState
+    internal sealed partial class ReportTreeState
     {
         public FSharpFunc<int, FSharpFunc<FileData, bool>> templateFilter;
         public FSharpFunc<Unit, Unit> onPrint;
@@ -482,7 +482,7 @@ internal static partial class RenderClosures
         }
     }
 
-    internal sealed class RenderListHolder
+    internal sealed partial class RenderListHolder
     {
         public IEnumerable<NodeRenderFragment> renders;
 
@@ -512,7 +512,7 @@ internal static partial class RenderClosures
         }
     }
 
-    internal sealed class ReportsTreeContext
+    internal sealed partial class ReportsTreeContext
     {
         public FSharpList<int> ids;
         public FSharpOption<Guid> guid;

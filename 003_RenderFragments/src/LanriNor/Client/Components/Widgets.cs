@@ -15,7 +15,7 @@ using Blazored.LocalStorage;
 
 namespace LanriNor.Client.Components;
 [AutoOpen]
-public static class Widgets 
+public static partial class Widgets
 {
 
 /// <summary>
