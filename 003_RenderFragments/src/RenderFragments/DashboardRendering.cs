@@ -80,7 +80,7 @@ namespace RenderFragments
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<DashboardContextCascade>(index);
-                builder.AddAttribute(index + 1, "ContentView", view);
+                builder.AddAttribute(index + 1, "ContentView", (object)view);
                 builder.CloseComponent();
                 return index + 2;
             }

@@ -52,7 +52,7 @@ namespace RenderFragments
 
             public override Unit Invoke(Unit _)
             {
-                Hooks_AppBasic.getFileList(hook, category, null);
+                Hooks_AppBasic.UseReportPaths(hook, category, null);
                 // F# unit is represented as null, so null is the only unit value to return.
                 return null;
             }
@@ -393,8 +393,9 @@ namespace RenderFragments
                 var overlay = new NodeRenderFragment(new IconButtonOverlay(category, guid, templateFilter, ids, setIsOpen, isOpen, iconBtn).Invoke);
 
                 // Bound to the loading state of the reports tree, so the button is rendered again
-                // as templates arrive. The overlay fragment built above goes into that binder.
-                return AValModule.constant(DslAdaptive.adapt.Run(AValModule.bind<LoadingState<ReportsTreeBundle>, NodeRenderFragment>(new PrinterButtonBinder(overlay), StoreAndHooks.BuildReportsTree(hook, category))));
+                // as templates arrive. The overlay fragment built above goes into that binder; the
+                // view is not static, so the overlay built for a new open state replaces the old.
+                return AValModule.constant(new DslAdaptive.AdaptiviewBuilder(null, FSharpOption<bool>.Some(false), null).Run(AValModule.bind<LoadingState<ReportsTreeBundle>, NodeRenderFragment>(new PrinterButtonBinder(overlay), StoreAndHooks.BuildReportsTree(hook, category))));
             }
         }
 

@@ -256,7 +256,7 @@ namespace LanriNor.Client.Components
 
   [CompilationMapping(SourceConstructFlags.ObjectType)]
   [Serializable]
-  public class ReportApi
+  public partial class ReportApi
   {
     internal AppHttpClient http;
     public ReportApi(AppHttpClient http) => this.http = http;

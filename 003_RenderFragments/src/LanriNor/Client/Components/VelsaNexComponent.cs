@@ -13,7 +13,7 @@ namespace LanriNor.Client.Components
 	/// <summary>
 	/// Implements ISystemComponent by forwarding to the report printer component.
 	/// </summary>
-	public class VelsaNexComponent : ISystemComponent
+	public partial class VelsaNexComponent : ISystemComponent
 	{
 		internal IDialogService dialog;
 		public VelsaNexComponent(IDialogService dialog) => this.dialog = dialog;
@@ -33,7 +33,7 @@ namespace LanriNor.Client.Components
 				category,
 				ids,
 				guid,
-				FuncConvert.FromFunc<ReportsSubCategory, bool>(sub => subCategory == null || sub.Equals(subCategory.Value)),
+				SubCategoryFilter(subCategory),
 				label,
 				variant,
 				color,

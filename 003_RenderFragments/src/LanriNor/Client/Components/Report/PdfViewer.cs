@@ -146,6 +146,7 @@ namespace LanriNor.Client.Components.Report
     /// tag as well as by reference.
     /// </summary>
     [Serializable]
+    [System.Text.Json.Serialization.JsonConverter(typeof(PdfViewerTypeJsonConverter))]
     internal sealed class PdfViewerType : IEquatable<PdfViewerType>, IStructuralEquatable, IComparable<PdfViewerType>, IComparable, IStructuralComparable
     {
         internal readonly int _tag;
@@ -173,10 +174,13 @@ namespace LanriNor.Client.Components.Report
 
         internal int Tag => _tag;
 
+        /// <summary>
+        /// The case name, as "%+A" prints a case without fields (the printer, given this class,
+        /// called ToString again and never returned).
+        /// </summary>
         public override string ToString()
         {
-            return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<PdfViewerType, string>>(
-                new PrintfFormat<FSharpFunc<PdfViewerType, string>, Unit, string, string, PdfViewerType>("%+A")).Invoke(this);
+            return IsPdfJsFull ? "PdfJsFull" : IsPdfJsSimple ? "PdfJsSimple" : "BrowserDefault";
         }
 
         public int CompareTo(PdfViewerType obj)

@@ -64,7 +64,7 @@ public static class Config
             // A fresh Guid key on every render makes Blazor treat the DIComponent as new each
             // time, so it is rebuilt and its form state restarts from props.configText.
             builder.SetKey("DIComponent-" + Guid.NewGuid().ToString());
-            builder.AddAttribute(index + 1, "RenderFn", renderFn);
+            builder.AddAttribute(index + 1, "RenderFn", (object)renderFn);
             builder.AddAttribute(index + 2, "IsStatic", false);
             builder.CloseComponent();
             // Returns the next free sequence index after the component and its two attributes.

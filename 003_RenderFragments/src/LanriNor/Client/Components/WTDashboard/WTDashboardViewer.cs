@@ -169,7 +169,7 @@ namespace LanriNor.Client.Components.WTDashboard
             return new NodeRenderFragment((comp, builder, index) =>
             {
                 builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-                builder.AddAttribute(index + 1, "RenderFn", renderFn);
+                builder.AddAttribute(index + 1, "RenderFn", (object)renderFn);
                 builder.AddAttribute(index + 2, "IsStatic", false);
                 builder.CloseComponent();
                 return index + 3;
