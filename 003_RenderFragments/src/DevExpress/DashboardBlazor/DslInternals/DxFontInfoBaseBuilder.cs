@@ -2,7 +2,7 @@ using System;
 using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.FSharp.Core;
-using RenderFragments.n.DashboardBlazor;
+using static d.n.DashboardBlazor;
 
 namespace DevExpress.DashboardBlazor.DslInternals
 {

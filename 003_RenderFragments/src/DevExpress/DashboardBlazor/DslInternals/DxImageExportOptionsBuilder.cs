@@ -3,7 +3,7 @@ using DevExpress.DashboardCommon;
 using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.FSharp.Core;
-using RenderFragments.n.DashboardBlazor;
+using static d.n.DashboardBlazor;
 
 namespace DevExpress.DashboardBlazor.DslInternals
 {
