@@ -261,7 +261,7 @@ namespace RenderFragments
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialName]
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class ImageViewState
+    internal sealed partial class ImageViewState
     {
       public global::Fun.Blazor.I18n.I18n i18n;
       public global::Microsoft.FSharp.Core.FSharpFunc<bool,global::Microsoft.FSharp.Core.Unit> setIsViewImage;
@@ -454,7 +454,7 @@ namespace RenderFragments
     /// the editable flag, tool number and view mode captured at render time.
     /// </summary>
     [global::System.Serializable]
-    internal sealed class AdaptiveRenderFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<int,global::Microsoft.FSharp.Core.FSharpFunc<int,global::Microsoft.FSharp.Core.Unit>>,global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>>
+    internal sealed partial class AdaptiveRenderFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<int,global::Microsoft.FSharp.Core.FSharpFunc<int,global::Microsoft.FSharp.Core.Unit>>,global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>>
     {
       public bool isEditable;
       public global::Microsoft.FSharp.Core.FSharpFunc<short,global::Microsoft.FSharp.Core.Unit> onRCStateChanged;
