@@ -71,4 +71,19 @@ public class LogisticsConfigTests : LogisticsContext
             rules = await client.GetStringAsync("/api/v1/RoleActionAccounts");
         Assert.Contains("Return to stock", rules);
     }
+
+    [Fact]
+    public async Task The_configuration_widget_lists_the_cost_centres_in_its_first_tab()
+    {
+        using var server = SqliteServer.Start();
+        await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+        // As after the login: the user's site is the selected one.
+        Stores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = Microsoft.FSharp.Core.FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(1, "Main site"));
+
+        var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.logisticsConfigureWidget(new WidgetViewProp(""))));
+
+        widget.WaitForAssertion(() => Assert.Contains("Outflow", widget.Markup), TimeSpan.FromSeconds(20));
+        Assert.Equal(3, widget.FindAll(".mud-tab").Count);
+    }
 }

@@ -403,7 +403,7 @@ internal static class PanelFactory {
 			var i = keyAttr.Invoke(comp, builder, j);
 			// The key must be applied before any attribute, so it takes the first sequence slot
 			// after the open component and the returned index feeds the next attribute.
-			builder.AddAttribute(i, "RenderFn", ShareStorePanelFactory.Instance);
+			builder.AddAttribute(i, "RenderFn", (object)ShareStorePanelFactory.Instance);
 			var staticIndex = i + 1;
 			// IsStatic is false, so the DI component rerenders instead of keeping its first
 			// output.

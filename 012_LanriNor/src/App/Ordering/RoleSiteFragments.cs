@@ -276,7 +276,7 @@ namespace App.Ordering
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "UnSelect", UnSelectHandler);
+                builder.AddAttribute(index, "UnSelect", (object)UnSelectHandler);
                 return index + 1;
             }
         }
@@ -384,7 +384,7 @@ namespace App.Ordering
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 int next = render.Invoke(comp, builder, index);
-                builder.AddAttribute(next, "Detail", DetailRenderer);
+                builder.AddAttribute(next, "Detail", (object)DetailRenderer);
                 return next + 1;
             }
         }
@@ -714,7 +714,7 @@ namespace App.Ordering
                 // A fixed key keeps Blazor from reusing another component's state in this place
                 // when siblings change.
                 builder.SetKey("StorageClientManager");
-                builder.AddAttribute(index + 1, "RenderFn", FlexContainerFactory.Instance);
+                builder.AddAttribute(index + 1, "RenderFn", (object)FlexContainerFactory.Instance);
                 // IsStatic is set, so the render function is not re-run by parent re-renders;
                 // updates come only from the adaptive values inside.
                 builder.AddAttribute(index + 2, "IsStatic", true);

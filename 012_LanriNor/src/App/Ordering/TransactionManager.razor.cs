@@ -284,7 +284,7 @@ namespace App.Ordering
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "UnSelect", UnSelectHandler);
+                builder.AddAttribute(index, "UnSelect", (object)UnSelectHandler);
                 return index + 1;
             }
         }
@@ -412,7 +412,7 @@ namespace App.Ordering
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "UnSelect", UnSelectHandler);
+                builder.AddAttribute(index, "UnSelect", (object)UnSelectHandler);
                 return index + 1;
             }
         }
@@ -541,7 +541,7 @@ namespace App.Ordering
                 var detail = new TransactionDetailFactory(isDisabled);
                 int next = listWidth.Invoke(comp, builder, index + 1);
                 // Detail comes last and uses the index returned by the attribute chain before it.
-                builder.AddAttribute(next, "Detail", detail);
+                builder.AddAttribute(next, "Detail", (object)detail);
                 builder.CloseComponent();
                 // CloseComponent takes no sequence number, so the next free index is the one after
                 // Detail.
@@ -605,7 +605,7 @@ namespace App.Ordering
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 int next = render.Invoke(comp, builder, index);
-                builder.AddAttribute(next, "Detail", Detail);
+                builder.AddAttribute(next, "Detail", (object)Detail);
                 return next + 1;
             }
         }
@@ -844,7 +844,7 @@ namespace App.Ordering
                 // The fixed key makes Blazor keep the same component instance across re-renders,
                 // which in turn keeps the hook and its selection state.
                 builder.SetKey("TransactionManager");
-                builder.AddAttribute(index + 1, "RenderFn", DashboardContainerTaskFactory.Instance);
+                builder.AddAttribute(index + 1, "RenderFn", (object)DashboardContainerTaskFactory.Instance);
                 // This sets IsStatic to true on the DI component.
                 builder.AddAttribute(index + 2, "IsStatic", true);
                 builder.CloseComponent();
