@@ -35,7 +35,7 @@ public static class Hooks_IFH
         int bookedAmount = amount;
         // The employee name from the booking steps wins; the logged-in employee is only used when
         // that step has no value.
-        FSharpOption<string> value2 = steps.employeeName.Value2;
+        FSharpOption<string> value2 = steps.user.Value2;
         string empName;
         if (value2 != null)
         {
@@ -43,7 +43,7 @@ public static class Hooks_IFH
         }
         else
         {
-            empName = LanriNor.Client.Components.Stores.getEmp(store).Name;
+            empName = LanriNor.Client.Components.Stores.GetCurrentUser(store).Name;
         }
         // Without a reason the movement comment becomes an empty string, never null.
         value2 = steps.reason.Value2;

@@ -16,7 +16,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
     internal static UnValidatedActionDto CreateUnvalidatedTransaction(FSharpOption<string> user, FSharpOption<string> reason, IShareStore store, RoleActionAccountDetail transaction, int partId, int amount) {
       // The explicit user takes precedence. The current store user is looked up only when no user
       // is given.
-      string userName = user != null ? user.Value : LanriNor.Client.Components.Stores.CurrentUser(store).Name;
+      string userName = user != null ? user.Value : LanriNor.Client.Components.Stores.GetCurrentUser(store).Name;
       // Builds the main booking for a role transaction: accountFrom to accountTo with the given
       // amount. A missing reason becomes an empty text. Tid, address, commission and price are
       // left unset.

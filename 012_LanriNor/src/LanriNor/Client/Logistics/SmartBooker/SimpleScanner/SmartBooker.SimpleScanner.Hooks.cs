@@ -92,7 +92,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
       {
         ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::LanriNor.Client.Logistics.SmartBooker.Steps>(string.Concat("smart-booker-", "Steps"), global::LanriNor.Client.Logistics.SmartBooker.Steps.@DefaultValue).Value =
           new global::LanriNor.Client.Logistics.SmartBooker.Steps(
-              global::LanriNor.Client.Share.Step<string, string>.NewReady(global::LanriNor.Client.Components.Stores.currentUser(store).Name, global::LanriNor.Client.Components.Stores.currentUser(store).Name, global::System.Random.Shared.Next()),
+              global::LanriNor.Client.Share.Step<string, string>.NewReady(global::LanriNor.Client.Components.Stores.GetCurrentUser(store).Name, global::LanriNor.Client.Components.Stores.GetCurrentUser(store).Name, global::System.Random.Shared.Next()),
               global::LanriNor.Client.Share.Step<string, global::LanriNor.Share.Logistics.CostCenter>.NewEditing("", global::System.Random.Shared.Next()), global::LanriNor.Client.Share.Step<string, global::LanriNor.Share.Logistics.CostCenter>.NewEditing("", global::System.Random.Shared.Next()),
               global::LanriNor.Client.Share.Step<string, string>.NewEditing("", global::System.Random.Shared.Next()),
               global::LanriNor.Client.Share.Step<string, string>.NewDisabled("")
