@@ -12,7 +12,7 @@ using Microsoft.FSharp.Core;
 namespace Fun.Blazor
 {
     [Serializable]
-    public class AdaptiveForm<T, TError>
+    public class AdaptiveForm<T, TError> : IDisposable
     {
         private readonly T initial;
         private readonly ChangeableValue<T> value;
@@ -28,6 +28,13 @@ namespace Fun.Blazor
         }
 
         public T GetValue() => value.Value;
+
+        /// <summary>Drops the validators; the components holding the form dispose it with their hook.</summary>
+        public void Dispose()
+        {
+            validators.Clear();
+            validated.Clear();
+        }
 
         public void SetValue(T newValue)
         {

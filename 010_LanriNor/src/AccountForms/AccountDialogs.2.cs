@@ -75,6 +75,9 @@ internal static partial class AccountDialogs
             // field shows that field's errors rather than errors of its own.
             return AValModule.bind<Tuple<FSharpList<string>, FSharpFunc<FSharpList<string>, Unit>>, Fun.Blazor.NodeRenderFragment>(
                 new ErrorsRenderMapper(Localizer, forMyProfile, hasAdminRights, binding),
+                // the form gives the errors alone; the mapper takes them as a (value, setter) pair
+                // and only reads the value
+                AValModule.map(FuncConvert.FromFunc<FSharpList<string>, Tuple<FSharpList<string>, FSharpFunc<FSharpList<string>, Unit>>>(errors => Tuple.Create(errors, (FSharpFunc<FSharpList<string>, Unit>)null)),
                 userForm.UseFieldErrors<FSharpOption<string>>(
                     LeafExpressionConverter.QuotationToLambdaExpression<Func<LanriNor.Share.Account.UpsertUserDto, FSharpOption<string>>>(
                         FSharpExpr.Cast<Func<LanriNor.Share.Account.UpsertUserDto, FSharpOption<string>>>(FSharpExpr.Deserialize40(
@@ -109,7 +112,7 @@ internal static partial class AccountDialogs
                         )
                         )
                     )
-                )
+                ))
             );
         }
     }

@@ -9,7 +9,7 @@ internal static partial class AccountDialogs
 {
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable]
-    internal sealed class ChildItemsHolder
+    internal sealed partial class ChildItemsHolder
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public IEnumerable<Fun.Blazor.NodeRenderFragment> childItems;

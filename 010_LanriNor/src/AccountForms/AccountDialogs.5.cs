@@ -398,7 +398,7 @@ namespace AccountForms{
         }
 
         [Serializable]
-        internal sealed class FragmentPair {
+        internal sealed partial class FragmentPair {
             public AttrRenderFragment attrFragment;
             public NodeRenderFragment nodeFragment;
 

@@ -131,7 +131,7 @@ internal static partial class AccountDialogs {
   [global::System.Serializable]
   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
   [global::System.Runtime.CompilerServices.SpecialName]
-  internal sealed class AccountFormState
+  internal sealed partial class AccountFormState
   {
     public global::Microsoft.FSharp.Core.FSharpOption<AppUser> user;
     public global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit> onClose;

@@ -96,12 +96,12 @@ namespace AccountForms {
         var scope = x.Item1;
         var store = x.Item2;
         var api = x.Item3;
-        var i18n = LanriNor.Client.Share.ShareStore.useT(store).Value;
+        var i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
         // A None flag counts as false.
         var _isDeleting = Microsoft.FSharp.Core.Operators.DefaultArg(isDeleting, false);
         var _forMyProfile = Microsoft.FSharp.Core.Operators.DefaultArg(forMyProfile, false);
         var isSuperAdmin =
-          LanriNor.Client.Components.Stores.fit(store, new SystemRight[] { SystemRight.IsSuperAdmin });
+          LanriNor.Client.Components.Stores.HasRights(store, new SystemRight[] { SystemRight.IsSuperAdmin });
         // A missing user or a non-positive id means creating a new account.
         var isNewUser =
           user != null ? user.Value.AppUserId <= 0 : true;

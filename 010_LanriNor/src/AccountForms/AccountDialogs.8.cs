@@ -60,7 +60,7 @@ namespace AccountForms {
         };
         // A new renderer carrying the same user and isDeleting values is built on each click, so
         // every click opens a fresh dialog.
-        LanriNor.Client.Share.Dialogs.__n28eb0c7443fa41bcdaf93db7(service, options, new AccountDialogs.DialogRenderer(user, isDeleting));
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(service, options, new AccountDialogs.DialogRenderer(user, isDeleting));
       }
     }
     [global::System.Serializable]
@@ -101,7 +101,7 @@ namespace AccountForms {
         int onClickSeq = index + 1;
         // Disabled is the negation of the store check against the EditUser right. The button
         // renders either way, and the opener below still gets attached as the click handler.
-        bool disabled = !LanriNor.Client.Components.Stores.__neb662b874a32850d003ac818(store, new global::LanriNor.Share.SystemRight[] { global::LanriNor.Share.SystemRight.EditUser });
+        bool disabled = !LanriNor.Client.Components.Stores.HasRights(store, new global::LanriNor.Share.SystemRight[] { global::LanriNor.Share.SystemRight.EditUser });
         builder.AddAttribute<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(onClickSeq, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(comp, new global::System.Action<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(new AccountDialogs.UserDialogOpener(user, isDeleting, dialog).Invoke)));
         int colorSeq;
         int sizeSeq;
@@ -277,7 +277,7 @@ namespace AccountForms {
         // DeleteBtn gets the delete action plus the disable flag, which is the negation of the
         // EditUser check. The Some(true) argument and the null parameters are passed through as
         // given.
-        return global::System.Threading.Tasks.Task.FromResult<global::Fun.Blazor.NodeRenderFragment>(global::LanriNor.Client.Components.DeleteBtn.Create(new AccountDialogs.DeleteUserAction(this.userId, componentHook, api), null, FSharpOption<global::MudBlazor.Size>.Some(buttonSize), FSharpOption<bool>.Some(!LanriNor.Client.Components.Stores.__neb662b874a32850d003ac818(shareStore, new global::LanriNor.Share.SystemRight[] { global::LanriNor.Share.SystemRight.EditUser })), FSharpOption<bool>.Some(true), FSharpOption<global::MudBlazor.Color>.Some(buttonColor), FSharpOption<string>.Some(iconPath), null, null, null, null));
+        return global::System.Threading.Tasks.Task.FromResult<global::Fun.Blazor.NodeRenderFragment>(global::LanriNor.Client.Components.DeleteBtn.Create(new AccountDialogs.DeleteUserAction(this.userId, componentHook, api), null, FSharpOption<global::MudBlazor.Size>.Some(buttonSize), FSharpOption<bool>.Some(!LanriNor.Client.Components.Stores.HasRights(shareStore, new global::LanriNor.Share.SystemRight[] { global::LanriNor.Share.SystemRight.EditUser })), FSharpOption<bool>.Some(true), FSharpOption<global::MudBlazor.Color>.Some(buttonColor), FSharpOption<string>.Some(iconPath), null, null, null, null));
       }
     }
     [global::System.Serializable]
@@ -404,7 +404,7 @@ namespace AccountForms {
       public override IAdaptiveValue<FSharpList<LanriNor.Share.Account.AppUser>> Invoke(FSharpList<LanriNor.Share.Account.AppUser> excludeUsers) {
         // Each new exclude list gives a new adaptive mapping over the same users source from the
         // hook. The filter therefore follows both the loaded users and the exclusions.
-        return AValModule.map<LoadingState<FSharpList<LanriNor.Share.Account.AppUser>>, FSharpList<LanriNor.Share.Account.AppUser>>(new AccountDialogs.UsersStateMapper(excludeUsers), LanriNor.Client.Components.Hooks_AppBasic.__nc9fd43a836dbdf65d0756197(hook, null));
+        return AValModule.map<LoadingState<FSharpList<LanriNor.Share.Account.AppUser>>, FSharpList<LanriNor.Share.Account.AppUser>>(new AccountDialogs.UsersStateMapper(excludeUsers), LanriNor.Client.Components.Hooks_AppBasic.AppUsersHook(hook, null));
       }
     }
     [Serializable]
@@ -481,7 +481,7 @@ namespace AccountForms {
     [CompilationMapping(SourceConstructFlags.Closure)]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [SpecialName]
-    internal sealed class FragmentCollection {
+    internal sealed partial class FragmentCollection {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public IEnumerable<NodeRenderFragment> nodes;
 

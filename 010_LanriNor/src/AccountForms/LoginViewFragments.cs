@@ -97,10 +97,10 @@ namespace AccountForms
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "Checked", (object)value);
+                builder.AddAttribute(index, "Value", (object)value);
                 // The callback is created against the rendering component, so Blazor re-renders
                 // that component after the checkbox changes.
-                builder.AddAttribute<bool>(index + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolCallbackInvoker(OnChanged).Invoke)));
+                builder.AddAttribute<bool>(index + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolCallbackInvoker(OnChanged).Invoke)));
                 // Two attributes used two sequence numbers.
                 return index + 2;
             }
@@ -630,7 +630,7 @@ namespace AccountForms
                 var isLoading = new ChangeableValue<bool>(false);
                 // Returns a completed task at once; the page view is rebuilt whenever the shared
                 // store's I18n value changes.
-                return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new LoginViewBuilder(hook, store, loginInfo, isLoading), LanriNor.Client.Share.ShareStore.I18n(store))));
+                return Task.FromResult(DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new LoginViewBuilder(hook, store, loginInfo, isLoading), LanriNor.Client.Share.ShareStore.GetI18n(store))));
             }
 
             internal static readonly LoginFactory Instance = new LoginFactory();

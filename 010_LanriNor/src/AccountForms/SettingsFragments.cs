@@ -506,7 +506,7 @@ namespace AccountForms
         // Opens the user list dialog with a placeholder user built from id 1 and the name of the
         // current user from the store, and passes the dialog's Close so the list can dismiss
         // itself.
-        return LanriNor.Client.Permission.UserList.Dialog(FSharpOption<LanriNor.Share.Account.AppUser>.Some(new LanriNor.Share.Account.AppUser(1, LanriNor.Client.Components.Stores.GetUserInfo(store).Name)), ctx.Close, null, FSharpOption<bool>.Some(true));
+        return LanriNor.Client.Permission.UserList.Dialog(FSharpOption<LanriNor.Share.Account.AppUser>.Some(new LanriNor.Share.Account.AppUser(1, LanriNor.Client.Components.Stores.GetCurrentUser(store).Name)), ctx.Close, null, FSharpOption<bool>.Some(true));
       }
     }
 
@@ -528,7 +528,7 @@ namespace AccountForms
         // out.
         DialogOptions options = new DialogOptions();
         options.MaxWidth = MaxWidth.ExtraExtraLarge;
-        LanriNor.Client.Share.Dialogs.ShowDialog(dialog, options, new ShareDialogProvider(store));
+        LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, options, new ShareDialogProvider(store));
       }
     }
 
@@ -783,8 +783,8 @@ namespace AccountForms
         // Label and Color come first and decide the index. Checked and CheckedChanged follow,
         // using the next two sequence numbers.
         int num2 = attributes.Invoke(comp, builder, num);
-        builder.AddAttribute(num2, "Checked", isChecked);
-        builder.AddAttribute<bool>(num2 + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolCallbackInvoker(setChecked).Invoke)));
+        builder.AddAttribute(num2, "Value", isChecked);
+        builder.AddAttribute<bool>(num2 + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolCallbackInvoker(setChecked).Invoke)));
         int num3 = num2 + 2;
         builder.CloseComponent();
         return num3;

@@ -311,7 +311,7 @@ namespace AccountForms
                 // the next free sequence number after the two attributes.
                 builder.AddAttribute(index, "SelectedItem", SelectedRole);
                 int next = index + 1;
-                builder.AddAttribute(next, "UnSelect", UnselectAction);
+                builder.AddAttribute(next, "UnSelect", (object)UnselectAction);
                 return next + 1;
             }
         }
@@ -385,7 +385,7 @@ namespace AccountForms
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 int next = render.Invoke(comp, builder, index);
-                builder.AddAttribute(next, "Detail", tabs);
+                builder.AddAttribute(next, "Detail", (object)tabs);
                 return next + 1;
             }
         }
@@ -441,7 +441,7 @@ namespace AccountForms
             {
                 // Reads the current localization from the store once; the fragment built here
                 // holds that I18n instance and does not follow later changes to it.
-                I18n i18n = ShareStore.i18n(store).Value;
+                I18n i18n = ShareStore.GetI18n(store).Value;
                 // Starts with no role selected and the first tab (index 0) active.
                 ChangeableValue<FSharpOption<Role>> selectedRole = new ChangeableValue<FSharpOption<Role>>(FSharpOption<Role>.None);
                 ChangeableValue<int> activeTab = new ChangeableValue<int>(0);

@@ -121,7 +121,7 @@ namespace AccountForms
             }
         }
 
-        internal sealed class NodesFragment
+        internal sealed partial class NodesFragment
         {
             public IEnumerable<NodeRenderFragment> nodes;
 

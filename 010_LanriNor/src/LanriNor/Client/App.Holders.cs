@@ -15,7 +15,7 @@ namespace LanriNor.Client
     internal sealed partial class DarkModeHolder
     {
       /// <summary>
-      /// The themed shell: theme, dialog and snackbar providers, the background, then the routes
+      /// The themed shell: theme, dialog, snackbar and popover providers, the background, then the routes
       /// (the docs under their prefix, else the main page).
       /// </summary>
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
@@ -23,11 +23,18 @@ namespace LanriNor.Client
         int next = new ThemeProviderFragment(isDark).Invoke(comp, builder, index);
         next = DialogProviderRenderer.Invoke(comp, builder, next);
         next = SnackbarProviderRenderer.Invoke(comp, builder, next);
+        // MudBlazor 7 shows menus, selects and tooltips through a popover provider in the layout.
+        builder.OpenComponent<MudBlazor.MudPopoverProvider>(next);
+        builder.CloseComponent();
+        next++;
         next = new ThemeBackgroundFragment(isDark).Invoke(comp, builder, next);
-        var routes = FSharpList<FSharpFunc<string, FSharpOption<NodeRenderFragment>>>.Cons(
-          new PrefixRouter("/" + global::SYS.DocsRouteSegment,
-            FSharpList<FSharpFunc<string, FSharpOption<NodeRenderFragment>>>.Cons(HomeRoute.Instance, FSharpList<FSharpFunc<string, FSharpOption<NodeRenderFragment>>>.Empty)),
-          FSharpList<FSharpFunc<string, FSharpOption<NodeRenderFragment>>>.Cons(CatchAllRoute.Instance, FSharpList<FSharpFunc<string, FSharpOption<NodeRenderFragment>>>.Empty));
+        // The docs answer under their segment from the site's root and, as the client's base is
+        // /client/, under /docs from the client's base too.
+        var docs = FSharpList<FSharpFunc<string, FSharpOption<NodeRenderFragment>>>.Cons(HomeRoute.Instance, FSharpList<FSharpFunc<string, FSharpOption<NodeRenderFragment>>>.Empty);
+        var routes = ListModule.OfArray(new FSharpFunc<string, FSharpOption<NodeRenderFragment>>[] {
+          new PrefixRouter("/" + global::SYS.DocsRouteSegment, docs),
+          new PrefixRouter("/docs", docs),
+          CatchAllRoute.Instance });
         return html.route(routes, null).Invoke(comp, builder, next);
       }
     }

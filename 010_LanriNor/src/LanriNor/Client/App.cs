@@ -116,7 +116,8 @@ namespace LanriNor.Client
     }
 
     /// <summary>
-    /// Maps every url to the main documentation page, so it acts as the final fallback.
+    /// Maps every other url to the client's main page (the login, then the menu and the pages), so
+    /// it acts as the final fallback.
     /// </summary>
     internal sealed class CatchAllRoute : FSharpFunc<string, FSharpOption<NodeRenderFragment>>
     {
@@ -126,7 +127,7 @@ namespace LanriNor.Client
 
       public override FSharpOption<NodeRenderFragment> Invoke(string url)
       {
-        return FSharpOption<NodeRenderFragment>.Some(Docs.Main.mainPage);
+        return FSharpOption<NodeRenderFragment>.Some(Main.mainPage);
       }
 
       internal static readonly CatchAllRoute Instance = new CatchAllRoute();

@@ -11,6 +11,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.JSInterop;
 using MudBlazor;
 using LanriNor.Client.Share;
+using BuildInfo = global::SYS;
 
 namespace LanriNor.Client {
   public static partial class Navmenu {
@@ -662,7 +663,7 @@ namespace LanriNor.Client {
           Fun.Blazor.Utils.Internal.stringBuilderPool.Return(sb);
         }
         int next = index + 1;
-        builder.AddAttribute(next, "Placement", Placement.Center);
+        builder.AddAttribute(next, "Placement", Placement.Top);
         next++;
         builder.AddAttribute(next, "Arrow", true);
         next++;
@@ -749,7 +750,7 @@ namespace LanriNor.Client {
           Fun.Blazor.Utils.Internal.stringBuilderPool.Return(sb);
         }
         int next = index + 1;
-        builder.AddAttribute(next, "Placement", Placement.Center);
+        builder.AddAttribute(next, "Placement", Placement.Top);
         next++;
         builder.AddAttribute(next, "Arrow", true);
         next++;

@@ -24,12 +24,22 @@ namespace LanriNor.Client
             AccountForms.HostSetup.Services = builder.Services;
             builder.RootComponents.Add<ClientRoot>("#app");
             var services = builder.Services;
+            services.AddScoped(Startup.ClientHttpHelperFactory.Invoke);
+            services.AddScoped(sp => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
+            AddClientServices(services);
+            return builder.Build().RunAsync();
+        }
+
+        /// <summary>
+        /// The services the client's components take, over the HttpClient and the HttpClient helper
+        /// registered beside them.
+        /// </summary>
+        public static IServiceCollection AddClientServices(IServiceCollection services)
+        {
             services.AddMudServices();
             services.AddBlazoredLocalStorage(ClientDI.LocalStorageSetup.Invoke);
             services.AddFunBlazorWasm();
             services.AddScoped<Notification>();
-            services.AddScoped(Startup.ClientHttpHelperFactory.Invoke);
-            services.AddScoped(sp => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
             services.AddScoped<AppHttpClientExtensions.AppHttpClient>();
             services.AddScoped<LanriNor.Client.Components.AccountApi>();
             services.AddScoped<LanriNor.Client.Components.SystemApi>();
@@ -40,7 +50,8 @@ namespace LanriNor.Client
             services.AddScoped<LanriNor.Client.Components.LogisticsApi>();
             services.AddScoped<LanriNor.Client.Components.ProcessApi>();
             services.AddScoped<LanriNor.Client.Components.WTDashboardApi>();
-            return builder.Build().RunAsync();
+            services.AddScoped<LanriNor.Client.Components.IUserComponent, LanriNor.Client.Components.UserComponent>();
+            return services;
         }
     }
 }

@@ -240,10 +240,10 @@ public static partial class Dashboard {
     }
 
     internal sealed class ResizeUnsubscriber : FSharpFunc<Unit, Unit> {
-        public IResizeService resizeService;
+        public IBrowserViewportService resizeService;
         public Guid id;
 
-        internal ResizeUnsubscriber(IResizeService resizeService, Guid id) {
+        internal ResizeUnsubscriber(IBrowserViewportService resizeService, Guid id) {
             this.resizeService = resizeService;
             this.id = id;
         }
@@ -258,10 +258,10 @@ public static partial class Dashboard {
 
     internal sealed partial class AfterRenderTask : FSharpFunc<bool, Task> {
         public IComponentHook hook;
-        public IResizeService resizeService;
+        public IBrowserViewportService resizeService;
         public ChangeableValue<FSharpOption<BrowserWindowSize>> windowSize;
 
-        internal AfterRenderTask(IComponentHook hook, IResizeService resizeService, ChangeableValue<FSharpOption<BrowserWindowSize>> windowSize) {
+        internal AfterRenderTask(IComponentHook hook, IBrowserViewportService resizeService, ChangeableValue<FSharpOption<BrowserWindowSize>> windowSize) {
             this.hook = hook;
             this.resizeService = resizeService;
             this.windowSize = windowSize;
@@ -538,19 +538,19 @@ public static partial class Dashboard {
 
         public override IAdaptiveValue<NodeRenderFragment> Invoke(Fun.Blazor.I18n.I18n i18n) {
             // Permission is checked for Read on this dashboard id only.
-            var isGranted = Stores.isGranted(store, dashboardId, LanriNor.Share.Permission.Right.Read);
+            var isGranted = Stores.HasPermission(store, LanriNor.Share.Permission.PermissionTarget.NewDashboard(dashboardId), LanriNor.Share.Permission.Right.Read);
             return AValModule.bind<bool, NodeRenderFragment>(new GrantedWidthBinder(dashboardId, hook, windowSize, i18n), isGranted);
         }
     }
 
-    internal sealed class DashboardContextProvider : FSharpFunc<Tuple<IComponentHook, IShareStore, IResizeService>, Task<NodeRenderFragment>> {
+    internal sealed class DashboardContextProvider : FSharpFunc<Tuple<IComponentHook, IShareStore, IBrowserViewportService>, Task<NodeRenderFragment>> {
         public int dashboardId;
 
         internal DashboardContextProvider(int dashboardId) {
             this.dashboardId = dashboardId;
         }
 
-        public override Task<NodeRenderFragment> Invoke(Tuple<IComponentHook, IShareStore, IResizeService> services) {
+        public override Task<NodeRenderFragment> Invoke(Tuple<IComponentHook, IShareStore, IBrowserViewportService> services) {
             var hook = services.Item1;
             var store = services.Item2;
             var resizeService = services.Item3;
@@ -564,7 +564,7 @@ public static partial class Dashboard {
             // rebuilds everything below it.
             var content = AValModule.bind<Fun.Blazor.I18n.I18n, NodeRenderFragment>(
                 new I18nBinder(dashboardId, hook, store, windowSize),
-                ShareStore.i18n(store));
+                ShareStore.GetI18n(store));
             return Task.FromResult(
                 DashboardContextCascade.provide(new DashboardContext(dashboardId), DslAdaptive.adapt.Run(content)));
         }
@@ -580,7 +580,7 @@ public static partial class Dashboard {
         }
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
-            builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore, IResizeService>>>(index);
+            builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore, IBrowserViewportService>>>(index);
             // The key ties the component instance to the dashboard id, so switching ids builds a
             // new context instead of reusing the old one's state.
             builder.SetKey(Key);

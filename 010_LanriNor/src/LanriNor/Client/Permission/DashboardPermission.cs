@@ -953,7 +953,7 @@ public static class DashboardPermission {
         // The tree can only highlight a dashboard. When a category is selected this maps to None,
         // so no tree node is highlighted even though the detail pane shows the category.
         IAdaptiveValue<FSharpOption<DashboardItem>> selectedTreeItem = AValModule.map<FSharpOption<DashboardPermission.PermissionType>, FSharpOption<DashboardItem>>(DashboardPermission.DashboardSelector.Instance, selectedDashboard);
-        return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new DashboardPermission.PermissionViewFactory(role, store, selectedDashboard, selectedTreeItem), LanriNor.Client.Share.ShareStore.__n2d01dbbac68516ca4cb65df9(store))));
+        return Task.FromResult<NodeRenderFragment>(Fun.Blazor.DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new DashboardPermission.PermissionViewFactory(role, store, selectedDashboard, selectedTreeItem), LanriNor.Client.Share.ShareStore.GetI18n(store))));
       }
     }
 

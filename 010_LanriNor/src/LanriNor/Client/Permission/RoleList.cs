@@ -44,8 +44,9 @@ public static partial class RoleList
     {
         // The i18n value is taken from the share store at the moment the dialog opens.
         var i18n = ShareStore.GetI18n(store).Value;
-        Dialogs.funDialog(
+        Dialogs.ShowFunDialog(
             dialog,
+            new DialogOptions(),
             new EditRoleFormFunc(isDeleting, editingRole, hook, accountApi, i18n));
     }
 
@@ -953,7 +954,7 @@ public static partial class RoleList
             // role can't be edited or deleted. A None role, meaning create, is never locked for
             // admins.
             bool isDisabled;
-            if (Stores.RolePermission(store, new[] { SystemRight.Admin }))
+            if (Stores.HasRights(store, new[] { SystemRight.Admin }))
             {
                 isDisabled = Role != null
                              && Role.Value.UserRole.Equals("admins", StringComparison.OrdinalIgnoreCase);

@@ -274,14 +274,15 @@ public static partial class UserPermission
         (comp, builder, index) =>
         {
             // The icon button uses sequence numbers index to index+4. The method returns index+5
-            // so the caller's next frame cannot collide.
+            // so the caller's next frame cannot collide. It sits beside the role's users, so its
+            // arrow takes the user out of the role.
             builder.OpenComponent<MudIconButton>(index);
             builder.AddAttribute(
                 index + 1,
                 "OnClick",
                 EventCallback.Factory.Create(
                     comp,
-                    new Func<MouseEventArgs, Task>(_ => updateRolePermission_Add(role, accountApi, includedUsers, isLoading, user))));
+                    new Func<MouseEventArgs, Task>(_ => updateRolePermission_Remove(role, accountApi, includedUsers, isLoading, user))));
             builder.AddAttribute(
                 index + 2,
                 "Icon",
@@ -321,15 +322,15 @@ public static partial class UserPermission
         AppUser user) =>
         (comp, builder, index) =>
         {
-            // This uses the same five-slot sequence layout as the add button, index through
-            // index+4.
+            // This uses the same five-slot sequence layout as the row's button, index through
+            // index+4. It sits beside the users outside the role, so its arrow adds the user.
             builder.OpenComponent<MudIconButton>(index);
             builder.AddAttribute(
                 index + 1,
                 "OnClick",
                 EventCallback.Factory.Create(
                     comp,
-                    new Func<MouseEventArgs, Task>(_ => updateRolePermission_Remove(role, accountApi, includedUsers, isLoading, user))));
+                    new Func<MouseEventArgs, Task>(_ => updateRolePermission_Add(role, accountApi, includedUsers, isLoading, user))));
             builder.AddAttribute(
                 index + 2,
                 "Icon",

@@ -1118,7 +1118,7 @@ public static partial class WidgetConfig
                 DslAdaptive.adapt.Run(
                     AValModule.bind<I18n, NodeRenderFragment>(
                         new WidgetConfigAdaptive(onClose, onSave, widget, widgetConfig),
-                        ShareStore.I18n(store))));
+                        ShareStore.GetI18n(store))));
         }
     }
 

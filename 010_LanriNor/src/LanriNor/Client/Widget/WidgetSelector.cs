@@ -951,7 +951,7 @@ public static partial class WidgetSelector {
         public override Task<NodeRenderFragment> Invoke(Tuple<IComponentHook, IShareStore> services) {
             IComponentHook hook = services.Item1;
             IShareStore store = services.Item2;
-            I18n i18n = LanriNor.Client.Share.ShareStore.I18n(store).Value;
+            I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(store).Value;
             // Selection starts as None, so the Select button starts disabled and no list row is
             // marked as chosen.
             var selectedWidget = new ChangeableValue<FSharpOption<WidgetDef>>(null);

@@ -1,0 +1,120 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Bunit;
+using Fun.Blazor;
+using Fun.Result;
+using LanriNor.Client.Share;
+using LanriNor.Tests.Server;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace LanriNor.Tests.Client;
+
+/// The client's shell (login, menu, user button, permission manager, dashboards) with the client's
+/// own services, against the real server over SQLite with the seed.
+public class ShellTests : BunitContext, IAsyncLifetime
+{
+   readonly WebApplicationFactory<LanriNor.Server.Program> factory = SqliteServer.Start();
+   HttpClient http;
+
+   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+   {
+      public string GetCookie() => "";
+      public string GetBaseUrl() => "";
+      public bool IsLightMode => false;
+      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
+   }
+
+   public async Task InitializeAsync()
+   {
+      http = factory.CreateClient();
+      var init = new HttpRequestMessage(HttpMethod.Put, "/api/system/SystemInit");
+      init.Headers.Add("SystemInit", SqliteServer.SecurityKey);
+      (await http.SendAsync(init)).EnsureSuccessStatusCode();
+      http.DefaultRequestHeaders.Add("client-mode", "wasm");
+      JSInterop.Mode = JSRuntimeMode.Loose;
+      LanriNor.Client.Program.AddClientServices(Services);
+      Services.AddScoped(_ => http);
+      Services.AddScoped<AppHttpClientExtensions.IHttpClientHelper, Helper>();
+      // The server has no system settings route yet (GET /api/v1/System/Settings): the login view
+      // gets the settings it waits for (no Windows login) as loaded.
+      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
+      store.CreateCVal("SystemSettings", LoadingState<LanriNor.Share.SystemSettings>.NotStartYet).Value =
+         LoadingState<LanriNor.Share.SystemSettings>.NewLoaded(new LanriNor.Share.SystemSettings("en", "LanriNor", false));
+      store.CreateCVal("SystemSettings-isFirstLoad", true).Value = false;
+   }
+
+   Task IAsyncLifetime.DisposeAsync()
+   {
+      factory.Dispose();
+      return DisposeAsync().AsTask();
+   }
+
+   /// The client's root at the given page, signed in as admin through the login view.
+   IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page = "")
+   {
+      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo(page);
+      var cut = Render<LanriNor.Client.ClientRoot>();
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      cut.FindAll("input")[0].Input("admin");
+      cut.FindAll("input")[1].Input("admin");
+      cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
+      cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), TimeSpan.FromSeconds(10));
+      return cut;
+   }
+
+   [Fact]
+   public void Login_view_signs_in_at_the_server_and_shows_the_menu_and_the_user()
+   {
+      var cut = SignedIn();
+      Assert.Contains("Permission.Title", cut.Markup);
+      Assert.Contains("admin", cut.FindComponent<MudBlazor.MudMenu>().Markup);
+   }
+
+   [Fact]
+   public void A_wrong_password_keeps_the_login_view_with_the_servers_message()
+   {
+      var cut = Render<LanriNor.Client.ClientRoot>();
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      cut.FindAll("input")[0].Input("admin");
+      cut.FindAll("input")[1].Input("wrong");
+      cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
+      cut.WaitForAssertion(() => Assert.Contains("mud-error-text", cut.Markup), TimeSpan.FromSeconds(10));
+      Assert.DoesNotContain("Dashboard.Categories", cut.Markup);
+   }
+
+   [Fact]
+   public async Task Permission_manager_lists_the_roles_and_takes_a_system_right_from_a_role()
+   {
+      var cut = SignedIn("/permission");
+      cut.WaitForAssertion(() => Assert.Contains("Administrators", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click();
+      cut.WaitForAssertion(() => Assert.Contains("Settings.Rights.PCS_JobMaster_R", cut.Markup), TimeSpan.FromSeconds(10));
+      AngleSharp.Dom.IElement Box() => cut.FindAll("label.mud-checkbox").First(l => l.TextContent.Contains("Settings.Rights.PCS_JobMaster_R")).QuerySelector("input");
+      cut.WaitForAssertion(() => Assert.True(Box().HasAttribute("checked") && !Box().HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+      Box().Change(false);
+      // the server's role no longer holds the right
+      for (int i = 0; i < 50 && await RoleHolds("PCS_JobMaster_R"); i++) await Task.Delay(200);
+      Assert.False(await RoleHolds("PCS_JobMaster_R"));
+   }
+
+   async Task<bool> RoleHolds(string right)
+   {
+      var role = await http.GetFromJsonAsync<JsonElement>("/api/v1/Roles/1?$expand=AppRoleRightLinks($expand=AppRight)");
+      return role.GetProperty("AppRoleRightLinks").EnumerateArray().Any(l => l.GetProperty("AppRight").GetProperty("Name").GetString() == right);
+   }
+
+   [Fact]
+   public void Dashboard_categories_page_lists_the_categories_with_links_to_their_dashboards()
+   {
+      var cut = SignedIn("/dashboard-category");
+      cut.WaitForAssertion(() => Assert.Contains("General", cut.Markup), TimeSpan.FromSeconds(10));
+      var link = cut.FindAll("a").Single(a => a.TextContent.Contains("Overview"));
+      Assert.EndsWith("dashboard/1", link.GetAttribute("href"));
+   }
+}
