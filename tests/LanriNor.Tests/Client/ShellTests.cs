@@ -117,4 +117,32 @@ public class ShellTests : BunitContext, IAsyncLifetime
       var link = cut.FindAll("a").Single(a => a.TextContent.Contains("Overview"));
       Assert.EndsWith("dashboard/1", link.GetAttribute("href"));
    }
+
+   /// Opens the user's menu in the bar and clicks one of its items.
+   static void UserMenu(IRenderedComponent<LanriNor.Client.ClientRoot> cut, string item)
+   {
+      cut.Find(".mud-appbar .mud-menu button").Click();
+      cut.WaitForAssertion(() => cut.FindAll(".mud-popover .mud-list-item").Single(i => i.TextContent.Contains(item)).Click(), TimeSpan.FromSeconds(10));
+   }
+
+   [Fact]
+   public void Logout_from_the_user_menu_brings_back_the_login_view()
+   {
+      var cut = SignedIn();
+      UserMenu(cut, "Login.Logout");
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      Assert.DoesNotContain("Dashboard.Categories", cut.Markup);
+   }
+
+   [Fact]
+   public void User_settings_dialog_enables_save_once_a_notification_setting_changes()
+   {
+      var cut = SignedIn();
+      UserMenu(cut, "Settings.Title");
+      cut.WaitForAssertion(() => Assert.Contains("Settings.General.SwitchTheme", cut.Markup), TimeSpan.FromSeconds(10));
+      AngleSharp.Dom.IElement Save() => cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave"));
+      Assert.True(Save().HasAttribute("disabled"));
+      cut.FindAll("label.mud-switch").Single(l => l.TextContent.Contains("Settings.General.Notifications.ToolRequest")).QuerySelector("input").Change(true);
+      cut.WaitForAssertion(() => Assert.False(Save().HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+   }
 }

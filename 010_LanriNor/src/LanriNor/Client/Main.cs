@@ -86,8 +86,35 @@ namespace LanriNor.Client
       TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { cval.Value = value; return null; }));
 
     /// <summary>The menu in a drawer, the bar with the drawer's button and the user's button, the routed page.</summary>
+    /// <summary>
+    /// The user's background checks (the tool request notifications the settings switch on), run
+    /// one after another from a queue until the page goes.
+    /// </summary>
+    static void startBackgroundChecks(IComponentHook hook)
+    {
+      var queue = System.Threading.Channels.Channel.CreateUnbounded<FSharpFunc<Unit, System.Threading.Tasks.Task<Unit>>>();
+      _ = System.Threading.Tasks.Task.Run(async () =>
+      {
+        await foreach (var job in queue.Reader.ReadAllAsync())
+          await job.Invoke(null);
+      });
+      hook.AddDisposes(new IDisposable[]
+      {
+        GeneralConfig.Hooks.UseToolRequestChecks(hook, new AccountForms.SettingsFragments.QueueHandler(queue)),
+        new QueueCloser(queue),
+      });
+    }
+
+    sealed class QueueCloser : IDisposable
+    {
+      readonly System.Threading.Channels.Channel<FSharpFunc<Unit, System.Threading.Tasks.Task<Unit>>> queue;
+      internal QueueCloser(System.Threading.Channels.Channel<FSharpFunc<Unit, System.Threading.Tasks.Task<Unit>>> queue) => this.queue = queue;
+      public void Dispose() => queue.Writer.TryComplete();
+    }
+
     static NodeRenderFragment layout(IComponentHook hook, IShareStore store, IUserComponent user)
     {
+      startBackgroundChecks(hook);
       var drawerOpen = new ChangeableValue<bool>(true);
       return DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(open => (comp, builder, index) =>
       {

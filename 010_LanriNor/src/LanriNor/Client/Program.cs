@@ -51,6 +51,7 @@ namespace LanriNor.Client
             services.AddScoped<LanriNor.Client.Components.ProcessApi>();
             services.AddScoped<LanriNor.Client.Components.WTDashboardApi>();
             services.AddScoped<LanriNor.Client.Components.IUserComponent, LanriNor.Client.Components.UserComponent>();
+            services.AddScoped<LanriNor.Client.GeneralConfig.UserDataApi>();
             return services;
         }
     }
