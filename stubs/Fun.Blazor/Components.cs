@@ -48,6 +48,8 @@ namespace Fun.Blazor
         void AddAfterRenderTask(FSharpFunc<bool, Task> task);
         void AddDispose(IDisposable disposable);
         void AddDisposes(IEnumerable<IDisposable> disposables);
+        /// <summary>Renders the hook's component again (one that is not static).</summary>
+        void StateHasChanged();
     }
 
     /// <summary>A plain observable: every subscriber is called on each Publish.</summary>
@@ -98,12 +100,15 @@ namespace Fun.Blazor
         internal readonly List<FSharpFunc<Unit, Task>> firstAfterRenderTasks = new List<FSharpFunc<Unit, Task>>();
         internal readonly List<FSharpFunc<bool, Task>> afterRenderTasks = new List<FSharpFunc<bool, Task>>();
         internal readonly List<IDisposable> disposables = new List<IDisposable>();
+        internal Action rerender;
 
         internal ComponentHook(Func<IServiceProvider> services, Func<IServiceProvider> scopedServices)
         {
             this.services = services;
             this.scopedServices = scopedServices;
         }
+
+        public void StateHasChanged() => rerender?.Invoke();
 
         public IServiceProvider ServiceProvider => services();
         public IServiceProvider ScopedServiceProvider => scopedServices() ?? services();
@@ -166,6 +171,7 @@ namespace Fun.Blazor
         protected override async Task OnInitializedAsync()
         {
             hook = new ComponentHook(() => Services, () => ScopedServices);
+            hook.rerender = () => InvokeAsync(StateHasChanged);
             var value = (T)DIComponentExtensions.Resolve(typeof(T), hook.ScopedServiceProvider, hook);
             var renderFn = RenderFn as FSharpFunc<T, Task<NodeRenderFragment>>
                 ?? FSharpFunc<T, Task<NodeRenderFragment>>.FromConverter((Converter<T, Task<NodeRenderFragment>>)RenderFn);

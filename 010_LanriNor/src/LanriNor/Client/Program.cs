@@ -52,6 +52,8 @@ namespace LanriNor.Client
             services.AddScoped<LanriNor.Client.Components.WTDashboardApi>();
             services.AddScoped<LanriNor.Client.Components.IUserComponent, LanriNor.Client.Components.UserComponent>();
             services.AddScoped<LanriNor.Client.GeneralConfig.UserDataApi>();
+            // the parts' pieces that other parts show, taken from DI where the code asks for them
+            services.AddScoped<LanriNor.Client.Components.ILogisticsComponent, LanriNor.Client.Components.LogisticsComponent>();
             return services;
         }
     }

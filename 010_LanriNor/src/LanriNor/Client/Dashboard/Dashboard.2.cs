@@ -397,7 +397,7 @@ public static partial class Dashboard {
             builder.OpenRegion(next);
             // The nested dashboard starts its sequence numbers at 0 inside its own region, so its
             // numbering cannot clash with the sequence numbers of this frame.
-            dashboard(ds[currentIndex.contents].targetDashboardId).Invoke(comp, builder, 0);
+            dashboard(ds[currentIndex.contents].TargetDashboardId).Invoke(comp, builder, 0);
             builder.CloseRegion();
             builder.CloseElement();
             // The region consumed sequence next, so the caller continues from next + 1.
