@@ -12,7 +12,7 @@ public static class WidgetDialogs
     /// Thin entry point that passes the close and select callbacks straight to the widget picker,
     /// so callers need no direct reference to it.
     /// </summary>
-    public static NodeRenderFragment selector(FSharpFunc<Unit, Unit> onClose, FSharpFunc<WidgetChoice<string, string, WidgetDef>, Unit> onSelect) =>
+    public static NodeRenderFragment selector(FSharpFunc<Unit, Unit> onClose, FSharpFunc<WidgetSelection<string, string, WidgetDef>, Unit> onSelect) =>
         WidgetSelector.widgetSelector(onClose, onSelect);
 
     /// <summary>
