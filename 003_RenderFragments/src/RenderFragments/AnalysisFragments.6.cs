@@ -11,7 +11,6 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components.Analysis;
-using LanriNor.Client.Components.Global;
 
 namespace RenderFragments;
 
@@ -300,7 +299,7 @@ internal static partial class AnalysisFragments
         }
     }
 
-    internal sealed class ItemsSequence
+    internal sealed partial class ItemsSequence
     {
         public IEnumerable<Tuple<string, string>> items;
 

@@ -13,20 +13,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Quotations;
 using MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Client.Features;
-using LanriNor.Client.Features.CUO;
-using LanriNor.Client.Features.Machining;
-using LanriNor.Client.Features.Opc;
-using LanriNor.Client.Features.RemoteControll;
-using LanriNor.Client.Features.RetestOnStation;
-using LanriNor.Client.Features.ReworkSPI;
-using LanriNor.Client.Layout;
-using LanriNor.Client.Shared;
 using LanriNor.Share;
-using LanriNor.Share.CrudComponents;
-using LanriNor.Share.DTOs.Projects;
-using LanriNor.Share.Models;
-using LanriNor.Share.Opc;
 using LanriNor.Share.Tool;
 using static AppHttpClientExtensions;
 using Fun.Blazor.Operators;
@@ -44,8 +31,8 @@ internal static partial class ComponentFragments
             // that number. With index 10 and one attribute, the attribute gets 11 and ChildContent
             // 12, and 13 is returned to the caller.
             builder.OpenComponent<MudText>(index);
-            int next = _arg1_0.Invoke(comp, builder, index + 1);
-            builder.AddAttribute(next, "ChildContent", new RenderFragment(new SecondaryContentRunner(_arg1_1, comp).Invoke));
+            int next = attrFragment.Invoke(comp, builder, index + 1);
+            builder.AddAttribute(next, "ChildContent", new RenderFragment(new SecondaryContentRunner(nodeFragment, comp).Invoke));
             builder.CloseComponent();
             return next + 1;
         }
