@@ -145,4 +145,17 @@ public class ShellTests : BunitContext, IAsyncLifetime
       cut.FindAll("label.mud-switch").Single(l => l.TextContent.Contains("Settings.General.Notifications.ToolRequest")).QuerySelector("input").Change(true);
       cut.WaitForAssertion(() => Assert.False(Save().HasAttribute("disabled")), TimeSpan.FromSeconds(10));
    }
+
+   [Fact]
+   public void Nav_menu_links_lead_to_their_pages()
+   {
+      var cut = SignedIn();
+      var nav = Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>();
+      foreach (var (href, shown) in new[] { ("permission", "Administrators"), ("dashboard-category", "Overview") })
+      {
+         Assert.Contains(cut.FindAll(".mud-navmenu a"), a => a.GetAttribute("href") == href);
+         nav.NavigateTo(href);
+         cut.WaitForAssertion(() => Assert.Contains(shown, cut.Markup), TimeSpan.FromSeconds(10));
+      }
+   }
 }
