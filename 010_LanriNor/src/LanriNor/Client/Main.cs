@@ -72,7 +72,7 @@ namespace LanriNor.Client
         route("/dashboard-category", () => Dashboard.DashboardCategoryTree.categoriesPage),
       };
 
-    /// <summary>The page for a path no route answers: the start page (the first route's).</summary>
+    /// <summary>The page for a path no route answers (the start page): the program's name.</summary>
     static NodeRenderFragment notFound => (comp, builder, index) =>
     {
       builder.OpenComponent<MudAlert>(index);

@@ -193,7 +193,7 @@ public static partial class RoleList
                         tb.AddAttribute(1, "style", "display: flex; align-items: center; gap: 4px; cursor: pointer; ");
                         tb.AddContent(2, (RenderFragment)(tb2 =>
                             DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(selected =>
-                                selected ? new NodeRenderFragment(new FragmentEnumerable(new[] { BoldStyleMark, rowOf.Invoke(role) }).Invoke) : rowOf.Invoke(role)),
+                                selected ? new NodeRenderFragment(new FragmentEnumerable(new[] { SelectedMark, rowOf.Invoke(role) }).Invoke) : rowOf.Invoke(role)),
                                 isSelected.Invoke(role))).Invoke(comp, tb2, 0)));
                         tb.CloseElement();
                     }));
@@ -212,7 +212,7 @@ public static partial class RoleList
     }
 
     /// <summary>The mark of the selected role's row.</summary>
-    static NodeRenderFragment BoldStyleMark => (comp, builder, index) =>
+    static NodeRenderFragment SelectedMark => (comp, builder, index) =>
     {
         builder.OpenComponent<MudIcon>(index);
         builder.AddAttribute(index + 1, "Icon", Icons.Material.Filled.ArrowRight);
