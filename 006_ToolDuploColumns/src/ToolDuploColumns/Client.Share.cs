@@ -55,7 +55,7 @@ namespace ToolDuploColumns
 
                 bool isReloading = locationState.Item2;
 
-                return FSharp.Data.Adaptive.AValModule.bind((FSharpFunc<bool, FSharp.Data.Adaptive.IAdaptiveValue<NodeRenderFragment>>)(new LocationEditorContent(store, i18n, allowEdit, jobForm, items, isReloading)), canEdit);
+                return FSharp.Data.Adaptive.AValModule.bind((FSharpFunc<bool, FSharp.Data.Adaptive.IAdaptiveValue<NodeRenderFragment>>)(new ToolCartFieldBinder(store, i18n, allowEdit, jobForm, items, isReloading)), canEdit);
             }
         }
 
@@ -335,7 +335,7 @@ namespace ToolDuploColumns
             /// </summary>
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.OpenComponent<MudBlazor.MudChip>(index);
+                builder.OpenComponent<MudBlazor.MudChip<string>>(index);
                 int index2 = attributes.Invoke(comp, builder, index + 1);
                 builder.AddAttribute(index2, "ChildContent", new RenderFragment(new DeferredNodeRender(content, comp).Invoke));
                 builder.CloseComponent();

@@ -311,7 +311,7 @@ internal static partial class ColumnFragments2
         public NodeRenderFragment placesTable;
         public FSharpOption<int> selectedLocationId;
 
-        public LocationPlacesState(ChangeableValue<ToolDuploFilter> toolDuploFilter, NodeRenderFragment locationTree, NodeRenderFragment placesTable, FSharpOption<int> selectedLocationId, __ne54318646039b62cbba7903c<int> selection)
+        public LocationPlacesState(ChangeableValue<ToolDuploFilter> toolDuploFilter, NodeRenderFragment locationTree, NodeRenderFragment placesTable, FSharpOption<int> selectedLocationId, LanriNor.Client.Share.ListDetailBuilder<int> selection)
         {
             this.toolDuploFilter = toolDuploFilter;
             this.locationTree = locationTree;
@@ -417,7 +417,7 @@ internal static partial class ColumnFragments2
         /// </summary>
         public override IAdaptiveValue<NodeRenderFragment> Invoke(FSharpOption<int> selectedLocationId)
         {
-            var selection = new __ne54318646039b62cbba7903c<int>();
+            var selection = new LanriNor.Client.Share.ListDetailBuilder<int>();
             IAdaptiveValue<NodeRenderFragment> layout = AValModule.constant<NodeRenderFragment>(
                 new NodeRenderFragment(new LocationPlacesState(toolDuploFilter, locationTree, placesTable, selectedLocationId, selection).Invoke));
             // The progress part reacts to isTransfering independently of the layout, so starting

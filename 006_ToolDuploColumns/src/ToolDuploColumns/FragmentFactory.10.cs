@@ -349,7 +349,7 @@ namespace ToolDuploColumns
             }
         }
 
-        internal sealed class ActionsRenderer
+        internal sealed partial class ActionsRenderer
         {
             public IEnumerable<NodeRenderFragment> fragments;
 

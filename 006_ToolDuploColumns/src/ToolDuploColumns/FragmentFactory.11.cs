@@ -104,7 +104,7 @@ internal static partial class FragmentFactory
                 var adaptive = DslAdaptive.adapt;
                 // The right is checked once per render and passed into the binder, so the edit
                 // buttons follow the store's rights as they are at render time.
-                bool canEdit = Stores.HasSystemRight(store, new[] { SystemRight.橇裝件表_修改 });
+                bool canEdit = Stores.HasRights(store, new[] { SystemRight.橇裝件表_修改 });
                 actions.Add(adaptive.Run(
                     AValModule.bind<int, NodeRenderFragment>(
                         new EditActionsBinder(allowEdit, delete, canEdit),

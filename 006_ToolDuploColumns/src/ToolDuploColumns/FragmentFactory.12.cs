@@ -28,7 +28,7 @@ internal static partial class FragmentFactory
             ProcessApi processApi = x.Item3;
             IToolComponent toolComponent = x.Item4;
             ISystemComponent systemComponent = x.Item5;
-            I18n i18n = ShareStore.GetI18n(Hooks.UseShareStore(hook)).Value;
+            I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             bool edit = Operators.DefaultArg<bool>(allowEdit, true);
             IJSRuntime jsRuntime = hook.ServiceProvider.GetService<IJSRuntime>();
             CNCApi cncApi = hook.ServiceProvider.GetService<CNCApi>();
@@ -53,7 +53,7 @@ internal static partial class FragmentFactory
                     false,
                     ListModule.Singleton<FSharpFunc<JobForm, FSharpFunc<string, FSharpList<string>>>>(new RequiredErrorValidator(requiredMessage)))
                 .AddValidators<int>(
-                    job => job.LocationId,
+                    job => job.MlocationId,
                     false,
                     ListModule.Singleton(Fields.AtLeast<int, JobCuo>(i18n, 1, FSharpOption<string>.Some(i18n.tran("Validation.Required", Array.Empty<object>())))))
                 .AddValidators<FSharpOption<int>>(
@@ -88,7 +88,7 @@ internal static partial class FragmentFactory
             // Location selection
             DslAdaptive.AdaptiviewBuilder locationBuilder = DslAdaptive.adapt;
             LocationEditorBinder locationEditor = new LocationEditorBinder(store, i18n, edit, m, canEdit);
-            ChangeableValue<LoadingState<LocationList>> locations = Hooks_AppBasic.UseMlocationDetails(hook, null);
+            ChangeableValue<LoadingState<LocationList>> locations = Hooks_AppBasic.LocationsHook(hook, null);
             FSharpFunc<MlocationDetail, bool> locationPredicate = LocationTypeSixFilter.Instance;
             // Filtering runs on the loaded list inside LoadingState, so the empty list below is
             // only a fallback until data arrives and never replaces a loaded result.
@@ -106,7 +106,7 @@ internal static partial class FragmentFactory
             LocationsCanEditBinder toolCartEditor = new LocationsCanEditBinder(i18n, m, canEdit);
             // Each selector calls UseMlocationDetails separately, so the tool cart list has its
             // own loading state, independent of the job location list above.
-            locations = Hooks_AppBasic.UseMlocationDetails(hook, null);
+            locations = Hooks_AppBasic.LocationsHook(hook, null);
             // The tool cart list uses a different location filter than the job location list,
             // which uses LocationTypeSixFilter.
             locationPredicate = LocationTypeFilter.Instance;
@@ -132,7 +132,7 @@ internal static partial class FragmentFactory
             NodeRenderFragment remarkField = DslAdaptive.adapt.Run(
                 AValModule.bind<Tuple<string, FSharpFunc<string, Unit>>, NodeRenderFragment>(
                     new BoundFieldLabel(i18n),
-                    Hooks.toStringBinding(m.UseField<FSharpOption<string>>(job => job.Rem))));
+                    LanriNor.Client.Share.Hooks.toStringBinding(m.UseField<FSharpOption<string>>(job => job.Rem))));
             NodeRenderFragment detailView = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<JobDetail>, NodeRenderFragment>(new JobDetailViewFactory(onClose, onChanged, hook, i18n, edit, jsRuntime, jobDetailST, m), jobDetailST));
 
             NodeRenderFragment formFields = new NodeRenderFragment(

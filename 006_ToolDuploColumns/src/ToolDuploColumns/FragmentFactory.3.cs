@@ -276,7 +276,7 @@ namespace ToolDuploColumns
         }
         [Serializable]
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class LocationHolder
+        internal sealed partial class LocationHolder
         {
             public FSharpOption<MlocationDetail> location;
 

@@ -292,7 +292,7 @@ namespace ToolDuploColumns {
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class LocationAutocompleteState
+        internal sealed partial class LocationAutocompleteState
         {
             public I18n i18n;
 
@@ -375,7 +375,7 @@ namespace ToolDuploColumns {
                 // allowEdit is set and the store check for EditJobToolCart does not report true;
                 // any one failing makes the field read-only. A status of 40 or more is always
                 // read-only, whatever the right.
-                cond = jobStatus < 40 && allowEdit ? !Stores.__neb662b874a32850d003ac818(store, new SystemRight[] { SystemRight.EditJobToolCart }) : true;
+                cond = jobStatus < 40 && allowEdit ? !Stores.HasRights(store, new SystemRight[] { SystemRight.EditJobToolCart }) : true;
                 return AValModule.constant<NodeRenderFragment>(LabelField.Create(label, (FSharpOption<NodeRenderFragment>) null, (FSharpOption<object>) null, prefix, fieldContent, FSharpOption<bool>.Some(cond), (FSharpOption<string>) null, (FSharpOption<string>) null, (FSharpOption<int>) null, (FSharpOption<CombineKeyValue>) null));
             }
         }

@@ -287,7 +287,7 @@ namespace ToolDuploColumns
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.OpenComponent<MudChip>(index);
+                builder.OpenComponent<MudChip<string>>(index);
                 // The component itself takes sequence index, so attributes start at index + 1;
                 // reusing index would give the component and its first attribute the same sequence
                 // number.

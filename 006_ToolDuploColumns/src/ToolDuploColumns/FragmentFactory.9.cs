@@ -56,7 +56,7 @@ namespace ToolDuploColumns
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class RenderFragmentList
+    internal sealed partial class RenderFragmentList
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public IEnumerable<NodeRenderFragment> renders;
@@ -172,7 +172,7 @@ namespace ToolDuploColumns
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class JobFormFields
+    internal sealed partial class JobFormFields
     {
       public AdaptiveForm<JobCuo, string> jobForm;
 
@@ -592,7 +592,7 @@ namespace ToolDuploColumns
     }
 
     [Serializable]
-    internal sealed class JobLocationFragmentFactory : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>>
+    internal sealed partial class JobLocationFragmentFactory : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>>
     {
       public I18n i18n;
 

@@ -65,7 +65,7 @@ internal EditableStatusPredicate(global::Fun.Blazor.IShareStore store, bool allo
 public override bool Invoke(int status) {
     // Both conditions must hold: the caller must allow editing and the current user must have the
     // EditJob right in the shared store. The store is only consulted when allowEdit is true.
-    if(allowEdit?global::LanriNor.Client.Components.Stores.__neb662b874a32850d003ac818(store, new global::LanriNor.Share.SystemRight[]{global::LanriNor.Share.SystemRight.EditJob}):false) {
+    if(allowEdit?global::LanriNor.Client.Components.Stores.HasRights(store, new global::LanriNor.Share.SystemRight[]{global::LanriNor.Share.SystemRight.EditJob}):false) {
     // Even with the right, only a job whose status equals 10 counts as editable; every other
     // status is read-only.
     return status == 10;

@@ -11,6 +11,7 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor;
 using LanriNor.Client.Process;
+using ToolDuplo = LanriNor.Client.Process.ToolDuplo;
 using LanriNor.Share.Process;
 
 namespace ToolDuploColumns

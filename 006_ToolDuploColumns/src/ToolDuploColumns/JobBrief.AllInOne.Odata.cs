@@ -143,7 +143,7 @@ namespace ToolDuploColumns
 
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     [global::System.Serializable]
-    internal sealed class RecordedComp
+    internal sealed partial class RecordedComp
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public FSharpOption<IComponent> comp;
@@ -278,7 +278,7 @@ namespace ToolDuploColumns
 
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     [global::System.Serializable]
-    internal sealed class ModifiedComp
+    internal sealed partial class ModifiedComp
     {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public FSharpOption<IComponent> comp;

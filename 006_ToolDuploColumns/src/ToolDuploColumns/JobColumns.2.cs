@@ -21,7 +21,7 @@ namespace ToolDuploColumns
         {
             internal RenderFragment Invoke(MudBlazor.Column<JobBrief> x)
             {
-                IStoreManager store = LanriNor.Client.Share.Hooks.GetStoreManager(hook);
+                IStoreManager store = LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 ChangeableValue<JobFilter> filter = store.CreateCVal<JobFilter>($"process-job-{nameof(JobFilter)}", JobFilter.DefaultValue);
                 NodeRenderFragment selector = JobStepSelector.Create(
                     AValModule.map<JobFilter, FSharpList<int>>(EciSelector.Instance, filter),
@@ -77,7 +77,7 @@ namespace ToolDuploColumns
 
             public override Unit Invoke(Unit unit)
             {
-                _ = LanriNor.Client.Process.Job.Hooks.JobEdit(hook, null, FSharpOption<bool>.Some(true));
+                _ = LanriNor.Client.Process.Job.Hooks.elp(hook, null, FSharpOption<bool>.Some(true));
                 return null;
             }
         }

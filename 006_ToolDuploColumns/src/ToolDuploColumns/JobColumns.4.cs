@@ -25,7 +25,7 @@ namespace ToolDuploColumns
                 var index2 = index + 1;
                 // The expression is passed to the column unevaluated, so the column reads the
                 // value from each row itself.
-                Expression<Func<JobBrief, string>> expression = x => x.NcfolderNrNavigation.Name;
+                Expression<Func<JobBrief, string>> expression = x => x.NcfolderNrNavigation.Value.Name;
                 var render = new AttrRenderFragment(new StringPropertyExpressionAttr(expression).Invoke);
                 string title = i18n.tran("NC.NCFolder.NCFolder", Array.Empty<object>());
                 var render2 = new AttrRenderFragment(new NcTitledColumnRenderer(render, title).Invoke);
@@ -179,7 +179,7 @@ namespace ToolDuploColumns
             }
         }
 
-        internal sealed class CellTemplateFragment
+        internal sealed partial class CellTemplateFragment
         {
             public FSharpOption<IComponent> comp;
 
@@ -292,7 +292,7 @@ namespace ToolDuploColumns
             }
         }
 
-        internal sealed class ComponentHolder
+        internal sealed partial class ComponentHolder
         {
             public FSharpOption<IComponent> comp;
 

@@ -105,7 +105,7 @@ namespace ToolDuploColumns
 
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class FragmentSequence
+        internal sealed partial class FragmentSequence
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<NodeRenderFragment> fragments;
@@ -320,7 +320,7 @@ namespace ToolDuploColumns
         }
 
         [Serializable]
-        internal sealed class JobGridClosure : FSharpFunc<string, IAdaptiveValue<NodeRenderFragment>>
+        internal sealed partial class JobGridClosure : FSharpFunc<string, IAdaptiveValue<NodeRenderFragment>>
         {
             /// <summary>
             /// When this is None, the NC folder button keeps its default visibility.

@@ -53,6 +53,8 @@ namespace ToolDuploColumns
         [global::System.Serializable]
         internal sealed class FilterWriter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>
         {
+            internal FilterWriter(global::FSharp.Data.Adaptive.ChangeableValue<global::LanriNor.Client.Process.Job.JobFilter> @this, global::LanriNor.Client.Process.Job.JobFilter filter) { this.@this = @this; this.filter = filter; }
+
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::FSharp.Data.Adaptive.ChangeableValue<global::LanriNor.Client.Process.Job.JobFilter> @this;
 
@@ -87,7 +89,7 @@ namespace ToolDuploColumns
                 // creating it with JobFilter.DefaultValue if it is not there yet. Any other part
                 // that opens the same key sees this same value, so the key text must stay in step
                 // with those callers.
-                global::FSharp.Data.Adaptive.ChangeableValue<global::LanriNor.Client.Process.Job.JobFilter> curFilter = global::LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook).CreateCVal<global::LanriNor.Client.Process.Job.JobFilter>(string.Concat("process-job-", "JobFilter"), global::LanriNor.Client.Process.Job.JobFilter.DefaultValue);
+                global::FSharp.Data.Adaptive.ChangeableValue<global::LanriNor.Client.Process.Job.JobFilter> curFilter = global::LanriNor.Client.Share.Hooks.GetShareStore(this.hook).CreateCVal<global::LanriNor.Client.Process.Job.JobFilter>(string.Concat("process-job-", "JobFilter"), global::LanriNor.Client.Process.Job.JobFilter.DefaultValue);
 
                 global::LanriNor.Client.Process.Job.JobFilter x = global::LanriNor.Client.Process.Job.JobFilter.DefaultValue;
 
@@ -126,6 +128,8 @@ namespace ToolDuploColumns
         [global::System.Serializable]
         internal sealed class GridContextWriter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>
         {
+            internal GridContextWriter(global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>> @this, global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>> context) { this.@this = @this; this.context = context; }
+
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>> @this;
 
@@ -164,7 +168,7 @@ namespace ToolDuploColumns
                 // This value sits under the key "process-job-GridRef" and holds an optional
                 // DataGridContext, not the MudDataGrid held in gridRef. The null passed in is F#
                 // None, which is used only when the key is new.
-                global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>> dataCtxRef = global::LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(this.hook).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>>(string.Concat("process-job-", "GridRef"), null);
+                global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>> dataCtxRef = global::LanriNor.Client.Share.Hooks.GetShareStore(this.hook).CreateCVal<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>>(string.Concat("process-job-", "GridRef"), null);
 
                 // The shared context is set to None inside its own transaction, so readers of the
                 // first write can react before this second change.
@@ -179,6 +183,8 @@ namespace ToolDuploColumns
         [global::System.Serializable]
         internal sealed class GridContextAssigner : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>
         {
+            internal GridContextAssigner(global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>> @this, global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>> context) { this.@this = @this; this.context = context; }
+
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.Job.JobBrief, LanriNor.Client.Process.Job.JobFilter>>> @this;
 
@@ -367,6 +373,8 @@ namespace ToolDuploColumns
         [global::System.Serializable]
         internal sealed class PageIndexWriter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>
         {
+            internal PageIndexWriter(global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<int>> @this, global::Microsoft.FSharp.Core.FSharpOption<int> pageIndex) { this.@this = @this; this.pageIndex = pageIndex; }
+
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::FSharp.Data.Adaptive.ChangeableValue<global::Microsoft.FSharp.Core.FSharpOption<int>> @this;
 

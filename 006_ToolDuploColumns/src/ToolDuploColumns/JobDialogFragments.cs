@@ -457,7 +457,7 @@ internal static class JobDialogFragments
             // UseI18n needs the hook of the DIComponent, which is why the dialog is built inside
             // this handler rather than in the host. The task is already completed, so rendering
             // never waits here.
-            Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Components.Hooks.UseI18n(hook);
+            Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             return Task.FromResult(new NodeRenderFragment(
                 new JobsDialogFragment(onClose, setFilter, ncFolderNr, toolListNr, hideNCFolderBtn, i18n).Invoke));
         }

@@ -416,6 +416,8 @@ internal static partial class JobColumns
     [Serializable]
     internal sealed partial class FilterUpdater : FSharpFunc<Unit, Unit>
     {
+            internal FilterUpdater(FSharpList<int> selectedIds, ChangeableValue<JobFilter> @this) { this.SelectedIds = selectedIds; this.@this = @this; }
+
         public FSharpList<int> SelectedIds;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -450,7 +452,7 @@ internal static partial class JobColumns
             // The store key is "process-job-JobFilter", so every caller using the same key shares
             // one filter; the default value applies only when nothing is stored under it yet.
             ChangeableValue<JobFilter> changeableValue =
-                ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook))
+                ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<JobFilter>("process-job-" + nameof(JobFilter),
                         JobFilter.DefaultValue);
             // The filter store is written inside a transaction so adaptive dependents see one

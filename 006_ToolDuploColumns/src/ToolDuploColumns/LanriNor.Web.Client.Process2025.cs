@@ -55,7 +55,7 @@ namespace ToolDuploColumns {
       }
     }
     [global::System.Serializable()]
-    internal sealed class LoadingStateToValue : global::Microsoft.FSharp.Core.FSharpFunc<global::Fun.Result.LoadingState<global::LanriNor.Client.Process.ToolDuplo.ToolDuplo>, global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>> {
+    internal sealed partial class LoadingStateToValue : global::Microsoft.FSharp.Core.FSharpFunc<global::Fun.Result.LoadingState<global::LanriNor.Client.Process.ToolDuplo.ToolDuplo>, global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>> {
       [global::System.Diagnostics.DebuggerNonUserCode()]
       internal LoadingStateToValue() {}
       /// <summary>
@@ -331,7 +331,7 @@ namespace ToolDuploColumns {
     /// toolDuplo0 is that loading state.
     /// </summary>
     [global::System.Serializable()]
-    internal sealed class FilterRenderFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::LanriNor.Client.Process.ToolDuplo.ToolDuploFilter, global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>> {
+    internal sealed partial class FilterRenderFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::LanriNor.Client.Process.ToolDuplo.ToolDuploFilter, global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>> {
       public int toolDuploId;
       public global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.FSharp.Core.FSharpFunc<int, global::Microsoft.FSharp.Core.Unit>> onPlaceSelected;
       public global::Fun.Blazor.IComponentHook hook;

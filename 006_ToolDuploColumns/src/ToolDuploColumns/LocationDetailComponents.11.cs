@@ -68,7 +68,7 @@ internal static partial class LocationDetailComponents
   /// Holds the action fragments collected for the DialogActions slot.
   /// </summary>
   [global::System.Serializable]
-  [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
   [global::System.Runtime.CompilerServices.SpecialName]
   internal sealed class FragmentList
@@ -87,7 +87,7 @@ internal static partial class LocationDetailComponents
   /// component for when it is invoked.
   /// </summary>
   [global::System.Serializable]
-  [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
   [global::System.Runtime.CompilerServices.SpecialName]
   internal sealed class FragmentRenderer3
@@ -117,7 +117,7 @@ internal static partial class LocationDetailComponents
   /// editing is allowed, the delete, save and change-dependent actions.
   /// </summary>
   [global::System.Serializable]
-  [global::System.Runtime.CompilerServices.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+  [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
   [global::System.Runtime.CompilerServices.SpecialName]
   internal sealed class LocationDetailContent

@@ -1,3 +1,4 @@
+using static LanriNor.Client.Process.Job.JobDetailDialogModule;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;

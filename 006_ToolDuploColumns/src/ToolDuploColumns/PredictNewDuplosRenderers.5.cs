@@ -6,13 +6,10 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using Fun.Blazor;
 using Fun.Blazor.I18n;
-using LanriNor.Client.Components.TouchInput2;
 using LanriNor.Client.Process.PredictNewDuplos;
 using LanriNor.Share.Process;
 using static Fun.Blazor.CE;
 using static Fun.Blazor.S;
-using static LanriNor.Share.Utils;
-using static LanriNor.Client.Share.CustomCEExt;
 
 using ToolDuploColumns;
 

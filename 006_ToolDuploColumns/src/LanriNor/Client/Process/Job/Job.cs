@@ -623,7 +623,7 @@ using Microsoft.FSharp.Core;
 
 [Serializable]
 [CompilationMapping(SourceConstructFlags.Module)]
-public class JobDetailDialog {
+public partial class JobDetailDialog {
     /// <summary>
     /// Both jobId and locationId are optional, so the dialog button can be created before a job is
     /// known; eleven options are forwarded in declaration order.

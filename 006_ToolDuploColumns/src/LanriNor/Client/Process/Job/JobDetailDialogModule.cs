@@ -12,7 +12,7 @@ namespace LanriNor.Client.Process.Job
 {
   [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
   [global::Microsoft.FSharp.Core.AutoOpen]
-  internal static class JobDetailDialogModule
+  internal static partial class JobDetailDialogModule
   {
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
     [Serializable]

@@ -120,7 +120,7 @@ public static partial class JobList
             // The add button depends on the user holding SystemRight.ExecuteAddJob. The result is
             // read once, when this factory runs for a location value, so it is not tracked as a
             // value that can change later.
-            var canAdd = LanriNor.Client.Components.Stores.__neb662b874a32850d003ac818(
+            var canAdd = LanriNor.Client.Components.Stores.HasRights(
                 LanriNor.Client.Share.Hooks.GetShareStore(hook),
                 new[] { SystemRight.ExecuteAddJob });
 
@@ -530,7 +530,7 @@ public static partial class JobList
             // The filter comes from the store under a fixed key, so it lasts beyond this component
             // instance and is shared by everything that reads the same key. If nothing is stored
             // yet, it starts at JobFilter.DefaultValue.
-            var filter = ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook))
+            var filter = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook))
                 .CreateCVal<JobFilter>($"process-job-{nameof(JobFilter)}", JobFilter.DefaultValue);
 
             return Task.FromResult(new NodeRenderFragment(new JobListRenderState(hook, i18n, filter).Invoke));

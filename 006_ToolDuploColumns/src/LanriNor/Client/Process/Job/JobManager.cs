@@ -139,7 +139,7 @@ public static partial class JobManager
         public SelectionSetter setSelectedItem;
         public Selection selectedItem;
 
-        public SelectionState(I18n i18n, SelectionSetter setSelectedItem, Selection selectedItem, LanriNor.Client.Share.__ne54318646039b62cbba7903c<Unit> component) {
+        public SelectionState(I18n i18n, SelectionSetter setSelectedItem, Selection selectedItem, LanriNor.Client.Share.ListDetailBuilder<Unit> component) {
             this.i18n = i18n;
             this.setSelectedItem = setSelectedItem;
             this.selectedItem = selectedItem;
@@ -159,7 +159,7 @@ public static partial class JobManager
             var selectedItem = pair.Item1;
             // A new component object is made for every selection change, so its state does not
             // carry over between selections.
-            var component = new LanriNor.Client.Share.__ne54318646039b62cbba7903c<Unit>();
+            var component = new LanriNor.Client.Share.ListDetailBuilder<Unit>();
             return AValModule.constant(new NodeRenderFragment(new SelectionState(i18n, setSelectedItem, selectedItem, component).Invoke));
         }
     }

@@ -26,7 +26,7 @@ namespace LanriNor.Client.Process.Job
 {
   [AutoOpen]
   [CompilationMapping(SourceConstructFlags.Module)]
-  public static class Hooks
+  public static partial class Hooks
   {
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static string filterKey
@@ -42,7 +42,7 @@ namespace LanriNor.Client.Process.Job
     {
       // Always passes Some handler, using the no-op FilterFinishedHandler when the caller gives
       // none, so the config helper never receives a missing callback.
-      return Hooks_Config.__n44f26fc8498fc4b7ce1670ee<JobFilter>(hook, filterKey, null, FSharpOption<FSharpFunc<FSharpOption<JobFilter>, Unit>>.Some(Operators.DefaultArg<FSharpFunc<FSharpOption<JobFilter>, Unit>>(onFinished, FilterFinishedHandler.Instance)), null);
+      return Hooks_Config.UseSharedConfig<JobFilter>(hook, filterKey, null, FSharpOption<FSharpFunc<FSharpOption<JobFilter>, Unit>>.Some(Operators.DefaultArg<FSharpFunc<FSharpOption<JobFilter>, Unit>>(onFinished, FilterFinishedHandler.Instance)), null);
     }
 
     [CompilationArgumentCounts(new int[]{1, 0})]
@@ -51,7 +51,7 @@ namespace LanriNor.Client.Process.Job
       // Each value below is stored under a "process-job-" key in the shared store, so every
       // component on the job screen reads and writes the same instance; renaming a key splits that
       // state.
-      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(a);
+      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.GetShareStore(a);
       string key = "process-job-" + "JobFilter";
       return arg.CreateCVal<JobFilter>(key, JobFilter.DefaultValue);
     }
@@ -59,7 +59,7 @@ namespace LanriNor.Client.Process.Job
     [CompilationArgumentCounts(new int[]{1, 0})]
     public static ChangeableValue<FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<JobBrief, JobFilter>>> GridRefValue(IComponentHook a)
     {
-      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(a);
+      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.GetShareStore(a);
       string key = "process-job-" + "GridRef";
       // No grid context until the data grid registers itself.
       return arg.CreateCVal<FSharpOption<global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<JobBrief, JobFilter>>>(key, null);
@@ -68,7 +68,7 @@ namespace LanriNor.Client.Process.Job
     [CompilationArgumentCounts(new int[]{1, 0})]
     public static ChangeableValue<LoadingState<FSharpList<JobNcFolderInfo>>> JobNcFolderInfosValue(IComponentHook a)
     {
-      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(a);
+      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.GetShareStore(a);
       string key = "process-job-" + "JobNCFolderInfos";
       // Folder infos start as NotStartYet so consumers can tell "not loaded" apart from an empty
       // list.
@@ -78,7 +78,7 @@ namespace LanriNor.Client.Process.Job
     [CompilationArgumentCounts(new int[]{1, 0})]
     public static ChangeableValue<FSharpOption<int>> SelectedJobIdValue(IComponentHook a)
     {
-      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(a);
+      IStoreManager arg = (IStoreManager) LanriNor.Client.Share.Hooks.GetShareStore(a);
       string key = "process-job-" + "SelectedJobId";
       // No job is selected at first.
       return arg.CreateCVal<FSharpOption<int>>(key, null);
@@ -93,7 +93,7 @@ namespace LanriNor.Client.Process.Job
         // The right name is built from the step number: "%2d" pads to width two with a space, so
         // step 5 gives "PCS_JC 5_W" and step 12 gives "PCS_JC12_W". Enum.Parse throws when the
         // name is not a SystemRight member, and that case lands in the catch below.
-        result = Stores.__neb662b874a32850d003ac818(LanriNor.Client.Share.Hooks.GetShareStore(hook), new LanriNor.Share.SystemRight[]{Enum.Parse<LanriNor.Share.SystemRight>(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("PCS_JC%2d%P()_W", new object[]{(object) step}, null)))});
+        result = Stores.HasRights(LanriNor.Client.Share.Hooks.GetShareStore(hook), new LanriNor.Share.SystemRight[]{Enum.Parse<LanriNor.Share.SystemRight>(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("PCS_JC%2d%P()_W", new object[]{(object) step}, null)))});
       }
       catch (Exception e)
       {
@@ -118,7 +118,7 @@ namespace LanriNor.Client.Process.Job
       static Query ExpandSingle(string name, FSharpList<Query> queries) =>
         Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(new Tuple<string, FSharpList<Query>>(name, queries), FSharpList<Tuple<string, FSharpList<Query>>>.Empty));
 
-      ProcessApi arg = DIComponentExtensions.__ndece05296041cfb711f606c3<ProcessApi>(hook.ServiceProvider);
+      ProcessApi arg = DIComponentExtensions.GetMultipleServices<ProcessApi>(hook.ServiceProvider);
       // Each expanded navigation selects its own fields and expands one further level: location to
       // JobMaster, NC folder to its NC machine, tool list to its machine.
       FSharpList<Query> mlocation = WithSelect(typeof(MlocationNavigation), FSharpList<Query>.Cons(ExpandSingle("JobMaster", WithSelect(typeof(JobMasterNavigation), FSharpList<Query>.Empty)), FSharpList<Query>.Empty));
@@ -130,8 +130,8 @@ namespace LanriNor.Client.Process.Job
             FSharpList<Tuple<string, FSharpList<Query>>>.Cons(new Tuple<string, FSharpList<Query>>("ToolListNrNavigation", toolList),
               FSharpList<Tuple<string, FSharpList<Query>>>.Empty)));
       // All three expands go in a single $expand option, so the job detail arrives in one request.
-      FSharpOption<FSharpList<Query>> queryString = FSharpOption<FSharpList<Query>>.Some(FSharpList<Query>.Cons(Query.NewExpandEx(expands), FSharpList<Query>.Empty));
-      return arg.GetJobs<JobDetail>(jobId, queryString);
+      FSharpOption<ODataQueryContext<JobDetail>> queryString = FSharpOption<ODataQueryContext<JobDetail>>.Some(new ODataQueryContext<JobDetail>(FSharpList<Query>.Cons(Query.NewExpandEx(expands), FSharpList<Query>.Empty)));
+      return arg.GetJob<JobDetail>(jobId, queryString);
     }
 
     /// <summary>
@@ -300,7 +300,7 @@ namespace LanriNor.Client.Process.Job
         FSharpOption<FSharpFunc<IFilterDefinition<JobBrief>, bool>> itemFilter = null;
         // Column filters from the grid state are appended last, wrapped in parentheses and joined
         // with the same operator as the earlier clauses; an empty result adds nothing.
-        ODataFilterContext<object> query0 = LanriNor.Client.Share.Table.__n5db6172e2729b0b9bd73846a<JobBrief, object>(gs, filterListGetter, itemFilter);
+        ODataFilterContext<object> query0 = LanriNor.Client.Share.Table.ToODataFilter<JobBrief, object>(gs, filterListGetter, itemFilter);
         string arg21 = query0.ToQuery();
         if (!string.IsNullOrEmpty(arg21))
         {
