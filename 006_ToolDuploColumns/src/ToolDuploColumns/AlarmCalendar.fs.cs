@@ -540,7 +540,7 @@ namespace ToolDuploColumns
     }
 
     [Serializable]
-    internal sealed class FragmentSequence
+    internal sealed partial class FragmentSequence
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public IEnumerable<NodeRenderFragment> fragments;

@@ -66,7 +66,7 @@ internal static partial class AllocationColumns {
 			// value with its setter lets the switch both display the flag and write it back. The
 			// returned index is the next free sequence number and is passed straight on to the
 			// spacer.
-			int type = DslAdaptive.adapt.Run(AValModule.bind<Tuple<bool, FSharpFunc<bool, Unit>>, NodeRenderFragment>(new AffectedToolsSwitchFactory(I18n), AValModule.map<bool, Tuple<bool, FSharpFunc<bool, Unit>>>(new PairWithSetter(new AffectedToolsOnlySetter(showAffectedToolsOnly)), showAffectedToolsOnly)))(comp, builder, result);
+			int type = DslAdaptive.adapt.Run(AValModule.bind<Tuple<bool, FSharpFunc<bool, Unit>>, NodeRenderFragment>(new AffectedToolsSwitchFactory(i18n), AValModule.map<bool, Tuple<bool, FSharpFunc<bool, Unit>>>(new PairWithSetter(new AffectedToolsOnlySetter(showAffectedToolsOnly)), showAffectedToolsOnly)))(comp, builder, result);
 			builder.OpenComponent<MudSpacer>(type);
 			builder.CloseComponent();
 			int num3 = type + 1;
@@ -80,7 +80,7 @@ internal static partial class AllocationColumns {
 			// Only this part of the markup re-renders when the allocations' loading state changes.
 			// Every dependency the grid and the transfer action need is captured here, so the
 			// renderer reads no other state.
-			int num6 = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<FSharpList<MachiningToolLean.Allocation>>, NodeRenderFragment>(new AllocationsRenderer(mlocationId, jobId, onClose, onFinished, hook, processApi, dialog, I18n, allowEdit, hasDuploTransferRight, allocations, job, toolCartId, transferTargetLoc), allocations))(comp, builder, result2);
+			int num6 = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<FSharpList<MachiningToolLean.Allocation>>, NodeRenderFragment>(new AllocationsRenderer(mlocationId, jobId, onClose, onFinished, hook, processApi, dialog, i18n, allowEdit, hasDuploTransferRight, allocations, job, toolCartId, transferTargetLoc), allocations))(comp, builder, result2);
 			// Closes the inner flex row, then the outer div. The order must mirror the two
 			// OpenElement calls.
 			builder.CloseElement();

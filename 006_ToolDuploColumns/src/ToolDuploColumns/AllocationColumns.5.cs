@@ -466,10 +466,10 @@ internal static partial class AllocationColumns
             // Each attribute fragment wraps the previous one, so they are written in the order
             // title, filterable, sortable, hideable. The combined fragment returns the next free
             // sequence number.
-            AttrRenderFragment titled = new AttrRenderFragment(new TitledFieldFragment(title).Invoke);
-            AttrRenderFragment filterable = new AttrRenderFragment(new FilterableFragment(titled, false).Invoke);
-            AttrRenderFragment sortable = new AttrRenderFragment(new SortableFragment(filterable, false).Invoke);
-            AttrRenderFragment hideable = new AttrRenderFragment(new HideableFragment(sortable, false).Invoke);
+            AttrRenderFragment titled = new AttrRenderFragment(new AllocationFragments.CurrentToolFieldFragment(title).Invoke);
+            AttrRenderFragment filterable = new AttrRenderFragment(new AllocationFragments.FilterableFragment(titled, false).Invoke);
+            AttrRenderFragment sortable = new AttrRenderFragment(new AllocationFragments.SortableFragment(filterable, false).Invoke);
+            AttrRenderFragment hideable = new AttrRenderFragment(new AllocationFragments.HideableFragment(sortable, false).Invoke);
             int next = hideable.Invoke(comp, builder, index + 1);
 
             builder.AddAttribute(next, "CellTemplate", new RenderFragment<CellContext<Allocation>>(new AllocationCellFactory(

@@ -37,7 +37,7 @@ namespace ToolDuploColumns
 
         // Edit rights are checked separately from allowEdit, and both values are passed on to the
         // markup, which decides how they combine.
-        bool hasEditRights = LanriNor.Client.Components.Stores.hasRights(shareStore, new LanriNor.Share.SystemRight[]
+        bool hasEditRights = LanriNor.Client.Components.Stores.HasRights(shareStore, new LanriNor.Share.SystemRight[]
         {
           LanriNor.Share.SystemRight.ToolProcessEdit, 
           LanriNor.Share.SystemRight.AdministratorRead
@@ -69,7 +69,7 @@ namespace ToolDuploColumns
         // The "tool-offloader" key identifies this grid's state in the shared grid helper;
         // changing it separates the grid from any state already kept under that key. The page size
         // is 50.
-        LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.MachiningToolLean.Allocation, object> dataGridContext = LanriNor.Client.Components.DataGridExtensions.DataGrid<LanriNor.Client.Process.MachiningToolLean.Allocation, object>
+        LanriNor.Client.Components.DataGridExtensions.DataGridContext<LanriNor.Client.Process.MachiningToolLean.Allocation, object> dataGridContext = LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<LanriNor.Client.Process.MachiningToolLean.Allocation, object>
         (
           hook,
           "tool-offloader",
@@ -219,7 +219,7 @@ namespace ToolDuploColumns
         dialogOptions.MaxWidth = MaxWidth.ExtraSmall;
         dialogOptions.FullWidth = true;
 
-        LanriNor.Client.Share.Dialogs.showBlazor
+        LanriNor.Client.Share.Dialogs.ShowDialog
         (
           hook,
           dialogOptions,

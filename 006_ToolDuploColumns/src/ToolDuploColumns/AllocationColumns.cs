@@ -60,7 +60,7 @@ internal static partial class AllocationColumns {
 				// is assigned. A null option means None, so no job selected gives None.
 				var cartId = job.toolCartId;
 				if (cartId == null)
-					return job.mlocation.id;
+					return FSharpOption<int>.Some(job.mlocation.LocationId);
 				return cartId;
 			}
 			return null;

@@ -93,7 +93,7 @@ namespace ToolDuploColumns
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class FragmentList
+        internal sealed partial class FragmentList
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<NodeRenderFragment> fragments;

@@ -334,7 +334,7 @@ namespace ToolDuploColumns
 
                 // "tool-planner" identifies this grid's context. The option values set here
                 // include 50, which is passed in the integer slot of the context options.
-                global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Allocation, object> gridContext = global::LanriNor.Client.Components.DataGridExtensions.getGridContext<Allocation, object>(
+                global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Allocation, object> gridContext = global::LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<Allocation, object>(
                     hook,
                     "tool-planner",
                     new GridReader(dataGrid),

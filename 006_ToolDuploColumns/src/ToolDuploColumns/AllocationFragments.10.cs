@@ -21,7 +21,7 @@ internal static partial class AllocationFragments
             var options = new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true };
             // The hook is passed so the dialog is tied to the button's component lifetime; edit
             // permission and the finish callback go to the dialog factory.
-            Dialogs.openF(hook, options, new ToolSetupDialogFactory(mlocationId, jobId, onFinished, dialogTitle, allowEdit));
+            Dialogs.ShowDialog(hook, options, new ToolSetupDialogFactory(mlocationId, jobId, onFinished, dialogTitle, allowEdit));
             // Unit is represented by null in F# interop.
             return null;
         }

@@ -21,6 +21,8 @@ namespace ToolDuploColumns
     {
         internal sealed partial class ContentFragmentBinder
         {
+            public NodeRenderFragment _arg1_1;
+
             public ContentFragmentBinder(NodeRenderFragment _arg1_1, IComponent comp)
             {
                 this._arg1_1 = _arg1_1;
@@ -277,13 +279,13 @@ namespace ToolDuploColumns
                 var shareStore = x.Item2;
                 var processApi = x.Item3;
                 var dialogService = x.Item4;
-                var i18n = ShareStore.GetI18nStore(shareStore).Value;
+                var i18n = ShareStore.GetI18n(shareStore).Value;
 
                 // Editing is allowed unless the caller passes Some(false) explicitly.
                 bool allowEditValue = Microsoft.FSharp.Core.Operators.DefaultArg(allowEdit, true);
                 // Separate from allowEditValue: this is the user's right to process machining or
                 // to mark tool cart picking as done, and holding either right is enough.
-                bool editCap = Stores.UserHasAnyRight(shareStore, new[] { SystemRight.ProcessMachining, SystemRight.SetToolCartPickingOk });
+                bool editCap = Stores.HasAnyRight(shareStore, new[] { SystemRight.ProcessMachining, SystemRight.SetToolCartPickingOk });
 
                 // The allocation list starts as NotStartYet, so the grid can tell "not loaded"
                 // apart from "loaded and empty".
@@ -303,7 +305,7 @@ namespace ToolDuploColumns
 
                 // The grid's state is kept under the key "tool-setup"; other grids using the same
                 // key share that state. The Some(50) argument sets a fixed number for this grid.
-                var gridContext = global::LanriNor.Client.Components.DataGridExtensions.UseDataGrid<Allocation, object>(
+                var gridContext = global::LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<Allocation, object>(
                     hook,
                     "tool-setup",
                     new GridRefGetter(grid),

@@ -63,9 +63,9 @@ namespace ToolDuploColumns
         Microsoft.FSharp.Core.FSharpOption<LanriNor.Client.Process.MachiningToolLean.Job> fsharpOption2 = fsharpOption1;
         LanriNor.Client.Process.MachiningToolLean.Job job = fsharpOption2.Value;
         Microsoft.FSharp.Core.FSharpOption<int> toolCartId = job.toolCartId;
-        // The tool cart id wins whenever it is present. The location's eal value is used only when
+        // The tool cart id wins whenever it is present. The location's tool cart is used only when
         // the job has no cart id, and it may be None too.
-        return toolCartId != null ? toolCartId : job.mlocation.eal;
+        return toolCartId != null ? toolCartId : job.mlocation.ToolCartId;
       }
 
       internal static readonly AllocationFragments.JobIdSelector Instance = new AllocationFragments.JobIdSelector();

@@ -26,7 +26,7 @@ namespace ToolDuploColumns {
   /// </summary>
   [Serializable]
   [CompilationMapping(SourceConstructFlags.Closure)]
-  internal sealed class ChildContentHolder {
+  internal sealed partial class ChildContentHolder {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public IEnumerable<NodeRenderFragment> childItems;
 

@@ -200,9 +200,9 @@ namespace ToolDuploColumns
 
                 // AllWrite and ToolDuploEdit are checked separately. The form receives both, while
                 // the toolbar and actions receive only AllWrite.
-                bool hasAllWriteRight = LanriNor.Client.Components.Stores.hasRight(store, new LanriNor.Share.SystemRight[] { LanriNor.Share.SystemRight.AllWrite });
+                bool hasAllWriteRight = LanriNor.Client.Components.Stores.HasRights(store, new LanriNor.Share.SystemRight[] { LanriNor.Share.SystemRight.AllWrite });
 
-                bool hasToolDuploRight = LanriNor.Client.Components.Stores.hasRight(store, new LanriNor.Share.SystemRight[] { LanriNor.Share.SystemRight.ToolDuploEdit });
+                bool hasToolDuploRight = LanriNor.Client.Components.Stores.HasRights(store, new LanriNor.Share.SystemRight[] { LanriNor.Share.SystemRight.ToolDuploEdit });
 
                 // The form starts at ToolDuploCuo.DefaultValue and keeps that value until the task
                 // after the first render fills it.

@@ -213,7 +213,7 @@ namespace ToolDuploColumns
                 // The same store key as the loader and getter, so resetting here changes the
                 // filter they read.
                 ChangeableValue<ToolDuploFilter> filter =
-                    ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook))
+                    ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<ToolDuploFilter>(
                         string.Concat("process-toolduplo-", "ToolDuploFilter"), ToolDuploFilter.DefaultValue);
                 ToolDuploFilter defaultFilter = ToolDuploFilter.DefaultValue;
@@ -276,7 +276,7 @@ namespace ToolDuploColumns
                 // CreateCVal with the same key returns the store's shared value for the page. The
                 // initial None passed here applies only if no value exists yet.
                 ChangeableValue<FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>> context =
-                    ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook))
+                    ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>>(
                         string.Concat("process-toolduplo-", "GridRef"), null);
                 return TransactionModule.transact(new DataGridContextSetter(context, null));
@@ -306,7 +306,7 @@ namespace ToolDuploColumns
 
             public override ToolDuploFilter Invoke(Unit unitVar0)
             {
-                return ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook))
+                return ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<ToolDuploFilter>(
                         string.Concat("process-toolduplo-", "ToolDuploFilter"),
                         ToolDuploFilter.DefaultValue).Value;
@@ -328,7 +328,7 @@ namespace ToolDuploColumns
                 // The filter is re-read from the store on every load, so the latest stored filter
                 // always applies.
                 FSharpOption<int> locationTypeId =
-                    ((IStoreManager)LanriNor.Client.Share.Hooks.__nc4a8f97c9cc1939d45cf2395(hook))
+                    ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<ToolDuploFilter>(
                         string.Concat("process-toolduplo-", "ToolDuploFilter"),
                         ToolDuploFilter.DefaultValue)

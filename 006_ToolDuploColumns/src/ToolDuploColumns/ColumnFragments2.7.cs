@@ -53,7 +53,7 @@ internal static partial class ColumnFragments2
             // The key "duplo-transfer-places" matches the component key used by
             // DuploDialogFragment, and the page size is 50.
             global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<LocationPlaceDuplo, ToolDuploFilter> gridContext =
-                global::LanriNor.Client.Components.DataGridExtensions.__n7b2d210dcf8372eda0792e36<LocationPlaceDuplo, ToolDuploFilter>(
+                global::LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<LocationPlaceDuplo, ToolDuploFilter>(
                     hook,
                     "duplo-transfer-places",
                     new GridRefGetter(gridRef),

@@ -161,7 +161,7 @@ namespace ToolDuploColumns
         bool s;
         // Editing needs both the system right checked here and the caller's allowEdit; without the
         // right, f is false whatever allowEdit says.
-        if (LanriNor.Client.Components.Stores.__neb662b874a32850d003ac818(b, new LanriNor.Share.SystemRight[] { (LanriNor.Share.SystemRight)57}))
+        if (LanriNor.Client.Components.Stores.HasRights(b, new LanriNor.Share.SystemRight[] { (LanriNor.Share.SystemRight)57}))
           s = e;
         else
           s = false;
@@ -174,7 +174,7 @@ namespace ToolDuploColumns
         NodeRenderFragment j;
         // Each selector takes its own loading-state value from the hook, so the two lists below do
         // not share one ChangeableValue.
-        FSharp.Data.Adaptive.ChangeableValue<LoadingState<FSharpList<LanriNor.Share.Process.MlocationDetail>>> k = LanriNor.Client.Components.Hooks_AppBasic.__n755d06553c188bf7dad84214(a, (FSharpOption<bool>) null);
+        FSharp.Data.Adaptive.ChangeableValue<LoadingState<FSharpList<LanriNor.Share.Process.MlocationDetail>>> k = LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(a, (FSharpOption<bool>) null);
         // The empty list is the fallback passed to the mapper, so the selector can render before
         // the lookup finishes.
         FSharpList<LanriNor.Share.Process.MlocationDetail> n = FSharpList<LanriNor.Share.Process.MlocationDetail>.Empty;
@@ -185,7 +185,7 @@ namespace ToolDuploColumns
         var @as = new LocationDetailsLoader(this.locationForm, a, d, f);
         // k is fetched again rather than reused, giving the second selector its own loading state
         // from the hook.
-        k = LanriNor.Client.Components.Hooks_AppBasic.__n755d06553c188bf7dad84214(a, (FSharpOption<bool>)null);
+        k = LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(a, (FSharpOption<bool>)null);
         n = FSharpList<LanriNor.Share.Process.MlocationDetail>.Empty;
         NodeRenderFragment q = y.Run(FSharp.Data.Adaptive.AValModule.bind<Tuple<FSharpList<LanriNor.Share.Process.MlocationDetail>, bool>, NodeRenderFragment>(@as, FSharp.Data.Adaptive.AValModule.map<LoadingState<FSharpList<LanriNor.Share.Process.MlocationDetail>>, Tuple<FSharpList<LanriNor.Share.Process.MlocationDetail>, bool>>(new LocationDetailLoadingMapper(n), k)));
         // The cost-center fragment depends on LocationTypeId, so changing the type rebuilds it.

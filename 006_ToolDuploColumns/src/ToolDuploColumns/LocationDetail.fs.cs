@@ -147,7 +147,7 @@ internal static partial class LocationDetailComponents
 			LocationTypeBinder binder = new LocationTypeBinder(locationForm, i18n, canEdit, locations, isLoadingLocations);
 			// The type list is requested each time the location list state changes, since this
 			// runs inside the bind on that state.
-			ChangeableValue<LoadingState<LocationTypeList>> loadLocationTypes = Hooks_AppBasic.LoadLocationTypes(hook, null);
+			ChangeableValue<LoadingState<LocationTypeList>> loadLocationTypes = Hooks_AppBasic.LocationTypesHook(hook, null);
 			LocationTypeList defaultValue = LocationTypeList.Empty;
 			// Type-list state is reduced to a list and flag pair before binding, so the binder
 			// never sees the raw loading union.

@@ -26,7 +26,7 @@ namespace ToolDuploColumns
         ProcessApi api = x.Item3;
         Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(store).Value;
         bool editAllowed = Microsoft.FSharp.Core.Operators.DefaultArg<bool>(allowEdit, true);
-        bool canEdit = Stores.hasRights(store, new SystemRight[] { SystemRight.EditLocations }) ? editAllowed : false;
+        bool canEdit = Stores.HasRights(store, new SystemRight[] { SystemRight.EditLocations }) ? editAllowed : false;
         FSharpOption<int> locationId = id != null && id.Value == 0 ? null : id;
         bool canEditLocation = canEdit && (locationId == null || locationId.Value != 1);
         FSharpRef<bool> isNew = new FSharpRef<bool>(locationId == null);

@@ -71,7 +71,7 @@ internal static partial class LocationDetailComponents
   [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
   [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
   [global::System.Runtime.CompilerServices.SpecialName]
-  internal sealed class FragmentList
+  internal sealed partial class FragmentList
   {
     [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     public global::System.Collections.Generic.IEnumerable<NodeRenderFragment> fragments;

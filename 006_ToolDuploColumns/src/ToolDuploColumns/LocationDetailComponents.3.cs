@@ -191,7 +191,7 @@ namespace ToolDuploColumns
                 Fun.Blazor.I18n.I18n translator = ShareStore.GetI18n(store).Value;
                 // Editing needs both the EditLocationPlaces right and the caller's permission;
                 // when the caller gives no value it defaults to true, so the right alone decides.
-                bool canEdit = Stores.__neb662b874a32850d003ac818(store, new SystemRight[] { SystemRight.EditLocationPlaces })
+                bool canEdit = Stores.HasRights(store, new SystemRight[] { SystemRight.EditLocationPlaces })
                     && Microsoft.FSharp.Core.Operators.DefaultArg<bool>(allowEdit, true);
                 // The places start as NotStartYet and are only loaded by the refresh action hooked
                 // to OnInitialized, so the first render shows an empty table.

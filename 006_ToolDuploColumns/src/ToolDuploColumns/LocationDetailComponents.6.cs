@@ -309,7 +309,7 @@ namespace ToolDuploColumns
         LocationFieldBinder fieldBinder = new LocationFieldBinder(this.locationForm, this.canEdit, this.label, binding, forLocationType, locationTypes);
         // Locations come from a server-cached hook, so the list may be shared with other users of
         // the same cache.
-        ChangeableValue<LoadingState<FSharpList<MlocationDetail>>> changeableValue = Hooks_AppBasic.useServerCached(this.hook, (FSharpOption<bool>) null);
+        ChangeableValue<LoadingState<FSharpList<MlocationDetail>>> changeableValue = Hooks_AppBasic.LocationsHook(this.hook, (FSharpOption<bool>) null);
         FSharpList<MlocationDetail> empty = FSharpList<MlocationDetail>.Empty;
         // Until a list has loaded, an empty list stands in so later steps never get a missing
         // list.

@@ -137,7 +137,7 @@ namespace ToolDuploColumns
             {
                 onSave.Value.Invoke(false);
             }
-            LanriNor.Client.Components.Hooks_AppBasic.__n755d06553c188bf7dad84214(hook, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true));
+            LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(hook, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true));
             // The loading flag is cleared in its own transaction, so a dialog opened later does
             // not start out busy.
             FSharp.Data.Adaptive.TransactionModule.transact<Microsoft.FSharp.Core.Unit>(new LoadingOffCapture(isLoading));

@@ -31,7 +31,7 @@ namespace ToolDuploColumns
             FSharpOption<FSharpList<LanriNor.Share.Process.MlocationDetail>> _this;
             // Passing null reads the current loading state without asking for a reload;
             // AddButtonHandler passes Some(true) instead.
-            var loadingState = LanriNor.Client.Components.Hooks_AppBasic.UseLoadLocations(hook, null).Value;
+            var loadingState = LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(hook, null).Value;
 
             // Only Loaded (tag 2) and Reloading (tag 3) carry a list. During a reload the previous
             // list is still searched, so a selection can be resolved before fresh data arrives.
@@ -501,7 +501,7 @@ namespace ToolDuploColumns
             /// </summary>
             public override Microsoft.FSharp.Core.Unit Invoke(bool _arg2)
             {
-                LanriNor.Client.Components.Hooks_AppBasic.UseLoadLocations(this.hook, FSharpOption<bool>.Some(true));
+                LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(this.hook, FSharpOption<bool>.Some(true));
                 return null;
             }
         }
@@ -1724,7 +1724,7 @@ namespace ToolDuploColumns
                 FSharp.Data.Adaptive.ChangeableValue<string> filterStr;
                 filterStr = new FSharp.Data.Adaptive.ChangeableValue<string>(string.Empty);
                 Fun.Blazor.I18n.I18n i18n;
-                i18n = LanriNor.Client.Components.Hooks.UseI18n(hook);
+                i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 Microsoft.FSharp.Core.FSharpRef<bool> isAutoLoadedSelectedIdFirstTime;
                 isAutoLoadedSelectedIdFirstTime = new Microsoft.FSharp.Core.FSharpRef<bool>(true);
                 // Registering through AddDispose removes the evaluation callback when the

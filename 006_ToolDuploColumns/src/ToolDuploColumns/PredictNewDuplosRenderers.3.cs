@@ -200,7 +200,7 @@ namespace ToolDuploColumns {
           adapt = DslAdaptive.adapt;
         // Passing null here leaves the hook's optional argument unset.
         FSharp.Data.Adaptive.ChangeableValue<State>
-          locationsState = LanriNor.Client.Components.Hooks_AppBasic.useLoadLocations(hook,
+          locationsState = LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(hook,
             null);
         var
           emptyLocations = ListModule.Empty<MlocationDetail>();

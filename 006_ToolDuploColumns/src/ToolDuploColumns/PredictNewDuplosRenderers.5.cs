@@ -230,7 +230,7 @@ namespace ToolDuploColumns {
             }
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
-                builder.OpenComponent<MudChip>(index);
+                builder.OpenComponent<MudChip<string>>(index);
                 int next = attributes.Invoke(comp, builder, index + 1);
                 // Child content is wrapped so the text fragment runs with the same component and
                 // starts its own sequence at 0 inside the chip's subtree.

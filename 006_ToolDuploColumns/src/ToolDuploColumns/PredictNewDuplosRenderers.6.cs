@@ -172,7 +172,7 @@ namespace ToolDuploColumns
       /// </summary>
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
-        builder.OpenComponent<MudChip>(index);
+        builder.OpenComponent<MudChip<string>>(index);
         int next = attributes.Invoke(comp, builder, index + 1);
         builder.AddAttribute(next, "ChildContent", new RenderFragment(new ChipChildContent(content, comp).Invoke));
         builder.CloseComponent();

@@ -454,7 +454,7 @@ namespace ToolDuploColumns {
         }
         [CompilationMapping(SourceConstructFlags.Closure)]
         [Serializable]
-        internal sealed class FragmentList {
+        internal sealed partial class FragmentList {
             public IEnumerable<NodeRenderFragment> fragments;
             public FragmentList(IEnumerable<NodeRenderFragment> fragments) {
                 this.fragments = fragments;

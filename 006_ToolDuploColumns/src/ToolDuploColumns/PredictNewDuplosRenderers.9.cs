@@ -209,7 +209,7 @@ internal static partial class PredictNewDuplosRenderers
             var processApi = x.Item2;
             var toolApi = x.Item3;
             var coreComp = x.Item4;
-            var i18n = Hooks.UseI18n(hook);
+            var i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
 
             // null is the F# None, so the grid reference is empty until the grid captures itself.
             var gridRef = new ChangeableValue<FSharpOption<MudDataGrid<Bundle>>>(null);
@@ -219,7 +219,7 @@ internal static partial class PredictNewDuplosRenderers
             var rootLocation = new ChangeableValue<int>(1);
 
             // 初始化
-            var dataGrid = global::LanriNor.Client.Components.DataGridExtensions.UseDataGrid<Bundle, object>(
+            var dataGrid = global::LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<Bundle, object>(
                 hook,
                 "predict-factory-new-duplos-table",
                 new GridRefReader(gridRef),

@@ -121,7 +121,7 @@ namespace ToolDuploColumns
 
                 // Moderation needs the process-setup or the machine-location-setup right, as
                 // checked by HasRoles over both rights.
-                bool canModerate = Stores.HasRoles(
+                bool canModerate = Stores.HasAnyRight(
                     store,
                     new[] { SystemRight.MachiningLeanProcessSetup, SystemRight.MachiningLeanMlocationSetup });
 
@@ -145,17 +145,17 @@ namespace ToolDuploColumns
                 // The tool cart id is derived from the loaded job, so it follows every change of
                 // job and stays empty while no job is loaded.
                 IAdaptiveValue<FSharpOption<int>> toolCartId =
-                    AValModule.map<FSharpOption<Job>, FSharpOption<int>>(JobIdSelectors.Instance, job);
+                    AValModule.map<FSharpOption<Job>, FSharpOption<int>>(AllocationColumns2.JobCartIdSelector.Instance, job);
 
                 var transferTargetLoc = new ChangeableValue<FSharpOption<int>>(null);
 
                 // The grid key "tool-machine-setup" identifies this grid's context; 50 is passed
                 // as the page size option.
                 global::LanriNor.Client.Components.DataGridExtensions.DataGridContext<Allocation, object> ctx =
-                    global::LanriNor.Client.Components.DataGridExtensions.FSFunDataGridCreate<Allocation, object>(
+                    global::LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<Allocation, object>(
                         hook,
                         "tool-machine-setup",
-                        new DataGridRefGetter(machineLocationGridCtx),
+                        new AllocationColumns2.GridReader(machineLocationGridCtx),
                         FSharpOption<bool>.Some(true),
                         null,
                         null,

@@ -143,7 +143,7 @@ namespace ToolDuploColumns
                 ProcessApi api = x.Item2;
                 IDialogService dialog = x.Item3;
 
-                var i18n = ShareStore.useI18n(Hooks.useStore(hook)).Value;
+                var i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 var toolDuplo = new ChangeableValue<LoadingState<ToolDuplo>>(LoadingState<ToolDuplo>.Loading);
                 var pickOnly = new ChangeableValue<bool>(false);
                 // A None locationPlacePickOnly counts as false, so place picking stays

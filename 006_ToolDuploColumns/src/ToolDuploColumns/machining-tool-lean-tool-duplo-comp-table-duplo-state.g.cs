@@ -282,7 +282,7 @@ namespace ToolDuploColumns
         }
         
         [Serializable, DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class FragmentSequence
+        internal sealed partial class FragmentSequence
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<NodeRenderFragment> fragments;

@@ -1441,6 +1441,12 @@ namespace LanriNor.Client.Process.MachiningToolLean
       public ChangeableValue<string> @this;
       public string x;
 
+      internal ChangeValueAction(ChangeableValue<string> @this, string x)
+      {
+        this.@this = @this;
+        this.x = x;
+      }
+
       public override Unit Invoke(Unit unitVar0)
       {
         this.@this.Value = x;
@@ -1452,6 +1458,11 @@ namespace LanriNor.Client.Process.MachiningToolLean
     internal sealed partial class TextChangeHandler : FSharpFunc<string, Unit>
     {
       public ChangeableValue<string> @this;
+
+      internal TextChangeHandler(ChangeableValue<string> @this)
+      {
+        this.@this = @this;
+      }
 
       public override Unit Invoke(string value)
       {
