@@ -43,7 +43,7 @@ namespace ToolDuploColumns
             {
                 // This uses F# generic equality, so two briefs match by structure even when they
                 // are different instances.
-                if (value.Equals(xs1.HeadOrDefault, LanguagePrimitives.GenericEqualityComparer))
+                if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(value, xs1.HeadOrDefault))
                 {
                     return true;
                 }
@@ -102,7 +102,7 @@ namespace ToolDuploColumns
         {
             while (xs1.TailOrNull != null)
             {
-                if (id.Equals(xs1.HeadOrDefault, LanguagePrimitives.GenericEqualityComparer))
+                if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(id, xs1.HeadOrDefault))
                 {
                     return true;
                 }
@@ -141,14 +141,14 @@ namespace ToolDuploColumns
             string placeName = row.place != null ? row.place.Value.placeName : string.Empty;
             // ToolDuploOrDefault is read even for rows with no tool duplo. In that case the button
             // is disabled below, but the id is still computed.
-            int toolDuploId = row.ToolDuploOrDefault.dzo;
+            int toolDuploId = row.ToolDuploOrDefault.Id;
             // After a transfer, this callback runs so the page can react to the change.
             var onTransformed = FSharpOption<FSharpFunc<Unit, Unit>>.Some(new ToolDuploInitializer(hook));
-            // The title formats as location/place, then the number from dzu, then "#" and dzq.
+            // The title formats as location/place, then the tool number, then "#" and the duplo number.
             var title = FSharpOption<string>.Some(PrintfModule.PrintFormatToStringThen<string>(
                 new PrintfFormat<string, Unit, string, string, Tuple<string, string, int, int>>(
                     "%P()/%P() %P()#%P()",
-                    new object[] { row.location.dzg, placeName, row.ToolDuploOrDefault.dzu.Nr, row.ToolDuploOrDefault.dzq },
+                    new object[] { row.location.Name, placeName, row.ToolDuploOrDefault.ToolNrNavigation.ToolNumber, row.ToolDuploOrDefault.DuploNr },
                     null)));
             var icon = FSharpOption<string>.Some("<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M22 18v-2H8V4h2L7 1 4 4h2v2H2v2h4v8c0 1.1.9 2 2 2h8v2h-2l3 3 3-3h-2v-2h4zM10 8h6v6h2V8c0-1.1-.9-2-2-2h-6v2z\"/>");
             var variant = FSharpOption<Variant>.Some(Variant.Text);
@@ -192,6 +192,12 @@ namespace ToolDuploColumns
             public ChangeableValue<ToolDuploFilter> @this;
             public ToolDuploFilter x;
 
+            internal FilterSetter(ChangeableValue<ToolDuploFilter> @this, ToolDuploFilter x)
+            {
+                this.@this = @this;
+                this.x = x;
+            }
+
             public override Unit Invoke(Unit unitVar0)
             {
                 @this.Value = x;
@@ -213,7 +219,7 @@ namespace ToolDuploColumns
                 // The same store key as the loader and getter, so resetting here changes the
                 // filter they read.
                 ChangeableValue<ToolDuploFilter> filter =
-                    ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
+                    ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<ToolDuploFilter>(
                         string.Concat("process-toolduplo-", "ToolDuploFilter"), ToolDuploFilter.DefaultValue);
                 ToolDuploFilter defaultFilter = ToolDuploFilter.DefaultValue;
@@ -248,6 +254,12 @@ namespace ToolDuploColumns
             public ChangeableValue<FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>> @this;
             public FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>> x;
 
+            internal DataGridContextSetter(ChangeableValue<FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>> @this, FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>> x)
+            {
+                this.@this = @this;
+                this.x = x;
+            }
+
             public override Unit Invoke(Unit unitVar0)
             {
                 @this.Value = x;
@@ -276,7 +288,7 @@ namespace ToolDuploColumns
                 // CreateCVal with the same key returns the store's shared value for the page. The
                 // initial None passed here applies only if no value exists yet.
                 ChangeableValue<FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>> context =
-                    ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
+                    ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<FSharpOption<DataGridContext<LocationPlaceDuplo, ToolDuploFilter>>>(
                         string.Concat("process-toolduplo-", "GridRef"), null);
                 return TransactionModule.transact(new DataGridContextSetter(context, null));
@@ -306,7 +318,7 @@ namespace ToolDuploColumns
 
             public override ToolDuploFilter Invoke(Unit unitVar0)
             {
-                return ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
+                return ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<ToolDuploFilter>(
                         string.Concat("process-toolduplo-", "ToolDuploFilter"),
                         ToolDuploFilter.DefaultValue).Value;
@@ -328,11 +340,11 @@ namespace ToolDuploColumns
                 // The filter is re-read from the store on every load, so the latest stored filter
                 // always applies.
                 FSharpOption<int> locationTypeId =
-                    ((IStoreManager)LanriNor.Client.Share.LanriNor.Client.Share.Hooks.GetShareStore(hook))
+                    ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook))
                     .CreateCVal<ToolDuploFilter>(
                         string.Concat("process-toolduplo-", "ToolDuploFilter"),
                         ToolDuploFilter.DefaultValue)
-                    .Value.locationTypeIdValue;
+                    .Value.locationTypeId;
                 // The flag is false only when the stored filter has a location type id of exactly
                 // 5. A missing id (None) and every other value both give true, so it is not the
                 // same as testing the option for Some.

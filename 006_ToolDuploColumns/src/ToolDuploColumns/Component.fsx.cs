@@ -86,7 +86,7 @@ namespace ToolDuploColumns
             /// </summary>
             public override bool Invoke(LocationPlaceDuploRowBrief y)
             {
-                return !Target.Equals(y, LanguagePrimitives.GenericEqualityComparer);
+                return !LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(Target, y);
             }
         }
 

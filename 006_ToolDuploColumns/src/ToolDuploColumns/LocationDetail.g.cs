@@ -39,7 +39,7 @@ namespace ToolDuploColumns
                 new RequiredFieldValidator(requiredText)
         })).AddValidators<int>((Expression<Func<LocationCuo, int>>)(location => location.LocationTypeId), false, ListModule.OfArray(new FSharpFunc<AdaptiveForm<LocationCuo, string>, FSharpFunc<int, FSharpList<string>>>[1]
         {
-                Fields.minValidator<int, LocationCuo>(i18n, 1, null)
+                Fields.AtLeast<int, LocationCuo>(i18n, 1, null)
         }));
         FSharpFunc<Unit, global::System.Threading.Tasks.Task<Unit>> onSubmit = new LocationLoadClosure(onClose, onSave, hook, api, locationId, isLoading);
         CommonExtensions.AddToObservable<Unit>(hook.OnInitialized, new InitializeForm(api, locationId, isLoading, form));

@@ -12,7 +12,7 @@ namespace LanriNor.Client.Process.Location
             /// Every call asks the store for the same key, so all callers share one map of counts
             /// rather than each getting its own.
             /// </summary>
-            public static FSharp.Data.Adaptive.ChangeableValue<FSharpMap<int, int>> CreateRefreshCounts(IComponentHook hook) => ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal("process-location-LocationImageRefreshCounts", FSharpMap<int, int>.Empty);
+            public static FSharp.Data.Adaptive.ChangeableValue<FSharpMap<int, int>> CreateRefreshCounts(IComponentHook hook) => ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal("process-location-LocationImageRefreshCounts", MapModule.Empty<int, int>());
             public static void IncrementRefreshCount(IComponentHook hook, int id)
             {
                 var this_ = CreateRefreshCounts(hook);
