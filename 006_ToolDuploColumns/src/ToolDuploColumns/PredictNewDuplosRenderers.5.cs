@@ -6,13 +6,10 @@ using Microsoft.FSharp.Core;
 using MudBlazor;
 using Fun.Blazor;
 using Fun.Blazor.I18n;
-using LanriNor.Client.Components.TouchInput2;
 using LanriNor.Client.Process.PredictNewDuplos;
 using LanriNor.Share.Process;
 using static Fun.Blazor.CE;
 using static Fun.Blazor.S;
-using static LanriNor.Share.Utils;
-using static LanriNor.Client.Share.CustomCEExt;
 
 using ToolDuploColumns;
 
@@ -233,7 +230,7 @@ namespace ToolDuploColumns {
             }
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
-                builder.OpenComponent<MudChip>(index);
+                builder.OpenComponent<MudChip<string>>(index);
                 int next = attributes.Invoke(comp, builder, index + 1);
                 // Child content is wrapped so the text fragment runs with the same component and
                 // starts its own sequence at 0 inside the chip's subtree.
