@@ -1,5 +1,5 @@
 // Stands in for FSharp.Data.Adaptive (not served here): the adaptive hash map as the repository
-// uses it (ChangeableHashMap created empty, read through AMap.tryFind).
+// uses it (ChangeableHashMap created empty, set by key, read through AMap.tryFind).
 using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -19,6 +19,13 @@ namespace FSharp.Data.Adaptive
             new ChangeableValue<FSharpMap<K, V>>(MapModule.Empty<K, V>());
 
         public IAdaptiveValue<FSharpMap<K, V>> Content => content;
+
+        /// <summary>The value under key; setting it (inside a transaction) adds or replaces the entry.</summary>
+        public V this[K key]
+        {
+            get => content.Value[key];
+            set => content.Value = content.Value.Add(key, value);
+        }
     }
 
     [CompilationMapping(SourceConstructFlags.Module)]

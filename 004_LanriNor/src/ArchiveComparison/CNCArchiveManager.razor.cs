@@ -139,11 +139,11 @@ internal static partial class CncFileRenderers
         {
             var setIsLoading = loadingState.Item2;
             var isLoading = loadingState.Item1;
-            // The editable flag is resolved per row from rcNCFileEditables using row.aom; the form
+            // The editable flag is resolved per row from rcNCFileEditables using row.Nr; the form
             // only re-renders when that flag, or an outer adaptive value, changes.
             return AValModule.bind<bool, NodeRenderFragment>(
                 new NcFileFormBinder(ncFolder, hook, cncApi, row, fileFormDefault, fileForm, hasChanges, setF, FilterText, setIsLoading, isLoading),
-                ResolveFileEditable(ncFolder, rcNCFileEditables, row.aom));
+                ResolveFileEditable(ncFolder, rcNCFileEditables, row.Nr));
         }
     }
 

@@ -121,7 +121,7 @@ namespace ArchiveComparison
             /// </summary>
             public override NodeRenderFragment Invoke(CNCArchiveManager.NCFolderObjectFile row)
             {
-                CNCArchiveManager.NCObjectFile objectFile = row.aol;
+                CNCArchiveManager.NCObjectFile objectFile = row.NcobjectsFilesNrNavigation;
                 return new NodeRenderFragment(new RowContext(objectFile).Invoke);
             }
         }
@@ -158,10 +158,10 @@ namespace ArchiveComparison
             public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unit)
             {
                 // Any state other than 1, including 0 and negative values, stores false, so only
-                // an exact 1 marks the file editable. The map is keyed by row.aom, so a second
+                // an exact 1 marks the file editable. The map is keyed by row.Nr, so a second
                 // dialog result for the same file overwrites the first rather than adding an
                 // entry.
-                rcNCFileEditables[row.aom] = (State == (short)1);
+                rcNCFileEditables[row.Nr] = (State == (short)1);
                 // Null is how F# unit is represented at runtime, so returning it here carries no
                 // meaning beyond completing the call.
                 return null;
@@ -215,15 +215,15 @@ namespace ArchiveComparison
 
             internal void Invoke(RenderTreeBuilder tb)
             {
-                // The dialog is rendered only when row.aon.apb is true; otherwise this fragment
+                // The dialog is rendered only when row.NcobjectTypeNrNavigation.EnableRctool is true; otherwise this fragment
                 // adds nothing to the tree, leaving the cell empty.
-                if (row.aon.apb)
+                if (row.NcobjectTypeNrNavigation.EnableRctool)
                 {
-                    // The dialog targets the file by row.aom, the same key the handler later
+                    // The dialog targets the file by row.Nr, the same key the handler later
                     // writes into rcNCFileEditables, so the reported state lands on the row that
                     // opened it. It renders at sequence 0 because it is the only content of this
                     // child fragment.
-                    coreComp.RCStateEditorDialog(RCStateTarget.NewNCFile(row.aom), Microsoft.FSharp.Core.FSharpOption<Size>.Some(Size.Small), null, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), Microsoft.FSharp.Core.FSharpOption<FSharpFunc<short, Microsoft.FSharp.Core.Unit>>.Some(new EditableFlagHandler(rcNCFileEditables, row))).Invoke(comp, tb, 0);
+                    coreComp.RCStateEditorDialog(RCStateTarget.NewNCFile(row.Nr), Microsoft.FSharp.Core.FSharpOption<Size>.Some(Size.Small), null, Microsoft.FSharp.Core.FSharpOption<bool>.Some(true), Microsoft.FSharp.Core.FSharpOption<FSharpFunc<short, Microsoft.FSharp.Core.Unit>>.Some(new EditableFlagHandler(rcNCFileEditables, row))).Invoke(comp, tb, 0);
                 }
             }
         }
@@ -267,7 +267,7 @@ namespace ArchiveComparison
             /// </summary>
             public override NodeRenderFragment Invoke(CNCArchiveManager.NCFolderObjectFile row)
             {
-                CNCArchiveManager.NCObjectFile objectFile = row.aol;
+                CNCArchiveManager.NCObjectFile objectFile = row.NcobjectsFilesNrNavigation;
                 return new NodeRenderFragment(new EditDialogState(coreComp, rcNCFileEditables, objectFile).Invoke);
             }
         }
@@ -340,7 +340,7 @@ namespace ArchiveComparison
 
             internal int Invoke(IComponent c, RenderTreeBuilder b, int i)
             {
-                Microsoft.FSharp.Core.FSharpOption<string> value = row.aol.aos;
+                Microsoft.FSharp.Core.FSharpOption<string> value = row.NcobjectsFilesNrNavigation.Comment;
                 // A missing comment renders as an empty string so that the cell still receives
                 // content at index i and the sequence numbering stays the same with or without a
                 // value.
@@ -456,7 +456,7 @@ namespace ArchiveComparison
 
             internal int Invoke(IComponent c, RenderTreeBuilder b, int i)
             {
-                Microsoft.FSharp.Core.FSharpOption<DateTime> modified = row.aol.aor;
+                Microsoft.FSharp.Core.FSharpOption<DateTime> modified = row.NcobjectsFilesNrNavigation.DateModified;
                 // A fixed format gives the same text in every culture and sorts as text in date
                 // order, e.g. 2024-03-05 14:07:09. A missing date yields an empty string, so the
                 // returned index is i + 1 either way.

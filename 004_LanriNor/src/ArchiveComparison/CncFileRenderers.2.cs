@@ -294,7 +294,7 @@ internal static partial class CncFileRenderers
             // is captured here, so a loading change comes in through the outer bind instead.
             return AValModule.bind<bool, NodeRenderFragment>(
                 new FormNodesBuilder(ncFolder, hook, cncApi, row, fileForm, hasChanges, setF, FileName, setIsLoading, isLoading),
-                ResolveFileEditable(ncFolder, rcNCFileEditables, row.aom));
+                ResolveFileEditable(ncFolder, rcNCFileEditables, row.Nr));
         }
     }
 

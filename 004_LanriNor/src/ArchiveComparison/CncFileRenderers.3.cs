@@ -287,7 +287,7 @@ namespace ArchiveComparison
                     new SelectionRenderBinder(ncFolder, hideJobBtn, hook, cncApi, coreComp, processComp, rcNCFileEditables, i18n, files);
                 // Selection is kept in a changeable cell created through the hook, and it is
                 // written only through the transacted setter below.
-                ChangeableValue<FileList> selectedFiles = Hooks.CreateSelectedFiles(hook);
+                ChangeableValue<FileList> selectedFiles = LanriNor.Client.CNC.CNCArchiveManager.Hooks.CreateSelectedFiles(hook);
                 // Writes go through a transaction so that dependents of the selection are marked
                 // out of date together and re-evaluated once per change.
                 FileListSetter setSelectedFiles = new TransactedSetter2(selectedFiles);
@@ -332,7 +332,7 @@ namespace ArchiveComparison
                     new LoadingFilesRenderer(ncFolder, hideJobBtn, hook, cncApi, coreComp, processComp, rcNCFileEditables, i18n);
                 // Outermost layer of the chain: language, then filtered files, then selection, and
                 // each change rebuilds only the layers inside it.
-                return AValModule.bind<LoadingState<FileList>, NodeRenderFragment>(render, Hooks.CreateFilteredFiles(hook));
+                return AValModule.bind<LoadingState<FileList>, NodeRenderFragment>(render, LanriNor.Client.CNC.CNCArchiveManager.Hooks.CreateFilteredFiles(hook));
             }
         }
     }

@@ -333,7 +333,7 @@ namespace ArchiveComparison
         /// </summary>
         [Serializable]
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class SelectedFilesState
+        internal sealed partial class SelectedFilesState
         {
             public FSharpFunc<FSharpList<LanriNor.Client.CNC.CNCArchiveManager.NCFolderObjectFile>, Unit> setSelectedFiles;
             public FSharpList<LanriNor.Client.CNC.CNCArchiveManager.NCFolderObjectFile> selectedFiles;
@@ -452,7 +452,7 @@ namespace ArchiveComparison
         /// and hook are kept so the folder view can be updated afterwards.
         /// </summary>
         [Serializable]
-        internal sealed class ConfirmDeleteAction : FSharpFunc<Microsoft.FSharp.Core.Unit, System.Threading.Tasks.Task<Microsoft.FSharp.Core.Unit>>
+        internal sealed partial class ConfirmDeleteAction : FSharpFunc<Microsoft.FSharp.Core.Unit, System.Threading.Tasks.Task<Microsoft.FSharp.Core.Unit>>
         {
             public LanriNor.Client.CNC.CNCArchiveManager.NCFolderDetail ncFolder;
             public IComponentHook hook;
@@ -490,7 +490,7 @@ namespace ArchiveComparison
             {
                 // The action is passed as a function, not run here, so nothing is deleted by the
                 // click itself.
-                LanriNor.Client.Components.Hooks.__n17cdaa1fe10a39de1a24611f(this.hook, "Common.ConfirmDelete", (FSharpFunc<Microsoft.FSharp.Core.Unit, System.Threading.Tasks.Task<Microsoft.FSharp.Core.Unit>>)new CncFileRenderers.ConfirmDeleteAction(this.ncFolder, this.hook, this.cncApi, this.row));
+                CncFileRenderers.DeleteDlg(this.hook, "Common.ConfirmDelete", (FSharpFunc<Microsoft.FSharp.Core.Unit, System.Threading.Tasks.Task<Microsoft.FSharp.Core.Unit>>)new CncFileRenderers.ConfirmDeleteAction(this.ncFolder, this.hook, this.cncApi, this.row));
             }
         }
         /// <summary>

@@ -9,6 +9,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Core;
 using LanriNor.Client.CNC;
+using LanriNor.Share.Machine;
 using LanriNor.Client.Components;
 
 namespace ArchiveComparison
@@ -365,7 +366,7 @@ namespace ArchiveComparison
                 if (machine == null)
                     text = "Special function";
                 else {
-                    FSharpOption<string> toolTip = machine.Value.commandToolTip;
+                    FSharpOption<string> toolTip = machine.Value.CommandToolTip;
                     if (toolTip == null)
                         text = "Special function";
                     else

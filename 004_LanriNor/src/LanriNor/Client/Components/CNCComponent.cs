@@ -23,6 +23,12 @@ public class CNCComponent : ICNCComponent
     internal IShareStore store;
     internal IDialogService dialog;
 
+    public CNCComponent(IShareStore store, IDialogService dialog)
+    {
+        this.store = store;
+        this.dialog = dialog;
+    }
+
     NodeRenderFragment ICNCComponent.MachineSelector(
         IAdaptiveValue<Tuple<FSharpOption<int>, FSharpFunc<FSharpOption<int>, Unit>>> binding,
         FSharpOption<Variant> variant,
@@ -178,7 +184,7 @@ public class CNCComponent : ICNCComponent
                 FullScreen = true,
                 CloseOnEscapeKey = true
             };
-            Dialogs.ShowDialog(dialog, options, FSharpFunc<Dialogs.FunDialogProps, NodeRenderFragment>.FromConverter(ctx =>
+            Dialogs.ShowFunDialog(dialog, options, FSharpFunc<Dialogs.FunDialogProps, NodeRenderFragment>.FromConverter(ctx =>
                 ((ICNCComponent)this).NCFolderDetailDialog(ctx.Close, jobIds, ncFolderNr, hideJobBtn)));
             return null;
         });

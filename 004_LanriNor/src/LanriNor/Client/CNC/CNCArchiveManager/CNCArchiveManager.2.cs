@@ -513,10 +513,10 @@ public static partial class CNCArchiveManager
       NodeRenderFragment nodeRenderFragment1 = NCFolderDetailView.ncFolderDetail(this.ncFolder);
       int index3 = nodeRenderFragment1.Invoke(comp, builder, index2);
       int index4 = BasicControls.spaceV4.Invoke(comp, builder, index3);
-      NodeRenderFragment nodeRenderFragment2 = NCFolderToolbar.FolderToolbarRenderer.Create(this.ncFolder, (Microsoft.FSharp.Core.FSharpOption<AttrRenderFragment>) null);
+      NodeRenderFragment nodeRenderFragment2 = NCFolderToolbar.FolderToolbarRenderer.Create(this.ncFolder, (Microsoft.FSharp.Core.FSharpOption<bool>) null);
       int index5 = nodeRenderFragment2.Invoke(comp, builder, index4);
       int index6 = BasicControls.spaceV4.Invoke(comp, builder, index5);
-      int index7 = NCFilesTable.Create(this.ncFolder, (Microsoft.FSharp.Core.FSharpOption<AttrRenderFragment>) null).Invoke(comp, builder, index6);
+      int index7 = NCFilesTable.Create(this.ncFolder, (Microsoft.FSharp.Core.FSharpOption<bool>) null).Invoke(comp, builder, index6);
       builder.CloseElement();
       // The index from the files table is returned, not one past CloseElement, because closing an
       // element uses no sequence number.

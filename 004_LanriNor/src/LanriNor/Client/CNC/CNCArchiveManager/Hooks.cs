@@ -158,7 +158,7 @@ public static partial class Hooks
     /// </summary>
     public static IAdaptiveValue<LoadingState<NCFolderFilter>> LoadFolderFilter(IComponentHook hook, [OptionalArgument] FSharpOption<bool> reload, [OptionalArgument] FSharpOption<FSharpFunc<FSharpOption<NCFolderFilter>, Unit>> onFinished)
     {
-        return LanriNor.Client.Components.Hooks_Config.__n44f26fc8498fc4b7ce1670ee<NCFolderFilter>(hook, ncFoldersFilterKey, FSharpOption<bool>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false)), FSharpOption<FSharpFunc<FSharpOption<NCFolderFilter>, Unit>>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<FSharpFunc<FSharpOption<NCFolderFilter>, Unit>>(onFinished, Hooks.IgnoreFinished.Instance)), null);
+        return LanriNor.Client.Components.Hooks_Config.UseUserConfig<NCFolderFilter>(hook, ncFoldersFilterKey, FSharpOption<bool>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<bool>(reload, false)), FSharpOption<FSharpFunc<FSharpOption<NCFolderFilter>, Unit>>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<FSharpFunc<FSharpOption<NCFolderFilter>, Unit>>(onFinished, Hooks.IgnoreFinished.Instance)), null);
     }
 
     /// <summary>
@@ -260,7 +260,7 @@ public static partial class Hooks
     /// </summary>
     public static void SetupPersistence(IComponentHook hook)
     {
-        var localStorage = Fun.Blazor.DIComponentExtensions.__ndece05296041cfb711f606c3<Blazored.LocalStorage.ILocalStorageService>(hook.ServiceProvider);
+        var localStorage = Fun.Blazor.DIComponentExtensions.GetMultipleServices<Blazored.LocalStorage.ILocalStorageService>(hook.ServiceProvider);
         hook.AddDispose(Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<bool>(CreateIsBriefView(hook), new Hooks.SaveBriefViewSetting(localStorage)));
         // Reading runs as a first-after-render task rather than during setup. Until it completes,
         // IsBriefView shows its default of false.
@@ -282,8 +282,8 @@ public static partial class Hooks
         }
         public override bool Invoke(NCFolderObjectFile x)
         {
-            bool isEditing = x.File.Info.IsEditing;
-            var reversions = x.File.Reversions;
+            bool isEditing = x.NcobjectsFilesNrNavigation.NcobjectTypeNrNavigation.EnableRctool;
+            var reversions = x.NcobjectsFilesNrNavigation.RcncobjectsFiles;
             short state;
             if (reversions.TailOrNull != null)
             {
@@ -312,8 +312,8 @@ public static partial class Hooks
         }
         public override bool Invoke(NCFolderObjectFile x)
         {
-            bool isEditing = x.File.Info.IsEditing;
-            var reversions = x.File.Reversions;
+            bool isEditing = x.NcobjectsFilesNrNavigation.NcobjectTypeNrNavigation.EnableRctool;
+            var reversions = x.NcobjectsFilesNrNavigation.RcncobjectsFiles;
             short state;
             if (reversions.TailOrNull != null)
             {
@@ -832,7 +832,7 @@ public static partial class Hooks
         }
         public override string Invoke(NCFolderObjectFile x)
         {
-            return x.File.Info.Name;
+            return x.NcobjectsFilesNrNavigation.FileName;
         }
         internal static readonly Hooks.FileNameSelector Instance = new Hooks.FileNameSelector();
     }
@@ -858,7 +858,7 @@ public static partial class Hooks
         }
         public override bool Invoke(NCFolderObjectFile file)
         {
-            var reversions = file.File.Reversions;
+            var reversions = file.NcobjectsFilesNrNavigation.RcncobjectsFiles;
             // With no revision the file has never changed state, so the right to read edited files
             // decides.
             if (reversions.TailOrNull == null)
@@ -903,7 +903,7 @@ public static partial class Hooks
         }
         public override string Invoke(NCFolderObjectFile x)
         {
-            return x.File.Info.Name;
+            return x.NcobjectsFilesNrNavigation.FileName;
         }
         internal static readonly Hooks.FileNameSortKey Instance = new Hooks.FileNameSortKey();
     }
@@ -927,7 +927,7 @@ public static partial class Hooks
         }
         public override bool Invoke(NCFolderObjectFile file)
         {
-            var reversions = file.File.Reversions;
+            var reversions = file.NcobjectsFilesNrNavigation.RcncobjectsFiles;
             if (reversions.TailOrNull == null)
             {
                 return canReadEditFile;

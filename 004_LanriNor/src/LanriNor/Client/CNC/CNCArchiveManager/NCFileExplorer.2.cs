@@ -11,7 +11,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using NCFileUpdator;
+using static LanriNor.Client.CNC.CNCArchiveManager.NCFileUpdator;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.Report;
 using LanriNor.Client.Share;
@@ -26,8 +26,8 @@ public static partial class NCFileExplorer
     {
         // The caller must pass a selected file; there is no handling here for an empty selection.
         NCFolderObjectFile file = selectedFile.Item;
-        NCObjectFile ncObjFile = file.ncFile;
-        FSharpOption<string> suffixTmp = ncObjFile.ncSearcherResult.parsedFilename;
+        NCObjectFile ncObjFile = file.NcobjectsFilesNrNavigation;
+        FSharpOption<string> suffixTmp = ncObjFile.NcobjectTypeNrNavigation.FileExtension;
         FSharpFunc<string, string> addDot = new ChainedStringFunc(
             PrintfModule.PrintFormatToStringThen<FSharpFunc<string, string>>(new PrintfFormat<FSharpFunc<string, string>, Unit, string, string, string>(".%s")));
         // Prefer the parsed name with a leading dot, e.g. parsedFilename "pdf" gives ".pdf".
@@ -35,7 +35,7 @@ public static partial class NCFileExplorer
         FSharpOption<string> suffixTmp1 = suffixTmp != null
             ? FSharpOption<string>.Some(addDot.Invoke(suffixTmp.Value))
             : null;
-        string suffix = suffixTmp1 != null ? suffixTmp1.Value : ncObjFile.filename;
+        string suffix = suffixTmp1 != null ? suffixTmp1.Value : ncObjFile.FileName;
 
         // The checks run in order and the first match wins: report, STL model, DXF drawing, image,
         // video. Anything left over gets the detail view, so a new viewer type must be added
@@ -45,26 +45,26 @@ public static partial class NCFileExplorer
         {
             // The same source URL feeds both the loader and the download link, so the two always
             // point at the same data.
-            string fileSrc = makeFileSrc.Invoke(ncObjFile.dataId);
+            string fileSrc = makeFileSrc.Invoke(ncObjFile.Nr);
             return ReportDialog.Viewer(new ReportDataLoader(ncObjFile, fileSrc), dialogActionsSectionName,
                 FSharpOption<FSharpFunc<string, string>>.Some(new DownloadUrlBuilder(fileSrc)));
         }
         FSharpOption<Unit> ifStl = MatchStlFile(suffix);
         if (ifStl != null)
         {
-            return STLDisplayer.Create(makeFileSrc.Invoke(ncObjFile.dataId));
+            return STLDisplayer.Create(makeFileSrc.Invoke(ncObjFile.Nr));
         }
         FSharpOption<Unit> ifDxf = MatchDxfFile(suffix);
         if (ifDxf != null)
         {
-            return DxfDisplayer.Create(makeFileSrc.Invoke(ncObjFile.dataId));
+            return DxfDisplayer.Create(makeFileSrc.Invoke(ncObjFile.Nr));
         }
         FSharpOption<Unit> ifPic = LanriNor.Share.CNC.Utils.TryMatchImageType(suffix);
         if (ifPic != null)
         {
             // Images are requested at up to 1920 by 1920 for the pan-and-zoom view, not at
             // thumbnail size.
-            return Photo.Panzoom(withSize(1920, 1920, makeFileSrc.Invoke(ncObjFile.dataId)));
+            return Photo.Panzoom(withSize(1920, 1920, makeFileSrc.Invoke(ncObjFile.Nr)));
         }
         FSharpOption<Unit> ifVideo = LanriNor.Share.CNC.Utils.TryMatchVideoType(suffix);
         if (ifVideo != null)
@@ -126,7 +126,7 @@ public static partial class NCFileExplorer
         var imageFactory = new ImageAdaptiveFactory(defaultSelectedFile, hook);
         // The source starts at the selected file's URL. Writes through setSource change it, and
         // bind rebuilds the image fragment from the new value.
-        var source = new ChangeableValue<string>(makeFileSrc.Invoke(defaultSelectedFile.dataId));
+        var source = new ChangeableValue<string>(makeFileSrc.Invoke(defaultSelectedFile.Nr));
         FSharpFunc<string, Unit> setSource = new TransactSetter(source);
         // The current source is paired with its setter so the image factory can both read and
         // replace it, for example to switch to another source.
@@ -261,7 +261,7 @@ public static partial class NCFileExplorer
         /// </summary>
         public override bool Invoke(NCFolderObjectFile x)
         {
-            NCObjectFile ncFile = x.ncFile;
+            NCObjectFile ncFile = x.NcobjectsFilesNrNavigation;
             if (ncFile.Equals(defaultSelectedFile, LanguagePrimitives.GenericEqualityComparer))
             {
                 return true;
@@ -274,7 +274,7 @@ public static partial class NCFileExplorer
                 return true;
             }
             // Editable NC files are shown by name alone, whether or not preview data exists.
-            if (MatchNcEditableFile(ncFile.filename) != null)
+            if (MatchNcEditableFile(ncFile.FileName) != null)
             {
                 return true;
             }

@@ -115,7 +115,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
                 builder.OpenComponent<MudImage>(index);
                 // The cacheByAppVersion query string ties the image URL to the app version, so
                 // browsers can cache type pictures without serving old ones across versions.
-                string imageUrl = $"/api/v1/NCFileType/{File.aol.aon.aoy}/Image?{SYS.cacheByAppVersion}";
+                string imageUrl = $"/api/v1/NCFileType/{File.NcobjectsFilesNrNavigation.NcobjectTypeNrNavigation.Nr}/Image?{SYS.cacheByAppVersion}";
                 AttrRenderFragment sourceAttr = new AttrRenderFragment(new SourceAttributeRenderer(imageUrl).Invoke);
                 AttrRenderFragment widthAttr = new AttrRenderFragment(new WidthAttributeRenderer(sourceAttr, 20).Invoke);
                 // Writes the source attribute first and then Width, and returns the next free
@@ -143,8 +143,8 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
                 // matching files.
                 int fileCountInTypeFile = files.Length;
 
-                FSharpOption<NamedValue<string, int>> ident = File.aol.aop;
-                FSharpOption<NcfolderAsObjectNavigation> navigation = File.aol.aov;
+                FSharpOption<ToolListBiref> ident = File.NcobjectsFilesNrNavigation.ToolListNrNavigation;
+                FSharpOption<NcfolderAsObjectNavigation> navigation = File.NcobjectsFilesNrNavigation.NcfolderAsObjectNavigation;
                 string fileDisplayName;
                 // The display name falls back in order: the aop ident, then the aov navigation's
                 // aox, then aoo.
@@ -154,11 +154,11 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
                 }
                 else if (navigation != null)
                 {
-                    fileDisplayName = navigation.Value.aox;
+                    fileDisplayName = navigation.Value.Name;
                 }
                 else
                 {
-                    fileDisplayName = File.aol.aoo;
+                    fileDisplayName = File.NcobjectsFilesNrNavigation.FileName;
                 }
 
                 // Example: the third of five files named "A.NC" gives "[3/5] A.NC".
@@ -290,7 +290,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
             {
                 // Compares only the aol part of each entry with the default file, so entries with
                 // equal aol are all treated as matches.
-                return x.aol.Equals(defaultSelectedFile, LanguagePrimitives.GenericEqualityComparer);
+                return x.NcobjectsFilesNrNavigation.Equals(defaultSelectedFile, LanguagePrimitives.GenericEqualityComparer);
             }
         }
 

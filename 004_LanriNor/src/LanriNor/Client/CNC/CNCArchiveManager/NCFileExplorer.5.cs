@@ -344,6 +344,8 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
       public ChangeableValue<string> cell;
       public string value;
 
+      internal SetValueAction(ChangeableValue<string> cell, string value) { this.cell = cell; this.value = value; }
+
       public override Unit Invoke(Unit unitVar)
       {
         cell.Value = value;
@@ -357,6 +359,8 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
     internal sealed class TransactSetter : FSharpFunc<string, Unit>
     {
       public ChangeableValue<string> cell;
+
+      internal TransactSetter(ChangeableValue<string> cell) => this.cell = cell;
 
       public override Unit Invoke(string value)
       {

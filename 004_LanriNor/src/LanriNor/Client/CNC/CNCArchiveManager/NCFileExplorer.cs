@@ -201,21 +201,21 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
             {
                 NodeRenderFragment richDoc = sysComp.RichDoc(
                     FSharpOption<string>.Some($"/api/v1/NCFiles/{file.Nr}/Content"),
-                    FSharpOption<string>.Some($"/api/v1/NCFiles/html/{file.Nr}?name={HttpUtility.UrlEncode(file.name)}"),
+                    FSharpOption<string>.Some($"/api/v1/NCFiles/html/{file.Nr}?name={HttpUtility.UrlEncode(file.FileName)}"),
                     null,
                     FSharpOption<FSharpFunc<string, Unit>>.Some(new NCFileExplorer.ErrorDialogHandler(i18n, dialog)),
                     FSharpOption<string>.Some("PUT"),
                     null);
                 return new NodeRenderFragment(new NCFileExplorer.DIComponentRenderer(richDoc).Invoke);
             }
-            if (file.toolRefNr != null)
+            if (file.ToolListNrNavigation != null)
             {
-                NodeRenderFragment toolDetail = toolComp.ToolListDetail(FSharpOption<int>.Some(file.toolRefNr.Value.Nr), FSharpOption<string>.Some(dialogActionsSectionName), FSharpOption<bool>.Some(false), null, null);
+                NodeRenderFragment toolDetail = toolComp.ToolListDetail(FSharpOption<int>.Some(file.ToolListNrNavigation.Value.Nr), FSharpOption<string>.Some(dialogActionsSectionName), FSharpOption<bool>.Some(false), null, null);
                 return new NodeRenderFragment(new NCFileExplorer.DIComponentWrapper(toolDetail).Invoke);
             }
-            if (file.ncFolderFile != null)
+            if (file.NcfolderAsObjectNavigation != null)
             {
-                NodeRenderFragment folderDetail = cncComp.NCFolderDetail(null, FSharpOption<int>.Some(file.ncFolderFile.Value.ncFolderNr), null);
+                NodeRenderFragment folderDetail = cncComp.NCFolderDetail(null, FSharpOption<int>.Some(file.NcfolderAsObjectNavigation.Value.Nr), null);
                 return new NodeRenderFragment(new NCFileExplorer.DIComponentRenderer2(folderDetail).Invoke);
             }
             // Files that do not match MatchNcEditableFile, such as binaries and unknown

@@ -54,7 +54,7 @@ public static partial class NCFileUpdator
         TransactionModule.transact<Unit>(new ClearFlagAction(props.IsChangedValue));
         // Backup and reload are started without awaiting, so they run side by side and neither the
         // backup result nor a failure of it delays or stops the reload.
-        _ = Hooks.BackupFolder(hook, ncfolderObjectFile.fileQuery);
+        _ = Hooks.aty(hook, ncfolderObjectFile.NcfolderNr);
         // Passing null as the unit argument is the usual value of F# unit.
         _ = LoadFromServer(checkBinary, http, i18n, file, fileContent, isReadonly, null);
     }
@@ -700,11 +700,11 @@ public static partial class NCFileUpdator
             AppHttpClientExtensions.AppHttpClient http = x.Item2;
             CNCApi cncApi = x.Item3;
 
-            I18n i18n = LanriNor.Client.Components.Hooks.UseI18n(hook);
-            NCObjectFile file = ncfolderObjectFile.file;
+            I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
+            NCObjectFile file = ncfolderObjectFile.NcobjectsFilesNrNavigation;
 
             string fileExt;
-            string ext = Path.GetExtension(file.Filepath);
+            string ext = Path.GetExtension(file.FileName);
             // An extension of only a dot, or none at all, gives a length of at most one, so no
             // language can be derived; for "prog.nc" the extension ".nc" gives "nc".
             if (ext.Length > 1)

@@ -120,7 +120,7 @@ public static partial class NCFolderDetailView
 
         return Task.FromResult(DslAdaptive.adapt.Run(
             Bind(ShareStore.GetI18n(store), i18n =>
-                Bind(Hooks_AppBasic.UseAppSettings(hook, null), settings =>
+                Bind(Hooks_AppBasic.AppSettingsHook(hook, null), settings =>
                 {
                     var isBriefViewState = Hooks.CreateIsBriefView(hook);
                     // The brief-view flag is changed inside a transaction, so dependent adaptive
@@ -411,7 +411,7 @@ public static partial class NCFolderDetailView
         // A custom label from app settings replaces the translated default when it is set. The
         // value is read once at Top, so later setting changes do not update this label by
         // themselves.
-        var custom = Hooks_AppBasic.UseAppSettingValue(hook, settingKey).GetValue(AdaptiveToken.Top);
+        var custom = Hooks_AppBasic.AppSettingValueHook(hook, settingKey).GetValue(AdaptiveToken.Top);
         return custom != null ? custom.Value : Tran(i18n, i18nKey);
     }
 

@@ -36,15 +36,15 @@ public static partial class NCFolderListView
         // was shown before.
         bool selected = selectedNCFolder switch
         {
-            LoadingState<NCFolderDetail>.Loaded loaded => loaded.Item.NrValue == ncFolder.Id,
-            LoadingState<NCFolderDetail>.Reloading reloading => reloading.Item.NrValue == ncFolder.Id,
+            LoadingState<NCFolderDetail>.Loaded loaded => loaded.Item.NrValue == ncFolder.Nr,
+            LoadingState<NCFolderDetail>.Reloading reloading => reloading.Item.NrValue == ncFolder.Nr,
             _ => false
         };
 
         // The attribute fragments are built inside out: the key is set first, then each wrapper
         // calls the previous one and appends its own attribute at the returned index, so
         // attributes come out in the order key, style, onclick, class, Elevation, Outlined.
-        var keyed = new AttrRenderFragment(new KeyedRenderer(ncFolder.Id).Invoke);
+        var keyed = new AttrRenderFragment(new KeyedRenderer(ncFolder.Nr).Invoke);
         var margin = new AttrRenderFragment(new PointerMarginRenderer(keyed).Invoke);
         var clickable = new AttrRenderFragment(new ClickableRenderer(hook, ncFolder, margin).Invoke);
         // An unselected item still gets a class attribute, holding an empty string.
@@ -125,7 +125,7 @@ public static partial class NCFolderListView
         {
             // A click only navigates to the folder id; the selected highlight changes once the
             // detail state reloads for that id.
-            Hooks.NavigateToFolder(hook, ncFolder.Id);
+            Hooks.NavigateToFolder(hook, ncFolder.Nr);
         }
     }
 
@@ -358,7 +358,7 @@ public static partial class NCFolderListView
             // The region gives the badge its own sequence space, so its content starts again at 0
             // and takes only one number, sequence, from the parent.
             builder.OpenRegion(sequence);
-            FSharpOption<int> status = ncFolder.StatusNr;
+            FSharpOption<int> status = ncFolder.NcfolderStatusNr;
             // A folder without a status number renders an empty region and never starts a status
             // lookup.
             if (status != null)
@@ -366,7 +366,7 @@ public static partial class NCFolderListView
                 DslAdaptive.adapt.Run(
                     AValModule.bind<FSharpOption<NcfolderStati>, NodeRenderFragment>(
                         NcStatusRenderFactory.Instance,
-                        Hooks_AppBasic.UseNcFolderStatus(hook, status.Value)))
+                        Hooks_AppBasic.NcFolderHook(hook, status.Value)))
                     .Invoke(comp, builder, 0);
             }
             builder.CloseRegion();

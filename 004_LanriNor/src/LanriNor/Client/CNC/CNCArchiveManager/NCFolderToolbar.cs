@@ -27,7 +27,7 @@ public static partial class NCFolderToolbar
   {
     // The interface button is tied to this file's id, and the folder is refreshed after it runs so
     // the list shows the result.
-    return RunCNCInterface.Btn(ncFolder.NrValue, file.aok, true, FSharpOption<FSharpFunc<Unit, Unit>>.Some(new RefreshFolderOnRender(ncFolder, hook)));
+    return RunCNCInterface.Btn(ncFolder.NrValue, file.NcobjectsFilesNr, true, FSharpOption<FSharpFunc<Unit, Unit>>.Some(new RefreshFolderOnRender(ncFolder, hook)));
   }
 
   /// <summary>
@@ -117,7 +117,7 @@ public static partial class NCFolderToolbar
     /// </summary>
     public override bool Invoke(NCFolderObjectFile x)
     {
-      return Path.GetFileNameWithoutExtension(x.aol.aoo).Equals(this.fileName, StringComparison.OrdinalIgnoreCase);
+      return Path.GetFileNameWithoutExtension(x.NcobjectsFilesNrNavigation.FileName).Equals(this.fileName, StringComparison.OrdinalIgnoreCase);
     }
   }
 
@@ -227,7 +227,7 @@ public static partial class NCFolderToolbar
     /// </summary>
     public override Unit Invoke(Unit unitVar0)
     {
-      Task<Unit> refresh = Hooks.atv(this.hook, this.ncFolder.NrValue);
+      Task<Unit> refresh = Hooks.ReloadNCFolder(this.hook, this.ncFolder.NrValue);
       refresh = Hooks.aty(this.hook, this.ncFolder.NrValue);
       return null;
     }
@@ -264,7 +264,7 @@ public static partial class NCFolderToolbar
 
     public override Unit Invoke(Unit unitVar0)
     {
-      Task<Unit> refresh = Hooks.atv(this.hook, this.ncFolder.NrValue);
+      Task<Unit> refresh = Hooks.ReloadNCFolder(this.hook, this.ncFolder.NrValue);
       refresh = Hooks.aty(this.hook, this.ncFolder.NrValue);
       return null;
     }
@@ -559,7 +559,7 @@ public static partial class NCFolderToolbar
 
     public override int Invoke(NCFolderObjectFile x)
     {
-      return x.aok;
+      return x.NcobjectsFilesNr;
     }
 
     internal static readonly FileIdSelector Instance = new FileIdSelector();
@@ -842,7 +842,7 @@ public static partial class NCFolderToolbar
 
     public override Unit Invoke(Unit unitVar0)
     {
-      Task<Unit> refresh = Hooks.atv(this.hook, this.ncFolder.NrValue);
+      Task<Unit> refresh = Hooks.ReloadNCFolder(this.hook, this.ncFolder.NrValue);
       refresh = Hooks.aty(this.hook, this.ncFolder.NrValue);
       return null;
     }

@@ -1,0 +1,60 @@
+using System.Threading.Tasks;
+using Blazored.LocalStorage;
+using Bunit;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Client.Share;
+using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Components;
+using LanriNor.Tests.Server;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+using Xunit;
+
+namespace LanriNor.Tests.Client;
+
+/// The CNC archive widget with the client's services, against the server signed in as admin.
+public class CncArchiveTests(SignedInServer server) : BunitContext, IClassFixture<SignedInServer>, IAsyncLifetime
+{
+   Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+   Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
+
+   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+   {
+      public string GetCookie() => "";
+      public string GetBaseUrl() => "";
+      public bool IsLightMode => false;
+      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
+   }
+
+   IRenderedComponent<NodeHost> RenderArchive()
+   {
+      JSInterop.Mode = JSRuntimeMode.Loose;
+      Services.AddMudServices();
+      Services.AddBlazoredLocalStorage();
+      Services.AddFunBlazorWasm();
+      Services.AddScoped<Notification>();
+      var http = new AppHttpClientExtensions.AppHttpClient(server.Client, new Helper());
+      Services.AddScoped(_ => http);
+      Services.AddScoped(_ => new CNCApi(http));
+      Services.AddScoped(_ => new SystemApi(http));
+      Services.AddScoped<ICNCComponent, CNCComponent>();
+      // The sibling parts' components (003 system/tool, 006 process) are not in the build yet.
+      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
+      Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
+      Services.AddSingleton(DispatchProxyButtons.Create<IProcessComponent>());
+      Render<MudBlazor.MudPopoverProvider>();
+      Render<MudBlazor.MudDialogProvider>();
+      return Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.CNC.Widgets.cncArchiveManagerWidget(new WidgetViewProp(""))));
+   }
+
+   [Fact]
+   public void The_archive_lists_the_folders_and_opens_the_first_with_its_files_and_machine()
+   {
+      var cut = RenderArchive();
+      cut.WaitForAssertion(() => Assert.Contains("O1000.nc", cut.Markup), System.TimeSpan.FromSeconds(10));
+      Assert.Contains("O1000", cut.Find(".mud-paper").TextContent);
+      cut.WaitForAssertion(() => Assert.Contains("Special function", cut.Markup));
+   }
+}
