@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Blazored.LocalStorage;
 using Bunit;
@@ -56,5 +59,29 @@ public class CncArchiveTests(SignedInServer server) : BunitContext, IClassFixtur
       cut.WaitForAssertion(() => Assert.Contains("O1000.nc", cut.Markup), System.TimeSpan.FromSeconds(10));
       Assert.Contains("O1000", cut.Find(".mud-paper").TextContent);
       cut.WaitForAssertion(() => Assert.Contains("Special function", cut.Markup));
+   }
+
+   [Fact]
+   public void A_file_is_sent_to_the_machine_through_the_port_of_this_workstation()
+   {
+      var sent = Path.Combine(Directory.CreateTempSubdirectory("wt-port-").FullName, "sent.txt");
+      using (var scope = server.Factory.Services.CreateScope())
+      {
+         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+         var link = db.NcfoldersObjectsFiles.First(x => x.NcobjectsFilesNrNavigation.FileName == "O1000.nc");
+         var folder = db.Ncfolders.Single(x => x.Nr == link.NcfolderNr);
+         var file = db.NcobjectsFiles.Single(x => x.Nr == link.NcobjectsFilesNr);
+         db.Ncports.Add(new LanriNor.Data.Ncports
+         {
+            Workstation = new LanriNor.Data.Workstations { Name = Environment.MachineName, SiteNr = db.Sites.First().Nr },
+            NcmachineNr = folder.NcmachineNr, NcobjectTypeNr = file.NcobjectTypeNr, Caption = "Port A", UseCmdLineOut = true,
+            CommandExeOut = "/bin/sh", CommandParamsOut = $"-c \"echo %FileName% > {sent}\"", CommandExeIn = "", CommandParamsIn = "",
+         });
+         db.SaveChanges();
+      }
+      var cut = RenderArchive();
+      cut.WaitForAssertion(() => Assert.Contains("Port A", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.FindAll("button").First(x => x.TextContent.Contains("Port A")).Click();
+      cut.WaitForAssertion(() => Assert.Equal("O1000", File.ReadAllText(sent).Trim()), TimeSpan.FromSeconds(10));
    }
 }
