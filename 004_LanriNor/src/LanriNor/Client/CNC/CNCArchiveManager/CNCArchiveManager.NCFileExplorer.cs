@@ -115,7 +115,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
                 // The view link and the download link, built in DownloadUrlBuilder, differ only in
                 // the isForDownload flag. The url is expected to carry no query string of its own,
                 // or appending "?" here would produce a malformed link.
-                var data = new ReportData(file.fileType, url + "?isForDownload=false");
+                var data = new ReportData(file.FileName, url + "?isForDownload=false");
                 return Task.FromResult(FSharpOption<ReportData>.Some(data));
             }
         }
@@ -187,7 +187,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
                 // index+3, and index+4 goes back to the caller. Reordering these calls or reusing
                 // a returned index breaks the sequence numbers Blazor diffs on.
                 builder.OpenElement(index, ((IElementBuilder)DslElements_generated.video).Name);
-                string source = makeFileSrc.Invoke(file.Key);
+                string source = makeFileSrc.Invoke(file.Nr);
                 var frame = new AttrRenderFragment(new FullSizeFrameRenderer(source).Invoke);
                 // This always evaluates to true. The video element therefore always shows the
                 // browser's playback controls.

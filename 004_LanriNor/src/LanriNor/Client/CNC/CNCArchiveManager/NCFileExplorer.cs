@@ -216,7 +216,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
             if (file.NcfolderAsObjectNavigation != null)
             {
                 NodeRenderFragment folderDetail = cncComp.NCFolderDetail(null, FSharpOption<int>.Some(file.NcfolderAsObjectNavigation.Value.Nr), null);
-                return new NodeRenderFragment(new NCFileExplorer.DIComponentRenderer2(folderDetail).Invoke);
+                return new NodeRenderFragment(new NCFileExplorer.DIComponentWrapper(folderDetail).Invoke);
             }
             // Files that do not match MatchNcEditableFile, such as binaries and unknown
             // extensions, open read-only.
