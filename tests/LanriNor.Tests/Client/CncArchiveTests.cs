@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Blazored.LocalStorage;
+using Bunit;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Client.Share;
+using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Components;
+using LanriNor.Tests.Server;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+using Xunit;
+
+namespace LanriNor.Tests.Client;
+
+/// The CNC archive widget with the client's services, against the server signed in as admin.
+public class CncArchiveTests(SignedInServer server) : BunitContext, IClassFixture<SignedInServer>, IAsyncLifetime
+{
+   Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+   Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
+
+   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+   {
+      public string GetCookie() => "";
+      public string GetBaseUrl() => "";
+      public bool IsLightMode => false;
+      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
+   }
+
+   IRenderedComponent<NodeHost> RenderArchive()
+   {
+      JSInterop.Mode = JSRuntimeMode.Loose;
+      Services.AddMudServices();
+      Services.AddBlazoredLocalStorage();
+      Services.AddFunBlazorWasm();
+      Services.AddScoped<Notification>();
+      var http = new AppHttpClientExtensions.AppHttpClient(server.Client, new Helper());
+      Services.AddScoped(_ => http);
+      Services.AddScoped(_ => new CNCApi(http));
+      Services.AddScoped(_ => new SystemApi(http));
+      Services.AddScoped<ICNCComponent, CNCComponent>();
+      // The sibling parts' components (003 system/tool, 006 process) are not in the build yet.
+      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
+      Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
+      Services.AddSingleton(DispatchProxyButtons.Create<IProcessComponent>());
+      Render<MudBlazor.MudPopoverProvider>();
+      Render<MudBlazor.MudDialogProvider>();
+      return Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.CNC.Widgets.cncArchiveManagerWidget(new WidgetViewProp(""))));
+   }
+
+   [Fact]
+   public void The_archive_lists_the_folders_and_opens_the_first_with_its_files_and_machine()
+   {
+      var cut = RenderArchive();
+      cut.WaitForAssertion(() => Assert.Contains("O1000.nc", cut.Markup), System.TimeSpan.FromSeconds(30));
+      Assert.Contains("O1000", cut.Find(".mud-paper").TextContent);
+      cut.WaitForAssertion(() => Assert.Contains("Special function", cut.Markup), TimeSpan.FromSeconds(30));
+   }
+
+   [Fact]
+   public void A_file_is_sent_to_the_machine_through_the_port_of_this_workstation()
+   {
+      var sent = Path.Combine(Directory.CreateTempSubdirectory("wt-port-").FullName, "sent.txt");
+      using (var scope = server.Factory.Services.CreateScope())
+      {
+         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+         var link = db.NcfoldersObjectsFiles.First(x => x.NcobjectsFilesNrNavigation.FileName == "O1000.nc");
+         var folder = db.Ncfolders.Single(x => x.Nr == link.NcfolderNr);
+         var file = db.NcobjectsFiles.Single(x => x.Nr == link.NcobjectsFilesNr);
+         db.Ncports.Add(new LanriNor.Data.Ncports
+         {
+            Workstation = new LanriNor.Data.Workstations { Name = Environment.MachineName, SiteNr = db.Sites.First().Nr },
+            NcmachineNr = folder.NcmachineNr, NcobjectTypeNr = file.NcobjectTypeNr, Caption = "Port A", UseCmdLineOut = true,
+            CommandExeOut = "/bin/sh", CommandParamsOut = $"-c \"echo %FileName% > {sent}\"", CommandExeIn = "", CommandParamsIn = "",
+         });
+         db.SaveChanges();
+      }
+      var cut = RenderArchive();
+      cut.WaitForAssertion(() => Assert.Contains("Port A", cut.Markup), TimeSpan.FromSeconds(30));
+      cut.FindAll("button").First(x => x.TextContent.Contains("Port A")).Click();
+      cut.WaitForAssertion(() => Assert.Equal("O1000", File.ReadAllText(sent).Trim()), TimeSpan.FromSeconds(30));
+   }
+
+   [Fact]
+   public void The_folders_remark_is_saved_from_its_detail()
+   {
+      var cut = RenderArchive();
+      cut.WaitForAssertion(() => cut.Find("textarea"), TimeSpan.FromSeconds(30));
+      cut.Find("textarea").Input("checked by the archive");
+      cut.WaitForAssertion(() => cut.FindAll("button").First(x => x.TextContent.Trim() == "Common.Save").Click(), TimeSpan.FromSeconds(30));
+      using var scope = server.Factory.Services.CreateScope();
+      var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+      cut.WaitForAssertion(() => Assert.Equal("checked by the archive", Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.AsNoTracking(db.Ncfolders).Single(x => x.Name == "O1000").Rem), TimeSpan.FromSeconds(30));
+   }
+}
