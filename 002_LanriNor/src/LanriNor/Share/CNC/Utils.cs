@@ -61,6 +61,20 @@ namespace LanriNor.Share.CNC
             }
             return null;
         }
+
+        /// <summary>An NC program by its extension (.nc); the file explorer edits it as text.</summary>
+        public static FSharpOption<Unit> isNcFile(string fileName)
+        {
+            FSharpOption<string> extension = GetExtensionName(fileName);
+            return extension != null && extension.Value == "nc" ? FSharpOption<Unit>.Some(null) : null;
+        }
+
+        /// <summary>A settings file by its extension (.ini); the file explorer edits it as text.</summary>
+        public static FSharpOption<Unit> isIniFile(string fileName)
+        {
+            FSharpOption<string> extension = GetExtensionName(fileName);
+            return extension != null && extension.Value == "ini" ? FSharpOption<Unit>.Some(null) : null;
+        }
     }
 
 }

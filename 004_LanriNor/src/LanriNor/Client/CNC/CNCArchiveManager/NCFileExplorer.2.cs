@@ -266,24 +266,8 @@ public static partial class NCFileExplorer
             {
                 return true;
             }
-            var searcherResult = ncFile.ncSearcherResult;
-            // fileType 1 or 2 count only when parseStatus is 1. A file of those types with any
-            // other status falls through to the later checks.
-            if ((searcherResult.fileType == 1 || searcherResult.fileType == 2) && searcherResult.parseStatus == 1)
-            {
-                return true;
-            }
             // Editable NC files are shown by name alone, whether or not preview data exists.
             if (MatchNcEditableFile(ncFile.FileName) != null)
-            {
-                return true;
-            }
-            // Stored preview data or a thumbnail is enough for the file to be listed.
-            if (ncFile.previewData != null)
-            {
-                return true;
-            }
-            if (ncFile.thumbnail != null)
             {
                 return true;
             }

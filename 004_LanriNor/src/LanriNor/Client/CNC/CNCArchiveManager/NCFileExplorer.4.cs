@@ -445,7 +445,7 @@ public static partial class NCFileExplorer
     /// Holds everything the dialog's render closures capture: services, the close callback, the
     /// selection, the file list and the title fragment.
     /// </summary>
-    internal sealed class DialogState
+    internal sealed partial class DialogState
     {
         public FSharpFunc<Unit, Unit> onClose;
         public IComponentHook hook;
