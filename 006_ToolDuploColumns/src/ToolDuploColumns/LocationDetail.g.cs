@@ -26,7 +26,7 @@ namespace ToolDuploColumns
         ProcessApi api = x.Item3;
         Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(store).Value;
         bool editAllowed = Microsoft.FSharp.Core.Operators.DefaultArg<bool>(allowEdit, true);
-        bool canEdit = Stores.hasRights(store, new SystemRight[] { SystemRight.EditLocations }) ? editAllowed : false;
+        bool canEdit = Stores.HasRights(store, new SystemRight[] { SystemRight.EditLocations }) ? editAllowed : false;
         FSharpOption<int> locationId = id != null && id.Value == 0 ? null : id;
         bool canEditLocation = canEdit && (locationId == null || locationId.Value != 1);
         FSharpRef<bool> isNew = new FSharpRef<bool>(locationId == null);
@@ -39,7 +39,7 @@ namespace ToolDuploColumns
                 new RequiredFieldValidator(requiredText)
         })).AddValidators<int>((Expression<Func<LocationCuo, int>>)(location => location.LocationTypeId), false, ListModule.OfArray(new FSharpFunc<AdaptiveForm<LocationCuo, string>, FSharpFunc<int, FSharpList<string>>>[1]
         {
-                Fields.minValidator<int, LocationCuo>(i18n, 1, null)
+                Fields.AtLeast<int, LocationCuo>(i18n, 1, null)
         }));
         FSharpFunc<Unit, global::System.Threading.Tasks.Task<Unit>> onSubmit = new LocationLoadClosure(onClose, onSave, hook, api, locationId, isLoading);
         CommonExtensions.AddToObservable<Unit>(hook.OnInitialized, new InitializeForm(api, locationId, isLoading, form));
