@@ -11,8 +11,8 @@ using LanriNor.Share.Account;
 namespace AccountForms
 {
   // The permission manager's lost bodies (written from the closures beside them in
-  // TabFragments.cs): the roles listed beside the chosen role's tabs (system rights, users), the
-  // active tab's page below the tab headers.
+  // TabFragments.cs): the roles listed beside the chosen role's tabs (system rights, users, sites),
+  // the active tab's page below the tab headers.
   internal static partial class TabFragments
   {
     /// <summary>The permission manager (the page behind the menu's permission link).</summary>
@@ -29,12 +29,14 @@ namespace AccountForms
         {
           CreateTabPanel(i18n, "Settings.Rights.SystemRights"),
           CreateTabPanel(i18n, "Settings.Users.Title"),
+          CreateTabPanel(i18n, "Settings.Rights.Sites"),
         }), FSharpOption<IComponent>.Some(comp)).Invoke));
         builder.CloseComponent();
         NodeRenderFragment page = activeTab switch
         {
           0 => LanriNor.Client.Permission.ModifyPermission.modifyPermission(SelectedRole),
-          _ => LanriNor.Client.Permission.UserPermission.userPermission(SelectedRole),
+          1 => LanriNor.Client.Permission.UserPermission.userPermission(SelectedRole),
+          _ => LanriNor.Client.Permission.SitePermission.sitePermission(SelectedRole),
         };
         builder.OpenRegion(index + 4);
         page.Invoke(comp, builder, 0);

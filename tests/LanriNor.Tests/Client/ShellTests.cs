@@ -101,6 +101,9 @@ public class ShellTests : BunitContext, IAsyncLifetime
       // the server's role no longer holds the right
       for (int i = 0; i < 50 && await RoleHolds("PCS_JobMaster_R"); i++) await Task.Delay(200);
       Assert.False(await RoleHolds("PCS_JobMaster_R"));
+      // the sites tab shows the role's site
+      cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Sites")).Click();
+      cut.WaitForAssertion(() => Assert.Contains("Main site", cut.Markup), TimeSpan.FromSeconds(10));
    }
 
    async Task<bool> RoleHolds(string right)

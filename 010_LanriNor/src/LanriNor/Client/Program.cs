@@ -54,6 +54,7 @@ namespace LanriNor.Client
             services.AddScoped<LanriNor.Client.GeneralConfig.UserDataApi>();
             // the parts' pieces that other parts show, taken from DI where the code asks for them
             services.AddScoped<LanriNor.Client.Components.ILogisticsComponent, LanriNor.Client.Components.LogisticsComponent>();
+            services.AddScoped<LanriNor.Client.Components.ICNCComponent, LanriNor.Client.Components.CNCComponent>();
             return services;
         }
     }

@@ -31,12 +31,3 @@ namespace LanriNor.Client.Components
     public Task<FSharpResult<Unit, HttpError>> UpdateRoleRights(int roleId, RoleRightsChangePayload payload) => this.http.Put<RoleRightsChangePayload, Unit>("/api/v1/Roles/" + roleId + "/Rights", payload, null, null);
   }
 }
-
-namespace LanriNor.Client.Components
-{
-  public partial class AccountApi
-  {
-    public System.Threading.Tasks.Task<FSharpResult<ODataResult<T>, HttpError>> GetRoles<T>([OptionalArgument] FSharpOption<Microsoft.FSharp.Collections.FSharpList<Fun.OData.Query.Query>> queries, [OptionalArgument] FSharpOption<bool> fetchAll, [OptionalArgument] FSharpOption<int> pageSize) =>
-      ApiQueries.List<T>(this.http, "/api/v1/Roles", queries, fetchAll, pageSize);
-  }
-}

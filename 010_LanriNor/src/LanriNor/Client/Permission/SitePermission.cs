@@ -21,7 +21,7 @@ namespace LanriNor.Client.Permission
 {
     public static partial class SitePermission
     {
-        public static NodeRenderFragment sitePermission(Share.Account.Role a)
+        public static NodeRenderFragment sitePermission(global::LanriNor.Share.Account.Role a)
         {
             return new NodeRenderFragment((comp, builder, index) =>
             {
@@ -44,7 +44,7 @@ namespace LanriNor.Client.Permission
 
                         var styleIndex = panelIndex + 1;
 
-                        var stringBuilder = Utils.Internal.stringBuilderPool.Get();
+                        var stringBuilder = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
                         try
                         {
                             // The page fills its container as a column. overflow-y: auto is
@@ -70,7 +70,7 @@ namespace LanriNor.Client.Permission
                         {
                             // The builder is returned to the pool even if Append or AddAttribute
                             // throws. It must not be used after this point.
-                            Utils.Internal.stringBuilderPool.Return(stringBuilder);
+                            Fun.Blazor.Utils.Internal.stringBuilderPool.Return(stringBuilder);
                         }
 
                         int contentIndex = styleIndex + 1;
@@ -151,7 +151,7 @@ namespace LanriNor.Client.Permission
 
                         // Adapt renders the adaptive fragment at contentIndex and returns the next
                         // free sequence, which becomes this div's result.
-                        var lastIndex = DslAdaptive.adapt.Run(AValModule.bind(roleSitesAdapter, Hooks.useRoleWithSites(hook, null))).Invoke(panelComp, panelBuilder, contentIndex);
+                        var lastIndex = DslAdaptive.adapt.Run(AValModule.bind(roleSitesAdapter, LanriNor.Client.Logistics.StorageClient.Hooks.GetOrLoadRoleWithSites(hook, null))).Invoke(panelComp, panelBuilder, contentIndex);
 
                         panelBuilder.CloseElement();
                         return lastIndex;
