@@ -9,14 +9,15 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
+using LanriNor.Client;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.ToolType;
 using LanriNor.Client.Share;
 using LanriNor.Share;
 using FsOperators = Microsoft.FSharp.Core.Operators;
 using Translator = Fun.Blazor.I18n.I18n;
-using ToolTypeForm = Fun.Blazor.AdaptiveForm<dna<string>, string>;
-using FormValidator = Microsoft.FSharp.Core.FSharpFunc<Fun.Blazor.AdaptiveForm<dna<string>, string>, Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Collections.FSharpList<string>>>;
+using ToolTypeForm = Fun.Blazor.AdaptiveForm<LanriNor.Client.dna<string>, string>;
+using FormValidator = Microsoft.FSharp.Core.FSharpFunc<Fun.Blazor.AdaptiveForm<LanriNor.Client.dna<string>, string>, Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Collections.FSharpList<string>>>;
 using UnitFunc = Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>;
 
 namespace RenderFragments;
@@ -919,13 +920,13 @@ internal static partial class ToolTypeDialogs
         {
             var hook = services.Item1;
             var toolApi = services.Item2;
-            var i18n = LanriNor.Client.Share.ShareStore.GetI18n(Hooks.GetShareStore(hook)).Value;
+            var i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             // A missing change callback becomes a no-op, so later code can always invoke it
             // without checking for None.
             var doChange = FsOperators.DefaultArg<UnitFunc>(onChanged, NoOpUnitAction.Instance);
             // Rights are read once, when the render function runs. The Guid key in the parent
             // gives a fresh instance on each parent render, which re-reads them.
-            var hasRights = Stores.rights(Hooks.GetShareStore(hook), new[] { SystemRight.RightToolTypeModify });
+            var hasRights = Stores.HasRights(LanriNor.Client.Share.Hooks.GetShareStore(hook), new[] { SystemRight.RightToolTypeModify });
 
             // The form starts from the name passed in, so has-changes compares against that value.
             // The required check on Name is the only validator, and its message is translated

@@ -107,4 +107,22 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       Assert.Equal("Drill D8.5 long", tool.GetProperty("descript").GetString());
       Assert.Equal(8.5f, tool.GetProperty("dmc").GetSingle());
    }
+
+   [Fact]
+   public void The_tool_type_editor_adds_a_type_on_the_server()
+   {
+      int changed = 0;
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      var onChanged = FSharpOption<FSharpFunc<Unit, Unit>>.Some(FSharpFunc<Unit, Unit>.FromConverter(_ => { changed++; return null; }));
+      var btn = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Components.ToolType.ToolTypeEditor.Btn(0, "", LanriNor.Client.Components.ToolType.ToolTypeLevel.Level1, onChanged, null, null, null, null, null, null)));
+
+      btn.Find("button").Click();
+      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(10));
+      dialogs.Find("input").Change("Turning");
+      dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
+
+      dialogs.WaitForAssertion(() => Assert.Equal(1, changed), TimeSpan.FromSeconds(10));
+      var types = app.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups1s", null, null).Result.ResultValue;
+      Assert.Contains("\"Turning\"", types.GetRawText());
+   }
 }

@@ -18,4 +18,19 @@ namespace LanriNor.Client
         public override bool Equals(object obj) => Equals(obj as RcToolsSource<T>);
         public override int GetHashCode() => EqualityComparer<T>.Default.GetHashCode(Rctools);
     }
+
+    /// <summary>A tool type's name as its editor form holds it ({| Name |}).</summary>
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
+    public sealed class dna<T> : IEquatable<dna<T>>
+    {
+        public dna(T name) => Name = name;
+
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
+        public T Name { get; }
+
+        public bool Equals(dna<T> obj) => obj != null && EqualityComparer<T>.Default.Equals(Name, obj.Name);
+        public override bool Equals(object obj) => Equals(obj as dna<T>);
+        public override int GetHashCode() => EqualityComparer<T>.Default.GetHashCode(Name);
+    }
 }
