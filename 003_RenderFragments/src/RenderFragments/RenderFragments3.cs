@@ -270,7 +270,7 @@ namespace RenderFragments {
             }
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.OpenComponent<MudListItem>(index);
+                builder.OpenComponent<MudListItem<string>>(index);
                 int result;
                 int i = index + 1;
                 StringBuilder sb = Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
@@ -301,7 +301,7 @@ namespace RenderFragments {
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         [CompilerGenerated]
         [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class FragmentList {
+        internal sealed partial class FragmentList {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public IEnumerable<NodeRenderFragment> renders;
             public FragmentList(IEnumerable<NodeRenderFragment> renders)
