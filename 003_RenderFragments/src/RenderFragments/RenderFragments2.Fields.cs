@@ -133,13 +133,7 @@ namespace RenderFragments
 
         internal sealed partial class FragmentSequence
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-            {
-                int next = index;
-                foreach (NodeRenderFragment fragment in fragments)
-                    next = fragment.Invoke(comp, builder, next);
-                return next;
-            }
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => RenderFragments.FragmentSequencing.RenderAll(fragments, comp, builder, index);
         }
 
         internal sealed partial class RenderSequence2

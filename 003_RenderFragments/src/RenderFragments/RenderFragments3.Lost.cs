@@ -21,13 +21,7 @@ namespace RenderFragments
     {
         internal sealed partial class FragmentList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-            {
-                int next = index;
-                foreach (NodeRenderFragment render in renders)
-                    next = render.Invoke(comp, builder, next);
-                return next;
-            }
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => RenderFragments.FragmentSequencing.RenderAll(renders, comp, builder, index);
         }
 
         internal sealed partial class FileListHolder

@@ -59,13 +59,7 @@ internal static partial class ToolTypeDialogs
 
     internal sealed partial class FragmentSequence
     {
-        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-        {
-            int next = index;
-            foreach (NodeRenderFragment fragment in Fragments)
-                next = fragment.Invoke(comp, builder, next);
-            return next;
-        }
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => RenderFragments.FragmentSequencing.RenderAll(Fragments, comp, builder, index);
     }
 
     internal sealed partial class ActionsHolder

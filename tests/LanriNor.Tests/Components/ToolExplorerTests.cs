@@ -125,4 +125,26 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       var types = app.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups1s", null, null).Result.ResultValue;
       Assert.Contains("\"Turning\"", types.GetRawText());
    }
+
+   [Fact]
+   public void The_tool_selector_dialog_hands_on_the_clicked_tool()
+   {
+      int picked = 0;
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      Render<MudBlazor.MudPopoverProvider>();
+      var onSelect = FSharpFunc<int, Unit>.FromConverter(nr => { picked = nr; return null; });
+      var show = FSharpFunc<LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment>.FromConverter(ctx => ExplorerDialog.Create(onSelect, ctx.Close, false, FSharpOption<bool>.Some(false)));
+      dialogs.InvokeAsync(() => LanriNor.Client.Share.Dialogs.ShowFunDialog(Services.GetRequiredService<MudBlazor.IDialogService>(), new MudBlazor.DialogOptions(), show));
+
+      dialogs.WaitForAssertion(() => Assert.Contains("Drill D8.5", dialogs.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+      // the grid settles once its hidden columns (ToolBrief.HiddenFields) are hidden
+      dialogs.WaitForAssertion(() => Assert.DoesNotContain("WT.Tool.cmtOldName", dialogs.Find("thead").TextContent), TimeSpan.FromSeconds(10));
+      dialogs.FindAll("tbody tr").First(r => r.TextContent.Contains("Drill D8.5")).Click();
+      AngleSharp.Dom.IElement Select() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSelect"));
+      dialogs.WaitForAssertion(() => Assert.False(Select().HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+      // the button is built again as the selection settles; a click on a replaced one is retried
+      dialogs.WaitForAssertion(() => Select().Click(), TimeSpan.FromSeconds(10));
+
+      dialogs.WaitForAssertion(() => Assert.Equal(1002, picked), TimeSpan.FromSeconds(10));
+   }
 }

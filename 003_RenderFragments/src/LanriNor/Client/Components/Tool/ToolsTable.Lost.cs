@@ -242,13 +242,7 @@ namespace LanriNor.Client.Components.Tool
 
         internal sealed partial class FragmentList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-            {
-                int next = index;
-                foreach (NodeRenderFragment fragment in fragments)
-                    next = fragment.Invoke(comp, builder, next);
-                return next;
-            }
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => RenderFragments.FragmentSequencing.RenderAll(fragments, comp, builder, index);
         }
 
         internal sealed partial class DataGridFragmentFactory
