@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Bunit;
+using FSharp.Data.Adaptive;
+using Fun.Blazor;
+using Fun.OData.Query;
+using LanriNor.Client.Components;
+using LanriNor.Client.Components.Part;
+using LanriNor.Share.Tool;
+using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Server;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using MudBlazor;
+using MudBlazor.Services;
+using Xunit;
+using AppUserRights = LanriNor.Share.Account.AppUserRights;
+
+namespace LanriNor.Tests.Components;
+
+/// The part explorer (toolbar and parts grid) and the part editor, with the client's services over
+/// the SQLite server, signed in as admin.
+public class PartExplorerTests : BunitContext, IAsyncLifetime
+{
+   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+   {
+      public string GetCookie() => "";
+      public string GetBaseUrl() => "";
+      public bool IsLightMode => false;
+      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
+   }
+
+   WebApplicationFactory<LanriNor.Server.Program> factory;
+   HttpClient http;
+   ToolApi toolApi;
+
+   async Task IAsyncLifetime.InitializeAsync()
+   {
+      factory = SqliteServer.Start();
+      http = await SqliteServer.LoggedIn(factory);
+      var app = new AppHttpClientExtensions.AppHttpClient(http, new Helper());
+      toolApi = new ToolApi(app);
+      JSInterop.Mode = JSRuntimeMode.Loose;
+      Services.AddMudServices();
+      Services.AddFunBlazorWasm();
+      Services.AddSingleton(app);
+      Services.AddSingleton(toolApi);
+      Services.AddSingleton(new LogisticsApi(app));
+      Services.AddSingleton(new SiteApi(app));
+      Services.AddSingleton(new AccountApi(app));
+      Services.AddScoped<LanriNor.Client.Share.Notification>();
+      // The client registers no tool or system component yet: their buttons render nothing here.
+      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
+      Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
+      var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
+      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
+      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
+      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
+   }
+
+   async Task IAsyncLifetime.DisposeAsync()
+   {
+      await DisposeAsync();
+      http.Dispose();
+      factory.Dispose();
+   }
+
+   IRenderedComponent<NodeHost> Show(NodeRenderFragment node)
+   {
+      Render<MudPopoverProvider>();
+      return Render<NodeHost>(p => p.Add(x => x.Node, node));
+   }
+
+   async Task<PartBrief> Part(string mid)
+   {
+      var queries = ListModule.OfArray(new[] { Query.NewSelectType(typeof(PartBrief)), Query.NewFilter($"Mid eq '{mid}'") });
+      var parts = await toolApi.GetParts<PartBrief>(FSharpOption<FSharpList<Query>>.Some(queries), null, null, null, null);
+      return parts.ResultValue.Value.Single();
+   }
+
+   [Fact]
+   public void Part_explorer_lists_the_parts_with_their_site_stock()
+   {
+      var cut = Show(Explorer.create(new Explorer.Props(false, true, false, true)));
+
+      cut.WaitForAssertion(() =>
+      {
+         var rows = cut.FindAll("tbody tr").Select(r => r.TextContent).ToList();
+         Assert.Equal(3, rows.Count);
+         // newest first; each row with its site part (stock 5, price 50)
+         Assert.Contains("Drill D8.5", rows[0]);
+         Assert.Contains("P003", rows[0]);
+         Assert.Contains("Shrink chuck HSK63 D10", rows[2]);
+         Assert.All(rows, r => Assert.Contains("50", r));
+      }, TimeSpan.FromSeconds(15));
+   }
+
+   [Fact]
+   public async Task Part_editor_saves_a_changed_description()
+   {
+      var drill = await Part("P003");
+      var dialogs = Render<MudDialogProvider>();
+      Show(PartDetail.Btn(FSharpOption<int>.Some(drill.Id), null, null, null, null, null, null)).Find("button").Click();
+
+      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "Drill D8.5"), TimeSpan.FromSeconds(15));
+      dialogs.FindAll("input").First(i => i.GetAttribute("value") == "Drill D8.5").Change("Drill D8.5 long");
+      dialogs.WaitForAssertion(() => Assert.False(dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).HasAttribute("disabled")), TimeSpan.FromSeconds(5));
+      dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).Click();
+
+      await WaitFor(async () => (await Part("P003")).Descript == "Drill D8.5 long");
+      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(5));
+   }
+
+   static async Task WaitFor(Func<Task<bool>> condition)
+   {
+      for (int i = 0; i < 100 && !await condition(); i++)
+         await Task.Delay(100);
+      Assert.True(await condition());
+   }
+}
