@@ -115,6 +115,31 @@ public class PartExplorerTests : BunitContext, IAsyncLifetime
       dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(5));
    }
 
+   [Fact]
+   public async Task Part_picker_hands_on_the_part_clicked_in_its_explorer()
+   {
+      var drill = await Part("P003");
+      int? chosen = null;
+      var dialogs = Render<MudDialogProvider>();
+      Render<MudPopoverProvider>();
+      var dialog = Services.GetRequiredService<IDialogService>();
+      await dialogs.InvokeAsync(() => LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, new DialogOptions(),
+         FuncConvert.FromFunc<LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment>(ctx =>
+            ExplorerDialog.Create(FuncConvert.FromAction<int>(id => chosen = id), ctx.Close, false, FSharpOption<bool>.Some(false)))));
+
+      dialogs.WaitForAssertion(() => Assert.Contains("Drill D8.5", dialogs.FindAll("tbody tr").First().TextContent), TimeSpan.FromSeconds(15));
+      // the picker's explorer renders anew as the selection comes in: a click on an old row retries
+      dialogs.WaitForAssertion(() => dialogs.FindAll("tbody tr").First().Click(), TimeSpan.FromSeconds(5));
+      dialogs.WaitForAssertion(() =>
+      {
+         var select = dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSelect"));
+         Assert.False(select.HasAttribute("disabled"));
+         select.Click();
+      }, TimeSpan.FromSeconds(5));
+
+      Assert.Equal(drill.Id, chosen);
+   }
+
    static async Task WaitFor(Func<Task<bool>> condition)
    {
       for (int i = 0; i < 100 && !await condition(); i++)
