@@ -140,6 +140,17 @@ public class PartExplorerTests : BunitContext, IAsyncLifetime
       Assert.Equal(drill.Id, chosen);
    }
 
+   [Fact]
+   public async Task Part_explorer_opens_the_part_the_address_names_in_the_editor()
+   {
+      var drill = await Part("P003");
+      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo($"/?selectedPartId={drill.Id}");
+      var dialogs = Render<MudDialogProvider>();
+      Show(Explorer.create(new Explorer.Props(false, true, false, false)));
+
+      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "Drill D8.5"), TimeSpan.FromSeconds(15));
+   }
+
    static async Task WaitFor(Func<Task<bool>> condition)
    {
       for (int i = 0; i < 100 && !await condition(); i++)
