@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Threading.Tasks;
@@ -88,5 +90,43 @@ public class CncApiTests(SignedInServer server) : IClassFixture<SignedInServer>
    {
       var file = Db().NcobjectsFiles.First().Nr;
       Assert.Equal(HttpStatusCode.BadRequest, (await server.Client.PostAsync($"/api/v1/NCPorts/999/NCFile/{file}?isOutCmd=true", null)).StatusCode);
+   }
+
+   [Fact]
+   public async Task A_photo_is_uploaded_into_a_folder_as_raw_bytes()
+   {
+      var folder = (await server.Client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      var body = new ByteArrayContent(new byte[] { 0x47, 0x30, 0x00, 0xFF });
+      body.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
+      var up = await server.Client.PostAsync($"/api/v1/NCFolder/{folder}/NCFile/O1004.nc", body);
+      Assert.True(up.IsSuccessStatusCode, up.StatusCode + await up.Content.ReadAsStringAsync());
+      Assert.Equal(new byte[] { 0x47, 0x30, 0x00, 0xFF }, File.ReadAllBytes(DiskPath(Db().NcobjectsFiles.Single(x => x.FileName == "O1004.nc"))));
+   }
+
+   [Fact]
+   public async Task A_file_is_read_for_the_editor_and_downloaded_under_its_name()
+   {
+      var folder = (await server.Client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      Assert.True((await server.Client.PostAsJsonAsync($"/api/v1/NCFolder/{folder}/NCFile/html/O1005.nc", "G1 X5")).IsSuccessStatusCode);
+      var nr = Db().NcobjectsFiles.Single(x => x.FileName == "O1005.nc").Nr;
+      var view = await server.Client.GetAsync($"/api/v1/NCFiles/{nr}/Content?isForDownload=false");
+      Assert.Equal(("G1 X5", null), (await view.Content.ReadAsStringAsync(), view.Content.Headers.ContentDisposition?.FileName));
+      var download = await server.Client.GetAsync($"/api/v1/NCFiles/{nr}/Content?isForDownload=true");
+      Assert.Equal(("G1 X5", "O1005.nc"), (await download.Content.ReadAsStringAsync(), download.Content.Headers.ContentDisposition?.FileName));
+   }
+
+   [Fact]
+   public async Task A_file_is_renamed_and_commented()
+   {
+      var folder = (await server.Client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
+      Assert.True((await server.Client.PostAsJsonAsync($"/api/v1/NCFolder/{folder}/NCFile/html/O1006.nc", "G0")).IsSuccessStatusCode);
+      var file = Db().NcobjectsFiles.Single(x => x.FileName == "O1006.nc");
+      File.Delete(Path.Combine(Path.GetDirectoryName(DiskPath(file)), "O1007.nc"));
+      var dto = new LanriNor.Share.CNC.NCFileUpdateDto("second side", null, "O1007.nc");
+      var put = await server.Client.PutAsync($"/api/v1/NCFiles/{file.Nr}", JsonContent.Create(dto, options: AppHttpClientExtensions.jsonOptions));
+      Assert.True(put.IsSuccessStatusCode, put.StatusCode + await put.Content.ReadAsStringAsync());
+      var renamed = Db().NcobjectsFiles.Single(x => x.Nr == file.Nr);
+      Assert.Equal(("O1007.nc", "second side", 0), (renamed.FileName, renamed.Comment, renamed.Revision));
+      Assert.Equal("G0", File.ReadAllText(DiskPath(renamed)));
    }
 }
