@@ -75,7 +75,7 @@ public class DashboardApiTests
    }
 
    [Fact]
-   public async Task A_widget_dashboard_is_created_and_updated_over_http_and_a_user_config_read()
+   public async Task A_widget_dashboard_is_created_and_updated_over_http_and_a_user_config_read_saved_and_deleted()
    {
       using var factory = SqliteServer.Start();
       var client = await SqliteServer.LoggedIn(factory);
@@ -92,6 +92,16 @@ public class DashboardApiTests
       db.SaveChanges();
       Assert.Equal("dark", await client.GetFromJsonAsync<string>("/api/v1/config/user/theme"));
       Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/v1/config/user/none")).StatusCode);
+
+      // The client's save (POST config/{key}) replaces the user's row; a shared sequence entry is added, then deleted by id.
+      Assert.True((await client.PostAsJsonAsync("/api/v1/config/theme", new { data = "light" })).IsSuccessStatusCode);
+      Assert.Equal("light", await client.GetFromJsonAsync<string>("/api/v1/config/user/theme"));
+      Assert.Single(db.UserDatas.AsNoTracking().Where(x => x.Label == "theme"));
+      Assert.True((await client.PostAsJsonAsync("/api/v1/config/shared/requests", new { data = new { n = 7 }, isSequence = true })).IsSuccessStatusCode);
+      var row = db.UserDatas.AsNoTracking().Single(x => x.Label == "requests" && x.UserId == null);
+      Assert.Equal("{\"n\":7}", row.Data);
+      Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"/api/v1/config/{row.Id}")).StatusCode);
+      Assert.False(db.UserDatas.AsNoTracking().Any(x => x.Label == "requests"));
    }
 
    [Theory]

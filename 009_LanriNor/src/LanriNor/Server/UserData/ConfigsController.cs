@@ -44,6 +44,53 @@ namespace LanriNor.Server.UserData
             return handle(db.UserDatas.AsNoTracking().FirstOrDefault(x => x.Label == key && x.UserId == user));
         }
 
+        /// Saves a config under key (the client's CreateConfigReq: data, contentType, isSequence):
+        /// the user's own, or shared (no user). Data is stored as its JSON text; a sequence config
+        /// adds a row per entry, any other replaces the row under the key.
+        [HttpPost("{key}")]
+        public IActionResult PostUserConfig(string key, [FromBody] System.Text.Json.JsonElement req) =>
+            save(key, Auth.GetCurrentUser(HttpContext).Value.Name, req);
+
+        [HttpPost("shared/{key}")]
+        public IActionResult PostSharedConfig(string key, [FromBody] System.Text.Json.JsonElement req) =>
+            save(key, null, req);
+
+        /// Deletes a config row by its id (e.g. a tool request taken up).
+        [HttpDelete("{id:int}")]
+        public IActionResult DeleteConfig(int id)
+        {
+            var row = db.UserDatas.Find(id);
+            if (row == null)
+            {
+                return this.NotFound();
+            }
+            db.UserDatas.Remove(row);
+            db.SaveChanges();
+            return this.Ok();
+        }
+
+        private IActionResult save(string key, string user, System.Text.Json.JsonElement req)
+        {
+            string prop(string name) =>
+                req.EnumerateObject().Where(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)).Select(p => p.Value).FirstOrDefault() is var v && v.ValueKind != System.Text.Json.JsonValueKind.Undefined && v.ValueKind != System.Text.Json.JsonValueKind.Null
+                    ? (v.ValueKind == System.Text.Json.JsonValueKind.String && name != "data" ? v.GetString() : v.GetRawText())
+                    : null;
+            var by = Auth.GetCurrentUser(HttpContext).Value.Name;
+            var now = DateTime.Now;
+            var row = prop("isSequence") == "true" ? null : db.UserDatas.FirstOrDefault(x => x.Label == key && x.UserId == user);
+            if (row == null)
+            {
+                row = new LanriNor.Data.Web.UserData { Label = key, UserId = user, CreatedBy = by, CreatedTime = now };
+                db.UserDatas.Add(row);
+            }
+            row.Data = prop("data");
+            row.ContentType = prop("contentType");
+            row.UpdatedBy = by;
+            row.UpdatedTime = now;
+            db.SaveChanges();
+            return this.Ok();
+        }
+
         /// <summary>
         /// Shapes a stored config into a response: a missing row gives 404, and an empty
         /// ContentType gives the raw Data as JSON.
