@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
@@ -284,8 +283,8 @@ internal static partial class FragmentFactory
 
     static Task<FSharpResult<ODataResult<NcFolderEntry<string, int>>, HttpError>> FindNcFolders(CNCApi cncApi, string filter, int take)
     {
-        // CNCApi keeps its client internal to Components (it has no folder query yet).
-        var http = (AppHttpClient)typeof(CNCApi).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cncApi);
+        // CNCApi has no folder query yet, so the folders are read over its client.
+        AppHttpClient http = StepButtonBuilders.HttpOf(cncApi);
         var queries = new List<Query> { Query.NewSelectType(typeof(NcFolderEntry<string, int>)), Query.NewTake(take) };
         if (!string.IsNullOrEmpty(filter))
             queries.Add(Query.NewFilter(filter));
