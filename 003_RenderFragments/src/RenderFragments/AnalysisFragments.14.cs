@@ -100,7 +100,7 @@ namespace RenderFragments
     /// section and chart.
     /// </summary>
     [Serializable][CompilationMapping(SourceConstructFlags.Closure)][StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)][SpecialName]
-    internal sealed class AnalysisLayout
+    internal sealed partial class AnalysisLayout
     {
       public global::Fun.Blazor.AdaptiveForm<global::LanriNor.Client.Components.Analysis.AnalysisSettings, string> settingsForm;
 
@@ -126,7 +126,7 @@ namespace RenderFragments
     }
 
     [Serializable]
-    internal sealed class AnalysisPanelFactory<T> : FSharpFunc<global::System.Tuple<global::Fun.Blazor.IComponentHook, global::LanriNor.Client.Share.Notification, global::MudBlazor.ILocalizationInterceptor, global::Microsoft.JSInterop.IJSRuntime>, global::System.Threading.Tasks.Task<global::Fun.Blazor.NodeRenderFragment>>
+    internal sealed partial class AnalysisPanelFactory<T> : FSharpFunc<global::System.Tuple<global::Fun.Blazor.IComponentHook, global::LanriNor.Client.Share.Notification, global::MudBlazor.ILocalizationInterceptor, global::Microsoft.JSInterop.IJSRuntime>, global::System.Threading.Tasks.Task<global::Fun.Blazor.NodeRenderFragment>>
     {
       public global::LanriNor.Client.Components.Analysis.AnalysisSource<T> source;
 
