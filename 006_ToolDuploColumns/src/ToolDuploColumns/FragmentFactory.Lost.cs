@@ -284,7 +284,7 @@ internal static partial class FragmentFactory
     static Task<FSharpResult<ODataResult<NcFolderEntry<string, int>>, HttpError>> FindNcFolders(CNCApi cncApi, string filter, int take)
     {
         // CNCApi has no folder query yet, so the folders are read over its client.
-        AppHttpClient http = StepButtonBuilders.HttpOf(cncApi);
+        AppHttpClient http = cncApi.http;
         var queries = new List<Query> { Query.NewSelectType(typeof(NcFolderEntry<string, int>)), Query.NewTake(take) };
         if (!string.IsNullOrEmpty(filter))
             queries.Add(Query.NewFilter(filter));

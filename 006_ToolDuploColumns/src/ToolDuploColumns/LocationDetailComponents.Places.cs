@@ -29,7 +29,7 @@ namespace ToolDuploColumns
             var current = places.Value;
             SetPlaces(places, current is LoadingState<FSharpList<LocationPlaceCuo>>.Loaded l ? LoadingState<FSharpList<LocationPlaceCuo>>.NewReloading(l.Item) : LoadingState<FSharpList<LocationPlaceCuo>>.Loading);
             var queries = ListModule.OfSeq(new[] { Query.NewFilter($"LocationId eq {locationId}"), Query.NewOrderBy("Dim1,Dim2,Dim3") });
-            FSharpResult<ODataResult<LocationPlaceCuo>, HttpError> result = await StepButtonBuilders.HttpOf(processApi).ODataQuery<LocationPlaceCuo>(
+            FSharpResult<ODataResult<LocationPlaceCuo>, HttpError> result = await processApi.http.ODataQuery<LocationPlaceCuo>(
                 "/api/v1/Locations/Places", FSharpOption<ODataQueryContext<LocationPlaceCuo>>.Some(new ODataQueryContext<LocationPlaceCuo>(queries)), FSharpOption<bool>.Some(true), null, null, null);
             SetPlaces(places, LoadingState<FSharpList<LocationPlaceCuo>>.NewLoaded(result.IsOk ? result.ResultValue.Value : FSharpList<LocationPlaceCuo>.Empty));
             return null;
@@ -38,7 +38,7 @@ namespace ToolDuploColumns
         /// <summary>A new place (id 0) is added to the location, a stored one saved; the places load again.</summary>
         internal static async Task SavePlace(int locationId, ProcessApi processApi, Places places, LocationPlaceCuo place)
         {
-            AppHttpClient http = StepButtonBuilders.HttpOf(processApi);
+            AppHttpClient http = processApi.http;
             FSharpResult<int, HttpError> saved = place.Id == 0
                 ? await http.Post<LocationPlaceCuo, int>("/api/v1/Locations/Places", place, null, null)
                 : await http.Put<LocationPlaceCuo, int>($"/api/v1/Locations/Places/{place.Id}", place, null, null);
@@ -48,7 +48,7 @@ namespace ToolDuploColumns
         /// <summary>The place is deleted and leaves the list.</summary>
         internal static async Task<Unit> DeletePlace(ProcessApi processApi, Places places, int placeId)
         {
-            FSharpResult<Unit, HttpError> deleted = await StepButtonBuilders.HttpOf(processApi).Delete($"/api/v1/Locations/Places/{placeId}", null, null);
+            FSharpResult<Unit, HttpError> deleted = await processApi.http.Delete($"/api/v1/Locations/Places/{placeId}", null, null);
             if (deleted.IsOk && places.Value is LoadingState<FSharpList<LocationPlaceCuo>>.Loaded l)
                 SetPlaces(places, LoadingState<FSharpList<LocationPlaceCuo>>.NewLoaded(ListModule.Filter(FuncConvert.FromFunc<LocationPlaceCuo, bool>(p => p.Id != placeId), l.Item)));
             return null;
@@ -58,7 +58,7 @@ namespace ToolDuploColumns
         internal static async Task SaveLocation(FSharpOption<FSharpFunc<bool, Unit>> onSave, FSharpFunc<Unit, Unit> onClose, IComponentHook hook, ProcessApi processApi, ChangeableValue<bool> isLoading, AdaptiveForm<LocationCuo, string> locationForm, FSharpRef<bool> isCreating, Unit _)
         {
             LocationCuo location = locationForm.GetValue();
-            AppHttpClient http = StepButtonBuilders.HttpOf(processApi);
+            AppHttpClient http = processApi.http;
             TransactionModule.transact(FuncConvert.FromAction(() => isLoading.Value = true));
             FSharpResult<int, HttpError> saved = isCreating.Value
                 ? await http.Post<LocationCuo, int>("/api/v1/Locations", location, null, null)

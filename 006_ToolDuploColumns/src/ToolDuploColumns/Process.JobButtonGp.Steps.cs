@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json;
 using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
@@ -24,10 +23,6 @@ namespace ToolDuploColumns
     // (GET /api/v1/Jobs/Steps), saved with PUT /api/v1/Jobs/{id}.
     internal static partial class StepButtonBuilders
     {
-        /// <summary>The client of an API of the Components part (kept internal there).</summary>
-        internal static AppHttpClient HttpOf(object api) =>
-            (AppHttpClient)api.GetType().GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(api);
-
         /// <summary>
         /// Moves the job from currentStep to the next step of its job master (none after the last);
         /// the button shows it is busy meanwhile, and onFinished runs after.
@@ -37,7 +32,7 @@ namespace ToolDuploColumns
             TransactionModule.transact(new StartLoadingAction(isLoading));
             try
             {
-                AppHttpClient http = HttpOf(processApi);
+                AppHttpClient http = processApi.http;
                 FSharpResult<JobCuo, HttpError> job = await processApi.GetJob<JobCuo>(jobId, null);
                 if (job.IsOk)
                 {
