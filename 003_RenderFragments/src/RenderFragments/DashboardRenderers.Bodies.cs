@@ -23,28 +23,12 @@ namespace RenderFragments
     {
         internal sealed partial class NodeList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-            {
-                int next = index;
-                foreach (NodeRenderFragment node in nodes)
-                {
-                    next = node.Invoke(comp, builder, next);
-                }
-                return next;
-            }
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(nodes, comp, builder, index);
         }
 
         internal sealed partial class NodeCollection
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-            {
-                int next = index;
-                foreach (NodeRenderFragment node in nodes)
-                {
-                    next = node.Invoke(comp, builder, next);
-                }
-                return next;
-            }
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(nodes, comp, builder, index);
         }
 
         internal sealed partial class EmptyDashboardRenderer
@@ -135,15 +119,7 @@ namespace RenderFragments
     {
         internal sealed partial class FragmentList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-            {
-                int next = index;
-                foreach (NodeRenderFragment node in fragments)
-                {
-                    next = node.Invoke(comp, builder, next);
-                }
-                return next;
-            }
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(fragments, comp, builder, index);
         }
 
         internal sealed partial class CopyDashboardContext

@@ -462,7 +462,7 @@ namespace RenderFragments {
       /// </summary>
       internal static readonly FirstItemSelector Instance = new FirstItemSelector();
     }
-    internal sealed class FragmentsHolder {
+    internal sealed partial class FragmentsHolder {
       public global::System.Collections.Generic.IEnumerable<NodeRenderFragment> fragments;
       public FragmentsHolder(global::System.Collections.Generic.IEnumerable<global::Fun.Blazor.NodeRenderFragment> fragments) {
         this.fragments = fragments;
@@ -510,7 +510,7 @@ namespace RenderFragments {
       public override global::System.Threading.Tasks.Task<global::Fun.Blazor.NodeRenderFragment> Invoke(Fun.Blazor.IComponentHook hook) {
         // The translator is read once when the hook is created; later setting changes reach this
         // dialog only through a new hook instance.
-        Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.useSetting(hook)).Value;
+        Fun.Blazor.I18n.I18n i18n = global::LanriNor.Client.Share.ShareStore.GetI18n(global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
         // A missing option counts as true, so callers must pass Some false to turn auto-select
         // off.
         bool autoSelectEnabled = global::Microsoft.FSharp.Core.Operators.DefaultArg<bool>(this.autoSelect, true);
@@ -519,7 +519,7 @@ namespace RenderFragments {
           // later change of the stored list calls onSelect with its first number; an empty list
           // calls nothing. The subscription is handed to the hook for disposal, so it ends with
           // the component.
-          hook.AddDispose(global::Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<global::Microsoft.FSharp.Collections.FSharpList<int>>((global::FSharp.Data.Adaptive.IAdaptiveValue<global::Microsoft.FSharp.Collections.FSharpList<int>>)((Fun.Blazor.IStoreManager)global::LanriNor.Client.Share.Hooks.useStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<int>>(string.Concat("toolist-", "SelectedToolListNrs"), global::Microsoft.FSharp.Collections.FSharpList<int>.Empty), new SelectionHandler(this.onSelect)));
+          hook.AddDispose(global::Fun.Blazor.DslAdaptive.Extensions.AddLazyCallback<global::Microsoft.FSharp.Collections.FSharpList<int>>((global::FSharp.Data.Adaptive.IAdaptiveValue<global::Microsoft.FSharp.Collections.FSharpList<int>>)((Fun.Blazor.IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<global::Microsoft.FSharp.Collections.FSharpList<int>>(string.Concat("toolist-", "SelectedToolListNrs"), global::Microsoft.FSharp.Collections.FSharpList<int>.Empty), new SelectionHandler(this.onSelect)));
         }
         return global::System.Threading.Tasks.Task.FromResult<NodeRenderFragment>(new global::Fun.Blazor.NodeRenderFragment(new SelectDialogState(onSelect, onClose, enableMutiSelect, hook, i18n, autoSelectEnabled).Invoke));
       }

@@ -19,32 +19,17 @@ internal static partial class RenderClosures
 {
     internal sealed partial class FragmentList
     {
-        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-        {
-            int next = index;
-            foreach (NodeRenderFragment render in renders) next = render.Invoke(comp, builder, next);
-            return next;
-        }
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(renders, comp, builder, index);
     }
 
     internal sealed partial class NodeList
     {
-        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-        {
-            int next = index;
-            foreach (NodeRenderFragment node in nodes) next = node.Invoke(comp, builder, next);
-            return next;
-        }
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(nodes, comp, builder, index);
     }
 
     internal sealed partial class RenderListHolder
     {
-        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
-        {
-            int next = index;
-            foreach (NodeRenderFragment render in renders) next = render.Invoke(comp, builder, next);
-            return next;
-        }
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(renders, comp, builder, index);
     }
 
     internal sealed partial class ReportPrintContext

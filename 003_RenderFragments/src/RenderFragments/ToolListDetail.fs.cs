@@ -432,7 +432,7 @@ internal static partial class ToolListFragments
           }
       }
     [global::System.Serializable]
-    internal sealed class ToolListFormState
+    internal sealed partial class ToolListFormState
       {
         public AdaptiveForm<ToolListCuo, string> toolListForm;
         public bool isEditable;

@@ -67,7 +67,7 @@ namespace RenderFragments {
       }
     }
 
-    internal sealed class FragmentSequence {
+    internal sealed partial class FragmentSequence {
       public IEnumerable<NodeRenderFragment> renders;
 
       public FragmentSequence(IEnumerable<NodeRenderFragment> renders) {
@@ -161,7 +161,7 @@ namespace RenderFragments {
       }
     }
 
-    internal sealed class ToolStateFunction : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>> {
+    internal sealed partial class ToolStateFunction : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>> {
       public FSharpFunc<short, Unit> onRCStateChanged;
 
       internal ToolStateFunction(FSharpFunc<short, Unit> onRCStateChanged) {
@@ -273,7 +273,7 @@ namespace RenderFragments {
       }
     }
 
-    internal sealed class EditableToolInfoFunction : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>> {
+    internal sealed partial class EditableToolInfoFunction : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>> {
       public bool isEditable;
 
       public NodeRenderFragment toolDbInfo;
@@ -284,7 +284,7 @@ namespace RenderFragments {
       }
     }
 
-    internal sealed class FragmentList {
+    internal sealed partial class FragmentList {
       public IEnumerable<NodeRenderFragment> nodes;
 
       public FragmentList(IEnumerable<NodeRenderFragment> nodes) {

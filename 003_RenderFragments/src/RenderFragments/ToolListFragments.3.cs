@@ -205,7 +205,7 @@ namespace RenderFragments {
         if (InitialState != s) {
           // The reload task is started but not awaited, so the state write and onSaved below run
           // before the reload finishes.
-          Task<Unit> reload = LanriNor.Client.Components.ToolList.Hooks.gru(hook, null, null);
+          Task<Unit> reload = LanriNor.Client.Components.ToolList.Hooks.RefreshGrid(hook, null, null);
           // The new state is written inside an adaptive transaction so that dependents see a
           // single change.
           TransactionModule.transact<Unit>(new SetRcStateClosure(rcState, s));

@@ -323,7 +323,7 @@ namespace RenderFragments
     }
 
     [Serializable]
-    internal sealed class ToolDeleteContext : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>>
+    internal sealed partial class ToolDeleteContext : FSharpFunc<int, IAdaptiveValue<NodeRenderFragment>>
     {
       public FSharpOption<FSharpFunc<Unit, Unit>> onDelete;
 

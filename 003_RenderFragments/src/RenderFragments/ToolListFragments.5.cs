@@ -183,7 +183,7 @@ internal static partial class ToolListFragments
         }
     }
 
-    internal sealed class ToolDetailArgs
+    internal sealed partial class ToolDetailArgs
     {
         public FSharpOption<string> actionsSectionName;
         public FSharpOption<FSharpFunc<Unit, Unit>> onSaved;

@@ -415,7 +415,7 @@ namespace RenderFragments
         [global::System.Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class FragmentListHolder
+        internal sealed partial class FragmentListHolder
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<NodeRenderFragment> fragments;
@@ -455,7 +455,7 @@ namespace RenderFragments
         [global::System.Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class ToolDialogState
+        internal sealed partial class ToolDialogState
         {
             public FSharpFunc<Unit, Unit> onClose;
 

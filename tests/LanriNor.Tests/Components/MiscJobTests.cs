@@ -50,13 +50,20 @@ public class MiscJobTests : BunitContext, IAsyncLifetime
       Services.AddSingleton(app);
       Services.AddSingleton(new WTDashboardApi(app));
       Services.AddSingleton(new ReportApi(app));
+      Services.AddSingleton(new ToolApi(app));
+      Services.AddSingleton(new MachineApi(app));
+      Services.AddSingleton(new RCStateApi(app));
+      Services.AddSingleton(new SystemApi(app));
       Services.AddScoped<ISystemComponent, VelsaNexComponent>();
       // As after sign-in: the current user and the chosen site are in the share store.
       var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
       var user = store.CreateCVal("CurrentUser", Fun.Result.LoadingState<LanriNor.Share.Account.AccountResp>.Loading);
       var site = store.CreateCVal<FSharpOption<LanriNor.Share.SiteBrief>>("SelectedSite", null);
+      var rights = await new AccountApi(app).GetRights<LanriNor.Share.Account.AppUserRights>(null);
+      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<LanriNor.Share.Account.AppUserRights>.Empty);
       TransactionModule.transact(FuncConvert.FromAction(() =>
       {
+         userRights.Value = rights.ResultValue.Value;
          user.Value = Fun.Result.LoadingState<LanriNor.Share.Account.AccountResp>.NewLoaded(new LanriNor.Share.Account.AccountResp(1, "admin", FSharpList<LanriNor.Share.Account.Role>.Empty));
          site.Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(1, "Main"));
       }));
@@ -124,5 +131,29 @@ public class MiscJobTests : BunitContext, IAsyncLifetime
       Assert.Contains("dashboard 42", inside.Markup);
       var outside = Show(DashboardContextCascade.consume(view));
       Assert.Contains("no dashboard", outside.Markup);
+   }
+
+   [Fact]
+   public async Task The_tool_list_explorer_lists_the_lists_and_its_editor_saves_a_change()
+   {
+      Render<MudDialogProvider>();
+      Render<MudPopoverProvider>();
+      var explorer = Show(LanriNor.Client.Components.ToolList.Explorer.create(new LanriNor.Client.Components.ToolList.Explorer.Props(false, true, false, false)));
+      explorer.WaitForAssertion(() => Assert.Contains("TL-1000", explorer.Markup), Wait);
+
+      int nr;
+      using (var scope = factory.Services.CreateScope())
+         nr = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>().ToolLists.Single(l => l.Ident == "TL-1000").Nr;
+      int saved = 0;
+      var editor = Show(LanriNor.Client.Components.ToolList.ToolListDetail.Create(FSharpOption<int>.Some(nr), null, null,
+         FSharpOption<FSharpFunc<Unit, Unit>>.Some(FuncConvert.FromAction(() => saved++)), null));
+      editor.WaitForAssertion(() => Assert.Contains("Housing, first side", editor.Markup), Wait);
+      editor.FindAll("input").First(i => i.GetAttribute("value") == "Housing, first side").Change("Housing, second side");
+      editor.WaitForAssertion(() => Assert.False(editor.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).HasAttribute("disabled")), Wait);
+      editor.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).Click();
+
+      editor.WaitForAssertion(() => Assert.Equal(1, saved), Wait);
+      using (var scope = factory.Services.CreateScope())
+         Assert.Equal("Housing, second side", scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>().ToolLists.Single(l => l.Nr == nr).Descript);
    }
 }

@@ -11,7 +11,7 @@ namespace LanriNor.Client.Components.ToolList
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Module)]
-    public class ToolListDetail
+    public partial class ToolListDetail
     {
         /// <summary>
         /// All arguments are optional; toolListNr is passed through as given, including when it is

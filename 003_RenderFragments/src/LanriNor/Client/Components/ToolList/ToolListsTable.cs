@@ -648,7 +648,7 @@ namespace LanriNor.Client.Components.ToolList
             }
         }
 
-        internal sealed class SystemStateHolder {
+        internal sealed partial class SystemStateHolder {
             public ISystemComponent sysComp;
             public FSharpRef<int> revision;
             public FSharpRef<short> state;
@@ -1522,7 +1522,7 @@ namespace LanriNor.Client.Components.ToolList
                 ISystemComponent sysComp = x.Item3;
                 // The i18n value is read once when rendering and captured by the column fragments.
                 // Their titles therefore reflect the language in effect at that time.
-                Fun.Blazor.I18n.I18n i18n = shareStore.I18n().Value;
+                Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(shareStore).Value;
                 // gridRef starts as None and stays None until the grid's reference capture fires
                 // after the first render.
                 ChangeableValue<FSharpOption<MudDataGrid<ToolListBrief>>> gridRef = new ChangeableValue<FSharpOption<MudDataGrid<ToolListBrief>>>(null);

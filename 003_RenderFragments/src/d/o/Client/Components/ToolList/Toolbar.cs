@@ -13,4 +13,11 @@ internal static class Toolbar
 
     internal static readonly ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, IShareStore, ISystemComponent>>> ComponentBuilder;
     internal static int Index;
+
+    // The module's values, set once as the module starts (their initialiser was lost).
+    static Toolbar()
+    {
+        Content = new NodeRenderFragment(LanriNor.Client.Components.ToolList.Toolbar.DIComponentRenderer.Invoke);
+        ComponentBuilder = new ComponentWithChildBuilder<DIComponent<Tuple<IComponentHook, IShareStore, ISystemComponent>>>();
+    }
 }
