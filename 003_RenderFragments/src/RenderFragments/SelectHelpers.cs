@@ -583,7 +583,7 @@ namespace RenderFragments
             internal static readonly FirstValueSelector Instance = new FirstValueSelector();
         }
 
-        internal sealed class FragmentsHolder
+        internal sealed partial class FragmentsHolder
         {
             public IEnumerable<NodeRenderFragment> fragments;
 
