@@ -631,7 +631,7 @@ namespace RenderFragments
             internal static readonly FirstIdSelector Instance = new FirstIdSelector();
         }
 
-        internal sealed class FragmentsHolder
+        internal sealed partial class FragmentsHolder
         {
             public System.Collections.Generic.IEnumerable<NodeRenderFragment> fragments;
 
