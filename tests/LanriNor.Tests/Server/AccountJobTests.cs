@@ -20,6 +20,11 @@ public class AccountJobTests
       Assert.NotEmpty(await client.GetFromJsonAsync<JsonElement[]>("/api/Permissions"));
       var roles = await client.GetFromJsonAsync<JsonElement>("/api/v1/Roles?$count=true");
       Assert.True(roles.GetProperty("@odata.count").GetInt32() >= 1);
+      // the login form's settings are open to anyone; logout ends the cookie's session
+      var settings = await factory.CreateClient().GetFromJsonAsync<LanriNor.Share.SystemSettings>("/api/v1/System/Settings", AppHttpClientExtensions.jsonOptions);
+      Assert.Equal("LanriNor WebApp", settings.Title);
+      (await client.PostAsync("/api/logout", null)).EnsureSuccessStatusCode();
+      Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("/api/Permissions")).StatusCode);
    }
 
    [Fact]

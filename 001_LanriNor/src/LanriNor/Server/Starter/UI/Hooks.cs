@@ -71,6 +71,7 @@ namespace LanriNor.Server.Starter.UI
       Add("WTSettings__UserDashboardsDir", settings.UserDashboardsDir?.Value);
       Add("WTSettings__PresettingDir", settings.PresettingDir?.Value);
       Add("WTSettings__PresettingToolListDir", settings.PresettingToolListDir?.Value);
+      Add("AppSettings__Lang", settings.Lang);
       Add("AppSettings__Title", settings.CustomTitle?.Value);
       Add("AppSettings__WindowsLogin", settings.WindowsLogin?.Value);
       DatabaseSetting db = settings.Database;
