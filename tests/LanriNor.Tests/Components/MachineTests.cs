@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Bunit;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
+using Fun.Result;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.Machine;
 using LanriNor.Share.Machine;
@@ -69,7 +70,8 @@ public class MachineTests : BunitContext, IAsyncLifetime
       var popover = Render<MudPopoverProvider>();
       var cut = Render<NodeHost>(p => p.Add(x => x.Node, MachineSelector.Create(binding, null, null)));
 
-      cut.WaitForAssertion(() => cut.Find(".mud-select-input"), TimeSpan.FromSeconds(10));
+      var loaded = ((IStoreManager)Services.GetRequiredService<IShareStore>()).CreateCVal("Machines", LoadingState<Microsoft.FSharp.Collections.FSharpList<MachineBrief>>.NotStartYet);
+      cut.WaitForAssertion(() => Assert.IsType<LoadingState<Microsoft.FSharp.Collections.FSharpList<MachineBrief>>.Loaded>(loaded.Value), TimeSpan.FromSeconds(30));
       cut.Find(".mud-select-input").Click();
       popover.WaitForAssertion(() => Assert.Contains("Mill 3", popover.Markup), TimeSpan.FromSeconds(10));
       popover.FindAll(".mud-list-item").First(i => i.TextContent.Contains("Mill 3")).Click();
