@@ -23,12 +23,12 @@ namespace RenderFragments
     {
         internal sealed partial class NodeList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(nodes, comp, builder, index);
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(nodes, comp, builder, index);
         }
 
         internal sealed partial class NodeCollection
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(nodes, comp, builder, index);
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(nodes, comp, builder, index);
         }
 
         internal sealed partial class EmptyDashboardRenderer
@@ -119,7 +119,7 @@ namespace RenderFragments
     {
         internal sealed partial class FragmentList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(fragments, comp, builder, index);
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(fragments, comp, builder, index);
         }
 
         internal sealed partial class CopyDashboardContext

@@ -13,7 +13,7 @@ namespace RenderFragments
   // in dialog mode, the select button for the first selected list) and its list of fragments.
   internal static partial class DialogFragments {
     internal sealed partial class FragmentsHolder {
-      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(fragments, comp, builder, index);
+      internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(fragments, comp, builder, index);
     }
 
     internal sealed partial class SelectDialogState {

@@ -19,17 +19,17 @@ internal static partial class RenderClosures
 {
     internal sealed partial class FragmentList
     {
-        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(renders, comp, builder, index);
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(renders, comp, builder, index);
     }
 
     internal sealed partial class NodeList
     {
-        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(nodes, comp, builder, index);
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(nodes, comp, builder, index);
     }
 
     internal sealed partial class RenderListHolder
     {
-        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(renders, comp, builder, index);
+        internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(renders, comp, builder, index);
     }
 
     internal sealed partial class ReportPrintContext

@@ -51,17 +51,17 @@ namespace RenderFragments
     {
         internal sealed partial class FragmentList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(nodes, comp, builder, index);
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(nodes, comp, builder, index);
         }
 
         internal sealed partial class FragmentSequence
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(renders, comp, builder, index);
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(renders, comp, builder, index);
         }
 
         internal sealed partial class FragmentListHolder
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentLoop.Render(fragments, comp, builder, index);
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => FragmentSequencing.RenderAll(fragments, comp, builder, index);
         }
 
         internal sealed partial class ToolStateFunction

@@ -55,7 +55,7 @@ namespace LanriNor.Client.Components.ToolList
 
         internal sealed partial class FragmentList
         {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => RenderFragments.FragmentLoop.Render(fragments, comp, builder, index);
+            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => RenderFragments.FragmentSequencing.RenderAll(fragments, comp, builder, index);
         }
 
         internal sealed partial class SystemStateHolder
