@@ -143,6 +143,7 @@ public class ShellTests : BunitContext, IAsyncLifetime
       var cut = SignedIn();
       UserMenu(cut, "Settings.Title");
       cut.WaitForAssertion(() => Assert.Contains("Settings.General.SwitchTheme", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Settings.General.Notifications.ToolRequest", cut.Markup), TimeSpan.FromSeconds(10));
       AngleSharp.Dom.IElement Save() => cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave"));
       Assert.True(Save().HasAttribute("disabled"));
       cut.FindAll("label.mud-switch").Single(l => l.TextContent.Contains("Settings.General.Notifications.ToolRequest")).QuerySelector("input").Change(true);
