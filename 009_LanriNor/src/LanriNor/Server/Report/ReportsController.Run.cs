@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
 using LanriNor.Share;
 
@@ -36,5 +37,11 @@ public partial class ReportsController {
     }
 
     internal Task<string> runReportRT(Reports.GenerateTransactionReq request, string template) =>
-        integrationFactory.GetService<ReportRuntime>().Run(request, template);
+        integrationFactory.GetService<ReportRuntime>().Run(
+            HttpContext.RequestServices.GetRequiredService<LanriNor.Data.WTDataContext>(), request, TemplateFile(template));
+
+    /// The file a template line names, under the folders of this server's settings.
+    string TemplateFile(string template) =>
+        ReportRuntime.TemplateFile(
+            HttpContext.RequestServices.GetRequiredService<IWebHostEnvironment>(), HttpContext.RequestServices.GetRequiredService<IConfiguration>(), template);
 }
