@@ -6,6 +6,7 @@ namespace LanriNor.Share.Permission;
 
 [Serializable]
 [DebuggerDisplay("{__DebugDisplay(),nq}")]
+[Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.SumType)]
 public abstract class PermissionTarget :
     IEquatable<PermissionTarget>, IStructuralEquatable, IComparable<PermissionTarget>, IComparable, IStructuralComparable
 {
@@ -16,6 +17,7 @@ public abstract class PermissionTarget :
     {
     }
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 0)]
     public static PermissionTarget NewCategory(int item)
     {
         return new Category(item);
@@ -24,6 +26,7 @@ public abstract class PermissionTarget :
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public bool IsCategory => this is Category;
 
+    [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 1)]
     public static PermissionTarget NewDashboard(int item)
     {
         return new Dashboard(item);
@@ -33,7 +36,7 @@ public abstract class PermissionTarget :
     public bool IsDashboard => this is Dashboard;
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    public static PermissionTarget ModifyPermission => _unique_ModifyPermission;
+    public static PermissionTarget ModifyPermission { [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.UnionCase, 2)] get => _unique_ModifyPermission; }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public bool IsModifyPermission => this is _ModifyPermission;
@@ -209,6 +212,7 @@ public abstract class PermissionTarget :
             this.item = item;
         }
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 0, 0)]
         public int Item => item;
     }
 
@@ -224,6 +228,7 @@ public abstract class PermissionTarget :
             this.item = item;
         }
 
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1, 0)]
         public int Item => item;
     }
 

@@ -154,7 +154,7 @@ namespace LanriNor.Server.Account
     [Authorize]
     [Route("/api")]
     [ApiExplorerSettings(IgnoreApi = true)]
-    public class PermissionsController : ControllerBase
+    public partial class PermissionsController : ControllerBase
     {
         internal PermissionService permissionService;
         internal Fun.Blazor.I18n.I18n i18n;
