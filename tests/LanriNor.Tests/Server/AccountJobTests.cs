@@ -4,6 +4,9 @@ using System.Net.Http.Json;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Threading.Tasks;
+using Bunit;
+using LanriNor.Tests.Components;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
@@ -39,5 +42,25 @@ public class AccountJobTests
       var token = await (await other.PostAsync("/api/token", new FormUrlEncodedContent(form))).Content.ReadAsStringAsync();
       other.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
       Assert.Equal(HttpStatusCode.OK, (await other.GetAsync("/api/v1/Users")).StatusCode);
+   }
+
+   [Fact]
+   public async Task A_reloaded_client_takes_the_signed_in_user_of_its_session()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      var me = await client.GetFromJsonAsync<LanriNor.Share.Account.AccountResp>("/api/v1/Me", AppHttpClientExtensions.jsonOptions);
+      Assert.Equal("admin", me.Name);
+      Assert.NotEmpty(me.Roles);
+
+      // the client started anew with the session's cookie: no login form, the user's layout
+      await using var ctx = new BunitContext();
+      ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+      LanriNor.Client.Program.AddClientServices(ctx.Services);
+      ctx.Services.AddScoped(_ => client);
+      ctx.Services.AddScoped<AppHttpClientExtensions.IHttpClientHelper, NoInspectHelper>();
+      var cut = ctx.Render<LanriNor.Client.ClientRoot>();
+      cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), System.TimeSpan.FromSeconds(10));
+      Assert.Contains("admin", cut.FindComponent<MudBlazor.MudMenu>().Markup);
    }
 }

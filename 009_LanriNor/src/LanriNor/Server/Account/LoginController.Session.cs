@@ -1,15 +1,20 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
+using Microsoft.FSharp.Collections;
+using LanriNor.Share.Account;
 
 namespace LanriNor.Server.Account
 {
     // The two calls the client's login view and user menu make around a sign-in: the system
     // settings the login form is built from (before anyone is signed in), and the logout path the
-    // cookie settings name (Auth.JwtDefines).
+    // cookie settings name (Auth.JwtDefines); and the session's user, which a reloaded client
+    // reads instead of signing in again.
     public partial class LoginController
     {
         [AllowAnonymous]
@@ -19,6 +24,21 @@ namespace LanriNor.Server.Account
                 configuration.GetValue<string>("AppSettings:Lang", "en-US"),
                 configuration.GetValue<string>("AppSettings:Title", "LanriNor WebApp"),
                 configuration.GetValue<bool>("AppSettings:WindowsLogin"));
+
+        /// The signed-in user with their roles, as the client's share store keeps it.
+        [Authorize]
+        [HttpGet("/api/v1/Me")]
+        public async Task<ActionResult<AccountResp>> GetMe()
+        {
+            var id = Auth.GetCurrentUser(HttpContext).Value.Id;
+            var user = await toolDbContext.AppUsers.AsNoTracking()
+                .Include(u => u.AppUserRoleLinks).ThenInclude(l => l.UserRole)
+                .SingleOrDefaultAsync(u => u.AppUserId == id);
+            if (user == null)
+                return NotFound();
+            return new AccountResp(user.AppUserId, user.Name,
+                ListModule.OfSeq(user.AppUserRoleLinks.Select(l => new Role(l.UserRole.UserRoleId, l.UserRole.UserRole))));
+        }
 
         [HttpPost("/api/logout")]
         public async Task<OkResult> Logout()

@@ -40,6 +40,12 @@ public static class UserPasswordLogin
     static NodeRenderFragment view(IComponentHook hook, IShareStore store, IJSRuntime js, AppHttpClient http, NavigationManager nav, string returnUrl, string username, ChangeableValue<bool> isLoading)
     {
         var form = Hooks.CreateLoginForm(hook, username);
+        // a reloaded client whose session is still signed in takes the session's user
+        hook.AddFirstAfterRenderTask(FuncConvert.FromFunc<Unit, Task>(async _ =>
+        {
+            var me = await http.Get<AccountResp>("/api/v1/Me", FSharpOption<bool>.Some(true), null);
+            if (me.IsOk) await loadCurrentUser(http, store, me.ResultValue.Name);
+        }));
         var i18n = ShareStore.GetI18n(store).Value;
         bool wasm = JsInterop.IsInProcessRuntime(js);
         var error = new ChangeableValue<FSharpOption<string>>(null);
