@@ -3,11 +3,14 @@ using System.Net.Http.Json;
 using Microsoft.Extensions.DependencyInjection;
 using System.Text.Json;
 using System.Threading.Tasks;
+using LanriNor.Client.Components;
+using LanriNor.Tests.Components;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
 
-/// The explorers' reads, paged and counted as the client asks for them, and tool-list duplication.
+/// The explorers' reads, paged and counted as the client asks for them, and tool-list duplication
+/// (the copy read back as the tool-list editor's record).
 public class ListJobTests(SignedInServer server) : IClassFixture<SignedInServer>
 {
    [Theory]
@@ -36,8 +39,9 @@ public class ListJobTests(SignedInServer server) : IClassFixture<SignedInServer>
       var (factory, client) = (server.Factory, server.Client);
       var source = (await client.GetFromJsonAsync<JsonElement>("/api/v1/ToolLists?$top=1")).GetProperty("value")[0].GetProperty("nr").GetInt32();
       var copy = await (await client.PostAsJsonAsync($"/api/v1/ToolLists/{source}/Duplication", new { ident = "Copy" })).Content.ReadFromJsonAsync<int>();
-      var copied = await client.GetFromJsonAsync<JsonElement>($"/api/v1/ToolLists/{copy}");
-      Assert.Equal("Copy", copied.GetProperty("ident").GetString());
+      var tools = new ToolApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
+      var copied = (await tools.GetToolList<LanriNor.Share.Tool.ToolListCuo>(copy, null)).ResultValue;
+      Assert.Equal((copy, "Copy"), (copied.Number, copied.Ident));
       using var scope = factory.Services.CreateScope();
       var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
       Assert.Equal(db.ToolList.Count(x => x.ToolListNr == source), db.ToolList.Count(x => x.ToolListNr == copy));

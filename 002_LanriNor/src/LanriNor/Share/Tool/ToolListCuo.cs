@@ -29,6 +29,7 @@ namespace LanriNor.Share.Tool
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       internal string kr;
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
+      [global::System.Text.Json.Serialization.JsonPropertyName("nr")] // the number as the tool-list row names it (GET ToolLists/{nr})
       public int Number { [global::System.Diagnostics.DebuggerNonUserCode] get { return this.ki; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
       public global::Microsoft.FSharp.Core.FSharpOption<int> MachineNr { [global::System.Diagnostics.DebuggerNonUserCode] get { return this.kj; } }
