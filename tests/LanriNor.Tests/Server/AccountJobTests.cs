@@ -11,7 +11,8 @@ using Xunit;
 
 namespace LanriNor.Tests.Server;
 
-/// Login (cookie and token) and the calls of a signed-in client.
+/// Login (cookie and token), the login view's and menu's system reads, and the calls of a signed-in
+/// client.
 public class AccountJobTests
 {
    [Fact]
@@ -26,6 +27,12 @@ public class AccountJobTests
       // the login form's settings are open to anyone; logout ends the cookie's session
       var settings = await factory.CreateClient().GetFromJsonAsync<LanriNor.Share.SystemSettings>("/api/v1/System/Settings", AppHttpClientExtensions.jsonOptions);
       Assert.Equal("LanriNor WebApp", settings.Title);
+      // the menu's external logo: none until the starter puts its file in the public folder
+      var anonymous = factory.CreateClient();
+      Assert.Equal(HttpStatusCode.NotFound, (await anonymous.GetAsync("/api/v1/System/ExternalLogo")).StatusCode);
+      System.IO.File.WriteAllBytes(SystemPaths.externalLogoFile, new byte[] { 137, 80 });
+      try { Assert.Equal(new byte[] { 137, 80 }, await anonymous.GetByteArrayAsync("/api/v1/System/ExternalLogo")); }
+      finally { System.IO.File.Delete(SystemPaths.externalLogoFile); }
       (await client.PostAsync("/api/logout", null)).EnsureSuccessStatusCode();
       Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("/api/Permissions")).StatusCode);
    }

@@ -13,8 +13,8 @@ namespace LanriNor.Server.Account
 {
     // The two calls the client's login view and user menu make around a sign-in: the system
     // settings the login form is built from (before anyone is signed in), and the logout path the
-    // cookie settings name (Auth.JwtDefines); and the session's user, which a reloaded client
-    // reads instead of signing in again.
+    // cookie settings name (Auth.JwtDefines); the session's user, which a reloaded client reads
+    // instead of signing in again; and the external logo the menu shows when one is set.
     public partial class LoginController
     {
         [AllowAnonymous]
@@ -24,6 +24,12 @@ namespace LanriNor.Server.Account
                 configuration.GetValue<string>("AppSettings:Lang", "en-US"),
                 configuration.GetValue<string>("AppSettings:Title", "LanriNor WebApp"),
                 configuration.GetValue<bool>("AppSettings:WindowsLogin"));
+
+        /// The logo file the starter's settings put in the public folder; 404 (no logo) without one.
+        [AllowAnonymous]
+        [HttpGet("/api/v1/System/ExternalLogo")]
+        public IActionResult GetExternalLogo() =>
+            System.IO.File.Exists(SystemPaths.externalLogoFile) ? PhysicalFile(SystemPaths.externalLogoFile, "image/png") : NotFound();
 
         /// The signed-in user with their roles, as the client's share store keeps it.
         [Authorize]
