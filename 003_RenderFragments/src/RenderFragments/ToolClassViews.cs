@@ -76,7 +76,7 @@ internal static partial class ToolClassViews
     // The collection is passed as an array cast to ICollection. SeqModule.ToArray above copies the
     // F# list, so the array holds the groups in list order.
     NodeRenderFragment result =
-      Create<ClassGroups1Cuo>(
+      Build<ClassGroups1Cuo>(
         (System.Collections.Generic.ICollection<ClassGroups1Cuo>)c,
         e,
         null,
@@ -266,7 +266,7 @@ internal static partial class ToolClassViews
       {
         FSharpOption<ClassGroups1Cuo> a = _arg1;
         ClassGroups1Cuo b = a.Value;
-        return AValModule.constant(b.Nr == item.Nr);
+        return AValModule.constant(b.Number == item.Number);
       }
       else
         return AValModule.constant(false);
@@ -358,7 +358,7 @@ internal static partial class ToolClassViews
         if (hasRights)
           b.Add(
             ToolTypeEditor.Btn(
-              item.Nr,
+              item.Number,
               item.Name,
               ToolTypeLevel.Level1,
               FSharpOption<
@@ -580,7 +580,7 @@ internal static partial class ToolClassViews
       {
         FSharpOption<ClassGroups2Cuo> a = _arg7;
         ClassGroups2Cuo b = a.Value;
-        return AValModule.constant(b.Nr == item.Nr);
+        return AValModule.constant(b.Number == item.Number);
       }
       else
         return AValModule.constant(false);
@@ -674,9 +674,9 @@ internal static partial class ToolClassViews
         if (hasRights)
           b.Add(
             ToolTypeEditor.Btn(
-              item.Nr,
+              item.Number,
               item.Name,
-              ToolTypeLevel.NewLevel2(selectedClass1.Nr),
+              ToolTypeLevel.NewLevel2(selectedClass1.Number),
               FSharpOption<
                 FSharpFunc<Microsoft.FSharp.Core.Unit,
                   Microsoft.FSharp.Core.Unit>>.Some(
@@ -873,7 +873,7 @@ internal static partial class ToolClassViews
             new ToolClassViews.Class2IsSelected(hook)
           );
         // The selected group e is captured so that edit buttons on subgroups open the editor at
-        // Level2 under e.Nr. If the selection changes, this binding re-runs and a new renderer
+        // Level2 under e.Number. If the selection changes, this binding re-runs and a new renderer
         // captures the new parent.
         FSharpOption<FSharpFunc<ClassGroups2Cuo, NodeRenderFragment>> q =
           FSharpOption<FSharpFunc<ClassGroups2Cuo, NodeRenderFragment>>.Some(
@@ -891,7 +891,7 @@ internal static partial class ToolClassViews
               hook,
               i18n,
               hasRights,
-              ToolTypeLevel.NewLevel2(e.Nr)
+              ToolTypeLevel.NewLevel2(e.Number)
             )
           );
 
@@ -907,7 +907,7 @@ internal static partial class ToolClassViews
           new ToolClassViews.SelectClass2Handler(i);
 
         NodeRenderFragment result =
-          Create<ClassGroups2Cuo>(
+          Build<ClassGroups2Cuo>(
             (System.Collections.Generic.ICollection<ClassGroups2Cuo>)k,
             l,
             null,
@@ -1056,7 +1056,7 @@ internal static partial class ToolClassViews
       {
         FSharpOption<ClassGroups3Cuo> a = _arg11;
         ClassGroups3Cuo b = a.Value;
-        return AValModule.constant(b.Nr == item.Nr);
+        return AValModule.constant(b.Number == item.Number);
       }
       else
         return AValModule.constant(false);
@@ -1150,9 +1150,9 @@ internal static partial class ToolClassViews
         if (hasRights)
           b.Add(
             ToolTypeEditor.Btn(
-              item.Nr,
+              item.Number,
               item.Name,
-              ToolTypeLevel.NewLevel3(selectedClass2.Nr),
+              ToolTypeLevel.NewLevel3(selectedClass2.Number),
               FSharpOption<
                 FSharpFunc<Microsoft.FSharp.Core.Unit,
                   Microsoft.FSharp.Core.Unit>>.Some(
@@ -1317,7 +1317,7 @@ internal static partial class ToolClassViews
               i18n,
               hasRights,
               ToolTypeLevel.NewLevel3(
-                e.Nr
+                e.Number
               )
             )
           );
@@ -1336,7 +1336,7 @@ internal static partial class ToolClassViews
         // Unlike levels 1 and 2, this call passes null in the sixth position and no loading
         // fragment.
         NodeRenderFragment result =
-          Create<ClassGroups3Cuo>(
+          Build<ClassGroups3Cuo>(
             (System.Collections.Generic.ICollection<ClassGroups3Cuo>)k,
             l,
             null,
