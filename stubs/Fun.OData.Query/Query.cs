@@ -126,6 +126,10 @@ namespace Fun.OData.Query
             return string.Join(separator, options);
         }
 
+        /// <summary>The name the server knows a field by: its JSON name where the record gives one.</summary>
+        private static string WireName(PropertyInfo p) =>
+            p.GetCustomAttribute<System.Text.Json.Serialization.JsonPropertyNameAttribute>()?.Name ?? p.Name;
+
         /// <summary>The fields of an F# record (in declaration order), else its public properties.</summary>
         private static IEnumerable<string> FieldNames(Type type)
         {
@@ -134,9 +138,9 @@ namespace Fun.OData.Query
                 .Select(p => (p, m: p.GetCustomAttribute<CompilationMappingAttribute>()))
                 .Where(x => x.m != null && (x.m.SourceConstructFlags & SourceConstructFlags.KindMask) == SourceConstructFlags.Field)
                 .OrderBy(x => x.m.SequenceNumber)
-                .Select(x => x.p.Name)
+                .Select(x => WireName(x.p))
                 .ToList();
-            return fields.Count > 0 ? fields : props.Where(p => p.GetIndexParameters().Length == 0).Select(p => p.Name);
+            return fields.Count > 0 ? fields : props.Where(p => p.GetIndexParameters().Length == 0).Select(WireName);
         }
     }
 

@@ -16,6 +16,8 @@ namespace LanriNor.Share.Tool
         internal string name;
         internal FSharpList<ClassGroups2Cuo> subgroups;
 
+        // The server names the key "Nr" (the rows and the OData $select the tool types hook builds).
+        [System.Text.Json.Serialization.JsonPropertyName("Nr")]
         public int Number
         {
             get { return number; }
@@ -183,6 +185,8 @@ namespace LanriNor.Share.Tool
         internal int parentNumber;
         internal FSharpList<ClassGroups3Cuo> entries;
 
+        // The server names the key "Nr" (the rows and the OData $select the tool types hook builds).
+        [System.Text.Json.Serialization.JsonPropertyName("Nr")]
         public int Number
         {
             get { return number; }
@@ -323,6 +327,8 @@ namespace LanriNor.Share.Tool
         internal FSharpOption<string> comment;
         internal int subgroupNumber;
 
+        // The server names the key "Nr" (the rows and the OData $select the tool types hook builds).
+        [System.Text.Json.Serialization.JsonPropertyName("Nr")]
         public int Number
         {
             get { return number; }
