@@ -3,7 +3,6 @@ using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
-using MudBlazor;
 
 namespace LanriNor.Client.Components.Part;
 
@@ -13,14 +12,11 @@ namespace LanriNor.Client.Components.Part;
 /// first commit; the tool component opens it.)
 /// </summary>
 [Serializable]
-public class PartDetailDialog : ComponentBase
+public class PartDetailDialog : EditorDialog
 {
-    [CascadingParameter]
-    public MudDialogInstance MudDialog { get; set; }
-
     [Parameter]
     public FSharpOption<int> PartId { get; set; }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder) =>
-        PartDetail.Dialog(FuncConvert.FromAction(() => MudDialog?.Close()), PartId, null).Invoke(this, builder, 0);
+        PartDetail.Dialog(Close, PartId, null).Invoke(this, builder, 0);
 }

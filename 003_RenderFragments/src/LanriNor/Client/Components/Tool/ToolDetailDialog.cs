@@ -3,7 +3,6 @@ using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
-using MudBlazor;
 
 namespace LanriNor.Client.Components.Tool;
 
@@ -13,14 +12,11 @@ namespace LanriNor.Client.Components.Tool;
 /// first commit; the tool component opens it.)
 /// </summary>
 [Serializable]
-public class ToolDetailDialog : ComponentBase
+public class ToolDetailDialog : EditorDialog
 {
-    [CascadingParameter]
-    public MudDialogInstance MudDialog { get; set; }
-
     [Parameter]
     public FSharpOption<int> ToolNr { get; set; }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder) =>
-        ToolDetail.Dialog(FuncConvert.FromAction(() => MudDialog?.Close()), ToolNr, null).Invoke(this, builder, 0);
+        ToolDetail.Dialog(Close, ToolNr, null).Invoke(this, builder, 0);
 }

@@ -3,7 +3,6 @@ using Fun.Blazor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
-using MudBlazor;
 
 namespace LanriNor.Client.Components.ToolList;
 
@@ -13,14 +12,11 @@ namespace LanriNor.Client.Components.ToolList;
 /// from the first commit; the tool component opens it.)
 /// </summary>
 [Serializable]
-public class ToolListDetailDialog : ComponentBase
+public class ToolListDetailDialog : EditorDialog
 {
-    [CascadingParameter]
-    public MudDialogInstance MudDialog { get; set; }
-
     [Parameter]
     public FSharpOption<int> ToolListNr { get; set; }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder) =>
-        ToolListDetail.Dialog(FuncConvert.FromAction(() => MudDialog?.Close()), ToolListNr, null, null).Invoke(this, builder, 0);
+        ToolListDetail.Dialog(Close, ToolListNr, null, null).Invoke(this, builder, 0);
 }
