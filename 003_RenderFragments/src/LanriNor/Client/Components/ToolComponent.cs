@@ -19,7 +19,9 @@ namespace LanriNor.Client.Components
 	{
 		internal IShareStore store;
 		internal IDialogService dialog;
-		public ToolComponent(IShareStore store, IDialogService dialog) { this.store = store; this.dialog = dialog; }
+		// The F# self reference ("as this") the dialog closures (RenderFragments.DialogBuilders) reach the component through.
+		internal FSharpRef<ToolComponent> @this = new FSharpRef<ToolComponent>(null);
+		public ToolComponent(IShareStore store, IDialogService dialog) { this.store = store; this.dialog = dialog; @this.contents = this; }
 
 		NodeRenderFragment IToolComponent.TypeSelectorBtn(
 						  IAdaptiveValue<Tuple<FSharpOption<int>, FSharpFunc<FSharpOption<int>, Unit>>> binding,
