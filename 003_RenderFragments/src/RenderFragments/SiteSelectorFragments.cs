@@ -820,7 +820,7 @@ internal static partial class SiteSelectorFragments
             CommonExtensions.AddToObservable(hook.OnAfterRender, new AfterRenderHandler(hook, store));
             // The adaptive tree is built once here. Later updates come from the cells it binds
             // rather than from calling this factory again.
-            var siteSelector = DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nFragment(store, inputRef), store.I18n));
+            var siteSelector = DslAdaptive.adapt.Run(AValModule.bind<I18n, NodeRenderFragment>(new I18nFragment(store, inputRef), LanriNor.Client.Share.ShareStore.GetI18n(store)));
             return Task.FromResult(new NodeRenderFragment(new SiteSelectorRender(hook, store, siteSelector).Invoke));
         }
 
