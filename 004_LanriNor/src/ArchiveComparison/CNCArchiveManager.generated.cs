@@ -316,7 +316,7 @@ namespace ArchiveComparison {
     /// default, and the loading setter that locks the input while saving.
     /// </summary>
     [Serializable, StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto), CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class AdornmentClickState {
+    internal sealed partial class AdornmentClickState {
 
       public CNCArchiveManager.NCFolderDetail ncFolder;
 

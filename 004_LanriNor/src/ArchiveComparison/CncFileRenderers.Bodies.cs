@@ -23,8 +23,8 @@ namespace ArchiveComparison;
 
 // The halves CncFileRenderers lost (written from the closures beside them): the value setters'
 // constructors; the folder's files table (rows selected by click, the selected ones marked),
-// its cells (revision, RC state editor, name and comment edited in place, last change, download
-// and delete) and the saves they start (the server's PUT NCFiles/{nr}, DELETE NCFiles/{nr}).
+// its cells (revision, RC state editor, name and comment edited in place, last change, preview
+// (the file explorer), download and delete) and the saves they start (the server's PUT NCFiles/{nr}, DELETE NCFiles/{nr}).
 internal static partial class CncFileRenderers
 {
     internal sealed partial class ChangeValueAction
@@ -236,6 +236,7 @@ internal static partial class CncFileRenderers
                 cell(FolderRowPlaceholder.Instance.Invoke(folderFile)),
                 cell(concat(new[]
                 {
+                    LanriNor.Client.CNC.CNCArchiveManager.NCFileExplorer.NCFileExpolorer.Create(row),
                     new NodeRenderFragment(new DownloadLinkFragment($"/api/v1/NCFiles/{row.Nr}/Content?isForDownload=true").Invoke),
                     LanriNor.Client.CNC.CNCArchiveManager.NCFolderToolbar.BuildFileToolbarButton(ncFolder, hook, folderFile),
                     delete,

@@ -3,7 +3,8 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using LanriNor.Client.Components;
-using LanriNor.Shared.CNC;
+using LanriNor.Share.CNC;
+using I18nLanguage = Fun.Blazor.I18n.I18n;
 
 namespace LanriNor.Client.CNC.CNCArchiveManager;
 
