@@ -23,7 +23,7 @@ namespace AccountForms
   /// one per system right, checked when the role holds it; a change grants or takes the right at
   /// the server, then the caller reloads the role's rights.
   /// </summary>
-  internal static class RightsBuilders
+  internal static partial class RightsBuilders
   {
     internal sealed class RightsPanelComponent<T> where T : Task<Unit>
     {

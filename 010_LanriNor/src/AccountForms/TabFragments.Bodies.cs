@@ -11,7 +11,7 @@ using LanriNor.Share.Account;
 namespace AccountForms
 {
   // The permission manager's lost bodies (written from the closures beside them in
-  // TabFragments.cs): the roles listed beside the chosen role's tabs (system rights, users, sites),
+  // TabFragments.cs): the roles listed beside the chosen role's tabs (system rights, users, sites, dashboards),
   // the active tab's page below the tab headers.
   internal static partial class TabFragments
   {
@@ -30,13 +30,20 @@ namespace AccountForms
           CreateTabPanel(i18n, "Settings.Rights.SystemRights"),
           CreateTabPanel(i18n, "Settings.Users.Title"),
           CreateTabPanel(i18n, "Settings.Rights.Sites"),
+          CreateTabPanel(i18n, "Settings.Rights.Dashboards"),
         }), FSharpOption<IComponent>.Some(comp)).Invoke));
         builder.CloseComponent();
         NodeRenderFragment page = activeTab switch
         {
           0 => LanriNor.Client.Permission.ModifyPermission.modifyPermission(SelectedRole),
           1 => LanriNor.Client.Permission.UserPermission.userPermission(SelectedRole),
-          _ => LanriNor.Client.Permission.SitePermission.sitePermission(SelectedRole),
+          2 => LanriNor.Client.Permission.SitePermission.sitePermission(SelectedRole),
+          // the dashboard tree of the tab shows the categories once they are loaded
+          _ => html.inject(FuncConvert.FromFunc<IComponentHook, NodeRenderFragment>(hook =>
+          {
+            LanriNor.Client.Dashboard.DashboardCategoryTree.useCategories(hook, false);
+            return LanriNor.Client.Permission.DashboardPermission.dashboardPermission(SelectedRole);
+          })),
         };
         builder.OpenRegion(index + 4);
         page.Invoke(comp, builder, 0);

@@ -28,7 +28,7 @@ namespace LanriNor.Client.Permission {
 
 [AutoOpen]
 [CompilationMapping(SourceConstructFlags.Module)]
-public static class DashboardPermission {
+public static partial class DashboardPermission {
 
     /// <summary>
     /// The page for one role. Each call builds a separate component, keyed by role, with its own
@@ -878,7 +878,7 @@ public static class DashboardPermission {
       public FSharpOption<DashboardPermission.PermissionType> selectedD;
       public NodeRenderFragment listView;
       public FSharpFunc<DashboardPermission.PermissionType, NodeRenderFragment> detailView;
-      public PermissionViewState(ChangeableValue<FSharpOption<DashboardPermission.PermissionType>> selectedDashboard, FSharpOption<DashboardPermission.PermissionType> selectedD, NodeRenderFragment listView, FSharpFunc<DashboardPermission.PermissionType, NodeRenderFragment> detailView, __ne54318646039b62cbba7903c<DashboardPermission.PermissionType> layout) {
+      public PermissionViewState(ChangeableValue<FSharpOption<DashboardPermission.PermissionType>> selectedDashboard, FSharpOption<DashboardPermission.PermissionType> selectedD, NodeRenderFragment listView, FSharpFunc<DashboardPermission.PermissionType, NodeRenderFragment> detailView, ListDetailBuilder<DashboardPermission.PermissionType> layout) {
         this.selectedDashboard = selectedDashboard;
         this.selectedD = selectedD;
         this.listView = listView;
@@ -908,7 +908,7 @@ public static class DashboardPermission {
         // rebuild.
         NodeRenderFragment listView = new Fun.Blazor.DslAdaptive.AdaptiviewBuilder((FSharpOption<object>)null, FSharpOption<bool>.Some(true), (FSharpOption<bool>)null).Run(AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new DashboardPermission.PermissionTreeRender(selectedDashboard, selectedTreeItem).Invoke)));
         FSharpFunc<DashboardPermission.PermissionType, NodeRenderFragment> detailView = new DashboardPermission.DashboardDetailViewFactory(role, store, i18n);
-        __ne54318646039b62cbba7903c<DashboardPermission.PermissionType> layout = new __ne54318646039b62cbba7903c<DashboardPermission.PermissionType>();
+        ListDetailBuilder<DashboardPermission.PermissionType> layout = new ListDetailBuilder<DashboardPermission.PermissionType>();
         // The list, the detail factory and the layout instance are all created fresh on each
         // selection change and captured together, so the layout sees one consistent selection.
         return AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new DashboardPermission.PermissionViewState(selectedDashboard, selectedD, listView, detailView, layout).Invoke));
