@@ -36,27 +36,6 @@ namespace ToolDuploColumns
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(renders, comp, builder, index);
         }
     }
-    internal static partial class LocationDetailComponents
-    {
-        internal sealed partial class FragmentList
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
-        }
-    }
-    internal static partial class LocationTreeBuilder
-    {
-        internal sealed partial class NodesHolder
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(nodes, comp, builder, index);
-        }
-    }
-    internal static partial class PredictNewDuplosRenderers
-    {
-        internal sealed partial class FragmentList
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
-        }
-    }
     internal static partial class RenderFragments
     {
         internal sealed partial class FragmentList

@@ -293,7 +293,7 @@ namespace ToolDuploColumns {
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class BundleViewState {
+    internal sealed partial class BundleViewState {
       internal Fun.Blazor.IComponentHook hook;
       
       internal Fun.Blazor.I18n.I18n i18n;

@@ -255,7 +255,7 @@ namespace ToolDuploColumns
                 AttrRenderFragment render = new AttrRenderFragment(new PropertyClosure(LeafExpressionConverter.QuotationToLambdaExpression<Func<PredictedFactoryNewDuploBundle, string>>(FSharpExpr.Cast<Func<PredictedFactoryNewDuploBundle, string>>(FSharpExpr.Deserialize40(typeof(PredictNewDuplosRenderers), new Type[7]
                 {
                 typeof(PredictedFactoryNewDuploBundle),
-                typeof(JobBrief),
+                typeof(LanriNor.Client.Process.PredictNewDuplos.JobBrief),
                 typeof(Func<, >),
                 typeof(string),
                 typeof(Tuple<, >),

@@ -322,9 +322,9 @@ namespace ToolDuploColumns
             public override Microsoft.FSharp.Core.Unit Invoke(DateTime x)
             {
                 // The returned task is never awaited here, so the handler returns at once and the
-                // reload runs in the background. The new date is not passed in, so egj has to read
+                // reload runs in the background. The new date is not passed in, so ReloadBundles has to read
                 // it from targetTime, which already holds the changed value when this runs.
-                Task<Microsoft.FSharp.Core.Unit> task = PredictNewDuplosRenderers.egj(processApi, toolApi, bundles, targetTime, rootLocation, null);
+                Task<Microsoft.FSharp.Core.Unit> task = PredictNewDuplosRenderers.ReloadBundles(processApi, toolApi, bundles, targetTime, rootLocation, null);
                 return null;
             }
         }
@@ -352,7 +352,7 @@ namespace ToolDuploColumns
             {
                 // Same reload as the date handler, started without awaiting. The changed root
                 // location id is ignored here and read back from rootLocation.
-                Task<Microsoft.FSharp.Core.Unit> task = PredictNewDuplosRenderers.egj(processApi, toolApi, bundles, targetTime, rootLocation, null);
+                Task<Microsoft.FSharp.Core.Unit> task = PredictNewDuplosRenderers.ReloadBundles(processApi, toolApi, bundles, targetTime, rootLocation, null);
                 return null;
             }
         }

@@ -18,15 +18,15 @@ namespace LanriNor.Client.Process.PredictNewDuplos
         internal string nameText;
         internal FSharpOption<JobMasterNavigation> jobMasterLink;
 
-        public MlocationNavigation(int id, string name, FSharpOption<JobMasterNavigation> jobMaster)
+        public MlocationNavigation(int locationId, string name, FSharpOption<JobMasterNavigation> jobMaster)
         {
-            locationKey = id;
+            locationKey = locationId;
             nameText = name;
             jobMasterLink = jobMaster;
         }
 
         [CompilationMapping(SourceConstructFlags.Field, 0)]
-        public int Id => locationKey;
+        public int LocationId => locationKey;
         [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string Name => nameText;
         [CompilationMapping(SourceConstructFlags.Field, 2)]

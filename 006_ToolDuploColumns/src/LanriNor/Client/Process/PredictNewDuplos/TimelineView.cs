@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Fun.Blazor;
 using Microsoft.FSharp.Core;
@@ -14,5 +15,12 @@ namespace LanriNor.Client.Process.PredictNewDuplos
     {
         public static NodeRenderFragment Create(IEnumerable<PredictedFactoryNewDuploBundle> bundles, FSharpOption<Color> color) =>
             new NodeRenderFragment(new CalendarFragments.TimelineDIComponent(bundles, color).Invoke);
+
+        /// <summary>
+        /// The button that opens the timeline in a dialog (its host is CalendarFragments.IconButtonHost);
+        /// key, with the rows, keys the button so new rows give a new button.
+        /// </summary>
+        public static NodeRenderFragment DialogBtn<TKey>(IEnumerable<PredictedFactoryNewDuploBundle> bundles, [OptionalArgument] FSharpOption<string> label, [OptionalArgument] FSharpOption<Variant> variant, [OptionalArgument] FSharpOption<Color> color, [OptionalArgument] FSharpOption<string> icon, [OptionalArgument] FSharpOption<Size> size, [OptionalArgument] FSharpOption<bool> vertical, [OptionalArgument] FSharpOption<bool> disableElevation, [OptionalArgument] FSharpOption<bool> disabled, [OptionalArgument] FSharpOption<TKey> key) =>
+            new NodeRenderFragment(new CalendarFragments.IconButtonHost<TKey>(bundles, label, variant, color, icon, size, vertical, disableElevation, disabled, Tuple.Create(bundles, key)).Invoke);
     }
 }
