@@ -139,7 +139,7 @@ namespace ToolDuploColumns
                 // the app basics and transfer initialization start only once the component has
                 // rendered.
                 CommonExtensions.AddToObservable<Unit>(hook.OnFirstAfterRender, new HookRegistration(hook));
-                IAdaptiveValue<LocationState> basics = LanriNor.Client.Components.Hooks_AppBasic.UseAppBasicLocations(hook, null);
+                IAdaptiveValue<LocationState> basics = LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(hook, null);
                 return Task.FromResult<NodeRenderFragment>(
                     adapt.Run(AValModule.bind<LocationState, NodeRenderFragment>(new LoadingPageSelector(hook), basics)));
             }

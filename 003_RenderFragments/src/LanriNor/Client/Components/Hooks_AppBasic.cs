@@ -274,7 +274,10 @@ namespace LanriNor.Client.Components
         {
             var shouldReload = reload != null && reload.Value;
             return ShareHooks.UseLocalData(hook, "Locations", shouldReload, FuncConvert.FromFunc((ProcessApi api) =>
-                getODataValue<MlocationDetail, HttpError>(api.GetLocations<MlocationDetail>(null, FSharpOption<bool>.Some(true), FSharpOption<int>.Some(1000)))));
+                getODataValue<MlocationDetail, HttpError>(api.GetLocations<MlocationDetail>(
+                    // the record's type and job master are navigations: the server sends them only expanded
+                    FSharpOption<FSharpList<Query>>.Some(ListModule.OfArray(new[] { Query.NewExpandEx(ListModule.OfArray(new[] { Tuple.Create("LocationType", FSharpList<Query>.Empty), Tuple.Create("JobMaster", FSharpList<Query>.Empty) })) })),
+                    FSharpOption<bool>.Some(true), FSharpOption<int>.Some(1000)))));
         }
 
         public static ChangeableValue<LoadingState<FSharpList<LocationType>>> LocationTypesHook(IComponentHook hook, [OptionalArgument] FSharpOption<bool> reload)

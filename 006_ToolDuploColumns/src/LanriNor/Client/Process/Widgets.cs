@@ -6,7 +6,7 @@ using LanriNor.Client.Process.ToolDuplo;
 namespace LanriNor.Client.Process
 {
     [AutoOpen]
-    public static class Widgets
+    public static partial class Widgets
     {
         public static NodeRenderFragment toolDuploManagerWidget(WidgetViewProp props)
         {
