@@ -233,7 +233,7 @@ namespace ToolDuploColumns
             
             internal Task Invoke(string value)
             {
-                return fes(locationId, processApi, places, setter.Invoke(value));
+                return SavePlace(locationId, processApi, places, setter.Invoke(value));
             }
             
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]

@@ -78,7 +78,7 @@ namespace ToolDuploColumns
 
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class RenderSequence
+    internal sealed partial class RenderSequence
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public IEnumerable<NodeRenderFragment> renders;
@@ -113,7 +113,7 @@ namespace ToolDuploColumns
 
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class LocationDetailState
+    internal sealed partial class LocationDetailState
     {
       public AdaptiveForm<LocationCuo, string> locationForm;
       public IComponentHook hook;

@@ -351,7 +351,7 @@ namespace ToolDuploColumns
             }
         }
 
-        internal sealed class PlaceEditContext
+        internal sealed partial class PlaceEditContext
         {
             public IComponentHook hook;
             public ProcessApi processApi;

@@ -357,7 +357,7 @@ namespace ToolDuploColumns
             }
         }
         [Serializable, System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto), CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class LocationTypeOptions
+        internal sealed partial class LocationTypeOptions
         {
             public I18n Localizer;
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]

@@ -2,6 +2,10 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Bunit;
+using FSharp.Data.Adaptive;
+using AppUserRights = LanriNor.Share.Account.AppUserRights;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
 using Fun.Blazor;
 using LanriNor.Client.Components;
 using LanriNor.Data;
@@ -34,12 +38,16 @@ public abstract class LocationServerContext : BunitContext, IAsyncLifetime
    {
       HttpClient client = await SqliteServer.LoggedIn(Server);
       JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
+      // The client's own services, over the signed-in client.
+      LanriNor.Client.Program.AddClientServices(Services);
+      Services.AddScoped(_ => client);
+      Services.AddScoped<IHttpClientHelper, Helper>();
       var http = new AppHttpClient(client, new Helper());
-      Services.AddScoped(_ => http);
-      Services.AddScoped(_ => new ProcessApi(http));
-      Services.AddScoped(_ => new ToolApi(http));
+      // The signed-in user's rights, as the login stores them.
+      var rights = await new AccountApi(http).GetRights<AppUserRights>(null);
+      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
+      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
+      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
    }
 
    async Task IAsyncLifetime.DisposeAsync()
