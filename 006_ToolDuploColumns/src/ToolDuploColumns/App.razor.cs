@@ -347,7 +347,9 @@ namespace ToolDuploColumns
             /// </summary>
             internal int Invoke(IComponent _arg1, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "SearchFunc", (object)value);
+                // MudBlazor 7 passes a cancellation token too; the search does not use it.
+                Func<string, Task<IEnumerable<FSharpOption<LocationNode>>>> search = value;
+                builder.AddAttribute(index, "SearchFunc", (object)new Func<string, System.Threading.CancellationToken, Task<IEnumerable<FSharpOption<LocationNode>>>>((text, _) => search(text)));
 
                 return index + 1;
             }

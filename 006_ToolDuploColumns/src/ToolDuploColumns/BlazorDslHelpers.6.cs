@@ -32,7 +32,7 @@ namespace ToolDuploColumns
             }
         }
 
-        internal sealed class DialogContext
+        internal sealed partial class DialogContext
         {
             public ProcessApi processApi;
             public Fun.Blazor.I18n.I18n i18n;

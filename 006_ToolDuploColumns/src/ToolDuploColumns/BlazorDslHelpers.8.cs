@@ -80,7 +80,7 @@ namespace ToolDuploColumns
 
                 // The title is rebuilt each time the location-detail loading state changes, so it
                 // can show the target place or location once that data arrives.
-                Fun.Blazor.NodeRenderFragment titleView = Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Result.LoadingState<FSharpList<LanriNor.Share.Process.MlocationDetail>>, Fun.Blazor.NodeRenderFragment>(new BlazorDslHelpers.LoadingStateTitleBinder(targetPlaceId, targetLocationId, titlePostfix, toolDuploForm), LanriNor.Client.Components.Hooks_AppBasic.OpenLocationDetail(hook, null)));
+                Fun.Blazor.NodeRenderFragment titleView = Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind<Fun.Result.LoadingState<FSharpList<LanriNor.Share.Process.MlocationDetail>>, Fun.Blazor.NodeRenderFragment>(new BlazorDslHelpers.LoadingStateTitleBinder(targetPlaceId, targetLocationId, titlePostfix, toolDuploForm), LanriNor.Client.Components.Hooks_AppBasic.LocationsHook(hook, null)));
 
                 Fun.Blazor.NodeRenderFragment headerView = new Fun.Blazor.NodeRenderFragment(new BlazorDslHelpers.DialogHeaderRenderer(onClose, titleView).Invoke);
                 Fun.Blazor.Utils.Internal.AttrRenderFragmentWrapper titleWrapper = Fun.Blazor.Utils.Internal.AttrRenderFragmentWrapper.NewAttrRenderFragmentWrapper(new Fun.Blazor.AttrRenderFragment(new BlazorDslHelpers.TitleContentRenderer(headerView).Invoke));
@@ -210,7 +210,7 @@ namespace ToolDuploColumns
 
                 // This handler is given to the toolbar, so a save from there can update this same
                 // form.
-                FSharpFunc<int, Unit> onToolDuploSaved = new BlazorDslHelpers.ToolDuploSavedHandler(targetPlaceId, targetLocationId, processApi, toolDuploForm);
+                FSharpFunc<int, Unit> onToolDuploSaved = new ToolNrHandler(targetPlaceId, targetLocationId, processApi, toolDuploForm);
 
                 // This task runs only after the first render, so the dialog appears at once with
                 // default values and is filled in later; isLoading covers the gap.
@@ -271,7 +271,7 @@ namespace ToolDuploColumns
 
                 // The key gets a new Guid every time this fragment renders. Blazor then treats the
                 // component as new, discards its state and rebuilds it.
-                keyAttr = new Fun.Blazor.AttrRenderFragment(new BlazorDslHelpers.ComponentKeyRenderer("DIComponent-" + Guid.NewGuid().ToString()).Invoke);
+                keyAttr = new Fun.Blazor.AttrRenderFragment(new BlazorDslHelpers.KeyedRenderer("DIComponent-" + Guid.NewGuid().ToString()).Invoke);
                 // The key consumes no sequence number, so RenderFn uses the index returned here.
                 int renderFnIndex = keyAttr.Invoke(comp, builder, num);
 

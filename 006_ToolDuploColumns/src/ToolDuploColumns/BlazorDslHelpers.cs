@@ -46,7 +46,7 @@ namespace ToolDuploColumns
                     // The success step gets the whole result rather than just the saved id,
                     // together with every captured value it needs to finish the dialog: the target
                     // place and location, the callbacks and the form.
-                    onSuccess = new BlazorDslHelpers.SaveSucceededStep(targetPlaceId, targetLocationId, onSaved, onClose, hook, toolDuploForm, scopedHook, duplo, result);
+                    onSuccess = new SaveToolDuploClosure(targetPlaceId, targetLocationId, onSaved, onClose, hook, toolDuploForm, scopedHook, duplo, result);
                     // The success step runs at once on the current state machine, so its code
                     // becomes the rest of this task instead of a separate one.
                     return onSuccess.Invoke((Unit)null);
@@ -57,7 +57,7 @@ namespace ToolDuploColumns
                 FSharpResult<Unit, AppHttpClientExtensions.HttpError> errorResult = FSharpResult<Unit, AppHttpClientExtensions.HttpError>.NewError(error);
                 // On failure, no success step runs: onSaved and onClose are never called and the
                 // dialog stays open with the error as the task's result.
-                return new ResumableCode<TaskStateMachineData<FSharpResult<Unit, AppHttpClientExtensions.HttpError>>, FSharpResult<Unit, AppHttpClientExtensions.HttpError>>(new BlazorDslHelpers.ReturnResultStep(errorResult).Invoke);
+                return new ResumableCode<TaskStateMachineData<FSharpResult<Unit, AppHttpClientExtensions.HttpError>>, FSharpResult<Unit, AppHttpClientExtensions.HttpError>>(new OutcomeSetter(errorResult).Invoke);
             }
         }
     
@@ -85,7 +85,7 @@ namespace ToolDuploColumns
             /// </summary>
             internal bool Invoke(ref ResumableStateMachine<TaskStateMachineData<FSharpResult<Unit, AppHttpClientExtensions.HttpError>>> sm)
             {
-                return TaskBuilderExtensions.HighPriority.__n42f5c17c0795311728964aa3<FSharpResult<Unit, AppHttpClientExtensions.HttpError>, FSharpResult<int, AppHttpClientExtensions.HttpError>, FSharpResult<Unit, AppHttpClientExtensions.HttpError>>(ref sm, PendingSave, continuation);
+                return BindDone(ref sm, PendingSave, continuation);
             }
         }
     

@@ -21,21 +21,6 @@ namespace ToolDuploColumns
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
         }
     }
-    internal static partial class BlazorDslHelpers
-    {
-        internal sealed partial class ChildContentHolder
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(childItems, comp, builder, index);
-        }
-        internal sealed partial class FragmentSequence
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
-        }
-        internal sealed partial class RenderFragmentList
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(renders, comp, builder, index);
-        }
-    }
     internal static partial class LocationDetailComponents
     {
         internal sealed partial class FragmentList

@@ -43,7 +43,7 @@ static partial class BlazorDslHelpers
     {
         // Nothing is deleted until the user confirms; the workflow receives the callbacks, the
         // loading flag and the id.
-        Hooks.ShowConfirm(hook, i18n.tran("Common.ConfirmDelete", Array.Empty<object>()),
+        ShowConfirm(hook, i18n.tran("Common.ConfirmDelete", Array.Empty<object>()),
             new ProcessSaveWorkflow(onSaved, onClose, processApi, isLoading, id));
     }
 
@@ -229,7 +229,7 @@ internal sealed class TaskContinuationCode
     internal bool Invoke(ref UnitStateMachine sm)
     {
         // Awaits the task and then passes its result to the continuation.
-        return TaskBuilderExtensions.HighPriority.BindDynamic<UnitResult, UnitResult, UnitResult>(ref sm, task, continuation);
+        return BlazorDslHelpers.BindDone(ref sm, task, continuation);
     }
 }
 

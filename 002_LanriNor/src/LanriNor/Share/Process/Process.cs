@@ -12,6 +12,7 @@ namespace LanriNor.Share.Process
     /// field means the value is absent.
     /// </summary>
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)]
     public sealed class ToolDuploCuo : IEquatable<ToolDuploCuo>, IStructuralEquatable, IComparable<ToolDuploCuo>, IComparable, IStructuralComparable
     {
         internal int RecordId;
@@ -49,17 +50,27 @@ namespace LanriNor.Share.Process
             UniqueTextValue = uniqueText;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Id => RecordId;
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public int ToolNr => ToolNumber;
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public int DuploNr => DuploNumber;
         public int Kind => KindCode;
         /// <summary>The record's field under its own name (constructor t; callers read .T).</summary>
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public int T => KindCode;
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public double ToolLife => LifeValue;
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public FSharpOption<string> How => HowText;
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpOption<int> DefPlace => DefPlaceValue;
+        [CompilationMapping(SourceConstructFlags.Field, 7)]
         public FSharpOption<int> CurPlace => CurPlaceValue;
+        [CompilationMapping(SourceConstructFlags.Field, 8)]
         public FSharpOption<int> CurLoc => CurLocValue;
+        [CompilationMapping(SourceConstructFlags.Field, 9)]
         public FSharpOption<string> UniqueText => UniqueTextValue;
 
         /// <summary>
