@@ -362,7 +362,7 @@ namespace ToolDuploColumns
 
             internal Task<GridData<LocationPlaceDuplo>> Invoke(GridState<LocationPlaceDuplo> state)
             {
-                return ColumnFragments2.FetchGridData(toolDuploFilter, hook, dataGrid, state);
+                return ColumnFragments2.LoadServerData(toolDuploFilter, hook, dataGrid, state);
             }
         }
 

@@ -129,7 +129,7 @@ namespace ToolDuploColumns
 
             internal string Invoke(LocationPlaceDuplo item, int rowIndex)
             {
-                return ResolveRowStyle(toolDuplo, item, rowIndex);
+                return RowStyle(toolDuplo, item, rowIndex);
             }
         }
 

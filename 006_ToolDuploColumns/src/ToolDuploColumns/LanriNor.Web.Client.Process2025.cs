@@ -190,7 +190,7 @@ namespace ToolDuploColumns {
       /// rendered, not any location chosen later.
       /// </summary>
       internal void Invoke(global::Microsoft.AspNetCore.Components.Web.MouseEventArgs args) {
-        global::ToolDuploColumns.ColumnFragments2.MouseEventArgsTransferDialog(this.toolDuploId, this.onPlaceSelected, this.hook, this.processApi, this.dialog, this.toolDuplo, this.isTransfering, this.locationPlacePickOnly, this.scopedHook, this.reloadDataGrid, this.duplo, global::LanriNor.Share.Process.ToolDuploTransferTarget.NewLocation(this.locationId));
+        global::ToolDuploColumns.ColumnFragments2.TransferToPlace(this.toolDuploId, this.onPlaceSelected, this.hook, this.processApi, this.dialog, this.toolDuplo, this.isTransfering, this.locationPlacePickOnly, this.scopedHook, this.reloadDataGrid, this.duplo, global::LanriNor.Share.Process.ToolDuploTransferTarget.NewLocation(this.locationId));
       }
     }
     [global::System.Serializable()]

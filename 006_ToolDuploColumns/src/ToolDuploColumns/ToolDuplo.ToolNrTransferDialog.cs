@@ -27,9 +27,9 @@ namespace ToolDuploColumns
                 // and to name the column, so it must stay an expression tree and not a compiled
                 // delegate.
                 Expression<Func<LocationPlaceDuplo, float?>> property = place => place.ToolDuploOrDefault.toolNrNavigation.CRadius;
-                var propertyFragment = new AttrRenderFragment(new LPropertyHolder(property).Invoke);
+                var propertyFragment = new AttrRenderFragment(new MainArcPropertyWriter(property).Invoke);
                 string title = Translator.tran("WT.Tool.cmtCRadius", Array.Empty<object>());
-                var titledFragment = new AttrRenderFragment(new LTitledRender(propertyFragment, title).Invoke);
+                var titledFragment = new AttrRenderFragment(new MainArcTitledRenderer(propertyFragment, title).Invoke);
                 // The property is written before the title, because the titled fragment calls the
                 // inner fragment first and puts the title at the sequence number it gets back.
                 int next = titledFragment.Invoke(comp, builder, index + 1);

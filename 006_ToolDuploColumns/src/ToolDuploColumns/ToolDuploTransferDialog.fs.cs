@@ -168,7 +168,7 @@ namespace ToolDuploColumns
       {
         // Each capture wraps the new grid in Some and hands it to fap together with the changeable
         // gridRef. Code depending on gridRef then sees the newest grid instance.
-        ColumnFragments2.fap(this.gridRef, global::Microsoft.FSharp.Core.FSharpOption<global::MudBlazor.MudDataGrid<global::LanriNor.Client.Process.ToolDuplo.LocationPlaceDuplo>>.Some(x));
+        ColumnFragments2.SetGridRef(this.gridRef, global::Microsoft.FSharp.Core.FSharpOption<global::MudBlazor.MudDataGrid<global::LanriNor.Client.Process.ToolDuplo.LocationPlaceDuplo>>.Some(x));
         return null;
       }
     }
