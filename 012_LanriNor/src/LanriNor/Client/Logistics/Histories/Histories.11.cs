@@ -66,7 +66,7 @@ public static partial class Histories
             // FilterTemplate gets the sequence number cell returned, after every attribute the
             // header and field fragments wrote, so sequence numbers keep rising inside this
             // component.
-            builder.AddAttribute(next, "FilterTemplate", (object)new RenderFragment<Column<TransactionItem>>(new ColumnFilterTemplate(owner).Invoke));
+            builder.AddAttribute(next, "FilterTemplate", (object)ColumnFilter(new RenderFragment<Column<TransactionItem>>(new ColumnFilterTemplate(owner).Invoke)));
             builder.CloseComponent();
             // Callers continue numbering from here, so the returned value must lie past the last
             // sequence used inside the column.
@@ -110,7 +110,7 @@ public static partial class Histories
             AttrRenderFragment titleAttr = new AttrRenderFragment(new CommissionNrTitle(title).Invoke);
             // The property expression dereferences CommissionNrNavigation, so a row with no
             // commission has no value for this column unless the grid handles the null.
-            Expression<Func<TransactionItem, string>> property = x => x.CommissionNrNavigation.Caption;
+            Expression<Func<TransactionItem, string>> property = x => x.CommissionNavigationOrDefault.Caption;
             // Title takes index + 1 and Property takes the sequence returned, so each column uses
             // three sequence numbers, for example index 10 gives 10, 11, 12 and returns 13.
             int next = titleAttr.Invoke(comp, builder, index + 1);
@@ -150,7 +150,7 @@ public static partial class Histories
             builder.OpenComponent<PropertyColumn<TransactionItem, string>>(index);
             string title = Translator.tran("WT.ActionInsertCont.cmtSubject", Array.Empty<object>());
             AttrRenderFragment titleAttr = new AttrRenderFragment(new SubjectTitle(title).Invoke);
-            Expression<Func<TransactionItem, string>> property = x => x.CommissionNrNavigation.Subject;
+            Expression<Func<TransactionItem, string>> property = x => x.CommissionNavigationOrDefault.Subject;
             int next = titleAttr.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "Property", (object)property);
             builder.CloseComponent();
@@ -190,7 +190,7 @@ public static partial class Histories
             AttrRenderFragment titleAttr = new AttrRenderFragment(new AddressTitle(title).Invoke);
             // AddressNrNavigation is dereferenced here as well, so rows without an address give no
             // caption unless the grid handles the null.
-            Expression<Func<TransactionItem, string>> property = x => x.AddressNrNavigation.Caption;
+            Expression<Func<TransactionItem, string>> property = x => x.AddressNavigationOrDefault.Caption;
             int next = titleAttr.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "Property", (object)property);
             builder.CloseComponent();
@@ -230,7 +230,7 @@ public static partial class Histories
             AttrRenderFragment titleAttr = new AttrRenderFragment(new CommissionAddressTitle(title).Invoke);
             // Shares AddressNrNavigation with the caption column; both columns depend on the same
             // navigation being loaded.
-            Expression<Func<TransactionItem, string>> property = x => x.AddressNrNavigation.Address;
+            Expression<Func<TransactionItem, string>> property = x => x.AddressNavigationOrDefault.Address;
             int next = titleAttr.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "Property", (object)property);
             builder.CloseComponent();

@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
+using MudBlazor.DslCE;
 using FSharp.Data.Adaptive;
 using LanriNor.Client.Share;
 using LanriNor.Share.Account;

@@ -244,7 +244,7 @@ public static partial class Histories
         }
     }
 
-    internal sealed class CancelTokenAdaptiveFactory : FSharpFunc<Tuple<FSharpOption<CancellationTokenSource>, FSharpFunc<FSharpOption<CancellationTokenSource>, Unit>>, IAdaptiveValue<NodeRenderFragment>>
+    internal sealed partial class CancelTokenAdaptiveFactory : FSharpFunc<Tuple<FSharpOption<CancellationTokenSource>, FSharpFunc<FSharpOption<CancellationTokenSource>, Unit>>, IAdaptiveValue<NodeRenderFragment>>
     {
         public IComponentHook hook;
         public I18n i18n;
@@ -259,7 +259,7 @@ public static partial class Histories
     /// <summary>
     /// Writes the new option into the changeable cell. The null returned is F# unit.
     /// </summary>
-    internal sealed class CancelTokenSetter : FSharpFunc<Unit, Unit>
+    internal sealed partial class CancelTokenSetter : FSharpFunc<Unit, Unit>
     {
         public ChangeableValue<FSharpOption<CancellationTokenSource>> cell;
         public FSharpOption<CancellationTokenSource> value;
@@ -275,7 +275,7 @@ public static partial class Histories
     /// Wraps the write in transact so that values depending on the cell are marked out of date, and
     /// re-evaluated, only once the transaction ends.
     /// </summary>
-    internal sealed class CancelTokenTransaction : FSharpFunc<FSharpOption<CancellationTokenSource>, Unit>
+    internal sealed partial class CancelTokenTransaction : FSharpFunc<FSharpOption<CancellationTokenSource>, Unit>
     {
         public ChangeableValue<FSharpOption<CancellationTokenSource>> cell;
 
@@ -368,7 +368,7 @@ public static partial class Histories
         }
     }
 
-    internal sealed class OptionalComponentHolder
+    internal sealed partial class OptionalComponentHolder
     {
         public FSharpOption<IComponent> comp;
 
@@ -430,7 +430,7 @@ public static partial class Histories
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             builder.OpenComponent<PropertyColumn<TransactionItem, int?>>(index);
-            Expression<Func<TransactionItem, int?>> property = x => x.Part.Unr;
+            Expression<Func<TransactionItem, int?>> property = x => x.PartOrDefault.Unr;
             var attrs = new AttrRenderFragment(new PropertyExpressionAttr(property).Invoke);
             string title = i18n.tran("WT.Part.cmtUNr", Array.Empty<object>());
             // Property takes index + 1, so Title lands on index + 2 and index + 3 is returned.

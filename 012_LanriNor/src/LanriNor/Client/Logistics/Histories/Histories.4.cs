@@ -211,7 +211,7 @@ public static partial class Histories
         /// </summary>
         internal RenderFragment Invoke(CellContext<TransactionItem> x)
             {
-            NodeRenderFragment indicator = boolIndicator(x.Item.PartOrDefault.uactivValue);
+            NodeRenderFragment indicator = boolIndicator(x.Item.PartOrDefault.uactivValue.GetValueOrDefault());
             IComponent component = comp?.Value;
             // The option is always Some here, even when comp is null. ComponentNodeRenderer then
             // passes that null straight through to the indicator.

@@ -61,7 +61,7 @@ namespace LanriNor.Client.Logistics.Histories {
       internal RenderFragment Invoke(CellContext<TransactionItem> context) {
         // Reads the cutter value through PartOrDefault, so rows without a part still get an
         // indicator.
-        NodeRenderFragment indicator = BasicControls.boolIndicator(context.Item.PartOrDefault.cutterValue);
+        NodeRenderFragment indicator = BasicControls.boolIndicator(context.Item.PartOrDefault.cutterValue.GetValueOrDefault());
         IComponent component = Microsoft.FSharp.Core.Operators.DefaultArg(comp, null);
         // Rewraps the unwrapped value in Some. A None captured option therefore becomes Some(null)
         // here, not None.
@@ -91,59 +91,9 @@ namespace LanriNor.Client.Logistics.Histories {
         int next;
         int attrIndex = index + 1;
         AttrRenderFragment titled, property;
-        // The selector is rebuilt at run time from a serialized quotation. The type table and the
-        // byte payload must stay in step with each other, so neither is edited by hand.
-        Expression<Func<TransactionItem, bool?>> selector = LeafExpressionConverter.QuotationToLambdaExpression(FSharpExpr.Cast<Func<TransactionItem, bool?>>(FSharpExpr.Deserialize40(typeof(Histories), new Type[] {
-            typeof(TransactionItem),
-            typeof(PartInfo),
-            typeof(Func<,>),
-            typeof(Nullable<>),
-            typeof(bool),
-            typeof(Tuple<,>),
-            typeof(string),
-            typeof(Tuple<,,,,>),
-            typeof(int)
-        }, Array.Empty<Type>(), Array.Empty<FSharpExpr>(), new byte[] {
-            1, 1, 50, 1, 0, 1, 1, 48, 1, 1,
-            51, 1, 1, 52, 1, 1, 120, 1, 1, 49,
-            1, 6, 67, 117, 116, 116, 101, 114, 1, 5,
-            80, 97, 114, 116, 39, 1, 1, 53, 1, 1,
-            54, 1, 1, 55, 1, 1, 56, 1, 10, 68,
-            101, 98, 117, 103, 82, 97, 110, 103, 101, 1,
-            92, 67, 58, 92, 85, 115, 101, 114, 115, 92,
-            100, 101, 118, 92, 68, 111, 99, 117, 109, 101,
-            110, 116, 115, 92, 67, 111, 100, 101, 92, 83,
-            119, 105, 115, 115, 92, 102, 115, 104, 97, 114,
-            112, 92, 83, 114, 99, 92, 87, 105, 110, 84,
-            111, 111, 108, 46, 67, 108, 105, 101, 110, 116,
-            46, 76, 111, 103, 105, 115, 116, 105, 99, 115,
-            92, 72, 105, 115, 116, 111, 114, 105, 101, 115,
-            92, 72, 105, 115, 116, 111, 114, 105, 101, 115,
-            46, 102, 115, 0, 128, 231, 5, 0, 33, 1,
-            1, 2, 0, 1, 1, 1, 2, 2, 1, 0,
-            1, 1, 2, 3, 1, 1, 1, 2, 4, 1,
-            0, 0, 0, 0, 1, 2, 5, 1, 2, 2,
-            1, 0, 0, 0, 4, 6, 1, 7, 0, 1,
-            0, 25, 2, 1, 8, 1, 2, 6, 1, 0,
-            0, 0, 1, 1, 0, 0, 0, 0, 1, 0,
-            8, 1, 1, 2, 9, 1, 1, 1, 2, 10,
-            1, 0, 1, 1, 2, 11, 1, 1, 1, 2,
-            10, 1, 0, 1, 1, 2, 12, 1, 0, 1,
-            1, 2, 12, 1, 0, 1, 1, 2, 12, 1,
-            0, 1, 1, 2, 12, 1, 0, 0, 0, 0,
-            1, 0, 12, 13, 1, 1, 2, 10, 1, 0,
-            0, 0, 1, 0, 8, 1, 1, 2, 11, 1,
-            1, 1, 2, 10, 1, 0, 1, 1, 2, 12,
-            1, 0, 1, 1, 2, 12, 1, 0, 1, 1,
-            2, 12, 1, 0, 1, 1, 2, 12, 1, 0,
-            0, 0, 1, 0, 12, 14, 1, 1, 2, 10,
-            1, 0, 0, 0, 1, 0, 20, 128, 154, 1,
-            1, 2, 12, 1, 0, 0, 0, 1, 0, 20,
-            28, 1, 1, 2, 12, 1, 0, 0, 0, 1,
-            0, 20, 128, 154, 1, 1, 2, 12, 1, 0,
-            0, 0, 1, 0, 20, 53, 1, 1, 2, 12,
-            1, 0, 0, 0, 0, 0, 0
-        })));
+        // The column reads the booked part's cutter flag (the flag its cell shows). The compiled
+        // quotation named the F# record's part field, which the C# record holds as PartOrDefault.
+        Expression<Func<TransactionItem, bool?>> selector = x => x.PartOrDefault.Cutter;
         property = new AttrRenderFragment(new ActiveExpressionBinder(selector).Invoke);
         // The title is looked up by translation key on every render, so it follows the user's
         // current language.
@@ -438,7 +388,7 @@ namespace LanriNor.Client.Logistics.Histories {
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class TupleItemsHolder {
+    internal sealed partial class TupleItemsHolder {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public IEnumerable<Tuple<int, string>> items;
 
@@ -561,7 +511,7 @@ namespace LanriNor.Client.Logistics.Histories {
         // The current component is captured as Some, so the filter controls can bind their
         // callbacks to it.
         FSharpOption<IComponent> component = FSharpOption<IComponent>.Some(comp);
-        builder.AddAttribute(next, "FilterTemplate", new RenderFragment<Column<TransactionItem>>(new WearPartTypesHolder(wearPartTypes, component).Invoke));
+        builder.AddAttribute(next, "FilterTemplate", ColumnFilter(new RenderFragment<Column<TransactionItem>>(new WearPartTypesHolder(wearPartTypes, component).Invoke)));
         return next + 1;
       }
     }

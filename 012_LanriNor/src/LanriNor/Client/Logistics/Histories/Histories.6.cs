@@ -433,7 +433,7 @@ namespace LanriNor.Client.Logistics.Histories
             /// Mirrors the clear branch of the selection handler, so the clear button and an empty
             /// selection leave the filter in the same state.
             /// </summary>
-            public override Unit Invoke(Unit _)
+            public override Unit Invoke(Unit unitVar)
             {
                 ctx.FilterContext.FilterDefinition.Value = null;
                 _ = ctx.FilterContext.Actions.ClearFilterAsync(ctx.FilterContext.FilterDefinition);

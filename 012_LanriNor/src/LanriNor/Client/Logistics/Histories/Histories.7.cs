@@ -261,7 +261,7 @@ internal sealed class FilterTemplateAttribute
         var owner = FSharpOption<IComponent>.Some(comp);
         // A new filter fragment is built for each column the grid passes in, so the sorted list
         // and search function are shared while the column varies.
-        builder.AddAttribute(next, "FilterTemplate", new RenderFragment<Column<TransactionItem>>(new ColumnNodeFragment(sortedCostCenters, searchCostCenter, owner).Invoke));
+        builder.AddAttribute(next, "FilterTemplate", Histories.ColumnFilter(new RenderFragment<Column<TransactionItem>>(new ColumnNodeFragment(sortedCostCenters, searchCostCenter, owner).Invoke)));
         return next + 1;
     }
 }

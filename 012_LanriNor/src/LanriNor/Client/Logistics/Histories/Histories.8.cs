@@ -79,7 +79,7 @@ namespace LanriNor.Client.Logistics.Histories
                 // added at that value and not at index, or it would collide with attributes
                 // already written.
                 a = this.render.Invoke(comp, builder, index);
-                ((RenderTreeBuilder)builder).AddAttribute(a, "FilterTemplate", (object)new Microsoft.AspNetCore.Components.RenderFragment<MudBlazor.Column<LanriNor.Client.Logistics.Histories.TransactionItem>>(new LanriNor.Client.Logistics.Histories.Histories.SearchColumnClosure(this.searchUser, FSharpOption<Microsoft.AspNetCore.Components.IComponent>.Some(comp)).Invoke));
+                ((RenderTreeBuilder)builder).AddAttribute(a, "FilterTemplate", (object)Histories.ColumnFilter(new Microsoft.AspNetCore.Components.RenderFragment<MudBlazor.Column<LanriNor.Client.Logistics.Histories.TransactionItem>>(new LanriNor.Client.Logistics.Histories.Histories.SearchColumnClosure(this.searchUser, FSharpOption<Microsoft.AspNetCore.Components.IComponent>.Some(comp)).Invoke)));
                 // Exactly one frame was added after the inner attributes, so the next free
                 // sequence is a + 1.
                 return a + 1;

@@ -40,7 +40,7 @@ namespace LanriNor.Client.Logistics.Histories
           // The component is captured so the filter fragment can bind its callbacks to the owning
           // component.
           builder.AddAttribute(index2, "FilterTemplate",
-              new RenderFragment<Column<TransactionItem>>(new ColumnComponentFragment(sortedCostCenters, searchCostCenter, component).Invoke));
+              ColumnFilter(new RenderFragment<Column<TransactionItem>>(new ColumnComponentFragment(sortedCostCenters, searchCostCenter, component).Invoke)));
           return index2 + 1;
       }
     }
@@ -499,7 +499,7 @@ namespace LanriNor.Client.Logistics.Histories
     }
 
     [Serializable]
-    internal sealed class UserSearchContext
+    internal sealed partial class UserSearchContext
     {
       public FSharpFunc<string, Task<IEnumerable<string>>> searchUser;
 

@@ -22,7 +22,7 @@ using static Fun.OData.Query.DslCE.Internal;
 namespace LanriNor.Client.Logistics.Histories
 {
 [AutoOpen]
-public static class Hooks
+public static partial class Hooks
 {
     /// <summary>
     /// The filter text is kept in the page store under a fixed key, so it lasts across renders of
@@ -177,7 +177,7 @@ public static class Hooks
             StringBuilder result = siteFilter.Invoke(sb);
             // The grid state is turned into its own filter context, which reuses the variable that
             // held the site context; from here on only the grid filters are read from it.
-            filterContext = LanriNor.Client.Share.Table.__n5db6172e2729b0b9bd73846a<TransactionItem, object>(state, null, null);
+            filterContext = LanriNor.Client.Share.Table.ToODataFilter<TransactionItem, object>(state, null, null);
             string stateQuery = filterContext.ToQuery();
             // When the grid has no active filters, nothing is appended and the query limits by
             // site alone. Otherwise the grid filters go in their own parentheses, so the result

@@ -15,7 +15,10 @@ namespace d.l.Client.Logistics.Histories
 
 		internal static readonly AttrRenderFragmentWrapper SecondaryAttributeWrapper;
 
-		internal static readonly NodeRenderFragment BodyFragment;
+		internal static readonly NodeRenderFragment BodyFragment = new NodeRenderFragment(LanriNor.Client.Logistics.Histories.Histories.DiComponentRenderer.Invoke);
+
+		/// <summary>The module's builder value (a MudBlazor DSL builder; nothing reads it).</summary>
+		internal static readonly MudBlazor.DslCE.__n4a7d9b544acfec3a7200540e<object> ValueSlot = new MudBlazor.DslCE.__n4a7d9b544acfec3a7200540e<object>();
 
 		/// <summary>
 		/// This builder's component is given only an IComponentHook, with no shared store.
