@@ -1,5 +1,7 @@
 // Stands in for Fun.OData.Query (not served here): the Query union (query options as data) and
 // its OData text, plus Filter.combineFilter and Internal.Utils.getExpressionName.
+// Compute ($compute, computed properties such as "Stock sub OrderMin as StocUnderMin") is
+// what 012's grids need for their computed columns.
 // Written from the repository's call sites.
 using System;
 using System.Collections.Generic;
@@ -14,7 +16,7 @@ namespace Fun.OData.Query
 {
     /// <summary>
     /// One OData query option: $select of a type's fields, $expand of navigations (each with its
-    /// own nested options), $filter text, $top, $skip, $orderby text, $count.
+    /// own nested options), $filter text, $top, $skip, $orderby text, $count, $compute text.
     /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
@@ -29,6 +31,7 @@ namespace Fun.OData.Query
             public const int Skip = 4;
             public const int OrderBy = 5;
             public const int Count = 6;
+            public const int Compute = 7;
         }
 
         private Query(int tag)
@@ -45,6 +48,7 @@ namespace Fun.OData.Query
         public static Query NewSkip(int item) => new SkipCase(item);
         public static Query NewOrderBy(string item) => new OrderByCase(item);
         public static Query Count { get; } = new CountCase();
+        public static Query NewCompute(string item) => new ComputeCase(item);
 
         /// <summary>The cases that carry a value.</summary>
         [Serializable]
@@ -60,6 +64,7 @@ namespace Fun.OData.Query
         public sealed class TakeCase : Case<int> { internal TakeCase(int item) : base(Tags.Take, item) { } }
         public sealed class SkipCase : Case<int> { internal SkipCase(int item) : base(Tags.Skip, item) { } }
         public sealed class OrderByCase : Case<string> { internal OrderByCase(string item) : base(Tags.OrderBy, item) { } }
+        public sealed class ComputeCase : Case<string> { internal ComputeCase(string item) : base(Tags.Compute, item) { } }
 
         [Serializable]
         internal sealed class CountCase : Query
@@ -84,6 +89,7 @@ namespace Fun.OData.Query
             var expand = new List<string>();
             var filter = new List<string>();
             var orderBy = new List<string>();
+            var compute = new List<string>();
             int? top = null, skip = null;
             bool count = false;
             foreach (var q in queries)
@@ -104,6 +110,9 @@ namespace Fun.OData.Query
                     case Query.FilterCase f:
                         if (!string.IsNullOrEmpty(f.Item)) filter.Add(f.Item);
                         break;
+                    case Query.ComputeCase c:
+                        if (!string.IsNullOrEmpty(c.Item)) compute.Add(c.Item);
+                        break;
                     case Query.TakeCase t: top = t.Item; break;
                     case Query.SkipCase k: skip = k.Item; break;
                     case Query.OrderByCase o:
@@ -115,6 +124,7 @@ namespace Fun.OData.Query
                 }
             }
             var options = new List<string>();
+            if (compute.Count > 0) options.Add("$compute=" + string.Join(",", compute));
             if (select.Count > 0) options.Add("$select=" + string.Join(",", select));
             if (expand.Count > 0) options.Add("$expand=" + string.Join(",", expand));
             if (filter.Count == 1) options.Add("$filter=" + filter[0]);

@@ -315,7 +315,7 @@ namespace App.Ordering
             /// </summary>
             internal global::Microsoft.AspNetCore.Components.RenderFragment Invoke(global::MudBlazor.CellContext<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief> x)
             {
-                global::Fun.Blazor.NodeRenderFragment boolIndicator = global::LanriNor.Client.Share.BasicControls.boolIndicator(x.Item.partBrief.Uactiv);
+                global::Fun.Blazor.NodeRenderFragment boolIndicator = global::LanriNor.Client.Share.BasicControls.boolIndicator(x.Item.partBrief.Uactiv.GetValueOrDefault());
                 // An empty option becomes null here and is then wrapped again, so RenderAction
                 // receives a component or null.
                 global::Microsoft.AspNetCore.Components.IComponent defaultArg = global::Microsoft.FSharp.Core.Operators.DefaultArg<global::Microsoft.AspNetCore.Components.IComponent>(comp, (global::Microsoft.AspNetCore.Components.IComponent)null);

@@ -200,7 +200,7 @@ namespace App.Ordering
             {
                 // Reads Cutter directly from the row's partBrief; a row whose partBrief is null
                 // would throw here before any indicator is drawn.
-                NodeRenderFragment indicator = BasicControls.boolIndicator(x.Item.partBrief.Cutter);
+                NodeRenderFragment indicator = BasicControls.boolIndicator(x.Item.partBrief.Cutter.GetValueOrDefault());
                 IComponent owner = FSharpOption<IComponent>.get_IsSome(this.comp) ? this.comp.Value : null;
                 // Re-wraps the owner as Some even when it was None, so the renderer always
                 // receives Some, possibly holding null.

@@ -81,14 +81,14 @@ internal static partial class ColumnFactory
             IComponentHook hook = x.Item1;
             LogisticsApi logisticsApi = x.Item2;
             ISystemComponent coreComp = x.Item3;
-            I18n i18n = Hooks.useI18n(hook);
+            I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             // Holds the rendered MudDataGrid so the CSV download and the grid context can reach
             // the live instance.
             ChangeableValue<FSharpOption<MudDataGrid<SitePartMinStockBrief>>> changeableValue = new(null);
             // The grid reference starts as None and is filled only after the first render through
             // GridCapture, so anything reading it before then must handle the empty case. The page
             // size is 50.
-            DataGridContext<SitePartMinStockBrief, object> dataGridContext = DataGridExtensions.useDataGrid<SitePartMinStockBrief, object>(hook, "logistics-anlysis-sitepart-min-stock-table", new GridRefGetter(changeableValue), null, null, null, null, FSharpOption<int>.Some(50), null, null, null, null, null, null, null, null);
+            DataGridContext<SitePartMinStockBrief, object> dataGridContext = LanriNor.Client.Components.DataGridExtensions.CreateDataGridContext<SitePartMinStockBrief, object>(hook, "logistics-anlysis-sitepart-min-stock-table", new GridRefGetter(changeableValue), null, null, null, null, FSharpOption<int>.Some(50), null, null, null, null, null, null, null, null);
             FSharpTypeFunc loadData = new LoadGridDataTypeFunc(siteNr, logisticsApi, dataGridContext);
             // Without a reload signal the grid still loads through server paging, but nothing
             // outside can force a reload.
@@ -171,7 +171,7 @@ internal static partial class ColumnFactory
             };
             // Column settings and the columns list are sequenced so grid options are written
             // before the columns.
-            AttrRenderFragment grid = DataGridExtensions.renderDataGrid<SitePartMinStockBrief, object>(gridDsl, new AttrRenderFragment(new SequencedFragments(columnResize, columnsAttr).Invoke), hook, dataGrid, FSharpOption<IEnumerable<NodeRenderFragment>>.Some(toolbar));
+            AttrRenderFragment grid = LanriNor.Client.Components.DataGridExtensions.BuildDataGrid<SitePartMinStockBrief, object>(gridDsl, new AttrRenderFragment(new SequencedFragments(columnResize, columnsAttr).Invoke), hook, dataGrid, FSharpOption<IEnumerable<NodeRenderFragment>>.Some(toolbar));
 
             FSharpFunc<MudDataGrid<SitePartMinStockBrief>, Unit> captureGrid = new GridCapture(gridRef);
             // Runs after render to store the MudDataGrid instance in gridRef.
