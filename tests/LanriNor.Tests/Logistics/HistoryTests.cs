@@ -18,6 +18,20 @@ namespace LanriNor.Tests.Logistics;
 /// The transaction monitor widget: the site's bookings from the server, narrowed by the grid's filters.
 public class HistoryTests : LogisticsContext
 {
+    static async Task Book(System.Net.Http.HttpClient client, int part, int from, int to, string text) =>
+        await client.PostAsJsonAsync("/api/v1/Action", new
+        {
+            tid = (int?)null, partId = part, actionTypeNr = 1, accountNrFrom = from, accountNrTo = to, value = 1,
+            userName = "admin", text, addressNr = (int?)null, commissionNr = (int?)null, price = 2.5,
+        });
+
+    IRenderedComponent<NodeHost> Widget(int site)
+    {
+        Stores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(site, "Main site"));
+        Render<MudPopoverProvider>();
+        return Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.logisticsHistoriesWidget(new WidgetViewProp(""))));
+    }
+
     [Fact]
     public async Task The_booking_history_lists_the_sites_bookings_and_narrows_them_by_a_column_filter()
     {
@@ -27,17 +41,9 @@ public class HistoryTests : LogisticsContext
         int site = costCenters[0].GetProperty("siteNr").GetInt32();
         int part = (await client.Rows("/api/v1/Parts?$top=1"))[0].GetProperty("id").GetInt32();
         foreach (var text in new[] { "history one", "history two" })
-            await client.PostAsJsonAsync("/api/v1/Action", new
-            {
-                tid = (int?)null, partId = part, actionTypeNr = 1, accountNrFrom = costCenters[0].GetProperty("nr").GetInt32(),
-                accountNrTo = costCenters[1].GetProperty("nr").GetInt32(), value = 1, userName = "admin", text,
-                addressNr = (int?)null, commissionNr = (int?)null, price = 2.5,
-            });
-        Stores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(site, "Main site"));
-        Render<MudPopoverProvider>();
+            await Book(client, part, costCenters[0].GetProperty("nr").GetInt32(), costCenters[1].GetProperty("nr").GetInt32(), text);
 
-        var props = new WidgetViewProp("");
-        var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.logisticsHistoriesWidget(props)));
+        var view = Widget(site);
         view.WaitForAssertion(() => Assert.Contains("history two", view.Markup), TimeSpan.FromSeconds(15));
         Assert.Contains("history one", view.Markup);
 
@@ -50,5 +56,30 @@ public class HistoryTests : LogisticsContext
         });
         view.WaitForAssertion(() => Assert.DoesNotContain("history two", view.Markup), TimeSpan.FromSeconds(15));
         Assert.Contains("history one", view.Markup);
+    }
+
+    /// The site's bookings are those it sends or receives; a booking between another site's cost
+    /// centres is not among them.
+    [Fact]
+    public async Task The_booking_history_shows_what_the_site_sends_or_receives_and_not_other_sites_bookings()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        var ours = (await client.Rows("/api/v1/CostCenters?$orderby=AccountTypeNr,Nr")).EnumerateArray().Take(2).Select(x => x.GetProperty("nr").GetInt32()).ToArray();
+        int site = (await client.Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("siteNr").GetInt32();
+        int part = (await client.Rows("/api/v1/Parts?$top=1"))[0].GetProperty("id").GetInt32();
+        int other = await (await client.PostAsJsonAsync("/api/v1/Sites", new { nr = 0, name = "Plant B" })).Content.ReadFromJsonAsync<int>();
+        var theirs = new int[2];
+        for (int type = 1; type <= 2; type++)
+            theirs[type - 1] = await client.PostId("/api/v1/CostCenters", new { nr = 0, accountTypeNr = type, caption = $"B{type}", siteNr = other });
+        await client.PostAsJsonAsync("/api/v1/Logistics/SiteParts", new { siteNr = other, partId = part, orderMin = 0, orderMax = 0, orderQuant = 0, stock = 10, available = 10, place = "B", price = 1.0, preferred = false, dduration = (string)null });
+        await Book(client, part, ours[0], ours[1], "within our site");
+        await Book(client, part, theirs[0], ours[1], "received from B");
+        await Book(client, part, theirs[0], theirs[1], "within site B");
+
+        var view = Widget(site);
+        view.WaitForAssertion(() => Assert.Contains("received from B", view.Markup), TimeSpan.FromSeconds(15));
+        Assert.Contains("within our site", view.Markup);
+        Assert.DoesNotContain("within site B", view.Markup);
     }
 }
