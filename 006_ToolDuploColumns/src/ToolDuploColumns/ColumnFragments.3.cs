@@ -188,7 +188,7 @@ internal static partial class ColumnFragments {
     }
   }
 
-  internal sealed class CellContextHolder {
+  internal sealed partial class CellContextHolder {
     public CellContext<LocationPlaceDuplo> ctx;
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     public FSharpOption<IComponent> comp;

@@ -31,18 +31,18 @@ namespace ToolDuploColumns
                 // The expression goes through ToolDuploOrDefault, so sorting and filtering read a
                 // default tool rather than a missing one.
                 Expression<Func<LocationPlaceDuplo, Nullable<float>>> propertyExpression = x => x.ToolDuploOrDefault.toolNrNavigation.LColl;
-                Fun.Blazor.AttrRenderFragment attrRenderFragment = new Fun.Blazor.AttrRenderFragment(new ColumnFragments.LCollPropertyWriter(propertyExpression).Invoke);
+                Fun.Blazor.AttrRenderFragment attrRenderFragment = new Fun.Blazor.AttrRenderFragment(new ColumnFragments.LColumnPropertyFragment(propertyExpression).Invoke);
                 string title = this.Translator.tran("WT.Tool.cmtLColl", new Object[]
                 {
                 });
                 // The title fragment first runs the property fragment, so "Property" is written
                 // before "Title" with rising sequence numbers.
-                Fun.Blazor.AttrRenderFragment fragment = new Fun.Blazor.AttrRenderFragment(new ColumnFragments.LCollTitledColumn(attrRenderFragment, title).Invoke);
+                Fun.Blazor.AttrRenderFragment fragment = new Fun.Blazor.AttrRenderFragment(new ColumnFragments.LColumnTitleFragment(attrRenderFragment, title).Invoke);
                 // attrIndex is the first index after both attributes. CellTemplate must use it to
                 // keep sequence numbers unique within this component.
                 int attrIndex = fragment.Invoke(comp, builder, next);
                 FSharpOption<IComponent> comp2 = FSharpOption<IComponent>.Some(comp);
-                builder.AddAttribute(attrIndex, "CellTemplate", (object)new RenderFragment<CellContext<LocationPlaceDuplo>>(new ColumnFragments.LCollCellTemplate(comp2).Invoke));
+                builder.AddAttribute(attrIndex, "CellTemplate", (object)new RenderFragment<CellContext<LocationPlaceDuplo>>(new ColumnFragments.LColumnCellFactory(comp2).Invoke));
                 // The index after CellTemplate is returned before CloseComponent, because closing
                 // takes no sequence number.
                 int result = attrIndex + 1;

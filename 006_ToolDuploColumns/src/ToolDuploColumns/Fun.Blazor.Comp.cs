@@ -105,7 +105,7 @@ namespace ToolDuploColumns
             {
                 // The returned task is not awaited; loading the duplicates runs in the background
                 // and this call returns immediately.
-                Task<Unit> task = ToolDuplo.Hooks.InitToolDuplos(hook, null, null);
+                Task<Unit> task = ToolDuplo.Hooks.resetOnce(hook, null, null);
                 return null;
             }
         }
@@ -331,7 +331,7 @@ namespace ToolDuploColumns
                     // EditPlace receives two updates: one that builds a new LocationPlaceCuo with
                     // this duplicate as default, and one that applies the same default to the
                     // in-memory place.
-                    ToolDuplo.Hooks.EditPlace<Unit>(hook, ctx.Item, new WithDuploDefaults(duplo), new
+                    ToolDuplo.Hooks.fbj<Unit>(hook, ctx.Item, new WithDuploDefaults(duplo), new
                         SetPlaceDefaults(placeValue, duplo), null);
                 }
             }
@@ -476,7 +476,7 @@ namespace ToolDuploColumns
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [SpecialName]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class CellRenderState
+        internal sealed partial class CellRenderState
         {
             /// <summary>
             /// Per-cell state: same values as the factory plus the cell context and its row.

@@ -33,14 +33,14 @@ namespace LanriNor.Client.Process.ToolDuplo
         /// Saves one edited value of a row's place (map puts it into the place record), then lets
         /// finish take the value and redraws the grid. A row without a place has nothing to save.
         /// </summary>
-        internal static void fbj(IComponentHook hook, LocationPlaceDuplo placeAndDuplo, FSharpFunc<LocationPlaceCuo, FSharpFunc<int?, LocationPlaceCuo>> map, FSharpFunc<int?, Unit> finish, int? value)
+        internal static void fbj<T>(IComponentHook hook, LocationPlaceDuplo placeAndDuplo, FSharpFunc<LocationPlaceCuo, FSharpFunc<T, LocationPlaceCuo>> map, FSharpFunc<T, Unit> finish, T value)
         {
             if (placeAndDuplo.Place == null) return;
             LocationPlaceCuo place = map.Invoke(placeAndDuplo.LocationPlaceDto()).Invoke(value);
             _ = SavePlaceAsync(hook, place, finish, value);
         }
 
-        static async Task SavePlaceAsync(IComponentHook hook, LocationPlaceCuo place, FSharpFunc<int?, Unit> finish, int? value)
+        static async Task SavePlaceAsync<T>(IComponentHook hook, LocationPlaceCuo place, FSharpFunc<T, Unit> finish, T value)
         {
             var http = hook.ServiceProvider.GetRequiredService<AppHttpClient>();
             var saved = await http.Put<LocationPlaceCuo, int>("/api/v1/Locations/Places/" + place.Id, place, null, null);

@@ -42,7 +42,7 @@ public class ToolDuploManager
             ISnackbar//To show some information
             >>>();
 
-        return new NodeRenderFragment(new AllocationWorkflows.ToolDuploFragments.ToolDuploDiRenderer(
+        return new NodeRenderFragment(new ToolDuploColumns.ToolDuploFragments.ToolDuploDiRenderer(
             toolNr,
             toolNrForCreating,
             targetLocationId,
@@ -87,7 +87,7 @@ public class ToolDuploManager
             IComponentHook //To ensure that the component has an owner to get IJSRuntime
             >>();
 
-        return new NodeRenderFragment(new AllocationWorkflows.ToolDuploFragments.ToolDuploScopedRenderer(
+        return new NodeRenderFragment(new ToolDuploColumns.ToolDuploFragments.ToolDuploScopedRenderer(
             toolNr,
             toolNrForCreating,
             targetLocationId,

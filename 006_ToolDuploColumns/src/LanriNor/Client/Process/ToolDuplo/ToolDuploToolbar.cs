@@ -26,7 +26,7 @@ public class ToolDuploToolbar
             ProcessApi//To get data from database
             >>>();
 
-        return new NodeRenderFragment(new AllocationWorkflows.DuploRenderHelpers.DiComponentFragment(
+        return new NodeRenderFragment(new ToolDuploColumns.DuploRenderHelpers.DiComponentFragment(
             locationId, onClose).Invoke);
     }
     /// <summary>
@@ -40,7 +40,7 @@ public class ToolDuploToolbar
             IShareStore//To share parameter
             >>>();
 
-        return new NodeRenderFragment(new AllocationWorkflows.DuploRenderHelpers.ToolbarComponentFragment(
+        return new NodeRenderFragment(new ToolDuploColumns.DuploRenderHelpers.ToolbarComponentFragment(
             toolNrForCreating).Invoke);
     }
 }
