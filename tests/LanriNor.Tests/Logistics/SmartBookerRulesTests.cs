@@ -59,4 +59,34 @@ public class SmartBookerRulesTests
         Assert.False(SmartUtils.isTransfer.Invoke(null));
         Assert.True(SmartUtils.isMakePO.Invoke(FSharpOption<RoleActionAccountDetail>.Some(Rule(2, 3, Lager, Maschine))));
     }
+
+    static readonly SiteCostCenterConfig Site = new(7, 50, 51, 10, 11, 20, 40, null, -1);
+
+    static Article Scanned(int wearPart, int amount, int available) =>
+        new(new PartArticle(9, null, null, "P9", null, 0, wearPart, true, null, FSharpList<LanriNor.Client.Logistics.SmartBooker.SitePart>.Empty), amount, available, 0, null, null, null, null);
+
+    /// <summary>
+    /// The bookings one scanned article becomes under an issue (stock to machine) or a return
+    /// (machine to stock): ignored with its reason, or the postings "from>to:amount" in order.
+    /// </summary>
+    [Theory]
+    [InlineData(true, 1, 2, 5, "1>3:2 3>50:2")]                                      // a consumable issued is used up: forwarded to spent
+    [InlineData(false, 1, 1, 5, "Widgets.Logistics.IgnoredBecauseConsumable")]        // a consumable is not returned
+    [InlineData(true, 0, 1, 5, "Widgets.Logistics.IgnoredBecauseUnTracked")]          // no booking type: not kept in stock
+    [InlineData(true, 2, 5, 2, "40>1:3 1>3:5")]                                      // short stock is booked in first
+    [InlineData(false, 2, 5, 2, "Widgets.Logistics.AmountInvalid2")]                  // a machine cannot give back more than it holds
+    [InlineData(false, 2, 2, 5, "3>1:2")]
+    [InlineData(true, 2, 0, 5, "Widgets.Logistics.isUnderThanZero")]
+    public void A_scanned_article_is_booked_by_its_type_amount_and_direction(bool issue, int wearPart, int amount, int available, string expected)
+    {
+        var rule = issue ? Rule(1, 1, Lager, Maschine) : Rule(2, 2, Maschine, Lager);
+        var config = new GeneralConfig(ListModule.OfArray(new[] { Site }), null, true, false, false, 60);
+
+        var data = Hooks_Transact.BuildTransactData(FSharpOption<string>.Some("admin"), FSharpOption<string>.Some("r"), null, Fun.Blazor.I18n.I18n.Empty, config, Site, rule,
+            ListModule.OfArray(new[] { Scanned(wearPart, amount, available) }), FSharpList<ToolListArticle>.Empty, FSharpList<int>.Empty);
+
+        Assert.Equal(expected, string.Join(" ", data.Select(d => d is TransactData.ReadyForTransact r
+            ? $"{r.Item.AccountNrFrom}>{r.Item.AccountNrTo}:{r.Item.Value}"
+            : string.Join(",", ((TransactData.ShouldIgnore)d).ignoreReasons))));
+    }
 }

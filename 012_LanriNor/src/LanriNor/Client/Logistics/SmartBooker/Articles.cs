@@ -229,10 +229,10 @@ public static partial class Articles
 
         public override bool Invoke(Article x)
         {
-            // A row counts as empty when its part is marked empty, or when it has neither an
+            // A row counts as empty when its part is inactive, or when it has neither an
             // assembly number nor a tool list identifier. Having just one of the two is enough for
             // the row not to count as empty.
-            return x.part.isEmpty || (x.assemblyNr == null && x.toolListIdent == null);
+            return !x.part.uactiv || (x.assemblyNr == null && x.toolListIdent == null);
         }
 
         internal static readonly IsEmptyArticle Instance = new IsEmptyArticle();
@@ -605,7 +605,7 @@ public static partial class Articles
 
         public override NodeRenderFragment Invoke(Article row)
         {
-            FSharpOption<DateTime> lastUpdate = row.part.lastUpdate;
+            FSharpOption<DateTime> lastUpdate = row.part.umdate;
             // The last-update ticks are used as the v= query value. The image URL changes when the
             // part is updated, and the browser does not reuse a cached stale photo. Parts with no
             // lastUpdate always get v=1.
@@ -627,7 +627,7 @@ public static partial class Articles
 
         internal void Invoke(RenderTreeBuilder tb)
         {
-            FSharpOption<int> quantity = row.part.quantity;
+            FSharpOption<int> quantity = row.part.unr;
             // The invariant culture keeps the digits in a fixed format whatever the UI language
             // is. A missing quantity shows as an empty cell, not 0.
             string text = quantity != null ? quantity.Value.ToString(CultureInfo.InvariantCulture) : "";
@@ -678,7 +678,7 @@ public static partial class Articles
 
         internal void Invoke(RenderTreeBuilder tb)
         {
-            FSharpOption<string> note = row.part.note;
+            FSharpOption<string> note = row.part.uid;
             string text = note != null ? note.Value : "";
             tb.AddContent(0, text);
         }
@@ -1101,7 +1101,7 @@ public static partial class Articles
         {
             // The part's booking type id is looked up in the translated list. An id that is not in
             // the list shows an empty cell.
-            FSharpFunc<int, bool> matchesId = new EqualsIntFilter(row.part.bookingTypeId);
+            FSharpFunc<int, bool> matchesId = new EqualsIntFilter(row.part.wearPart);
             // TryFind returns the first match, so if an id appears twice the first name is used.
             FSharpOption<Tuple<int, string>> found = SeqModule.TryFind<Tuple<int, string>>(new TupleKeyFilter(matchesId), bookingTypes);
             string text = found != null ? found.Value.Item2 : "";
@@ -1255,7 +1255,7 @@ public static partial class Articles
 
         internal void Invoke(RenderTreeBuilder tb)
         {
-            FSharpOption<string> description = row.part.description;
+            FSharpOption<string> description = row.part.descript;
             string text = description != null ? description.Value : "";
             tb.AddContent(0, text);
         }
@@ -1570,7 +1570,7 @@ public static partial class Articles
         {
             // The booking types are looked up once for each language change. They are passed down
             // as (id, translated name) pairs for the booking type column.
-            FSharpList<Tuple<int, string>> bookingTypes = Hooks_AppBasic.useTransBookingTypesWithId(i18n);
+            FSharpList<Tuple<int, string>> bookingTypes = Hooks_AppBasic.SortLabels(i18n);
             return AValModule.bind<FSharpOption<RoleActionAccountDetail>, NodeRenderFragment>(new TransactionArticleList(hook, i18n, bookingTypes), Stores.SelectedTransactionStore(hook));
         }
     }

@@ -374,10 +374,10 @@ public static partial class Hooks
             OrFilterBuilder = orFilterBuilder;
         }
 
-        /// <summary>"UserRoleId eq N" for each of the user's roles (the share store's "Roles"), joined by or.</summary>
+        /// <summary>"UserRoleId eq N" for each of the signed-in user's roles, joined by or.</summary>
         internal StringBuilder Invoke(StringBuilder sb)
         {
-            FSharpList<Role> roles = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpList<Role>>("Roles", FSharpList<Role>.Empty).Value;
+            FSharpList<Role> roles = LanriNor.Client.Components.Stores.GetCurrentUser(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Roles;
             bool first = true;
             foreach (Role role in roles)
             {
@@ -451,10 +451,12 @@ public static partial class Hooks
         /// </summary>
         public override async Task<LoadingState<FSharpList<RoleActionAccountDetail>>> Invoke(LogisticsApi api)
         {
-            StringBuilder filter = new AndFilterBuilderHolder(hook, new ODataAndFilterBuilder<object>()).Invoke(new StringBuilder());
+            // As a filter context, so the leading "and" of the first clause is dropped.
+            var andBuilder = new ODataAndFilterBuilder<object>();
+            string filter = new ODataFilterContext<object>(andBuilder.Operator, new Fun.OData.Query.DslCE.Internal.FilterCombinator(new AndFilterBuilderHolder(hook, andBuilder).Invoke)).ToQuery();
             FSharpList<Fun.OData.Query.Query> queries = ListModule.OfArray(new[]
             {
-                Fun.OData.Query.Query.NewFilter(filter.ToString()),
+                Fun.OData.Query.Query.NewFilter(filter),
                 Fun.OData.Query.Query.NewExpandEx(ListModule.OfArray(new[]
                 {
                     Tuple.Create("ActionTypeNrNavigation", FSharpList<Fun.OData.Query.Query>.Empty),

@@ -20,12 +20,12 @@ namespace LanriNor.Client.Logistics.SmartBooker
             // check must stay ahead of the plain "book" branch.
             if (command == "book" && ifhEnabled)
             {
-                _ = Hooks_IFH.dyz(hook);
+                _ = Hooks_IFH.StartIfh(hook);
                 return;
             }
             if (command == "book")
             {
-                _ = Hooks_Transact.dzs(hook);
+                _ = Hooks_Transact.StartTransact(hook);
                 return;
             }
             if (command == "cancel")

@@ -8,7 +8,7 @@ using LanriNor.Share.LogisticsTransaction;
 
 namespace LanriNor.Client.Logistics.SmartBooker;
 
-public static class Hooks_IFH
+public static partial class Hooks_IFH
 {
     internal static void AddFailedTransactLog(IComponentHook hook, Fun.Blazor.I18n.I18n i18n, string msg)
     {

@@ -219,7 +219,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
         // with 5 available books 3 from costCenterNotBookable into accountFrom, then moves all 8.
         yield return TransactData.NewReadyForTransact(new UnValidatedActionDto(tran0.Tid, tran0.PartId, 5, siteCostCenterConfig.costCenterNotBookable, transaction.accountFrom.Nr, num, tran0.UserName, tran0.Text, tran0.AddressNr, tran0.CommissionNr, tran0.Price));
         yield return TransactData.NewReadyForTransact(tran0);
-        if (article.part.Kind == 1)
+        if (article.part.wearPart == 1)
         {
           // For kind 1 parts, a third booking moves the same Value straight on from accountTo into
           // costCenterSpent, so the goods do not stay in the target account.
@@ -230,7 +230,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
       {
         UnValidatedActionDto tran = Hooks_Transact.CreateUnvalidatedTransaction(user, reason, store, transaction, article.part.Id, article.amount);
         yield return TransactData.NewReadyForTransact(tran);
-        if (article.part.Kind == 1)
+        if (article.part.wearPart == 1)
         {
           yield return TransactData.NewReadyForTransact(new UnValidatedActionDto(tran.Tid, tran.PartId, 11, transaction.accountTo.Nr, siteCostCenterConfig.costCenterSpent, tran.Value, tran.UserName, tran.Text, tran.AddressNr, tran.CommissionNr, tran.Price));
         }
@@ -269,7 +269,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
       // Unlike the article sequence, this one never adds a forward to the spent cost center.
       if (article.amount > article.available)
       {
-        if (article.part.Kind == 1)
+        if (article.part.wearPart == 1)
         {
           // When stock is short and the part is kind 1, no booking is made at all; the article is
           // returned as ignored, with this literal text as the only reason.
@@ -437,7 +437,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
         UnValidatedActionDto unValidatedActionDto = Hooks_Transact.CreateUnvalidatedTransaction(user, reason, store, transaction, article.part.Id, article.amount);
         // Only the first classification of the part kind redirects the target to the tool store.
         // The other kinds keep the transaction's own target account.
-        FSharpChoice<Unit, Unit, Unit> kind = Utils.ClassifyFromOne(article.part.Kind);
+        FSharpChoice<Unit, Unit, Unit> kind = Utils.ClassifyFromOne(article.part.wearPart);
         if (kind.IsChoice1Of3)
         {
           return TransactData.NewReadyForTransact(new UnValidatedActionDto(unValidatedActionDto.Tid, unValidatedActionDto.PartId, unValidatedActionDto.ActionTypeNr, unValidatedActionDto.AccountNrFrom, siteCostCenterConfig.costCenterToolStore, unValidatedActionDto.Value, unValidatedActionDto.UserName, unValidatedActionDto.Text, unValidatedActionDto.AddressNr, unValidatedActionDto.CommissionNr, unValidatedActionDto.Price));
@@ -849,13 +849,13 @@ namespace LanriNor.Client.Logistics.SmartBooker {
         TransactData.ShouldIgnore shouldIgnore = (TransactData.ShouldIgnore)data;
         FSharpList<string> ignoreReasons = shouldIgnore.ignoreReasons;
         Article item = shouldIgnore.Item1;
-        FSharpOption<string> description = item.part.Description;
+        FSharpOption<string> description = item.part.descript;
         // A missing description becomes an empty string, so the log line keeps the form "[name ]:
         // reasons".
         string text = description != null ? description.Value : "";
         // Several ignore reasons are joined with ", " into one log line.
         string reasons = string.Join(", ", ignoreReasons);
-        return TransactLog.NewIgnored($"[{item.part.Name} {text}]: {reasons}");
+        return TransactLog.NewIgnored($"[{item.part.mid} {text}]: {reasons}");
       }
     }
 

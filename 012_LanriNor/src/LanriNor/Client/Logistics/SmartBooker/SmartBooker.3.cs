@@ -371,8 +371,8 @@ namespace LanriNor.Client.Logistics.SmartBooker
             public override Unit Invoke(Unit unitVar0)
             {
                 Hooks.WatchValidity(hook);
-                var sortedCarriers = Hooks.ech(hook, null);
-                var carriersInfoPair = Hooks.ece(hook, null);
+                var sortedCarriers = Hooks.usePendingReasons(hook, null);
+                var carriersInfoPair = Hooks.UseAudios(hook, null);
                 return null;
             }
         }

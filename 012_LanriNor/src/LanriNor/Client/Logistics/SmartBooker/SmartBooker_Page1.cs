@@ -75,7 +75,7 @@ public static partial class SmartBooker_Page1 {
     static IAdaptiveValue<NodeRenderFragment> UsersLoading(IComponentHook hook, IShareStore store, ChangeableValue<Steps> steps, I18n i18n) {
         // The users query starts when this is called. Until it has loaded, LoadedUsers gives an
         // empty list.
-        var users = LanriNor.Client.Components.Hooks_AppBasic.Query(hook, LanriNor.Client.Components.Stores.AppStoreEndpoints(store).GetAppUsers, null);
+        var users = LanriNor.Client.Components.Hooks_AppBasic.AppUsersHook(hook, null);
 
         return AValModule.bind(
             FuncConvert.FromFunc<FSharpList<AppUser>, IAdaptiveValue<NodeRenderFragment>>(loadedUsers => UsersConfig(hook, steps, i18n, loadedUsers)),
@@ -189,7 +189,7 @@ public static partial class SmartBooker_Page1 {
                 FuncConvert.FromFunc<Step<string, string>, Tuple<Step<string, string>, FSharpFunc<string, Unit>>>(user =>
                     Tuple.Create(user, FuncConvert.FromAction<string>(q =>
                         Update(steps, a => new Steps(Step<string, string>.NewPreReady(q, Random.Shared.Next()), a.fromCostCenter, a.toCostCenter, a.reason, a.command))))),
-                AValModule.map(FuncConvert.FromFunc<Steps, Step<string, string>>(x => x.day), steps)),
+                AValModule.map(FuncConvert.FromFunc<Steps, Step<string, string>>(x => x.user), steps)),
             FuncConvert.FromFunc<string, Task<IEnumerable<string>>>(q => Task.FromResult(SearchUsers(users, q))),
             FSharpOption<string>.Some(i18n.tran("Widgets.Logistics.SelectUser")),
             null,
@@ -225,14 +225,14 @@ public static partial class SmartBooker_Page1 {
                                         true,
                                         fromCostCenters,
                                         FuncConvert.FromAction<CostCenter>(c =>
-                                            Update(steps, a => new Steps(a.day, Step<string, CostCenter>.NewReady(c.Caption, c, Random.Shared.Next()), a.toCostCenter, a.reason, a.command))),
+                                            Update(steps, a => new Steps(a.user, Step<string, CostCenter>.NewReady(c.Caption, c, Random.Shared.Next()), a.toCostCenter, a.reason, a.command))),
                                         ctx.Close)))))),
-                    AValModule.map(FuncConvert.FromFunc<Steps, bool>(x => x.fromCostCenter.IsPreSelecting || x.fromCostCenter.IsDone), steps))),
+                    AValModule.map(FuncConvert.FromFunc<Steps, bool>(x => x.fromCostCenter.IsDisabledOrStaged), steps))),
             Steper.AutoComplete<string, CostCenter>(
                 AValModule.map(
                     FuncConvert.FromFunc<Step<string, CostCenter>, Tuple<Step<string, CostCenter>, FSharpFunc<string, Unit>>>(costCenter =>
                         Tuple.Create(costCenter, FuncConvert.FromAction<string>(q =>
-                            Update(steps, a => new Steps(a.day, Step<string, CostCenter>.NewPreReady(q, Random.Shared.Next()), a.toCostCenter, a.reason, a.command))))),
+                            Update(steps, a => new Steps(a.user, Step<string, CostCenter>.NewPreReady(q, Random.Shared.Next()), a.toCostCenter, a.reason, a.command))))),
                     AValModule.map(FuncConvert.FromFunc<Steps, Step<string, CostCenter>>(x => x.fromCostCenter), steps)),
                 FuncConvert.FromFunc<string, Task<IEnumerable<string>>>(q => Task.FromResult(SearchFromCostCenters(fromCostCenters, q))),
                 null,
@@ -272,15 +272,15 @@ public static partial class SmartBooker_Page1 {
                                                 false,
                                                 toCostCenters,
                                                 FuncConvert.FromAction<CostCenter>(c =>
-                                                    Update(steps, a => new Steps(a.day, a.fromCostCenter, Step<string, CostCenter>.NewReady(c.Caption, c, Random.Shared.Next()), a.reason, a.command))),
+                                                    Update(steps, a => new Steps(a.user, a.fromCostCenter, Step<string, CostCenter>.NewReady(c.Caption, c, Random.Shared.Next()), a.reason, a.command))),
                                                 ctx.Close)))))),
-                            AValModule.map(FuncConvert.FromFunc<Steps, bool>(x => x.toCostCenter.IsPreSelecting || x.toCostCenter.IsDone), steps))),
+                            AValModule.map(FuncConvert.FromFunc<Steps, bool>(x => x.toCostCenter.IsDisabledOrStaged), steps))),
                     Hooks_Steps.ToCostCenters(hook))),
             Steper.AutoComplete<string, CostCenter>(
                 AValModule.map(
                     FuncConvert.FromFunc<Step<string, CostCenter>, Tuple<Step<string, CostCenter>, FSharpFunc<string, Unit>>>(costCenter =>
                         Tuple.Create(costCenter, FuncConvert.FromAction<string>(q =>
-                            Update(steps, a => new Steps(a.day, a.fromCostCenter, Step<string, CostCenter>.NewPreReady(q, Random.Shared.Next()), a.reason, a.command))))),
+                            Update(steps, a => new Steps(a.user, a.fromCostCenter, Step<string, CostCenter>.NewPreReady(q, Random.Shared.Next()), a.reason, a.command))))),
                     AValModule.map(FuncConvert.FromFunc<Steps, Step<string, CostCenter>>(x => x.toCostCenter), steps)),
                 FuncConvert.FromFunc<string, Task<IEnumerable<string>>>(q => Task.FromResult(SearchHookCostCenters(hook, q))),
                 null,
@@ -309,17 +309,18 @@ public static partial class SmartBooker_Page1 {
                         AValModule.constant(SelectButton(isDisabled, i18n.tran("Widgets.Logistics.Reason"), _ =>
                             Dialogs.ShowDialog(
                                 hook,
+                                new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true },
                                 FuncConvert.FromFunc<Dialogs.FunDialogProps, NodeRenderFragment>(ctx =>
                                     ReasonSelector.reasonSelector(
                                         FuncConvert.FromAction<string>(x =>
-                                            Update(steps, a => new Steps(a.day, a.fromCostCenter, a.toCostCenter, Step<string, string>.NewReady(x, x, Random.Shared.Next()), a.command))),
+                                            Update(steps, a => new Steps(a.user, a.fromCostCenter, a.toCostCenter, Step<string, string>.NewReady(x, x, Random.Shared.Next()), a.command))),
                                         ctx.Close)))))),
-                    AValModule.map(FuncConvert.FromFunc<Steps, bool>(x => x.reason.IsPreSelecting || x.reason.IsDone), steps))),
+                    AValModule.map(FuncConvert.FromFunc<Steps, bool>(x => x.reason.IsDisabledOrStaged), steps))),
             Steper.AutoComplete<string, string>(
                 AValModule.map(
                     FuncConvert.FromFunc<Step<string, string>, Tuple<Step<string, string>, FSharpFunc<string, Unit>>>(reason =>
                         Tuple.Create(reason, FuncConvert.FromAction<string>(q =>
-                            Update(steps, a => new Steps(a.day, a.fromCostCenter, a.toCostCenter, Step<string, string>.NewReady(q, q, Random.Shared.Next()), a.command))))),
+                            Update(steps, a => new Steps(a.user, a.fromCostCenter, a.toCostCenter, Step<string, string>.NewReady(q, q, Random.Shared.Next()), a.command))))),
                     AValModule.map(FuncConvert.FromFunc<Steps, Step<string, string>>(x => x.reason), steps)),
                 FuncConvert.FromFunc<string, Task<IEnumerable<string>>>(q => Task.FromResult(SearchHookUsers(hook, q))),
                 null,

@@ -690,7 +690,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         // current value. The random number makes the new Editing step differ from the previous
         // one, so observers of steps see a change even when the step was already Editing with no
         // text.
-        val.Value = new Steps(value.day, value.fromCostCenter, value.toCostCenter, value.reason, LanriNor.Client.Share.Step<string,string>.NewEditing(null, Random.Shared.Next()));
+        val.Value = new Steps(value.user, value.fromCostCenter, value.toCostCenter, value.reason, LanriNor.Client.Share.Step<string,string>.NewEditing(null, Random.Shared.Next()));
         // Unit is represented as null here, so returning null is the normal result.
         return null;
       }
@@ -1104,7 +1104,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         // Stores.__n068466de0b7ff81419f07a9a. The badge therefore always shows some name. Its
         // click action is NoOpAction, so pressing it changes nothing. The value is constant, so it
         // only changes when the user option itself changes.
-        return FSharp.Data.Adaptive.AValModule.constant<NodeRenderFragment>(LanriNor.Client.Share.BasicControls.IconButton.Create(SmartBooker_Page2.NoOpAction.Instance, FSharpOption<string>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<string>(user, LanriNor.Client.Components.Stores.__n068466de0b7ff81419f07a9a(this.store).Name)), null, FSharpOption<Color>.Some(Color.Success), FSharpOption<string>.Some("<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 1L3 5v6c0 5.55 3.84 10.74 9 12 5.16-1.26 9-6.45 9-12V5l-9-4zm-2 16l-4-4 1.41-1.41L10 14.17l6.59-6.59L18 9l-8 8z\"/>"), null, FSharpOption<bool>.Some(true), null, null, null));
+        return FSharp.Data.Adaptive.AValModule.constant<NodeRenderFragment>(LanriNor.Client.Share.BasicControls.IconButton.Create(SmartBooker_Page2.NoOpAction.Instance, FSharpOption<string>.Some(Microsoft.FSharp.Core.Operators.DefaultArg<string>(user, LanriNor.Client.Components.Stores.GetCurrentUser(this.store).Name)), null, FSharpOption<Color>.Some(Color.Success), FSharpOption<string>.Some("<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 1L3 5v6c0 5.55 3.84 10.74 9 12 5.16-1.26 9-6.45 9-12V5l-9-4zm-2 16l-4-4 1.41-1.41L10 14.17l6.59-6.59L18 9l-8 8z\"/>"), null, FSharpOption<bool>.Some(true), null, null, null));
       }
 
       [DebuggerNonUserCode]
@@ -1130,7 +1130,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
       {
         // day is handed on as an option, and None is kept for the caller rather than being
         // replaced with a default.
-        return x.day.Value2;
+        return x.user.Value2;
       }
     }
 

@@ -5,7 +5,7 @@ namespace d.l.Client.Logistics.SmartBooker
 {
 	internal static class Articles
 	{
-		internal static readonly NodeRenderFragment ListFragment;
+		internal static readonly NodeRenderFragment ListFragment = new NodeRenderFragment(LanriNor.Client.Logistics.SmartBooker.Articles.SmartBookerHost.Invoke);
 
 		/// <summary>
 		/// This component is given both a hook and an IShareStore, so article state is shared with

@@ -8,11 +8,11 @@ namespace d.l.Client.Logistics.SmartBooker;
 /// </summary>
 internal static class SmartBooker
 {
-    internal static readonly NodeRenderFragment HeaderFragment;
+    internal static readonly NodeRenderFragment HeaderFragment = new NodeRenderFragment(LanriNor.Client.Logistics.SmartBooker.SmartBooker.DiComponentRenderer.Invoke);
 
     internal static readonly ComponentWithChildBuilder<DIComponent<IComponentHook>> HookComponent;
 
-    internal static readonly NodeRenderFragment FooterFragment;
+    internal static readonly NodeRenderFragment FooterFragment = new NodeRenderFragment(LanriNor.Client.Logistics.SmartBooker.SmartBooker.SmartBookerDiRenderer.Invoke);
 
     /// <summary>
     /// The footer component takes only an IComponentHook, like HookComponent.

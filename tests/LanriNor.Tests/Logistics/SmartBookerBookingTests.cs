@@ -1,0 +1,97 @@
+using System;
+using System.Linq;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Bunit;
+using FSharp.Data.Adaptive;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Client.Logistics.SmartBooker;
+using LanriNor.Client.Share;
+using LanriNor.Data;
+using LanriNor.Share.Logistics;
+using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Server;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+using ComponentStores = LanriNor.Client.Components.Stores;
+using Hooks = LanriNor.Client.Logistics.SmartBooker.Hooks;
+using Stores = LanriNor.Client.Logistics.SmartBooker.Stores;
+
+namespace LanriNor.Tests.Logistics;
+
+/// The smart booker: a scanned part is booked by the chosen rule on the server.
+public class SmartBookerBookingTests : LogisticsContext
+{
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+
+    [Fact]
+    public async Task A_scanned_part_issued_to_a_machine_lands_on_the_server()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+        Render<MudBlazor.MudDialogProvider>();
+        // As after sign-in: the admin and the seeded site.
+        var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
+        store.CreateCVal("CurrentUser", Fun.Result.LoadingState<LanriNor.Share.Account.AccountResp>.NewLoaded(new LanriNor.Share.Account.AccountResp(1, "admin", ListModule.OfArray(new[] { new LanriNor.Share.Account.Role(1, "Administrators") }))));
+        ComponentStores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(1, "Main site"));
+
+        // The seeded site's cost centres by account type; its first part gets a unit number to scan.
+        var costCenters = (await client.GetFromJsonAsync<JsonElement>("/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
+            .Select(c => new CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
+        CostCenter Of(int type) => costCenters.First(c => c.AccountTypeNr == type);
+        int partId; string mid;
+        using (var scope = server.Services.CreateScope())
+        {
+            var db = scope.ServiceProvider.GetRequiredService<WTDataContext>();
+            var part = db.Parts.First(p => p.SiteParts.Any(s => s.SiteNr == 1));
+            part.Unr = 4711;
+            db.SaveChanges();
+            partId = part.Id; mid = part.Mid;
+        }
+        var http = Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>();
+        await http.Post<RoleActionAccountCuo, int>("/api/v1/RoleActionAccounts", new RoleActionAccountCuo(0, 1, 1, Of(2).Nr, Of(1).Nr, "To machine"), null, null);
+
+        IComponentHook hook = null;
+        Render<DIComponent<IComponentHook>>(p => p.Add(x => x.RenderFn, FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(h =>
+        {
+            hook = h;
+            return Task.FromResult<NodeRenderFragment>((c, b, i) => i);
+        })));
+        // The site's cost centres as the settings dialog saves them.
+        var site = new SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
+        await Hooks.UpdateGeneralConfig(hook, new GeneralConfig(ListModule.OfArray(new[] { site }), null, true, false, false, 60));
+
+        var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.smartBookerWidget(new WidgetViewProp(""))));
+        widget.WaitForAssertion(() => Assert.Contains("Common.From", widget.Markup), Wait);
+        for (int i = 0; i < 100 && !Hooks.TransactionsValue(hook).GetValue(AdaptiveToken.Top).Any(t => t.AccountNrToNavigation.Nr == Of(2).Nr); i++)
+            await Task.Delay(100);
+
+        // Employee, stock, machine and reason chosen: the rule is found and the scan page shows.
+        var steps = Stores.StepsStore(hook);
+        TransactionModule.transact(FuncConvert.FromAction(() => steps.Value = new Steps(
+            Step<string, string>.NewDisabled(""),
+            Step<string, CostCenter>.NewReady(Of(1).Caption, Of(1), 1),
+            Step<string, CostCenter>.NewReady(Of(2).Caption, Of(2), 2),
+            Step<string, string>.NewReady("test", "test", 3),
+            Step<string, string>.NewEditing("", 4))));
+        widget.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.Command", widget.Markup), Wait);
+
+        Hooks_Command.HandleInput(hook, "4711");
+        widget.WaitForAssertion(() => Assert.Contains(mid, widget.Markup), Wait);
+        // The stock the source holds is read after the scan.
+        for (int i = 0; i < 100 && Stores.ArticlesStore(hook).Value.Head.Available == 0; i++)
+            await Task.Delay(100);
+        Hooks_Command.HandleInput(hook, "book");
+
+        string actions = "";
+        for (int i = 0; i < 100 && !actions.Contains($"\"AccountNrTo\":{Of(2).Nr}", StringComparison.OrdinalIgnoreCase); i++, await Task.Delay(200))
+            actions = await client.GetStringAsync($"/api/v1/Actions?$filter=PartId eq {partId}");
+        Assert.Contains($"\"AccountNrFrom\":{Of(1).Nr},", actions, StringComparison.OrdinalIgnoreCase);
+        Assert.Contains($"\"AccountNrTo\":{Of(2).Nr},", actions, StringComparison.OrdinalIgnoreCase);
+    }
+}
