@@ -39,4 +39,25 @@ public abstract class LogisticsContext : BunitContext, IAsyncLifetime
         Services.AddScoped(_ => new ToolApi(http));
         return client;
     }
+
+    /// As after sign-in: the admin (Administrators, role 1) and the seeded site are in the share store.
+    protected void SignIn()
+    {
+        var store = Services.GetRequiredService<IShareStore>();
+        ((IStoreManager)store).CreateCVal("CurrentUser", Fun.Result.LoadingState<LanriNor.Share.Account.AccountResp>.NewLoaded(
+            new LanriNor.Share.Account.AccountResp(1, "admin", Microsoft.FSharp.Collections.ListModule.OfArray(new[] { new LanriNor.Share.Account.Role(1, "Administrators") }))));
+        Stores.GetSelectedSite(store).Value = Microsoft.FSharp.Core.FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(1, "Main site"));
+    }
+
+    /// A component hook over the same share store the rendered widgets use.
+    protected IComponentHook Hook()
+    {
+        IComponentHook hook = null;
+        Render<DIComponent<IComponentHook>>(p => p.Add(x => x.RenderFn, Microsoft.FSharp.Core.FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(h =>
+        {
+            hook = h;
+            return Task.FromResult<NodeRenderFragment>((c, b, i) => i);
+        })));
+        return hook;
+    }
 }

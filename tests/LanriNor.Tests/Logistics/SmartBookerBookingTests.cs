@@ -35,10 +35,7 @@ public class SmartBookerBookingTests : LogisticsContext
         var client = await Client(server);
         Render<MudBlazor.MudPopoverProvider>();
         Render<MudBlazor.MudDialogProvider>();
-        // As after sign-in: the admin and the seeded site.
-        var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
-        store.CreateCVal("CurrentUser", Fun.Result.LoadingState<LanriNor.Share.Account.AccountResp>.NewLoaded(new LanriNor.Share.Account.AccountResp(1, "admin", ListModule.OfArray(new[] { new LanriNor.Share.Account.Role(1, "Administrators") }))));
-        ComponentStores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(1, "Main site"));
+        SignIn();
 
         // The seeded site's cost centres by account type; its first part gets a unit number to scan.
         var costCenters = (await client.GetFromJsonAsync<JsonElement>("/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
@@ -56,12 +53,7 @@ public class SmartBookerBookingTests : LogisticsContext
         var http = Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>();
         await http.Post<RoleActionAccountCuo, int>("/api/v1/RoleActionAccounts", new RoleActionAccountCuo(0, 1, 1, Of(2).Nr, Of(1).Nr, "To machine"), null, null);
 
-        IComponentHook hook = null;
-        Render<DIComponent<IComponentHook>>(p => p.Add(x => x.RenderFn, FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(h =>
-        {
-            hook = h;
-            return Task.FromResult<NodeRenderFragment>((c, b, i) => i);
-        })));
+        IComponentHook hook = Hook();
         // The site's cost centres as the settings dialog saves them.
         var site = new SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
         await Hooks.UpdateGeneralConfig(hook, new GeneralConfig(ListModule.OfArray(new[] { site }), null, true, false, false, 60));

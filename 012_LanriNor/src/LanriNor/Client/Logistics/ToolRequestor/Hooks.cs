@@ -347,7 +347,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
             public override bool Invoke(LanriNor.Client.Logistics.SmartBooker.RoleActionAccountDetail t)
             {
                 var stores = LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
-                var store = LanriNor.Client.Components.Stores.GetCurrentStore(stores);
+                var store = LanriNor.Client.Components.Stores.GetCurrentSite(stores);
                 int siteNr = store.Nr;
                 int currentSiteNr = siteNr;
                 int accountSiteNr = t.accountFrom.SiteNr;
@@ -410,7 +410,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
             public override bool Invoke(LanriNor.Client.Logistics.SmartBooker.RoleActionAccountDetail t)
             {
                 var stores = LanriNor.Client.Share.Hooks.GetShareStore(this.hook);
-                var store = LanriNor.Client.Components.Stores.GetCurrentStore(stores);
+                var store = LanriNor.Client.Components.Stores.GetCurrentSite(stores);
                 int siteNr = store.Nr;
                 int currentSiteNr = siteNr;
                 int accountSiteNr = t.accountFrom.SiteNr;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace LanriNor.Client.Logistics.ToolRequestor
 {
@@ -464,7 +466,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
         /// transact.
         /// </summary>
         [Serializable()]
-        internal sealed class SetValueTransaction : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
+        internal sealed partial class SetValueTransaction : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<LanriNor.Share.Logistics.CostCenter>> @this;
@@ -479,7 +481,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
             }
         }
         [Serializable()]
-        internal sealed class TransactSetter : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<LanriNor.Share.Logistics.CostCenter>, Microsoft.FSharp.Core.Unit>
+        internal sealed partial class TransactSetter : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<LanriNor.Share.Logistics.CostCenter>, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<LanriNor.Share.Logistics.CostCenter>> @this;
@@ -851,7 +853,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
             }
         }
         [Serializable()]
-        internal sealed class SetTextValueTransaction : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
+        internal sealed partial class SetTextValueTransaction : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharp.Data.Adaptive.ChangeableValue<string> @this;
@@ -866,7 +868,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
             }
         }
         [Serializable()]
-        internal sealed class TextValueSetter : Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>
+        internal sealed partial class TextValueSetter : Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharp.Data.Adaptive.ChangeableValue<string> @this;
@@ -1491,7 +1493,7 @@ namespace LanriNor.Client.Logistics.ToolRequestor
             }
         }
         [Serializable()]
-        internal sealed class ArticleRowFallback : Microsoft.FSharp.Core.FSharpFunc<System.Tuple<RequestArticle, int>, Fun.Blazor.NodeRenderFragment>
+        internal sealed partial class ArticleRowFallback : Microsoft.FSharp.Core.FSharpFunc<System.Tuple<RequestArticle, int>, Fun.Blazor.NodeRenderFragment>
         {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal ArticleRowFallback() : base()

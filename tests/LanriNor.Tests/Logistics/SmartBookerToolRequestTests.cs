@@ -1,0 +1,63 @@
+using System;
+using System.Linq;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Bunit;
+using FSharp.Data.Adaptive;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Client.Logistics.ToolRequestor;
+using LanriNor.Client.Share;
+using LanriNor.Data;
+using LanriNor.Share.Logistics;
+using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Components;
+using LanriNor.Tests.Server;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+using Hooks = LanriNor.Client.Logistics.ToolRequestor.Hooks;
+
+namespace LanriNor.Tests.Logistics;
+
+/// The tool requestor: a part requested for a machine is sent as a tool request the smart booker takes up.
+public class SmartBookerToolRequestTests : LogisticsContext
+{
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+
+    [Fact]
+    public async Task A_requested_part_is_saved_as_a_tool_request_on_the_server()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
+        Render<MudBlazor.MudPopoverProvider>();
+        SignIn();
+        int partId; string mid;
+        using (var scope = server.Services.CreateScope())
+        {
+            var part = scope.ServiceProvider.GetRequiredService<WTDataContext>().Parts.First(p => p.SiteParts.Any(s => s.SiteNr == 1));
+            partId = part.Id; mid = part.Mid;
+        }
+
+        IComponentHook hook = Hook();
+        var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.toolRequestorWidget(new WidgetViewProp(""))));
+        widget.WaitForAssertion(() => Assert.Contains("Widgets.ToolRequestor.CreateRequest", widget.Markup), Wait);
+
+        // A part picked in the part selector, for the machine chosen as target.
+        await Hooks.AddPartById(hook, partId);
+        var machine = Hooks.UseSelectedMachine(hook);
+        TransactionModule.transact(FuncConvert.FromAction(() => machine.Value = FSharpOption<CostCenter>.Some(new CostCenter(2, 2, "Availability", 1))));
+        widget.WaitForAssertion(() => Assert.Contains(mid, widget.Markup), Wait);
+        widget.WaitForAssertion(() => Assert.False(widget.FindAll("button").First(b => b.TextContent.Contains("Widgets.ToolRequestor.CreateRequest")).HasAttribute("disabled")), Wait);
+        widget.FindAll("button").First(b => b.TextContent.Contains("Widgets.ToolRequestor.CreateRequest")).Click();
+
+        string configs = "";
+        for (int i = 0; i < 50 && !configs.Contains("smart-booker-tool-requests"); i++, await Task.Delay(200))
+            configs = await client.GetStringAsync("/api/v1/config");
+        Assert.Contains("smart-booker-tool-requests", configs);
+        Assert.Contains(mid, configs);
+    }
+}
