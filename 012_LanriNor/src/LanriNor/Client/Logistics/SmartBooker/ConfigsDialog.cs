@@ -92,7 +92,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
                                 userConfigForm.Value.UseHasChanges())),
                         generalConfigForm.Value.UseHasChanges()))
                 };
-                NodeRenderFragment dialogActions = new FragmentListCapture(fragments).Invoke;
+                NodeRenderFragment dialogActions = new NodeListCapture(fragments).Invoke;
                 // Nested fragments begin numbering at 0 in their own builders, separate from the
                 // outer sequence.
                 builder.AddAttribute(index + 1, "TitleContent", new RenderFragment(tb => titleContent(comp, tb, 0)));
@@ -131,7 +131,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
                 builder.OpenComponent<MudContainer>(index);
                 var next = index + 1;
                 IEnumerable<NodeRenderFragment> renders = new NodeRenderFragment[] { configTabs(hook, i18n, hasPermission, generalConfigForm, userConfigForm) };
-                NodeRenderFragment content = new RenderListCaptureC(renders).Invoke;
+                NodeRenderFragment content = new NodeListCapture(renders).Invoke;
                 // A fixed 500px height with scrolling keeps the dialog's size the same while tabs
                 // load or switch.
                 builder.AddAttribute(next, "style", "overflow-y: auto; height: 500px; ");
@@ -154,7 +154,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
                     generalConfigTab(hook, i18n, hasPermission, generalConfigForm, title),
                     userConfigView(hook, i18n, userConfigForm)
                 };
-                NodeRenderFragment content = new RenderListCaptureB(tabs).Invoke;
+                NodeRenderFragment content = new NodeListCapture(tabs).Invoke;
                 builder.AddAttribute(next, "Centered", true);
                 builder.AddAttribute(next + 1, "Outlined", true);
                 builder.AddAttribute(next + 2, "ChildContent", new RenderFragment(tb => content(comp, tb, 0)));
@@ -279,7 +279,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
                                 loadedUserConfig)))
                 };
                 // The spacer and the adaptive view render in order inside the tab panel.
-                NodeRenderFragment content = new RenderListCapture(renders).Invoke;
+                NodeRenderFragment content = new NodeListCapture(renders).Invoke;
                 builder.AddAttribute(next, "Text", text);
                 builder.AddAttribute(next + 1, "ChildContent", new RenderFragment(tb => content(comp, tb, 0)));
                 builder.CloseComponent();
