@@ -1,14 +1,11 @@
 using System;
-using System.Threading.Tasks;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
-using Fun.Blazor.I18n;
 using Fun.Result;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using MudBlazor;
 using LanriNor.Share;
 
 namespace RenderFragments;
