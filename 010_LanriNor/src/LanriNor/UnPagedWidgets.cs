@@ -206,7 +206,7 @@ namespace LanriNor
           // unchanged. Coordinates snap down to the 10-pixel grid and are clamped at 0, so x =
           // 127, y = -8 becomes left 120, top 0. Width and height are kept from the current
           // config.
-          var moved = new DashboardItemConfig(config.width, config.height, Math.Max(0, x / 10 * 10), Math.Max(0, y / 10 * 10));
+          var moved = new DashboardItemConfig(config.Width, config.Height, Math.Max(0, x / 10 * 10), Math.Max(0, y / 10 * 10));
           // The layout is stored as JSON text on the item, so the new config must be serialized
           // with the same options it is read back with, or a saved move would not round-trip.
           var layout = JsonSerializer.Serialize(moved, AppHttpClientExtensions.jsonOptions);
@@ -271,7 +271,7 @@ namespace LanriNor
           // 95 becomes 240 x 100. The left and top values are kept from the current config. Unlike
           // the move handler, there is no edit-mode check here; the resizer is only rendered while
           // editing.
-          var resized = new DashboardItemConfig(Math.Max(100, x / 10 * 10), Math.Max(100, y / 10 * 10), config.left, config.top);
+          var resized = new DashboardItemConfig(Math.Max(100, x / 10 * 10), Math.Max(100, y / 10 * 10), config.Left, config.Top);
           // The resized config is serialized the same way as a move, so both edits write the same
           // stored layout format.
           var layout = JsonSerializer.Serialize(resized, AppHttpClientExtensions.jsonOptions);
@@ -396,10 +396,10 @@ namespace LanriNor
           try {
             // The style is built inner to outer: position and height first, then width, left and
             // top, and z-index last. Each writer appends its own part after the one it wraps.
-            var positioned = new CombineKeyValue(new PositionStyleWriter(config.height).Invoke);
-            var sized = new CombineKeyValue(new WidthStyleWriter(positioned, config.width).Invoke);
-            var shifted = new CombineKeyValue(new LeftStyleWriter(sized, config.left).Invoke);
-            var placed = new CombineKeyValue(new TopStyleWriter(shifted, config.top).Invoke);
+            var positioned = new CombineKeyValue(new PositionStyleWriter(config.Height).Invoke);
+            var sized = new CombineKeyValue(new WidthStyleWriter(positioned, config.Width).Invoke);
+            var shifted = new CombineKeyValue(new LeftStyleWriter(sized, config.Left).Invoke);
+            var placed = new CombineKeyValue(new TopStyleWriter(shifted, config.Top).Invoke);
             // The z-index comes from the caller, so cards can stack in a chosen order.
             var style = placed.Invoke(sb).Append("z-index").Append(": ").Append(zIndex).Append("; ").ToString();
             builder.AddAttribute(index, "style", style);

@@ -538,7 +538,7 @@ public static partial class Dashboard {
 
         public override IAdaptiveValue<NodeRenderFragment> Invoke(Fun.Blazor.I18n.I18n i18n) {
             // Permission is checked for Read on this dashboard id only.
-            var isGranted = Stores.HasPermission(store, LanriNor.Share.Permission.PermissionTarget.NewDashboard(dashboardId), LanriNor.Share.Permission.Right.Read);
+            var isGranted = LanriNor.Client.Components.Stores.HasPermission(store, LanriNor.Share.Permission.PermissionTarget.NewDashboard(dashboardId), LanriNor.Share.Permission.Right.Read);
             return AValModule.bind<bool, NodeRenderFragment>(new GrantedWidthBinder(dashboardId, hook, windowSize, i18n), isGranted);
         }
     }

@@ -116,7 +116,7 @@ namespace LanriNor.Client.Dashboard
       int next = new ExpandableCategoryRenderer(ctx.onSelect, ctx.nav, category, clickable).Invoke(comp, builder, index + 1);
       var dashboards = category.Dashboards.OrderBy(DashboardOrderSelector.Instance.Invoke)
         .Select(d => DslAdaptive.adapt.Run(AValModule.bind(new DashboardItemClosure(ctx.selectedItem, ctx.onSelect, category, d),
-          Stores.HasPermission(ctx.store, LanriNor.Share.Permission.PermissionTarget.NewDashboard(d.Id), LanriNor.Share.Permission.Right.Read))))
+          LanriNor.Client.Components.Stores.HasPermission(ctx.store, LanriNor.Share.Permission.PermissionTarget.NewDashboard(d.Id), LanriNor.Share.Permission.Right.Read))))
         .ToArray();
       builder.AddAttribute(next, "ChildContent", new RenderFragment(new CategoryContentRenderer(html.fragment(dashboards), comp).Invoke));
       builder.CloseComponent();

@@ -60,7 +60,7 @@ namespace LanriNor.Client.Dashboard
                 // Each item continues from the sequence number returned by the previous one,
                 // keeping numbers increasing across the loop.
                 var next = index;
-                foreach (var item in dasboardForm.Items)
+                foreach (var item in dasboardForm.Form.GetValue().DashboardItems)
                 {
                     next = WidgetItem(store, item).Invoke(comp, builder, next);
                 }
@@ -76,7 +76,7 @@ namespace LanriNor.Client.Dashboard
             // stored item must reference a known widget.
             var widgetDef = ListModule.Find(
                 FuncConvert.FromFunc<WidgetDef, bool>(x => x.Id == item.WidgetGuid),
-                allWidgetsDef);
+                LanriNor.Client.Widget.Widgets.widgets);
 
             var itemAttrs = new AttrRenderFragment((comp, builder, index) =>
             {
@@ -143,13 +143,7 @@ namespace LanriNor.Client.Dashboard
 
         private static NodeRenderFragment Adaptive(IAdaptiveValue<NodeRenderFragment> fragment)
         {
-            return new NodeRenderFragment((comp, builder, index) =>
-            {
-                builder.OpenComponent<AdaptiviewComponent>(index);
-                builder.AddAttribute(index + 1, "Fragment", fragment);
-                builder.CloseComponent();
-                return index + 2;
-            });
+            return DslAdaptive.adapt.Run(fragment);
         }
 
         private static NodeRenderFragment Component<TComponent>(AttrRenderFragment attrs, NodeRenderFragment child)

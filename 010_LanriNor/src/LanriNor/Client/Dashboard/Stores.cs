@@ -255,7 +255,7 @@ namespace LanriNor.Client.Dashboard
                     DashboardItem i = selectedItem.Value;
                     // Widgets.widgets is read once per selection and wrapped as a constant, so the
                     // pair does not track any later change to that sequence.
-                    FSharpOption<WidgetDef> x1 = SeqModule.TryFind<WidgetDef>(new WidgetGuidMatcher(i), (IEnumerable<WidgetDef>)Widgets.widgets);
+                    FSharpOption<WidgetDef> x1 = SeqModule.TryFind<WidgetDef>(new WidgetGuidMatcher(i), (IEnumerable<WidgetDef>)LanriNor.Client.Widget.Widgets.widgets);
                     // None when the item's WidgetGuid matches no widget definition; a caller
                     // cannot tell this apart from having no selection.
                     return AValModule.constant<FSharpOption<Tuple<DashboardItem, WidgetDef>>>(x1 != null ? FSharpOption<Tuple<DashboardItem, WidgetDef>>.Some(new Tuple<DashboardItem, WidgetDef>(i, x1.Value)) : (FSharpOption<Tuple<DashboardItem, WidgetDef>>)null);

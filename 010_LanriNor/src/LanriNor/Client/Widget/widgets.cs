@@ -14,12 +14,12 @@ namespace LanriNor.Client.Widget;
 public static partial class Widgets
 {
     /// <summary>
-    /// The widget list is read from App2.Client.Widget.Widgets.WidgetDefinitions on every access,
+    /// The widget list is read from g.n.Client.Widget.Widgets.WidgetDefinitions on every access,
     /// because this is an expression-bodied property with no backing field. Callers get whatever
     /// that member returns, in its order. Any caching or ordering rule belongs to that member, not
     /// here.
     /// </summary>
-    public static FSharpList<WidgetDef> widgets => global::App2.Client.Widget.Widgets.WidgetDefinitions;
+    public static FSharpList<WidgetDef> widgets => global::g.n.Client.Widget.Widgets.WidgetDefinitions;
 
     /// <summary>
     /// Adapts partsWidget to an F# function value of type WidgetViewProp -&gt; NodeRenderFragment.

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using Microsoft.FSharp.Collections;
 using LanriNor.Client.Components;
+using BuildInfo = global::SYS;
 
 namespace g.n.Client.Widget;
 

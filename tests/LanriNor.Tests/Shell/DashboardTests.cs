@@ -16,9 +16,10 @@ using Xunit;
 
 namespace LanriNor.Tests.Shell;
 
-/// The permission manager's dashboard tab with the client's own services, against the real server
-/// over SQLite with the seed (category "General" holding the dashboard "Overview").
-public class DashboardPermissionTests : BunitContext, IAsyncLifetime
+/// The dashboards (the dashboard page with its widgets, the permission manager's dashboard tab) with
+/// the client's own services, against the real server over SQLite with the seed (category "General"
+/// holding the dashboard "Overview").
+public class DashboardTests : BunitContext, IAsyncLifetime
 {
    readonly WebApplicationFactory<LanriNor.Server.Program> factory = SqliteServer.Start();
    HttpClient http;
@@ -50,15 +51,22 @@ public class DashboardPermissionTests : BunitContext, IAsyncLifetime
       return DisposeAsync().AsTask();
    }
 
-   [Fact]
-   public async Task A_roles_right_on_a_dashboard_chosen_in_the_permission_manager_is_written_at_the_server()
+   /// The client's root at the given page, signed in as admin through the login view.
+   IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page)
    {
-      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/permission");
+      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo(page);
       var cut = Render<LanriNor.Client.ClientRoot>();
       cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
       cut.FindAll("input")[0].Input("admin");
       cut.FindAll("input")[1].Input("admin");
       cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
+      return cut;
+   }
+
+   [Fact]
+   public async Task A_roles_right_on_a_dashboard_chosen_in_the_permission_manager_is_written_at_the_server()
+   {
+      var cut = SignedIn("/permission");
       cut.WaitForAssertion(() => cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click(), TimeSpan.FromSeconds(10));
       cut.WaitForAssertion(() => cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Dashboards")).Click(), TimeSpan.FromSeconds(10));
       cut.WaitForAssertion(() => cut.FindAll(".mud-nav-link").Last(x => x.TextContent.Trim() == "Overview").Click(), TimeSpan.FromSeconds(10));
