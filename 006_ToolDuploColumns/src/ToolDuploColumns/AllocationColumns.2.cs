@@ -493,7 +493,7 @@ namespace ToolDuploColumns
       {
         // The task is started and not awaited, so the click handler returns at once and the
         // transfer runs in the background. Errors from it do not surface here.
-        Task<Unit> task = AllocationColumns.enm(this.mlocationId, this.jobId, this.hook, this.processApi, this.dialog, this.allocations, this.job, this.toolCartId, this.transferTargetLoc, x);
+        Task<Unit> task = AllocationColumns.ReloadAllocations(this.mlocationId, this.jobId, this.hook, this.processApi, this.dialog, this.allocations, this.job, this.toolCartId, this.transferTargetLoc, x);
         return null;
       }
     }

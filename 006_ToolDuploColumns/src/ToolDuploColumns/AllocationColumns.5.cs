@@ -218,7 +218,7 @@ internal static partial class AllocationColumns
 
         public override Unit Invoke(Unit x)
         {
-            TransferTaskTool(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, x);
+            AllocationColumns.ReloadAllocations(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, x);
             return null;
         }
     }

@@ -528,7 +528,7 @@ namespace ToolDuploColumns
         [SpecialName]
         [CompilationMapping(SourceConstructFlags.Closure)]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-        internal sealed class JobDialogState
+        internal sealed partial class JobDialogState
         {
             public int jobId;
 

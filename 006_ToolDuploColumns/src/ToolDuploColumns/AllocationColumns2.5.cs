@@ -347,7 +347,7 @@ namespace ToolDuploColumns
 
     [Serializable]
     [CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class AllocationCellState
+    internal sealed partial class AllocationCellState
     {
       public ProcessApi processApi;
       public IDialogService dialog;

@@ -254,7 +254,7 @@ namespace ToolDuploColumns
             {
                 // The transfer task is started without being awaited. This action returns at once,
                 // and any result or exception stays in the task.
-                Task<Unit> result = AllocationFragments.TransferAsync(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, x);
+                Task<Unit> result = AllocationFragments.ReloadJobAllocations(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, x);
                 return null;
             }
         }
@@ -367,7 +367,7 @@ namespace ToolDuploColumns
             internal void Invoke(MouseEventArgs delegateArg0)
             {
                 // Starts the same transfer as the dialog button, also without awaiting it.
-                Task<Unit> result = AllocationFragments.TransferAsync(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, (Unit)null);
+                Task<Unit> result = AllocationFragments.ReloadJobAllocations(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, (Unit)null);
             }
         }
 

@@ -249,11 +249,10 @@ namespace ToolDuploColumns
                 // by their position in it, so reordering or inserting entries changes which types
                 // the expression binds to.
                 Type[] referencedTypes = new Type[] { typeof(Allocation), typeof(LocationPlace), typeof(Func<,>), typeof(int), typeof(Tuple<,>), typeof(string), typeof(Tuple<,,,,>) };
-                // The quotation is turned into a LINQ expression tree because PropertyColumn needs
-                // an Expression, not a compiled delegate, for its Property parameter.
-                Expression<Func<Allocation, int>> property = LeafExpressionConverter.QuotationToLambdaExpression(
-                    FSharpExpr.Cast<Func<Allocation, int>>(
-                        FSharpExpr.Deserialize40(typeof(AllocationFragments), referencedTypes, Array.Empty<Type>(), Array.Empty<FSharpExpr>(), PropertyQuotation)));
+                // PropertyColumn needs an Expression, not a compiled delegate, for its Property
+                // parameter; the F# quotation names the place as Place', which the C# record has as
+                // PlaceOrDefault (as the planner's sibling column reads it).
+                Expression<Func<Allocation, int>> property = (System.Linq.Expressions.Expression<Func<Allocation, int>>)(x => x.PlaceOrDefault.Id);
                 AttrRenderFragment propertyFragment = new AttrRenderFragment(new PropertyWrapper(property).Invoke);
                 AttrRenderFragment titleFragment = new AttrRenderFragment(new TitleWrapper(propertyFragment).Invoke);
                 int templateIndex = titleFragment.Invoke(comp, builder, index + 1);
@@ -310,9 +309,7 @@ namespace ToolDuploColumns
                 // string and int swap positions compared with IndexColumnRenderer; the quotation
                 // bytes index into this exact order.
                 Type[] referencedTypes = new Type[] { typeof(Allocation), typeof(LocationPlace), typeof(Func<,>), typeof(string), typeof(Tuple<,>), typeof(Tuple<,,,,>), typeof(int) };
-                Expression<Func<Allocation, string>> property = LeafExpressionConverter.QuotationToLambdaExpression(
-                    FSharpExpr.Cast<Func<Allocation, string>>(
-                        FSharpExpr.Deserialize40(typeof(AllocationFragments), referencedTypes, Array.Empty<Type>(), Array.Empty<FSharpExpr>(), PropertyQuotation)));
+                Expression<Func<Allocation, string>> property = (System.Linq.Expressions.Expression<Func<Allocation, string>>)(x => x.PlaceOrDefault.Name);
                 AttrRenderFragment propertyFragment = new AttrRenderFragment(new PropertyExpressionFragment(property).Invoke);
                 string title = Localizer.tran("Domain.Location.Place.Name", Array.Empty<object>());
                 // Property is written at index + 1, and Title is written at the number that call

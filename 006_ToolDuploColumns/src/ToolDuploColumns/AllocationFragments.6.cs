@@ -28,10 +28,8 @@ static partial class AllocationFragments
             // column's value, so it must stay a simple member access on Allocation.
             c = new Fun.Blazor.AttrRenderFragment(
                     (new IntPropertyFragment(
-                       Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter
-                         .QuotationToLambdaExpression<Func<Allocation, int>>(
-                            Microsoft.FSharp.Quotations.FSharpExpr.Cast<Func<Allocation, int>>(
-                               Microsoft.FSharp.Quotations.FSharpExpr.Deserialize40(typeof(AllocationFragments), new Type[]{typeof(Allocation), typeof(LocationPlace), typeof(Func<,>), typeof(int), typeof(Tuple<,>), typeof(string), typeof(Tuple<,,,,>)}, new Type[0], new Microsoft.FSharp.Quotations.FSharpExpr[0], new byte[]{1, 1, 50, 1, 0, 1, 1, 48, 1, 1, 51, 1, 1, 120, 1, 1, 49, 1, 4, 68, 105, 109, 49, 1, 6, 80, 108, 97, 99, 101, 39, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117, 103, 82, 97, 110, 103, 101, 1, 98, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 77, 121, 84, 111, 111, 108, 115, 46, 67, 108, 105, 101, 110, 116, 46, 80, 114, 111, 99, 101, 115, 115, 92, 77, 97, 99, 104, 105, 110, 105, 110, 103, 84, 111, 111, 108, 76, 101, 97, 110, 92, 84, 111, 111, 108, 83, 101, 116, 117, 112, 46, 102, 115, 0, 128, 225, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 5, 1, 6, 0, 1, 0, 25, 2, 1, 7, 1, 2, 5, 1, 0, 0, 0, 1, 1, 0, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 12, 12, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 129, 12, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 40, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 129, 12, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 64, 1, 1, 2, 3, 1, 0, 0, 0, 0, 0, 0}))))).Invoke);
+                       
+                         (System.Linq.Expressions.Expression<Func<Allocation, int>>)(x => x.PlaceOrDefault.Dim1))).Invoke);
             // The title is looked up by key at render time, so a change of culture shows up on the
             // next render. A key with no entry gives back whatever the localizer returns for
             // missing keys.
@@ -90,10 +88,8 @@ static partial class AllocationFragments
             Fun.Blazor.AttrRenderFragment c;
             c = new Fun.Blazor.AttrRenderFragment(
                     (new Dim2PropertyFragment(
-                       Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter
-                         .QuotationToLambdaExpression<Func<Allocation, int>>(
-                            Microsoft.FSharp.Quotations.FSharpExpr.Cast<Func<Allocation, int>>(
-                               Microsoft.FSharp.Quotations.FSharpExpr.Deserialize40(typeof(AllocationFragments), new Type[]{typeof(Allocation), typeof(LocationPlace), typeof(Func<,>), typeof(int), typeof(Tuple<,>), typeof(string), typeof(Tuple<,,,,>)}, new Type[0], new Microsoft.FSharp.Quotations.FSharpExpr[0], new byte[]{1, 1, 50, 1, 0, 1, 1, 48, 1, 1, 51, 1, 1, 120, 1, 1, 49, 1, 4, 68, 105, 109, 50, 1, 6, 80, 108, 97, 99, 101, 39, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117, 103, 82, 97, 110, 103, 101, 1, 98, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 77, 121, 84, 111, 111, 108, 115, 46, 67, 108, 105, 101, 110, 116, 46, 80, 114, 111, 99, 101, 115, 115, 92, 77, 97, 99, 104, 105, 110, 105, 110, 103, 84, 111, 111, 108, 76, 101, 97, 110, 92, 84, 111, 111, 108, 83, 101, 116, 117, 112, 46, 102, 115, 0, 128, 225, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 5, 1, 6, 0, 1, 0, 25, 2, 1, 7, 1, 2, 5, 1, 0, 0, 0, 1, 1, 0, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 12, 12, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 129, 16, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 40, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 129, 16, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 64, 1, 1, 2, 3, 1, 0, 0, 0, 0, 0, 0}))))).Invoke);
+                       
+                         (System.Linq.Expressions.Expression<Func<Allocation, int>>)(x => x.PlaceOrDefault.Dim2))).Invoke);
             string d = Localizer.tran("PCS.frmPlaces.Dim2", new object[0]);
             int e = c.Invoke(comp, builder, b);
             builder.AddAttribute(e, "Title", (object)d);
@@ -142,10 +138,8 @@ static partial class AllocationFragments
             Fun.Blazor.AttrRenderFragment c;
             c = new Fun.Blazor.AttrRenderFragment(
                     (new Dim3PropertyFragment(
-                       Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter
-                         .QuotationToLambdaExpression<Func<Allocation, int>>(
-                            Microsoft.FSharp.Quotations.FSharpExpr.Cast<Func<Allocation, int>>(
-                               Microsoft.FSharp.Quotations.FSharpExpr.Deserialize40(typeof(AllocationFragments), new Type[]{typeof(Allocation), typeof(LocationPlace), typeof(Func<,>), typeof(int), typeof(Tuple<,>), typeof(string), typeof(Tuple<,,,,>)}, new Type[0], new Microsoft.FSharp.Quotations.FSharpExpr[0], new byte[]{1, 1, 50, 1, 0, 1, 1, 48, 1, 1, 51, 1, 1, 120, 1, 1, 49, 1, 4, 68, 105, 109, 51, 1, 6, 80, 108, 97, 99, 101, 39, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117, 103, 82, 97, 110, 103, 101, 1, 98, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 77, 121, 84, 111, 111, 108, 115, 46, 67, 108, 105, 101, 110, 116, 46, 80, 114, 111, 99, 101, 115, 115, 92, 77, 97, 99, 104, 105, 110, 105, 110, 103, 84, 111, 111, 108, 76, 101, 97, 110, 92, 84, 111, 111, 108, 83, 101, 116, 117, 112, 46, 102, 115, 0, 128, 225, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 5, 1, 6, 0, 1, 0, 25, 2, 1, 7, 1, 2, 5, 1, 0, 0, 0, 1, 1, 0, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 12, 12, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 129, 20, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 40, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 129, 20, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 64, 1, 1, 2, 3, 1, 0, 0, 0, 0, 0, 0}))))).Invoke);
+                       
+                         (System.Linq.Expressions.Expression<Func<Allocation, int>>)(x => x.PlaceOrDefault.Dim3))).Invoke);
             string d = Localizer.tran("PCS.frmPlaces.Dim3", new object[0]);
             int e = c.Invoke(comp, builder, b);
             builder.AddAttribute(e, "Title", (object)d);

@@ -484,7 +484,7 @@ namespace ToolDuploColumns
                 // The returned task is not awaited. Invoke returns before loading finishes, and
                 // this call site does not observe any failure. The final null stands for the
                 // optional trailing argument of eox.
-                Task<Unit> oTask = AllocationFragments.eox(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, null);
+                Task<Unit> oTask = AllocationFragments.ReloadJobAllocations(mlocationId, jobId, hook, processApi, dialog, allocations, job, toolCartId, transferTargetLoc, null);
                 // Returning null is the F# unit value.
                 return null;
             }

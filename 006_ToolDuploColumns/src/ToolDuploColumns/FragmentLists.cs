@@ -7,20 +7,6 @@ namespace ToolDuploColumns
 {
     // The fragment lists whose render bodies the first commit lost: each renders its fragments one
     // after the other (written like JobColumns.RenderAll).
-    internal static partial class AllocationColumns2
-    {
-        internal sealed partial class FragmentList
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
-        }
-    }
-    internal static partial class AllocationFragments
-    {
-        internal sealed partial class FragmentSequence
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
-        }
-    }
     internal static partial class BlazorDslHelpers
     {
         internal sealed partial class ChildContentHolder
@@ -51,13 +37,6 @@ namespace ToolDuploColumns
         }
     }
     internal static partial class PredictNewDuplosRenderers
-    {
-        internal sealed partial class FragmentList
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
-        }
-    }
-    internal static partial class RenderFragments
     {
         internal sealed partial class FragmentList
         {

@@ -18,7 +18,7 @@ namespace ToolDuploColumns
   internal static partial class RenderFragments
   {
     [Serializable]
-    internal sealed class TransferClickHandler2
+    internal sealed partial class TransferClickHandler2
     {
       public Fun.Blazor.IComponentHook hook;
       [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]

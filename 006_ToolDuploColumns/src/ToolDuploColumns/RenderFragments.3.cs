@@ -477,7 +477,7 @@ namespace ToolDuploColumns
         [Serializable]
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         [global::System.Runtime.CompilerServices.SpecialName]
-        internal sealed class I18nCellHolder
+        internal sealed partial class I18nCellHolder
         {
             /// <summary>
             /// Holds the localizer and the optional hosting component for the "#" cell template.
@@ -521,7 +521,7 @@ namespace ToolDuploColumns
                 // expects. The byte table is read by the FSharp.Core deserializer against the
                 // listed type table, so the order and contents of that Type array must stay
                 // exactly in step with the bytes.
-                var expression = LeafExpressionConverter.QuotationToLambdaExpression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(FSharpExpr.Cast<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(FSharpExpr.Deserialize40(typeof(RenderFragments), new Type[]{typeof(LanriNor.Client.Process.MachiningToolLean.Allocation), typeof(LanriNor.Client.Process.MachiningToolLean.LocationPlace), typeof(Func<,>), typeof(int), typeof(Tuple<,>), typeof(string), typeof(Tuple<,,,,>)}, new Type[]{}, new FSharpExpr[]{}, new byte[]{1, 1, 50, 1, 0, 1, 1, 48, 1, 1, 51, 1, 1, 120, 1, 1, 49, 1, 2, 73, 100, 1, 6, 80, 108, 97, 99, 101, 39, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117, 103, 82, 97, 110, 103, 101, 1, 105, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 87, 105, 110, 84, 111, 111, 108, 46, 67, 108, 105, 101, 110, 116, 46, 80, 114, 111, 99, 101, 115, 115, 92, 77, 97, 99, 104, 105, 110, 105, 110, 103, 84, 111, 111, 108, 76, 101, 97, 110, 92, 84, 111, 111, 108, 77, 97, 99, 104, 105, 110, 101, 83, 101, 116, 117, 112, 46, 102, 115, 0, 128, 225, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 5, 1, 6, 0, 1, 0, 25, 2, 1, 7, 1, 2, 5, 1, 0, 0, 0, 1, 1, 0, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 10, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 12, 12, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 129, 17, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 40, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 129, 17, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 62, 1, 1, 2, 3, 1, 0, 0, 0, 0, 0, 0})));
+                var expression = (System.Linq.Expressions.Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>)(x => x.PlaceOrDefault.Id);
                 var render2 = new AttrRenderFragment(new RenderFragments.PropertyExpressionHolder(expression).Invoke);
                 var render = new AttrRenderFragment(new RenderFragments.HashTitleWrapper(render2).Invoke);
                 // Attributes are written in chain order: Property from the innermost fragment

@@ -407,7 +407,7 @@ namespace ToolDuploColumns
     /// Holds the state the transfer action needs: what the location place needs versus what is
     /// currently there. scopedHook is kept apart from the outer hook.
     /// </summary>
-    internal sealed class ToolDuploTransferState
+    internal sealed partial class ToolDuploTransferState
     {
       public IComponentHook hook;
       public ProcessApi processApi;

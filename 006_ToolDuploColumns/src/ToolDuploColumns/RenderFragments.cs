@@ -123,7 +123,7 @@ namespace ToolDuploColumns
       /// </summary>
       internal void Invoke(MouseEventArgs delegateArg0)
       {
-        Task<Unit> task = RenderFragments.TransferAllocationsAsync(this.mlocationId, this.jobId, this.hook, this.processApi, this.dialog, this.allocations, this.job, this.toolCartId, this.transferTargetLoc, null);
+        Task<Unit> task = RenderFragments.ReloadJobAllocations(this.mlocationId, this.jobId, this.hook, this.processApi, this.dialog, this.allocations, this.job, this.toolCartId, this.transferTargetLoc, null);
       }
     }
 

@@ -35,7 +35,7 @@ namespace ToolDuploColumns{
 
         var index9 = index + 1;
 
-        Expression<Func<Allocation,int>> selector = x => x.Place.Value.Id;
+        Expression<Func<Allocation,int>> selector = x => x.PlaceOrDefault.Id;
 
         // Property is bound first, then Title is added from inside TitleFragment, so the Property
         // attribute gets an earlier sequence number than the Title attribute.
@@ -96,7 +96,7 @@ namespace ToolDuploColumns{
 
         var index0 = index + 1;
 
-        Expression<Func<Allocation,string>> selector = x => x.Place.Value.Name;
+        Expression<Func<Allocation,string>> selector = x => x.PlaceOrDefault.Name;
 
         AttrRenderFragment attrF0 = new AttrRenderFragment(new PlaceNameBinding(selector).Invoke);
 
@@ -144,7 +144,7 @@ namespace ToolDuploColumns{
 
         var index9 = index + 1;
 
-        Expression<Func<Allocation,int>> selector = x => x.Place.Value.Dim1;
+        Expression<Func<Allocation,int>> selector = x => x.PlaceOrDefault.Dim1;
 
         AttrRenderFragment attrF22 = new AttrRenderFragment(new FirstDimensionBinding(selector).Invoke);
 
@@ -191,7 +191,7 @@ namespace ToolDuploColumns{
 
         var index0 = index + 1;
 
-        Expression<Func<Allocation,int>> selector = x => x.Place.Value.Dim2;
+        Expression<Func<Allocation,int>> selector = x => x.PlaceOrDefault.Dim2;
 
         AttrRenderFragment attrF0 = new AttrRenderFragment(new SecondDimensionBinding(selector).Invoke);
 
@@ -237,7 +237,7 @@ namespace ToolDuploColumns{
 
         var index18 = index + 1;
 
-        Expression<Func<Allocation,int>> selector = x => x.Place.Value.Dim3;
+        Expression<Func<Allocation,int>> selector = x => x.PlaceOrDefault.Dim3;
 
         AttrRenderFragment attrF8 = new AttrRenderFragment(new ThirdDimensionBinding(selector).Invoke);
 

@@ -513,7 +513,7 @@ internal static partial class RenderFragments
 
   [Serializable]
   [CompilationMapping(SourceConstructFlags.Closure)]
-  internal sealed class AllocationEditState
+  internal sealed partial class AllocationEditState
   {
     public int mlocationId;
     public int jobId;

@@ -470,7 +470,7 @@ namespace ToolDuploColumns {
                 // The Task returned by eod is stored but not awaited, so Invoke returns before the
                 // transfer finishes. Any later state change reaches the view only through the
                 // adaptive cells passed in.
-                global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.Unit> arg = global::ToolDuploColumns.RenderFragments.eod(this.mlocationId, this.jobId, this.hook, this.processApi, this.dialog, this.allocations, this.job, this.toolCartId, this.transferTargetLoc, x);
+                global::System.Threading.Tasks.Task<global::Microsoft.FSharp.Core.Unit> arg = global::ToolDuploColumns.RenderFragments.ReloadJobAllocations(this.mlocationId, this.jobId, this.hook, this.processApi, this.dialog, this.allocations, this.job, this.toolCartId, this.transferTargetLoc, x);
                 return null;
             }
             public int mlocationId;

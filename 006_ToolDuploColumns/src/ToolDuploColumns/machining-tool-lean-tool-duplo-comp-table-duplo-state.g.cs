@@ -101,7 +101,7 @@ namespace ToolDuploColumns
         }
         
         [Serializable, DebuggerNonUserCode, CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class AllocationCellState
+        internal sealed partial class AllocationCellState
         {
             public int mlocationId;
             

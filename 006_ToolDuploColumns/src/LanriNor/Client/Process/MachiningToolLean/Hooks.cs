@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 namespace LanriNor.Client.Process.MachiningToolLean {
   [AutoOpen]
   [CompilationMapping(SourceConstructFlags.Module)]
-  public static class Hooks {
+  public static partial class Hooks {
     [CompilationMapping(SourceConstructFlags.Value)]
     internal static ODataQueryContext<LocationPlace> locationPlaceExpand {
       get { return g.o.Client.Process.MachiningToolLean.Hooks.LocationPlaceExpandContext; }

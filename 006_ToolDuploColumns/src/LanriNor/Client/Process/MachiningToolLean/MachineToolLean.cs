@@ -419,6 +419,7 @@ namespace LanriNor.Client.Process.MachiningToolLean
         internal global::Microsoft.FSharp.Collections.FSharpList<global::LanriNor.Client.Process.MachiningToolLean.Tool> ToolItems;
 
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Field, 0)]
+        [global::System.Text.Json.Serialization.JsonPropertyName("ToolList")] // the field is ToolList (as the server's tool list holds it); C# names the property apart from its type
         public global::Microsoft.FSharp.Collections.FSharpList<global::LanriNor.Client.Process.MachiningToolLean.Tool> Tools
         {
             [global::System.Diagnostics.DebuggerNonUserCode]

@@ -7,6 +7,7 @@ using ToolDuploColumns;
 namespace LanriNor.Client.Process.MachiningToolLean
 {
     [Serializable]
+    [CompilationMapping(SourceConstructFlags.RecordType)] // an F# record: the jobs' OData filter quotation reads its fields
     public sealed class Job : IEquatable<Job>, IStructuralEquatable, IComparable<Job>, IComparable, IStructuralComparable
     {
         internal int jobId;
@@ -28,18 +29,25 @@ namespace LanriNor.Client.Process.MachiningToolLean
             this.toolCartId = toolCartId;
         }
 
+        [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Id => jobId;
 
+        [CompilationMapping(SourceConstructFlags.Field, 1)]
         public string OrderNo => orderNo;
 
+        [CompilationMapping(SourceConstructFlags.Field, 2)]
         public int Status => status;
 
+        [CompilationMapping(SourceConstructFlags.Field, 3)]
         public DateTime PrepDate => prepDate;
 
+        [CompilationMapping(SourceConstructFlags.Field, 4)]
         public ToolList ToolListNrNavigation => toolListNrNavigation;
 
+        [CompilationMapping(SourceConstructFlags.Field, 5)]
         public Location Mlocation => mlocation;
 
+        [CompilationMapping(SourceConstructFlags.Field, 6)]
         public FSharpOption<int> ToolCartId => toolCartId;
 
         public override string ToString()

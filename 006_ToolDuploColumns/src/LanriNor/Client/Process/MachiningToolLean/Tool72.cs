@@ -30,6 +30,7 @@ namespace LanriNor.Client.Process.MachiningToolLean
 			}
 		}
 		[Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Field, 1)]
+		[System.Text.Json.Serialization.JsonPropertyName("T")] // the copy's T (as the server's copy holds it, and as the constructor takes it)
 		public int ToolType
 		{
 			[System.Diagnostics.DebuggerNonUserCode]
@@ -107,9 +108,9 @@ System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicFields
 | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties 
 | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties, 
 typeof(LanriNor.Client.Process.MachiningToolLean.ToolDuplo))]
-		public ToolDuplo(int id, int t, Microsoft.FSharp.Core.FSharpOption<double> toolLife, int toolNr, LanriNor.Client.Process.MachiningToolLean.ToolSimple toolNrNavigation, int duploNr, LanriNor.Client.Process.MachiningToolLean.Location curLocNavigation, Microsoft.FSharp.Core.FSharpOption<LanriNor.Client.Process.MachiningToolLean.LocationPlace> curPlaceNavigation, Microsoft.FSharp.Core.FSharpOption<LanriNor.Client.Process.MachiningToolLean.LocationPlace> defPlaceNavigation) {
+		public ToolDuplo(int id, int toolType, Microsoft.FSharp.Core.FSharpOption<double> toolLife, int toolNr, LanriNor.Client.Process.MachiningToolLean.ToolSimple toolNrNavigation, int duploNr, LanriNor.Client.Process.MachiningToolLean.Location curLocNavigation, Microsoft.FSharp.Core.FSharpOption<LanriNor.Client.Process.MachiningToolLean.LocationPlace> curPlaceNavigation, Microsoft.FSharp.Core.FSharpOption<LanriNor.Client.Process.MachiningToolLean.LocationPlace> defPlaceNavigation) {
 			this.id = id;
-			this.toolType = t;
+			this.toolType = toolType;
 			this.toolLife = toolLife;
 			this.toolNr = toolNr;
 			this.toolNrNav = toolNrNavigation;
