@@ -7,21 +7,6 @@ namespace ToolDuploColumns
 {
     // The fragment lists whose render bodies the first commit lost: each renders its fragments one
     // after the other (written like JobColumns.RenderAll).
-    internal static partial class BlazorDslHelpers
-    {
-        internal sealed partial class ChildContentHolder
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(childItems, comp, builder, index);
-        }
-        internal sealed partial class FragmentSequence
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(fragments, comp, builder, index);
-        }
-        internal sealed partial class RenderFragmentList
-        {
-            internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) => JobColumns.RenderAll(renders, comp, builder, index);
-        }
-    }
     internal static partial class LocationDetailComponents
     {
         internal sealed partial class FragmentList
