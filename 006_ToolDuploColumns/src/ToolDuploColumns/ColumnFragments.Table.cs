@@ -82,8 +82,6 @@ namespace ToolDuploColumns
                     new NodeRenderFragment(new ColumnFragments2.ToolNrColumnBuilder(i18n).Invoke),
                     new NodeRenderFragment(new ColumnFragments2.DuploNrColumnBuilder(i18n).Invoke),
                     new NodeRenderFragment(new IdentNrColumn(i18n).Invoke),
-                    new NodeRenderFragment(new ColumnFragments2.DescriptColumn(i18n).Invoke),
-                    new NodeRenderFragment(new LengthColumnBuilder(i18n).Invoke),
                     new NodeRenderFragment(new LCollColumnState(i18n).Invoke),
                 };
                 var selected = LanriNor.Client.Process.ToolDuplo.Hooks.CreateSelectedRowBriefsState(hook);

@@ -156,12 +156,8 @@ namespace ToolDuploColumns
                 {
                     new NodeRenderFragment(DynamicColumnBuilder.Invoke),
                     new NodeRenderFragment(new PlaceNameColumn(i18n).Invoke),
-                    new NodeRenderFragment(new PlaceDim1Column(i18n).Invoke),
-                    new NodeRenderFragment(new PlaceDim2Column(i18n).Invoke),
-                    new NodeRenderFragment(new PlaceDim3Column(i18n).Invoke),
-                    new NodeRenderFragment(new PlaceToolNrColumnBuilder(i18n).Invoke),
-                    new NodeRenderFragment(new PlaceDuploColumnBuilder(i18n).Invoke),
-                    new NodeRenderFragment(new DescriptColumn(i18n).Invoke),
+                    new NodeRenderFragment(new ToolNrColumnBuilder(i18n).Invoke),
+                    new NodeRenderFragment(new DuploNrColumnBuilder(i18n).Invoke),
                 };
                 var columnsAttr = new AttrRenderFragment(new ColumnsRenderer(new NodeRenderFragment((comp, builder, index) => FragmentSequencing.RenderAll(columns, comp, builder, index))).Invoke);
                 var attrs = new AttrRenderFragment(new ChainedFragment(new AttrRenderFragment(new GridStyleRenderer(gridRefreshKey, selected).Invoke), columnsAttr).Invoke);

@@ -261,7 +261,7 @@ namespace ToolDuploColumns
                             b.AddAttribute(i + 1, "Variant", Variant.Filled);
                             b.AddAttribute(i + 2, "Color", Color.Primary);
                             b.AddAttribute(i + 3, "Disabled", rows == null || rows.Length == 0 || moving);
-                            b.AddAttribute(i + 4, "OnClick", EventCallback.Factory.Create(c, () => MoveAllAsync(processApi, rows, isMoving)));
+                            b.AddAttribute(i + 4, "OnClick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(c, _ => MoveAllAsync(processApi, rows, isMoving)));
                             b.AddAttribute(i + 5, "ChildContent", (RenderFragment)(cb => cb.AddContent(0, i18n.tran("Widgets.DuplicatesManager.PlaceInBatch", Array.Empty<object>()))));
                             b.CloseComponent();
                             return i + 6;

@@ -87,9 +87,9 @@ public sealed class ToolDuplo : IEquatable<ToolDuplo>, IStructuralEquatable {
         | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.PublicProperties
         | System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.NonPublicProperties,
         typeof(ToolDuplo))]
-    public ToolDuplo(int id, int? t, int duploNr, double? toolLife, string how, string uniqueText, ToolBrief toolNrNavigation) {
+    public ToolDuplo(int id, int? toolNr, int duploNr, double? toolLife, string how, string uniqueText, ToolBrief toolNrNavigation) {
         this.id = id;
-        this.toolNr = t;
+        this.toolNr = toolNr;
         this.duploNr = duploNr;
         this.toolLife = toolLife;
         this.how = how;
