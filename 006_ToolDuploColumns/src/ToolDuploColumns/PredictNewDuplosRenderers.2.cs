@@ -279,7 +279,7 @@ namespace ToolDuploColumns
 
 			internal int Invoke(IComponent _, RenderTreeBuilder builder, int index)
 			{
-				builder.AddAttribute(index, "SearchFunc", (object)value);
+				builder.AddAttribute(index, "SearchFunc", (object)new Func<string, System.Threading.CancellationToken, Task<IEnumerable<FSharpOption<MlocationDetail>>>>((text, _) => value(text)));
 				return index + 1;
 			}
 		}
