@@ -45,8 +45,10 @@ public static class WTDataSeed
             new TypeOfWearPart { Id = 3, Caption = "Inspect" });
         foreach (var jobType in Enum.GetValues<LanriNor.Share.Process.JTNrEnum>())
             db.TypeOfJobMaster.Add(new TypeOfJobMaster { Id = (short)jobType, Caption = jobType.ToString() });
-        // A booking's state: done, planned (on a purchase order), active (an open shopping item).
+        // A booking's state: none (an inventory increase keeps the state it was booked with),
+        // done, planned (on a purchase order), active (an open shopping item).
         db.TypeOfLogisticsState.AddRange(
+            new TypeOfLogisticsState { Id = -1, Caption = "None" },
             new TypeOfLogisticsState { Id = 0, Caption = "Done" },
             new TypeOfLogisticsState { Id = 1, Caption = "Planned" },
             new TypeOfLogisticsState { Id = 2, Caption = "Active" });

@@ -47,6 +47,23 @@ public class LogisticsJobTests(SignedInServer server) : IClassFixture<SignedInSe
       Assert.Equal((3, 3), (summary.GetProperty("stock").GetInt32(), summary.GetProperty("available").GetInt32()));
    }
 
+   /// The booking the smart booker makes to cover a shortfall: an inventory increase from the
+   /// inflow (correction) cost centre into stock.
+   [Fact]
+   public async Task An_inventory_increase_from_inflow_raises_stock_and_availability()
+   {
+      var (factory, client) = (server.Factory, server.Client);
+      var (site, _, stock, _) = await Seeded(factory, client);
+      var part = (await client.Rows("/api/v1/Parts?$filter=Descript eq 'End mill D10 Z4'"))[0].GetProperty("id").GetInt32();
+      var inflow = (await client.Rows("/api/v1/CostCenters?$filter=AccountTypeNr eq 4"))[0].GetProperty("nr").GetInt32();
+      var before = await client.GetFromJsonAsync<JsonElement>($"/api/v1/Logistics/SiteParts/{site}/Part/{part}/Summary");
+      var result = await (await client.PostAsJsonAsync("/api/v1/Action", Booking(5, inflow, stock, part, 4))).Content.ReadFromJsonAsync<JsonElement>();
+      Assert.Equal(JsonValueKind.Null, result.GetProperty("error").ValueKind);
+      var after = await client.GetFromJsonAsync<JsonElement>($"/api/v1/Logistics/SiteParts/{site}/Part/{part}/Summary");
+      Assert.Equal((before.GetProperty("stock").GetInt32() + 4, before.GetProperty("available").GetInt32() + 4),
+         (after.GetProperty("stock").GetInt32(), after.GetProperty("available").GetInt32()));
+   }
+
    [Fact]
    public async Task A_booking_between_unknown_cost_centres_is_refused_with_its_message()
    {
