@@ -62,7 +62,7 @@ internal static partial class FragmentFactory {
     /// </summary>
     internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index) {
       int i_index = render.Invoke(comp, builder, index);
-      builder.AddAttribute(i_index, "SearchFunc", this.SearchFunc);
+      builder.AddAttribute(i_index, "SearchFunc", (object)this.SearchFunc); // the FSharpFunc itself (not converted to a delegate)
       return i_index + 1;
     }
   }

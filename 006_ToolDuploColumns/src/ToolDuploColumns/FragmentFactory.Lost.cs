@@ -245,8 +245,8 @@ internal static partial class FragmentFactory
             AttrRenderFragment attrs = new AttrRenderFragment(new ValueFragment(location, new AttrRenderFragment(new PassThroughFragment(errorText).Invoke)).Invoke);
             int next = attrs.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "ValueChanged", EventCallback.Factory.Create<FSharpOption<MlocationDetail>>(comp, new LocationIdCallback(setLocationId).Invoke));
-            builder.AddAttribute(next + 1, "SearchFunc", new LocationSearch(locations));
-            builder.AddAttribute(next + 2, "ToStringFunc", NameSelector.Instance);
+            builder.AddAttribute(next + 1, "SearchFunc", (object)new LocationSearch(locations));
+            builder.AddAttribute(next + 2, "ToStringFunc", (object)NameSelector.Instance);
             builder.AddAttribute(next + 3, "Clearable", true);
             builder.AddAttribute(next + 4, "Disabled", isLoading);
             builder.AddAttribute(next + 5, "Margin", Margin.Dense);

@@ -19,7 +19,7 @@ namespace ToolDuploColumns
     {
         internal sealed partial class HookComponentHolder
         {
-            internal RenderFragment Invoke(MudBlazor.Column<JobBrief> x)
+            internal RenderFragment Invoke(MudBlazor.FilterContext<JobBrief> x)
             {
                 IStoreManager store = LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 ChangeableValue<JobFilter> filter = store.CreateCVal<JobFilter>($"process-job-{nameof(JobFilter)}", JobFilter.DefaultValue);
@@ -46,7 +46,7 @@ namespace ToolDuploColumns
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 int next = render.Invoke(comp, builder, index);
-                builder.AddAttribute(next, "FilterTemplate", new RenderFragment<MudBlazor.Column<JobBrief>>(new HookComponentHolder(hook, FSharpOption<IComponent>.Some(comp)).Invoke));
+                builder.AddAttribute(next, "FilterTemplate", new RenderFragment<MudBlazor.FilterContext<JobBrief>>(/* MudBlazor 7: the filter template takes the filter context */ new HookComponentHolder(hook, FSharpOption<IComponent>.Some(comp)).Invoke));
                 return next + 1;
             }
         }
@@ -265,7 +265,7 @@ namespace ToolDuploColumns
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<PropertyColumn<JobBrief, int>>(index);
-                Expression<Func<JobBrief, int>> selector = x => x.toolListNrNavigation.Value.nrValue;
+                Expression<Func<JobBrief, int>> selector = x => x.ToolListNrNavigationOrDefault.Nr; // F# ToolListNrNavigation': the default for a job without a tool list
                 var propertyAttr = new AttrRenderFragment(new PropertyAttr(selector).Invoke);
                 string title = i18n.tran("WT.ToolList.ToolList", Array.Empty<object>()) + " #";
                 var titledAttr = new AttrRenderFragment(new TitledColumnAttr(propertyAttr, title).Invoke);

@@ -127,46 +127,11 @@ namespace ToolDuploColumns
       {
         builder.OpenComponent<MudBlazor.PropertyColumn<JobBrief, string>>(
           index);
-        // The selector is rebuilt from a serialized F# quotation and converted into a LINQ
-        // expression, because PropertyColumn needs an Expression rather than a compiled delegate.
-        // The type array fixes the types that the serialized data refers to by position, so the
-        // order of its entries must stay unchanged.
+        // PropertyColumn needs an Expression rather than a compiled delegate. The F# quotation
+        // read the tool list through ToolListNrNavigation', which the C# record has as
+        // ToolListNrNavigationOrDefault.
         var strs =
-          Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter.QuotationToLambdaExpression(
-            Microsoft.FSharp.Quotations.FSharpExpr.Cast<Func<JobBrief, string>>(
-              Microsoft.FSharp.Quotations.FSharpExpr.Deserialize40(
-                typeof(JobColumns),
-                new Type[] {
-                  typeof(JobBrief),
-                  typeof(ToolListNrNavigation),
-                  typeof(Func<,>),
-                  typeof(string),
-                  typeof(Tuple<,>),
-                  typeof(Tuple<,,,,>),
-                  typeof(int)
-                },
-                Array.Empty<Type>(),
-                Array.Empty<Microsoft.FSharp.Quotations.FSharpExpr>(),
-                new byte[]
-                {
-                  1, 1, 50, 1, 0, 1, 1, 48, 1, 1, 51, 1, 1, 120, 1, 1, 49, 1, 5, 73, 100, 101, 110,
-                  116, 1, 21, 84, 111, 111, 108, 76, 105, 115, 116, 78, 114, 78, 97, 118, 105, 103,
-                  97, 116, 105, 111, 110, 39, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117,
-                  103, 82, 97, 110, 103, 101, 1, 83, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100,
-                  101, 118, 92, 68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101,
-                  92, 83, 119, 105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92,
-                  87, 105, 110, 84, 111, 111, 108, 46, 67, 108, 105, 101, 110, 116, 46, 80, 114,
-                  111, 99, 101, 115, 115, 92, 74, 111, 98, 92, 74, 111, 98, 84, 97, 98, 108, 101,
-                  46, 102, 115, 0, 128, 223, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3,
-                  1, 0, 0, 0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 5, 1, 6, 0, 1, 0, 25, 2, 1, 7, 1, 2,
-                  5, 1, 0, 0, 0, 1, 1, 0, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 3, 1, 0, 1, 1,
-                  2, 9, 1, 1, 1, 2, 3, 1, 0, 1, 1, 2, 10, 1, 0, 1, 1, 2, 10, 1, 0, 1, 1, 2, 10, 1,
-                  0, 1, 1, 2, 10, 1, 0, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 8, 1,
-                  1, 2, 9, 1, 1, 1, 2, 3, 1, 0, 1, 1, 2, 10, 1, 0, 1, 1, 2, 10, 1, 0, 1, 1, 2, 10,
-                  1, 0, 1, 1, 2, 10, 1, 0, 0, 0, 1, 0, 12, 12, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20,
-                  127, 1, 1, 2, 10, 1, 0, 0, 0, 1, 0, 20, 40, 1, 1, 2, 10, 1, 0, 0, 0, 1, 0, 20,
-                  127, 1, 1, 2, 10, 1, 0, 0, 0, 1, 0, 20, 80, 1, 1, 2, 10, 1, 0, 0, 0, 0, 0, 0
-                })));
+          (System.Linq.Expressions.Expression<Func<JobBrief, string>>)(x => x.ToolListNrNavigationOrDefault.Ident);
 
         var render =
           new AttrRenderFragment(new TextPropertyAttr(strs).Invoke);
@@ -300,41 +265,7 @@ namespace ToolDuploColumns
         // PropertyColumn<JobBrief, int>. Changing the column's value type means changing both this
         // cast and the component type together.
         var ncstrs =
-          Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter.QuotationToLambdaExpression(
-            Microsoft.FSharp.Quotations.FSharpExpr.Cast<Func<JobBrief, int>>(
-              Microsoft.FSharp.Quotations.FSharpExpr.Deserialize40(
-                typeof(JobColumns),
-                new Type[] {
-                  typeof(JobBrief),
-                  typeof(NcfolderNrNavigation),
-                  typeof(Func<,>),
-                  typeof(int),
-                  typeof(Tuple<,>),
-                  typeof(string),
-                  typeof(Tuple<,,,,>)
-                },
-                Array.Empty<Type>(),
-                Array.Empty<Microsoft.FSharp.Quotations.FSharpExpr>(),
-                new byte[]
-                {
-                  1, 1, 50, 1, 0, 1, 1, 48, 1, 1, 51, 1, 1, 120, 1, 1, 49, 1, 2, 78, 114, 1, 21, 78,
-                  99, 102, 111, 108, 100, 101, 114, 78, 114, 78, 97, 118, 105, 103, 97, 116, 105,
-                  111, 110, 39, 1, 1, 52, 1, 1, 53, 1, 1, 54, 1, 10, 68, 101, 98, 117, 103, 82, 97,
-                  110, 103, 101, 1, 83, 67, 58, 92, 85, 115, 101, 114, 115, 92, 100, 101, 118, 92,
-                  68, 111, 99, 117, 109, 101, 110, 116, 115, 92, 67, 111, 100, 101, 92, 83, 119,
-                  105, 115, 115, 92, 102, 115, 104, 97, 114, 112, 92, 83, 114, 99, 92, 87, 105,
-                  110, 84, 111, 111, 108, 46, 67, 108, 105, 101, 110, 116, 46, 80, 114, 111, 99,
-                  101, 115, 115, 92, 74, 111, 98, 92, 74, 111, 98, 84, 97, 98, 108, 101, 46, 102,
-                  115, 0, 128, 225, 5, 0, 33, 1, 1, 2, 0, 1, 1, 1, 2, 2, 1, 0, 1, 1, 2, 3, 1, 0, 0,
-                  0, 1, 2, 4, 1, 2, 2, 1, 0, 0, 0, 4, 5, 1, 6, 0, 1, 0, 25, 2, 1, 7, 1, 2, 5, 1, 0,
-                  0, 0, 1, 1, 0, 0, 0, 0, 1, 0, 8, 1, 1, 2, 8, 1, 1, 1, 2, 9, 1, 0, 1, 1, 2, 10, 1,
-                  1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2,
-                  3, 1, 0, 0, 0, 0, 1, 0, 12, 11, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 8, 1, 1, 2, 10, 1,
-                  1, 1, 2, 9, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2, 3, 1, 0, 1, 1, 2,
-                  3, 1, 0, 0, 0, 1, 0, 12, 12, 1, 1, 2, 9, 1, 0, 0, 0, 1, 0, 20, 128, 143, 1, 1, 2,
-                  3, 1, 0, 0, 0, 1, 0, 20, 40, 1, 1, 2, 3, 1, 0, 0, 0, 1, 0, 20, 128, 143, 1, 1, 2,
-                  3, 1, 0, 0, 0, 1, 0, 20, 77, 1, 1, 2, 3, 1, 0, 0, 0, 0, 0, 0
-                })));
+          (System.Linq.Expressions.Expression<Func<JobBrief, int>>)(x => x.NcfolderNrNavigationOrDefault.Nr);
 
         var render =
           new AttrRenderFragment(new PropertyExpressionAttr(ncstrs).Invoke);

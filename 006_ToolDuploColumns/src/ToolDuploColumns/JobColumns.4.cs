@@ -25,7 +25,7 @@ namespace ToolDuploColumns
                 var index2 = index + 1;
                 // The expression is passed to the column unevaluated, so the column reads the
                 // value from each row itself.
-                Expression<Func<JobBrief, string>> expression = x => x.NcfolderNrNavigation.Value.Name;
+                Expression<Func<JobBrief, string>> expression = x => x.NcfolderNrNavigationOrDefault.Name; // F# NcfolderNrNavigation': the default for a job without a folder
                 var render = new AttrRenderFragment(new StringPropertyExpressionAttr(expression).Invoke);
                 string title = i18n.tran("NC.NCFolder.NCFolder", Array.Empty<object>());
                 var render2 = new AttrRenderFragment(new NcTitledColumnRenderer(render, title).Invoke);

@@ -23,6 +23,15 @@ namespace ToolDuploColumns
     // (GET /api/v1/Jobs/Steps), saved with PUT /api/v1/Jobs/{id}.
     internal static partial class StepButtonBuilders
     {
+        /// <summary>A field of the server's answer, whatever the case of its name.</summary>
+        static bool TryGetField(JsonElement item, string name, out JsonElement value)
+        {
+            foreach (JsonProperty p in item.EnumerateObject())
+                if (string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)) { value = p.Value; return true; }
+            value = default;
+            return false;
+        }
+
         /// <summary>
         /// Moves the job from currentStep to the next step of its job master (none after the last);
         /// the button shows it is busy meanwhile, and onFinished runs after.
@@ -38,13 +47,13 @@ namespace ToolDuploColumns
                 {
                     JobCuo j = job.ResultValue;
                     FSharpResult<JsonElement, HttpError> location = await http.ODataQuerySingle<JsonElement>($"/api/v1/Locations/{j.MlocationId}", null, null, null);
-                    int? masterId = location.IsOk && location.ResultValue.TryGetProperty("JobMasterId", out JsonElement m) && m.ValueKind == JsonValueKind.Number ? m.GetInt32() : null;
+                    int? masterId = location.IsOk && TryGetField(location.ResultValue, "JobMasterId", out JsonElement m) && m.ValueKind == JsonValueKind.Number ? m.GetInt32() : null;
                     string filter = (masterId.HasValue ? $"JobMasterId eq {masterId.Value} and " : "") + $"JobStep gt {currentStep}";
                     var queries = ListModule.OfSeq(new[] { Query.NewFilter(filter), Query.NewOrderBy("JobStep"), Query.NewTake(1) });
                     FSharpResult<ODataResult<JsonElement>, HttpError> steps = await http.ODataQuery<JsonElement>("/api/v1/Jobs/Steps", FSharpOption<ODataQueryContext<JsonElement>>.Some(new ODataQueryContext<JsonElement>(queries)), null, null, null, null);
                     if (steps.IsOk && !steps.ResultValue.Value.IsEmpty)
                     {
-                        int next = steps.ResultValue.Value.Head.GetProperty("JobStep").GetInt32();
+                        int next = TryGetField(steps.ResultValue.Value.Head, "JobStep", out JsonElement step) ? step.GetInt32() : currentStep;
                         var saved = new JobCuo(j.Id, j.OrderNo, next, j.Qty, j.Rem, j.MlocationId, j.ToolCartId, j.NcfolderNr, j.ToolListNr, j.PrepDate, j.EndDate);
                         await http.Put<JobCuo, int>($"/api/v1/Jobs/{jobId}", saved, null, null);
                     }

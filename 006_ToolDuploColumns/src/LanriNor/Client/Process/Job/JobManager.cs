@@ -100,7 +100,7 @@ public static partial class JobManager
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
             int next = render.Invoke(comp, builder, index);
-            builder.AddAttribute(next, "UnSelect", UnSelectHandler);
+            builder.AddAttribute(next, "UnSelect", (object)UnSelectHandler); // as the parameter value (an FSharpFunc), not converted to a delegate
             return next + 1;
         }
     }
