@@ -55,6 +55,7 @@ namespace LanriNor.Client
             // the parts' pieces that other parts show, taken from DI where the code asks for them
             services.AddScoped<LanriNor.Client.Components.ILogisticsComponent, LanriNor.Client.Components.LogisticsComponent>();
             services.AddScoped<LanriNor.Client.Components.ICNCComponent, LanriNor.Client.Components.CNCComponent>();
+            services.AddScoped<LanriNor.Client.Components.IProcessComponent, LanriNor.Client.Components.ProcessComponent>();
             services.AddScoped<LanriNor.Client.Components.ISystemComponent, LanriNor.Client.Components.VelsaNexComponent>();
             services.AddScoped<LanriNor.Client.Components.ReportApi>();
             services.AddScoped<LanriNor.Client.Components.RCStateApi>();
