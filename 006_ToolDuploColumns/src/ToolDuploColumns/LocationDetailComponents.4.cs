@@ -276,7 +276,7 @@ internal static partial class LocationDetailComponents
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = render.Invoke(comp, builder, index);
-            builder.AddAttribute(next, "SearchFunc", (object)new Func<string, System.Threading.CancellationToken, Task<IEnumerable<MlocationDetail>>>((text, _) => SearchFunc.Invoke(text)));
+            builder.AddAttribute(next, "SearchFunc", (object)SearchFunc);
             return next + 1;
         }
     }

@@ -79,7 +79,7 @@ namespace ToolDuploColumns
         int idx = this.render.Invoke(comp, builder, index);
         // SearchFunc is added as a plain object attribute, so the component receives the F#
         // function itself.
-        builder.AddAttribute(idx, "SearchFunc", (object) new Func<string, System.Threading.CancellationToken, Task<IEnumerable<MlocationDetail>>>((text, _) => this.SearchFunc.Invoke(text)));
+        builder.AddAttribute(idx, "SearchFunc", (object) this.SearchFunc);
         return idx + 1;
       }
     }

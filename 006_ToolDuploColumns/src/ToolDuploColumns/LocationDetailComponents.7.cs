@@ -195,7 +195,7 @@ internal static partial class LocationDetailComponents
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = render(comp, builder, index);
-            builder.AddAttribute(next, "SearchFunc", (object)new Func<string, System.Threading.CancellationToken, Task<IEnumerable<CostCenter>>>((text, _) => SearchFunction.Invoke(text)));
+            builder.AddAttribute(next, "SearchFunc", (object)SearchFunction);
             return next + 1;
         }
     }
