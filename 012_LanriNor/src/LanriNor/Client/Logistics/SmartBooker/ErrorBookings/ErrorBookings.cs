@@ -194,7 +194,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     }
 
     [Serializable]
-    internal sealed class HookLoadingMapper
+    internal sealed partial class HookLoadingMapper
       : FSharpFunc<bool, IAdaptiveValue<NodeRenderFragment>>
     {
       public IComponentHook hook;
@@ -362,7 +362,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
 
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class CancelHandlerState
+    internal sealed partial class CancelHandlerState
     {
       public IComponentHook hook;
 
@@ -725,7 +725,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     }
 
     [Serializable]
-    internal sealed class HookTupleMapper
+    internal sealed partial class HookTupleMapper
       : FSharpFunc<
         Tuple<FSharpOption<CancellationTokenSource>,
           FSharpFunc<FSharpOption<CancellationTokenSource>, Unit>>,
@@ -744,7 +744,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     }
 
     [Serializable]
-    internal sealed class TokenSetAction
+    internal sealed partial class TokenSetAction
       : FSharpFunc<Unit, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -807,7 +807,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     }
 
     [Serializable]
-    internal sealed class HookCompletedMapper
+    internal sealed partial class HookCompletedMapper
       : FSharpFunc<bool, IAdaptiveValue<NodeRenderFragment>>
     {
       public IComponentHook hook;
@@ -1148,7 +1148,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
 
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class MainFlagHolder
+    internal sealed partial class MainFlagHolder
     {
       public bool isMain;
 
@@ -2113,7 +2113,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     }
 
     [Serializable]
-    internal sealed class FilterSetAction
+    internal sealed partial class FilterSetAction
       : FSharpFunc<Unit, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -2184,7 +2184,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
 
     [CompilationMapping(SourceConstructFlags.Closure)]
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal sealed class TableStateHolder
+    internal sealed partial class TableStateHolder
     {
       public IComponentHook hook;
 
@@ -2233,7 +2233,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
     }
 
     [Serializable]
-    internal sealed class HookI18nMapper
+    internal sealed partial class HookI18nMapper
       : FSharpFunc<I18n.I18n, IAdaptiveValue<NodeRenderFragment>>
     {
       public IComponentHook hook;

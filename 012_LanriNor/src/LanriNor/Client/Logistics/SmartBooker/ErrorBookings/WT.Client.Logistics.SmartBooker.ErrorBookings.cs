@@ -13,6 +13,8 @@ using LanriNor.Client.Components;
 
 namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
 {
+  using CostCenter = LanriNor.Share.Logistics.CostCenter;
+
   [AutoOpen]
   public static partial class Hooks
   {
