@@ -105,7 +105,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
         ((IStoreManager)global::LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>>(string.Concat("smart-booker-", "Articles"), FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>.@Empty).Value =
           FSharpList<global::LanriNor.Client.Logistics.SmartBooker.Article>.@Empty;
         Stores.AssemblyArticlesStore(hook).Value = FSharpList<AssemblyArticle>.@Empty;
-        Stores.ToolListArticlesStore(hook).Value = FSharpList<global::LanriNor.Client.Components.LogisticsToolListArticles.ToolListArticle>.@Empty;
+        Stores.ToolListArticlesStore(hook).Value = FSharpList<global::LanriNor.Client.Logistics.SmartBooker.ToolListArticle>.@Empty;
         Stores.ExcludedBookingItemsStore(hook).Value = FSharpList<int>.@Empty;
         Stores.SelectedArticleStore(hook).Value = null;
         Stores.

@@ -44,7 +44,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
             var i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             // The modification ticks become a query value on the image URL, so a changed part gets
             // a new URL and a fresh image; parts with no timestamp all share the value 1.
-            var v = article.part.lastModified is { Value: var i } ? i.Ticks : 1L;
+            var v = article.part.umdate is { Value: var i } ? i.Ticks : 1L;
             return Task.FromResult(Render(article, onClose, hook, i18n, v));
         }
 
@@ -65,7 +65,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
 
                         MudItem(12, 6, 2,
                             MudTextField(i18n.tran("Domain.Part.UNr"), true,
-                                article.part.partNumber is { Value: var partNumber } ? partNumber.ToString(CultureInfo.InvariantCulture) : "")
+                                article.part.unr is { Value: var partNumber } ? partNumber.ToString(CultureInfo.InvariantCulture) : "")
                         ),
 
                         MudItem(12, 6, 2,
@@ -80,7 +80,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
 
                         MudItem(12, 6, 2,
                             MudTextField(i18n.tran("Domain.Part.Descript"), true,
-                                article.part.description is { Value: var description } ? description : "")
+                                article.part.descript is { Value: var description } ? description : "")
                         ),
 
                         MudItem(12, 6, 2,
