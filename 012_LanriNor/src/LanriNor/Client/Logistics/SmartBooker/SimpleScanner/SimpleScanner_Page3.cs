@@ -215,7 +215,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner {
         }
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class ButtonState {
+        internal sealed partial class ButtonState {
             public IComponentHook hook;
             public I18n I18n;
             public bool isTransacting;
@@ -227,7 +227,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner {
         }
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class NodeListHolder {
+        internal sealed partial class NodeListHolder {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public IEnumerable<NodeRenderFragment> nodes;
             public NodeListHolder(IEnumerable<NodeRenderFragment> nodes) {
