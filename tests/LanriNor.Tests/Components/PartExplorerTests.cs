@@ -53,7 +53,7 @@ public class PartExplorerTests : BunitContext, IAsyncLifetime
       Services.AddSingleton(new SiteApi(app));
       Services.AddSingleton(new AccountApi(app));
       Services.AddScoped<LanriNor.Client.Share.Notification>();
-      // The client registers no tool or system component yet: their buttons render nothing here.
+      // The tool and system components' buttons render nothing here (ToolComponentTests covers the real one).
       Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
       Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
       var rights = await new AccountApi(app).GetRights<AppUserRights>(null);

@@ -36,8 +36,8 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       Services.AddMudServices();
       Services.AddFunBlazorWasm();
       Services.AddSingleton(new ToolApi(app));
-      // VelsaNexComponent and ToolComponent (the real ISystemComponent/IToolComponent) are not
-      // compiled yet; their buttons render empty here.
+      // The system and tool components' buttons render empty here (ToolComponentTests and the
+      // shell tests cover the real ones).
       Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
       Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
       var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
