@@ -34,6 +34,9 @@ namespace LanriNor.Server
                     options.LoginPath = new PathString("/api/login/redirect");
                     options.LogoutPath = new PathString("/api/logout");
                     options.AccessDeniedPath = new PathString("/api/Permissions/AccessDenied");
+                    // ASP.NET Core 10 answers API endpoints 401/403 instead of redirecting; keep the redirects.
+                    options.Events.OnRedirectToLogin = c => { c.Response.Redirect(c.RedirectUri); return Task.CompletedTask; };
+                    options.Events.OnRedirectToAccessDenied = c => { c.Response.Redirect(c.RedirectUri); return Task.CompletedTask; };
                 },
                 config => c =>
                 {
