@@ -34,7 +34,10 @@ public class AccountJobTests
       try { Assert.Equal(new byte[] { 137, 80 }, await anonymous.GetByteArrayAsync("/api/v1/System/ExternalLogo")); }
       finally { System.IO.File.Delete(SystemPaths.externalLogoFile); }
       (await client.PostAsync("/api/logout", null)).EnsureSuccessStatusCode();
-      Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("/api/Permissions")).StatusCode);
+      // a browser's API call without a session is sent to the login redirect: 400 naming where to come back
+      var relogin = await client.GetAsync("/api/Permissions");
+      Assert.Equal(HttpStatusCode.BadRequest, relogin.StatusCode);
+      Assert.Equal("/api/Permissions", string.Join(",", relogin.Headers.GetValues("api-should-redirect")));
    }
 
    [Fact]
