@@ -122,3 +122,25 @@ window.audioUtils = {
         oscillator.stop(context.currentTime + 0.2);
     }
 };
+
+// The simple scanner's camera: html5-qrcode reads QR codes from the camera into the element of
+// the given id and reports each text to QrcodeScanner.Extracted; start returns "" or the error.
+window.qrcodeScanner = {
+    scanners: {},
+    start: async function (dotnetRef, id) {
+        try {
+            const scanner = new Html5Qrcode(id);
+            window.qrcodeScanner.scanners[id] = scanner;
+            await scanner.start({ facingMode: "environment" }, { fps: 10, qrbox: 250 },
+                function (text) { dotnetRef.invokeMethodAsync("Extracted", text); }, function () { });
+            return "";
+        } catch (e) {
+            return String(e && e.message || e);
+        }
+    },
+    stop: function (id) {
+        const scanner = window.qrcodeScanner.scanners[id];
+        delete window.qrcodeScanner.scanners[id];
+        if (scanner && scanner.isScanning) return scanner.stop();
+    }
+};

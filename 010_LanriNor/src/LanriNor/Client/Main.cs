@@ -70,6 +70,7 @@ namespace LanriNor.Client
       {
         route("/permission", () => AccountForms.TabFragments.manager),
         route("/dashboard-category", () => Dashboard.DashboardCategoryTree.categoriesPage),
+        new IdPageRoute("/dashboard", FuncConvert.FromFunc<int, NodeRenderFragment>(Dashboard.Dashboard.dashboard)),
       };
 
     /// <summary>The page for a path no route answers (the start page): the program's name.</summary>

@@ -120,12 +120,12 @@ public static partial class WidgetSelector {
         }
 
         public override Unit Invoke(Unit unit) {
-            // The value written to comes from the docs language hook, not from the filter text
-            // shown in the list.
-            var comp = LanriNor.Client.Docs.Hooks.DocsLanguage(hook);
-            // The culture is cut at the first hyphen, so "de-CH" gives "de" and a culture with no
+            // The value written to is the docs' preferred language ("PreferLang" in the docs' store,
+            // as the docs pages keep it), not the filter text shown in the list.
+            var comp = ((IStoreManager)LanriNor.Client.Docs.Hooks.LocalStore(hook)).CreateCVal<string>("PreferLang", "en");
+            // The culture (the UI culture the client runs in) is cut at the first hyphen, so "de-CH" gives "de" and a culture with no
             // hyphen is used whole; an empty culture gives "".
-            var lang = LanriNor.Client.Components.Stores.Culture(store).Value.Split("-", StringSplitOptions.None)[0];
+            var lang = System.Globalization.CultureInfo.CurrentUICulture.Name.Split("-", StringSplitOptions.None)[0];
             // The write goes through transact so that adaptive dependents are marked out of date
             // and recomputed together.
             return TransactionModule.transact<Unit>(new FilterTextSetter(comp, lang));

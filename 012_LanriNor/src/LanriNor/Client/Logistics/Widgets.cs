@@ -13,6 +13,8 @@ namespace LanriNor.Client.Logistics;
 [CompilationMapping(SourceConstructFlags.Module)]
 public static partial class Widgets
 {
+    public static global::Fun.Blazor.NodeRenderFragment simpleScannerWidget(LanriNor.Client.Components.WidgetViewProp props) => LanriNor.Client.Logistics.SmartBooker.SimpleScanner.SimpleScanner.simpleScanner;
+
     public static global::Fun.Blazor.NodeRenderFragment analysisWidget(LanriNor.Client.Components.WidgetViewProp props)
     {
         FSharpOption<LanriNor.Client.Logistics.Analysis.AnalysisConfig> config;

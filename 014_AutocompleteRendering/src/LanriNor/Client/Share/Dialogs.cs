@@ -78,6 +78,32 @@ public static class Dialogs
         ShowFunDialog(hook.ServiceProvider.GetRequiredService<IDialogService>(), options, fn);
     }
 
+    /// <summary>
+    /// Opens fn inside a MudDialog titled title (no title bar when it is empty); the dialog's
+    /// content sees the given service provider as its scoped services (the opener's scope).
+    /// </summary>
+    public static void dialogByTemplate(IDialogService dialog, string title, FSharpFunc<FunDialogProps, NodeRenderFragment> fn, FSharpOption<DialogOptions> options, FSharpOption<IServiceProvider> serviceProvider)
+    {
+        ShowFunDialog(dialog, options?.Value, FuncConvert.FromFunc<FunDialogProps, NodeRenderFragment>(props => (comp, builder, index) =>
+        {
+            builder.OpenComponent<MudDialog>(index);
+            if (!string.IsNullOrEmpty(title))
+                builder.AddAttribute(index + 1, "TitleContent", (RenderFragment)(tb => tb.AddContent(0, title)));
+            builder.AddAttribute(index + 2, "DialogContent", (RenderFragment)(tb =>
+            {
+                if (serviceProvider == null) { fn.Invoke(props).Invoke(comp, tb, 0); return; }
+                tb.OpenComponent<CascadingValue<IServiceProvider>>(0);
+                tb.AddAttribute(1, "Name", "fun-blazor-scoped-services");
+                tb.AddAttribute(2, "IsFixed", true);
+                tb.AddAttribute(3, "Value", serviceProvider.Value);
+                tb.AddAttribute(4, "ChildContent", (RenderFragment)(cb => fn.Invoke(props).Invoke(comp, cb, 0)));
+                tb.CloseComponent();
+            }));
+            builder.CloseComponent();
+            return index + 3;
+        }));
+    }
+
     /// <summary>A message with an OK button; the severity (Normal by default) colours the text.</summary>
     public static void ShowMessage(IDialogService dialog, string title, string msg, FSharpOption<Severity> severity)
     {

@@ -205,10 +205,10 @@ public static partial class SimpleScanner
 
         public override Unit Invoke(Unit unitVar)
         {
-            Hooks.WatchValidity(hook);
-            // Orders and audio are requested with a null argument.
-            Hooks.UseOrders(hook, null);
-            Hooks.UseAudio(hook, null);
+            global::LanriNor.Client.Logistics.SmartBooker.Hooks.WatchValidity(hook);
+            // The pending reasons (the scanner's orders) and the sounds are requested with a null argument.
+            global::LanriNor.Client.Logistics.SmartBooker.Hooks.usePendingReasons(hook, null);
+            global::LanriNor.Client.Logistics.SmartBooker.Hooks.UseAudios(hook, null);
             return null;
         }
     }

@@ -9,7 +9,7 @@ namespace d.l.Client.Logistics.SmartBooker.SimpleScanner
 	/// </summary>
 	internal static class Scanner
 	{
-		internal static readonly NodeRenderFragment ScannerFragment;
+		internal static readonly NodeRenderFragment ScannerFragment = new NodeRenderFragment(LanriNor.Client.Logistics.SmartBooker.SimpleScanner.Scanner.DIComponentRenderer.Invoke);
 
 		/// <summary>
 		/// This component is given an IDialogService with its hook but no shared store.
