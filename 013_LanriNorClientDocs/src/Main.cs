@@ -116,10 +116,14 @@ public static partial class Main
                         {
                             // The prefix test runs on the decoded url, but the slice below cuts
                             // the raw url, so the two only line up when the prefix itself carries
-                            // no escapes.
-                            if (!WebUtility.UrlDecode(url).StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
+                            // no escapes. The client's routes see the url from its base (/client/),
+                            // where the docs are "/docs"; the starter's see it from the site's root.
+                            var decoded = WebUtility.UrlDecode(url);
+                            var at = decoded.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) ? prefix
+                                : decoded.StartsWith("/docs", StringComparison.OrdinalIgnoreCase) ? "/docs" : null;
+                            if (at == null)
                                 return null;
-                            var subUrl = url.Substring(prefix.Length);
+                            var subUrl = url.Substring(at.Length);
                             // Sub-routes are tried in array order and the first Some wins:
                             // swagger, then a Guid id, then the path/lang query with its
                             // release-note fallback.

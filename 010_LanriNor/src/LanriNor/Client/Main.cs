@@ -70,6 +70,7 @@ namespace LanriNor.Client
       {
         route("/permission", () => AccountForms.TabFragments.manager),
         route("/dashboard-category", () => Dashboard.DashboardCategoryTree.categoriesPage),
+        route("/wt-dashboards", () => Components.WTDashboard.WTDashboardManager.Instance(FSharpOption<bool>.Some(true), null, null)),
       };
 
     /// <summary>The page for a path no route answers (the start page): the program's name.</summary>

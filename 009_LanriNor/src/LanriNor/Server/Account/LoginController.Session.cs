@@ -14,7 +14,8 @@ namespace LanriNor.Server.Account
     // The two calls the client's login view and user menu make around a sign-in: the system
     // settings the login form is built from (before anyone is signed in), and the logout path the
     // cookie settings name (Auth.JwtDefines); the session's user, which a reloaded client reads
-    // instead of signing in again; and the external logo the menu shows when one is set.
+    // instead of signing in again; the external logo the menu shows when one is set, and the docs
+    // menu's logo.
     public partial class LoginController
     {
         [AllowAnonymous]
@@ -30,6 +31,13 @@ namespace LanriNor.Server.Account
         [HttpGet("/api/v1/System/ExternalLogo")]
         public IActionResult GetExternalLogo() =>
             System.IO.File.Exists(SystemPaths.externalLogoFile) ? PhysicalFile(SystemPaths.externalLogoFile, "image/png") : NotFound();
+
+        /// The docs menu's logo, as the starter serves it: the external logo, else the client's own.
+        [AllowAnonymous]
+        [HttpGet("/api/v1/system/logo")]
+        public IActionResult GetLogo() =>
+            System.IO.File.Exists(SystemPaths.externalLogoFile) ? PhysicalFile(SystemPaths.externalLogoFile, "image/*")
+                : Redirect("/_content/LanriNor.Web.Client.Share/assets/Logo.svg");
 
         /// The signed-in user with their roles, as the client's share store keeps it.
         [Authorize]
