@@ -71,6 +71,7 @@ namespace LanriNor.Client
         route("/permission", () => AccountForms.TabFragments.manager),
         route("/dashboard-category", () => Dashboard.DashboardCategoryTree.categoriesPage),
         new IdPageRoute("/dashboard", FuncConvert.FromFunc<int, NodeRenderFragment>(Dashboard.Dashboard.dashboard)),
+        route("/wt-dashboards", () => Components.WTDashboard.WTDashboardManager.Instance(FSharpOption<bool>.Some(true), null, null)),
       };
 
     /// <summary>The page for a path no route answers (the start page): the program's name.</summary>
