@@ -27,6 +27,8 @@ namespace LanriNor.Server.Starter
 
       WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
       builder.Host.UseSerilog();
+      // MudBlazor's and the client share's files (/_content) and blazor.server.js, as the build lists them.
+      builder.WebHost.UseStaticWebAssets();
       if (string.IsNullOrEmpty(builder.Configuration["urls"]))
       {
         builder.WebHost.UseUrls("http://localhost:20250");
