@@ -1779,7 +1779,8 @@ namespace RenderFragments
                 // With no external refresh key, a constant 0 is used, so the dashboard is never
                 // keyed into a reload.
                 IAdaptiveValue<int> key = refreshKey != null ? refreshKey.Value : new ChangeableValue<int>(0);
-                return DslAdaptive.adapt.Run(AValModule.bind<int, NodeRenderFragment>(new RefreshKeyBinder(workingMode, item), key));
+                // Not static: the detail shows the item chosen now (another one, or the copy just made).
+                return new DslAdaptive.AdaptiviewBuilder(null, FSharpOption<bool>.Some(false), null).Run(AValModule.bind<int, NodeRenderFragment>(new RefreshKeyBinder(workingMode, item), key));
             }
         }
 

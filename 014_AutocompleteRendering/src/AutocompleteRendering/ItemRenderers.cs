@@ -63,8 +63,10 @@ namespace AutocompleteRendering
                 foreach (var item in items)
                 {
                     builder.OpenElement(next, "div");
+                    // Not static: a row at the same place shows the item now there (a reloaded
+                    // list may come in another order).
                     if (itemSelectedVal != null)
-                        next = DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(selected => row(item, selected)), itemSelectedVal.Value.Invoke(item))).Invoke(comp, builder, next + 1);
+                        next = new DslAdaptive.AdaptiviewBuilder(null, FSharpOption<bool>.Some(false), null).Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(selected => row(item, selected)), itemSelectedVal.Value.Invoke(item))).Invoke(comp, builder, next + 1);
                     else
                         next = row(item, itemSelected != null && itemSelected.Value.Invoke(item)).Invoke(comp, builder, next + 1);
                     builder.CloseElement();
