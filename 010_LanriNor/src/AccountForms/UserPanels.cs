@@ -17,7 +17,7 @@ namespace AccountForms
   /// <summary>
   /// The user's button in the client's bar (missing from the first commit; written from its caller
   /// UserComponent and the settings dialog of DialogComponents): a menu under the user's name with
-  /// the settings dialog and the logout.
+  /// the settings dialog, the release notes and the logout.
   /// </summary>
   internal static class UserPanels
   {
@@ -63,9 +63,14 @@ namespace AccountForms
           tb.AddAttribute(3, "ChildContent", (RenderFragment)(t => t.AddContent(0, i18n.tran("Settings.Title"))));
           tb.CloseComponent();
           tb.OpenComponent<MudMenuItem>(4);
-          tb.AddAttribute(5, "Icon", Icons.Material.Filled.Logout);
-          tb.AddAttribute(6, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(comp, () => logout(hook, store)));
-          tb.AddAttribute(7, "ChildContent", (RenderFragment)(t => t.AddContent(0, i18n.tran("Login.Logout"))));
+          tb.AddAttribute(5, "Icon", Icons.Material.Filled.NewReleases);
+          tb.AddAttribute(6, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(comp, () => openReleaseNotes(dialogs)));
+          tb.AddAttribute(7, "ChildContent", (RenderFragment)(t => t.AddContent(0, i18n.tran("Header.ReleaseNotes"))));
+          tb.CloseComponent();
+          tb.OpenComponent<MudMenuItem>(8);
+          tb.AddAttribute(9, "Icon", Icons.Material.Filled.Logout);
+          tb.AddAttribute(10, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(comp, () => logout(hook, store)));
+          tb.AddAttribute(11, "ChildContent", (RenderFragment)(t => t.AddContent(0, i18n.tran("Login.Logout"))));
           tb.CloseComponent();
         }));
         builder.CloseComponent();
@@ -76,6 +81,10 @@ namespace AccountForms
     static void openSettings(IDialogService dialogs) =>
       Dialogs.ShowFunDialog(dialogs, new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true, CloseOnEscapeKey = true },
         FuncConvert.FromFunc<Dialogs.FunDialogProps, NodeRenderFragment>(props => LanriNor.Client.DialogComponents.CreateDialog(props.Close)));
+
+    /// <summary>The release notes (the docs, opened at the newest release) in a dialog.</summary>
+    static void openReleaseNotes(IDialogService dialogs) =>
+      Dialogs.ShowFunDialog(dialogs, new DialogOptions { FullScreen = true, CloseOnEscapeKey = true }, LanriNor.Client.Docs.ReleaseDialog.dialogContent);
 
     /// <summary>
     /// Signs out at the server (the cookie's logout path) and forgets the user, so the client shows

@@ -24,7 +24,9 @@ namespace LanriNor.Client.GeneralConfig
             where TTask : Task<Unit>
         {
             if (!shouldContinueCheckToolRequest.Value) return null;
-            var filter = new ToolRequestFilterBuilder(new Fun.OData.Query.DslCE.ODataAndFilterBuilder<UserDataBrief>()).Invoke(new StringBuilder()).ToString();
+            // The filter's text without the " and " its first clause is written with.
+            var filter = new Fun.OData.Query.DslCE.OdataAndQuery<UserDataBrief>().Run(
+                new ToolRequestFilterBuilder(new Fun.OData.Query.DslCE.ODataAndFilterBuilder<UserDataBrief>()).Invoke);
             var result = await configApi.GetUserDatas<UserDataBrief>(ListModule.OfArray(new[] { Query.NewFilter(filter), Query.NewOrderBy("UpdatedTime desc"), Query.NewTake(1) }));
             if (result.IsOk && !result.ResultValue.Value.IsEmpty)
             {
