@@ -63,6 +63,8 @@ namespace AutocompleteRendering
                 foreach (var item in items)
                 {
                     builder.OpenElement(next, "div");
+                    // keyed by its item, so a row shows its own item when the filter changes the list
+                    builder.SetKey(item);
                     if (itemSelectedVal != null)
                         next = DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(selected => row(item, selected)), itemSelectedVal.Value.Invoke(item))).Invoke(comp, builder, next + 1);
                     else

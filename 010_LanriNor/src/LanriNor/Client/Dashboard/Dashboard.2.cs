@@ -61,6 +61,8 @@ public static partial class Dashboard {
         }
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
+            // The 50 px spacer keeps the pages below the dashboard's bar.
+            foreach (var node in DashboardNodes) index = node.Invoke(comp, builder, index);
             builder.OpenElement(index, "div");
             // flex-grow lets the paged panel take the remaining height; overflow hidden keeps
             // pages from adding scrollbars.
@@ -461,6 +463,7 @@ public static partial class Dashboard {
             builder.OpenElement(index, "div");
             builder.AddAttribute(index + 1, "style", "padding: 10px; display: flex; flex-direction: column; overflow: auto; position: relative; height: 100%; ");
             var next = dashboardItems(currentWidth, pageForm).Invoke(comp, builder, index + 2);
+            next = DashboardBar.dashboardBar(pageForm).Invoke(comp, builder, next);
             builder.CloseElement();
             return next;
         }

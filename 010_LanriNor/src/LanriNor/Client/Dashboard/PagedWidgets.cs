@@ -55,17 +55,16 @@ namespace LanriNor.Client.Dashboard
 
         private static NodeRenderFragment DashboardGrid(IShareStore store, DashboardPageForm dasboardForm)
         {
-            var items = new NodeRenderFragment((comp, builder, index) =>
+            // The items follow the form, so a widget added, changed or removed while editing shows at once.
+            var items = Adaptive(AValModule.map(FuncConvert.FromFunc<FSharpList<DashboardItem>, NodeRenderFragment>(dashboardItems => (comp, builder, index) =>
             {
-                // Each item continues from the sequence number returned by the previous one,
-                // keeping numbers increasing across the loop.
                 var next = index;
-                foreach (var item in dasboardForm.Form.GetValue().DashboardItems)
+                foreach (var item in dashboardItems)
                 {
                     next = WidgetItem(store, item).Invoke(comp, builder, next);
                 }
                 return next;
-            });
+            }), dasboardForm.Form.UseFieldValue(x => x.DashboardItems)));
 
             return Component<MudPaper>(NoAttrs, Component<MudGrid>(NoAttrs, items));
         }
