@@ -25,6 +25,13 @@ namespace LanriNor.Server.Account
                 configuration.GetValue<string>("AppSettings:Title", "LanriNor WebApp"),
                 configuration.GetValue<bool>("AppSettings:WindowsLogin"));
 
+        /// The tool database's application settings (Setting, ValC, ValL, ValB), as the client's
+        /// SystemApi.GetWTSettings reads them (the release state change asks for RCCommentMandatory).
+        [Authorize]
+        [HttpGet("/api/v1/AppSettings")]
+        public ControllerExtensions.ODataResult GetAppSettings(Microsoft.AspNetCore.OData.Query.ODataQueryOptions<LanriNor.Data.AppSettings> options) =>
+            ControllerExtensions.ApplyOData(options, toolDbContext.AppSettings.AsNoTracking(), null);
+
         /// The logo file the starter's settings put in the public folder; 404 (no logo) without one.
         [AllowAnonymous]
         [HttpGet("/api/v1/System/ExternalLogo")]

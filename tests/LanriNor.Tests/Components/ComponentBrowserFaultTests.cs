@@ -1,0 +1,37 @@
+using System.Threading.Tasks;
+using LanriNor.Client.Components;
+using LanriNor.Share;
+using LanriNor.Tests.Server;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace LanriNor.Tests.Components;
+
+/// Faults the browser runs of 003's widgets found, each through the program's own classes over the
+/// SQLite server in-process.
+public class ComponentBrowserFaultTests
+{
+   /// The tool, part and tool-list dialogs read the app settings (the release state's
+   /// RCCommentMandatory) through SystemApi.GetWTSettings; the server had no /api/v1/AppSettings,
+   /// so every dialog showed a "NotFound" error.
+   [Fact]
+   public async Task App_settings_come_through_SystemApi()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      using (var scope = factory.Services.CreateScope())
+      {
+         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+         db.AppSettings.Add(new LanriNor.Data.AppSettings { Setting = "RCCommentMandatory", ValB = true });
+         db.SaveChanges();
+      }
+      var api = new SystemApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
+
+      var settings = await api.GetWTSettings<AppSetting>(null, FSharpOption<bool>.Some(true), FSharpOption<int>.Some(500));
+
+      var setting = Assert.Single(settings.ResultValue.Value);
+      Assert.Equal("RCCommentMandatory", setting.Setting);
+      Assert.True(setting.ValB);
+   }
+}
