@@ -9,7 +9,7 @@ namespace RenderFragments
     // container div is rendered, the viewer script (stubs/CadViewer) is shown the file in it.
     internal static class CadViewerScript
     {
-        internal const string ModulePath = "./_content/CadViewer/cad-viewer.js";
+        internal const string ModulePath = "/_content/CadViewer/cad-viewer.js";
 
         internal static async Task Show(IJSRuntime js, FSharpRef<FSharpOption<ElementReference>> containerRef, string file, string kind)
         {

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using LanriNor.Client.Components;
 using LanriNor.Share;
@@ -33,5 +34,26 @@ public class ComponentBrowserFaultTests
       var setting = Assert.Single(settings.ResultValue.Value);
       Assert.Equal("RCCommentMandatory", setting.Setting);
       Assert.True(setting.ValB);
+   }
+
+   /// The parts grid's 3D button and the part editor's STL view open /api/v1/Parts/{id}/STL, which
+   /// the server lacked: the viewer got the client's index page instead of the part's shape.
+   [Fact]
+   public async Task A_parts_shape_comes_from_its_STL_route()
+   {
+      using var factory = SqliteServer.Start();
+      using var client = await SqliteServer.LoggedIn(factory);
+      var shape = System.Text.Encoding.ASCII.GetBytes("solid cube\nendsolid cube\n");
+      using (var scope = factory.Services.CreateScope())
+      {
+         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+         var part = db.Parts.Single(x => x.Id == 1);
+         part.PartPic = new LanriNor.Data.PartPics { OwnerNr = part.OwnerNr, Nr = part.Nr, PartShape = shape };
+         db.SaveChanges();
+      }
+
+      var stl = await client.GetAsync("/api/v1/Parts/1/STL");
+
+      Assert.Equal(shape, await stl.Content.ReadAsByteArrayAsync());
    }
 }

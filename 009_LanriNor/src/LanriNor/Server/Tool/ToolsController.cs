@@ -285,6 +285,15 @@ namespace LanriNor.Server.Tool
             return picture == null ? NotFound() : File(picture, "application/octet-stream");
         }
 
+        /// The part's 3D shape (STL), as the parts grid's and the part editor's STL viewers open it.
+        [HttpGet("Parts/{id}/STL")]
+        [RightsAuthorize(SystemRight.AddPart)]
+        public IActionResult GetPartSTL(int id)
+        {
+            var shape = toolDbContext.Parts.AsNoTracking().Where(x => x.Id == id).Select(x => x.PartPic.PartShape).FirstOrDefault();
+            return shape == null ? NotFound() : File(shape, "application/octet-stream");
+        }
+
         /// The part's picture, uploaded as the first file of a multipart form.
         [HttpPost("Parts/{id}/Shape")]
         [RightsAuthorize(SystemRight.UpdatePart)]
