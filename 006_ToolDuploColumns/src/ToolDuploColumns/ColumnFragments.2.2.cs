@@ -172,7 +172,7 @@ namespace ToolDuploColumns
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
     [System.Runtime.CompilerServices.SpecialName]
     [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class RenderState
+    internal sealed partial class RenderState
     {
       /// <summary>
       /// Holds the state shared by the dimension-3 cell templates: the hook, the edit-rights flag

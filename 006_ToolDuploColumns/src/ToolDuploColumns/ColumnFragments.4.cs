@@ -16,9 +16,9 @@ namespace ToolDuploColumns
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<PropertyColumn<LocationPlaceDuplo, int?>>(index);
-                // The column reads StoredAmount but substitutes 0 when it is null, so a missing
+                // The column reads the tool's T number but substitutes 0 when it is null, so a missing
                 // amount sorts and filters as zero rather than as empty.
-                Expression<Func<LocationPlaceDuplo, int?>> property = x => x.Store.StoredAmount ?? 0;
+                Expression<Func<LocationPlaceDuplo, int?>> property = x => x.ToolDuploOrDefault.toolNrNavigation.TNumber ?? 0;
                 var propertyFragment = new AttrRenderFragment(new DuploNrPropertyWriter(property).Invoke);
                 string title = i18n.tran("PCS.FindToolDuplo.colT", Array.Empty<object>());
                 var titleFragment = new AttrRenderFragment(new DuploNrTitledFragment(propertyFragment, title).Invoke);

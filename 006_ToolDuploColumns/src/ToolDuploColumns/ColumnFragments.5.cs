@@ -148,62 +148,10 @@ internal static partial class ColumnFragments
 		{
 			builder.OpenComponent<global::MudBlazor.PropertyColumn<LocationPlaceDuplo, int?>>(index);
 			int num = index + 1;
-			// The quotation is turned into a LINQ expression because PropertyColumn needs
-			// Expression<Func<T, TProperty>> for its Property parameter; the type array order must
-			// match the serialized quotation, so the two are not to be edited apart.
-			Expression<Func<LocationPlaceDuplo, int?>> property = global::Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter.QuotationToLambdaExpression<Func<LocationPlaceDuplo, int?>>(FSharpExpr.Cast<Func<LocationPlaceDuplo, int?>>(FSharpExpr.Deserialize40(typeof(ColumnFragments), new Type[8]
-			{
-				typeof(LocationPlaceDuplo),
-				typeof(Place),
-				typeof(Func<, >),
-				typeof(Nullable<>),
-				typeof(int),
-				typeof(Tuple<, >),
-				typeof(string),
-				typeof(Tuple<, , , , >)
-			}, Array.Empty<Type>(), Array.Empty<FSharpExpr>(), new byte[]
-			{
-				1, 1, 50, 1, 0, 1, 1, 48, 1, 1,
-				51, 1, 1, 52, 1, 1, 120, 1, 1, 49,
-				1, 10, 68, 101, 102, 68, 117, 112, 108, 111,
-				78, 114, 1, 6, 80, 108, 97, 99, 101, 39,
-				1, 1, 53, 1, 1, 54, 1, 1, 55, 1,
-				10, 68, 101, 98, 117, 103, 82, 97, 110, 103,
-				101, 1, 95, 67, 58, 92, 85, 115, 101, 114,
-				115, 92, 100, 101, 118, 92, 68, 111, 99, 117,
-				109, 101, 110, 116, 115, 92, 67, 111, 100, 101,
-				92, 83, 119, 105, 115, 115, 92, 102, 115, 104,
-				97, 114, 112, 92, 83, 114, 99, 92, 87, 105,
-				110, 84, 111, 111, 108, 46, 67, 108, 105, 101,
-				110, 116, 46, 80, 114, 111, 99, 101, 115, 115,
-				92, 84, 111, 111, 108, 68, 117, 112, 108, 111,
-				92, 84, 111, 111, 108, 68, 117, 112, 108, 111,
-				84, 97, 98, 108, 101, 46, 102, 115, 0, 128,
-				231, 5, 0, 33, 1, 1, 2, 0, 1, 1,
-				1, 2, 2, 1, 0, 1, 1, 2, 3, 1,
-				1, 1, 2, 4, 1, 0, 0, 0, 0, 1,
-				2, 5, 1, 2, 2, 1, 0, 0, 0, 4,
-				6, 1, 7, 0, 1, 0, 25, 2, 1, 8,
-				1, 2, 6, 1, 0, 0, 0, 1, 1, 0,
-				0, 0, 0, 1, 0, 8, 1, 1, 2, 9,
-				1, 1, 1, 2, 10, 1, 0, 1, 1, 2,
-				11, 1, 1, 1, 2, 10, 1, 0, 1, 1,
-				2, 4, 1, 0, 1, 1, 2, 4, 1, 0,
-				1, 1, 2, 4, 1, 0, 1, 1, 2, 4,
-				1, 0, 0, 0, 0, 1, 0, 12, 12, 1,
-				1, 2, 10, 1, 0, 0, 0, 1, 0, 8,
-				1, 1, 2, 11, 1, 1, 1, 2, 10, 1,
-				0, 1, 1, 2, 4, 1, 0, 1, 1, 2,
-				4, 1, 0, 1, 1, 2, 4, 1, 0, 1,
-				1, 2, 4, 1, 0, 0, 0, 1, 0, 12,
-				13, 1, 1, 2, 10, 1, 0, 0, 0, 1,
-				0, 20, 129, 117, 1, 1, 2, 4, 1, 0,
-				0, 0, 1, 0, 20, 44, 1, 1, 2, 4,
-				1, 0, 0, 0, 1, 0, 20, 129, 117, 1,
-				1, 2, 4, 1, 0, 0, 0, 1, 0, 20,
-				74, 1, 1, 2, 4, 1, 0, 0, 0, 0,
-				0, 0
-			})));
+			// PropertyColumn needs Expression<Func<T, TProperty>> for its Property parameter. The
+			// quotation names the place as Place', which the C# record has as PlaceOrDefault (as the
+			// planner's columns read it).
+			Expression<Func<LocationPlaceDuplo, int?>> property = (System.Linq.Expressions.Expression<System.Func<global::LanriNor.Client.Process.ToolDuplo.LocationPlaceDuplo, int?>>)(x => x.PlaceOrDefault.DefDuploNr);
 			// Title comes from the translation key, so the header follows the current i18n
 			// language; the Property attribute is written before the Title.
 			AttrRenderFragment attr = new AttrRenderFragment(new ColumnFragments.TitleAttributeRenderer(new AttrRenderFragment(new ColumnFragments.ExpressionPropertyWriter(property).Invoke), i18n.tran("Domain.Location.Place.DefDuploNr", Array.Empty<object>())).Invoke);

@@ -44,73 +44,11 @@ namespace ToolDuploColumns
                 int nextIndex = index + 1;
                 AttrRenderFragment titled;
                 AttrRenderFragment property;
-                // The column reads its int value through this lambda expression, built from a
-                // serialized quotation at render time. Its type arguments must stay
+                // The column reads its int value through this lambda expression (the quotation's
+                // Place' is the C# record's PlaceOrDefault). Its type arguments must stay
                 // Func<LocationPlaceDuplo, int> to match the column's generic type.
                 Expression<global::System.Func<LocationPlaceDuplo, int>> expression =
-                    global::Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter.QuotationToLambdaExpression<
-                        global::System.Func<LocationPlaceDuplo, int>>(
-                        global::Microsoft.FSharp.Quotations.FSharpExpr.Cast<
-                            global::System.Func<LocationPlaceDuplo, int>>(
-                            global::Microsoft.FSharp.Quotations.FSharpExpr.Deserialize40(typeof(global::ToolDuploColumns.ColumnFragments),
-                                new global::System.Type[]
-                                {
-                                    typeof(global::LanriNor.Client.Process.ToolDuplo.LocationPlaceDuplo),
-                                    typeof(global::LanriNor.Client.Process.ToolDuplo.Place),
-                                    typeof(global::System.Func<,>), typeof(int), typeof(global::System.Tuple<,>),
-                                    typeof(string), typeof(global::System.Tuple<,,,,>)
-                                }, global::System.Array.Empty<global::System.Type>(),
-                                global::System.Array.Empty<global::Microsoft.FSharp.Quotations.FSharpExpr>(),
-                                new byte[]
-                                {
-                                    (byte)1, (byte)1, (byte)50, (byte)1, (byte)0, (byte)1, (byte)1, (byte)48, (byte)1,
-                                    (byte)1, (byte)51, (byte)1, (byte)1, (byte)120, (byte)1, (byte)1, (byte)49,
-                                    (byte)1, (byte)2, (byte)73, (byte)100, (byte)1, (byte)6, (byte)80, (byte)108,
-                                    (byte)97, (byte)99, (byte)101, (byte)39, (byte)1, (byte)1, (byte)52, (byte)1,
-                                    (byte)1, (byte)53, (byte)1, (byte)1, (byte)54, (byte)1, (byte)10, (byte)68,
-                                    (byte)101, (byte)98, (byte)117, (byte)103, (byte)82, (byte)97, (byte)110,
-                                    (byte)103, (byte)101, (byte)1, (byte)95, (byte)67, (byte)58, (byte)92, (byte)85,
-                                    (byte)115, (byte)101, (byte)114, (byte)115, (byte)92, (byte)100, (byte)101,
-                                    (byte)118, (byte)92, (byte)68, (byte)111, (byte)99, (byte)117, (byte)109,
-                                    (byte)101, (byte)110, (byte)116, (byte)115, (byte)92, (byte)67, (byte)111,
-                                    (byte)100, (byte)101, (byte)92, (byte)83, (byte)119, (byte)105, (byte)115,
-                                    (byte)115, (byte)92, (byte)102, (byte)115, (byte)104, (byte)97, (byte)114,
-                                    (byte)112, (byte)92, (byte)83, (byte)114, (byte)99, (byte)92, (byte)87, (byte)105,
-                                    (byte)110, (byte)84, (byte)111, (byte)111, (byte)108, (byte)46, (byte)67,
-                                    (byte)108, (byte)105, (byte)101, (byte)110, (byte)116, (byte)46, (byte)80,
-                                    (byte)114, (byte)111, (byte)99, (byte)101, (byte)115, (byte)115, (byte)92,
-                                    (byte)84, (byte)111, (byte)111, (byte)108, (byte)68, (byte)117, (byte)112,
-                                    (byte)108, (byte)111, (byte)92, (byte)84, (byte)111, (byte)111, (byte)108,
-                                    (byte)68, (byte)117, (byte)112, (byte)108, (byte)111, (byte)84, (byte)97,
-                                    (byte)98, (byte)108, (byte)101, (byte)46, (byte)102, (byte)115, (byte)0,
-                                    (byte)128, (byte)225, (byte)5, (byte)0, (byte)33, (byte)1, (byte)1, (byte)2,
-                                    (byte)0, (byte)1, (byte)1, (byte)1, (byte)2, (byte)2, (byte)1, (byte)0, (byte)1,
-                                    (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1, (byte)2,
-                                    (byte)4, (byte)1, (byte)2, (byte)2, (byte)1, (byte)0, (byte)0, (byte)0, (byte)4,
-                                    (byte)5, (byte)1, (byte)6, (byte)0, (byte)1, (byte)0, (byte)25, (byte)2,
-                                    (byte)1, (byte)7, (byte)1, (byte)2, (byte)5, (byte)1, (byte)0, (byte)0, (byte)0,
-                                    (byte)1, (byte)1, (byte)0, (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)8,
-                                    (byte)1, (byte)1, (byte)2, (byte)8, (byte)1, (byte)1, (byte)1, (byte)2, (byte)9,
-                                    (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)10, (byte)1, (byte)1,
-                                    (byte)1, (byte)2, (byte)9, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)3,
-                                    (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)1,
-                                    (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)3,
-                                    (byte)1, (byte)0, (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)12, (byte)11,
-                                    (byte)1, (byte)1, (byte)2, (byte)9, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1,
-                                    (byte)0, (byte)8, (byte)1, (byte)1, (byte)2, (byte)10, (byte)1, (byte)1,
-                                    (byte)1, (byte)2, (byte)9, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)3,
-                                    (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)1,
-                                    (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)3,
-                                    (byte)1, (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)12, (byte)12,
-                                    (byte)1, (byte)1, (byte)2, (byte)9, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1,
-                                    (byte)0, (byte)20, (byte)129, (byte)145, (byte)1, (byte)1, (byte)2, (byte)3,
-                                    (byte)1, (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)20, (byte)44,
-                                    (byte)1, (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1,
-                                    (byte)0, (byte)20, (byte)129, (byte)145, (byte)1, (byte)1, (byte)2, (byte)3,
-                                    (byte)1, (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)20, (byte)66,
-                                    (byte)1, (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)0, (byte)0, (byte)0,
-                                    (byte)0, (byte)0
-                                })));
+                    (System.Linq.Expressions.Expression<System.Func<global::LanriNor.Client.Process.ToolDuplo.LocationPlaceDuplo, int>>)(x => x.PlaceOrDefault.Id);
                 // The property writer runs first and the title wrapper runs after it, so Title
                 // always follows Property in sequence order.
                 property = new AttrRenderFragment(new global::ToolDuploColumns.ColumnFragments.NumberPropertyAttributeRenderer(expression).Invoke);
@@ -471,7 +409,7 @@ namespace ToolDuploColumns
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class EditCellTemplate
+        internal sealed partial class EditCellTemplate
         {
             public IComponentHook hook;
 
@@ -519,73 +457,10 @@ namespace ToolDuploColumns
                 AttrRenderFragment titled;
                 AttrRenderFragment property;
                 // The string lambda gives the column its value for sorting and filtering. The
-                // shown cell content comes from the CellTemplate instead.
+                // shown cell content comes from the CellTemplate instead. The quotation's Place' is
+                // the C# record's PlaceOrDefault.
                 Expression<global::System.Func<LocationPlaceDuplo, string>> expression =
-                    global::Microsoft.FSharp.Linq.RuntimeHelpers.LeafExpressionConverter.QuotationToLambdaExpression<
-                        global::System.Func<LocationPlaceDuplo, string>>(
-                        global::Microsoft.FSharp.Quotations.FSharpExpr.Cast<global::System.Func<LocationPlaceDuplo, string>>(
-                            global::Microsoft.FSharp.Quotations.FSharpExpr.Deserialize40(typeof(global::ToolDuploColumns.ColumnFragments),
-                                new global::System.Type[]
-                                {
-                                    typeof(global::LanriNor.Client.Process.ToolDuplo.LocationPlaceDuplo),
-                                    typeof(global::LanriNor.Client.Process.ToolDuplo.Place),
-                                    typeof(global::System.Func<,>), typeof(string), typeof(global::System.Tuple<,>),
-                                    typeof(global::System.Tuple<,,,,>), typeof(int)
-                                }, global::System.Array.Empty<global::System.Type>(),
-                                global::System.Array.Empty<global::Microsoft.FSharp.Quotations.FSharpExpr>(),
-                                new byte[]
-                                {
-                                    (byte)1, (byte)1, (byte)50, (byte)1, (byte)0, (byte)1, (byte)1, (byte)48, (byte)1,
-                                    (byte)1, (byte)51, (byte)1, (byte)1, (byte)120, (byte)1, (byte)1, (byte)49,
-                                    (byte)1, (byte)4, (byte)78, (byte)97, (byte)109, (byte)101, (byte)1, (byte)6,
-                                    (byte)80, (byte)108, (byte)97, (byte)99, (byte)101, (byte)39, (byte)1, (byte)1,
-                                    (byte)52, (byte)1, (byte)1, (byte)53, (byte)1, (byte)1, (byte)54, (byte)1,
-                                    (byte)10, (byte)68, (byte)101, (byte)98, (byte)117, (byte)103, (byte)82,
-                                    (byte)97, (byte)110, (byte)103, (byte)101, (byte)1, (byte)95, (byte)67,
-                                    (byte)58, (byte)92, (byte)85, (byte)115, (byte)101, (byte)114, (byte)115,
-                                    (byte)92, (byte)100, (byte)101, (byte)118, (byte)92, (byte)68, (byte)111,
-                                    (byte)99, (byte)117, (byte)109, (byte)101, (byte)110, (byte)116, (byte)115,
-                                    (byte)92, (byte)67, (byte)111, (byte)100, (byte)101, (byte)92, (byte)83,
-                                    (byte)119, (byte)105, (byte)115, (byte)115, (byte)92, (byte)102, (byte)115,
-                                    (byte)104, (byte)97, (byte)114, (byte)112, (byte)92, (byte)83, (byte)114,
-                                    (byte)99, (byte)92, (byte)87, (byte)105, (byte)110, (byte)84, (byte)111,
-                                    (byte)111, (byte)108, (byte)46, (byte)67, (byte)108, (byte)105, (byte)101,
-                                    (byte)110, (byte)116, (byte)46, (byte)80, (byte)114, (byte)111, (byte)99,
-                                    (byte)101, (byte)115, (byte)115, (byte)92, (byte)84, (byte)111, (byte)111,
-                                    (byte)108, (byte)68, (byte)117, (byte)112, (byte)108, (byte)111, (byte)92,
-                                    (byte)84, (byte)111, (byte)111, (byte)108, (byte)68, (byte)117, (byte)112,
-                                    (byte)108, (byte)111, (byte)84, (byte)97, (byte)98, (byte)108, (byte)101,
-                                    (byte)46, (byte)102, (byte)115, (byte)0, (byte)128, (byte)225, (byte)5,
-                                    (byte)0, (byte)33, (byte)1, (byte)1, (byte)2, (byte)0, (byte)1, (byte)1,
-                                    (byte)1, (byte)2, (byte)2, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2,
-                                    (byte)3, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1, (byte)2, (byte)4,
-                                    (byte)1, (byte)2, (byte)2, (byte)1, (byte)0, (byte)0, (byte)0, (byte)4,
-                                    (byte)5, (byte)1, (byte)6, (byte)0, (byte)1, (byte)0, (byte)25, (byte)2,
-                                    (byte)1, (byte)7, (byte)1, (byte)2, (byte)5, (byte)1, (byte)0, (byte)0,
-                                    (byte)0, (byte)1, (byte)1, (byte)0, (byte)0, (byte)0, (byte)0, (byte)1,
-                                    (byte)0, (byte)8, (byte)1, (byte)1, (byte)2, (byte)8, (byte)1, (byte)1,
-                                    (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2,
-                                    (byte)9, (byte)1, (byte)1, (byte)1, (byte)2, (byte)3, (byte)1, (byte)0,
-                                    (byte)1, (byte)1, (byte)2, (byte)10, (byte)1, (byte)0, (byte)1, (byte)1,
-                                    (byte)2, (byte)10, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)10,
-                                    (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)10, (byte)1, (byte)0,
-                                    (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)12, (byte)11, (byte)1,
-                                    (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1,
-                                    (byte)0, (byte)8, (byte)1, (byte)1, (byte)2, (byte)9, (byte)1, (byte)1,
-                                    (byte)1, (byte)2, (byte)3, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2,
-                                    (byte)10, (byte)1, (byte)0, (byte)1, (byte)1, (byte)2, (byte)10, (byte)1,
-                                    (byte)0, (byte)1, (byte)1, (byte)2, (byte)10, (byte)1, (byte)0, (byte)1,
-                                    (byte)1, (byte)2, (byte)10, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1,
-                                    (byte)0, (byte)12, (byte)12, (byte)1, (byte)1, (byte)2, (byte)3, (byte)1,
-                                    (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)20, (byte)129,
-                                    (byte)154, (byte)1, (byte)1, (byte)2, (byte)10, (byte)1, (byte)0, (byte)0,
-                                    (byte)0, (byte)1, (byte)0, (byte)20, (byte)44, (byte)1, (byte)1, (byte)2,
-                                    (byte)10, (byte)1, (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)20,
-                                    (byte)129, (byte)154, (byte)1, (byte)1, (byte)2, (byte)10, (byte)1,
-                                    (byte)0, (byte)0, (byte)0, (byte)1, (byte)0, (byte)20, (byte)68, (byte)1,
-                                    (byte)1, (byte)2, (byte)10, (byte)1, (byte)0, (byte)0, (byte)0, (byte)0,
-                                    (byte)0, (byte)0
-                                })));
+                    (System.Linq.Expressions.Expression<System.Func<global::LanriNor.Client.Process.ToolDuplo.LocationPlaceDuplo, string>>)(x => x.PlaceOrDefault.Name);
                 property = new AttrRenderFragment(new global::ToolDuploColumns.ColumnFragments.ValueExpressionWriter(expression).Invoke);
                 // The title is looked up through i18n each time the column renders, so it follows
                 // the current language.

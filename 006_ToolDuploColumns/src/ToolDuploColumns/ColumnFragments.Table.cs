@@ -78,10 +78,21 @@ namespace ToolDuploColumns
                 {
                     new NodeRenderFragment(new CellRenderContext(targetPlaceId, targetLocationId, onTransformed, hook, i18n, canEditDuplo, canTransfer, canEditPlace).Invoke),
                     new NodeRenderFragment(ToolImageColumn.Invoke),
-                    new NodeRenderFragment(new ColumnFragments2.PlaceNameColumn(i18n).Invoke),
+                    new NodeRenderFragment(LocationIdColumnRenderer.Invoke),
+                    new NodeRenderFragment(new LocationNameColumnRenderer(i18n).Invoke),
+                    new NodeRenderFragment(PropertyColumnBuilder.Invoke),
+                    new NodeRenderFragment(new DuplicateLocationColumnBuilder(hook, i18n, canEditPlace).Invoke),
+                    new NodeRenderFragment(new Dim1ColumnFragment(hook, i18n, canEditPlace).Invoke),
+                    new NodeRenderFragment(new PlaceColumnRenderer(hook, i18n, canEditPlace).Invoke),
+                    new NodeRenderFragment(new PlaceDim3ColumnFragment(hook, i18n, canEditPlace).Invoke),
+                    new NodeRenderFragment(new PlaceDuplicateNrColumnRenderer(hook, i18n, canEditPlace).Invoke),
                     new NodeRenderFragment(new ColumnFragments2.ToolNrColumnBuilder(i18n).Invoke),
                     new NodeRenderFragment(new ColumnFragments2.DuploNrColumnBuilder(i18n).Invoke),
+                    new NodeRenderFragment(new NullableIntColumnRenderer(i18n).Invoke),
                     new NodeRenderFragment(new IdentNrColumn(i18n).Invoke),
+                    new NodeRenderFragment(new DescriptionColumn(i18n).Invoke),
+                    new NodeRenderFragment(new UniqueTextColumnRenderer(i18n).Invoke),
+                    new NodeRenderFragment(new RemarkColumnRenderer(i18n).Invoke),
                     new NodeRenderFragment(new LCollColumnState(i18n).Invoke),
                 };
                 var selected = LanriNor.Client.Process.ToolDuplo.Hooks.CreateSelectedRowBriefsState(hook);

@@ -76,6 +76,7 @@ public readonly struct LocationPlaceDuploRowBrief
 }
 
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)] // an F# record: the duplo table's column quotations read its Location
 public sealed class LocationPlaceDuplo : IEquatable<LocationPlaceDuplo>
 {
     internal Location location;
@@ -89,8 +90,11 @@ public sealed class LocationPlaceDuplo : IEquatable<LocationPlaceDuplo>
         this.toolDuplo = toolDuplo;
     }
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public Location Location => location;
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpOption<Place> Place => place;
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public FSharpOption<ToolDuplo> ToolDuplo => toolDuplo;
 
     /// <summary>
