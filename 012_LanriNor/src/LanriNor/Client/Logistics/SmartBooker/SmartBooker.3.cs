@@ -387,9 +387,10 @@ namespace LanriNor.Client.Logistics.SmartBooker
             {
                 builder.OpenElement(index, "div");
                 builder.AddAttribute(index + 1, "style", "height: 100%; overflow: hidden; ");
-                // The section's children start after the div and its style attribute, so at index
-                // + 2.
-                int next = smartBookerSection(mainPage).Invoke(comp, builder, index + 2);
+                // The toolbar (drafts, settings) comes first, after the div and its style
+                // attribute, so at index + 2; the section follows it.
+                int next = Toolbar.toolbar.Invoke(comp, builder, index + 2);
+                next = smartBookerSection(mainPage).Invoke(comp, builder, next);
                 builder.CloseElement();
                 return next;
             }

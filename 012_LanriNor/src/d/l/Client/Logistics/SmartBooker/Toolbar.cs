@@ -5,7 +5,7 @@ namespace d.l.Client.Logistics.SmartBooker
 {
 	internal static class Toolbar
 	{
-		internal static readonly NodeRenderFragment ToolbarFragment;
+		internal static readonly NodeRenderFragment ToolbarFragment = new NodeRenderFragment(LanriNor.Client.Logistics.SmartBooker.Toolbar.Invoke);
 
 		/// <summary>
 		/// The toolbar component receives the same IShareStore tuple as the articles.
