@@ -68,6 +68,8 @@ public static partial class NCFolderFilterView
             builder.CloseComponent();
             return next + 1;
         };
-        return AValModule.constant(concat(general, bar, status, machine));
+        // Keyed by the form: a form loaded from the saved filter replaces the fields (their views
+        // keep the aval they first got), so typing goes into the form the search reads.
+        return AValModule.constant(new DslAdaptive.AdaptiviewBuilder(FSharpOption<object>.Some(filter), null, null).Run(AValModule.constant(concat(general, bar, status, machine))));
     }
 }
