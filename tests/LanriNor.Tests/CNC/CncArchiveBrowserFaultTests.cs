@@ -35,4 +35,13 @@ public class CncArchiveBrowserFaultTests : LanriNor.Tests.Process.LocationServer
       search.KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "Enter" });
       cut.WaitForAssertion(() => Assert.DoesNotContain("O1000", cut.Markup), TimeSpan.FromSeconds(30));
    }
+
+   [Fact]
+   public void The_brief_view_switch_hides_the_folders_drawing_index_and_info_rows()
+   {
+      var cut = RenderArchive();
+      cut.WaitForAssertion(() => Assert.Contains("NC.NCFolder.cmtDrawingIdx", cut.Markup), TimeSpan.FromSeconds(30));
+      cut.Find(".mud-switch input").Change(true);
+      cut.WaitForAssertion(() => Assert.DoesNotContain("NC.NCFolder.cmtDrawingIdx", cut.Markup), TimeSpan.FromSeconds(30));
+   }
 }

@@ -258,8 +258,8 @@ public static partial class NCFolderDetailView
     {
         AttrRenderFragment switchAttrs = (comp, builder, index) =>
         {
-            builder.AddAttribute(index, "Checked", isBriefView);
-            builder.AddAttribute(index + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, x => { setIsBriefView.Invoke(x); }));
+            builder.AddAttribute(index, "Value", isBriefView);
+            builder.AddAttribute(index + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, x => { setIsBriefView.Invoke(x); }));
             builder.AddAttribute(index + 2, "Color", Color.Info);
             return index + 3;
         };
