@@ -106,7 +106,7 @@ public partial class CNCController : ControllerBase {
 
     [HttpPut("NCFiles/html/{id}")]
     public Task<IActionResult> UpdateNCFileHtml(int id, [FromBody] string payload, [FromQuery] string name, [FromServices] IMediator mediator) 
-        => this.UpdateNCFile(id, new NCFileUpdateDto(null, Encoding.UTF8.GetBytes(payload), !string.IsNullOrEmpty(name) ? name : null), mediator);
+        => this.UpdateNCFile(id, new NCFileUpdateDto(null, Encoding.UTF8.GetBytes(payload), !string.IsNullOrEmpty(name) ? Microsoft.FSharp.Core.FSharpOption<string>.Some(name) : null), mediator);
 
     [HttpPost("NCFolder/{nr}/NCFile/html/{fileName}")]
     public Task<IActionResult> UploadNCFileHtml(int nr, string fileName, [FromBody] string fileContent, [FromServices] IMediator mediator)
