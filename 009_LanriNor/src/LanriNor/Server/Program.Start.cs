@@ -31,7 +31,9 @@ public partial class Program
       if (OperatingSystem.IsWindows() && config.GetValue<bool>("Hosting:UseHttpSys"))
          builder.WebHost.UseHttpSys(Startup.HttpSysConfigurer.Invoke);
       services.Configure<IISServerOptions>(Startup.IisServerConfigurer.Invoke);
-      builder.Host.UseSerilog((ctx, log) => log.ReadFrom.Configuration(ctx.Configuration).WriteTo.Console());
+      // The server's log file (server<date>.log in the log folder) is the one the starter's log view reads.
+      builder.Host.UseSerilog((ctx, log) => log.ReadFrom.Configuration(ctx.Configuration).WriteTo.Console()
+         .WriteTo.File(SystemPaths.serverLogFile, rollingInterval: RollingInterval.Day, shared: true));
 
       services.AddMediatR(Startup.MediatRConfigurer.Invoke);
       services.AddControllers(Startup.MvcInputFormatterConfigurer.Invoke)

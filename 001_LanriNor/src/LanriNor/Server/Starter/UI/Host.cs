@@ -457,7 +457,7 @@ namespace LanriNor.Server.Starter.UI
       {
         builder.AddAttribute(index, "Color", (object) Color.Primary);
         int index1 = index + 1;
-        builder.AddAttribute(index1, "Checked", (object) this.x);
+        builder.AddAttribute(index1, "Value", (object) this.x);
         return index1 + 1;
       }
     }
@@ -507,7 +507,7 @@ namespace LanriNor.Server.Starter.UI
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
         int index1 = this.render.Invoke(comp, builder, index);
-        builder.AddAttribute<bool>(index1, "CheckedChanged", EventCallback.Factory.Create<bool>((object) comp, new Action<bool>(new Host.ToggleIisHostHandler(this.setHost).Invoke)));
+        builder.AddAttribute<bool>(index1, "ValueChanged", EventCallback.Factory.Create<bool>((object) comp, new Action<bool>(new Host.ToggleIisHostHandler(this.setHost).Invoke)));
         return index1 + 1;
       }
     }
@@ -663,7 +663,7 @@ namespace LanriNor.Server.Starter.UI
       {
         builder.AddAttribute(index, "Color", (object) Color.Primary);
         int index1 = index + 1;
-        builder.AddAttribute(index1, "Checked", (object) this.x);
+        builder.AddAttribute(index1, "Value", (object) this.x);
         return index1 + 1;
       }
     }
@@ -714,7 +714,7 @@ namespace LanriNor.Server.Starter.UI
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
         int index1 = this.render.Invoke(comp, builder, index);
-        builder.AddAttribute<bool>(index1, "CheckedChanged", EventCallback.Factory.Create<bool>((object) comp, new Action<bool>(new Host.ToggleSelfHostHandler(this.setHost, this.setting).Invoke)));
+        builder.AddAttribute<bool>(index1, "ValueChanged", EventCallback.Factory.Create<bool>((object) comp, new Action<bool>(new Host.ToggleSelfHostHandler(this.setHost, this.setting).Invoke)));
         return index1 + 1;
       }
     }

@@ -939,7 +939,7 @@ public static partial class Other
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.AddAttribute(index, "Checked", Checked);
+            builder.AddAttribute(index, "Value", Checked);
             return index + 1;
         }
     }
@@ -975,7 +975,7 @@ public static partial class Other
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = render.Invoke(comp, builder, index);
-            builder.AddAttribute(next, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedChangeHandler(setV).Invoke)));
+            builder.AddAttribute(next, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedChangeHandler(setV).Invoke)));
             return next + 1;
         }
     }
@@ -1053,7 +1053,7 @@ public static partial class Other
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.AddAttribute(index, "Checked", Checked);
+            builder.AddAttribute(index, "Value", Checked);
             return index + 1;
         }
     }
@@ -1087,7 +1087,7 @@ public static partial class Other
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = render.Invoke(comp, builder, index);
-            builder.AddAttribute(next, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedValueHandler(setV).Invoke)));
+            builder.AddAttribute(next, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedValueHandler(setV).Invoke)));
             return next + 1;
         }
     }

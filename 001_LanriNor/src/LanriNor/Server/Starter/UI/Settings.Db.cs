@@ -401,7 +401,7 @@ public static class Db
     {
       builder.AddAttribute(index, "Color", (object) Color.Primary);
       int index1 = index + 1;
-      builder.AddAttribute(index1, "Checked", (object) this.x);
+      builder.AddAttribute(index1, "Value", (object) this.x);
       return index1 + 1;
     }
   }
@@ -463,7 +463,7 @@ public static class Db
     internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
     {
       int index1 = this.render(comp, builder, index);
-      builder.AddAttribute<bool>(index1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new WindowsAuthChangedHandler(this.setDb, this.db).Invoke)));
+      builder.AddAttribute<bool>(index1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new WindowsAuthChangedHandler(this.setDb, this.db).Invoke)));
       return index1 + 1;
     }
   }

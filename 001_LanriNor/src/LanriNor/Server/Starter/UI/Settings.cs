@@ -174,7 +174,7 @@ public static partial class Settings {
 
     internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
       builder.AddAttribute(index, "Color", Color.Primary);
-      builder.AddAttribute(index + 1, "Checked", Checked);
+      builder.AddAttribute(index + 1, "Value", Checked);
       return index + 2;
     }
   }
@@ -206,7 +206,7 @@ public static partial class Settings {
       int next = Render.Invoke(comp, builder, index);
       // The switch reports a plain bool, and it is wrapped in Some before it is stored, so once
       // the user has toggled it the field is never None again.
-      builder.AddAttribute(next, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedChangedHandler(SetValue).Invoke)));
+      builder.AddAttribute(next, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new CheckedChangedHandler(SetValue).Invoke)));
       return next + 1;
     }
   }

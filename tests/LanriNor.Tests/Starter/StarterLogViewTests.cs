@@ -1,0 +1,23 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using LanriNor.Server.Starter.UI;
+using LanriNor.Tests.Server;
+using Xunit;
+
+namespace LanriNor.Tests.Starter;
+
+public class StarterLogViewTests
+{
+   [Fact]
+   public async Task Server_log_lines_are_in_the_file_the_starter_log_view_reads()
+   {
+      var marker = Guid.NewGuid().ToString("N");
+      using var factory = SqliteServer.Start();
+      using var client = factory.CreateClient();
+      await client.GetAsync("/healthz?line=" + marker);
+      var file = Logs.FindLatestLogFile(null).Value.FullName;
+      using var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+      Assert.Contains(marker, await reader.ReadToEndAsync());
+   }
+}
