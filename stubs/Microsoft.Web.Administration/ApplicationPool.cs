@@ -62,9 +62,11 @@ namespace Microsoft.Web.Administration
     {
         readonly List<ApplicationPool> pools = new List<ApplicationPool>();
 
-        // A second pool of the same name is refused.
+        // An empty name or a second pool of the same name is refused.
         public ApplicationPool Add(string name)
         {
+            if (string.IsNullOrWhiteSpace(name))
+                throw new ArgumentException("Invalid application pool name", nameof(name));
             lock (pools)
             {
                 if (pools.Any(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)))

@@ -32,9 +32,11 @@ namespace Microsoft.Web.Administration
     {
         readonly List<Site> sites = new List<Site>();
 
-        // A new site with one binding; a second site of the same name is refused.
+        // A new site with one binding; an empty name or a second site of the same name is refused.
         public Site Add(string name, string bindingProtocol, string bindingInformation, string physicalPath)
         {
+            if (string.IsNullOrWhiteSpace(name))
+                throw new ArgumentException("Invalid site name", nameof(name));
             lock (sites)
             {
                 if (sites.Any(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)))

@@ -542,9 +542,10 @@ namespace LanriNor.Server.Starter.UI
       {
         builder.OpenComponent<global::MudBlazor.MudVirtualize<global::System.ValueTuple<int, string, string>>>(index);
         int itemsIndex = index + 1;
-        // MudVirtualize receives the live List as its ICollection, so the count it uses is read at
-        // render time and reflects later appends and clears.
-        global::System.Collections.Generic.ICollection<global::System.ValueTuple<int, string, string>> items = this.logs;
+        // MudVirtualize receives a copy of the lines as they are now: the log reader appends to the
+        // list on its own thread, and enumerating the live list while it grows stopped the circuit.
+        // Each append raises logIndex, so the view renders again with a new copy.
+        global::System.Collections.Generic.ICollection<global::System.ValueTuple<int, string, string>> items = this.logs.ToArray();
         global::Fun.Blazor.AttrRenderFragment itemsAttribute = new global::Fun.Blazor.AttrRenderFragment(new VirtualItemsAttribute(items).Invoke);
         int childIndex = itemsAttribute.Invoke(comp, builder, itemsIndex);
         global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.AspNetCore.Components.IComponent> componentOption = global::Microsoft.FSharp.Core.FSharpOption<global::Microsoft.AspNetCore.Components.IComponent>.Some(comp);
