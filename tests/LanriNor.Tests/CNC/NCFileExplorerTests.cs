@@ -3,17 +3,12 @@ using System.Linq;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Threading.Tasks;
-using Blazored.LocalStorage;
 using BlazorMonaco.Editor;
 using Bunit;
-using Fun.Blazor;
-using LanriNor.Client.Components;
-using LanriNor.Client.Share;
+using LanriNor.Tests.Client;
 using LanriNor.Tests.ClientShare;
-using LanriNor.Tests.Components;
 using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
-using MudBlazor.Services;
 using Xunit;
 
 namespace LanriNor.Tests.CNC;
@@ -26,14 +21,6 @@ public class NCFileExplorerTests(SignedInServer server) : BunitContext, IClassFi
 
    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
 
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
    [Fact]
    public async Task The_preview_button_of_a_file_shows_its_program_text_from_the_server()
    {
@@ -42,22 +29,8 @@ public class NCFileExplorerTests(SignedInServer server) : BunitContext, IClassFi
       var folder = (await server.Client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();
       Assert.True((await server.Client.PostAsJsonAsync($"/api/v1/NCFolder/{folder}/NCFile/html/{name}", text)).IsSuccessStatusCode);
 
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddBlazoredLocalStorage();
-      Services.AddFunBlazorWasm();
-      Services.AddScoped<Notification>();
-      var http = new AppHttpClientExtensions.AppHttpClient(server.Client, new Helper());
-      Services.AddScoped(_ => http);
-      Services.AddScoped(_ => new CNCApi(http));
-      Services.AddScoped(_ => new SystemApi(http));
-      Services.AddScoped<ICNCComponent, CNCComponent>();
-      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
-      Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
-      Services.AddSingleton(DispatchProxyButtons.Create<IProcessComponent>());
-      Render<MudBlazor.MudPopoverProvider>();
-      var dialogs = Render<MudBlazor.MudDialogProvider>();
-      var cut = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.CNC.Widgets.cncArchiveManagerWidget(new WidgetViewProp(""))));
+      ClientStart.AddServices(this, server.Client);
+      var cut = ClientStart.CncArchive(this, out var dialogs);
 
       cut.WaitForAssertion(() => Assert.Contains(name, cut.Markup), TimeSpan.FromSeconds(30));
       var row = cut.FindAll("tr").First(x => x.TextContent.Contains(name) || x.InnerHtml.Contains(name));

@@ -2,16 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Blazored.LocalStorage;
 using Bunit;
-using Fun.Blazor;
-using LanriNor.Client.Components;
-using LanriNor.Client.Share;
 using LanriNor.Tests.ClientShare;
-using LanriNor.Tests.Components;
 using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
-using MudBlazor.Services;
 using Xunit;
 
 namespace LanriNor.Tests.Client;
@@ -23,33 +17,10 @@ public class CncArchiveTests(SignedInServer server) : BunitContext, IClassFixtur
 
    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
 
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
    IRenderedComponent<NodeHost> RenderArchive()
    {
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddBlazoredLocalStorage();
-      Services.AddFunBlazorWasm();
-      Services.AddScoped<Notification>();
-      var http = new AppHttpClientExtensions.AppHttpClient(server.Client, new Helper());
-      Services.AddScoped(_ => http);
-      Services.AddScoped(_ => new CNCApi(http));
-      Services.AddScoped(_ => new SystemApi(http));
-      Services.AddScoped<ICNCComponent, CNCComponent>();
-      // The sibling parts' components (003 system/tool, 006 process) are not in the build yet.
-      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
-      Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
-      Services.AddSingleton(DispatchProxyButtons.Create<IProcessComponent>());
-      Render<MudBlazor.MudPopoverProvider>();
-      Render<MudBlazor.MudDialogProvider>();
-      return Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.CNC.Widgets.cncArchiveManagerWidget(new WidgetViewProp(""))));
+      ClientStart.AddServices(this, server.Client);
+      return ClientStart.CncArchive(this, out _);
    }
 
    [Fact]

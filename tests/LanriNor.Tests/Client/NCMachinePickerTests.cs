@@ -1,51 +1,40 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Bunit;
 using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using LanriNor.Client.CNC.NCMachine;
-using LanriNor.Client.Components;
-using LanriNor.Client.Share;
 using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using MudBlazor.Services;
 using Xunit;
 
 namespace LanriNor.Tests.Client;
 
-public class NCMachinePickerTests : BunitContext, IAsyncLifetime
+/// The NC machine picker with the client's services, against the server signed in as admin: the
+/// seeded machine and one more the admin's role may use.
+public class NCMachinePickerTests(SignedInServer server) : BunitContext, IClassFixture<SignedInServer>, IAsyncLifetime
 {
    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
 
    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
 
-   /// The server's NC machines (OData), two machines.
-   sealed class MachinesServer : HttpMessageHandler
-   {
-      protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken ct) =>
-         Task.FromResult(request.RequestUri.AbsolutePath == "/api/v1/NCMachines"
-            ? new HttpResponseMessage(HttpStatusCode.OK)
-            {
-               Content = new StringContent("""{"@odata.count":2,"value":[{"Nr":7,"CommandToolTip":"Mill seven"},{"Nr":9,"CommandToolTip":null}]}""",
-                  Encoding.UTF8, "application/json")
-            }
-            : new HttpResponseMessage(HttpStatusCode.NotFound));
-   }
-
    [Fact]
    public void Machine_button_opens_the_picker_and_sets_the_picked_machine()
    {
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new CNCApi(FakeServer.Client(new MachinesServer())));
+      int nr;
+      using (var scope = server.Factory.Services.CreateScope())
+      {
+         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+         var mill = new LanriNor.Data.Ncmachines { Name = "Mill 7", Descript = "", CommandToolTip = "Mill seven" };
+         db.NcroleMachines.Add(new LanriNor.Data.NcroleMachines { NcmachineNrNavigation = mill, UserRoleId = db.AppUserRoles.Single(r => r.UserRole == "Administrators").UserRoleId });
+         db.SaveChanges();
+         nr = mill.Nr;
+      }
+      ClientStart.AddServices(this, server.Client);
       var machine = new ChangeableValue<FSharpOption<int>>(null);
       var setMachine = FuncConvert.FromAction<FSharpOption<int>>(v => TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ =>
       {
@@ -60,12 +49,12 @@ public class NCMachinePickerTests : BunitContext, IAsyncLifetime
       cut.WaitForAssertion(() => cut.Find("button"));
       cut.Find("button").Click();
 
-      dialogs.WaitForAssertion(() => Assert.Contains("Mill seven", dialogs.Markup));
+      dialogs.WaitForAssertion(() => Assert.Contains("Mill seven", dialogs.Markup), TimeSpan.FromSeconds(10));
       dialogs.FindAll(".mud-paper").First(x => x.TextContent.Contains("Mill seven")).Click();
       dialogs.FindAll("button").Last().Click();
 
-      Assert.Equal(7, machine.Value.Value);
-      cut.WaitForAssertion(() => Assert.Equal("7", cut.Find("button").TextContent.Trim()));
+      Assert.Equal(nr, machine.Value.Value);
+      cut.WaitForAssertion(() => Assert.Equal(nr.ToString(), cut.Find("button").TextContent.Trim()));
       dialogs.WaitForAssertion(() => Assert.DoesNotContain("Mill seven", dialogs.Markup));
    }
 }

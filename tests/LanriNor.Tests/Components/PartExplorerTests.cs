@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Bunit;
 using FSharp.Data.Adaptive;
@@ -9,71 +8,22 @@ using Fun.OData.Query;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.Part;
 using LanriNor.Share.Tool;
+using LanriNor.Tests.Client;
 using LanriNor.Tests.ClientShare;
 using LanriNor.Tests.Server;
-using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
-using MudBlazor.Services;
 using Xunit;
-using AppUserRights = LanriNor.Share.Account.AppUserRights;
 
 namespace LanriNor.Tests.Components;
 
 /// The part explorer (toolbar and parts grid) and the part editor, with the client's services over
 /// the SQLite server, signed in as admin.
-public class PartExplorerTests : BunitContext, IAsyncLifetime
+public class PartExplorerTests : SignedInClient
 {
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
-   WebApplicationFactory<LanriNor.Server.Program> factory;
-   HttpClient http;
-   ToolApi toolApi;
-
-   async Task IAsyncLifetime.InitializeAsync()
-   {
-      factory = SqliteServer.Start();
-      http = await SqliteServer.LoggedIn(factory);
-      var app = new AppHttpClientExtensions.AppHttpClient(http, new Helper());
-      toolApi = new ToolApi(app);
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddSingleton(app);
-      Services.AddSingleton(toolApi);
-      Services.AddSingleton(new LogisticsApi(app));
-      Services.AddSingleton(new SiteApi(app));
-      Services.AddSingleton(new AccountApi(app));
-      Services.AddScoped<LanriNor.Client.Share.Notification>();
-      // The tool and system components' buttons render nothing here (ToolComponentTests covers the real one).
-      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
-      Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
-      var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
-      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
-      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
-      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
-   }
-
-   async Task IAsyncLifetime.DisposeAsync()
-   {
-      await DisposeAsync();
-      http.Dispose();
-      factory.Dispose();
-   }
-
-   IRenderedComponent<NodeHost> Show(NodeRenderFragment node)
-   {
-      Render<MudPopoverProvider>();
-      return Render<NodeHost>(p => p.Add(x => x.Node, node));
-   }
+   ToolApi toolApi => Services.GetRequiredService<ToolApi>();
 
    async Task<PartBrief> Part(string mid)
    {

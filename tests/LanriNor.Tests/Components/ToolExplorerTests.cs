@@ -1,58 +1,25 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using Bunit;
 using Fun.Blazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.Tool;
+using LanriNor.Tests.Client;
 using LanriNor.Tests.ClientShare;
 using LanriNor.Tests.Server;
-using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using FSharp.Data.Adaptive;
-using MudBlazor.Services;
-using AppUserRights = LanriNor.Share.Account.AppUserRights;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
 
 /// The tool explorer (toolbar and tools table) and the tool editor over the server, signed in as
 /// admin.
-public class ToolExplorerTests : BunitContext, IAsyncLifetime
+public class ToolExplorerTests : SignedInClient
 {
-   WebApplicationFactory<LanriNor.Server.Program> factory;
-   HttpClient http;
-   AppHttpClientExtensions.AppHttpClient app;
-
-   async Task IAsyncLifetime.InitializeAsync()
-   {
-      factory = SqliteServer.Start();
-      http = await SqliteServer.LoggedIn(factory);
-      app = new AppHttpClientExtensions.AppHttpClient(http, new NoInspectHelper());
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddSingleton(new ToolApi(app));
-      // The system and tool components' buttons render empty here (ToolComponentTests and the
-      // shell tests cover the real ones).
-      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
-      Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
-      var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
-      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
-      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
-      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
-   }
-
-   async Task IAsyncLifetime.DisposeAsync()
-   {
-      await DisposeAsync();
-      http.Dispose();
-      factory.Dispose();
-   }
-
    [Theory]
    [InlineData(0, "Drill", "Drill D8.5 in shrink chuck", "End mill D10 in shrink chuck")]
    [InlineData(1, "Z4", "End mill D10 in shrink chuck", "Drill D8.5 in shrink chuck")]
@@ -86,7 +53,7 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
       dialogs.WaitForAssertion(() => Assert.Equal(1, saved), TimeSpan.FromSeconds(10));
-      var tools = app.ODataQuery<LanriNor.Share.Tool.ToolBrief>("/api/v1/Tools", null, FSharpOption<bool>.Some(true), null, null, null).Result;
+      var tools = App.ODataQuery<LanriNor.Share.Tool.ToolBrief>("/api/v1/Tools", null, FSharpOption<bool>.Some(true), null, null, null).Result;
       Assert.Contains(tools.ResultValue.Value, t => t.Descript == "Reamer D6");
    }
 
@@ -103,7 +70,7 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
       dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(10));
-      var tool = app.Get<System.Text.Json.JsonElement>("/api/v1/Tools/1002", null, null).Result.ResultValue;
+      var tool = App.Get<System.Text.Json.JsonElement>("/api/v1/Tools/1002", null, null).Result.ResultValue;
       Assert.Equal("Drill D8.5 long", tool.GetProperty("descript").GetString());
       Assert.Equal(8.5f, tool.GetProperty("dmc").GetSingle());
    }
@@ -122,8 +89,29 @@ public class ToolExplorerTests : BunitContext, IAsyncLifetime
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
       dialogs.WaitForAssertion(() => Assert.Equal(1, changed), TimeSpan.FromSeconds(10));
-      var types = app.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups1s", null, null).Result.ResultValue;
+      var types = App.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups1s", null, null).Result.ResultValue;
       Assert.Contains("\"Turning\"", types.GetRawText());
+   }
+
+   /// The type's name is required: emptied, the field tells so and save stays closed; given again,
+   /// both clear.
+   [Fact]
+   public void The_tool_type_editor_asks_for_a_name_and_keeps_save_closed_without_one()
+   {
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      var btn = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Components.ToolType.ToolTypeEditor.Btn(0, "", LanriNor.Client.Components.ToolType.ToolTypeLevel.Level1, null, null, null, null, null, null, null)));
+      AngleSharp.Dom.IElement Save() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave"));
+
+      btn.Find("button").Click();
+      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(10));
+      dialogs.Find("input").Change("Turning");
+      dialogs.Find("input").Change("");
+
+      dialogs.WaitForAssertion(() => Assert.Contains("Validation.Required", dialogs.Markup), TimeSpan.FromSeconds(10));
+      Assert.True(Save().HasAttribute("disabled"));
+      dialogs.Find("input").Change("Turning");
+      dialogs.WaitForAssertion(() => Assert.DoesNotContain("Validation.Required", dialogs.Markup), TimeSpan.FromSeconds(10));
+      Assert.False(Save().HasAttribute("disabled"));
    }
 
    [Fact]

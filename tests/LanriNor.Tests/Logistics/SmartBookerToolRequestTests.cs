@@ -12,7 +12,6 @@ using LanriNor.Client.Share;
 using LanriNor.Data;
 using LanriNor.Share.Logistics;
 using LanriNor.Tests.ClientShare;
-using LanriNor.Tests.Components;
 using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
@@ -32,7 +31,6 @@ public class SmartBookerToolRequestTests : LogisticsContext
     {
         using var server = SqliteServer.Start();
         var client = await Client(server);
-        Services.AddSingleton(DispatchProxyButtons.Create<IToolComponent>());
         Render<MudBlazor.MudPopoverProvider>();
         SignIn();
         int partId; string mid;

@@ -7,8 +7,6 @@ using Fun.Blazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Process;
 using LanriNor.Tests.ClientShare;
-using LanriNor.Tests.Components;
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
@@ -23,8 +21,6 @@ namespace LanriNor.Tests.Process;
 /// </summary>
 public class PlannerTests : DuploServerContext
 {
-   AppHttpClientExtensions.AppHttpClient app => App;
-
    /// Ids on the server: (job, machine location, tool cart).
    record Seed(int Job, int Machine, int Cart);
 
@@ -32,16 +28,9 @@ public class PlannerTests : DuploServerContext
    sealed record DuploRow(int Id, int? ToolNr, int CurLoc);
    sealed record JobDuploRow(int Id, int JobId, int DuploId, int? PlanPlace);
 
-   public PlannerTests()
-   {
-      // The job grid's NC folder button and the job detail's system pieces come from other parts.
-      Services.AddSingleton(DispatchProxyButtons.Create<ICNCComponent>());
-      Services.AddSingleton(DispatchProxyButtons.Create<ISystemComponent>());
-   }
-
    async Task<Seed> Ids()
    {
-      var jobs = await app.ODataQuery<JobRow>("/api/v1/Jobs", null, FSharpOption<bool>.Some(true), null, null, null);
+      var jobs = await App.ODataQuery<JobRow>("/api/v1/Jobs", null, FSharpOption<bool>.Some(true), null, null, null);
       Assert.True(jobs.IsOk, jobs.IsError ? jobs.ErrorValue.ToString() : "");
       var job = jobs.ResultValue.Value.Single(j => j.OrderNo == "ORD-1000");
       return new Seed(job.Id, job.MlocationId.Value, job.ToolCartId.Value);
@@ -49,7 +38,7 @@ public class PlannerTests : DuploServerContext
 
    async Task<FSharpList<DuploRow>> Duplos()
    {
-      var duplos = await app.ODataQuery<DuploRow>("/api/v1/Tools/Duplos", null, FSharpOption<bool>.Some(true), null, null, null);
+      var duplos = await App.ODataQuery<DuploRow>("/api/v1/Tools/Duplos", null, FSharpOption<bool>.Some(true), null, null, null);
       Assert.True(duplos.IsOk, duplos.IsError ? duplos.ErrorValue.ToString() : "");
       return duplos.ResultValue.Value;
    }
@@ -76,7 +65,7 @@ public class PlannerTests : DuploServerContext
 
    async Task<FSharpList<JobDuploRow>> Planned(int job)
    {
-      var planned = await app.ODataQuery<JobDuploRow>("/api/v1/Jobs/Duplos", null, FSharpOption<bool>.Some(true), null, null, null);
+      var planned = await App.ODataQuery<JobDuploRow>("/api/v1/Jobs/Duplos", null, FSharpOption<bool>.Some(true), null, null, null);
       Assert.True(planned.IsOk, planned.IsError ? planned.ErrorValue.ToString() : "");
       return ListModule.OfSeq(planned.ResultValue.Value.Where(d => d.JobId == job));
    }
@@ -88,7 +77,7 @@ public class PlannerTests : DuploServerContext
    {
       var seed = await Ids();
       foreach (var old in await Planned(seed.Job))
-         Assert.True((await app.Delete("/api/v1/Jobs/Duplos/" + old.Id, null, null)).IsOk);
+         Assert.True((await App.Delete("/api/v1/Jobs/Duplos/" + old.Id, null, null)).IsOk);
       int finished = 0;
       Render<MudPopoverProvider>();
       var dialogs = Render<MudDialogProvider>();
@@ -136,7 +125,7 @@ public class PlannerTests : DuploServerContext
 
       await btn.WaitForAssertionAsync(async () =>
       {
-         var job = await app.ODataQuerySingle<JobRow>("/api/v1/Jobs/" + seed.Job, null, null, null);
+         var job = await App.ODataQuerySingle<JobRow>("/api/v1/Jobs/" + seed.Job, null, null, null);
          Assert.Equal(20, job.ResultValue.Status);
       }, TimeSpan.FromSeconds(15));
    }

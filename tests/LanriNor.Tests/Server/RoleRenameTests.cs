@@ -1,13 +1,12 @@
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Threading.Tasks;
-using LanriNor.Tests.Server;
 using Xunit;
 
-namespace LanriNor.Tests.PlainStubs;
+namespace LanriNor.Tests.Server;
 
-/// Renaming a role runs as one UPDATE statement through the Z.EntityFramework.Plus hand-on
-/// (UpdateAsync -> EF Core ExecuteUpdate).
+/// The roles job renames a role (PUT /api/v1/Roles; its handler updates the row in one statement
+/// through UpdateAsync).
 public class RoleRenameTests
 {
    [Fact]
