@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Bunit;
@@ -60,15 +61,14 @@ public static class ClientStart
 /// user's rights kept as after sign-in.
 public abstract class SignedInClient : BunitContext, IAsyncLifetime
 {
-   WebApplicationFactory<LanriNor.Server.Program> factory;
+   protected WebApplicationFactory<LanriNor.Server.Program> Factory { get; } = SqliteServer.Start();
    HttpClient http;
 
    protected AppHttpClientExtensions.AppHttpClient App => Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>();
 
    async Task IAsyncLifetime.InitializeAsync()
    {
-      factory = SqliteServer.Start();
-      http = await SqliteServer.LoggedIn(factory);
+      http = await SqliteServer.LoggedIn(Factory);
       ClientStart.AddServices(this, http);
       await ClientStart.KeepRights(this);
    }
@@ -84,6 +84,44 @@ public abstract class SignedInClient : BunitContext, IAsyncLifetime
    {
       await DisposeAsync();
       http.Dispose();
-      factory.Dispose();
+      Factory.Dispose();
+   }
+}
+
+/// The client's services over a server of its own (SQLite, seeded, system init done), the browser
+/// not signed in yet: the tests sign in through the client's login view.
+public abstract class ClientAtLogin : BunitContext, IAsyncLifetime
+{
+   protected WebApplicationFactory<LanriNor.Server.Program> Factory { get; } = SqliteServer.Start();
+
+   protected HttpClient Http { get; private set; }
+
+   public async Task InitializeAsync()
+   {
+      Http = Factory.CreateClient();
+      var init = new HttpRequestMessage(HttpMethod.Put, "/api/system/SystemInit");
+      init.Headers.Add("SystemInit", SqliteServer.SecurityKey);
+      (await Http.SendAsync(init)).EnsureSuccessStatusCode();
+      // the server answers it as a browser (cookie sign-in, no bearer challenge)
+      Http.DefaultRequestHeaders.Add("client-mode", "wasm");
+      ClientStart.AddServices(this, Http);
+   }
+
+   Task IAsyncLifetime.DisposeAsync()
+   {
+      Factory.Dispose();
+      return DisposeAsync().AsTask();
+   }
+
+   /// The client's root at the given page, signed in as admin through the login view.
+   protected IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page = "")
+   {
+      Services.GetRequiredService<NavigationManager>().NavigateTo(page);
+      var cut = Render<LanriNor.Client.ClientRoot>();
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      cut.FindAll("input")[0].Input("admin");
+      cut.FindAll("input")[1].Input("admin");
+      cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
+      return cut;
    }
 }

@@ -17,53 +17,12 @@ namespace LanriNor.Tests.Client;
 
 /// The client's shell (login, menu, user button, permission manager, dashboards) with the client's
 /// own services, against the real server over SQLite with the seed.
-public class ShellTests : BunitContext, IAsyncLifetime
+public class ShellTests : ClientAtLogin
 {
-   readonly WebApplicationFactory<LanriNor.Server.Program> factory = SqliteServer.Start();
-   HttpClient http;
-
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+   /// The client's root at the given page, signed in as admin through the login view, with its menu.
+   new IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page = "")
    {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
-   public async Task InitializeAsync()
-   {
-      http = factory.CreateClient();
-      var init = new HttpRequestMessage(HttpMethod.Put, "/api/system/SystemInit");
-      init.Headers.Add("SystemInit", SqliteServer.SecurityKey);
-      (await http.SendAsync(init)).EnsureSuccessStatusCode();
-      http.DefaultRequestHeaders.Add("client-mode", "wasm");
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      LanriNor.Client.Program.AddClientServices(Services);
-      Services.AddScoped(_ => http);
-      Services.AddScoped<AppHttpClientExtensions.IHttpClientHelper, Helper>();
-      // The server has no system settings route yet (GET /api/v1/System/Settings): the login view
-      // gets the settings it waits for (no Windows login) as loaded.
-      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
-      store.CreateCVal("SystemSettings", LoadingState<LanriNor.Share.SystemSettings>.NotStartYet).Value =
-         LoadingState<LanriNor.Share.SystemSettings>.NewLoaded(new LanriNor.Share.SystemSettings("en", "LanriNor", false));
-      store.CreateCVal("SystemSettings-isFirstLoad", true).Value = false;
-   }
-
-   Task IAsyncLifetime.DisposeAsync()
-   {
-      factory.Dispose();
-      return DisposeAsync().AsTask();
-   }
-
-   /// The client's root at the given page, signed in as admin through the login view.
-   IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page = "")
-   {
-      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo(page);
-      var cut = Render<LanriNor.Client.ClientRoot>();
-      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
-      cut.FindAll("input")[0].Input("admin");
-      cut.FindAll("input")[1].Input("admin");
-      cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
+      var cut = base.SignedIn(page);
       cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), TimeSpan.FromSeconds(10));
       return cut;
    }
@@ -108,7 +67,7 @@ public class ShellTests : BunitContext, IAsyncLifetime
 
    async Task<bool> RoleHolds(string right)
    {
-      var role = await http.GetFromJsonAsync<JsonElement>("/api/v1/Roles/1?$expand=AppRoleRightLinks($expand=AppRight)");
+      var role = await Http.GetFromJsonAsync<JsonElement>("/api/v1/Roles/1?$expand=AppRoleRightLinks($expand=AppRight)");
       return role.GetProperty("AppRoleRightLinks").EnumerateArray().Any(l => l.GetProperty("AppRight").GetProperty("Name").GetString() == right);
    }
 

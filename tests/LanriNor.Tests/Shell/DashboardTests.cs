@@ -8,6 +8,7 @@ using Fun.Blazor;
 using Fun.Result;
 using LanriNor.Client.Share;
 using LanriNor.Share.Permission;
+using LanriNor.Tests.Client;
 using LanriNor.Tests.Server;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
@@ -19,50 +20,8 @@ namespace LanriNor.Tests.Shell;
 /// The dashboards (the dashboard page with its widgets, the permission manager's dashboard tab) with
 /// the client's own services, against the real server over SQLite with the seed (category "General"
 /// holding the dashboard "Overview").
-public class DashboardTests : BunitContext, IAsyncLifetime
+public class DashboardTests : ClientAtLogin
 {
-   readonly WebApplicationFactory<LanriNor.Server.Program> factory = SqliteServer.Start();
-   HttpClient http;
-
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
-   public async Task InitializeAsync()
-   {
-      http = factory.CreateClient();
-      var init = new HttpRequestMessage(HttpMethod.Put, "/api/system/SystemInit");
-      init.Headers.Add("SystemInit", SqliteServer.SecurityKey);
-      (await http.SendAsync(init)).EnsureSuccessStatusCode();
-      http.DefaultRequestHeaders.Add("client-mode", "wasm");
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      LanriNor.Client.Program.AddClientServices(Services);
-      Services.AddScoped(_ => http);
-      Services.AddScoped<AppHttpClientExtensions.IHttpClientHelper, Helper>();
-   }
-
-   Task IAsyncLifetime.DisposeAsync()
-   {
-      factory.Dispose();
-      return DisposeAsync().AsTask();
-   }
-
-   /// The client's root at the given page, signed in as admin through the login view.
-   IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page)
-   {
-      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo(page);
-      var cut = Render<LanriNor.Client.ClientRoot>();
-      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
-      cut.FindAll("input")[0].Input("admin");
-      cut.FindAll("input")[1].Input("admin");
-      cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
-      return cut;
-   }
-
    [Fact]
    public async Task A_roles_right_on_a_dashboard_chosen_in_the_permission_manager_is_written_at_the_server()
    {
@@ -76,5 +35,5 @@ public class DashboardTests : BunitContext, IAsyncLifetime
       Assert.Contains(expected, await Stored());
    }
 
-   Task<FSharpList<Permission>> Stored() => http.GetFromJsonAsync<FSharpList<Permission>>("/api/Permissions", AppHttpClientExtensions.jsonOptions);
+   Task<FSharpList<Permission>> Stored() => Http.GetFromJsonAsync<FSharpList<Permission>>("/api/Permissions", AppHttpClientExtensions.jsonOptions);
 }
