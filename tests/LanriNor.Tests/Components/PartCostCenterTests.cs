@@ -9,6 +9,7 @@ using LanriNor.Client.Components;
 using LanriNor.Client.Components.Part;
 using LanriNor.Share;
 using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Client;
 using LanriNor.Tests.Server;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
@@ -23,42 +24,8 @@ namespace LanriNor.Tests.Components;
 
 /// The part's availability per cost centre of a site, with the client's services over the SQLite
 /// server, signed in as admin.
-public class PartCostCenterTests : BunitContext, IAsyncLifetime
+public class PartCostCenterTests : SignedInClient
 {
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
-   WebApplicationFactory<LanriNor.Server.Program> factory;
-   HttpClient http;
-
-   async Task IAsyncLifetime.InitializeAsync()
-   {
-      factory = SqliteServer.Start();
-      http = await SqliteServer.LoggedIn(factory);
-      var app = new AppHttpClientExtensions.AppHttpClient(http, new Helper());
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddSingleton(app);
-      Services.AddSingleton(new ToolApi(app));
-      Services.AddSingleton(new LogisticsApi(app));
-      Services.AddSingleton(new SiteApi(app));
-      Services.AddSingleton(new AccountApi(app));
-      Services.AddScoped<LanriNor.Client.Share.Notification>();
-   }
-
-   async Task IAsyncLifetime.DisposeAsync()
-   {
-      await DisposeAsync();
-      http.Dispose();
-      factory.Dispose();
-   }
-
    [Fact]
    public void Cost_centre_availability_lists_the_cost_centres_of_the_selected_site()
    {

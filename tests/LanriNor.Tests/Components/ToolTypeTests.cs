@@ -8,6 +8,7 @@ using Fun.Blazor;
 using LanriNor.Client.Components;
 using LanriNor.Client.Components.ToolType;
 using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Client;
 using LanriNor.Tests.Server;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
@@ -22,34 +23,8 @@ namespace LanriNor.Tests.Components;
 
 /// The tool type tree (class groups 1/2, classes) and the tool type selector over the server,
 /// signed in as admin.
-public class ToolTypeTests : BunitContext, IAsyncLifetime
+public class ToolTypeTests : SignedInClient
 {
-   WebApplicationFactory<LanriNor.Server.Program> factory;
-   HttpClient http;
-   AppHttpClientExtensions.AppHttpClient app;
-
-   async Task IAsyncLifetime.InitializeAsync()
-   {
-      factory = SqliteServer.Start();
-      http = await SqliteServer.LoggedIn(factory);
-      app = new AppHttpClientExtensions.AppHttpClient(http, new NoInspectHelper());
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddSingleton(new ToolApi(app));
-      var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
-      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
-      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
-      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
-   }
-
-   async Task IAsyncLifetime.DisposeAsync()
-   {
-      await DisposeAsync();
-      http.Dispose();
-      factory.Dispose();
-   }
-
    static void Pick<T>(IRenderedComponent<T> cut, string name) where T : Microsoft.AspNetCore.Components.IComponent
    {
       cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".list-view-item"), i => i.TextContent.Trim() == name), TimeSpan.FromSeconds(10));
@@ -88,7 +63,7 @@ public class ToolTypeTests : BunitContext, IAsyncLifetime
       Pick(dialogs, "End mills");
       Pick(dialogs, "Solid carbide end mill");
 
-      var types = app.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups3s", null, null).Result.ResultValue;
+      var types = App.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups3s", null, null).Result.ResultValue;
       int nr = types.GetProperty("value").EnumerateArray().Single(t => t.GetProperty("name").GetString() == "Solid carbide end mill").GetProperty("nr").GetInt32();
       btn.WaitForAssertion(() => Assert.Equal(nr, picked?.Value), TimeSpan.FromSeconds(10));
       dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(10));

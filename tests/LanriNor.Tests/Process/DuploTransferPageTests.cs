@@ -1,96 +1,76 @@
 using System;
-using System.Collections.Generic;
-using System.Net;
-using System.Net.Http;
-using System.Text;
-using System.Text.Json;
-using System.Threading;
-using System.Threading.Tasks;
+using System.Linq;
 using Bunit;
-using Fun.Blazor;
-using LanriNor.Client.Components;
 using LanriNor.Client.Process.DuplicatesTransfer;
 using LanriNor.Share.Process;
 using LanriNor.Tests.ClientShare;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xunit;
-using static AppHttpClientExtensions;
 
 namespace LanriNor.Tests.Process;
 
-public class DuploTransferPageTests : ProcessUiContext
+/// The scanner transfer page over the server: the seed's copy 1 of tool 1001 (in the tool crib)
+/// carries the scanned code "D-1001-1"; the target is the machine "DMU 50" or one of its places.
+public class DuploTransferPageTests : LocationServerContext
 {
-   /// <summary>Answers the duplo lookup by unique text and records the transfer requests.</summary>
-   sealed class FakeServer : HttpMessageHandler
-   {
-      public readonly List<string> Transfers = new();
+   const string Code = "D-1001-1";
 
-      protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken ct)
-      {
-         string path = request.RequestUri.AbsolutePath, query = Uri.UnescapeDataString(request.RequestUri.Query);
-         object answer;
-         if (request.Method == HttpMethod.Get && path == "/api/v1/Tools/Duplos")
-         {
-            var found = query.Contains("UniqueText eq 'D-7-2'")
-               ? FSharpList<ToolDuplo>.Cons(new ToolDuplo(42, 1, 2, 100, FSharpOption<string>.Some("D-7-2"), FSharpOption<int>.Some(1), null, 7, new NrNavigation<string, int>("drill", 7)), FSharpList<ToolDuplo>.Empty)
-               : FSharpList<ToolDuplo>.Empty;
-            answer = new ODataResult<ToolDuplo>(FSharpOption<int>.Some(found.Length), found);
-         }
-         else if (request.Method == HttpMethod.Put && path == "/api/v1/Tools/Duplos/Transformation")
-         {
-            Transfers.Add(await request.Content.ReadAsStringAsync(ct));
-            answer = new ToolDuploTransferResp(3, null);
-         }
-         else
-            return new HttpResponseMessage(HttpStatusCode.NotFound);
-         return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(JsonSerializer.Serialize(answer, jsonOptions), Encoding.UTF8, "application/json") };
-      }
+   MlocationDetail Mill()
+   {
+      var (id, typeId) = Db(db => db.Locations.Where(l => l.Name == "DMU 50").Select(l => ValueTuple.Create(l.LocationId, l.LocationTypeId)).Single());
+      Db(db => db.ToolDuplos.Single(d => d.ToolNr == 1001 && d.DuploNr == 1).UniqueText = Code);
+      return new MlocationDetail(id, 0, "DMU 50", null, typeId, new LocationType(typeId, "Machine"), null);
    }
 
-   readonly FakeServer server;
-
-   public DuploTransferPageTests() : this(new FakeServer()) { }
-
-   DuploTransferPageTests(FakeServer server) : base(server) => this.server = server;
+   /// Where the copy lies on the server: (location, place).
+   (int, int?) Copy(int toolNr) => Db(db => db.ToolDuplos.Where(d => d.ToolNr == toolNr && d.DuploNr == 1).Select(d => ValueTuple.Create(d.CurLoc, d.CurPlace)).Single());
 
    // A scanned code moves that copy to the chosen machine and logs it; an unknown code logs a
    // failure and moves nothing.
    [Fact]
    public void Scanned_copy_is_moved_to_the_target_and_logged()
    {
-      var mill = new MlocationDetail(3, 0, "Mill 3", null, 2, new LocationType(2, "Machine"), null);
+      var mill = Mill();
+      var other = Copy(1002);
       var cut = Render<NodeHost>(p => p.Add(x => x.Node,
          Page2.page2(FSharpList<MlocationDetail>.Cons(mill, FSharpList<MlocationDetail>.Empty), SelectedTarget.NewLocation(mill))));
 
-      cut.Find("input").Change("D-7-2");
-      cut.WaitForAssertion(() => Assert.Equal("7-2 -> Mill 3", cut.Find(".mud-success-text").TextContent));
-      var transfer = Assert.Single(server.Transfers);
-      Assert.Contains("42", transfer);
-      Assert.Contains("Location", transfer);
+      cut.Find("input").Change(Code);
+      cut.WaitForAssertion(() => Assert.Equal("1001-1 -> DMU 50", cut.Find(".mud-success-text").TextContent), TimeSpan.FromSeconds(10));
+      Assert.Equal(mill.LocationId, Copy(1001).Item1);
 
       cut.Find("input").Change("nothing");
-      cut.WaitForAssertion(() => Assert.Contains("nothing", cut.Find(".mud-error-text").TextContent));
-      Assert.Single(server.Transfers);
+      cut.WaitForAssertion(() => Assert.Contains("nothing", cut.Find(".mud-error-text").TextContent), TimeSpan.FromSeconds(10));
+      Assert.Equal(mill.LocationId, Copy(1001).Item1);
+      Assert.Equal(other, Copy(1002));
    }
 
    // A place target sends the place (not its location) and logs the place by its name, or by its
    // dimensions when it has none.
    [Theory]
-   [InlineData("Shelf A", "7-2 -> Shelf A")]
-   [InlineData(null, "7-2 -> 1/2/3")]
+   [InlineData("T1", "1001-1 -> T1")]
+   [InlineData(null, "1001-1 -> 1/2/3")]
    public void A_place_target_moves_the_copy_into_that_place(string name, string logged)
    {
-      var mill = new MlocationDetail(3, 0, "Mill 3", null, 2, new LocationType(2, "Machine"), null);
-      var place = new LocationPlace(55, 3, 1, 2, 3, name == null ? null : FSharpOption<string>.Some(name), 0, 0, FSharpList<IntPair<int, int>>.Empty);
+      var mill = Mill();
+      var row = Db(db =>
+      {
+         var named = db.LocationPlaces.SingleOrDefault(p => p.LocationId == mill.LocationId && p.Name == name);
+         if (named != null)
+            return named;
+         var unnamed = new LanriNor.Data.LocationPlaces { LocationId = mill.LocationId, Dim1 = 1, Dim2 = 2, Dim3 = 3, Name = null };
+         db.LocationPlaces.Add(unnamed);
+         return unnamed;
+      });
+      var place = new LocationPlace(row.Id, row.LocationId, row.Dim1, row.Dim2, row.Dim3,
+         row.Name == null ? null : FSharpOption<string>.Some(row.Name), 0, 0, FSharpList<IntPair<int, int>>.Empty);
       var cut = Render<NodeHost>(p => p.Add(x => x.Node,
          Page2.page2(FSharpList<MlocationDetail>.Cons(mill, FSharpList<MlocationDetail>.Empty), SelectedTarget.NewPlace(place))));
 
-      cut.Find("input").Change("D-7-2");
+      cut.Find("input").Change(Code);
 
-      cut.WaitForAssertion(() => Assert.Equal(logged, cut.Find(".mud-success-text").TextContent));
-      var transfer = Assert.Single(server.Transfers);
-      Assert.Contains("55", transfer);
-      Assert.Contains("Place", transfer);
+      cut.WaitForAssertion(() => Assert.Equal(logged, cut.Find(".mud-success-text").TextContent), TimeSpan.FromSeconds(10));
+      Assert.Equal((mill.LocationId, (int?)row.Id), Copy(1001));
    }
 }

@@ -14,9 +14,6 @@ namespace LanriNor.Tests.Process;
 
 public class PredictionTimelineTests : ProcessUiContext
 {
-
-   public PredictionTimelineTests() : base(null) { }
-
    static PredictedFactoryNewDuploBundle Bundle(int jobId, int toolNr, DateTime start, DateTime end) =>
       new(new PredictedFactoryNewDuploResultItem(toolNr, jobId, 1),
           new JobBrief(jobId, "J" + jobId, 20, start, end, new MlocationNavigation(3, "Mill 3", null), null),
