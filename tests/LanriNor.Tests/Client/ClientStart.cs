@@ -39,6 +39,15 @@ public static class ClientStart
          sp, sp.GetRequiredService<Notification>(), sp.GetRequiredService<NavigationManager>(), http.BaseAddress));
    }
 
+   /// One of the client's services (an API class) as the client's container builds it over the
+   /// given HttpClient.
+   public static T Service<T>(HttpClient http)
+   {
+      var ctx = new BunitContext();
+      AddServices(ctx, http);
+      return ctx.Services.GetRequiredService<T>();
+   }
+
    /// As after sign-in: the user's system rights from the server in the share store.
    public static async Task KeepRights(BunitContext ctx)
    {

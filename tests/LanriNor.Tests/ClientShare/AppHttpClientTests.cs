@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
+using LanriNor.Tests.Client;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xunit;
@@ -10,43 +13,40 @@ namespace LanriNor.Tests.ClientShare;
 
 public class AppHttpClientTests
 {
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
+   /// The client's AppHttpClient over the server, and the snackbar its helper shows errors in.
+   static (AppHttpClientExtensions.AppHttpClient, MudBlazor.ISnackbar) Client(System.Net.Http.HttpClient http)
    {
-      public readonly List<AppHttpClientExtensions.HttpError> Inspected = new();
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) => Inspected.Add(error);
+      var ctx = new Bunit.BunitContext();
+      ClientStart.AddServices(ctx, http);
+      return (ctx.Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>(), ctx.Services.GetRequiredService<MudBlazor.ISnackbar>());
    }
 
    [Fact]
    public async Task Get_reads_the_servers_json_answer()
    {
       using var factory = new WebApplicationFactory<LanriNor.Server.Program>();
-      var helper = new Helper();
-      var http = new AppHttpClientExtensions.AppHttpClient(factory.CreateClient(), helper);
+      var (http, shown) = Client(factory.CreateClient());
 
       var result = await http.Get<string>("/healthz", null, null);
 
       Assert.True(result.IsOk);
       Assert.Equal("Healthy", result.ResultValue);
-      Assert.Empty(helper.Inspected);
+      Assert.Empty(shown.ShownSnackbars);
    }
 
    [Theory]
    [InlineData(false, 1)]
    [InlineData(true, 0)]
-   public async Task A_missing_route_is_NotFound_and_inspected_unless_ignored(bool ignoreInspect, int inspected)
+   public async Task A_missing_route_is_NotFound_and_shown_unless_ignored(bool ignoreInspect, int inspected)
    {
       using var factory = new WebApplicationFactory<LanriNor.Server.Program>();
-      var helper = new Helper();
-      var http = new AppHttpClientExtensions.AppHttpClient(factory.CreateClient(), helper);
+      var (http, shown) = Client(factory.CreateClient());
 
       var result = await http.Get<string>("/api/v1/NoSuchThing", FSharpOption<bool>.Some(ignoreInspect), null);
 
       Assert.True(result.IsError);
       Assert.True(result.ErrorValue.IsNotFound);
-      Assert.Equal(inspected, helper.Inspected.Count);
+      Assert.Equal(inspected, shown.ShownSnackbars.Count());
    }
 
    [Theory]
@@ -55,7 +55,7 @@ public class AppHttpClientTests
    public async Task A_configured_PUT_reaches_the_server_and_a_refusal_is_Forbidden(string key, bool accepted)
    {
       using var factory = LanriNor.Tests.Server.SqliteServer.Start();
-      var http = new AppHttpClientExtensions.AppHttpClient(factory.CreateClient(), new Helper());
+      var (http, _) = Client(factory.CreateClient());
 
       var result = await http.PutWith<Unit>("/api/system/SystemInit",
          FuncConvert.FromAction<System.Net.Http.HttpRequestMessage>(r => r.Headers.Add("SystemInit", key)), null, null);
@@ -68,7 +68,7 @@ public class AppHttpClientTests
    public async Task Post_sends_a_share_record_as_the_server_reads_it()
    {
       using var factory = LanriNor.Tests.Server.SqliteServer.Start();
-      var http = new AppHttpClientExtensions.AppHttpClient(await LanriNor.Tests.Server.SqliteServer.LoggedIn(factory), new Helper());
+      var (http, _) = Client(await LanriNor.Tests.Server.SqliteServer.LoggedIn(factory));
 
       var created = await http.Post<LanriNor.Share.Machine.MachineCuo, int>("/api/v1/Machines",
          new LanriNor.Share.Machine.MachineCuo(0, "Lathe 1", FSharpOption<string>.None), null, null);

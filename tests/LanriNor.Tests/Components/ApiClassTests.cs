@@ -5,6 +5,7 @@ using LanriNor.Share.Logistics;
 using LanriNor.Tests.Server;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
@@ -17,7 +18,7 @@ public class ApiClassTests
    {
       using var factory = SqliteServer.Start();
       using var client = await SqliteServer.LoggedIn(factory);
-      var api = new LogisticsApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
+      var api = ClientStart.Service<LogisticsApi>(client);
       var takeOne = FSharpOption<FSharpList<Query>>.Some(ListModule.OfArray(new[] { Query.NewTake(1) }));
 
       var one = await api.GetCostCenters<CostCenter>(takeOne, null, null);

@@ -8,6 +8,7 @@ using LanriNor.Data.Web;
 using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Core;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
@@ -28,8 +29,7 @@ public class ConfigHooksTests : BunitContext
          db.UserDatas.Add(new UserData { Label = "app-theme", UserId = userId, Data = "{\"Theme\":\"dark\"}", CreatedTime = DateTime.Now, UpdatedTime = DateTime.Now });
          db.SaveChanges();
       }
-      Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
+      ClientStart.AddServices(this, client);
       IAdaptiveValue<Fun.Result.LoadingState<bool>> isDark = null;
       var renderFn = FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(hook =>
       {

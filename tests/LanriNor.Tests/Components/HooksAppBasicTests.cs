@@ -10,6 +10,7 @@ using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
@@ -22,8 +23,7 @@ public class HooksAppBasicTests : BunitContext
    {
       using var factory = SqliteServer.Start();
       var client = await SqliteServer.LoggedIn(factory);
-      Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new LogisticsApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper())));
+      ClientStart.AddServices(this, client);
       var loaded = new ChangeableValue<LoadingState<FSharpList<CostCenter>>>[2];
       int renders = 0;
       FSharpFunc<IComponentHook, Task<NodeRenderFragment>> renderFn = FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(hook =>

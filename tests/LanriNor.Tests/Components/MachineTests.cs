@@ -15,6 +15,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using MudBlazor.Services;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
@@ -29,12 +30,8 @@ public class MachineTests : BunitContext, IAsyncLifetime
    async Task<(IDisposable, AppHttpClientExtensions.AppHttpClient)> Start()
    {
       var factory = SqliteServer.Start();
-      var http = new AppHttpClientExtensions.AppHttpClient(await SqliteServer.LoggedIn(factory), new NoInspectHelper());
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new MachineApi(http));
-      return (factory, http);
+      ClientStart.AddServices(this, await SqliteServer.LoggedIn(factory));
+      return (factory, Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>());
    }
 
    [Fact]

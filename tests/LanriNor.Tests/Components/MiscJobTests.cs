@@ -18,6 +18,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using MudBlazor.Services;
+using LanriNor.Tests.Client;
 using Xunit;
 using static LanriNor.Share.Reports;
 
@@ -42,24 +43,12 @@ public class MiscJobTests : BunitContext, IAsyncLifetime
          .UseSetting("WTSettings:UserDashboardsDir", dashboards)
          .UseSetting("WTSettings:UserReportsDir", reports));
       http = await SqliteServer.LoggedIn(factory);
-      var app = new AppHttpClientExtensions.AppHttpClient(http, new NoInspectHelper());
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddBlazoredLocalStorage();
-      Services.AddSingleton(app);
-      Services.AddSingleton(new WTDashboardApi(app));
-      Services.AddSingleton(new ReportApi(app));
-      Services.AddSingleton(new ToolApi(app));
-      Services.AddSingleton(new MachineApi(app));
-      Services.AddSingleton(new RCStateApi(app));
-      Services.AddSingleton(new SystemApi(app));
-      Services.AddScoped<ISystemComponent, VelsaNexComponent>();
+      ClientStart.AddServices(this, http);
       // As after sign-in: the current user and the chosen site are in the share store.
       var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
       var user = store.CreateCVal("CurrentUser", Fun.Result.LoadingState<LanriNor.Share.Account.AccountResp>.Loading);
       var site = store.CreateCVal<FSharpOption<LanriNor.Share.SiteBrief>>("SelectedSite", null);
-      var rights = await new AccountApi(app).GetRights<LanriNor.Share.Account.AppUserRights>(null);
+      var rights = await Services.GetRequiredService<AccountApi>().GetRights<LanriNor.Share.Account.AppUserRights>(null);
       var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<LanriNor.Share.Account.AppUserRights>.Empty);
       TransactionModule.transact(FuncConvert.FromAction(() =>
       {

@@ -20,6 +20,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using MudBlazor.Services;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
@@ -28,14 +29,6 @@ namespace LanriNor.Tests.Components;
 /// signed in as admin.
 public class RenderFragmentJobTests : BunitContext, IAsyncLifetime
 {
-   sealed class Helper : AppHttpClientExtensions.IHttpClientHelper
-   {
-      public string GetCookie() => "";
-      public string GetBaseUrl() => "";
-      public bool IsLightMode => false;
-      public void InspectResponseError(AppHttpClientExtensions.HttpError error) { }
-   }
-
    // The machine runs many builds at once; renders after a server call can take a while.
    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
@@ -55,20 +48,9 @@ public class RenderFragmentJobTests : BunitContext, IAsyncLifetime
          db.Rctools.Add(new Rctools { ToolsNr = 1001, Revision = 1, ChangeFromState = 1, ChangeToState = 1, ChangeDate = DateTime.Now.AddDays(-1), LanriNorUser = "admin", ChangeReason = "new" });
          await db.SaveChangesAsync();
       }
-      var app = new AppHttpClientExtensions.AppHttpClient(http, new Helper());
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddSingleton(app);
-      Services.AddSingleton(new RCStateApi(app));
-      Services.AddSingleton(new MachineApi(app));
-      Services.AddSingleton(new SystemApi(app));
-      Services.AddSingleton(new ToolApi(app));
+      ClientStart.AddServices(this, http);
       // The signed-in admin holds every right.
-      var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
-      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
-      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
-      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
+      await ClientStart.KeepRights(this);
    }
 
    async Task IAsyncLifetime.DisposeAsync()

@@ -10,6 +10,7 @@ using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.FSharp.Core;
 using MudBlazor;
+using LanriNor.Tests.Client;
 using Xunit;
 using DataGridExtensions = LanriNor.Client.Components.DataGridExtensions;
 using ToolListHooks = LanriNor.Client.Components.ToolList.Hooks;
@@ -26,9 +27,7 @@ public class ToolListLoadTests : BunitContext
    public async Task The_search_words_pick_the_lists_and_their_numbers_go_to_the_store(string search, int found)
    {
       using var factory = SqliteServer.Start();
-      var http = new AppHttpClientExtensions.AppHttpClient(await SqliteServer.LoggedIn(factory), new NoInspectHelper());
-      Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new ToolApi(http));
+      ClientStart.AddServices(this, await SqliteServer.LoggedIn(factory));
       Task<GridData<ToolListBrief>> load = null;
       IComponentHook theHook = null;
       var renderFn = FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(hook =>

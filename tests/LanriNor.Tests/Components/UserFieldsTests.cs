@@ -12,6 +12,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using MudBlazor.Services;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Components;
@@ -27,10 +28,7 @@ public class UserFieldsTests(SignedInServer server) : BunitContext, IClassFixtur
    [Fact]
    public void A_label_saved_in_the_settings_names_the_forms_field_and_input_sets_the_value()
    {
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddScoped(_ => new AppHttpClientExtensions.AppHttpClient(server.Client, new NoInspectHelper()));
+      ClientStart.AddServices(this, server.Client);
       var dialogs = Render<MudDialogProvider>();
       var fields = new[] { "U1", "U2" };
       var btn = Render<NodeHost>(p => p.Add(x => x.Node, UserFields.SettingsBtn("toollists", fields)));

@@ -5,6 +5,7 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using LanriNor.Client.Components;
 using LanriNor.Tests.Components;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
@@ -39,7 +40,7 @@ public class ListJobTests(SignedInServer server) : IClassFixture<SignedInServer>
       var (factory, client) = (server.Factory, server.Client);
       var source = (await client.GetFromJsonAsync<JsonElement>("/api/v1/ToolLists?$top=1")).GetProperty("value")[0].GetProperty("nr").GetInt32();
       var copy = await (await client.PostAsJsonAsync($"/api/v1/ToolLists/{source}/Duplication", new { ident = "Copy" })).Content.ReadFromJsonAsync<int>();
-      var tools = new ToolApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
+      var tools = ClientStart.Service<ToolApi>(client);
       var copied = (await tools.GetToolList<LanriNor.Share.Tool.ToolListCuo>(copy, null)).ResultValue;
       Assert.Equal((copy, "Copy"), (copied.Number, copied.Ident));
       using var scope = factory.Services.CreateScope();

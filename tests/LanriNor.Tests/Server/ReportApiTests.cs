@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using LanriNor.Client.Components;
 using LanriNor.Tests.Components;
 using Microsoft.FSharp.Core;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
@@ -26,7 +27,7 @@ public class ReportApiTests
       Assert.Equal(new[] { @"UserReport:6-Stock\Transactions\Transactions.mrt" },
          await client.GetFromJsonAsync<string[]>("/api/v1/Reports/6-Stock/Templates"));
 
-      var reports = new ReportApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
+      var reports = ClientStart.Service<ReportApi>(client);
       var query = new LanriNor.Share.Reports.ReportQuery(1, @"UserReport:6-Stock\Transactions\Transactions.mrt", 1, "pdf", new[] { 3, 4 }, FSharpOption<System.Guid>.None);
       var printed = await reports.Print("pdf", query, default);
       Assert.Equal("Transactions\nSite: 1\nUser: 1\nIds: 3,4\n", await client.GetStringAsync(printed.ResultValue));

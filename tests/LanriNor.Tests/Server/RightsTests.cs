@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Microsoft.FSharp.Collections;
 using LanriNor.Share.Permission;
 using LanriNor.Tests.Components;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
@@ -39,7 +40,7 @@ public class RightsTests
    {
       using var factory = SqliteServer.Start();
       using var admin = await SqliteServer.LoggedIn(factory);
-      var http = new AppHttpClientExtensions.AppHttpClient(admin, new NoInspectHelper());
+      var http = ClientStart.Service<AppHttpClientExtensions.AppHttpClient>(admin);
       async Task<FSharpList<Permission>> Read() => (await http.Get<FSharpList<Permission>>("/api/Permissions", null, null)).ResultValue;
       Assert.Contains(await Read(), p => p.Target.Equals(PermissionTarget.ModifyPermission));
 
