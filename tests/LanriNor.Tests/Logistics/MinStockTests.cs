@@ -28,7 +28,6 @@ public class MinStockTests : LogisticsContext
     {
         using var server = SqliteServer.Start();
         var client = await Client(server);
-        Services.AddScoped<ISystemComponent, VelsaNexComponent>();
         int site = (await client.Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("siteNr").GetInt32();
         int part = (await client.Rows("/api/v1/Parts?$filter=Descript eq 'Drill D8.5'"))[0].GetProperty("id").GetInt32();
         await client.PostAsJsonAsync("/api/v1/Logistics/SiteParts", new { siteNr = site, partId = part, orderMin = 8, orderMax = 20, orderQuant, stock = 0, available = 0, place = "R1", price = 12.5, preferred = true, dduration = (string)null });
