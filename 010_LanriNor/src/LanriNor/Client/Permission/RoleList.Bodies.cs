@@ -182,17 +182,14 @@ public static partial class RoleList
                     builder.OpenComponent<MudPaper>(index);
                     builder.AddAttribute(index + 1, "Class", "pa-2 ma-1");
                     builder.AddAttribute(index + 2, "Elevation", 0);
-                    builder.AddAttribute(index + 3, "onclick", EventCallback.Factory.Create<MouseEventArgs>(comp, () =>
-                    {
-                        onSelected.Invoke(role);
-                        return new RoleItemFunc(hook, accountApi, role).Invoke(null);
-                    }));
+                    builder.AddAttribute(index + 3, "onclick", EventCallback.Factory.Create<MouseEventArgs>(comp, () => { onSelected.Invoke(role); }));
                     builder.AddAttribute(index + 4, "ChildContent", (RenderFragment)(tb =>
                     {
                         tb.OpenElement(0, "div");
                         tb.AddAttribute(1, "style", "display: flex; align-items: center; gap: 4px; cursor: pointer; ");
+                        // Not static: the row shows the role now at its place (renamed, or another after a delete).
                         tb.AddContent(2, (RenderFragment)(tb2 =>
-                            DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(selected =>
+                            new DslAdaptive.AdaptiviewBuilder(null, FSharpOption<bool>.Some(false), null).Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(selected =>
                                 selected ? new NodeRenderFragment(new FragmentEnumerable(new[] { SelectedMark, rowOf.Invoke(role) }).Invoke) : rowOf.Invoke(role)),
                                 isSelected.Invoke(role))).Invoke(comp, tb2, 0)));
                         tb.CloseElement();
