@@ -577,6 +577,28 @@ namespace StateMachines
             }
         }
 
+        /// <summary>
+        /// The client share's scripts, as the client's own index.html loads them: charts, pan and
+        /// zoom, image zoom, the module shims, the QR scanner, its index.js (chartUtils,
+        /// qrcodeScanner, audioUtils...) and the ezcad module that imports "three".
+        /// </summary>
+        internal static class ClientShareScripts
+        {
+            internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
+            {
+                foreach (string file in new[] { "chart.js", "panzoom.min.js", "image-zoom.js", "es-module-shims.js", "html5-qrcode.min.js", "index.js", "ezcad@0.0.2.js" })
+                {
+                    builder.OpenElement(index, "script");
+                    if (file.StartsWith("ezcad"))
+                        builder.AddAttribute(index + 1, "type", "module");
+                    builder.AddAttribute(index + 2, "src", "/_content/" + "LanriNor.Web" + ".Client.Share/" + file);
+                    builder.CloseElement();
+                    index += 3;
+                }
+                return index;
+            }
+        }
+
         internal sealed class DocumentParts
         {
             public NodeRenderFragment Root;
@@ -589,14 +611,16 @@ namespace StateMachines
             }
 
             /// <summary>
-            /// The body: the client's root, the scripts of MudBlazor, Monaco (in their order) and
-            /// the dashboard, then the Blazor script that starts the root.
+            /// The body: the client's root, the scripts of MudBlazor, the client share (before
+            /// Monaco's AMD loader, so chart.js sets window.Chart instead of calling define),
+            /// Monaco (in their order) and the dashboard, then the Blazor script that starts the root.
             /// </summary>
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenElement(index, "body");
                 int next = Root.Invoke(comp, builder, index + 1);
                 next = MudBlazorScript.Invoke(comp, builder, next);
+                next = ClientShareScripts.Invoke(comp, builder, next);
                 next = MonacoLoaderScript.Invoke(comp, builder, next);
                 next = MonacoRequireConfigScript.Invoke(comp, builder, next);
                 next = MonacoEditorScript.Invoke(comp, builder, next);
