@@ -244,6 +244,10 @@ public static partial class AppHttpClientExtensions
       var cookie = helper.GetCookie();
       if (!string.IsNullOrEmpty(cookie))
         req.Headers.TryAddWithoutValidation("Cookie", cookie);
+      // The light client calls from the server, with no browser's user agent: the header makes
+      // the server take its cookie (Auth.IsBrowserClient) instead of asking for a bearer token.
+      if (helper.IsLightMode)
+        req.Headers.TryAddWithoutValidation("client-mode", "light");
       return req;
     }
 

@@ -21,6 +21,10 @@ public partial class Program
       services.AddScoped<ConnectionStringsStorage>();
       services.AddScoped<DashboardConfigurator>(SetupWTDashboards.DashboardHandlers.DashboardConfiguratorFactory);
       services.AddScoped(SetupClient.SetupHttpClientHelperFactory.Invoke);
+      // The light client's circuit takes the client's own services; its API calls carry the
+      // signed-in user's cookie from the helper, so the HttpClient keeps no cookies of its own.
+      LanriNor.Client.Program.AddClientServices(services);
+      services.AddScoped(_ => new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseCookies = false }));
    }
 
    static partial void MapPartEndpoints(WebApplication app)

@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.OData;
+using Microsoft.AspNetCore.Rewrite;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
@@ -86,6 +87,9 @@ public partial class Program
       app.UseSwagger();
       app.UseSwaggerUI(Startup.SwaggerUIConfigurer.Invoke);
       // The WebAssembly client's files under /client, the Client.Share assets under /_content.
+      // The light page's base is /light/, so the JS initializers the hub lists ("client/_framework/...")
+      // are asked for under /light/client: they are sent to the same files under /client.
+      app.UseRewriter(new RewriteOptions().AddRedirect("^light/client/(.*)", "/client/$1"));
       app.UseBlazorFrameworkFiles("/client");
       app.UseStaticFiles();
       // The public folder the server writes into (report outputs under /temp-reports, the logo).

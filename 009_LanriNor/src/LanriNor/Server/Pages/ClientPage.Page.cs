@@ -16,6 +16,9 @@ namespace LanriNor.Server.Pages
     /// </summary>
     public partial class ClientPage
     {
+        /// <summary>The client's root view (the same as the WebAssembly client's ClientRoot).</summary>
+        public override NodeRenderFragment Render() => LanriNor.Client.App.RootView;
+
         public static NodeRenderFragment page(ClientPageMode pageType, HttpContext ctx)
         {
             var model = new Fragments.PageModel(
