@@ -1,4 +1,8 @@
 using System.Linq;
+using Bunit;
+using Fun.Blazor;
+using LanriNor.Tests.ClientShare;
+using MudBlazor.Services;
 using System.Threading.Tasks;
 using LanriNor.Client.Components;
 using LanriNor.Share;
@@ -55,5 +59,23 @@ public class ComponentBrowserFaultTests
       var stl = await client.GetAsync("/api/v1/Parts/1/STL");
 
       Assert.Equal(shape, await stl.Content.ReadAsByteArrayAsync());
+   }
+
+   /// The tools widget's settings view (chosen in the dashboard's widget picker) binds its switch
+   /// through an F# quotation of ToolConfig.AutoPrintMarkReport, which needs ToolConfig to be an F#
+   /// record: the picker threw "not an F# record type" instead of showing the switch.
+   [Fact]
+   public async Task Tools_widget_settings_show_the_auto_print_switch_and_give_it_back_as_json()
+   {
+      await using var ctx = new BunitContext();
+      ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+      ctx.Services.AddMudServices();
+      ctx.Services.AddFunBlazorWasm();
+      var props = new WidgetConfigViewProp("t", "{\"autoPrintMarkReport\":false}", null, null);
+
+      var cut = ctx.Render<NodeHost>(p => p.Add(x => x.Node, Widgets.toolsWidgetConfig.Invoke(props)));
+
+      await cut.Find("input[type=checkbox]").ChangeAsync(new Microsoft.AspNetCore.Components.ChangeEventArgs { Value = true });
+      Assert.Contains("\"autoPrintMarkReport\":true", props.GetConfig.Invoke(null));
    }
 }

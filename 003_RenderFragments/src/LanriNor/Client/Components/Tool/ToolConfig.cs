@@ -8,10 +8,12 @@ namespace LanriNor.Client.Components.Tool;
 /// Immutable tool print setting with the same shape and rules as PartConfig.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class ToolConfig : IEquatable<ToolConfig>, IStructuralEquatable, IComparable<ToolConfig>, IComparable, IStructuralComparable
 {
     internal bool autoPrintEnabled;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public bool AutoPrintMarkReport => autoPrintEnabled;
 
     public ToolConfig(bool autoPrintMarkReport)
