@@ -589,13 +589,15 @@ namespace StateMachines
             }
 
             /// <summary>
-            /// The body: the client's root, the scripts of MudBlazor, Monaco (in their order) and
+            /// The body: the client's root, the client share's scripts, the scripts of MudBlazor, Monaco (in their order) and
             /// the dashboard, then the Blazor script that starts the root.
             /// </summary>
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenElement(index, "body");
                 int next = Root.Invoke(comp, builder, index + 1);
+                // the client share's scripts (moveOrResize, html5-qrcode, chart.js...), as the starter's page has them
+                next = LanriNor.Client.Share.JsInterop.sharedJsInterop.Invoke(comp, builder, next);
                 next = MudBlazorScript.Invoke(comp, builder, next);
                 next = MonacoLoaderScript.Invoke(comp, builder, next);
                 next = MonacoRequireConfigScript.Invoke(comp, builder, next);

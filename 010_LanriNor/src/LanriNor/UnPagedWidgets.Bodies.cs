@@ -78,7 +78,7 @@ namespace LanriNor.Client.Dashboard
     {
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) =>
         child<MoveOrResize.MoveBar>(new AttrRenderFragment(new OnMovedAttr(new MoveHandler(isEditing, item, setItem, config)).Invoke),
-          new RenderFragment(new TitleBarRender(titleBar, FSharpOption<IComponent>.Some(null)).Invoke)).Invoke(comp, builder, index);
+          new RenderFragment(new TitleBarRender(titleBar, FSharpOption<IComponent>.Some(comp)).Invoke)).Invoke(comp, builder, index);
     }
 
     /// <summary>The resize corner (edit mode).</summary>
@@ -86,7 +86,7 @@ namespace LanriNor.Client.Dashboard
     {
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) =>
         child<MoveOrResize.ResizeBar>(new AttrRenderFragment(new OnResizedAttr(new ResizeHandler(item, setItem, config)).Invoke),
-          new RenderFragment(new MoveIconRender(null).Invoke)).Invoke(comp, builder, index);
+          new RenderFragment(new MoveIconRender(FSharpOption<IComponent>.Some(comp)).Invoke)).Invoke(comp, builder, index);
     }
 
     /// <summary>The widget's view, rebuilt when the item's refresh counter changes; nothing for an unknown widget.</summary>
@@ -136,7 +136,10 @@ namespace LanriNor.Client.Dashboard
         return AValModule.constant<NodeRenderFragment>((comp, builder, index) =>
         {
           builder.OpenElement(index, "div");
-          builder.AddAttribute(index + 1, "style", "position: relative; width: 100%; height: 100%; overflow: auto; ");
+          // as large as the cards reach (the panel around it is placed absolutely, so it takes this size)
+          var configs = items.Select(DashboardItemConfig.From).ToArray();
+          builder.AddAttribute(index + 1, "style", "position: relative; width: " + configs.Select(c => c.Left + c.Width).DefaultIfEmpty(0).Max()
+            + "px; height: " + configs.Select(c => c.Top + c.Height).DefaultIfEmpty(0).Max() + "px; ");
           int next = new RendersList(cards).Invoke(comp, builder, index + 2);
           builder.CloseElement();
           return next;

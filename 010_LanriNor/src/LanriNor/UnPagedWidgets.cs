@@ -222,7 +222,7 @@ namespace LanriNor
           this.Handler = handler;
         }
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
-          builder.AddAttribute(index, "OnMoved", Handler);
+          builder.AddAttribute(index, "OnMoved", (object)Handler);
           return index + 1;
         }
       }
@@ -285,7 +285,7 @@ namespace LanriNor
           this.Handler = handler;
         }
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
-          builder.AddAttribute(index, "OnResized", Handler);
+          builder.AddAttribute(index, "OnResized", (object)Handler);
           return index + 1;
         }
       }
