@@ -31,7 +31,7 @@ public class ComponentBrowserFaultTests
          db.AppSettings.Add(new LanriNor.Data.AppSettings { Setting = "RCCommentMandatory", ValB = true });
          db.SaveChanges();
       }
-      var api = new SystemApi(new AppHttpClientExtensions.AppHttpClient(client, new NoInspectHelper()));
+      var api = LanriNor.Tests.Client.ClientStart.Service<SystemApi>(client);
 
       var settings = await api.GetWTSettings<AppSetting>(null, FSharpOption<bool>.Some(true), FSharpOption<int>.Some(500));
 

@@ -26,44 +26,14 @@ namespace LanriNor.Tests.Process;
 /// The duplo table (ToolDuploTable.Create) with the client's services over the server (SQLite,
 /// seeded), signed in as admin: its place, location and tool columns on the server's rows.
 /// </summary>
-public class DuploTableColumnsTests : BunitContext, IAsyncLifetime
+public class DuploTableColumnsTests : LanriNor.Tests.Client.SignedInClient
 {
-   WebApplicationFactory<LanriNor.Server.Program> factory;
-   HttpClient http;
-   AppHttpClientExtensions.AppHttpClient app;
-
-   async Task IAsyncLifetime.InitializeAsync()
-   {
-      factory = SqliteServer.Start();
-      http = await SqliteServer.LoggedIn(factory);
-      app = new AppHttpClientExtensions.AppHttpClient(http, new NoInspectHelper());
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Services.AddSingleton(app);
-      Services.AddSingleton(new ProcessApi(app));
-      Services.AddSingleton(new ToolApi(app));
-      Services.AddScoped<IToolComponent, ToolComponent>();
-      var rights = await new AccountApi(app).GetRights<AppUserRights>(null);
-      var store = (IStoreManager)Services.GetRequiredService<IShareStore>();
-      var userRights = store.CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty);
-      TransactionModule.transact(FuncConvert.FromAction(() => userRights.Value = rights.ResultValue.Value));
-   }
-
-   async Task IAsyncLifetime.DisposeAsync()
-   {
-      await DisposeAsync();
-      http.Dispose();
-      factory.Dispose();
-   }
-
    JsonElement Place(string name) =>
-      app.ODataQuery<JsonElement>($"/api/v1/Locations/Places?$filter=Name eq '{name}'", null, null, null, null, null).Result.ResultValue.Value.Head;
+      App.ODataQuery<JsonElement>($"/api/v1/Locations/Places?$filter=Name eq '{name}'", null, null, null, null, null).Result.ResultValue.Value.Head;
 
    IRenderedComponent<NodeHost> RenderTable()
    {
-      Render<MudBlazor.MudPopoverProvider>();
-      var cut = Render<NodeHost>(p => p.Add(x => x.Node, ToolDuploTable.Create(null, null, null, null, null, null, null, null)));
+      var cut = Show(ToolDuploTable.Create(null, null, null, null, null, null, null, null));
       cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Tool crib")), TimeSpan.FromSeconds(20));
       return cut;
    }
