@@ -130,6 +130,28 @@ public class ShellBrowserJobTests : BunitContext, IAsyncLifetime
    }
 
    [Fact]
+   public async Task A_user_made_as_the_user_form_sends_it_signs_in_with_the_new_password()
+   {
+      (await http.PostAsJsonAsync("/api/v1/Users", new { appUserId = 0, name = "worker", password = (string)null, newPassword = "secret1" })).EnsureSuccessStatusCode();
+      var client = factory.CreateClient();
+      client.DefaultRequestHeaders.Add("client-mode", "wasm");
+      var login = await client.PostAsync("/api/login?wasm=true",
+         new FormUrlEncodedContent(new System.Collections.Generic.Dictionary<string, string> { ["Username"] = "worker", ["Password"] = "secret1" }));
+      Assert.Equal(HttpStatusCode.OK, login.StatusCode);
+   }
+
+   [Fact]
+   public async Task A_role_given_a_site_in_the_sites_tab_can_be_deleted()
+   {
+      (await http.PostAsJsonAsync("/api/v1/Roles", new { UserRoleId = 0, UserRole = "Operators" })).EnsureSuccessStatusCode();
+      var roles = await http.GetFromJsonAsync<JsonElement>("/api/v1/Roles?$filter=UserRole eq 'Operators'");
+      var id = roles.GetProperty("value")[0].GetProperty("userRoleId").GetInt32();
+      (await http.PostAsync($"/api/v1/Sites/1/Role/{id}", null)).EnsureSuccessStatusCode();
+
+      Assert.Equal(HttpStatusCode.OK, (await http.DeleteAsync($"/api/v1/Roles/{id}")).StatusCode);
+   }
+
+   [Fact]
    public void A_list_row_shows_the_item_now_at_its_place_when_the_list_comes_again_in_another_order()
    {
       var items = new ChangeableValue<FSharpList<string>>(ListModule.OfArray(new[] { "Stock" }));

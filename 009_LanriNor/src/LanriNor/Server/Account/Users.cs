@@ -157,8 +157,9 @@ namespace LanriNor.Server.Account
                 var m = new AppUsers { Name = dto.Name, Phash = "" };
                 toolDb.AppUsers.Add(m);
                 await toolDb.SaveChangesAsync();
-                // The hash takes the user's id, so it is written once the id is known.
-                m.Phash = hash(m, dto.Password);
+                // The hash takes the user's id, so it is written once the id is known. The client's
+                // user form gives the password as the new one.
+                m.Phash = hash(m, dto.NewPassword ?? dto.Password);
                 await toolDb.SaveChangesAsync();
                 return FSharpResult<int, ResponseError<string>>.NewOk(m.AppUserId);
             }
@@ -172,7 +173,7 @@ namespace LanriNor.Server.Account
                 // gives the current password with the new one.
                 if (!request.ByAdmin && dto.NewPassword != null && m.Phash != hash(m, dto.Password))
                     return FSharpResult<int, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Login.InvalidUserOrPassword"), request));
-                var newPassword = request.ByAdmin ? dto.Password : dto.NewPassword;
+                var newPassword = request.ByAdmin ? dto.NewPassword ?? dto.Password : dto.NewPassword;
                 if (!string.IsNullOrEmpty(dto.Name))
                     m.Name = dto.Name;
                 if (newPassword != null)
@@ -226,12 +227,13 @@ namespace LanriNor.Server.Account
         public async Task<FSharpResult<Unit, ResponseError<string>>> Handle(DeleteRole request, CancellationToken cancellationToken)
         {
 
-            var role = await toolDb.AppUserRoles.Include(x => x.AppUserRoleLinks).Include(x => x.AppRoleRightLinks).FirstOrDefaultAsync(x => x.UserRoleId == request.Id);
+            var role = await toolDb.AppUserRoles.Include(x => x.AppUserRoleLinks).Include(x => x.AppRoleRightLinks).Include(x => x.SiteUserRoleLinks).FirstOrDefaultAsync(x => x.UserRoleId == request.Id);
             if (role == null)
                 return FSharpResult<Unit, ResponseError<string>>.NewError(ResponseError.create(i18n.t("Permissions.Message.RoleIsNotExist"), request));
 
             toolDb.AppUserRoleLinks.RemoveRange(role.AppUserRoleLinks);
             toolDb.AppRoleRightLinks.RemoveRange(role.AppRoleRightLinks);
+            toolDb.SiteUserRoleLinks.RemoveRange(role.SiteUserRoleLinks);
             toolDb.AppUserRoles.Remove(role);
             await toolDb.SaveChangesAsync();
             return FSharpResult<Unit, ResponseError<string>>.NewOk(null!);
