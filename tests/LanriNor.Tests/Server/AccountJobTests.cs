@@ -34,7 +34,8 @@ public class AccountJobTests
       try { Assert.Equal(new byte[] { 137, 80 }, await anonymous.GetByteArrayAsync("/api/v1/System/ExternalLogo")); }
       finally { System.IO.File.Delete(SystemPaths.externalLogoFile); }
       (await client.PostAsync("/api/logout", null)).EnsureSuccessStatusCode();
-      Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("/api/Permissions")).StatusCode);
+      // the cookie's challenge sends the client to the login redirect, which answers 400
+      Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync("/api/Permissions")).StatusCode);
    }
 
    [Fact]
