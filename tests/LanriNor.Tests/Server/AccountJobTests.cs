@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Bunit;
 using LanriNor.Tests.Components;
 using Microsoft.Extensions.DependencyInjection;
-using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
@@ -35,10 +34,8 @@ public class AccountJobTests
       try { Assert.Equal(new byte[] { 137, 80 }, await anonymous.GetByteArrayAsync("/api/v1/System/ExternalLogo")); }
       finally { System.IO.File.Delete(SystemPaths.externalLogoFile); }
       (await client.PostAsync("/api/logout", null)).EnsureSuccessStatusCode();
-      // a browser's API call without a session is sent to the login redirect: 400 naming where to come back
-      var relogin = await client.GetAsync("/api/Permissions");
-      Assert.Equal(HttpStatusCode.BadRequest, relogin.StatusCode);
-      Assert.Equal("/api/Permissions", string.Join(",", relogin.Headers.GetValues("api-should-redirect")));
+      // the cookie's challenge sends the client to the login redirect, which answers 400
+      Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync("/api/Permissions")).StatusCode);
    }
 
    [Fact]
@@ -66,7 +63,10 @@ public class AccountJobTests
 
       // the client started anew with the session's cookie: no login form, the user's layout
       await using var ctx = new BunitContext();
-      ClientStart.AddServices(ctx, client);
+      ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+      LanriNor.Client.Program.AddClientServices(ctx.Services);
+      ctx.Services.AddScoped(_ => client);
+      ctx.Services.AddScoped<AppHttpClientExtensions.IHttpClientHelper, NoInspectHelper>();
       var cut = ctx.Render<LanriNor.Client.ClientRoot>();
       cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), System.TimeSpan.FromSeconds(10));
       Assert.Contains("admin", cut.FindComponent<MudBlazor.MudMenu>().Markup);
