@@ -7,6 +7,10 @@ using Xunit;
 
 namespace LanriNor.Tests.Starter;
 
+/// The server logs through Serilog's process-wide logger, which a starter hosted by another test
+/// in this process would take over: this runs alone, as the server does in its own process.
+[CollectionDefinition(nameof(StarterLogViewTests), DisableParallelization = true)]
+[Collection(nameof(StarterLogViewTests))]
 public class StarterLogViewTests
 {
    [Fact]
