@@ -40,8 +40,8 @@ namespace LanriNor.Client.Login
               ? (returnUrl1.ToString() ?? "") 
               : navigationManager.Uri.Contains("login") 
                 ? JsInterop.IsLightApp(jSRuntime) 
-                    ? $"/{"client"}" 
-                    : $"/{"light"}" 
+                    ? $"/{"light"}" 
+                    : $"/{"client"}" 
                 : navigationManager.Uri;
             // A missing username yields an empty string, which the form's required validator then
             // rejects.
