@@ -34,7 +34,7 @@ namespace LanriNor.Client.Logistics.Histories
             string filterStr = BuildGridFilter(hook, context);
             TransactionModule.transact<Unit>(new FilterStrUpdater { filterStr = filterStr, @this = CreateFilterStr(hook) });
             LogisticsApi logistics = hook.ServiceProvider.GetRequiredService<LogisticsApi>();
-            string orderBy = string.Join(",", state.SortDefinitions.Select(s => s.SortBy.Replace('.', '/') + (s.Descending ? " desc" : "")));
+            string orderBy = string.Join(",", state.SortDefinitions.Select(s => ODataPath(s.SortBy.Replace('.', '/')) + (s.Descending ? " desc" : "")));
             List<Query> queries = BookingQueries(filterStr, string.IsNullOrEmpty(orderBy) ? "Nr desc" : orderBy);
             queries.Add(Query.NewSkip(state.Page * state.PageSize));
             queries.Add(Query.NewTake(state.PageSize));

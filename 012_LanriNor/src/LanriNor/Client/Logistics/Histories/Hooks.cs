@@ -52,6 +52,9 @@ public static partial class Hooks
     /// or the receiver. Any filters set on the grid narrow the rows further.
     /// </summary>
     [CompilationArgumentCounts([1, 1])]
+    /// <summary>A grid column's path as the server names it: PartOrDefault is the part navigation Part.</summary>
+    internal static string ODataPath(string path) => path.Replace("PartOrDefault/", "Part/");
+
     public static string BuildGridFilter(IComponentHook hook, DataGridContext<TransactionItem, Unit> context)
     {
         int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
@@ -178,7 +181,9 @@ public static partial class Hooks
             // The grid state is turned into its own filter context, which reuses the variable that
             // held the site context; from here on only the grid filters are read from it.
             filterContext = LanriNor.Client.Share.Table.ToODataFilter<TransactionItem, object>(state, null, null);
-            string stateQuery = filterContext.ToQuery();
+            // A part column reads the C# record's PartOrDefault where the F# record had its
+            // option field Part, the navigation the server knows.
+            string stateQuery = ODataPath(filterContext.ToQuery());
             // When the grid has no active filters, nothing is appended and the query limits by
             // site alone. Otherwise the grid filters go in their own parentheses, so the result
             // reads as site-group "and" (grid filters).
