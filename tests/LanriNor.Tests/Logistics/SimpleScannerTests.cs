@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using System.Net.Http.Json;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Bunit;
+using FSharp.Data.Adaptive;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Client.Logistics.SmartBooker;
+using LanriNor.Share.Logistics;
+using LanriNor.Tests.ClientShare;
+using LanriNor.Tests.Server;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Xunit;
+using Hooks = LanriNor.Client.Logistics.SmartBooker.Hooks;
+using ScannerHooks = LanriNor.Client.Logistics.SmartBooker.SimpleScanner.Hooks;
+using Stores = LanriNor.Client.Logistics.SmartBooker.Stores;
+
+namespace LanriNor.Tests.Logistics;
+
+/// The simple scanner widget: its first page over the server, and a scanned QR code choosing the source cost centre.
+public class SimpleScannerTests : LogisticsContext
+{
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+
+    [Fact]
+    public async Task The_scanners_first_page_shows_and_a_scanned_cost_centre_becomes_the_source()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+        Render<MudBlazor.MudDialogProvider>();
+        SignIn();
+        var costCenters = (await client.GetFromJsonAsync<JsonElement>("/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
+            .Select(c => new CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
+        CostCenter Of(int type) => costCenters.First(c => c.AccountTypeNr == type);
+        IComponentHook hook = Hook();
+        var site = new SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
+        await Hooks.UpdateGeneralConfig(hook, new GeneralConfig(ListModule.OfArray(new[] { site }), null, true, false, false, 60));
+
+        var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.simpleScannerWidget(new WidgetViewProp(""))));
+        widget.WaitForAssertion(() => Assert.Contains("Widgets.SimpleScanner.CheckArticles", widget.Markup), Wait);
+        widget.WaitForAssertion(() => Assert.Contains("Common.BtnClear", widget.Markup), Wait);
+        FSharpList<CostCenter> sources = FSharpList<CostCenter>.Empty;
+        for (int i = 0; i < 100 && (sources = Hooks_Steps.FromCostCenters(hook).GetValue(AdaptiveToken.Top)).IsEmpty; i++)
+            await Task.Delay(100);
+        Assert.False(sources.IsEmpty);
+        // A second code within a second of the last is dropped; the scanner's start counts as the last.
+        await Task.Delay(1200);
+
+        await widget.InvokeAsync(() => ScannerHooks.tryUpdateArticleByQrcodeHandler(hook, sources.Head.Caption.ToUpperInvariant(), FuncConvert.FromAction<Article>(_ => { })));
+        var from = Stores.StepsStore(hook).Value.FromCostCenter;
+        Assert.True(from.IsReady);
+        Assert.Equal(sources.Head.Nr, from.Value2.Value.Nr);
+        widget.WaitForAssertion(() => Assert.Contains("Common.From: " + sources.Head.Caption, widget.Markup), Wait);
+    }
+}
