@@ -65,6 +65,9 @@ public static class DashboardBar
         return index + 6;
     };
 
+    /// <summary>An adaptive view keyed by its name, so the name view and the edit fields (both first in the bar) are not taken for each other.</summary>
+    static DslAdaptive.AdaptiviewBuilder keyed(string key) => new DslAdaptive.AdaptiviewBuilder(FSharpOption<object>.Some(key), null, null);
+
     static NodeRenderFragment sequence(params NodeRenderFragment[] nodes) => (comp, builder, index) =>
         nodes.Aggregate(index, (next, node) => node.Invoke(comp, builder, next));
 
@@ -123,7 +126,7 @@ public static class DashboardBar
         NodeRenderFragment content;
         if (!isEditing)
         {
-            var name = DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<string, NodeRenderFragment>(n => (comp, builder, index) =>
+            var name = keyed("name").Run(AValModule.map(FuncConvert.FromFunc<string, NodeRenderFragment>(n => (comp, builder, index) =>
             {
                 builder.OpenComponent<MudText>(index);
                 builder.AddAttribute(index + 1, "Typo", Typo.h6);
@@ -137,7 +140,7 @@ public static class DashboardBar
         }
         else
         {
-            var fields = DslAdaptive.adapt.Run(AValModule.bind(FuncConvert.FromFunc<Tuple<string, FSharpFunc<string, Unit>>, IAdaptiveValue<NodeRenderFragment>>(n =>
+            var fields = keyed("fields").Run(AValModule.bind(FuncConvert.FromFunc<Tuple<string, FSharpFunc<string, Unit>>, IAdaptiveValue<NodeRenderFragment>>(n =>
                 AValModule.map(FuncConvert.FromFunc<Tuple<string, FSharpFunc<string, Unit>>, NodeRenderFragment>(d => sequence(textField(t("Common.Name"), n), textField(t("Common.Remark"), d))),
                     form.Form.UseField(x => x.Description))), form.Form.UseField(x => x.Name)));
             var pageMode = DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<Tuple<bool, FSharpFunc<bool, Unit>>, NodeRenderFragment>(p => (comp, builder, index) =>
