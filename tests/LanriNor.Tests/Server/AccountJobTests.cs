@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Bunit;
 using LanriNor.Tests.Components;
 using Microsoft.Extensions.DependencyInjection;
+using LanriNor.Tests.Client;
 using Xunit;
 
 namespace LanriNor.Tests.Server;
@@ -63,10 +64,7 @@ public class AccountJobTests
 
       // the client started anew with the session's cookie: no login form, the user's layout
       await using var ctx = new BunitContext();
-      ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-      LanriNor.Client.Program.AddClientServices(ctx.Services);
-      ctx.Services.AddScoped(_ => client);
-      ctx.Services.AddScoped<AppHttpClientExtensions.IHttpClientHelper, NoInspectHelper>();
+      ClientStart.AddServices(ctx, client);
       var cut = ctx.Render<LanriNor.Client.ClientRoot>();
       cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), System.TimeSpan.FromSeconds(10));
       Assert.Contains("admin", cut.FindComponent<MudBlazor.MudMenu>().Markup);
