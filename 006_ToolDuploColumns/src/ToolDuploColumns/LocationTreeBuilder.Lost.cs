@@ -46,8 +46,9 @@ namespace ToolDuploColumns
         internal sealed partial class ItemTemplateRenderer
         {
             /// <summary>A tree item per location the caller's filter keeps (all without one).</summary>
-            internal RenderFragment Invoke(MlocationDetail item)
+            internal RenderFragment Invoke(TreeItemData<MlocationDetail> data)
             {
+                MlocationDetail item = data.Value;
                 if (filterItem != null && !filterItem.Value.Invoke(item))
                     return new RenderFragment(tb => { });
                 NodeRenderFragment treeItem = BuildTreeItem(onSelect, canExpandItem, allowEdit, hook, i18n, rootLocation, setFilterStr, selectedId, item, isAutoLoadedSelectedIdFirstTime, null);

@@ -676,8 +676,9 @@ namespace ToolDuploColumns
             {
                 int num;
                 num = this.render.Invoke(comp, builder, index);
+                // MudBlazor 7 takes the tree's items as TreeItemData.
                 builder.AddAttribute(num, "Items", 
-                    (object)this.initialItem);
+                    (object)(IReadOnlyCollection<TreeItemData<LanriNor.Share.Process.MlocationDetail>>)System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(this.initialItem, x => new TreeItemData<LanriNor.Share.Process.MlocationDetail> { Value = x })));
                 return num + 1;
             }
         }
@@ -819,7 +820,10 @@ namespace ToolDuploColumns
 
             internal int Invoke(Microsoft.AspNetCore.Components.IComponent _arg1, Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "ServerData", (object)this.value);
+                // MudBlazor 7 takes the children as TreeItemData.
+                var load = this.value;
+                builder.AddAttribute(index, "ServerData", (object)new Func<LanriNor.Share.Process.MlocationDetail, Task<IReadOnlyCollection<TreeItemData<LanriNor.Share.Process.MlocationDetail>>>>(async parent =>
+                    System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(await load(parent), x => new TreeItemData<LanriNor.Share.Process.MlocationDetail> { Value = x }))));
                 return index + 1;
             }
         }
@@ -1325,7 +1329,7 @@ namespace ToolDuploColumns
                 int next = attrs.Invoke(comp, builder, num);
                 builder.AddAttribute(next, 
                     "ItemTemplate", 
-                    (object)new Microsoft.AspNetCore.Components.RenderFragment<LanriNor.Share.Process.MlocationDetail>(
+                    (object)new Microsoft.AspNetCore.Components.RenderFragment<TreeItemData<LanriNor.Share.Process.MlocationDetail>>(
                         new ItemTemplateRenderer(this.onSelect, this.filterItem, this.canExpandItem, this.allowEdit, 
                             this.hook, this.i18n, this.isAutoLoadedSelectedIdFirstTime, this.rootLocation, 
                                 this.setFilterStr, this.selectedId, 
