@@ -350,7 +350,8 @@ internal static partial class SiteSelectorFragments
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.AddAttribute(index, "SearchFunc", value);
+            // MudBlazor 7's SearchFunc also takes a cancellation token (the search ignores it).
+            builder.AddAttribute(index, "SearchFunc", new Func<string, System.Threading.CancellationToken, Task<IEnumerable<FSharpOption<SiteBrief>>>>((q, _) => value(q)));
             return index + 1;
         }
     }

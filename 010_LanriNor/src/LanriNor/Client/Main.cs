@@ -87,7 +87,6 @@ namespace LanriNor.Client
     static void set<T>(ChangeableValue<T> cval, T value) =>
       TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { cval.Value = value; return null; }));
 
-    /// <summary>The menu in a drawer, the bar with the drawer's button and the user's button, the routed page.</summary>
     /// <summary>
     /// The user's background checks (the tool request notifications the settings switch on), run
     /// one after another from a queue until the page goes.
@@ -114,9 +113,11 @@ namespace LanriNor.Client
       public void Dispose() => queue.Writer.TryComplete();
     }
 
+    /// <summary>The menu in a drawer, the bar with the drawer's button, the site selector (over the user's sites) and the user's button, the routed page.</summary>
     static NodeRenderFragment layout(IComponentHook hook, IShareStore store, IUserComponent user)
     {
       startBackgroundChecks(hook);
+      Components.Site.SiteSelector.UserSitesHook(hook);
       var drawerOpen = new ChangeableValue<bool>(true);
       return DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(open => (comp, builder, index) =>
       {
@@ -135,7 +136,8 @@ namespace LanriNor.Client
             bar.CloseComponent();
             bar.OpenComponent<MudSpacer>(4);
             bar.CloseComponent();
-            user.UserConfigBtn(null, FSharpOption<Color>.Some(Color.Inherit), null, null).Invoke(comp, bar, 5);
+            int next = Components.Site.SiteSelector.siteSelector.Invoke(comp, bar, 5);
+            user.UserConfigBtn(null, FSharpOption<Color>.Some(Color.Inherit), null, null).Invoke(comp, bar, next);
           }));
           tb.CloseComponent();
           tb.OpenComponent<MudDrawer>(4);
