@@ -79,9 +79,10 @@ namespace LanriNor.Client.Dashboard
 
             var itemAttrs = new AttrRenderFragment((comp, builder, index) =>
             {
-                // Sets only the MdAndUp breakpoint, leaving column widths at their defaults.
+                // A whole row per widget: the item holds its widget within the page's width.
                 builder.AddAttribute(index, "Breakpoint", Breakpoint.MdAndUp);
-                return index + 1;
+                builder.AddAttribute(index + 1, "xs", 12);
+                return index + 2;
             });
 
             var cardAttrs = new AttrRenderFragment((comp, builder, index) =>
