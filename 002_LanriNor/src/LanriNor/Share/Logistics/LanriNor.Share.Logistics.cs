@@ -23,6 +23,8 @@ namespace LanriNor.Share.Logistics
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly string CostCenterCaption;
 
+        // The server's cost centre types (/api/v1/CostCenterTypes, AccountTypes rows) name the key "Nr".
+        [System.Text.Json.Serialization.JsonPropertyName("nr")]
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Number
         {
