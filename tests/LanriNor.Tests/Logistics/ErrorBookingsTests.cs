@@ -30,9 +30,7 @@ public class ErrorBookingsTests : LogisticsContext
         var client = await Client(server);
         Render<MudBlazor.MudPopoverProvider>();
         SignIn();
-        var costCenters = (await client.GetFromJsonAsync<JsonElement>("/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
-            .Select(c => new CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
-        CostCenter Of(int type) => costCenters.First(c => c.AccountTypeNr == type);
+        var Of = await CostCentersByType(client);
         // A booking from stock (1), then marked as booked out of the non-bookable cost centre
         // (type 4), as a failed booking is kept.
         var booked = await (await client.PostAsJsonAsync("/api/v1/Action", new { partId = 1, actionTypeNr = 1, accountNrFrom = 1, accountNrTo = 2, value = 3, userName = "admin", text = "" })).Content.ReadAsStringAsync();

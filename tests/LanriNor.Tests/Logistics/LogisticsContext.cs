@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Bunit;
 using Fun.Blazor;
@@ -21,6 +22,14 @@ public abstract class LogisticsContext : BunitContext, IAsyncLifetime
         var client = await SqliteServer.LoggedIn(server);
         ClientStart.AddServices(this, client);
         return client;
+    }
+
+    /// The server's cost centres, the first of each account type by its type.
+    protected static async Task<System.Func<int, LanriNor.Share.Logistics.CostCenter>> CostCentersByType(System.Net.Http.HttpClient client)
+    {
+        var costCenters = (await System.Net.Http.Json.HttpClientJsonExtensions.GetFromJsonAsync<System.Text.Json.JsonElement>(client, "/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
+            .Select(c => new LanriNor.Share.Logistics.CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
+        return type => costCenters.First(c => c.AccountTypeNr == type);
     }
 
     /// As after sign-in: the admin (Administrators, role 1) and the seeded site are in the share store.

@@ -33,9 +33,7 @@ public class SimpleScannerTests : LogisticsContext
         Render<MudBlazor.MudPopoverProvider>();
         Render<MudBlazor.MudDialogProvider>();
         SignIn();
-        var costCenters = (await client.GetFromJsonAsync<JsonElement>("/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
-            .Select(c => new CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
-        CostCenter Of(int type) => costCenters.First(c => c.AccountTypeNr == type);
+        var Of = await CostCentersByType(client);
         IComponentHook hook = Hook();
         var site = new SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
         await Hooks.UpdateGeneralConfig(hook, new GeneralConfig(ListModule.OfArray(new[] { site }), null, true, false, false, 60));

@@ -38,9 +38,7 @@ public class SmartBookerBookingTests : LogisticsContext
         SignIn();
 
         // The seeded site's cost centres by account type; its first part gets a unit number to scan.
-        var costCenters = (await client.GetFromJsonAsync<JsonElement>("/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
-            .Select(c => new CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
-        CostCenter Of(int type) => costCenters.First(c => c.AccountTypeNr == type);
+        var Of = await CostCentersByType(client);
         int partId; string mid;
         using (var scope = server.Services.CreateScope())
         {
