@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -52,6 +54,65 @@ namespace LanriNor.Server.Dashboard
         {
             var result = await CreateOrUpdateDashboard.createOrUpdateDashboardTask(extraDb, i18n, Auth.GetCurrentUser(HttpContext).Value.Name, id, input);
             return result.IsOk ? Ok(result.ResultValue) : BadRequest(result.ErrorValue);
+        }
+
+        /// A dashboard is deleted with its widgets; its categories no longer list it.
+        [HttpDelete("Dashboards/{id}")]
+        public async Task<IActionResult> DeleteDashboard(int id)
+        {
+            var dashboard = await extraDb.Dashboards.Include(d => d.Categories).SingleOrDefaultAsync(d => d.Id == id);
+            if (dashboard is null) return NotFound();
+            foreach (var category in dashboard.Categories)
+            {
+                category.DashboardsJson = JsonSerializer.Serialize(JsonSerializer.Deserialize<int[]>(category.DashboardsJson ?? "[]").Where(x => x != id).ToArray());
+                if (category.DefaultDashboardId == id) category.DefaultDashboardId = null;
+            }
+            extraDb.Dashboards.Remove(dashboard);
+            await extraDb.SaveChangesAsync();
+            return Ok();
+        }
+
+        /// The dashboard categories (the client's category tree reads them with their dashboards).
+        [HttpGet("DashboardCategories")]
+        public ControllerExtensions.ODataResult GetDashboardCategories(ODataQueryOptions<LanriNor.Data.Web.DashboardCategory> options) =>
+            ControllerExtensions.cnv<LanriNor.Data.Web.DashboardCategory>(options, extraDb.DashboardCategories.AsNoTracking(), null);
+
+        /// A category is added (POST) or saved again (PUT) from the client's DashboardCategoryCuo.
+        [HttpPost("DashboardCategories")]
+        public async Task<IActionResult> CreateCategory([FromBody] DashboardCategoryCuo input)
+        {
+            var category = new LanriNor.Data.Web.DashboardCategory();
+            extraDb.DashboardCategories.Add(setCategory(category, input));
+            await extraDb.SaveChangesAsync();
+            return Ok(category.Id);
+        }
+
+        [HttpPut("DashboardCategories/{id}")]
+        public async Task<IActionResult> UpdateCategory(int id, [FromBody] DashboardCategoryCuo input)
+        {
+            var category = await extraDb.DashboardCategories.FindAsync(id);
+            if (category is null) return NotFound();
+            setCategory(category, input);
+            await extraDb.SaveChangesAsync();
+            return Ok(id);
+        }
+
+        static LanriNor.Data.Web.DashboardCategory setCategory(LanriNor.Data.Web.DashboardCategory category, DashboardCategoryCuo input)
+        {
+            category.Name = input.Name;
+            category.Description = input.Description;
+            category.Color = input.Color;
+            category.DefaultDashboardId = input.DefaultDashboardId == null ? null : input.DefaultDashboardId.Value;
+            category.Order = input.Order;
+            return category;
+        }
+
+        /// A category is deleted with the dashboards it holds (and their widgets).
+        [HttpDelete("DashboardCategories/{id}")]
+        public async Task<IActionResult> DeleteCategory(int id)
+        {
+            await extraDb.Dashboards.Where(d => d.CategoryId == id).ExecuteDeleteAsync();
+            return await extraDb.DashboardCategories.Where(c => c.Id == id).ExecuteDeleteAsync() == 0 ? NotFound() : Ok();
         }
     }
 }

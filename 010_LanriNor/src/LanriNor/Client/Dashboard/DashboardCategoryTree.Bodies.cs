@@ -41,25 +41,13 @@ namespace LanriNor.Client.Dashboard
     /// <summary>The categories with their dashboards (and the dashboards' items), as the server keeps them.</summary>
     internal static async Task<LoadingState<FSharpList<ShareCategory>>> loadCategories(AppHttpClient http)
     {
-      var result = await http.Get<JsonElement>("/api/v1/Dashboards?$expand=Categories,Items", FSharpOption<bool>.Some(true), null);
+      var result = await http.Get<JsonElement>("/api/v1/DashboardCategories?$expand=Dashboards($expand=Items)", FSharpOption<bool>.Some(true), null);
       if (result.IsError) return LoadingState<FSharpList<ShareCategory>>.NotStartYet;
-      var categories = new Dictionary<int, (JsonElement category, List<ShareDashboard> dashboards)>();
-      foreach (var d in result.ResultValue.GetProperty("value").EnumerateArray())
+      var list = result.ResultValue.GetProperty("value").EnumerateArray().Select(c =>
       {
-        var dashboard = toDashboard(d);
-        foreach (var c in d.GetProperty("Categories").EnumerateArray())
-        {
-          int id = c.GetProperty("Id").GetInt32();
-          if (!categories.TryGetValue(id, out var entry)) categories[id] = entry = (c, new List<ShareDashboard>());
-          entry.dashboards.Add(dashboard);
-        }
-      }
-      var list = categories.Select(kv =>
-      {
-        var c = kv.Value.category;
         var defaultId = c.TryGetProperty("DefaultDashboardId", out var di) && di.ValueKind == JsonValueKind.Number ? FSharpOption<int>.Some(di.GetInt32()) : null;
-        return new ShareCategory(kv.Key, text(c, "Name"), text(c, "Description"), text(c, "Color"), defaultId, c.GetProperty("Order").GetInt32(),
-          ListModule.OfSeq(kv.Value.dashboards.OrderBy(x => x.Order)));
+        return new ShareCategory(c.GetProperty("Id").GetInt32(), text(c, "Name"), text(c, "Description"), text(c, "Color"), defaultId, c.GetProperty("Order").GetInt32(),
+          ListModule.OfSeq(c.GetProperty("Dashboards").EnumerateArray().Select(toDashboard).OrderBy(x => x.Order)));
       });
       return LoadingState<FSharpList<ShareCategory>>.NewLoaded(ListModule.OfSeq(list.OrderBy(x => x.Order)));
     }
@@ -115,7 +103,8 @@ namespace LanriNor.Client.Dashboard
       var clickable = new AttrRenderFragment(new ClickableCategoryRenderer(ctx.onSelect, category, title).Invoke);
       int next = new ExpandableCategoryRenderer(ctx.onSelect, ctx.nav, category, clickable).Invoke(comp, builder, index + 1);
       var dashboards = category.Dashboards.OrderBy(DashboardOrderSelector.Instance.Invoke)
-        .Select(d => DslAdaptive.adapt.Run(AValModule.bind(new DashboardItemClosure(ctx.selectedItem, ctx.onSelect, category, d),
+        // Keyed by the dashboard: the adaptive view takes its value once, so a renamed dashboard (the categories loaded again) needs a view of its own.
+        .Select(d => new DslAdaptive.AdaptiviewBuilder(FSharpOption<object>.Some(d), null, null).Run(AValModule.bind(new DashboardItemClosure(ctx.selectedItem, ctx.onSelect, category, d),
           LanriNor.Client.Components.Stores.HasPermission(ctx.store, LanriNor.Share.Permission.PermissionTarget.NewDashboard(d.Id), LanriNor.Share.Permission.Right.Read))))
         .ToArray();
       builder.AddAttribute(next, "ChildContent", new RenderFragment(new CategoryContentRenderer(html.fragment(dashboards), comp).Invoke));
@@ -152,12 +141,28 @@ namespace LanriNor.Client.Dashboard
       }
     }
 
-    /// <summary>The categories page (the menu's dashboard categories link): the tree, whose dashboards link to their pages.</summary>
+    /// <summary>
+    /// The categories page (the menu's dashboard categories link): the tree, whose dashboards link
+    /// to their pages; the edit switch above it turns it into the tree's editor.
+    /// </summary>
     internal static NodeRenderFragment categoriesPage =>
-      html.inject(FuncConvert.FromFunc<IComponentHook, NodeRenderFragment>(hook =>
+      html.inject(FuncConvert.FromFunc<Tuple<IComponentHook, NavigationManager>, NodeRenderFragment>(x =>
       {
+        var hook = x.Item1;
         useCategories(hook, false);
-        return dashboardCategoryTree(AValModule.constant<FSharpOption<ShareDashboard>>(null), null);
+        var editing = new ChangeableValue<bool>(false);
+        var view = dashboardCategoryTree(AValModule.constant<FSharpOption<ShareDashboard>>(null), null);
+        var editor = DashboardTreeEditor.editor(hook, Share.Hooks.GetShareStore(hook), x.Item2);
+        return DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(isEditing => (comp, builder, index) =>
+        {
+          builder.OpenComponent<MudIconButton>(index);
+          builder.AddAttribute(index + 1, "Icon", isEditing ? Icons.Material.Filled.Done : Icons.Material.Filled.Edit);
+          builder.AddAttribute(index + 2, "title", "edit");
+          builder.AddAttribute(index + 3, "OnClick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(comp,
+            () => TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { editing.Value = !isEditing; return null; }))));
+          builder.CloseComponent();
+          return (isEditing ? editor : view).Invoke(comp, builder, index + 4);
+        }), editing));
       }));
   }
 }
