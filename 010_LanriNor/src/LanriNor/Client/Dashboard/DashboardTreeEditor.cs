@@ -36,18 +36,17 @@ public static class DashboardTreeEditor
     static NodeRenderFragment sequence(params NodeRenderFragment[] nodes) => (comp, builder, index) =>
         nodes.Aggregate(index, (next, node) => node.Invoke(comp, builder, next));
 
-    static NodeRenderFragment button(string text, string icon, Color color, bool disabled, Action onClick) => (comp, builder, index) =>
+    static NodeRenderFragment button(string text, string icon, Color color, Action onClick) => (comp, builder, index) =>
     {
         builder.OpenComponent<MudButton>(index);
         builder.AddAttribute(index + 1, "Variant", Variant.Filled);
         builder.AddAttribute(index + 2, "Color", color);
         builder.AddAttribute(index + 3, "Size", Size.Small);
         builder.AddAttribute(index + 4, "StartIcon", icon);
-        builder.AddAttribute(index + 5, "Disabled", disabled);
-        builder.AddAttribute(index + 6, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(comp, onClick));
-        builder.AddAttribute(index + 7, "ChildContent", (RenderFragment)(tb => tb.AddContent(0, text)));
+        builder.AddAttribute(index + 5, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(comp, onClick));
+        builder.AddAttribute(index + 6, "ChildContent", (RenderFragment)(tb => tb.AddContent(0, text)));
         builder.CloseComponent();
-        return index + 8;
+        return index + 7;
     };
 
     /// <summary>The category (its order kept, or the next one for a new category) under the given name.</summary>
@@ -95,8 +94,8 @@ public static class DashboardTreeEditor
             DeleteBtn.Create(FuncConvert.FromFunc<Unit, Task<Unit>>(_ => afterWrite(hook, selected, http.Delete(deleteUrl, null, null))), null, FSharpOption<Size>.Some(Size.Small),
                 null, null, FSharpOption<Color>.Some(Color.Error), null, FSharpOption<Variant>.Some(Variant.Filled), null, null, FSharpOption<string>.Some(t("Common.BtnDelete"))),
             categoryItem != null
-                ? button(t("Common.BtnAdd"), Icons.Material.Filled.Add, Color.Default, false, () => set(selected, FSharpOption<AndOrEditItem>.Some(AndOrEditItem.NewDashboard(category.Value.Id, null))))
-                : button("Open", Icons.Material.Filled.OpenInNew, Color.Default, false, () => nav.NavigateTo("dashboard/" + dashboard.Value.Id, false, false)));
+                ? button(t("Common.BtnAdd"), Icons.Material.Filled.Add, Color.Default, () => set(selected, FSharpOption<AndOrEditItem>.Some(AndOrEditItem.NewDashboard(category.Value.Id, null))))
+                : button("Open", Icons.Material.Filled.OpenInNew, Color.Default, () => nav.NavigateTo("dashboard/" + dashboard.Value.Id, false, false)));
         // Keyed anew: the adaptive view takes its value once, and each selection has its own form.
         return new DslAdaptive.AdaptiviewBuilder(FSharpOption<object>.Some(new object()), null, null).Run(AValModule.map(FuncConvert.FromFunc<string, NodeRenderFragment>(n => (comp, builder, index) =>
         {
@@ -108,8 +107,7 @@ public static class DashboardTreeEditor
             builder.CloseComponent();
             builder.OpenElement(index + 5, "div");
             builder.AddAttribute(index + 6, "style", "display: flex; gap: 8px; margin-top: 12px; ");
-            // A name is needed: save stays disabled while it is empty.
-            int next = sequence(button(t("Common.BtnSave"), Icons.Material.Filled.Save, Color.Primary, string.IsNullOrWhiteSpace(n), save), actions).Invoke(comp, builder, index + 7);
+            int next = sequence(button(t("Common.BtnSave"), Icons.Material.Filled.Save, Color.Primary, save), actions).Invoke(comp, builder, index + 7);
             builder.CloseElement();
             return next;
         }), name));
@@ -139,7 +137,7 @@ public static class DashboardTreeEditor
                 tb.OpenComponent<MudItem>(0);
                 tb.AddAttribute(1, "xs", 4);
                 tb.AddAttribute(2, "ChildContent", (RenderFragment)(tb2 => sequence(
-                    button(ShareStore.GetI18n((IStoreManager)store).Value.tran("Common.BtnAdd", Array.Empty<object>()), Icons.Material.Filled.CreateNewFolder, Color.Primary, false,
+                    button(ShareStore.GetI18n((IStoreManager)store).Value.tran("Common.BtnAdd", Array.Empty<object>()), Icons.Material.Filled.CreateNewFolder, Color.Primary,
                         () => set(selected, FSharpOption<AndOrEditItem>.Some(AndOrEditItem.NewCategory(null)))),
                     tree).Invoke(comp, tb2, 0)));
                 tb.CloseComponent();
