@@ -116,10 +116,15 @@ namespace LanriNor.Client.Dashboard
         builder.AddAttribute(next, "ChildContent", (RenderFragment)(tb =>
         {
           int i = new HeaderRegion(isEditing, titleBar, moveBar).Invoke(comp, tb, 0);
-          tb.OpenRegion(i);
+          // The widget takes the card below the title bar and places its own absolute parts (the
+          // job and duplo lists' header bands) there, not over the title bar that moves the card.
+          tb.OpenElement(i, "div");
+          tb.AddAttribute(i + 1, "style", "position: relative; flex: 1; min-height: 0; display: flex; flex-direction: column; ");
+          tb.OpenRegion(i + 2);
           new WidgetState(store, item, widget).Invoke(comp, tb, 0);
           tb.CloseRegion();
-          new ResizerRegion(isEditing, resizer).Invoke(comp, tb, i + 1);
+          tb.CloseElement();
+          new ResizerRegion(isEditing, resizer).Invoke(comp, tb, i + 3);
         }));
         builder.CloseComponent();
         return next + 1;
