@@ -262,7 +262,7 @@ public static partial class NCFileExplorer
         public override bool Invoke(NCFolderObjectFile x)
         {
             NCObjectFile ncFile = x.NcobjectsFilesNrNavigation;
-            if (ncFile.Equals(defaultSelectedFile, LanguagePrimitives.GenericEqualityComparer))
+            if (ncFile.Nr == defaultSelectedFile.Nr)
             {
                 return true;
             }

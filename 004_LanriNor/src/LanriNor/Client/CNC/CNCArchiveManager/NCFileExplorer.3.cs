@@ -288,9 +288,9 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
 
             public override bool Invoke(NCFolderObjectFile x)
             {
-                // Compares only the aol part of each entry with the default file, so entries with
-                // equal aol are all treated as matches.
-                return x.NcobjectsFilesNrNavigation.Equals(defaultSelectedFile, LanguagePrimitives.GenericEqualityComparer);
+                // Compares the entry's file with the default file by its number, so the file stays
+                // selected after a save has changed its revision and dates.
+                return x.NcobjectsFilesNrNavigation.Nr == defaultSelectedFile.Nr;
             }
         }
 
