@@ -168,23 +168,28 @@ public static class WTDataSeed
         // temp directory, a folder with one program, and the admin role allowed every verb.
         var ncMachine = new Ncmachines { Name = "DMU 50", Descript = "5 axis", CommandToolTip = "Special function" };
         var ncType = new NcobjectTypes { Caption = "NC", Descript = "NC program", FileExtension = "nc", InternalServerType = 1, UseFile = true };
-        db.NcmachinePath.Add(new NcmachinePath { NcmachineNrNavigation = ncMachine, NcobjectTypeNrNavigation = ncType, FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LanriNor", "NC") });
+        // An HTML document (the archive's rich document, extension html) and a tool list put into a
+        // folder (the server's internal type 2, no file).
+        var htmlType = new NcobjectTypes { Caption = "HTML", Descript = "Document", FileExtension = "html", InternalServerType = 1, UseFile = true };
+        var toolListType = new NcobjectTypes { Caption = "Tool list", Descript = "Tool list", InternalServerType = 2 };
+        foreach (var type in new[] { ncType, htmlType })
+            db.NcmachinePath.Add(new NcmachinePath { NcmachineNrNavigation = ncMachine, NcobjectTypeNrNavigation = type, FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LanriNor", "NC") });
         var ncStatus = new NcfolderStati { Pos = 1, Descript = "Released" };
         var ncFolder = new Ncfolders { NcmachineNrNavigation = ncMachine, Name = "O1000", No = 1000, RelDir = "O1000", NcfolderStatusNrNavigation = ncStatus, DateInserted = now, UserIdinserted = AdminName };
         var ncFile = new NcobjectsFiles { NcobjectTypeNrNavigation = ncType, FileName = "O1000.nc", RelDir = "O1000", ToolListNrNavigation = toolList, DateInserted = now, UserIdinserted = AdminName };
         db.NcfoldersObjectsFiles.Add(new NcfoldersObjectsFiles { NcfolderNrNavigation = ncFolder, NcobjectsFilesNrNavigation = ncFile });
         adminRole.NcroleMachines.Add(new NcroleMachines { NcmachineNrNavigation = ncMachine });
         adminRole.NcroleFolderStati.Add(new NcroleFolderStati { NcfolderStatusNrNavigation = ncStatus });
-        adminRole.NcroleObjectTypes.Add(new NcroleObjectTypes { NcobjectTypeNrNavigation = ncType });
-        foreach (var verb in Enum.GetValues<LanriNor.Share.CNC.NCObjectAction>())
-            adminRole.NcroleObjectTypeVerbs.Add(new NcroleObjectTypeVerbs
-            {
-                NcobjectTypeVerbNrNavigation = new NcobjectTypeVerbs
+        var verbs = Enum.GetValues<LanriNor.Share.CNC.NCObjectAction>().Select(verb => new NcobjectVerbs { Nr = (int)verb, Name = verb.ToString(), Descript = verb.ToString() }).ToArray();
+        foreach (var type in new[] { ncType, htmlType, toolListType })
+        {
+            adminRole.NcroleObjectTypes.Add(new NcroleObjectTypes { NcobjectTypeNrNavigation = type });
+            foreach (var verb in verbs)
+                adminRole.NcroleObjectTypeVerbs.Add(new NcroleObjectTypeVerbs
                 {
-                    NcobjectTypeNrNavigation = ncType,
-                    NcobjectVerbNrNavigation = new NcobjectVerbs { Nr = (int)verb, Name = verb.ToString(), Descript = verb.ToString() }
-                }
-            });
+                    NcobjectTypeVerbNrNavigation = new NcobjectTypeVerbs { NcobjectTypeNrNavigation = type, NcobjectVerbNrNavigation = verb }
+                });
+        }
         db.SaveChanges();
 
         // The hash takes the user's id, so it is written once the id is known.
