@@ -190,7 +190,7 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
       {
         // The app-version query string makes browsers fetch the placeholder again after an upgrade
         // instead of serving a stale cached copy.
-        setImgSrc.Invoke("/_content/LanriNor.Client.Share/assets/broken-image.png?" + SYS.cacheByAppVersion);
+        setImgSrc.Invoke("/_content/LanriNor.Web.Client.Share/assets/broken-image.png?" + SYS.cacheByAppVersion);
       }
     }
 
