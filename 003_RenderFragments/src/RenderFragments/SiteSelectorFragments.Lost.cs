@@ -4,6 +4,7 @@ using Fun.Blazor;
 using Fun.Result;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using LanriNor.Share;
@@ -57,8 +58,18 @@ internal static partial class SiteSelectorFragments
 
     internal sealed partial class SiteSelectorRender
     {
-        /// <summary>The selector on a raised paper.</summary>
+        /// <summary>
+        /// The chosen site as a chip (a click clears the choice, Hooks.HandleClick); without one,
+        /// the selector on a raised paper.
+        /// </summary>
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) =>
-            new PaperComponent(siteSelector, new AttrRenderFragment(ElevatedStyleAttributes.Invoke)).Invoke(comp, builder, index);
+            DslAdaptive.adapt.Run(AValModule.map(FSharpFunc<FSharpOption<SiteBrief>, NodeRenderFragment>.FromConverter(site => site == null
+                ? new NodeRenderFragment(new PaperComponent(siteSelector, new AttrRenderFragment(ElevatedStyleAttributes.Invoke)).Invoke)
+                : new NodeRenderFragment(new ChipComponent(new AttrRenderFragment((c, b, i) =>
+                    {
+                        int next = ColorAttribute.Invoke(c, b, i);
+                        b.AddAttribute(next, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(c, new Action<MouseEventArgs>(new HookMouseHandler(hook).Invoke)));
+                        return next + 1;
+                    }), new NodeRenderFragment(new LiteralContent(site.Value.Name).Invoke)).Invoke)), LanriNor.Client.Components.Stores.GetSelectedSite(store))).Invoke(comp, builder, index);
     }
 }

@@ -18,6 +18,8 @@ public class SiteSelectionTests : ClientAtLogin
    {
       var cut = SignedIn();
       cut.WaitForAssertion(() => Assert.Equal("Main site", Stores.GetCurrentSite(Services.GetRequiredService<IShareStore>()).Name), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".mud-appbar input"), i => i.GetAttribute("value") == "Main site"), TimeSpan.FromSeconds(10));
+      // the chosen site stands as a chip (an open site list would take the page's next click)
+      cut.WaitForAssertion(() => Assert.Equal("Main site", cut.Find(".mud-appbar .mud-chip").TextContent.Trim()), TimeSpan.FromSeconds(10));
+      Assert.Empty(cut.FindAll(".mud-appbar input"));
    }
 }
