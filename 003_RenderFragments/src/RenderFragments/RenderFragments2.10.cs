@@ -438,11 +438,10 @@ namespace RenderFragments
         }
 
         /// <summary>
-        /// Base for functions from an int to an adaptive fragment. It carries isEditable and
-        /// toolDbInfo for derived types, which supply Invoke.
+        /// From the tool's number to its form's lower part; carries isEditable and toolDbInfo.
         /// </summary>
         [global::System.Serializable]
-        internal abstract class AdaptiveIntRenderFunc : global::Microsoft.FSharp.Core.FSharpFunc<int, global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>>
+        internal sealed partial class AdaptiveIntRenderFunc : global::Microsoft.FSharp.Core.FSharpFunc<int, global::FSharp.Data.Adaptive.IAdaptiveValue<global::Fun.Blazor.NodeRenderFragment>>
         {
             public bool isEditable;
 

@@ -3,6 +3,7 @@ using FSharp.Data.Adaptive;
 using Fun.Blazor;
 using Fun.Blazor.I18n;
 using LanriNor.Client.Components;
+using LanriNor.Client.Components.Tool;
 using LanriNor.Share;
 using LanriNor.Share.Tool;
 using Microsoft.AspNetCore.Components;
@@ -22,8 +23,9 @@ namespace RenderFragments
         {
             /// <summary>
             /// A new tool (number 0) has no header yet; a known one shows its number, its release
-            /// state editor and the button that shows or hides its picture (reloaded when the shape
-            /// count changes).
+            /// state editor, the button that shows or hides its picture (reloaded when the shape
+            /// count changes) and, when editable, the shape upload (its file picks the view and
+            /// counts the shape up).
             /// </summary>
             public override IAdaptiveValue<NodeRenderFragment> Invoke(Tuple<int, FSharpFunc<int, Unit>> shapeRefresh)
             {
@@ -36,6 +38,9 @@ namespace RenderFragments
                     new NodeRenderFragment(new DiComponentRender(onRCStateChanged, toolNr).Invoke),
                     new NodeRenderFragment(SpacerRender.Invoke),
                     new NodeRenderFragment(new ImageViewState(i18n, setIsViewImage, isViewImage).Invoke),
+                    isEditable
+                        ? ToolShapeUploader.Btn(toolNr, FSharpOption<FSharpFunc<string, Unit>>.Some(new FileNameHandler(setIsViewImage, refreshCount, shapeRefresh.Item2)), null, null, FSharpOption<Size>.Some(Size.Small), null)
+                        : new NodeRenderFragment(EmptyRender.Invoke),
                     isViewImage
                         ? new NodeRenderFragment((comp, builder, index) =>
                         {
@@ -72,6 +77,18 @@ namespace RenderFragments
                 AValModule.constant<NodeRenderFragment>(new NodeRenderFragment(new FragmentSequence(new[] { toolbar, toolShape }).Invoke));
         }
 
+        internal sealed partial class AdaptiveIntRenderFunc
+        {
+            /// <summary>
+            /// A saved tool (number above 0) shows its parts (ToolPartsList, editable with the
+            /// form) and when it was made and changed, under a divider.
+            /// </summary>
+            public override IAdaptiveValue<NodeRenderFragment> Invoke(int toolNr) =>
+                AValModule.constant<NodeRenderFragment>(toolNr > 0
+                    ? new NodeRenderFragment(new FragmentSequence(new[] { new NodeRenderFragment(DividerRender2.Invoke), ToolPartsList.Create(toolNr, isEditable), toolDbInfo }).Invoke)
+                    : new NodeRenderFragment(EmptyRender.Invoke));
+        }
+
         internal sealed partial class ToolFormFactory
         {
             /// <summary>
@@ -95,7 +112,8 @@ namespace LanriNor.Client.Components.Tool
     {
         /// <summary>
         /// The tool form: the header of a known tool, then its texts, number, type and machine,
-        /// the cutter's dimensions, its length and start point, and when it was made and changed.
+        /// the cutter's dimensions, its length and start point; for a saved tool its parts and
+        /// when it was made and changed.
         /// isEditable makes the fields editable; onRCStateChanged hears of a release state change.
         /// </summary>
         public static NodeRenderFragment Form(Fun.Blazor.AdaptiveForm<ToolCuo, string> toolForm, bool isEditable, FSharpFunc<short, Unit> onRCStateChanged, I18n i18n)
@@ -125,12 +143,17 @@ namespace LanriNor.Client.Components.Tool
                 Item(wide, new RenderFragments.RenderFragments2.MachineNrLabelBlock(toolForm, isEditable, i18n).Invoke),
                 new RenderFragments.RenderFragments2.FormLayoutRender(toolForm, isEditable, i18n, narrow, none).Invoke,
                 new RenderFragments.RenderFragments2.ToolFormRenderer(toolForm, isEditable, i18n, narrow, none).Invoke,
+            };
+            var dbInfo = new NodeRenderFragment[]
+            {
                 Item(wide, new RenderFragments.RenderFragments2.InsertedLabelRenderer(toolForm, i18n).Invoke),
                 Item(wide, new RenderFragments.RenderFragments2.ModifiedLabelFragment(toolForm, i18n).Invoke),
             };
             NodeRenderFragment header = new RenderFragments.RenderFragments2.ToolDetailPanel(toolForm, isEditable, onRCStateChanged, i18n, new FSharp.Data.Adaptive.ChangeableValue<bool>(false), new FSharp.Data.Adaptive.ChangeableValue<int>(0)).Invoke;
             NodeRenderFragment grid = new RenderFragments.RenderFragments2.MudGridBlock((comp, builder, index) => { builder.AddAttribute(index, "Spacing", 2); return index + 1; }, new RenderFragments.RenderFragments2.FragmentSequence(items).Invoke).Invoke;
-            return new RenderFragments.RenderFragments2.FragmentSequence(new[] { header, grid }).Invoke;
+            NodeRenderFragment toolDbInfo = new RenderFragments.RenderFragments2.MudGridBlock((comp, builder, index) => { builder.AddAttribute(index, "Spacing", 2); return index + 1; }, new RenderFragments.RenderFragments2.FragmentSequence(dbInfo).Invoke).Invoke;
+            NodeRenderFragment lower = DslAdaptive.adapt.Run(AValModule.bind(new RenderFragments.RenderFragments2.AdaptiveIntRenderFunc(isEditable, toolDbInfo), toolForm.UseFieldValue<int>(x => x.Number)));
+            return new RenderFragments.RenderFragments2.FragmentSequence(new[] { header, grid, lower }).Invoke;
         }
     }
 }

@@ -75,10 +75,13 @@ namespace RenderFragments
 
         internal sealed partial class EditableToolInfoFunction
         {
-            /// <summary>A saved list shows when and by whom it was made and last changed.</summary>
+            /// <summary>
+            /// A saved list shows when and by whom it was made and last changed, and its tools
+            /// (ToolListToolsList, editable with the form).
+            /// </summary>
             public override IAdaptiveValue<NodeRenderFragment> Invoke(int nr) =>
                 AValModule.constant(nr > 0
-                    ? new NodeRenderFragment(new PairedFragment(new NodeRenderFragment(MudDividerFragment.Invoke), toolDbInfo).Invoke)
+                    ? new NodeRenderFragment(new PairedFragment(new NodeRenderFragment(MudDividerFragment.Invoke), new NodeRenderFragment(new PairedFragment(toolDbInfo, LanriNor.Client.Components.ToolList.ToolListToolsList.Create(nr, isEditable)).Invoke)).Invoke)
                     : new NodeRenderFragment(NoOpFragment.Invoke));
         }
 
