@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using Bunit;
+using LanriNor.Client.Components.Tool;
+using LanriNor.Tests.Client;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace LanriNor.Tests.Components;
+
+/// The tool's and the tool list's forms as the widgets open them, over the seeded server: a saved
+/// tool's form lists its parts (ToolPartsList), a saved list's form its tools (ToolListToolsList).
+public class ComponentFormJoinBrowserTests : SignedInClient
+{
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+   [Fact]
+   public void A_saved_tools_form_lists_its_parts_from_the_server()
+   {
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      var btn = Show(ToolDetail.Btn(FSharpOption<int>.Some(1001), null, null, null, null, null, null));
+      btn.Find("button").Click();
+
+      dialogs.WaitForAssertion(() => Assert.Contains("Shrink chuck HSK63 D10", dialogs.FindAll(".mud-dialog tbody td").Select(td => td.TextContent)), Wait);
+      Assert.Contains("End mill D10 Z4", dialogs.FindAll(".mud-dialog tbody td").Select(td => td.TextContent));
+   }
+
+   [Fact]
+   public void A_saved_lists_form_lists_its_tools_from_the_server()
+   {
+      var editor = Show(LanriNor.Client.Components.ToolList.ToolListDetail.Create(FSharpOption<int>.Some(1), null, null, null, null));
+
+      editor.WaitForAssertion(() => Assert.Contains("Drill D8.5 in shrink chuck", editor.FindAll("tbody td").Select(td => td.TextContent)), Wait);
+      Assert.Contains("End mill D10 in shrink chuck", editor.FindAll("tbody td").Select(td => td.TextContent));
+   }
+}
