@@ -383,7 +383,10 @@ namespace AutocompleteRendering
                     // MudBlazor 7 has no SelectOnClick (index + 9): a click on an item always selects it.
                     builder.AddAttribute(index + 10, "SearchFunc", searchFunc);
                     builder.AddAttribute(index + 11, "ToStringFunc", toStringFunc);
-                    builder.AddAttribute(index + 12, "OnKeyUp", EventCallback.Factory.Create<KeyboardEventArgs>(comp,
+                    // The scanner's key handler takes no receiver: bound to comp (the adaptive view),
+                    // each released key rendered the view again, and the autocomplete, handed its
+                    // step's value once more, dropped the text being typed.
+                    builder.AddAttribute(index + 12, "OnKeyUp", new EventCallback<KeyboardEventArgs>(null,
                         new Func<KeyboardEventArgs, Task>(args => AutoCompleteInternalUtils.makeScannerSupport<T>(getRef, isReady, args))));
                     return index + 13;
                 };
