@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -352,7 +353,9 @@ namespace AutocompleteRendering
                 T value = step.Value1;
                 // Wraps the F# search function as the Func delegate the component parameter
                 // expects. Each keystroke's text goes straight to searchFn.
-                Func<string, CancellationToken, Task<IEnumerable<T>>> searchFunc = (text, _) => IdentityTaskFunc<T>.Instance.Invoke(searchFn.Invoke(text));
+                // MudBlazor 7 keys its list items by the item, so a suggestion given twice (the
+                // typed text equal to a command or a caption) is listed once.
+                Func<string, CancellationToken, Task<IEnumerable<T>>> searchFunc = async (text, _) => Enumerable.Distinct(await IdentityTaskFunc<T>.Instance.Invoke(searchFn.Invoke(text)));
                 // Without a caller-supplied formatter, items are shown through DefaultToString.
                 FSharpFunc<T, string> toString = Operators.DefaultArg(toStringFn, FSharpFunc<T, string>.FromConverter(DefaultToString));
                 Func<T, string> toStringFunc = item => toString.Invoke(item);
