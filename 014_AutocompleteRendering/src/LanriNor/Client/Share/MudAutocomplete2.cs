@@ -29,7 +29,10 @@ namespace LanriNor.Client.Share
             if (args.Key != "Enter" && args.Key != "NumpadEnter")
                 return;
             var autocomplete = getRef.Invoke(null);
-            if (autocomplete == null || isReady.Invoke(autocomplete.Value) || autocomplete.Value.SearchFunc == null)
+            // Nothing typed (the Enter was the one that took an item, and the step, taken, emptied
+            // the input): the search would give every item and the first (the 'book' command) would
+            // be taken unasked.
+            if (autocomplete == null || isReady.Invoke(autocomplete.Value) || autocomplete.Value.SearchFunc == null || string.IsNullOrEmpty(autocomplete.Value.Text))
                 return;
             var found = await autocomplete.Value.SearchFunc(autocomplete.Value.Text ?? "", CancellationToken.None);
             var first = found == null ? null : found.Take(1).ToList();
