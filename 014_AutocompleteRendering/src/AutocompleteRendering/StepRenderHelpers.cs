@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -352,7 +353,9 @@ namespace AutocompleteRendering
                 T value = step.Value1;
                 // Wraps the F# search function as the Func delegate the component parameter
                 // expects. Each keystroke's text goes straight to searchFn.
-                Func<string, CancellationToken, Task<IEnumerable<T>>> searchFunc = (text, _) => IdentityTaskFunc<T>.Instance.Invoke(searchFn.Invoke(text));
+                // MudBlazor 7 keys its list items by the item, so a suggestion given twice (the
+                // typed text equal to a command or a caption) is listed once.
+                Func<string, CancellationToken, Task<IEnumerable<T>>> searchFunc = async (text, _) => Enumerable.Distinct(await IdentityTaskFunc<T>.Instance.Invoke(searchFn.Invoke(text)));
                 // Without a caller-supplied formatter, items are shown through DefaultToString.
                 FSharpFunc<T, string> toString = Operators.DefaultArg(toStringFn, FSharpFunc<T, string>.FromConverter(DefaultToString));
                 Func<T, string> toStringFunc = item => toString.Invoke(item);
@@ -383,7 +386,10 @@ namespace AutocompleteRendering
                     // MudBlazor 7 has no SelectOnClick (index + 9): a click on an item always selects it.
                     builder.AddAttribute(index + 10, "SearchFunc", searchFunc);
                     builder.AddAttribute(index + 11, "ToStringFunc", toStringFunc);
-                    builder.AddAttribute(index + 12, "OnKeyUp", EventCallback.Factory.Create<KeyboardEventArgs>(comp,
+                    // The scanner's key handler takes no receiver: bound to comp (the adaptive view),
+                    // each released key rendered the view again, and the autocomplete, handed its
+                    // step's value once more, dropped the text being typed.
+                    builder.AddAttribute(index + 12, "OnKeyUp", new EventCallback<KeyboardEventArgs>(null,
                         new Func<KeyboardEventArgs, Task>(args => AutoCompleteInternalUtils.makeScannerSupport<T>(getRef, isReady, args))));
                     return index + 13;
                 };
