@@ -284,10 +284,11 @@ internal static class JobDialogFragments
             var addedFilters = new List<DataGridFilterState>();
             // An FSharpOption that is None is represented as null, so a null check is the None
             // test. When both numbers are None, the filters stay exactly the default definitions.
+            // The fields are the columns' paths: F#'s primed members read as the OrDefault ones.
             if (ncFolderNr != null)
-                addedFilters.Add(new DataGridFilterState("NcfolderNrNavigation'.Nr", "=", ncFolderNr.Value));
+                addedFilters.Add(new DataGridFilterState("NcfolderNrNavigationOrDefault.Nr", "=", ncFolderNr.Value));
             if (toolListNr != null)
-                addedFilters.Add(new DataGridFilterState("ToolListNrNavigation'.Nr", "=", toolListNr.Value));
+                addedFilters.Add(new DataGridFilterState("ToolListNrNavigationOrDefault.Nr", "=", toolListNr.Value));
 
             // The default filter definitions come first, then the NC folder filter, then the
             // tool-list filter. For example, with two default filters, ncFolderNr = Some 7 and

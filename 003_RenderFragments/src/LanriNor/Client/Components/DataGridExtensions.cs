@@ -46,10 +46,9 @@ namespace LanriNor.Client.Components
             internal readonly FSharpList<string> hiddenFields;
             internal readonly bool saveState;
             internal readonly FSharpOption<FSharpFunc<Unit, Unit>> onReset;
-            internal readonly FSharpOption<FSharpFunc<DataGridState<TFilter>, DataGridState<TFilter>>> mapState;
             internal MudDataGrid<TItem> preparedGrid;
 
-            internal DataGridContext(string key, FSharpFunc<Unit, FSharpOption<MudDataGrid<TItem>>> getGrid, ChangeableValue<string> refreshKey, ChangeableValue<DataGridState<TFilter>> state, FSharpOption<ChangeableValue<TFilter>> filter, FSharpOption<FSharpFunc<Unit, Unit>> initFilter, FSharpList<string> hiddenFields, bool saveState, FSharpOption<FSharpFunc<Unit, Unit>> onReset, FSharpOption<FSharpFunc<DataGridState<TFilter>, DataGridState<TFilter>>> mapState)
+            internal DataGridContext(string key, FSharpFunc<Unit, FSharpOption<MudDataGrid<TItem>>> getGrid, ChangeableValue<string> refreshKey, ChangeableValue<DataGridState<TFilter>> state, FSharpOption<ChangeableValue<TFilter>> filter, FSharpOption<FSharpFunc<Unit, Unit>> initFilter, FSharpList<string> hiddenFields, bool saveState, FSharpOption<FSharpFunc<Unit, Unit>> onReset)
             {
                 this.key = key;
                 this.getGrid = getGrid;
@@ -60,7 +59,6 @@ namespace LanriNor.Client.Components
                 this.hiddenFields = hiddenFields;
                 this.saveState = saveState;
                 this.onReset = onReset;
-                this.mapState = mapState;
             }
 
             /// <summary>Changes whenever the grid must be built anew (a reset or a reload of local data).</summary>
@@ -111,7 +109,7 @@ namespace LanriNor.Client.Components
                     .Select(f => new DataGridFilterState(f.Column.PropertyName, f.Operator, f.Value)));
                 FSharpOption<TFilter> extraFilter = filter != null ? FSharpOption<TFilter>.Some(filter.Value.Value) : old.ExtraFilter;
                 DataGridState<TFilter> next = new DataGridState<TFilter>(gridState.Page, gridState.PageSize, sorts, filters, old.SizeStates, extraFilter, old.Filterable, old.Sortable);
-                state.Value = mapState != null ? mapState.Value.Invoke(next) : next;
+                state.Value = next;
             }
 
             /// <summary>
@@ -155,7 +153,7 @@ namespace LanriNor.Client.Components
 
             /// <summary>
             /// Once per grid instance, after it rendered: the hidden fields' columns are hidden and
-            /// the saved sorts set again.
+            /// the saved sorts and column filters set again (the grid loads anew with the filters).
             /// </summary>
             internal async Task PrepareGrid()
             {
@@ -175,6 +173,17 @@ namespace LanriNor.Client.Components
                     if (column?.SortBy != null)
                         await g.ExtendSortAsync(sort.Item1, sort.Item2 ? SortDirection.Descending : SortDirection.Ascending, column.SortBy);
                 }
+                bool filtered = false;
+                foreach (DataGridFilterState f in state.Value.FilterDefinitions)
+                {
+                    Column<TItem> column = g.RenderedColumns.FirstOrDefault(c => c.PropertyName == f.Field);
+                    if (column == null)
+                        continue;
+                    g.FilterDefinitions.Add(new FilterDefinition<TItem> { Column = column, Operator = f.Operator, Value = f.Value });
+                    filtered = true;
+                }
+                if (filtered && g.ServerData != null)
+                    await g.ReloadServerData();
             }
         }
 
@@ -183,7 +192,7 @@ namespace LanriNor.Client.Components
         /// rendered; filter is the page's own filter and initFilter sets it back to its default;
         /// hiddenFields start hidden; pageSize, filterable and sortable give the grid's start; a
         /// grid that ignoreSavedState starts from them instead of the saved state, one that
-        /// noSaveState keeps no state; onReset runs on a reset; mapState rewrites each state saved.
+        /// noSaveState keeps no state; onReset runs on a reset; mapState sets the state it starts from.
         /// The flags a4, a10 and a16 are taken as the callers pass them; their lost use is unknown.
         /// </summary>
         [CompilationArgumentCounts(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 })]
@@ -218,10 +227,12 @@ namespace LanriNor.Client.Components
             ChangeableValue<DataGridState<TFilter>> state = store.CreateCVal("datagrid-" + key, start);
             if (ignoreSavedState != null && ignoreSavedState.Value)
                 state.Value = start;
+            if (mapState != null)
+                state.Value = mapState.Value.Invoke(state.Value);
             bool saveState = noSaveState == null || !noSaveState.Value;
             FSharpList<string> hidden = hiddenFields != null ? ListModule.OfSeq(hiddenFields.Value) : FSharpList<string>.Empty;
             DataGridContext<TItem, TFilter> context = new DataGridContext<TItem, TFilter>(
-                key, getGrid, new ChangeableValue<string>(Guid.NewGuid().ToString()), state, filter, initFilter, hidden, saveState, onReset, mapState);
+                key, getGrid, new ChangeableValue<string>(Guid.NewGuid().ToString()), state, filter, initFilter, hidden, saveState, onReset);
             hook.AddAfterRenderTask(FSharpFunc<bool, Task>.FromConverter(_ => context.PrepareGrid()));
             return context;
         }

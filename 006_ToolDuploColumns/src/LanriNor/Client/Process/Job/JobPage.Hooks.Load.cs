@@ -40,7 +40,10 @@ namespace LanriNor.Client.Process.Job
       GridState<JobBrief> state = context.getMudGridState.Invoke(null);
       JobFilter filter = JobFilterValue(hook).Value;
       var andQuery = new OdataAndQuery<object>();
-      string filterText = andQuery.Run(new Internal.FilterCombinator(new GridFilterBuilder(filter, state, andQuery).Invoke));
+      // The NC folder and tool list columns read the C# record's OrDefault members where the F#
+      // record had its primed ones; the server knows the navigations.
+      string filterText = andQuery.Run(new Internal.FilterCombinator(new GridFilterBuilder(filter, state, andQuery).Invoke))
+        .Replace("NcfolderNrNavigationOrDefault/", "NcfolderNrNavigation/").Replace("ToolListNrNavigationOrDefault/", "ToolListNrNavigation/");
       var queries = new List<Query> { Query.NewSkip(state.Page * state.PageSize), Query.NewTake(state.PageSize) };
       if (!string.IsNullOrEmpty(filterText))
         queries.Add(Query.NewFilter(filterText));
