@@ -90,10 +90,10 @@ namespace LanriNor.Client.Process.Job
       bool result;
       try
       {
-        // The right name is built from the step number: "%2d" pads to width two with a space, so
-        // step 5 gives "PCS_JC 5_W" and step 12 gives "PCS_JC12_W". Enum.Parse throws when the
-        // name is not a SystemRight member, and that case lands in the catch below.
-        result = Stores.HasRights(LanriNor.Client.Share.Hooks.GetShareStore(hook), new LanriNor.Share.SystemRight[]{Enum.Parse<LanriNor.Share.SystemRight>(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("PCS_JC%2d%P()_W", new object[]{(object) step}, null)))});
+        // The right name is built from the step number padded with a zero to two digits, so step 0
+        // gives "PCS_JC00_W" (the SystemRight for step 00) and step 10 gives "PCS_JC10_W". Enum.Parse
+        // throws when the name is not a SystemRight member, and that case lands in the catch below.
+        result = Stores.HasRights(LanriNor.Client.Share.Hooks.GetShareStore(hook), new LanriNor.Share.SystemRight[]{Enum.Parse<LanriNor.Share.SystemRight>(PrintfModule.PrintFormatToStringThen<string>(new PrintfFormat<string, Unit, string, string, int>("PCS_JC%02d%P()_W", new object[]{(object) step}, null)))});
       }
       catch (Exception e)
       {
