@@ -235,12 +235,12 @@ namespace ToolDuploColumns
 
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
-        builder.AddAttribute(index, "Checked", this.IsChecked);
-        // The callback name is built as "CheckedChanged" to match MudSwitch's two-way binding pair
-        // for Checked. Creating it against comp makes the owning component handle the event.
-        builder.AddAttribute<bool>(index + 1, String.Concat("Checked", "Changed"), Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolSetterInvoker(this.setV).Invoke)));
+        builder.AddAttribute(index, "Value", this.IsChecked);
+        // The callback name is built as "ValueChanged" to match MudSwitch's (MudBlazor 7) two-way binding pair
+        // for Value. Creating it against comp makes the owning component handle the event.
+        builder.AddAttribute<bool>(index + 1, String.Concat("Value", "Changed"), Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolSetterInvoker(this.setV).Invoke)));
         // Each attribute uses its own sequence number, and the returned value is the next free
-        // one. Checked takes index, CheckedChanged index+1 and Color index+2, so the method
+        // one. Value takes index, ValueChanged index+1 and Color index+2, so the method
         // returns index+3.
         int i2 = index + 2;
         builder.AddAttribute(i2, "Color", this.Color);

@@ -193,11 +193,11 @@ namespace ToolDuploColumns
             /// </summary>
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "Checked", (object)this.v);
-                // The name must come out as "CheckedChanged" so that it binds to the switch's
+                builder.AddAttribute(index, "Value", (object)this.v);
+                // The name must come out as "ValueChanged" (MudBlazor 7's name) so that it binds to the switch's
                 // two-way callback. The callback is created with comp as its receiver, so the
                 // owning component re-renders after a change.
-                builder.AddAttribute<bool>(index + 1, "Checked" + "Changed", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new AllocationColumns2.BoolSetterAdapter(this.setV).Invoke)));
+                builder.AddAttribute<bool>(index + 1, "Value" + "Changed", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new AllocationColumns2.BoolSetterAdapter(this.setV).Invoke)));
                 int next = index + 2;
                 builder.AddAttribute(next, "Color", (object)this.x);
                 return next + 1;

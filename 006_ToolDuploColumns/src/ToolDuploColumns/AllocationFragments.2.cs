@@ -309,10 +309,10 @@ namespace ToolDuploColumns
             /// </summary>
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                builder.AddAttribute(index, "Checked", (object)IsChecked);
+                builder.AddAttribute(index, "Value", (object)IsChecked);
                 // The callback is created with comp as receiver, so Blazor re-renders that
                 // component after the checkbox changes.
-                builder.AddAttribute(index + 1, "CheckedChanged", EventCallback.Factory.Create(comp, new Action<bool>(new CheckedChangedHandler(setV).Invoke)));
+                builder.AddAttribute(index + 1, "ValueChanged", EventCallback.Factory.Create(comp, new Action<bool>(new CheckedChangedHandler(setV).Invoke)));
                 int num = index + 2;
                 // The Color attribute is added after the two checked attributes, so the order of
                 // sequence numbers stays the same on every render.

@@ -123,11 +123,11 @@ namespace ToolDuploColumns {
             /// </summary>
             internal global::System.Int32 Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, global::System.Int32 index) {
                 {
-                    builder.AddAttribute(index, "Checked", (object)this.IsChecked);
-                    // The name must come out as "CheckedChanged" so it pairs with "Checked" for
+                    builder.AddAttribute(index, "Value", (object)this.IsChecked);
+                    // The name must come out as "ValueChanged" so it pairs with "Value" (MudBlazor 7) for
                     // two-way binding on the switch. The callback is created against comp, so a
                     // toggle re-renders that component.
-                    builder.AddAttribute<bool>(index + 1, string.Concat("Checked", "Changed"), global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)comp, new global::System.Action<bool>(new global::ToolDuploColumns.RenderFragments.BoolSetterAdapter(this.setV).Invoke)));
+                    builder.AddAttribute<bool>(index + 1, string.Concat("Value", "Changed"), global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>((object)comp, new global::System.Action<bool>(new global::ToolDuploColumns.RenderFragments.BoolSetterAdapter(this.setV).Invoke)));
                     var nextIndex = index + 2;
                     // Color follows the checked state chosen by the factory, so it is set on every
                     // render rather than once.
