@@ -30,8 +30,9 @@ namespace ToolDuploColumns
         ParameterExpression allocation = Expression.Parameter(typeof(LanriNor.Client.Process.MachiningToolLean.Allocation), "x");
         // Property names are looked up by string when the tree is built. If a name does not match
         // a member of the runtime type, Expression.Property throws during rendering rather than at
-        // compile time.
-        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, string>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, string>>(Expression.Property(Expression.Property(allocation, "Place'"), "Name"), allocation);
+        // compile time. The F# field Place' is the C# record's PlaceOrDefault (as the planner's
+        // columns read it).
+        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, string>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, string>>(Expression.Property(Expression.Property(allocation, "PlaceOrDefault"), "Name"), allocation);
         attrRenderFragment = new Fun.Blazor.AttrRenderFragment(new StringPropertyExpression(expression).Invoke);
         string title = i18n.tran("Domain.Location.Place.Name", Array.Empty<object>());
         // The property fragment writes one attribute at num2 and returns num2 + 1. Title then
@@ -93,7 +94,7 @@ namespace ToolDuploColumns
         int num2 = index + 1;
         Fun.Blazor.AttrRenderFragment attrRenderFragment;
         ParameterExpression allocation = Expression.Parameter(typeof(LanriNor.Client.Process.MachiningToolLean.Allocation), "x");
-        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(Expression.Property(Expression.Property(allocation, "Place'"), "Dim1"), allocation);
+        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(Expression.Property(Expression.Property(allocation, "PlaceOrDefault"), "Dim1"), allocation);
         attrRenderFragment = new Fun.Blazor.AttrRenderFragment(new Dim1Property(expression).Invoke);
         string title = i18n.tran("PCS.frmPlaces.Dim1", Array.Empty<object>());
         int num3 = attrRenderFragment(comp, builder, num2);
@@ -143,7 +144,7 @@ namespace ToolDuploColumns
         int num2 = index + 1;
         Fun.Blazor.AttrRenderFragment attrRenderFragment;
         ParameterExpression allocation = Expression.Parameter(typeof(LanriNor.Client.Process.MachiningToolLean.Allocation), "x");
-        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(Expression.Property(Expression.Property(allocation, "Place'"), "Dim2"), allocation);
+        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(Expression.Property(Expression.Property(allocation, "PlaceOrDefault"), "Dim2"), allocation);
         attrRenderFragment = new Fun.Blazor.AttrRenderFragment(new Dim2Property(expression).Invoke);
         string title = i18n.tran("PCS.frmPlaces.Dim2", Array.Empty<object>());
         int num3 = attrRenderFragment(comp, builder, num2);
@@ -189,7 +190,7 @@ namespace ToolDuploColumns
         int num2 = index + 1;
         Fun.Blazor.AttrRenderFragment attrRenderFragment;
         ParameterExpression allocation = Expression.Parameter(typeof(LanriNor.Client.Process.MachiningToolLean.Allocation), "x");
-        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(Expression.Property(Expression.Property(allocation, "Place'"), "Dim3"), allocation);
+        Expression<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>> expression = Expression.Lambda<Func<LanriNor.Client.Process.MachiningToolLean.Allocation, int>>(Expression.Property(Expression.Property(allocation, "PlaceOrDefault"), "Dim3"), allocation);
         attrRenderFragment = new Fun.Blazor.AttrRenderFragment(new Dim3Property(expression).Invoke);
         string title = i18n.tran("PCS.frmPlaces.Dim3", Array.Empty<object>());
         int num3 = attrRenderFragment(comp, builder, num2);

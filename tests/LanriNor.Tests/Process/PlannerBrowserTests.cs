@@ -36,4 +36,19 @@ public class PlannerBrowserTests : DuploServerContext
       dialogs.WaitForAssertion(() => Assert.Equal(4, dialogs.FindAll(".mud-table-body tr").Count), TimeSpan.FromSeconds(15));
       Assert.Contains(dialogs.FindAll(".mud-table-body td"), td => td.TextContent.Trim() == "T1");
    }
+
+   // The machine setup's place columns read the place through PlaceOrDefault; built by the name
+   // of the F# field (Place'), the grid threw as it rendered and the dialog showed empty rows.
+   [Fact]
+   public void Machine_setup_shows_the_machines_places()
+   {
+      Render<MudPopoverProvider>();
+      var dialogs = Render<MudDialogProvider>();
+      var btn = Render<NodeHost>(p => p.Add(x => x.Node, ToolMachineSetup.DialogBtn(3, 1, null, null, FSharpOption<string>.Some("setup"), null, null, null, null, null, null, null, null)));
+      btn.Find("button").Click();
+      dialogs.WaitForAssertion(() => dialogs.Find(".mud-switch input"), TimeSpan.FromSeconds(30));
+      dialogs.Find(".mud-switch input").Change(false);
+      dialogs.WaitForAssertion(() => Assert.Equal(new[] { "T1", "T2" },
+         dialogs.FindAll("td[data-label='Domain.Location.Place.Name']").Select(td => td.TextContent.Trim()).Where(t => t != "")), TimeSpan.FromSeconds(30));
+   }
 }
