@@ -285,7 +285,9 @@ namespace ToolDuploColumns
                 AttrRenderFragment render1 = l3;
                 var li75 = new ConfigFormRenderers.ClearButtonFragment(setV, render1);
                 AttrRenderFragment l5 = new AttrRenderFragment(li75.Invoke);
-                Func<string, Task<IEnumerable<string>>> T = new Func<string, Task<IEnumerable<string>>>(new ConfigFormRenderers.FileSearchHandler(files).Invoke);
+                // MudBlazor 7's SearchFunc takes the text and a cancellation token.
+                Func<string, Task<IEnumerable<string>>> search = new Func<string, Task<IEnumerable<string>>>(new ConfigFormRenderers.FileSearchHandler(files).Invoke);
+                var T = new Func<string, System.Threading.CancellationToken, Task<IEnumerable<string>>>((text, _) => search(text));
                 int index3 = l5.Invoke(comp, builder, index2);
                 builder.AddAttribute(index3, "SearchFunc", T);
                 l4 = index3 + 1;
