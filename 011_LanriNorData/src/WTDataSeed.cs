@@ -83,14 +83,15 @@ public static class WTDataSeed
         var site = new Sites { Name = "Main site" };
         site.SiteUserRoleLinks.Add(new SiteUserRoleLinks { UserRole = adminRole });
         db.Sites.Add(site);
-        // One cost centre of each account type at the site; issues go from stock to outflow.
+        // One cost centre of each account type at the site; issues go from stock to availability
+        // (the server books an issue from inventory into production only).
         var accounts = new[] { "Stock", "Availability", "Orders", "Inflow", "Outflow" }
             .Select((caption, i) => new Accounts { AccountTypeNr = i + 1, Caption = caption, SiteNrNavigation = site }).ToArray();
         db.Accounts.AddRange(accounts);
         db.RoleActionAccounts.Add(new RoleActionAccounts
         {
             ActionTypeNr = 1, UserRole = adminRole, Caption = "Issue",
-            AccountNrFromNavigation = accounts[0], AccountNrToNavigation = accounts[4]
+            AccountNrFromNavigation = accounts[0], AccountNrToNavigation = accounts[1]
         });
 
         // A material class (standard, material groups) for the cutting data.
@@ -98,7 +99,8 @@ public static class WTDataSeed
         var matGroup2 = new MatGroups2 { Pos = 1, Description = "Unalloyed steel", MatGroup1NrNavigation = matGroup1 };
         db.MatClasses.Add(new MatClasses { Pos = 1, Description = "C45", Quality = "P1", Dmc = "", MatGroup2NrNavigation = matGroup2 });
 
-        // Class groups, parts and tools built from them.
+        // Class groups, parts (each with a unit number a scanner finds it by, 100 + its number)
+        // and tools built from them.
         var group1 = new ClassGroups1 { Name = "Milling" };
         var group2 = new ClassGroups2 { Name = "End mills", ClassGroup1NrNavigation = group1 };
         var toolClass = new Classes { Name = "Solid carbide end mill", ClassGroup2NrNavigation = group2 };
@@ -107,7 +109,7 @@ public static class WTDataSeed
         Parts Part(short nr, string descript, bool cutter, bool adapter, float dmc) => new Parts
         {
             OwnerNrNavigation = owner, Nr = nr, Group = partGroup, MaskNrNavigation = mask, WearPart = 1,
-            Mid = "P" + nr.ToString("000"), Descript = descript, Cutter = cutter, Adapter = adapter, Dmc = dmc, Uactiv = true, Gdate = now
+            Mid = "P" + nr.ToString("000"), Unr = 100 + nr, Descript = descript, Cutter = cutter, Adapter = adapter, Dmc = dmc, Uactiv = true, Gdate = now
         };
         var holder = Part(1, "Shrink chuck HSK63 D10", false, true, 10f);
         var endMill = Part(2, "End mill D10 Z4", true, false, 10f);

@@ -132,7 +132,7 @@ public sealed class SeededDatabaseTests : IDisposable
       Assert.Equal(new[] { "Stock", "Availability", "Orders", "Inflow", "Outflow" }, site.Accounts.OrderBy(a => a.AccountTypeNr).Select(a => a.AccountTypeNrNavigation.Caption));
       Assert.Equal(3, site.SiteParts.Count);
       var rule = db.RoleActionAccounts.Include(r => r.AccountNrFromNavigation).Include(r => r.AccountNrToNavigation).Single();
-      Assert.Equal(("Stock", "Outflow"), (rule.AccountNrFromNavigation.Caption, rule.AccountNrToNavigation.Caption));
+      Assert.Equal(("Stock", "Availability"), (rule.AccountNrFromNavigation.Caption, rule.AccountNrToNavigation.Caption));
    }
 
    [Fact]
