@@ -543,7 +543,9 @@ namespace LanriNor.Client.Logistics.ToolRequestor
                     Fun.Blazor.Utils.Internal.stringBuilderPool.Return(e);
                 }
                 c = b + 1;
-                Fun.Blazor.DslAdaptive.AdaptiviewBuilder k = Fun.Blazor.DslAdaptive.adapt;
+                // Not static: the targets come from the rules, loaded after the first render, and
+                // each new list the parent passes replaces the one the picker was first built with.
+                Fun.Blazor.DslAdaptive.AdaptiviewBuilder k = new Fun.Blazor.DslAdaptive.AdaptiviewBuilder(null, Microsoft.FSharp.Core.FSharpOption<bool>.Some(false), null);
                 ToolRequestorView.MachineAutocompleteFactory n = new ToolRequestorView.MachineAutocompleteFactory(i18n, costCenters);
                 FSharp.Data.Adaptive.ChangeableValue<Microsoft.FSharp.Core.FSharpOption<LanriNor.Share.Logistics.CostCenter>> f = Hooks.UseSelectedMachine(hook);
                 // Selection changes are written inside a transaction, so the adaptive graph
