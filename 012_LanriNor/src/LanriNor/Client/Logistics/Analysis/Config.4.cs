@@ -386,9 +386,9 @@ namespace LanriNor.Client.Logistics.Analysis
                 bool priceOrAmount = bindingPriceOrAmount.Item1;
                 FSharpFunc<bool, Unit> priceOrAmountChanged = bindingPriceOrAmount.Item2;
                 int next = labelAttribute.Invoke(comp, builder, index + 1);
-                builder.AddAttribute(next, "Checked", priceOrAmount);
+                builder.AddAttribute(next, "Value", priceOrAmount);
                 var checkedChanged = EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolSetter(priceOrAmountChanged).Invoke));
-                builder.AddAttribute<bool>(next + 1, "CheckedChanged", checkedChanged);
+                builder.AddAttribute<bool>(next + 1, "ValueChanged", checkedChanged);
                 builder.CloseComponent();
                 return next + 2;
             }

@@ -348,7 +348,7 @@ public static partial class GeneralConfigView
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = render.Invoke(comp, builder, index);
-            builder.AddAttribute(next, "Checked", enableIFH);
+            builder.AddAttribute(next, "Value", enableIFH);
             return next + 1;
         }
     }
@@ -402,7 +402,7 @@ public static partial class GeneralConfigView
             // EventCallback.Factory.Create with comp as receiver makes Blazor re-render that
             // component after the callback runs. The handler captures the siteCostCenter present
             // at render time, so the update is based on that snapshot.
-            builder.AddAttribute<bool>(next, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(handler.Invoke)));
+            builder.AddAttribute<bool>(next, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(handler.Invoke)));
             return next + 1;
         }
     }

@@ -39,13 +39,13 @@ public static partial class GeneralConfigView
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            // "Checked" and "CheckedChanged" are written at consecutive numbers and the method
+            // "Value" and "ValueChanged" are written at consecutive numbers and the method
             // returns index + 2. A caller that adds anything after this must start at the returned
             // number, or two attributes would share a sequence number.
-            builder.AddAttribute(index, "Checked", value);
+            builder.AddAttribute(index, "Value", value);
             // The callback is created against comp, so Blazor treats the component as the event
             // receiver and re-renders it after the handler runs.
-            builder.AddAttribute(index + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new NoSoundSetter(ChangeHandler).Invoke)));
+            builder.AddAttribute(index + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new NoSoundSetter(ChangeHandler).Invoke)));
             return index + 2;
         }
     }
@@ -211,8 +211,8 @@ public static partial class GeneralConfigView
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.AddAttribute(index, "Checked", value);
-            builder.AddAttribute(index + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolChangeForwarder(ChangeHandler).Invoke)));
+            builder.AddAttribute(index, "Value", value);
+            builder.AddAttribute(index + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new BoolChangeForwarder(ChangeHandler).Invoke)));
             return index + 2;
         }
     }
@@ -360,8 +360,8 @@ public static partial class GeneralConfigView
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            builder.AddAttribute(index, "Checked", value);
-            builder.AddAttribute(index + 1, "CheckedChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new AutoIncreaseChangeForwarder(ChangeHandler).Invoke)));
+            builder.AddAttribute(index, "Value", value);
+            builder.AddAttribute(index + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new AutoIncreaseChangeForwarder(ChangeHandler).Invoke)));
             return index + 2;
         }
     }

@@ -541,7 +541,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
         }
 
         /// <summary>
-        /// Adds Checked and CheckedChanged after the wrapped fragment, using two slots, so the
+        /// Adds Value and ValueChanged after the wrapped fragment, using two slots, so the
         /// switch binds two-way to noSound.
         /// </summary>
         [Serializable]
@@ -569,12 +569,12 @@ namespace LanriNor.Client.Logistics.SmartBooker
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 int next = render.Invoke(comp, builder, index);
-                builder.AddAttribute(next, "Checked", noSound);
-                // "Checked" + "Changed" names the CheckedChanged parameter. With comp as receiver,
+                builder.AddAttribute(next, "Value", noSound);
+                // "ValueChanged" is the switch's change parameter. With comp as receiver,
                 // toggling re-renders the owner.
                 builder.AddAttribute(
                     next + 1,
-                    "Checked" + "Changed",
+                    "ValueChanged",
                     EventCallback.Factory.Create(
                         comp,
                         new Action<bool>(
@@ -610,7 +610,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
 
         /// <summary>
         /// Renders the "mute all sounds" switch. Its attributes are written in a fixed order:
-        /// Label, Checked, CheckedChanged, Color, then Disabled.
+        /// Label, Value, ValueChanged, Color, then Disabled.
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
@@ -669,7 +669,7 @@ namespace LanriNor.Client.Logistics.SmartBooker
                     );
 
                 // The chain returns the slot after Color, and Disabled takes it. Opened at 0, the
-                // switch gets Label at 1, Checked at 2, CheckedChanged at 3, Color at 4 and
+                // switch gets Label at 1, Value at 2, ValueChanged at 3, Color at 4 and
                 // Disabled at 5, and returns 6.
                 int next = colorAttr.Invoke(comp, builder, start);
                 builder.AddAttribute(next, "Disabled", isDisabled);

@@ -407,8 +407,8 @@ namespace LanriNor.Client.Logistics.SmartBooker
       }
 
       /// <summary>
-      /// The switch binds through Checked/CheckedChanged instead of Value/ValueChanged. With index
-      /// 0 the slots are: the switch at 0, label at 1, color at 2, Checked at 3, the callback at 4,
+      /// The switch binds through Value/ValueChanged. With index
+      /// 0 the slots are: the switch at 0, label at 1, color at 2, Value at 3, the callback at 4,
       /// and 5 is returned.
       /// </summary>
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
@@ -421,10 +421,9 @@ namespace LanriNor.Client.Logistics.SmartBooker
         bool flag = this.binding.Item1;
         FSharpFunc<bool, Unit> fsharpFunc = this.binding.Item2;
         int attrIndex2 = fragment2(comp, builder, attrIndex1);
-        builder.AddAttribute(attrIndex2, "Checked", (object) flag);
+        builder.AddAttribute(attrIndex2, "Value", (object) flag);
         // The bool callback passes the new toggle state straight to the form setter. Renaming
-        // "Checked" without renaming its Changed pair breaks two-way binding.
-        builder.AddAttribute<bool>(attrIndex2 + 1, "Checked" + "Changed", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new MergeChangedHandler(fsharpFunc).Invoke)));
+        builder.AddAttribute<bool>(attrIndex2 + 1, "ValueChanged", EventCallback.Factory.Create<bool>(comp, new Action<bool>(new MergeChangedHandler(fsharpFunc).Invoke)));
         int attrIndex3 = attrIndex2 + 2;
         builder.CloseComponent();
         return attrIndex3;
