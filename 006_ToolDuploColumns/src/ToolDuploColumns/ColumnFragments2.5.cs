@@ -98,10 +98,9 @@ internal static partial class ColumnFragments2 {
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
             builder.OpenComponent<PropertyColumn<LocationPlaceDuplo, int>>(index);
-            // The sort/filter expression unwraps toolDuplo without a check, unlike the cell
-            // template, which shows a blank for a missing duplicate; sorting or filtering a row
-            // whose toolDuplo is None would evaluate .Value on it.
-            Expression<Func<LocationPlaceDuplo, int>> property = x => x.toolDuplo.Value.toolNrNavigation.ToolNumber;
+            // The expression reads the duplicate through ToolDuploOrDefault (F#'s ToolDuplo'), so
+            // a place without a duplicate reads 0; the cell template shows it blank.
+            Expression<Func<LocationPlaceDuplo, int>> property = x => x.ToolDuploOrDefault.toolNrNavigation.ToolNumber;
             AttrRenderFragment propertyFragment = new AttrRenderFragment(new ToolNrPropertyWriter(property).Invoke);
             // The header text is translated once, when the column is built, and passed on as a
             // plain string.
@@ -195,9 +194,8 @@ internal static partial class ColumnFragments2 {
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
             builder.OpenComponent<PropertyColumn<LocationPlaceDuplo, int>>(index);
-            // Same as the tool number column: the expression reads toolDuplo.Value directly, so
-            // only the cell template handles a missing duplicate.
-            Expression<Func<LocationPlaceDuplo, int>> property = x => x.toolDuplo.Value.duploNr;
+            // Same as the tool number column: the expression reads ToolDuploOrDefault.
+            Expression<Func<LocationPlaceDuplo, int>> property = x => x.ToolDuploOrDefault.duploNr;
             AttrRenderFragment propertyFragment = new AttrRenderFragment(new DuploNrPropertyWriter(property).Invoke);
             string title = Translator.tran("Domain.Duplicate.DuploNr", Array.Empty<object>());
             AttrRenderFragment titleFragment = new AttrRenderFragment(new DuploNrTitleWriter(propertyFragment, title).Invoke);
