@@ -31,7 +31,12 @@ public class CncBrowserExplorerTests(SignedInServer server) : BunitContext, ICla
       var cut = ClientStart.CncArchive(this, out var dialogs);
       cut.WaitForAssertion(() => Assert.Contains(name, cut.Markup), TimeSpan.FromSeconds(30));
       cut.FindAll("tr").First(x => x.InnerHtml.Contains(name)).QuerySelectorAll("td").Last().QuerySelector("button").Click();
-      dialogs.WaitForAssertion(() => dialogs.FindComponent<StandaloneCodeEditor>(), TimeSpan.FromSeconds(30));
+      // the editor once the file's text has loaded into it
+      dialogs.WaitForAssertion(() =>
+      {
+         var editor = dialogs.FindComponent<StandaloneCodeEditor>().Instance;
+         Assert.Equal("G0 X0", editor.ConstructionOptions(editor).Value);
+      }, TimeSpan.FromSeconds(30));
       // the user's typing, as Monaco reports it
       var typed = dialogs.FindComponent<StandaloneCodeEditor>();
       await typed.InvokeAsync(() => typed.Instance.OnDidChangeModelContent.InvokeAsync(new ModelContentChangedEvent()));
