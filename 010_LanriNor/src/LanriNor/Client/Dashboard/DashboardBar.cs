@@ -68,10 +68,10 @@ public static class DashboardBar
     /// <summary>An adaptive view keyed by its name, so the name view and the edit fields (both first in the bar) are not taken for each other.</summary>
     static DslAdaptive.AdaptiviewBuilder keyed(string key) => new DslAdaptive.AdaptiviewBuilder(FSharpOption<object>.Some(key), null, null);
 
-    static NodeRenderFragment sequence(params NodeRenderFragment[] nodes) => (comp, builder, index) =>
+    internal static NodeRenderFragment sequence(params NodeRenderFragment[] nodes) => (comp, builder, index) =>
         nodes.Aggregate(index, (next, node) => node.Invoke(comp, builder, next));
 
-    static void set<T>(ChangeableValue<T> cval, T value) =>
+    internal static void set<T>(ChangeableValue<T> cval, T value) =>
         TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { cval.Value = value; return null; }));
 
     /// <summary>Every widget of the form is built again (its refresh counter goes up).</summary>

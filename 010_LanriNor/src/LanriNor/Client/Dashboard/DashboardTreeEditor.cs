@@ -30,12 +30,6 @@ namespace LanriNor.Client.Dashboard;
 [CompilationMapping(SourceConstructFlags.Module)]
 public static class DashboardTreeEditor
 {
-    static void set<T>(ChangeableValue<T> cval, T value) =>
-        TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { cval.Value = value; return null; }));
-
-    static NodeRenderFragment sequence(params NodeRenderFragment[] nodes) => (comp, builder, index) =>
-        nodes.Aggregate(index, (next, node) => node.Invoke(comp, builder, next));
-
     static NodeRenderFragment button(string text, string icon, Color color, Action onClick) => (comp, builder, index) =>
     {
         builder.OpenComponent<MudButton>(index);
@@ -65,7 +59,7 @@ public static class DashboardTreeEditor
         var result = await write;
         if (result.IsOk)
         {
-            set(selected, null);
+            DashboardBar.set(selected, null);
             DashboardCategoryTree.useCategories(hook, true);
         }
         return null;
@@ -90,11 +84,11 @@ public static class DashboardTreeEditor
                 ? http.Post<DashboardCuo, int>("/api/v1/Dashboards", dashboardInput(category.Value, null, name.Value), null, null)
                 : http.Put<DashboardCuo, int>("/api/v1/Dashboards/" + dashboard.Value.Id, dashboardInput(category.Value, dashboard, name.Value), null, null));
         var deleteUrl = isNew ? null : categoryItem != null ? "/api/v1/DashboardCategories/" + category.Value.Id : "/api/v1/Dashboards/" + dashboard.Value.Id;
-        var actions = isNew ? sequence() : sequence(
+        var actions = isNew ? DashboardBar.sequence() : DashboardBar.sequence(
             DeleteBtn.Create(FuncConvert.FromFunc<Unit, Task<Unit>>(_ => afterWrite(hook, selected, http.Delete(deleteUrl, null, null))), null, FSharpOption<Size>.Some(Size.Small),
                 null, null, FSharpOption<Color>.Some(Color.Error), null, FSharpOption<Variant>.Some(Variant.Filled), null, null, FSharpOption<string>.Some(t("Common.BtnDelete"))),
             categoryItem != null
-                ? button(t("Common.BtnAdd"), Icons.Material.Filled.Add, Color.Default, () => set(selected, FSharpOption<AndOrEditItem>.Some(AndOrEditItem.NewDashboard(category.Value.Id, null))))
+                ? button(t("Common.BtnAdd"), Icons.Material.Filled.Add, Color.Default, () => DashboardBar.set(selected, FSharpOption<AndOrEditItem>.Some(AndOrEditItem.NewDashboard(category.Value.Id, null))))
                 : button("Open", Icons.Material.Filled.OpenInNew, Color.Default, () => nav.NavigateTo("dashboard/" + dashboard.Value.Id, false, false)));
         // Keyed anew: the adaptive view takes its value once, and each selection has its own form.
         return new DslAdaptive.AdaptiviewBuilder(FSharpOption<object>.Some(new object()), null, null).Run(AValModule.map(FuncConvert.FromFunc<string, NodeRenderFragment>(n => (comp, builder, index) =>
@@ -102,12 +96,12 @@ public static class DashboardTreeEditor
             builder.OpenComponent<MudTextField<string>>(index);
             builder.AddAttribute(index + 1, "Label", t("Common.Name"));
             builder.AddAttribute(index + 2, "Value", n);
-            builder.AddAttribute(index + 3, "ValueChanged", EventCallback.Factory.Create<string>(comp, v => set(name, v)));
+            builder.AddAttribute(index + 3, "ValueChanged", EventCallback.Factory.Create<string>(comp, v => DashboardBar.set(name, v)));
             builder.AddAttribute(index + 4, "Immediate", true);
             builder.CloseComponent();
             builder.OpenElement(index + 5, "div");
             builder.AddAttribute(index + 6, "style", "display: flex; gap: 8px; margin-top: 12px; ");
-            int next = sequence(button(t("Common.BtnSave"), Icons.Material.Filled.Save, Color.Primary, save), actions).Invoke(comp, builder, index + 7);
+            int next = DashboardBar.sequence(button(t("Common.BtnSave"), Icons.Material.Filled.Save, Color.Primary, save), actions).Invoke(comp, builder, index + 7);
             builder.CloseElement();
             return next;
         }), name));
@@ -119,14 +113,14 @@ public static class DashboardTreeEditor
         var selected = new ChangeableValue<FSharpOption<AndOrEditItem>>(null);
         var selectedDashboard = AValModule.map(FuncConvert.FromFunc<FSharpOption<AndOrEditItem>, FSharpOption<ShareDashboard>>(x =>
             x != null && x.Value is AndOrEditItem.Dashboard d ? d.Item2 : null), selected);
-        var onSelect = FuncConvert.FromFunc<AndOrEditItem, Unit>(x => { set(selected, FSharpOption<AndOrEditItem>.Some(x)); return null; });
+        var onSelect = FuncConvert.FromFunc<AndOrEditItem, Unit>(x => { DashboardBar.set(selected, FSharpOption<AndOrEditItem>.Some(x)); return null; });
         var tree = DashboardCategoryTree.dashboardCategoryTree(selectedDashboard, FSharpOption<FSharpFunc<AndOrEditItem, Unit>>.Some(onSelect));
         var form = DslAdaptive.adapt.Run(AValModule.bind(FuncConvert.FromFunc<I18n, IAdaptiveValue<NodeRenderFragment>>(i18n =>
             AValModule.bind(FuncConvert.FromFunc<LoadingState<FSharpList<DashboardCategory>>, IAdaptiveValue<NodeRenderFragment>>(state =>
                 AValModule.map(FuncConvert.FromFunc<FSharpOption<AndOrEditItem>, NodeRenderFragment>(item =>
                 {
                     var categories = state is LoadingState<FSharpList<DashboardCategory>>.Loaded l ? l.Item : null;
-                    if (item == null || categories == null) return sequence();
+                    if (item == null || categories == null) return DashboardBar.sequence();
                     return itemForm(hook, nav, i18n, categories, selected, item.Value);
                 }), selected)), Stores.CategoriesStateValue(store))), ShareStore.GetI18n((IStoreManager)store)));
         return (comp, builder, index) =>
@@ -136,9 +130,9 @@ public static class DashboardTreeEditor
             {
                 tb.OpenComponent<MudItem>(0);
                 tb.AddAttribute(1, "xs", 4);
-                tb.AddAttribute(2, "ChildContent", (RenderFragment)(tb2 => sequence(
+                tb.AddAttribute(2, "ChildContent", (RenderFragment)(tb2 => DashboardBar.sequence(
                     button(ShareStore.GetI18n((IStoreManager)store).Value.tran("Common.BtnAdd", Array.Empty<object>()), Icons.Material.Filled.CreateNewFolder, Color.Primary,
-                        () => set(selected, FSharpOption<AndOrEditItem>.Some(AndOrEditItem.NewCategory(null)))),
+                        () => DashboardBar.set(selected, FSharpOption<AndOrEditItem>.Some(AndOrEditItem.NewCategory(null)))),
                     tree).Invoke(comp, tb2, 0)));
                 tb.CloseComponent();
                 tb.OpenComponent<MudItem>(3);
