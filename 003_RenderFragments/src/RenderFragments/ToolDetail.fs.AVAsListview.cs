@@ -321,6 +321,9 @@ internal static partial class RenderFragments2
 		internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index)
 		{
 			builder.OpenElement(index, ((global::Fun.Blazor.IElementBuilder)global::Fun.Blazor.DslElements_generated.div).Name);
+			// Keyed by the release state: a changed state builds the form anew, so its adaptive
+			// parts (the header's upload, the parts table) take the new editability as well.
+			builder.SetKey(UserLevel);
 			int obj11;
 			var b = index + 1;
 			int num23;

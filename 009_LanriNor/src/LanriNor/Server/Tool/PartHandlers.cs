@@ -54,7 +54,7 @@ namespace LanriNor.Server.Tool
 
     /// <summary>
     /// The part's picture from an upload: kept in the part's picture row (made for it when it has
-    /// none) as its detail and draft image.
+    /// none) as its detail and draft image; an .stl file is the part's 3D shape (the STL view's).
     /// </summary>
     [Serializable]
     public class UpdatePartShapeHandler(WTDataContext db, I18n i18n) : IRequestHandler<UpdatePartShape, FSharpResult<Unit, ResponseError<string>>>
@@ -67,9 +67,12 @@ namespace LanriNor.Server.Tool
             part.PartPic ??= new PartPics { OwnerNr = part.OwnerNr, Nr = part.Nr };
             using var bytes = new System.IO.MemoryStream();
             await request.Content.CopyToAsync(bytes, ct);
-            var saved = await PartPictureStore.SavePartPicture(part, bytes.ToArray(), null);
+            var isShape = string.Equals(System.IO.Path.GetExtension(request.Name), ".stl", StringComparison.OrdinalIgnoreCase);
+            var saved = isShape ? FSharpResult<Unit, ResponseError<string>>.NewOk(null) : await PartPictureStore.SavePartPicture(part, bytes.ToArray(), null);
             if (saved.IsError)
                 return saved;
+            if (isShape)
+                part.PartPic.PartShape = bytes.ToArray();
             (part.Umdate, part.Usign, part.PartPic.Mdate) = (DateTime.Now, request.User, DateTime.Now);
             await db.SaveChangesAsync(ct);
             return saved;
