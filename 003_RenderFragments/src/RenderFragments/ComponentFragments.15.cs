@@ -207,6 +207,8 @@ internal static partial class ComponentFragments
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             builder.OpenElement(index, "div");
+            // Keyed by the release state: a state changed in the open dialog builds the form anew.
+            builder.SetKey(AccessLevel);
             int result;
             int styleIndex = index + 1;
             int childIndex;

@@ -31,6 +31,8 @@ namespace RenderFragments
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
         builder.OpenElement(index, ((IElementBuilder)DslElements_generated.div).Name);
+        // Keyed by the release state: a state changed in the open dialog builds the form anew.
+        builder.SetKey(ListLevel);
         int num;
         int num2 = index + 1;
         int num3;
