@@ -10,7 +10,8 @@ using Xunit;
 namespace LanriNor.Tests.Components;
 
 /// The tool's and the tool list's forms as the widgets open them, over the seeded server: a saved
-/// tool's form lists its parts (ToolPartsList), a saved list's form its tools (ToolListToolsList).
+/// tool's form lists its parts (ToolPartsList), a saved list's form its tools (ToolListToolsList);
+/// a tool's dimensions edited in its form are stored.
 public class ComponentFormJoinBrowserTests : SignedInClient
 {
    static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
@@ -33,5 +34,25 @@ public class ComponentFormJoinBrowserTests : SignedInClient
 
       editor.WaitForAssertion(() => Assert.Contains("Drill D8.5 in shrink chuck", editor.FindAll("tbody td").Select(td => td.TextContent)), Wait);
       Assert.Contains("End mill D10 in shrink chuck", editor.FindAll("tbody td").Select(td => td.TextContent));
+   }
+
+   /// Seen in Chromium: a changed length was sent with the tool and not stored (the server kept
+   /// only the texts, type and machine of the form).
+   [Fact]
+   public void A_tools_length_changed_in_its_form_is_stored()
+   {
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      Show(ToolDetail.Btn(FSharpOption<int>.Some(1002), null, null, null, null, null, null)).Find("button").Click();
+      AngleSharp.Dom.IElement Length() => dialogs.FindAll(".mud-dialog .mud-input-control").First(c => c.TextContent.Contains("WT.Tool.cmtLength")).QuerySelector("input");
+      dialogs.WaitForAssertion(() => Assert.Equal("135", Length().GetAttribute("value")), Wait);
+
+      Length().Change("140");
+      dialogs.FindAll(".mud-dialog button").First(b => b.TextContent.Contains("Common.BtnSave")).Click();
+
+      dialogs.WaitForAssertion(() =>
+      {
+         using var scope = Factory.Services.CreateScope();
+         Assert.Equal(140f, scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>().Tools.Single(x => x.Nr == 1002).Length);
+      }, Wait);
    }
 }

@@ -45,6 +45,8 @@ namespace LanriNor.Server.Domain.Handler
             tool.ClassNr = x.ClassNr?.Value;
             (tool.Design, tool.Sort, tool.OldName, tool.KeyWord, tool.Rem) = (x.Design?.Value, x.Sort?.Value, x.OldName?.Value, x.KeyWord?.Value, x.Rem?.Value);
             (tool.Coolent, tool.CenterCut, tool.Weight, tool.Price, tool.TNumber) = (x.Coolent, x.CenterCut, (float)x.Weight, (float)x.Price, x.TNumber?.Value);
+            (tool.Dmc, tool.Clength, tool.Rcoll, tool.Lcoll, tool.Cradius, tool.CmainArc, tool.Carc, tool.P, tool.Length, tool.X1, tool.Z1) = (x.Diameter?.Value ?? 0, x.CLength?.Value ?? 0, x.RColl?.Value ?? 0, x.LColl?.Value ?? 0, x.CRadius?.Value ?? 0, x.CmainArc?.Value ?? 0, x.ArcLength?.Value ?? 0, x.Pitch?.Value ?? 0, x.Length?.Value ?? 0, x.StartX?.Value ?? 0, x.StartZ?.Value ?? 0);
+            (tool.R1, tool.AngleA, tool.AngleB, tool.Awv1, tool.Awv2, tool.Awv3) = (x.StartRadius?.Value, x.AngleA?.Value, x.AngleB?.Value, x.Annotation1?.Value, x.Annotation2?.Value, x.Annotation3?.Value);
             tool.UserId = string.IsNullOrEmpty(tool.UserId) ? user ?? "" : tool.UserId;
             tool.Msign = user;
             tool.Mdate = DateTime.Now;
