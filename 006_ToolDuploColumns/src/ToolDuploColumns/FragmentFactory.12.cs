@@ -85,11 +85,11 @@ internal static partial class FragmentFactory
             NodeRenderFragment orderNoField = DslAdaptive.adapt.Run(AValModule.bind<bool, NodeRenderFragment>(new JobFormFieldBinder(i18n, m), canEdit));
             NodeRenderFragment jobTypeLabel = DslAdaptive.adapt.Run(AValModule.bind<LoadingState<JobDetail>, NodeRenderFragment>(new JobTypeLabel(i18n), jobDetailST));
 
-            // Location selection
+            // Tool cart selection (JobFormFields takes it as its tool cart field)
             DslAdaptive.AdaptiviewBuilder locationBuilder = DslAdaptive.adapt;
             LocationEditorBinder locationEditor = new LocationEditorBinder(store, i18n, edit, m, canEdit);
             ChangeableValue<LoadingState<LocationList>> locations = Hooks_AppBasic.LocationsHook(hook, null);
-            FSharpFunc<MlocationDetail, bool> locationPredicate = LocationTypeSixFilter.Instance;
+            FSharpFunc<MlocationDetail, bool> locationPredicate = LocationTypeFilter.Instance;
             // Filtering runs on the loaded list inside LoadingState, so the empty list below is
             // only a fallback until data arrives and never replaces a loaded result.
             FSharpFunc<LocationList, LocationList> listFilter = new LocationListFilter(locationPredicate);
@@ -101,15 +101,15 @@ internal static partial class FragmentFactory
                     locationEditor,
                     AValModule.map<LoadingState<LocationList>, Tuple<LocationList, bool>>(new LoadingStatePipeline(stateMapper, stateUnwrapper), locations)));
 
-            // Tool cart location selection
+            // Machine location selection (JobFormFields takes it as its machine field)
             DslAdaptive.AdaptiviewBuilder toolCartBuilder = DslAdaptive.adapt;
             LocationsCanEditBinder toolCartEditor = new LocationsCanEditBinder(i18n, m, canEdit);
-            // Each selector calls UseMlocationDetails separately, so the tool cart list has its
-            // own loading state, independent of the job location list above.
+            // Each selector calls UseMlocationDetails separately, so the machine list has its
+            // own loading state, independent of the tool cart list above.
             locations = Hooks_AppBasic.LocationsHook(hook, null);
-            // The tool cart list uses a different location filter than the job location list,
-            // which uses LocationTypeSixFilter.
-            locationPredicate = LocationTypeFilter.Instance;
+            // The machine list holds the machine locations (type 6), the tool cart list above the
+            // tool carts (type 3).
+            locationPredicate = LocationTypeSixFilter.Instance;
             listFilter = new LocationFilter(locationPredicate);
             stateMapper = new LoadingStateMapper2(listFilter);
             emptyLocations = LocationList.Empty;
