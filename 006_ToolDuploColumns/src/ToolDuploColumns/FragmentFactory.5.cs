@@ -122,7 +122,7 @@ internal static partial class FragmentFactory {
     /// </summary>
     internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index) {
       int i_index = render.Invoke(comp, builder, index);
-      builder.AddAttribute(i_index, "ToStringFunc", this.ToStringFunc);
+      builder.AddAttribute(i_index, "ToStringFunc", (object)this.ToStringFunc); // the FSharpFunc itself (its implicit conversion to a Converter delegate is no FSharpFunc)
       return i_index + 1;
     }
   }

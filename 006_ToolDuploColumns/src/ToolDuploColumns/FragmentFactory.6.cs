@@ -233,8 +233,9 @@ internal static partial class FragmentFactory {
     internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index)
     {
       // Passes the search delegate to the component's SearchFunc parameter, using a single
-      // sequence number.
-      builder.AddAttribute(index, "SearchFunc", (object)this.value);
+      // sequence number; MudBlazor 7's SearchFunc takes the text and a cancellation token.
+      var search = this.value;
+      builder.AddAttribute(index, "SearchFunc", (object)new global::System.Func<string, global::System.Threading.CancellationToken, Task<IEnumerable<FSharpOption<NcFolderEntry<string, int>>>>>((text, _) => search(text)));
       return index + 1;
     }
   }

@@ -26,4 +26,28 @@ public class ProcLocationJobDetailTests : LocationServerContext
       dialogs.WaitForAssertion(() => Assert.Contains("DMU 50", Shown()), TimeSpan.FromSeconds(15));
       Assert.Contains("Tool cart 1", Shown());
    }
+
+   // A new job's dialog (as the job list's add button opens it): the machine picker, searched for
+   // "DMU", offers the machine DMU 50 from the machine locations. (Its ToStringFunc went in as a Converter
+   // delegate, and the NC folder picker's SearchFunc in MudBlazor 6's form, so the dialog failed
+   // as it rendered.)
+   [Fact]
+   public void New_job_dialog_offers_the_machines()
+   {
+      var popovers = Render<MudPopoverProvider>();
+      var dialogs = Render<MudDialogProvider>();
+      var cut = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Process.Job.JobDetailDialog.DialogBtn(null, null, null, null, null, null, null, null, null, null, null)));
+      cut.Find("button").Click();
+
+      AngleSharp.Dom.IElement MachineInput() => dialogs.FindAll(".mud-dialog div").First(d => d.TextContent == "Domain.Job.Location").ParentElement.QuerySelector("input");
+      string[] Offered() => popovers.FindAll(".mud-popover-open .mud-list-item").Select(i => i.TextContent.Trim()).ToArray();
+      // Typed again until the picker searches the loaded machine list (it searches the list it was
+      // rendered with, empty while the locations load).
+      for (int i = 0; i < 30 && Offered().Length == 0; i++)
+      {
+         dialogs.WaitForAssertion(() => MachineInput().Input(i % 2 == 0 ? "DMU" : "DMU 5"), TimeSpan.FromSeconds(15));
+         System.Threading.Thread.Sleep(500);
+      }
+      Assert.Equal(new[] { "DMU 50" }, Offered());
+   }
 }
