@@ -198,7 +198,7 @@ namespace ToolDuploColumns
                 {
                     IComponentHook hook = x.Item1;
                     I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
-                    FSharpFunc<Unit, Unit> reload = FuncConvert.FromAction(() => _ = DuploHooks.resetOnce(hook, null, null));
+                    FSharpFunc<Unit, Unit> reload = FuncConvert.FromAction(() => _ = DuploHooks.resetOnce(hook, FSharpOption<bool>.Some(false), null));
                     NodeRenderFragment add = ToolDuploDialog.Btn(toolNrForCreating, null, FSharpOption<FSharpFunc<int, Unit>>.Some(FuncConvert.FromAction<int>(_ => reload.Invoke(null))),
                         null, null, null, null, FSharpOption<string>.Some(Icons.Material.Filled.Add), null, FSharpOption<string>.Some(i18n.tran("Common.BtnAdd", Array.Empty<object>())),
                         null, null, null, null, null);

@@ -14,7 +14,7 @@ public class ProcBatchPlaceTests : LocationServerContext
 
    // The duplo manager widget: both copies sit on the tool cart (one in W1, one on the cart
    // without a place); with the tool crib chosen, place in batch moves them back to A1 and A2, and
-   // the table, read again, lists them there.
+   // the table, read again, lists them there and still follows the chosen location.
    [Fact]
    public void Place_in_batch_moves_the_copies_home_and_the_table_shows_them()
    {
@@ -40,5 +40,9 @@ public class ProcBatchPlaceTests : LocationServerContext
       cut.WaitForAssertion(() => Assert.Equal(new[] { "1001 A1", "1002 A2" },
          cut.FindAll("tbody tr").Select(r => r.QuerySelectorAll("td").Select(c => c.TextContent.Trim()).First(t => t.StartsWith("100")) + " " +
             r.QuerySelectorAll("input").Select(i => i.GetAttribute("value")).First(v => v != null && v.StartsWith("A")))), Wait);
+
+      // The table still follows the location list: the tool cart, now empty, lists nothing.
+      cut.FindAll(".mud-list-item").First(i => i.TextContent.Contains("Tool cart 1")).Click();
+      cut.WaitForAssertion(() => Assert.Empty(cut.FindAll("tbody tr").Where(r => r.TextContent.Contains("100"))), Wait);
    }
 }

@@ -48,7 +48,10 @@ namespace LanriNor.Client.Process.ToolDuplo
                 FinishAndRefreshGrid(hook, finish, value, saved.ResultValue);
         }
 
-        /// <summary>Back to the default filter and no selected rows, with the grid reset.</summary>
+        /// <summary>
+        /// Back to the default filter and no selected rows, with the grid reset; without the reset
+        /// the grid is read again for the default filter.
+        /// </summary>
         internal static Task<Unit> resetOnce(IComponentHook hook, FSharpOption<bool> resetGrid, Unit unitVar)
         {
             var filter = CreateFilterState(hook);
@@ -62,6 +65,8 @@ namespace LanriNor.Client.Process.ToolDuplo
             var gridRef = CreateGridRefState(hook).Value;
             if (gridRef != null && (resetGrid == null || resetGrid.Value))
                 gridRef.Value.Reset();
+            else
+                ReloadGrid(hook, true);
             return Task.FromResult<Unit>(null);
         }
     }
