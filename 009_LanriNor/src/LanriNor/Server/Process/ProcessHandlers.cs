@@ -272,6 +272,8 @@ namespace LanriNor.Server.Process
         {
             if (!await dbContext.Jobs.AnyAsync(x => x.Id == request.JobId, cancellationToken))
                 return ProcessResults.Refused<Unit>(i18n, "Process.Job.NotFound", request);
+            // The planner sends the job's whole plan: it takes the place of the one stored.
+            await dbContext.JobDuplos.Where(x => x.JobId == request.JobId).ExecuteDeleteAsync(cancellationToken);
             foreach (var item in request.Data)
                 dbContext.JobDuplos.Add(new JobDuplos
                 {
