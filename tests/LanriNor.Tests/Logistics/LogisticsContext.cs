@@ -7,6 +7,11 @@ using LanriNor.Tests.Client;
 using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
+using LanriNor.Client.Logistics.SmartBooker;
+using LanriNor.Client.Share;
+using CostCenter = LanriNor.Share.Logistics.CostCenter;
+using Hooks = LanriNor.Client.Logistics.SmartBooker.Hooks;
+using Stores = LanriNor.Client.Components.Stores;
 
 namespace LanriNor.Tests.Logistics;
 
@@ -25,11 +30,35 @@ public abstract class LogisticsContext : BunitContext, IAsyncLifetime
     }
 
     /// The server's cost centres, the first of each account type by its type.
-    protected static async Task<System.Func<int, LanriNor.Share.Logistics.CostCenter>> CostCentersByType(System.Net.Http.HttpClient client)
+    protected static async Task<System.Func<int, CostCenter>> CostCentersByType(System.Net.Http.HttpClient client)
     {
         var costCenters = (await System.Net.Http.Json.HttpClientJsonExtensions.GetFromJsonAsync<System.Text.Json.JsonElement>(client, "/api/v1/CostCenters")).GetProperty("value").EnumerateArray()
-            .Select(c => new LanriNor.Share.Logistics.CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
+            .Select(c => new CostCenter(c.GetProperty("nr").GetInt32(), c.GetProperty("accountTypeNr").GetInt32(), c.GetProperty("caption").GetString(), c.GetProperty("siteNr").GetInt32())).ToArray();
         return type => costCenters.First(c => c.AccountTypeNr == type);
+    }
+
+    /// The seeded site's cost centres saved as the settings dialog saves them (spent and scrap the
+    /// outflow, the stores the stock, inspection the availability, not bookable the inflow); the
+    /// cost centres by type.
+    protected static async Task<System.Func<int, CostCenter>> ConfigureSite(System.Net.Http.HttpClient client, IComponentHook hook)
+    {
+        var Of = await CostCentersByType(client);
+        var site = new SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
+        await Hooks.UpdateGeneralConfig(hook, new GeneralConfig(Microsoft.FSharp.Collections.ListModule.OfArray(new[] { site }), null, true, false, false, 60));
+        return Of;
+    }
+
+    /// The booker's steps: no employee, from the stock to the target, then the reason to type or,
+    /// given, the command to type.
+    protected static void SetSteps(IComponentHook hook, System.Func<int, CostCenter> Of, int toType, bool reasonGiven)
+    {
+        var steps = LanriNor.Client.Logistics.SmartBooker.Stores.StepsStore(hook);
+        FSharp.Data.Adaptive.TransactionModule.transact(Microsoft.FSharp.Core.FuncConvert.FromAction(() => steps.Value = new Steps(
+            Step<string, string>.NewDisabled(""),
+            Step<string, CostCenter>.NewReady(Of(1).Caption, Of(1), 1),
+            Step<string, CostCenter>.NewReady(Of(toType).Caption, Of(toType), 2),
+            reasonGiven ? Step<string, string>.NewReady("test", "test", 3) : Step<string, string>.NewEditing("", 3),
+            reasonGiven ? Step<string, string>.NewEditing("", 4) : Step<string, string>.NewDisabled(""))));
     }
 
     /// As after sign-in: the admin (Administrators, role 1) and the seeded site are in the share store.

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http.Json;
-using System.Text.Json;
 using System.Threading.Tasks;
 using Bunit;
 using FSharp.Data.Adaptive;
@@ -14,10 +12,7 @@ using LanriNor.Share.Logistics;
 using LanriNor.Tests.ClientShare;
 using LanriNor.Tests.Server;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.FSharp.Collections;
-using Microsoft.FSharp.Core;
 using Xunit;
-using ComponentStores = LanriNor.Client.Components.Stores;
 using Hooks = LanriNor.Client.Logistics.SmartBooker.Hooks;
 using Stores = LanriNor.Client.Logistics.SmartBooker.Stores;
 
@@ -37,8 +32,9 @@ public class SmartBookerBookingTests : LogisticsContext
         Render<MudBlazor.MudDialogProvider>();
         SignIn();
 
-        // The seeded site's cost centres by account type; its first part gets a unit number to scan.
-        var Of = await CostCentersByType(client);
+        // The seeded site configured; its first part gets a unit number to scan.
+        IComponentHook hook = Hook();
+        var Of = await ConfigureSite(client, hook);
         int partId; string mid;
         using (var scope = server.Services.CreateScope())
         {
@@ -51,24 +47,13 @@ public class SmartBookerBookingTests : LogisticsContext
         var http = Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>();
         await http.Post<RoleActionAccountCuo, int>("/api/v1/RoleActionAccounts", new RoleActionAccountCuo(0, 1, 1, Of(2).Nr, Of(1).Nr, "To machine"), null, null);
 
-        IComponentHook hook = Hook();
-        // The site's cost centres as the settings dialog saves them.
-        var site = new SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
-        await Hooks.UpdateGeneralConfig(hook, new GeneralConfig(ListModule.OfArray(new[] { site }), null, true, false, false, 60));
-
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.smartBookerWidget(new WidgetViewProp(""))));
         widget.WaitForAssertion(() => Assert.Contains("Common.From", widget.Markup), Wait);
         for (int i = 0; i < 100 && !Hooks.TransactionsValue(hook).GetValue(AdaptiveToken.Top).Any(t => t.AccountNrToNavigation.Nr == Of(2).Nr); i++)
             await Task.Delay(100);
 
         // Employee, stock, machine and reason chosen: the rule is found and the scan page shows.
-        var steps = Stores.StepsStore(hook);
-        TransactionModule.transact(FuncConvert.FromAction(() => steps.Value = new Steps(
-            Step<string, string>.NewDisabled(""),
-            Step<string, CostCenter>.NewReady(Of(1).Caption, Of(1), 1),
-            Step<string, CostCenter>.NewReady(Of(2).Caption, Of(2), 2),
-            Step<string, string>.NewReady("test", "test", 3),
-            Step<string, string>.NewEditing("", 4))));
+        SetSteps(hook, Of, 2, true);
         widget.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.Command", widget.Markup), Wait);
 
         Hooks_Command.HandleInput(hook, "4711");

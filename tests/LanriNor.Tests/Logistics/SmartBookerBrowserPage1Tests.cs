@@ -4,17 +4,10 @@ using System.Threading.Tasks;
 using Bunit;
 using Fun.Blazor;
 using LanriNor.Client.Components;
-using FSharp.Data.Adaptive;
-using LanriNor.Client.Logistics.SmartBooker;
 using LanriNor.Client.Share;
-using LanriNor.Share.Logistics;
 using LanriNor.Tests.ClientShare;
 using LanriNor.Tests.Server;
-using Microsoft.FSharp.Collections;
-using Microsoft.FSharp.Core;
 using Xunit;
-using Hooks = LanriNor.Client.Logistics.SmartBooker.Hooks;
-using Stores = LanriNor.Client.Logistics.SmartBooker.Stores;
 
 namespace LanriNor.Tests.Logistics;
 
@@ -30,19 +23,9 @@ public class SmartBookerBrowserPage1Tests : LogisticsContext
         var client = await Client(server);
         Render<MudBlazor.MudPopoverProvider>();
         SignIn();
-        var Of = await CostCentersByType(client);
         IComponentHook hook = Hook();
-        var site = new SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
-        await Hooks.UpdateGeneralConfig(hook, new GeneralConfig(ListModule.OfArray(new[] { site }), null, true, false, false, 60));
-
         // Source, target chosen, the reason to type (set before the booker starts, which keeps them).
-        var steps = Stores.StepsStore(hook);
-        TransactionModule.transact(FuncConvert.FromAction(() => steps.Value = new Steps(
-            Step<string, string>.NewDisabled(""),
-            Step<string, CostCenter>.NewReady(Of(1).Caption, Of(1), 1),
-            Step<string, CostCenter>.NewReady(Of(2).Caption, Of(2), 2),
-            Step<string, string>.NewEditing("", 3),
-            Step<string, string>.NewDisabled(""))));
+        SetSteps(hook, await ConfigureSite(client, hook), 2, false);
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.smartBookerWidget(new WidgetViewProp(""))));
         widget.WaitForAssertion(() => Assert.Equal(3, widget.FindAll(".mud-focus-trap input").Count(i => !i.HasAttribute("disabled"))), Wait);
 
