@@ -383,7 +383,10 @@ namespace AutocompleteRendering
                     // through binding and rebuilds this fragment.
                     builder.AddAttribute(index + 7, "ValueChanged", EventCallback.Factory.Create<T>(comp, new Action<T>(selected => setStep.Invoke(selected))));
                     builder.AddAttribute(index + 8, "SelectValueOnTab", true);
-                    // MudBlazor 7 has no SelectOnClick (index + 9): a click on an item always selects it.
+                    // MudBlazor 6's autocomplete opened on a click, not on focus: MudBlazor 7's list, opened
+                    // when the focus trap moved to the input, held the last search's items, and a scanner's
+                    // Enter before the next search took its first ('book' on the command input).
+                    builder.AddAttribute(index + 9, "OpenOnFocus", false);
                     builder.AddAttribute(index + 10, "SearchFunc", searchFunc);
                     builder.AddAttribute(index + 11, "ToStringFunc", toStringFunc);
                     // The scanner's key handler takes no receiver: bound to comp (the adaptive view),

@@ -38,4 +38,17 @@ public class SmartBookerBrowserCommandTests : LogisticsContext
         widget.FindAll(".mud-focus-trap input").Last().Input("book");
         popovers.WaitForAssertion(() => Assert.Single(popovers.FindAll(".mud-list-item").Where(i => i.TextContent.Trim() == "book")), Wait);
     }
+
+    [Fact]
+    public async Task The_focused_command_input_lists_no_commands_a_scanned_code_could_take()
+    {
+        using var server = SqliteServer.Start();
+        var (popovers, widget) = await Page2(server);
+
+        // The focus trap puts the focus in the input; a list opened on it held every command, and a
+        // scanner's Enter, coming before the search for its code, took the first: 'book'.
+        widget.FindAll(".mud-focus-trap input").Last().Focus();
+        await Task.Delay(500);
+        Assert.Empty(popovers.FindAll(".mud-list-item"));
+    }
 }
