@@ -35,14 +35,14 @@ public class SmartBookerBookingTests : LogisticsContext
         // The seeded site configured; its first part gets a unit number to scan.
         IComponentHook hook = Hook();
         var Of = await ConfigureSite(client, hook);
-        int partId; string mid;
+        int partId, stock; string mid;
         using (var scope = server.Services.CreateScope())
         {
             var db = scope.ServiceProvider.GetRequiredService<WTDataContext>();
             var part = db.Parts.First(p => p.SiteParts.Any(s => s.SiteNr == 1));
             part.Unr = 4711;
             db.SaveChanges();
-            partId = part.Id; mid = part.Mid;
+            partId = part.Id; mid = part.Mid; stock = db.SiteParts.Single(s => s.SiteNr == 1 && s.PartId == part.Id).Stock;
         }
         var http = Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>();
         await http.Post<RoleActionAccountCuo, int>("/api/v1/RoleActionAccounts", new RoleActionAccountCuo(0, 1, 1, Of(2).Nr, Of(1).Nr, "To machine"), null, null);
@@ -61,12 +61,18 @@ public class SmartBookerBookingTests : LogisticsContext
         // The stock the source holds is read after the scan.
         for (int i = 0; i < 100 && Stores.ArticlesStore(hook).Value.Head.Available == 0; i++)
             await Task.Delay(100);
+        // Two of it (the amount command finds the scanned article selected after that read).
+        Hooks_Command.HandleInput(hook, "2pcs");
         Hooks_Command.HandleInput(hook, "book");
 
         string actions = "";
-        for (int i = 0; i < 100 && !actions.Contains($"\"AccountNrTo\":{Of(2).Nr}", StringComparison.OrdinalIgnoreCase); i++, await Task.Delay(200))
+        for (int i = 0; i < 100 && !actions.Contains($"\"AccountNrTo\":{Of(5).Nr}", StringComparison.OrdinalIgnoreCase); i++, await Task.Delay(200))
             actions = await client.GetStringAsync($"/api/v1/Actions?$filter=PartId eq {partId}");
         Assert.Contains($"\"AccountNrFrom\":{Of(1).Nr},", actions, StringComparison.OrdinalIgnoreCase);
         Assert.Contains($"\"AccountNrTo\":{Of(2).Nr},", actions, StringComparison.OrdinalIgnoreCase);
+        // The consumables, forwarded to the site's spent cost centre, left the stock once (the
+        // server scrapped them as well: twice).
+        using (var scope = server.Services.CreateScope())
+            Assert.Equal(stock - 2, scope.ServiceProvider.GetRequiredService<WTDataContext>().SiteParts.Single(s => s.SiteNr == 1 && s.PartId == partId).Stock);
     }
 }

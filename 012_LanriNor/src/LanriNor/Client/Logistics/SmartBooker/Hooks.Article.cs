@@ -192,13 +192,17 @@ public static class Hooks_Article
         int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
         FSharpOption<FSharpList<PartAvailable>> available = from == null ? null : ToAvailableOption(await api.GetSitePartAvailable(from.Value.Nr, partIds));
         FSharpOption<FSharpList<PartOrdered>> ordered = ToOrderedOption(await api.GetSitePartsOrdered(siteNr, partIds));
-        Transact(() =>
-        {
-            ArticlesStore(hook).Value = ListModule.Map(ToFSharpFunc<Article, Article>(a => new Article(a.part,
+        Func<Article, Article> withStock = a => new Article(a.part,
                 a.amount,
                 available == null ? a.available : available.Value.Where(x => x.Id == a.part.id).Sum(x => x.Value),
                 ordered == null ? a.ordered : ordered.Value.Where(x => x.Id == a.part.id).Sum(x => x.Debit),
-                a.sitePart, a.assemblyNr, a.toolListIdent, a.jobName)), ArticlesStore(hook).Value);
+                a.sitePart, a.assemblyNr, a.toolListIdent, a.jobName);
+        Transact(() =>
+        {
+            ArticlesStore(hook).Value = ListModule.Map(ToFSharpFunc(withStock), ArticlesStore(hook).Value);
+            // The selection follows (an amount command finds the selected article in the list by equality).
+            if (Stores.SelectedArticleStore(hook).Value != null)
+                Stores.SelectedArticleStore(hook).Value = FSharpOption<Article>.Some(withStock(Stores.SelectedArticleStore(hook).Value.Value));
         });
         return null;
     }
