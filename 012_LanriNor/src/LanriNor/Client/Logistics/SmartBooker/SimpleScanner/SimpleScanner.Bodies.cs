@@ -24,7 +24,10 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
             public override Task Invoke(Unit unitVar)
             {
                 Hooks.BindSteps(hook);
-                Hooks.ResetScanner(hook);
+                // The view starts again whenever the booker's section shows its loader (the booking
+                // reads the settings again): a booking under way is kept.
+                if (!Hooks.CheckingArticlesValue(hook).Value)
+                    Hooks.ResetScanner(hook);
                 Hooks.LastQRCodeHandledValue(hook);
                 return Task.CompletedTask;
             }
