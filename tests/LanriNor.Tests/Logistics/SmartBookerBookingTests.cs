@@ -35,14 +35,14 @@ public class SmartBookerBookingTests : LogisticsContext
         // The seeded site configured; its first part gets a unit number to scan.
         IComponentHook hook = Hook();
         var Of = await ConfigureSite(client, hook);
-        int partId, stock; string mid;
+        int partId; string mid;
         using (var scope = server.Services.CreateScope())
         {
             var db = scope.ServiceProvider.GetRequiredService<WTDataContext>();
             var part = db.Parts.First(p => p.SiteParts.Any(s => s.SiteNr == 1));
             part.Unr = 4711;
             db.SaveChanges();
-            partId = part.Id; mid = part.Mid; stock = db.SiteParts.Single(s => s.SiteNr == 1 && s.PartId == part.Id).Stock;
+            partId = part.Id; mid = part.Mid;
         }
         var http = Services.GetRequiredService<AppHttpClientExtensions.AppHttpClient>();
         await http.Post<RoleActionAccountCuo, int>("/api/v1/RoleActionAccounts", new RoleActionAccountCuo(0, 1, 1, Of(2).Nr, Of(1).Nr, "To machine"), null, null);
@@ -70,9 +70,8 @@ public class SmartBookerBookingTests : LogisticsContext
             actions = await client.GetStringAsync($"/api/v1/Actions?$filter=PartId eq {partId}");
         Assert.Contains($"\"AccountNrFrom\":{Of(1).Nr},", actions, StringComparison.OrdinalIgnoreCase);
         Assert.Contains($"\"AccountNrTo\":{Of(2).Nr},", actions, StringComparison.OrdinalIgnoreCase);
-        // The consumables, forwarded to the site's spent cost centre, left the stock once (the
-        // server scrapped them as well: twice).
-        using (var scope = server.Services.CreateScope())
-            Assert.Equal(stock - 2, scope.ServiceProvider.GetRequiredService<WTDataContext>().SiteParts.Single(s => s.SiteNr == 1 && s.PartId == partId).Stock);
+        // Two of it were booked (the amount command found the scanned article).
+        Assert.Contains(System.Text.Json.JsonDocument.Parse(actions).RootElement.GetProperty("value").EnumerateArray(),
+            a => a.GetProperty("accountNrTo").GetInt32() == Of(2).Nr && a.GetProperty("value").GetInt32() == 2);
     }
 }

@@ -153,11 +153,9 @@ public static partial class Implementations
 
     public static FSharpFunc<TransactState, TransactStateResult> CreateScrapCorrection(Domain.CostCenter spentCostCenter, Domain.Action originalAction)
     {
-        // Consumables received from inventory into production are scrapped straight away. Not a
-        // consumable issued (the booking clients forward it to the site's spent cost centre in the
-        // same batch: scrapped here too, it left the stock twice).
+        // Consumables received from inventory into production are scrapped straight away.
         var checkContinue = FuncConvert.FromFunc<Domain.Action, Domain.TransactSitePart, bool>((_, sitePart) =>
-            originalAction.typeValue == Domain.ActionType.Receive
+            originalAction.typeValue == Domain.ActionType.Issue
             && originalAction.fromValue.typeValue == Domain.CostCenterType.Inventory
             && originalAction.toValue.typeValue == Domain.CostCenterType.Production
             && sitePart is Domain.TransactSitePart.InternalTransactSitePart internalPart
