@@ -39,7 +39,9 @@ public static class WTDataSeed
         db.TypeOfAssemblyState.Add(new TypeOfAssemblyState { Id = 0, Caption = "Assembled" });
         db.TypeOfMatchMode.Add(new TypeOfMatchMode { Id = 0, Caption = "None" });
         db.TypeOfRotation.Add(new TypeOfRotation { Id = 0, Caption = "Right" });
+        // A part's form starts at wear-part type 0 (PartCuo.defaultValue) and does not ask for one.
         db.TypeOfWearPart.AddRange(
+            new TypeOfWearPart { Id = 0, Caption = "None" },
             new TypeOfWearPart { Id = 1, Caption = "Consumable" },
             new TypeOfWearPart { Id = 2, Caption = "Return" },
             new TypeOfWearPart { Id = 3, Caption = "Inspect" });
