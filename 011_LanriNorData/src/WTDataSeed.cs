@@ -132,9 +132,10 @@ public static class WTDataSeed
         var tool2 = Tool(1002, "Drill D8.5 in shrink chuck", drill, 135f);
         db.Tools.AddRange(tool1, tool2);
         var toolList = new ToolLists { Ident = "TL-1000", Descript = "Housing, first side", MachineNrNavigation = machine, Gdate = now, Mdate = now, Ncp = "O1000" };
-        // Each tool works a quarter of its life time per job.
-        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool1, T = 1, Pos = 1, Time = 120f, OperatingTime = 30f });
-        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool2, T = 2, Pos = 2, Time = 120f, OperatingTime = 30f });
+        // Each tool works a quarter of its life time per job; the entries are numbered from 0, as the
+        // server numbers them (ToolListOperations).
+        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool1, T = 1, Pos = 0, Time = 120f, OperatingTime = 30f });
+        toolList.ToolList.Add(new ToolList { ToolNrNavigation = tool2, T = 2, Pos = 1, Time = 120f, OperatingTime = 30f });
         db.ToolLists.Add(toolList);
 
         // A job master, a storage with places and the machine with its magazine.

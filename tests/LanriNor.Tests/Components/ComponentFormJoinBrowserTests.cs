@@ -36,6 +36,22 @@ public class ComponentFormJoinBrowserTests : SignedInClient
       Assert.Contains("End mill D10 in shrink chuck", editor.FindAll("tbody td").Select(td => td.TextContent));
    }
 
+   /// Seen in Chromium: the list's rows were numbered #1, #2 as seeded and #0, #1 after a move
+   /// (the server numbers the entries from 0).
+   [Fact]
+   public void A_lists_rows_keep_their_numbers_when_a_tool_moves()
+   {
+      var editor = Show(LanriNor.Client.Components.ToolList.ToolListDetail.Create(FSharpOption<int>.Some(1), null, null, null, null));
+      string[] Rows() => editor.FindAll("tbody tr").Select(r => r.TextContent).ToArray();
+      editor.WaitForAssertion(() => Assert.Contains("1002", Rows().Last()), Wait);
+      var numbers = editor.FindAll("tbody tr td:first-child").Select(td => td.TextContent.Trim()).ToArray();
+
+      editor.Find("tbody tr:first-child td:first-child button:not([disabled])").Click();
+
+      editor.WaitForAssertion(() => Assert.Contains("1002", Rows().First()), Wait);
+      Assert.Equal(numbers, editor.FindAll("tbody tr td:first-child").Select(td => td.TextContent.Trim()).ToArray());
+   }
+
    /// Seen in Chromium: a changed length was sent with the tool and not stored (the server kept
    /// only the texts, type and machine of the form).
    [Fact]
