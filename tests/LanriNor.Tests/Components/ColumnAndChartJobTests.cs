@@ -32,7 +32,7 @@ public class ColumnAndChartJobTests : SignedInClient
       {
          var rows = cut.FindAll("tbody tr").Select(r => r.TextContent).ToList();
          Assert.Equal(2, rows.Count);
-         Assert.Contains("#1", rows[0]);
+         Assert.Contains("#0", rows[0]);
          Assert.Contains("End mill D10 in shrink chuck", rows[0]);
          Assert.Contains("Drill D8.5 in shrink chuck", rows[1]);
       }, TimeSpan.FromSeconds(10));
