@@ -290,17 +290,22 @@ internal static class PanelFactory {
 			this.panelIndex = panelIndex;
 		}
 		/// <summary>
-		/// The tab headers, then the three manager panels in tab order (cost centres 600px wide,
-		/// booking rules per role 800px, suppliers 1200px); only the panel of the active tab shows.
+		/// A column of the tab headers, then the three manager panels in tab order (cost centres
+		/// 600px wide, booking rules per role 800px, suppliers 1200px), each panel taking the height
+		/// below the headers (its flex: 1); only the panel of the active tab shows.
 		/// </summary>
 		internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index) {
+			builder.OpenElement(index, "div");
+			builder.AddAttribute(index + 1, "style", "height: 100%; width: 100%; display: flex; flex-direction: column; ");
 			var nodes = new global::Fun.Blazor.NodeRenderFragment[] {
 				new global::Fun.Blazor.NodeRenderFragment(new TabsRenderer(i18n, setPanelIndex, panelIndex).Invoke),
 				BuildPanel(panelIndex, 0, ManagerPanelFactory.Instance, new global::Fun.Css.Internal.CombineKeyValue(MaxWidth600Style.Invoke)),
 				BuildPanel(panelIndex, 1, ManagerPanelFactoryO.Instance, new global::Fun.Css.Internal.CombineKeyValue(MaxWidth800Style.Invoke)),
 				BuildPanel(panelIndex, 2, ManagerPanelFactoryW.Instance, new global::Fun.Css.Internal.CombineKeyValue(MaxWidth1200Style.Invoke)),
 			};
-			return global::LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index);
+			int next = global::LanriNor.Client.Logistics.LoadingFragments.Sequence(nodes, comp, builder, index + 2);
+			builder.CloseElement();
+			return next;
 		}
 	}
 	[global::System.Serializable]

@@ -750,6 +750,7 @@ namespace App.Ordering
                 bool isDisabled = ctx == null
                     || !Stores.HasPermission(ShareHooks.GetShareStore(hook), LanriNor.Share.Permission.PermissionTarget.NewDashboard(ctx.Value.DashboardId), Right.Update).GetValue(AdaptiveToken.Top);
                 // The roles are re-sorted every time the role items store changes.
+                LanriNor.Client.Components.Hooks.RolesHook(hook, false);
                 IAdaptiveValue<FSharpList<Role>> roles = AValModule.map(SortRolesByName.Instance, ((IStoreManager)ShareHooks.GetShareStore(hook)).CreateCVal("Roles", ListModule.Empty<Role>()));
                 // Selection is decided per item from the shared SelectedRole value, not from
                 // whatever the list keeps internally.

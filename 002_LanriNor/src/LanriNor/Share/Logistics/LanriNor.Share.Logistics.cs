@@ -556,6 +556,8 @@ namespace LanriNor.Share.Logistics
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal readonly int TransactionColor;
 
+        // The server's action types (/api/v1/ActionTypes, ActionTypes rows) name the key "Nr".
+        [System.Text.Json.Serialization.JsonPropertyName("nr")]
         [CompilationMapping(SourceConstructFlags.Field, 0)]
         public int Number
         {

@@ -86,6 +86,19 @@ public static partial class Hooks
       }));
     }
     
+    /// <summary>
+    /// The roles of the server, loaded once per share store (reload loads them again); each load
+    /// is kept by StoreRoles under "Roles", where every role view (the permission manager, the
+    /// booking rules per role) reads them.
+    /// </summary>
+    public static ChangeableValue<LoadingState<FSharpList<Role>>> RolesHook(IComponentHook hook, bool reload) =>
+      LanriNor.Client.Share.Hooks.UseLocalData(hook, "Roles-loading", reload, FuncConvert.FromFunc(async (AccountApi api) =>
+      {
+        var result = await api.GetRoles<Role>(null, FSharpOption<bool>.Some(true), null);
+        if (result.IsOk) StoreRoles(LanriNor.Client.Share.Hooks.GetShareStore(hook), result.ResultValue);
+        return result.IsOk ? LoadingState<FSharpList<Role>>.NewLoaded(result.ResultValue.Value) : LoadingState<FSharpList<Role>>.NotStartYet;
+      }));
+
     internal static void StoreCurrentUserRights(Fun.Blazor.IShareStore shareStore, ODataResult<RoleWithRights> data)
     {
       

@@ -253,7 +253,10 @@ namespace LanriNor.Client.Components
         {
             var shouldReload = reload != null && reload.Value;
             return ShareHooks.UseLocalData(hook, "Transactions", shouldReload, FuncConvert.FromFunc((LogisticsApi api) =>
-                getODataValue<TransactionWithCostCenter, HttpError>(api.GetRoleActionAccounts<TransactionWithCostCenter>(null, FSharpOption<bool>.Some(true), FSharpOption<int>.Some(10000 / 2)))));
+                getODataValue<TransactionWithCostCenter, HttpError>(api.GetRoleActionAccounts<TransactionWithCostCenter>(
+                    // the rule's cost centres are navigations: the server sends them only expanded
+                    FSharpOption<FSharpList<Query>>.Some(ListModule.OfArray(new[] { Query.NewExpandEx(ListModule.OfArray(new[] { Tuple.Create("AccountNrToNavigation", FSharpList<Query>.Empty), Tuple.Create("AccountNrFromNavigation", FSharpList<Query>.Empty) })) })),
+                    FSharpOption<bool>.Some(true), FSharpOption<int>.Some(10000 / 2)))));
         }
 
         public static ChangeableValue<LoadingState<FSharpList<TransactionType>>> TransactionTypesHook(IComponentHook hook, [OptionalArgument] FSharpOption<bool> reload)

@@ -25,11 +25,6 @@ namespace LanriNor.Client.Permission;
 // button, or the delete button) and its writes, after which the roles load again.
 public static partial class RoleList
 {
-    /// <summary>The roles of the server, kept in the share store ("Roles") for every role view.</summary>
-    internal static ChangeableValue<LoadingState<FSharpList<Role>>> RolesHook(IComponentHook hook, bool reload) =>
-        Share.Hooks.UseLocalData(hook, "Roles", reload, FuncConvert.FromFunc((AccountApi api) =>
-            getODataValue<Role, HttpError>(api.GetRoles<Role>(null, FSharpOption<bool>.Some(true), null))));
-
     internal static bool IsSameRole(Role role, Role other) => role.UserRoleId == other.UserRoleId;
 
     static async Task<Unit> IgnoreResult<T>(Task<T> task)
@@ -40,7 +35,7 @@ public static partial class RoleList
 
     static void reloadAndClose(IComponentHook hook, Dialogs.FunDialogProps ctx)
     {
-        RolesHook(hook, true);
+        Components.Hooks.RolesHook(hook, true);
         ctx.Close.Invoke(null);
     }
 
@@ -115,7 +110,7 @@ public static partial class RoleList
         public override async Task<Unit> Invoke(Unit unitVar)
         {
             var result = await accountApi.DeleteRole(item.UserRoleId);
-            if (result.IsOk) RolesHook(hook, true);
+            if (result.IsOk) Components.Hooks.RolesHook(hook, true);
             return null;
         }
     }
@@ -166,7 +161,7 @@ public static partial class RoleList
         public override Task<NodeRenderFragment> Invoke(Tuple<IComponentHook, IShareStore, AccountApi> services)
         {
             var (hook, store, accountApi) = (services.Item1, services.Item2, services.Item3);
-            var roles = RolesHook(hook, false);
+            var roles = Components.Hooks.RolesHook(hook, false);
             var rowOf = new RoleNodeRenderFactory(hook, store, accountApi);
             var isSelected = new RoleMatchFactory(selectedRole);
             var onSelected = new RoleSelectedHandler(selectedRole);
