@@ -53,9 +53,9 @@ public class SmartBookerToolRequestTests : LogisticsContext
         widget.FindAll("button").First(b => b.TextContent.Contains("Widgets.ToolRequestor.CreateRequest")).Click();
 
         string configs = "";
-        for (int i = 0; i < 50 && !configs.Contains("smart-booker-tool-requests"); i++, await Task.Delay(200))
+        for (int i = 0; i < 50 && !configs.Contains("smartbooker-drafts-toolrequest"); i++, await Task.Delay(200))
             configs = await client.GetStringAsync("/api/v1/config");
-        Assert.Contains("smart-booker-tool-requests", configs);
+        Assert.Contains("smartbooker-drafts-toolrequest", configs);
         Assert.Contains(mid, configs);
     }
 }

@@ -22,7 +22,8 @@ public static partial class Hooks
     internal const string PendingReasonsKey = "smart-booker-pending-reasons";
     internal const string UserConfigKey = "smart-booker-user-config";
     internal const string MyDraftsKey = "smart-booker-my-drafts";
-    internal const string ToolRequestsKey = "smart-booker-tool-requests";
+    // The label the user notifications look tool requests up by (010 GeneralConfig.Hooks).
+    internal const string ToolRequestsKey = "smartbooker-drafts-toolrequest";
     internal const string GeneralConfigKey = "smartbooker-general-config";
 
     /// <summary>The uploaded sounds (names and times; each sound's data sits under its ValueStoreKey).</summary>
