@@ -126,14 +126,26 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
 
     internal sealed partial class HookI18nMapper
     {
-      /// <summary>The notices, then the table (rows of one transaction end in an empty separator row).</summary>
+      /// <summary>
+      /// One block of the widget's size (the dashboard card lays its content in a row): the
+      /// notices, then the table (rows of one transaction end in an empty separator row) and its
+      /// pagination below it.
+      /// </summary>
       public override IAdaptiveValue<NodeRenderFragment> Invoke(I18n.I18n i18n)
       {
         NodeRenderFragment spliterTd = new NodeRenderFragment(SpliterCell);
         NodeRenderFragment table = DslAdaptive.adapt.Run(AValModule.bind(new TableStateMapper(hook, i18n, spliterTd),
           LanriNor.Client.Logistics.SmartBooker.Hooks.AreUsersLoaded(hook)));
         IEnumerable<NodeRenderFragment> nodes = ListModule.OfArray(new[] { errorHooksHead, table });
-        return AValModule.constant(new NodeRenderFragment(new NodeListHolder(nodes).Invoke));
+        NodeRenderFragment list = new NodeRenderFragment(new NodeListHolder(nodes).Invoke);
+        return AValModule.constant(new NodeRenderFragment((comp, builder, index) =>
+        {
+          builder.OpenElement(index, "div");
+          builder.AddAttribute(index + 1, "style", "height: 100%; width: 100%; overflow: auto; ");
+          int next = list.Invoke(comp, builder, index + 2);
+          builder.CloseElement();
+          return next;
+        }));
       }
 
       private static int SpliterCell(IComponent comp, RenderTreeBuilder builder, int index)
