@@ -121,8 +121,10 @@ namespace LanriNor.Client.Logistics.CostCenter
                             b.CloseComponent();
                         }
                     }));
+                    // MudBlazor 7 shows the value through this (the number, else): the option's caption.
+                    builder.AddAttribute(index + 8, "ToStringFunc", (Func<int, string>)(x => ListModule.TryFind(FuncConvert.FromFunc<Tuple<int, string>, bool>(o => o.Item1 == x), items)?.Value.Item2 ?? ""));
                     builder.CloseComponent();
-                    return index + 8;
+                    return index + 9;
                 })), field)), options));
 
         /// <summary>
