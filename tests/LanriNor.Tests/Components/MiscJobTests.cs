@@ -79,7 +79,7 @@ public class MiscJobTests : BunitContext, IAsyncLifetime
       cut.WaitForAssertion(() => Assert.Contains("Stock overview", cut.Markup), Wait);
       Assert.Empty(cut.FindAll(".dx-dashboard-placeholder"));
 
-      cut.FindAll("*").Last(e => e.TextContent == "Stock overview" && e.Children.Length == 0).Click();
+      await cut.InvokeAsync(() => cut.FindAll("*").Last(e => e.TextContent == "Stock overview" && e.Children.Length == 0).Click());
       cut.WaitForAssertion(() =>
       {
          var dashboard = cut.Find(".dx-dashboard-placeholder");
