@@ -45,10 +45,9 @@ namespace LanriNor.Client.Components
             internal readonly FSharpOption<FSharpFunc<Unit, Unit>> initFilter;
             internal readonly FSharpList<string> hiddenFields;
             internal readonly bool saveState;
-            internal readonly FSharpOption<FSharpFunc<Unit, Unit>> onReset;
             internal MudDataGrid<TItem> preparedGrid;
 
-            internal DataGridContext(string key, FSharpFunc<Unit, FSharpOption<MudDataGrid<TItem>>> getGrid, ChangeableValue<string> refreshKey, ChangeableValue<DataGridState<TFilter>> state, FSharpOption<ChangeableValue<TFilter>> filter, FSharpOption<FSharpFunc<Unit, Unit>> initFilter, FSharpList<string> hiddenFields, bool saveState, FSharpOption<FSharpFunc<Unit, Unit>> onReset)
+            internal DataGridContext(string key, FSharpFunc<Unit, FSharpOption<MudDataGrid<TItem>>> getGrid, ChangeableValue<string> refreshKey, ChangeableValue<DataGridState<TFilter>> state, FSharpOption<ChangeableValue<TFilter>> filter, FSharpOption<FSharpFunc<Unit, Unit>> initFilter, FSharpList<string> hiddenFields, bool saveState)
             {
                 this.key = key;
                 this.getGrid = getGrid;
@@ -58,7 +57,6 @@ namespace LanriNor.Client.Components
                 this.initFilter = initFilter;
                 this.hiddenFields = hiddenFields;
                 this.saveState = saveState;
-                this.onReset = onReset;
             }
 
             /// <summary>Changes whenever the grid must be built anew (a reset or a reload of local data).</summary>
@@ -136,7 +134,7 @@ namespace LanriNor.Client.Components
 
             /// <summary>
             /// Back to the start: the page's filter to its default, the saved state to the first
-            /// page with no sorts and filters, the caller's reset, and a new grid.
+            /// page with no sorts and filters, and a new grid.
             /// </summary>
             public void Reset()
             {
@@ -144,8 +142,6 @@ namespace LanriNor.Client.Components
                     initFilter.Value.Invoke(null);
                 DataGridState<TFilter> old = state.Value;
                 state.Value = new DataGridState<TFilter>(0, old.PageSize, FSharpList<Tuple<string, bool>>.Empty, FSharpList<DataGridFilterState>.Empty, MapModule.Empty<string, string>(), null, old.Filterable, old.Sortable);
-                if (onReset != null)
-                    onReset.Value.Invoke(null);
                 NewRefreshKey();
             }
 
@@ -192,7 +188,9 @@ namespace LanriNor.Client.Components
         /// rendered; filter is the page's own filter and initFilter sets it back to its default;
         /// hiddenFields start hidden; pageSize, filterable and sortable give the grid's start; a
         /// grid that ignoreSavedState starts from them instead of the saved state, one that
-        /// noSaveState keeps no state; onReset runs on a reset; mapState sets the state it starts from.
+        /// noSaveState keeps no state; onDispose runs when the hook's component goes (the callers'
+        /// closures clear their grid reference and the context they stored, as the histories grid
+        /// adds its own to hook.OnDispose); mapState sets the state it starts from.
         /// The flags a4, a10 and a16 are taken as the callers pass them; their lost use is unknown.
         /// </summary>
         [CompilationArgumentCounts(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 })]
@@ -210,7 +208,7 @@ namespace LanriNor.Client.Components
             FSharpOption<bool> sortable,
             FSharpOption<bool> ignoreSavedState,
             FSharpOption<bool> noSaveState,
-            FSharpOption<FSharpFunc<Unit, Unit>> onReset,
+            FSharpOption<FSharpFunc<Unit, Unit>> onDispose,
             FSharpOption<FSharpFunc<DataGridState<TFilter>, DataGridState<TFilter>>> mapState,
             FSharpOption<bool> a16)
         {
@@ -232,7 +230,9 @@ namespace LanriNor.Client.Components
             bool saveState = noSaveState == null || !noSaveState.Value;
             FSharpList<string> hidden = hiddenFields != null ? ListModule.OfSeq(hiddenFields.Value) : FSharpList<string>.Empty;
             DataGridContext<TItem, TFilter> context = new DataGridContext<TItem, TFilter>(
-                key, getGrid, new ChangeableValue<string>(Guid.NewGuid().ToString()), state, filter, initFilter, hidden, saveState, onReset);
+                key, getGrid, new ChangeableValue<string>(Guid.NewGuid().ToString()), state, filter, initFilter, hidden, saveState);
+            if (onDispose != null)
+                Microsoft.FSharp.Control.CommonExtensions.AddToObservable(hook.OnDispose, onDispose.Value);
             hook.AddAfterRenderTask(FSharpFunc<bool, Task>.FromConverter(_ => context.PrepareGrid()));
             return context;
         }
