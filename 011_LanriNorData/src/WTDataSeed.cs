@@ -146,13 +146,13 @@ public static class WTDataSeed
         var cart = new Locations { Name = "Tool cart 1", LocationType = cartType, AccountNrNavigation = accounts[1], Dimensions = 1, RealPlaces = 2 };
         for (var i = 1; i <= 2; i++)
             cart.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "W" + i });
-        var machineLocation = new Locations { Name = "DMU 50", LocationType = machineType, MachineTypeNavigation = machine, JobMaster = jobMaster, ToolCart = cart, Dimensions = 1, RealPlaces = 2 };
+        var machineLocation = new Locations { Name = "DMU 50", UpLocation = storage, LocationType = machineType, MachineTypeNavigation = machine, JobMaster = jobMaster, ToolCart = cart, Dimensions = 1, RealPlaces = 2 };
         for (var i = 1; i <= 2; i++)
             machineLocation.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "T" + i });
         db.Locations.AddRange(storage, cart, machineLocation);
         var places = storage.LocationPlaces.ToArray();
-        var duplo1 = new ToolDuplos { ToolNrNavigation = tool1, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[0], DefPlaceNavigation = places[0], ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
-        var duplo2 = new ToolDuplos { ToolNrNavigation = tool2, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[1], DefPlaceNavigation = places[1], ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
+        var duplo1 = new ToolDuplos { ToolNrNavigation = tool1, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[0], DefPlaceNavigation = places[0], UniqueText = "SC-1", ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
+        var duplo2 = new ToolDuplos { ToolNrNavigation = tool2, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[1], DefPlaceNavigation = places[1], UniqueText = "SC-2", ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
         db.ToolDuplos.AddRange(duplo1, duplo2);
         var job = new Jobs
         {
