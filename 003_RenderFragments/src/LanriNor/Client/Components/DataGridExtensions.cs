@@ -79,6 +79,9 @@ namespace LanriNor.Client.Components
             public FSharpFunc<FSharpFunc<DataGridContext<TItem, TFilter>, Task<GridData<TItem>>>, Task<GridData<TItem>>> loadData =>
                 FSharpFunc<FSharpFunc<DataGridContext<TItem, TFilter>, Task<GridData<TItem>>>, Task<GridData<TItem>>>.FromConverter(load =>
                 {
+                    // A grid built anew inside its adaptive view (a reset, a new refresh key) gets
+                    // no after-render of the hook's component; its first load prepares it.
+                    _ = PrepareGrid();
                     if (saveState)
                         SaveState(CurrentGridState());
                     return load.Invoke(this);
