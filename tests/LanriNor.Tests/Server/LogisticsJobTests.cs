@@ -36,13 +36,16 @@ public class LogisticsJobTests(SignedInServer server) : IClassFixture<SignedInSe
       return (site, part, Of(1), Of(2));
    }
 
+   /// The smart booker's bookings of an issued consumable: the issue into production, then its
+   /// forward to the spent (scrap) cost centre; it leaves the stock once.
    [Fact]
-   public async Task An_issue_of_a_consumable_lowers_stock_and_availability()
+   public async Task An_issued_consumable_forwarded_to_spent_lowers_stock_and_availability_once()
    {
       var (factory, client) = (server.Factory, server.Client);
       var (site, part, stock, production) = await Seeded(factory, client);
-      var result = await (await client.PostAsJsonAsync("/api/v1/Action", Booking(1, stock, production, part, 2))).Content.ReadFromJsonAsync<JsonElement>();
-      Assert.Equal(JsonValueKind.Null, result.GetProperty("error").ValueKind);
+      var spent = (await client.Rows("/api/v1/CostCenters?$filter=AccountTypeNr eq 5"))[0].GetProperty("nr").GetInt32();
+      foreach (var booking in new[] { Booking(1, stock, production, part, 2), Booking(11, production, spent, part, 2) })
+         Assert.Equal(JsonValueKind.Null, (await (await client.PostAsJsonAsync("/api/v1/Action", booking)).Content.ReadFromJsonAsync<JsonElement>()).GetProperty("error").ValueKind);
       var summary = await client.GetFromJsonAsync<JsonElement>($"/api/v1/Logistics/SiteParts/{site}/Part/{part}/Summary");
       Assert.Equal((3, 3), (summary.GetProperty("stock").GetInt32(), summary.GetProperty("available").GetInt32()));
    }

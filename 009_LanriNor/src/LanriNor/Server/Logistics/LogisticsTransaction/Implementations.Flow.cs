@@ -13,8 +13,8 @@ public static partial class Implementations
     /// <summary>
     /// One booking from the client: checks the user and the two cost centres, finds the site
     /// part (both sides for a move between sites), then runs the steps in order: a stock
-    /// correction when an issue asks for more than is in stock, the booking itself, the scrap of
-    /// a consumable issued into production, and the settling of the order a delivery belongs to.
+    /// correction when an issue asks for more than is in stock, the booking itself and the
+    /// settling of the order a delivery belongs to.
     /// The site parts and actions are saved only when every step succeeded; the result is the
     /// transaction id.
     /// </summary>
@@ -62,9 +62,6 @@ public static partial class Implementations
         var underStock = getOrCreateCostCenter.Invoke(siteNr).Invoke((int)Domain.CostCenterType.StockCorrection).Invoke(getUnderStockCorrectionCostCenterName.Invoke(null));
         if (underStock.IsError)
             return FlowResult.NewError(Domain.TrasactError.NewGetOrCreateCostCenterError(underStock.ErrorValue));
-        var spent = getOrCreateCostCenter.Invoke(siteNr).Invoke((int)Domain.CostCenterType.Scrap).Invoke(getSpentCostCenterName.Invoke(null));
-        if (spent.IsError)
-            return FlowResult.NewError(Domain.TrasactError.NewGetOrCreateCostCenterError(spent.ErrorValue));
 
         var book = FuncConvert.FromFunc<TransactState, TransactStateResult>(state =>
         {
@@ -74,7 +71,10 @@ public static partial class Implementations
                 : TransactStateResult.NewOk(Tuple.Create(result.ResultValue.sitePartValue, FSharpList<Domain.Action>.Cons(result.ResultValue.actionValue, state.Item2)));
         });
         var settle = FuncConvert.FromFunc<TransactState, TransactStateResult>(state => ResolveActionMatch(getAction, action, state.Item1, state.Item2));
-        var steps = new[] { CreateStockCorrection(underStock.ResultValue, action), book, CreateScrapCorrection(spent.ResultValue, action), settle };
+        // No scrap step (CreateScrapCorrection): the booking clients forward a consumable issued
+        // from stock to the site's spent cost centre themselves, in the same batch; scrapped here
+        // too, it left the stock twice (and on a second, server-named spent cost centre).
+        var steps = new[] { CreateStockCorrection(underStock.ResultValue, action), book, settle };
 
         var current = TransactStateResult.NewOk(Tuple.Create(sitePart, FSharpList<Domain.Action>.Empty));
         foreach (var step in steps)
