@@ -54,4 +54,31 @@ public class SimpleScannerTests : LogisticsContext
         Assert.Equal(sources.Head.Nr, from.Value2.Value.Nr);
         widget.WaitForAssertion(() => Assert.Contains("Common.From: " + sources.Head.Caption, widget.Markup), Wait);
     }
+
+    /// An article already collected, scanned again, opens its dialog. The scanner renders in its own
+    /// service scope, whose dialog service no dialog provider shows (in Chromium nothing opened).
+    [Fact]
+    public async Task An_article_scanned_again_opens_its_dialog()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+        var dialogs = Render<MudBlazor.MudDialogProvider>();
+        SignIn();
+        IComponentHook hook = Hook();
+        var Of = await ConfigureSite(client, hook);
+        var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.simpleScannerWidget(new WidgetViewProp(""))));
+        widget.WaitForAssertion(() => Assert.Contains("Common.BtnClear", widget.Markup), Wait);
+        await Task.Delay(1200);
+        await widget.InvokeAsync(() => SetSteps(hook, Of, 2, true));
+        widget.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.Reason: test", widget.Markup), Wait);
+        var scanner = widget.FindComponent<LanriNor.Client.Share.QrcodeScanner>().Instance;
+        await widget.InvokeAsync(() => scanner.Extracted("101"));
+        widget.WaitForAssertion(() => Assert.Contains("P001", widget.Markup), Wait);
+        Assert.DoesNotContain("mud-dialog", dialogs.Markup);
+        await Task.Delay(1200);
+
+        await widget.InvokeAsync(() => scanner.Extracted("101"));
+        dialogs.WaitForAssertion(() => Assert.Contains("mud-dialog", dialogs.Markup), Wait);
+    }
 }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.FSharp.Core;
+using Microsoft.Extensions.DependencyInjection;
 using Fun.Blazor;
 using MudBlazor;
 using LanriNor.Client.Share;
@@ -126,9 +127,10 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
                 options.FullScreen = true;
                 // The title is an empty string and only the article editor is rendered as content.
                 // Passing the hook's scoped provider lets the dialog resolve the same scoped
-                // services as the scanner panel.
+                // services as the scanner panel. The dialog goes through the app's dialog service,
+                // whose provider the layout renders: the scanner's own scope holds another one.
                 dialogByTemplate(
-                    dialog,
+                    hook.ServiceProvider.GetRequiredService<IDialogService>(),
                     "",
                     new ArticleDialogRenderer(article),
                     FSharpOption<DialogOptions>.Some(options),
