@@ -30,6 +30,19 @@ namespace LanriNor.Client.Logistics
             return index + 3;
         }
 
+        /// <summary>
+        /// The node in one block of the widget's size, scrolling inside it (the dashboard card lays
+        /// its content in a row).
+        /// </summary>
+        internal static NodeRenderFragment CardBlock(NodeRenderFragment node) => new NodeRenderFragment((comp, builder, index) =>
+        {
+            builder.OpenElement(index, "div");
+            builder.AddAttribute(index + 1, "style", "height: 100%; width: 100%; overflow: auto; ");
+            int next = node.Invoke(comp, builder, index + 2);
+            builder.CloseElement();
+            return next;
+        });
+
         /// <summary>Renders the fragments one after another, each starting where the last ended.</summary>
         internal static int Sequence(IEnumerable<NodeRenderFragment> nodes, IComponent comp, RenderTreeBuilder builder, int index)
         {

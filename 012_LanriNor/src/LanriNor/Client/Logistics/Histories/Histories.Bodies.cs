@@ -395,16 +395,7 @@ namespace LanriNor.Client.Logistics.Histories
                     new NodeRenderFragment(new WearPartColumnRenderer(i18n, Hooks_AppBasic.SortLabels(i18n)).Invoke),
                 }).Invoke);
                 NodeRenderFragment body = DslAdaptive.adapt.Run(AValModule.bind(new CostCenterGridFactory(hook, i18n, gridRef, dataGrid, partColumns), dataGrid.gridRefreshKey));
-                // One block of the widget's size (the dashboard card lays its content in a row).
-                NodeRenderFragment sequence = new NodeRenderFragment(new NodeSequence(new[] { banner, body }).Invoke);
-                return Task.FromResult(new NodeRenderFragment((comp, builder, index) =>
-                {
-                    builder.OpenElement(index, "div");
-                    builder.AddAttribute(index + 1, "style", "height: 100%; width: 100%; overflow: auto; ");
-                    int next = sequence.Invoke(comp, builder, index + 2);
-                    builder.CloseElement();
-                    return next;
-                }));
+                return Task.FromResult(LanriNor.Client.Logistics.LoadingFragments.CardBlock(new NodeRenderFragment(new NodeSequence(new[] { banner, body }).Invoke)));
             }
         }
     }

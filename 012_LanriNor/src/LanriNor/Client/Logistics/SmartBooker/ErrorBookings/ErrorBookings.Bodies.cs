@@ -137,15 +137,7 @@ namespace LanriNor.Client.Logistics.SmartBooker.ErrorBookings
         NodeRenderFragment table = DslAdaptive.adapt.Run(AValModule.bind(new TableStateMapper(hook, i18n, spliterTd),
           LanriNor.Client.Logistics.SmartBooker.Hooks.AreUsersLoaded(hook)));
         IEnumerable<NodeRenderFragment> nodes = ListModule.OfArray(new[] { errorHooksHead, table });
-        NodeRenderFragment list = new NodeRenderFragment(new NodeListHolder(nodes).Invoke);
-        return AValModule.constant(new NodeRenderFragment((comp, builder, index) =>
-        {
-          builder.OpenElement(index, "div");
-          builder.AddAttribute(index + 1, "style", "height: 100%; width: 100%; overflow: auto; ");
-          int next = list.Invoke(comp, builder, index + 2);
-          builder.CloseElement();
-          return next;
-        }));
+        return AValModule.constant(LanriNor.Client.Logistics.LoadingFragments.CardBlock(new NodeRenderFragment(new NodeListHolder(nodes).Invoke)));
       }
 
       private static int SpliterCell(IComponent comp, RenderTreeBuilder builder, int index)
