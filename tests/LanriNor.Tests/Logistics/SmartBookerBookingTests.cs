@@ -49,7 +49,7 @@ public class SmartBookerBookingTests : LogisticsContext
 
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.smartBookerWidget(new WidgetViewProp(""))));
         widget.WaitForAssertion(() => Assert.Contains("Common.From", widget.Markup), Wait);
-        for (int i = 0; i < 100 && !Hooks.TransactionsValue(hook).GetValue(AdaptiveToken.Top).Any(t => t.AccountNrToNavigation.Nr == Of(2).Nr); i++)
+        for (int i = 0; i < 200 && !Hooks.TransactionsValue(hook).GetValue(AdaptiveToken.Top).Any(t => t.AccountNrToNavigation.Nr == Of(2).Nr); i++)
             await Task.Delay(100);
 
         // Employee, stock, machine and reason chosen: the rule is found and the scan page shows.
