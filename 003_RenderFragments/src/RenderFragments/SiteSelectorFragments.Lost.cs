@@ -26,6 +26,10 @@ internal static partial class SiteSelectorFragments
             attrs = new AttrRenderFragment(new RenderChain(attrs, new AttrRenderFragment(new ValueBinding(binding.Item1, binding.Item2).Invoke)).Invoke);
             attrs = new AttrRenderFragment(new AttrChain(attrs, new AttrRenderFragment(new SearchFuncAttribute(new SiteSearch(sites).Invoke).Invoke)).Invoke);
             attrs = new AttrRenderFragment(new AttrChainPair(attrs, new AttrRenderFragment(new ToStringFuncAttribute(SiteToString.Invoke).Invoke)).Invoke);
+            // MudBlazor 6 selected the text on a click only; 7 does so on each focus, and select() takes
+            // the focus: an open select elsewhere (which takes it back) and this input then passed it
+            // to and fro for ever, and the page froze.
+            attrs = new AttrRenderFragment(new AttrChain(attrs, (c, b, i) => { b.AddAttribute(i, "SelectOnActivation", false); return i + 1; }).Invoke);
             attrs = new AttrRenderFragment(new ScannerKeyAttribute(attrs, new InputRefGetter(inputRef), new InputReadyCheck(store)).Invoke);
             var post = new PostRenderFragment(new InputRefCapture(inputRef).Invoke);
             return AValModule.constant(new NodeRenderFragment(new AutocompleteComponent(attrs, post).Invoke));
