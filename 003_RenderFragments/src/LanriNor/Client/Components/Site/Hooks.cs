@@ -122,12 +122,14 @@ namespace LanriNor.Client.Components.Site
 			async System.Threading.Tasks.Task RestoreAsync(ChangeableValue<FSharpOption<SiteBrief>> selectedSite)
 			{
 				FSharpOption<int> savedNr = await localStorage.GetItemAsync<FSharpOption<int>>(LanriNor.Client.Components.Hooks.hwp<string>(hook, "selected-site-nr"));
-				if (savedNr != null && selectedSite.Value == null)
-				{
-					var sites = ((IStoreManager)store).CreateCVal<Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>>("UserSites", Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>.NotStartYet).Value;
-					if (sites is Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>.Loaded loaded)
-						TransactionModule.transact(new SetSelectedSiteAction(Microsoft.FSharp.Collections.SeqModule.TryFind(new SiteNrPredicate(savedNr.Value), loaded.Item), selectedSite));
-				}
+				// The user's sites may still be loading (after a reload they come later than the
+				// storage answers): the restore waits for them.
+				if (savedNr != null)
+					hook.AddDispose(FSharp.Data.Adaptive.EvaluationCallbackExtensions.AddCallback(((IStoreManager)store).CreateCVal<Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>>("UserSites", Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>.NotStartYet), FuncConvert.FromAction<Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>>(sites =>
+					{
+						if (sites is Fun.Result.LoadingState<Microsoft.FSharp.Collections.FSharpList<SiteBrief>>.Loaded loaded && selectedSite.Value == null)
+							TransactionModule.transact(new SetSelectedSiteAction(Microsoft.FSharp.Collections.SeqModule.TryFind(new SiteNrPredicate(savedNr.Value), loaded.Item), selectedSite));
+					})));
 				hook.AddDispose(FSharp.Data.Adaptive.EvaluationCallbackExtensions.AddCallback(selectedSite, new SaveSelectedSiteNr(hook, localStorage)));
 			}
 		}
