@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
 using Bunit;
@@ -27,17 +28,41 @@ public class MinStockTests : LogisticsContext
     public async Task The_minimum_stock_table_lists_a_part_the_server_has_under_its_minimum_with_an_order_suggestion(int orderQuant, int suggested)
     {
         using var server = SqliteServer.Start();
+        var view = await MinStockTable(server, orderQuant, "Drill D8.5");
+
+        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
+        Assert.Contains($"<span>{suggested}</span>", view.Markup);
+    }
+
+    /// Sorted by the part's description, the table lists the parts in its order (the column named
+    /// the record's field partBrief, which the server does not know: no rows).
+    [Fact]
+    public async Task The_minimum_stock_table_sorts_by_the_part_description()
+    {
+        using var server = SqliteServer.Start();
+        var view = await MinStockTable(server, 3, "End mill D10 Z4", "Drill D8.5");
+        view.WaitForAssertion(() => Assert.True(view.Markup.IndexOf("Drill D8.5") > view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(15));
+
+        view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript").Click();
+
+        view.WaitForAssertion(() => Assert.InRange(view.Markup.IndexOf("Drill D8.5"), 0, view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(15));
+    }
+
+    /// The analysis widget set to the minimum-stock table, over the seeded site whose parts named
+    /// are set under a minimum of 8 with the order lot given.
+    private async Task<IRenderedComponent<NodeHost>> MinStockTable(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server, int orderQuant, params string[] parts)
+    {
         var client = await Client(server);
         int site = (await client.Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("siteNr").GetInt32();
-        int part = (await client.Rows("/api/v1/Parts?$filter=Descript eq 'Drill D8.5'"))[0].GetProperty("id").GetInt32();
-        await client.PostAsJsonAsync("/api/v1/Logistics/SiteParts", new { siteNr = site, partId = part, orderMin = 8, orderMax = 20, orderQuant, stock = 0, available = 0, place = "R1", price = 12.5, preferred = true, dduration = (string)null });
+        foreach (string descript in parts)
+        {
+            int part = (await client.Rows($"/api/v1/Parts?$filter=Descript eq '{descript}'"))[0].GetProperty("id").GetInt32();
+            await client.PostAsJsonAsync("/api/v1/Logistics/SiteParts", new { siteNr = site, partId = part, orderMin = 8, orderMax = 20, orderQuant, stock = 0, available = 0, place = "R1", price = 12.5, preferred = true, dduration = (string)null });
+        }
         Stores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(site, "Main site"));
         Render<MudPopoverProvider>();
 
         var props = new WidgetViewProp("{\"RefreshPeriodSec\":0,\"AnalysisType\":{\"Case\":\"SitePartMinStock\"},\"ChartType\":{\"Case\":\"Table\"},\"PriceOrAmount\":true}");
-        var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.analysisWidget(props)));
-
-        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
-        Assert.Contains($"<span>{suggested}</span>", view.Markup);
+        return Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.analysisWidget(props)));
     }
 }

@@ -20,7 +20,7 @@ namespace App.Ordering
                 builder.OpenComponent<global::MudBlazor.PropertyColumn<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, string>>(index);
                 // PropertyColumn takes an expression rather than a delegate so that MudBlazor can
                 // read the selected member as well as compile a getter from it.
-                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, string>> property = x => x.partBrief.Descript;
+                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, string>> property = x => x.Part.Descript;
                 global::Fun.Blazor.AttrRenderFragment render = new global::Fun.Blazor.AttrRenderFragment(new StringPropertyFragment(property).Invoke);
                 string _title = Localizer.tran("WT.Part.txtDescript", Array.Empty<object>());
                 // The Property attribute takes sequence number index + 1. Its fragment reports the
@@ -90,7 +90,7 @@ namespace App.Ordering
                 // The column's value type must be double?, the same type used by the
                 // PropertyColumn opened above. Otherwise the attribute value does not match the
                 // component's Property parameter.
-                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>> property = x => x.partBrief.Dmc;
+                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>> property = x => x.Part.Dmc;
                 global::Fun.Blazor.AttrRenderFragment render = new global::Fun.Blazor.AttrRenderFragment(new DmcSelector(property).Invoke);
                 string _title = Localizer.tran("WT.PartSearchClass.cmtDMC", Array.Empty<object>());
                 int renderFragment = render.Invoke(comp, builder, 1 + index);
@@ -143,7 +143,7 @@ namespace App.Ordering
             internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<global::MudBlazor.PropertyColumn<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>>(index);
-                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>> property = x => x.partBrief.Clength;
+                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>> property = x => x.Part.Clength;
                 global::Fun.Blazor.AttrRenderFragment render = new global::Fun.Blazor.AttrRenderFragment(new LCollSelector(property).Invoke);
                 string _title = Localizer.tran("WT.PartSearchClass.cmtLColl", Array.Empty<object>());
                 int renderFragment = render.Invoke(comp, builder, 1 + index);
@@ -197,7 +197,7 @@ namespace App.Ordering
             internal int Invoke(global::Microsoft.AspNetCore.Components.IComponent comp, global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<global::MudBlazor.PropertyColumn<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>>(index);
-                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>> property = x => x.partBrief.Length;
+                global::System.Linq.Expressions.Expression<global::System.Func<global::LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief, global::System.Nullable<double>>> property = x => x.Part.Length;
                 global::Fun.Blazor.AttrRenderFragment render = new global::Fun.Blazor.AttrRenderFragment(new LengthSelector(property).Invoke);
                 string _title = Localizer.tran("WT.PartSearchClass.cmtLength", Array.Empty<object>());
                 int renderFragment = render.Invoke(comp, builder, 1 + index);
