@@ -23,12 +23,12 @@ namespace LanriNor.Client.Logistics.Analysis
             return site == null ? null : FSharpOption<int>.Some(site.Value.Nr);
         }
 
-        /// <summary>The analysis' title over the site's minimum-stock grid, which reloads when refreshKey moves on.</summary>
+        /// <summary>The analysis' title over the site's minimum-stock grid (one block of the card's size), which reloads when refreshKey moves on.</summary>
         internal static NodeRenderFragment MinStockTable(AnalysisConfig configData, IComponentHook hook, int siteNr, FSharp.Data.Adaptive.IAdaptiveValue<int> refreshKey)
         {
             Fun.Blazor.I18n.I18n i18n = LanriNor.Client.Share.ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
             NodeRenderFragment title = new NodeRenderFragment(new MudTextComponent(new AttrRenderFragment(TypographyAttributes.Invoke), new NodeRenderFragment(new TitleContent(i18n.tran("Widgets.Analysis." + configData.analysisType.ToString(), System.Array.Empty<object>())).Invoke)).Invoke);
-            return new NodeRenderFragment(new NodesHolder(new[] { title, SitePartMinStockTable.Create(siteNr, FSharpOption<FSharp.Data.Adaptive.IAdaptiveValue<int>>.Some(refreshKey)) }).Invoke);
+            return LanriNor.Client.Logistics.LoadingFragments.CardBlock(new NodeRenderFragment(new NodesHolder(new[] { title, SitePartMinStockTable.Create(siteNr, FSharpOption<FSharp.Data.Adaptive.IAdaptiveValue<int>>.Some(refreshKey)) }).Invoke));
         }
     }
 }
