@@ -28,7 +28,7 @@ public class MinStockTests : LogisticsContext
     public async Task The_minimum_stock_table_lists_a_part_the_server_has_under_its_minimum_with_an_order_suggestion(int orderQuant, int suggested)
     {
         using var server = SqliteServer.Start();
-        var view = await MinStockTable(server, orderQuant, "Drill D8.5");
+        var view = await MinStockTable(server, orderQuant, true, "Drill D8.5");
 
         view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
         Assert.Contains($"<span>{suggested}</span>", view.Markup);
@@ -40,7 +40,7 @@ public class MinStockTests : LogisticsContext
     public async Task The_minimum_stock_table_sorts_by_the_part_description()
     {
         using var server = SqliteServer.Start();
-        var view = await MinStockTable(server, 3, "End mill D10 Z4", "Drill D8.5");
+        var view = await MinStockTable(server, 3, true, "End mill D10 Z4", "Drill D8.5");
         view.WaitForAssertion(() => Assert.True(view.Markup.IndexOf("Drill D8.5") > view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(15));
 
         view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript").Click();
@@ -48,18 +48,38 @@ public class MinStockTests : LogisticsContext
         view.WaitForAssertion(() => Assert.InRange(view.Markup.IndexOf("Drill D8.5"), 0, view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(15));
     }
 
-    /// The analysis widget set to the minimum-stock table, over the seeded site whose parts named
-    /// are set under a minimum of 8 with the order lot given.
-    private async Task<IRenderedComponent<NodeHost>> MinStockTable(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server, int orderQuant, params string[] parts)
+    /// A site chosen after the widget showed (none was selected) brings its grid; the widget read
+    /// the selection once and kept the chart of every site's parts.
+    [Fact]
+    public async Task The_minimum_stock_table_follows_the_site_chosen()
+    {
+        using var server = SqliteServer.Start();
+        var view = await MinStockTable(server, 3, false, "Drill D8.5");
+        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
+
+        await view.InvokeAsync(() => FSharp.Data.Adaptive.TransactionModule.transact(FuncConvert.FromAction(() => SelectSite())));
+
+        view.WaitForAssertion(() => Assert.Contains("WT.Part.txtDescript", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
+    }
+
+    private int site;
+
+    private void SelectSite() => Stores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(site, "Main site"));
+
+    /// The analysis widget set to the minimum-stock table, with the seeded site selected or none,
+    /// whose parts named are set under a minimum of 8 with the order lot given.
+    private async Task<IRenderedComponent<NodeHost>> MinStockTable(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server, int orderQuant, bool siteSelected, params string[] parts)
     {
         var client = await Client(server);
-        int site = (await client.Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("siteNr").GetInt32();
+        site = (await client.Rows("/api/v1/CostCenters?$top=1"))[0].GetProperty("siteNr").GetInt32();
         foreach (string descript in parts)
         {
             int part = (await client.Rows($"/api/v1/Parts?$filter=Descript eq '{descript}'"))[0].GetProperty("id").GetInt32();
             await client.PostAsJsonAsync("/api/v1/Logistics/SiteParts", new { siteNr = site, partId = part, orderMin = 8, orderMax = 20, orderQuant, stock = 0, available = 0, place = "R1", price = 12.5, preferred = true, dduration = (string)null });
         }
-        Stores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(site, "Main site"));
+        if (siteSelected)
+            SelectSite();
         Render<MudPopoverProvider>();
 
         var props = new WidgetViewProp("{\"RefreshPeriodSec\":0,\"AnalysisType\":{\"Case\":\"SitePartMinStock\"},\"ChartType\":{\"Case\":\"Table\"},\"PriceOrAmount\":true}");

@@ -6,21 +6,22 @@ using Microsoft.FSharp.Core;
 namespace LanriNor.Client.Logistics.Analysis
 {
     // The site minimum-stock analysis shown as a table: the site's parts under their minimum stock
-    // as a grid (SitePartMinStockTable), reloaded with the widget's refresh.
+    // as a grid (SitePartMinStockTable), reloaded with the widget's refresh, following the
+    // selected site.
     public static partial class AnalysisView
     {
         /// <summary>
-        /// The site whose minimum-stock grid the widget shows: for the minimum-stock analysis as a
-        /// table, the configured site, else the selected one; None for other settings.
+        /// For the minimum-stock analysis as a table: the grid of the configured site, else of the
+        /// selected one as the selection changes (the chart while none is selected); the chart for
+        /// other settings.
         /// </summary>
-        internal static FSharpOption<int> MinStockTableSite(AnalysisConfig configData, IShareStore store)
+        internal static NodeRenderFragment MinStockTableOrChart(AnalysisConfig configData, IComponentHook hook, IShareStore store, FSharp.Data.Adaptive.IAdaptiveValue<int> refreshKey, NodeRenderFragment chart)
         {
             if (!(configData.analysisType.IsSitePartMinStock && configData.chartType.IsTable))
-                return null;
+                return chart;
             if (configData.siteNr != null)
-                return configData.siteNr;
-            FSharpOption<SiteBrief> site = Stores.GetSelectedSite(store).Value;
-            return site == null ? null : FSharpOption<int>.Some(site.Value.Nr);
+                return MinStockTable(configData, hook, configData.siteNr.Value, refreshKey);
+            return DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.map(FSharpFunc<FSharpOption<SiteBrief>, NodeRenderFragment>.FromConverter(site => site == null ? chart : MinStockTable(configData, hook, site.Value.Nr, refreshKey)), Stores.GetSelectedSite(store)));
         }
 
         /// <summary>The analysis' title over the site's minimum-stock grid (one block of the card's size), which reloads when refreshKey moves on.</summary>

@@ -864,10 +864,7 @@ namespace LanriNor.Client.Logistics.Analysis
                 var refreshKey = new FSharp.Data.Adaptive.ChangeableValue<int>(0);
                 LanriNor.Share.LogisticsAnalysis.LogisticsAnalysisReq req = AnalysisView.MakeRequest(this.configData);
                 CommonExtensions.AddToObservable(hook.OnFirstAfterRender, new AnalysisView.RefreshScheduler(this.configData, hook, http, refreshKey, req, labelData));
-                FSharpOption<int> minStockSite = AnalysisView.MinStockTableSite(this.configData, x.Item2);
-                if (minStockSite != null)
-                    return System.Threading.Tasks.Task.FromResult(AnalysisView.MinStockTable(this.configData, hook, minStockSite.Value, refreshKey));
-                return System.Threading.Tasks.Task.FromResult(Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind(new AnalysisView.NodeHookMapper(this.configData, hook), labelData)));
+                return System.Threading.Tasks.Task.FromResult(AnalysisView.MinStockTableOrChart(this.configData, hook, x.Item2, refreshKey, Fun.Blazor.DslAdaptive.adapt.Run(FSharp.Data.Adaptive.AValModule.bind(new AnalysisView.NodeHookMapper(this.configData, hook), labelData))));
             }
         }
 
