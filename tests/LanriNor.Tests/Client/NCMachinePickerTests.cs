@@ -53,7 +53,7 @@ public class NCMachinePickerTests(SignedInServer server) : BunitContext, IClassF
       dialogs.FindAll(".mud-paper").First(x => x.TextContent.Contains("Mill seven")).Click();
       dialogs.FindAll("button").Last().Click();
 
-      Assert.Equal(nr, machine.Value.Value);
+      cut.WaitForAssertion(() => Assert.Equal(nr, machine.Value?.Value));
       cut.WaitForAssertion(() => Assert.Equal(nr.ToString(), cut.Find("button").TextContent.Trim()));
       dialogs.WaitForAssertion(() => Assert.DoesNotContain("Mill seven", dialogs.Markup));
    }
