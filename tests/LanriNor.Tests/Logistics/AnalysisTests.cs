@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using System.Net.Http.Json;
+using System.Text.Json;
 using System.Threading.Tasks;
 using Bunit;
 using LanriNor.Client.Components;
@@ -41,5 +44,40 @@ public class AnalysisTests : LogisticsContext
         Assert.True(read.IsOk);
         Assert.Equal(LanriNor.Client.Logistics.Analysis.AnalysisType.SuppliersExpenses, read.ResultValue.AnalysisType);
         Assert.Equal(30, read.ResultValue.RefreshPeriodSec);
+    }
+
+    /// An issue from the stock of the seeded site, as the booker books it (no price); the drill's id.
+    static async Task<int> IssueDrill(System.Net.Http.HttpClient client, int qty)
+    {
+        var Of = await CostCentersByType(client);
+        var part = (await client.Rows("/api/v1/Parts?$filter=Descript eq 'Drill D8.5'"))[0].GetProperty("id").GetInt32();
+        await client.PostAsJsonAsync("/api/v1/Action", new { tid = (int?)null, partId = part, actionTypeNr = 1, accountNrFrom = Of(1).Nr, accountNrTo = Of(2).Nr, value = qty, userName = "admin", text = "test", addressNr = (int?)null, commissionNr = (int?)null, price = (double?)null });
+        return part;
+    }
+
+    [Fact]
+    public async Task The_months_expenses_are_labelled_as_the_monthly_budgets()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        await IssueDrill(client, 2);
+
+        var data = await client.GetFromJsonAsync<JsonElement>("/api/v1/Logistics/Analysis/Months/WearParts/Expenses?PriceOrAmount=false");
+        var month = Microsoft.FSharp.Collections.MapModule.OfList(Microsoft.FSharp.Collections.ListModule.OfArray(new[] { Tuple.Create(DateTime.Now.Month, 5.0) }));
+        var budgets = new LanriNor.Client.Logistics.Analysis.Budgets(Microsoft.FSharp.Collections.MapModule.OfList(Microsoft.FSharp.Collections.ListModule.OfArray(new[] { Tuple.Create(DateTime.Now.Year, month) })));
+        Assert.Equal(Microsoft.FSharp.Collections.MapModule.ToArray(budgets.FlatMap()).Select(x => x.Item1), data.GetProperty("labels").EnumerateArray().Select(x => x.GetString()));
+    }
+
+    [Fact]
+    public async Task An_issue_without_a_price_is_valued_at_its_site_parts_price()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        var part = await IssueDrill(client, 2);
+
+        var price = (await client.GetFromJsonAsync<JsonElement>($"/api/v1/Logistics/SiteParts/1/Part/{part}/Summary")).GetProperty("price").GetDouble();
+        var data = await client.GetFromJsonAsync<JsonElement>("/api/v1/Logistics/Analysis/Parts/Expenses?PriceOrAmount=true");
+        Assert.True(price > 0);
+        Assert.Equal(2 * price, data.GetProperty("data")[0].GetDouble());
     }
 }

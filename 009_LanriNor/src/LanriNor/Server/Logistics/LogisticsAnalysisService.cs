@@ -94,7 +94,7 @@ namespace LanriNor.Server.Logistics
         {
             // A consumable issued into production is scrapped from there at once; the issue
             // already counts it, so a scrap out of production does not count again.
-            var q = db.Actions.AsNoTracking().Include(x => x.Part).Where(x => ExpenseTypes.Contains(x.ActionTypeNr)
+            var q = db.Actions.AsNoTracking().Include(x => x.Part).ThenInclude(p => p.SiteParts).Include(x => x.AccountNrFromNavigation).Where(x => ExpenseTypes.Contains(x.ActionTypeNr)
                 && !(x.ActionTypeNr == (int)LogisticsTransaction.Domain.ActionType.Scrap && x.AccountNrFromNavigation.AccountTypeNr == (int)LogisticsTransaction.Domain.CostCenterType.Production));
             if (req.From != null) q = q.Where(x => x.DateStart >= req.From);
             if (req.To != null) q = q.Where(x => x.DateStart <= req.To);
@@ -105,13 +105,15 @@ namespace LanriNor.Server.Logistics
             return q;
         }
 
-        internal static double measure(Actions x, LogisticsAnalysisReq req) => req.PriceOrAmount ? x.Value * (double)x.Price : x.Value;
+        /// A booking that carries no price (the booker's issues) is valued at its part's price at the site it left.
+        internal static double measure(Actions x, LogisticsAnalysisReq req) => req.PriceOrAmount
+            ? x.Value * (double)(x.Price != 0 ? x.Price : x.Part?.SiteParts.FirstOrDefault(s => s.SiteNr == x.AccountNrFromNavigation?.SiteNr)?.Price ?? 0) : x.Value;
 
-        /// Sums per label, largest first, cut to Top when given.
+        /// Sums per label, largest first (else in the rows' order), cut to Top when given.
         internal static LabelData<double> chart(IEnumerable<Actions> rows, Func<Actions, string> label, LogisticsAnalysisReq req, bool ordered = true)
         {
             var groups = rows.GroupBy(label).Select(g => (Label: g.Key, Value: g.Sum(x => measure(x, req))));
-            groups = ordered ? groups.OrderByDescending(g => g.Value) : groups.OrderBy(g => g.Label);
+            groups = ordered ? groups.OrderByDescending(g => g.Value) : groups;
             if (req.Top != null) groups = groups.Take(req.Top.Value);
             var list = groups.ToList();
             return new LabelData<double>(list.Select(g => g.Value).ToList(), list.Select(g => g.Label).ToList());
@@ -119,15 +121,16 @@ namespace LanriNor.Server.Logistics
 
         internal static string partLabel(Parts p) => p == null ? "" : (p.Unr?.ToString() ?? p.Id.ToString()) + " " + p.Descript;
 
+        /// The expenses per month, labelled "MM/yy" as the client labels the monthly budgets.
         public static LabelData<double> getWearPartsExpense(WTDataContext db, LogisticsAnalysisReq req)
-            => chart(expenses(db, req).ToList(), x => x.Part.WearPart.ToString(), req, false);
+            => chart(expenses(db, req).OrderBy(x => x.DateStart).ToList(), x => x.DateStart?.ToString("MM/yy") ?? "", req, false);
 
         public static LabelData<double> getExpensePerMonth(WTDataContext db, FSharpList<int> partIds, LogisticsAnalysisReq req)
         {
             var ids = partIds.ToArray();
             var q = expenses(db, req);
             if (ids.Length > 0) q = q.Where(x => ids.Contains(x.PartId));
-            return chart(q.ToList(), x => x.DateStart?.ToString("yyyy-MM") ?? "", req, false);
+            return chart(q.OrderBy(x => x.DateStart).ToList(), x => x.DateStart?.ToString("yyyy-MM") ?? "", req, false);
         }
 
         public static LabelData<double> getExpensePerPart(WTDataContext db, LogisticsAnalysisReq req)
