@@ -80,4 +80,16 @@ public class AnalysisTests : LogisticsContext
         Assert.True(price > 0);
         Assert.Equal(2 * price, data.GetProperty("data")[0].GetDouble());
     }
+
+    [Fact]
+    public async Task The_settings_show_the_site_by_its_name()
+    {
+        using var server = SqliteServer.Start();
+        await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+
+        var props = new WidgetConfigViewProp("", "{\"RefreshPeriodSec\":0,\"AnalysisType\":{\"Case\":\"BookingsExpenses\"},\"ChartType\":{\"Case\":\"Bar\"},\"PriceOrAmount\":true,\"SiteNr\":1}", null, null);
+        var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.analysisWidgetConfig(props)));
+        view.WaitForAssertion(() => Assert.Contains(view.FindAll("input"), i => i.GetAttribute("value") == "Main site"), TimeSpan.FromSeconds(10));
+    }
 }

@@ -114,6 +114,8 @@ namespace LanriNor.Client.Logistics.Analysis
                 builder.OpenComponent<MudSelect<FSharpOption<int>>>(index);
                 int next = new LabelAttribute(i18n.tran("WTT.SiteForm.SiteForm", Array.Empty<object>())).Invoke(comp, builder, index + 1);
                 next = new OptionIntValueBinding(binding.Item1, binding.Item2).Invoke(comp, builder, next);
+                // MudBlazor 7 shows the value through this (else the option, "Some(1)"): the site's name.
+                builder.AddAttribute(next++, "ToStringFunc", (Func<FSharpOption<int>, string>)(x => x == null ? "---" : System.Linq.Enumerable.FirstOrDefault(sites, s => s.Nr == x.Value)?.Name ?? ""));
                 builder.AddAttribute(next, "ChildContent", (MulticastDelegate)new RenderFragment(new OptionalComponentFragment(new NodeRenderFragment(new RenderSequence(items).Invoke), FSharpOption<IComponent>.Some(comp)).Invoke));
                 builder.CloseComponent();
                 return next + 1;
