@@ -89,14 +89,14 @@ namespace LanriNor.Client.Dashboard
           new RenderFragment(new MoveIconRender(FSharpOption<IComponent>.Some(comp)).Invoke)).Invoke(comp, builder, index);
     }
 
-    /// <summary>The widget's view, rebuilt when the item's refresh counter changes; nothing for an unknown widget.</summary>
+    /// <summary>The widget's view, rebuilt when the item's refresh counter or its settings change; nothing for an unknown widget.</summary>
     internal sealed partial class WidgetState
     {
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
       {
         if (widget == null) return index;
         var refreshKey = AValModule.map(new KeyLookup(item.Id), Stores.WidgetRefreshKeysValue(store));
-        return DslAdaptive.adapt.Run(AValModule.bind(new WidgetRenderFactory(item, widget.Value), refreshKey)).Invoke(comp, builder, index);
+        return new DslAdaptive.AdaptiviewBuilder(FSharpOption<object>.Some(Tuple.Create(item.Id, item.WidgetConfiguration)), null, null).Run(AValModule.bind(new WidgetRenderFactory(item, widget.Value), refreshKey)).Invoke(comp, builder, index);
       }
     }
 
