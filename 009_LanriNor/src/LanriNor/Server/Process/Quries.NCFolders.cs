@@ -20,7 +20,7 @@ public static partial class Quries {
     if (req?.JobIds != null && req.JobIds.Length > 0)
       q = q.Where(f => f.Jobs.Any(j => req.JobIds.Contains(j.Id)));
     if (!string.IsNullOrEmpty(req?.FileName))
-      q = q.Where(f => f.NcobjectsFiles.Any(x => x.FileName.Contains(req.FileName)));
+      q = q.Where(f => f.NcfoldersObjectsFiles.Any(x => x.NcobjectsFilesNrNavigation.FileName.Contains(req.FileName)));
     return q;
   }
 }
