@@ -170,19 +170,31 @@ public static class WTDataSeed
         db.Rcstates.AddRange(new Rcstates { Id = 1, Name = "Draft" }, new Rcstates { Id = 2, Name = "Released" });
 
         // The CNC archive: a machine whose "NC" files (extension nc) lie under a folder of the
-        // temp directory, a folder with one program, and the admin role allowed every verb.
+        // temp directory, a folder with one program (its file written there) and the seeded job,
+        // a port of this workstation whose out command copies the program into LanriNor/Sent of
+        // the temp directory, and the admin role allowed every verb.
         var ncMachine = new Ncmachines { Name = "DMU 50", Descript = "5 axis", CommandToolTip = "Special function" };
         var ncType = new NcobjectTypes { Caption = "NC", Descript = "NC program", FileExtension = "nc", InternalServerType = 1, UseFile = true };
         // An HTML document (the archive's rich document, extension html) and a tool list put into a
         // folder (the server's internal type 2, no file).
         var htmlType = new NcobjectTypes { Caption = "HTML", Descript = "Document", FileExtension = "html", InternalServerType = 1, UseFile = true };
         var toolListType = new NcobjectTypes { Caption = "Tool list", Descript = "Tool list", InternalServerType = 2 };
+        var ncDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LanriNor", "NC");
         foreach (var type in new[] { ncType, htmlType })
-            db.NcmachinePath.Add(new NcmachinePath { NcmachineNrNavigation = ncMachine, NcobjectTypeNrNavigation = type, FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LanriNor", "NC") });
+            db.NcmachinePath.Add(new NcmachinePath { NcmachineNrNavigation = ncMachine, NcobjectTypeNrNavigation = type, FilePath = ncDir });
         var ncStatus = new NcfolderStati { Pos = 1, Descript = "Released" };
         var ncFolder = new Ncfolders { NcmachineNrNavigation = ncMachine, Name = "O1000", No = 1000, RelDir = "O1000", NcfolderStatusNrNavigation = ncStatus, DateInserted = now, UserIdinserted = AdminName };
         var ncFile = new NcobjectsFiles { NcobjectTypeNrNavigation = ncType, FileName = "O1000.nc", RelDir = "O1000", ToolListNrNavigation = toolList, DateInserted = now, UserIdinserted = AdminName };
         db.NcfoldersObjectsFiles.Add(new NcfoldersObjectsFiles { NcfolderNrNavigation = ncFolder, NcobjectsFilesNrNavigation = ncFile });
+        System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Directory.CreateDirectory(System.IO.Path.Combine(ncDir, "O1000")).FullName, "O1000.nc"),
+            "%\nO1000 (HOUSING FIRST SIDE)\nT1 M6\nG0 X0 Y0 Z50\nT2 M6\nM30\n%\n");
+        job.NcfolderNrNavigation = ncFolder;
+        var sentDir = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LanriNor", "Sent")).FullName;
+        db.Ncports.Add(new Ncports
+        {
+            Workstation = new Workstations { SiteNrNavigation = site, Name = Environment.MachineName }, NcmachineNrNavigation = ncMachine, NcobjectTypeNrNavigation = ncType,
+            Caption = "DMU 50", Descript = "Copies the program into " + sentDir, UseCmdLineOut = true, CommandExeOut = "cp", CommandParamsOut = "\"%FullFileName%\" \"" + sentDir + "\""
+        });
         adminRole.NcroleMachines.Add(new NcroleMachines { NcmachineNrNavigation = ncMachine });
         adminRole.NcroleFolderStati.Add(new NcroleFolderStati { NcfolderStatusNrNavigation = ncStatus });
         var verbs = Enum.GetValues<LanriNor.Share.CNC.NCObjectAction>().Select(verb => new NcobjectVerbs { Nr = (int)verb, Name = verb.ToString(), Descript = verb.ToString() }).ToArray();

@@ -25,4 +25,22 @@ public class CncIssue29Tests(SignedInServer server) : IClassFixture<SignedInServ
       var found = await cnc.GetNCFolders<NCFolderBrief>(new GetNCFolderReq(null, null, "O1000"), null, null, null);
       Assert.Contains(found.ResultValue.Value, x => x.Name == "O1000");
    }
+
+   [Fact]
+   public async Task The_seeded_program_reads_back_is_sent_through_the_seeded_port_and_its_folder_holds_the_seeded_job()
+   {
+      var db = server.Factory.Services.CreateScope().ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+      var link = db.NcfoldersObjectsFiles.Single(x => x.NcobjectsFilesNrNavigation.FileName == "O1000.nc");
+      var cnc = ClientStart.Service<CNCApi>(server.Client);
+      Assert.StartsWith("%\nO1000", (await cnc.GetNCFileContent(link.NcobjectsFilesNr)).ResultValue);
+
+      var port = Assert.Single((await cnc.GetNCPorts<NCPort>(link.NcfolderNr, link.NcobjectsFilesNr, null)).ResultValue.Value);
+      var sent = Path.Combine(Path.GetTempPath(), "LanriNor", "Sent", "O1000.nc");
+      File.Delete(sent);
+      Assert.True((await cnc.RunCNCInterface(port.Nr, link.NcobjectsFilesNr, true)).IsOk);
+      Assert.StartsWith("%\nO1000", File.ReadAllText(sent));
+
+      var jobs = await ClientStart.Service<ProcessApi>(server.Client).GetJobs<JobBrief>(null, Microsoft.FSharp.Core.FSharpOption<GetJobsReq>.Some(new GetJobsReq(null, new[] { link.NcfolderNr }, null)), null, null, null);
+      Assert.Contains(jobs.ResultValue.Value, x => x.OrderNo == "ORD-1000");
+   }
 }

@@ -39,15 +39,8 @@ public class CncArchiveTests(SignedInServer server) : BunitContext, IClassFixtur
       using (var scope = server.Factory.Services.CreateScope())
       {
          var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
-         var link = db.NcfoldersObjectsFiles.First(x => x.NcobjectsFilesNrNavigation.FileName == "O1000.nc");
-         var folder = db.Ncfolders.Single(x => x.Nr == link.NcfolderNr);
-         var file = db.NcobjectsFiles.Single(x => x.Nr == link.NcobjectsFilesNr);
-         db.Ncports.Add(new LanriNor.Data.Ncports
-         {
-            Workstation = new LanriNor.Data.Workstations { Name = Environment.MachineName, SiteNr = db.Sites.First().Nr },
-            NcmachineNr = folder.NcmachineNr, NcobjectTypeNr = file.NcobjectTypeNr, Caption = "Port A", UseCmdLineOut = true,
-            CommandExeOut = "/bin/sh", CommandParamsOut = $"-c \"echo %FileName% > {sent}\"", CommandExeIn = "", CommandParamsIn = "",
-         });
+         var port = db.Ncports.Single(); // the seeded port of this workstation
+         (port.Caption, port.CommandExeOut, port.CommandParamsOut) = ("Port A", "/bin/sh", $"-c \"echo %FileName% > {sent}\"");
          db.SaveChanges();
       }
       var cut = RenderArchive();
