@@ -184,7 +184,7 @@ public static class WTDataSeed
             db.NcmachinePath.Add(new NcmachinePath { NcmachineNrNavigation = ncMachine, NcobjectTypeNrNavigation = type, FilePath = ncDir });
         var ncStatus = new NcfolderStati { Pos = 1, Descript = "Released" };
         var ncFolder = new Ncfolders { NcmachineNrNavigation = ncMachine, Name = "O1000", No = 1000, RelDir = "O1000", NcfolderStatusNrNavigation = ncStatus, DateInserted = now, UserIdinserted = AdminName };
-        var ncFile = new NcobjectsFiles { NcobjectTypeNrNavigation = ncType, FileName = "O1000.nc", RelDir = "O1000", ToolListNrNavigation = toolList, DateInserted = now, UserIdinserted = AdminName };
+        var ncFile = new NcobjectsFiles { NcobjectTypeNrNavigation = ncType, FileName = "O1000.nc", RelDir = "O1000", DateInserted = now, UserIdinserted = AdminName };
         db.NcfoldersObjectsFiles.Add(new NcfoldersObjectsFiles { NcfolderNrNavigation = ncFolder, NcobjectsFilesNrNavigation = ncFile });
         System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Directory.CreateDirectory(System.IO.Path.Combine(ncDir, "O1000")).FullName, "O1000.nc"),
             "%\nO1000 (HOUSING FIRST SIDE)\nT1 M6\nG0 X0 Y0 Z50\nT2 M6\nM30\n%\n");

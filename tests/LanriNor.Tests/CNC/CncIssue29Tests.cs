@@ -1,6 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using BlazorMonaco.Editor;
+using Bunit;
 using LanriNor.Client.CNC;
 using LanriNor.Client.CNC.CNCArchiveManager;
 using LanriNor.Client.Components;
@@ -15,9 +18,13 @@ using Xunit;
 namespace LanriNor.Tests.CNC;
 
 /// Issue 29, CNC points, through the client's API classes on the seeded server: the folder search
-/// by a file name the folder holds, and the seeded program's content, port and job.
-public class CncIssue29Tests(SignedInServer server) : IClassFixture<SignedInServer>
+/// by a file name the folder holds, and the seeded program's preview, port and job.
+public class CncIssue29Tests(SignedInServer server) : BunitContext, IClassFixture<SignedInServer>, IAsyncLifetime
 {
+   Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+   Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
+
    [Fact]
    public async Task The_file_name_search_lists_the_folder_that_holds_the_file()
    {
@@ -27,13 +34,24 @@ public class CncIssue29Tests(SignedInServer server) : IClassFixture<SignedInServ
    }
 
    [Fact]
-   public async Task The_seeded_program_reads_back_is_sent_through_the_seeded_port_and_its_folder_holds_the_seeded_job()
+   public void The_seeded_program_previews_with_its_text()
+   {
+      ClientStart.AddServices(this, server.Client);
+      var cut = ClientStart.CncArchive(this, out var dialogs);
+      cut.WaitForAssertion(() => cut.FindAll("tr").First(x => x.InnerHtml.Contains("O1000.nc")).QuerySelectorAll("td").Last().QuerySelector("button").Click(), TimeSpan.FromSeconds(30));
+      dialogs.WaitForAssertion(() =>
+      {
+         var editor = dialogs.FindComponent<StandaloneCodeEditor>().Instance;
+         Assert.StartsWith("%\nO1000", editor.ConstructionOptions(editor).Value);
+      }, TimeSpan.FromSeconds(30));
+   }
+
+   [Fact]
+   public async Task The_seeded_program_is_sent_through_the_seeded_port_and_its_folder_holds_the_seeded_job()
    {
       var db = server.Factory.Services.CreateScope().ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
       var link = db.NcfoldersObjectsFiles.Single(x => x.NcobjectsFilesNrNavigation.FileName == "O1000.nc");
       var cnc = ClientStart.Service<CNCApi>(server.Client);
-      Assert.StartsWith("%\nO1000", (await cnc.GetNCFileContent(link.NcobjectsFilesNr)).ResultValue);
-
       var port = Assert.Single((await cnc.GetNCPorts<NCPort>(link.NcfolderNr, link.NcobjectsFilesNr, null)).ResultValue.Value);
       var sent = Path.Combine(Path.GetTempPath(), "LanriNor", "Sent", "O1000.nc");
       File.Delete(sent);
