@@ -126,6 +126,8 @@ namespace LanriNor.Server.Starter.UI
       }
       if (health.IsError)
       {
+        // The server that did not answer is ended, so the next start runs it with the new settings.
+        if (settings.Host is HostSetting.SelfHost) SelfHostUtils.StopServerProcess(null);
         SetStatus(store, ServerStatus.Stopped, health.ErrorValue);
         return null;
       }

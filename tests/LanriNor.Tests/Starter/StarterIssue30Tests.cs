@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using Bunit;
+using Fun.Blazor;
+using LanriNor.Server.Starter.UI;
+using LanriNor.Server.StarterUtils;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace LanriNor.Tests.Starter;
+
+/// The starter's self-hosted child is one per starter (SelfHostUtils.serverProcess), and its
+/// settings reach it through the environment: these run alone.
+[CollectionDefinition(nameof(StarterIssue30Tests), DisableParallelization = true)]
+[Collection(nameof(StarterIssue30Tests))]
+public class StarterIssue30Tests : BunitContext, IAsyncLifetime
+{
+   Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+   Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
+
+   IComponentHook Hook()
+   {
+      IComponentHook hook = null;
+      Render<DIComponent<IComponentHook>>(p => p.Add(x => x.RenderFn, FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(h =>
+      {
+         hook = h;
+         return Task.FromResult<NodeRenderFragment>((c, b, i) => i);
+      })));
+      return hook;
+   }
+
+   [Fact]
+   public async Task Start_whose_server_does_not_answer_ends_that_server()
+   {
+      Services.AddFunBlazorWasm();
+      var listener = new TcpListener(IPAddress.Loopback, 0);
+      listener.Start();
+      var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+      listener.Stop();
+      var dir = Directory.CreateTempSubdirectory("wt-starter-").FullName;
+      var env = new[] { ("Database__Provider", "Sqlite"), ("ConnectionStrings__WTData", $"Data Source={dir}/wtdata.db"), ("ConnectionStrings__WTWeb", $"Data Source={dir}/wtweb.db") };
+      foreach (var (name, value) in env) Environment.SetEnvironmentVariable(name, value);
+      var settings = Setting.DefaultValue;
+      // the server listens on the port, but its health check at this address never answers
+      settings.httpSetting = new HttpSetting("http", "999.1.1.1", port);
+      try
+      {
+         await Hooks.StartServer(Hook(), settings);
+         Assert.True(SelfHostUtils.serverProcess.WaitForExit(10000));
+      }
+      finally
+      {
+         foreach (var (name, _) in env) Environment.SetEnvironmentVariable(name, null);
+         SelfHostUtils.stopServer();
+      }
+   }
+}
