@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -7,7 +8,10 @@ using Bunit;
 using Fun.Blazor;
 using LanriNor.Server.Starter.UI;
 using LanriNor.Server.StarterUtils;
+using LanriNor.Tests.ClientShare;
 using Microsoft.FSharp.Core;
+using MudBlazor;
+using MudBlazor.Services;
 using Xunit;
 
 namespace LanriNor.Tests.Starter;
@@ -56,6 +60,30 @@ public class StarterIssue30Tests : BunitContext, IAsyncLifetime
       {
          foreach (var (name, _) in env) Environment.SetEnvironmentVariable(name, null);
          SelfHostUtils.stopServer();
+      }
+   }
+
+   [Fact]
+   public void Log_view_reads_a_long_server_log_in_one_render_and_renders_only_its_rows_in_view()
+   {
+      JSInterop.Mode = JSRuntimeMode.Loose;
+      Services.AddFunBlazorWasm();
+      Services.AddMudServices();
+      Directory.CreateDirectory(SYS.logFolder);
+      var file = Path.Combine(SYS.logFolder, "server-issue30.log");
+      File.WriteAllLines(file, Enumerable.Range(0, 5000).Select(i => "line " + i));
+      try
+      {
+         var view = Render<NodeHost>(p => p.Add(x => x.Node, Logs.recentLogs));
+         IRenderedComponent<MudVirtualize<ValueTuple<int, string, string>>> list = null;
+         view.WaitForAssertion(() => Assert.Equal(5000, (list = view.FindComponent<MudVirtualize<ValueTuple<int, string, string>>>()).Instance.Items.Count), TimeSpan.FromSeconds(20));
+         // the rows in view (Virtualize shows at most about a hundred before it has measured them)
+         Assert.True(view.FindAll("#logger-view .mud-typography").Count < 1000);
+         Assert.True(list.RenderCount < 5, list.RenderCount.ToString());
+      }
+      finally
+      {
+         File.Delete(file);
       }
    }
 }

@@ -67,7 +67,8 @@ namespace LanriNor.Server.Starter.UI
         string line = await reader.ReadLineAsync(token);
         if (line != null)
         {
-          AppendLogEntry(logs, logIndex, logEntryLock, "[SERVER]", line);
+          // The lines already written go in as one change, so the view renders once for them, not once a line.
+          TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { do AppendLogEntry(logs, logIndex, logEntryLock, "[SERVER]", line); while ((line = reader.ReadLine()) != null); return null; }));
           continue;
         }
         await Task.Delay(500, token);

@@ -553,8 +553,10 @@ namespace LanriNor.Server.Starter.UI
         // the component captured here.
         builder.AddAttribute(childIndex, "ChildContent", (object)new global::Microsoft.AspNetCore.Components.RenderFragment<global::System.ValueTuple<int, string, string>>(new LogEntryFragmentFactory(componentOption).Invoke));
         int nextIndex = childIndex + 1;
+        // MudBlazor 7 renders every item unless virtualization is enabled.
+        builder.AddAttribute(nextIndex, "Enabled", true);
         builder.CloseComponent();
-        return nextIndex;
+        return nextIndex + 1;
       }
     }
 
@@ -601,8 +603,9 @@ namespace LanriNor.Server.Starter.UI
         global::System.Text.StringBuilder styleBuilder = global::Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
         try
         {
-          // overflow-x auto lets the nowrap rows scroll sideways instead of widening the page.
-          builder.AddAttribute(styleIndex, "style", ((object)styleBuilder.Append("overflow-x").Append(": ").Append("auto").Append("; ")).ToString());
+          // overflow-x auto lets the nowrap rows scroll sideways instead of widening the page; the
+          // height makes the box the scroll container that the virtualized list renders rows for.
+          builder.AddAttribute(styleIndex, "style", ((object)styleBuilder.Append("overflow-x").Append(": ").Append("auto").Append("; ").Append("height").Append(": ").Append("60vh").Append("; ")).ToString());
         }
         finally
         {
