@@ -50,8 +50,8 @@ namespace LanriNor.Server.Starter
       app.UseStaticFiles();
       app.MapBlazorHub();
       app.MapFunBlazor("/", Startup.IndexRoute.Instance);
-      // The header's docs link: the docs pages route their content under the client's docs route.
-      app.MapGet("/docs/{**path}", (string path) => Results.Redirect("/" + SYS.DocsRouteSegment + "/" + path));
+      // The header's docs link and the IIS help: the docs pages route their content under the client's docs route.
+      app.MapGet("/docs/{**path}", DocsEndpoints.Open);
       app.MapFunBlazor("/" + SYS.DocsRouteSegment + "/{**path}", Startup.IndexDocsRoute.Instance);
       app.MapGet("/api/v1/system/logo", Startup.LogoEndpoint.Invoke);
       app.MapGet("/api/v1/Docs", DocsEndpoints.Tree);

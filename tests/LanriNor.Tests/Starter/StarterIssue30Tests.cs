@@ -9,6 +9,8 @@ using Fun.Blazor;
 using LanriNor.Server.Starter.UI;
 using LanriNor.Server.StarterUtils;
 using LanriNor.Tests.ClientShare;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.WebUtilities;
 using Microsoft.FSharp.Core;
 using MudBlazor;
 using MudBlazor.Services;
@@ -85,5 +87,17 @@ public class StarterIssue30Tests : BunitContext, IAsyncLifetime
       {
          File.Delete(file);
       }
+   }
+
+   [Fact]
+   public async Task Docs_logo_shows_and_the_IIS_help_opens_its_page()
+   {
+      using var factory = new WebApplicationFactory<LanriNor.Server.Starter.Program>();
+      using var client = factory.CreateClient();
+      var logo = await client.GetAsync("/api/v1/system/logo");
+      Assert.Equal("image/png", logo.EnsureSuccessStatusCode().Content.Headers.ContentType.MediaType);
+      var iis = await client.GetAsync("/Docs/How-to-use-IIS");
+      var path = QueryHelpers.ParseQuery(iis.RequestMessage.RequestUri.Query)["path"];
+      Assert.Contains("<h1>How to use IIS</h1>", await client.GetStringAsync("/api/v1/Docs/File?path=" + Uri.EscapeDataString(path)));
    }
 }

@@ -21,6 +21,14 @@ namespace LanriNor.Server.Starter
     internal static IResult Tree(IConfiguration config) =>
       Results.Json(DocsFolder.tree(DocsDir(config)), AppHttpClientExtensions.jsonOptions);
 
+    /// <summary>
+    /// The starter's own docs links: a doc of the docs folder named in the path (the IIS help's
+    /// /Docs/How-to-use-IIS) opens by its file, as the docs pages' links open a doc; any other path
+    /// goes on to the docs route.
+    /// </summary>
+    internal static IResult Open(IConfiguration config, string path) =>
+      Results.Redirect("/" + SYS.DocsRouteSegment + (System.IO.File.Exists(Path.Combine(DocsDir(config), path + ".html")) ? "?path=" + System.Uri.EscapeDataString(path + ".html") : "/" + path));
+
     internal static IResult File(IConfiguration config, string path)
     {
       IFileInfo file = DocsFolder.file(DocsDir(config), path);
