@@ -544,7 +544,7 @@ namespace LanriNor.Server.Starter.UI
         int itemsIndex = index + 1;
         // MudVirtualize receives a copy of the lines as they are now: the log reader appends to the
         // list on its own thread, and enumerating the live list while it grows stopped the circuit.
-        // Each append raises logIndex, so the view renders again with a new copy.
+        // Each change of logIndex (once for the lines the reader finds together) renders the view again with a new copy.
         global::System.Collections.Generic.ICollection<global::System.ValueTuple<int, string, string>> items = this.logs.ToArray();
         global::Fun.Blazor.AttrRenderFragment itemsAttribute = new global::Fun.Blazor.AttrRenderFragment(new VirtualItemsAttribute(items).Invoke);
         int childIndex = itemsAttribute.Invoke(comp, builder, itemsIndex);
