@@ -544,7 +544,7 @@ namespace LanriNor.Server.Starter.UI
         int itemsIndex = index + 1;
         // MudVirtualize receives a copy of the lines as they are now: the log reader appends to the
         // list on its own thread, and enumerating the live list while it grows stopped the circuit.
-        // Each append raises logIndex, so the view renders again with a new copy.
+        // Each change of logIndex (once for the lines the reader finds together) renders the view again with a new copy.
         global::System.Collections.Generic.ICollection<global::System.ValueTuple<int, string, string>> items = this.logs.ToArray();
         global::Fun.Blazor.AttrRenderFragment itemsAttribute = new global::Fun.Blazor.AttrRenderFragment(new VirtualItemsAttribute(items).Invoke);
         int childIndex = itemsAttribute.Invoke(comp, builder, itemsIndex);
@@ -553,8 +553,10 @@ namespace LanriNor.Server.Starter.UI
         // the component captured here.
         builder.AddAttribute(childIndex, "ChildContent", (object)new global::Microsoft.AspNetCore.Components.RenderFragment<global::System.ValueTuple<int, string, string>>(new LogEntryFragmentFactory(componentOption).Invoke));
         int nextIndex = childIndex + 1;
+        // MudBlazor 7 renders every item unless virtualization is enabled.
+        builder.AddAttribute(nextIndex, "Enabled", true);
         builder.CloseComponent();
-        return nextIndex;
+        return nextIndex + 1;
       }
     }
 
@@ -601,8 +603,9 @@ namespace LanriNor.Server.Starter.UI
         global::System.Text.StringBuilder styleBuilder = global::Fun.Blazor.Utils.Internal.stringBuilderPool.Get();
         try
         {
-          // overflow-x auto lets the nowrap rows scroll sideways instead of widening the page.
-          builder.AddAttribute(styleIndex, "style", ((object)styleBuilder.Append("overflow-x").Append(": ").Append("auto").Append("; ")).ToString());
+          // overflow-x auto lets the nowrap rows scroll sideways instead of widening the page; the
+          // height makes the box the scroll container that the virtualized list renders rows for.
+          builder.AddAttribute(styleIndex, "style", ((object)styleBuilder.Append("overflow-x").Append(": ").Append("auto").Append("; ").Append("height").Append(": ").Append("60vh").Append("; ")).ToString());
         }
         finally
         {
