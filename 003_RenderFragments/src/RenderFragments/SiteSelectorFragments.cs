@@ -493,8 +493,9 @@ internal static partial class SiteSelectorFragments
         {
             var next = render.Invoke(comp, builder, index);
             // The scanner key-up handler is appended after the wrapped attributes, at the index
-            // they return.
-            builder.AddAttribute(next, "OnKeyUp", EventCallback.Factory.Create<KeyboardEventArgs>(comp, new Func<KeyboardEventArgs, Task>(new ScannerKeyHandler(getRef, isReady).Invoke)));
+            // they return. It takes no receiver: bound to comp, each released key rendered the host
+            // again, and the autocomplete, handed its (empty) value once more, dropped the text typed.
+            builder.AddAttribute(next, "OnKeyUp", new EventCallback<KeyboardEventArgs>(null, new Func<KeyboardEventArgs, Task>(new ScannerKeyHandler(getRef, isReady).Invoke)));
             return next + 1;
         }
     }
