@@ -55,12 +55,20 @@ namespace Fun.Blazor
     internal sealed class RouteView : ComponentBase, IDisposable
     {
         [Inject] public NavigationManager Navigation { get; set; }
+        [Inject] public INavigationInterception NavigationInterception { get; set; }
         [Parameter] public IEnumerable<FSharpFunc<string, FSharpOption<NodeRenderFragment>>> Routes { get; set; }
         [Parameter] public NodeRenderFragment NotFound { get; set; }
 
         protected override void OnInitialized()
         {
             Navigation.LocationChanged += OnLocationChanged;
+        }
+
+        /// <summary>As Blazor's own router: after the first render, link clicks inside the base
+        /// address become in-app navigations (LocationChanged) instead of page loads.</summary>
+        protected override Task OnAfterRenderAsync(bool firstRender)
+        {
+            return firstRender ? NavigationInterception.EnableNavigationInterceptionAsync() : Task.CompletedTask;
         }
 
         private void OnLocationChanged(object sender, LocationChangedEventArgs e)
