@@ -1,0 +1,27 @@
+using System;
+using System.Linq;
+using Bunit;
+using LanriNor.Tests.Client;
+using Xunit;
+
+namespace LanriNor.Tests.Shell;
+
+/// The shell's faults seen in Chromium (issue 28): the user menu's dialogs. (The site box's typed text, lost only from the browser's input, and the router's link
+/// interception are the browser's own: checked in Chromium, no test.)
+public class ShellIssue28Tests : ClientAtLogin
+{
+   /// A title bar over the dialog's own X took its clicks, and without a focus trap the focus stayed
+   /// outside the dialog, which hears Escape only from within.
+   [Theory]
+   [InlineData("Settings.Title")]
+   [InlineData("Header.ReleaseNotes")]
+   public void The_user_menus_dialogs_have_no_title_bar_and_take_the_focus(string item)
+   {
+      var cut = SignedIn();
+      cut.WaitForAssertion(() => cut.Find(".mud-appbar .mud-menu button").Click(), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-popover .mud-list-item").Single(i => i.TextContent.Contains(item)).Click(), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.Find(".mud-dialog .mud-focus-trap"), TimeSpan.FromSeconds(10));
+      Assert.Empty(cut.FindAll(".mud-dialog-title"));
+   }
+
+}
