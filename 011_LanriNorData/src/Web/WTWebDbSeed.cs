@@ -8,8 +8,8 @@ namespace LanriNor.Data.Web;
 /// </summary>
 public static class WTWebDbSeed
 {
-    /// <summary>The highest dashboard right (Delete) as the permission's number.</summary>
-    public const int FullRight = 4;
+    /// <summary>The highest dashboard right (Delete) on the rights' 0/10/20/30/40 scale.</summary>
+    public const int FullRight = 40;
 
     /// <summary>
     /// Seeds once: does nothing when a category exists. configuration is the new dashboard's.

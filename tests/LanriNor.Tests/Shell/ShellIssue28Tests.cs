@@ -6,7 +6,8 @@ using Xunit;
 
 namespace LanriNor.Tests.Shell;
 
-/// The shell's faults seen in Chromium (issue 28): the user menu's dialogs. (The site box's typed text, lost only from the browser's input, and the router's link
+/// The shell's faults seen in Chromium (issue 28): the user menu's dialogs and the seeded dashboard
+/// rights. (The site box's typed text, lost only from the browser's input, and the router's link
 /// interception are the browser's own: checked in Chromium, no test.)
 public class ShellIssue28Tests : ClientAtLogin
 {
@@ -24,4 +25,13 @@ public class ShellIssue28Tests : ClientAtLogin
       Assert.Empty(cut.FindAll(".mud-dialog-title"));
    }
 
+   [Fact]
+   public void The_seeded_dashboard_shows_the_administrators_full_right()
+   {
+      var cut = SignedIn("/permission");
+      cut.WaitForAssertion(() => cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click(), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Dashboards")).Click(), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-nav-link").Last(x => x.TextContent.Trim() == "Overview").Click(), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.True(cut.FindAll("label").First(l => l.TextContent.Contains("Settings.Rights.CanWrite")).QuerySelector("input").GetAttribute("aria-checked") == "true"), TimeSpan.FromSeconds(10));
+   }
 }
