@@ -78,15 +78,15 @@ namespace AccountForms
       };
     }
 
-    // Both contents draw their own title and X: the dialog's empty title bar lay over the X, and in a
-    // MudDialog (its focus trap takes the focus) the dialog hears Escape.
+    // Both contents draw their own title and X (no title bar over it); in a MudDialog (its focus trap
+    // takes the focus) the dialog hears Escape.
     static void openSettings(IDialogService dialogs) =>
       Dialogs.dialogByTemplate(dialogs, "",
-        FuncConvert.FromFunc<Dialogs.FunDialogProps, NodeRenderFragment>(props => LanriNor.Client.DialogComponents.CreateDialog(props.Close)), FSharpOption<DialogOptions>.Some(new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true, CloseOnEscapeKey = true, NoHeader = true }), null);
+        FuncConvert.FromFunc<Dialogs.FunDialogProps, NodeRenderFragment>(props => LanriNor.Client.DialogComponents.CreateDialog(props.Close)), FSharpOption<DialogOptions>.Some(new DialogOptions { MaxWidth = MaxWidth.Medium, FullWidth = true, CloseOnEscapeKey = true }), null);
 
     /// <summary>The release notes (the docs, opened at the newest release) in a dialog.</summary>
     static void openReleaseNotes(IDialogService dialogs) =>
-      Dialogs.dialogByTemplate(dialogs, "", LanriNor.Client.Docs.ReleaseDialog.dialogContent, FSharpOption<DialogOptions>.Some(new DialogOptions { FullScreen = true, CloseOnEscapeKey = true, NoHeader = true }), null);
+      Dialogs.dialogByTemplate(dialogs, "", LanriNor.Client.Docs.ReleaseDialog.dialogContent, FSharpOption<DialogOptions>.Some(new DialogOptions { FullScreen = true, CloseOnEscapeKey = true }), null);
 
     /// <summary>
     /// Signs out at the server (the cookie's logout path) and forgets the user, so the client shows

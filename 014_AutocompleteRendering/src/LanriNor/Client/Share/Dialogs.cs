@@ -84,7 +84,10 @@ public static class Dialogs
     /// </summary>
     public static void dialogByTemplate(IDialogService dialog, string title, FSharpFunc<FunDialogProps, NodeRenderFragment> fn, FSharpOption<DialogOptions> options, FSharpOption<IServiceProvider> serviceProvider)
     {
-        ShowFunDialog(dialog, options?.Value, FuncConvert.FromFunc<FunDialogProps, NodeRenderFragment>(props => (comp, builder, index) =>
+        // MudBlazor 7 draws an empty title bar for an empty title unless the options leave it out.
+        var opts = options?.Value;
+        if (string.IsNullOrEmpty(title)) (opts ??= new DialogOptions()).NoHeader = true;
+        ShowFunDialog(dialog, opts, FuncConvert.FromFunc<FunDialogProps, NodeRenderFragment>(props => (comp, builder, index) =>
         {
             builder.OpenComponent<MudDialog>(index);
             if (!string.IsNullOrEmpty(title))
