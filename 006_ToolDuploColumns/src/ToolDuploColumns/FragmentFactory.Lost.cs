@@ -340,9 +340,9 @@ internal static partial class FragmentFactory
 
     internal sealed partial class JobLocationFragmentFactory
     {
-        /// <summary>A stored job's step button (to the step after its status); nothing for a new job.</summary>
+        /// <summary>A stored job's step button (to the step after its status; no job type carried, so the full one); nothing for a new job.</summary>
         public override IAdaptiveValue<NodeRenderFragment> Invoke(int status) =>
-            AValModule.constant(jobId <= 0 ? Empty : GotoNextStep.Btn(jobId, status, null, FSharpOption<int>.Some(locationId), null, null, null, FSharpOption<Size>.Some(Size.Medium), null));
+            AValModule.constant(jobId <= 0 ? Empty : GotoNextStep.Btn(jobId, status, FSharpOption<JTNrEnum>.Some(JTNrEnum.full), FSharpOption<int>.Some(locationId), null, null, null, FSharpOption<Size>.Some(Size.Medium), null));
     }
 
     internal sealed partial class EditActionsBinder

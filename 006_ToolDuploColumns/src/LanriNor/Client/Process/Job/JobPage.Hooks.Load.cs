@@ -51,7 +51,7 @@ namespace LanriNor.Client.Process.Job
       queries.Add(Query.NewOrderBy(string.IsNullOrEmpty(orderBy) ? "Id desc" : orderBy));
       queries.Add(Query.NewExpandEx(ListModule.OfSeq(new[]
       {
-        new Tuple<string, FSharpList<Query>>("Mlocation", FSharpList<Query>.Empty),
+        new Tuple<string, FSharpList<Query>>("Mlocation", ListModule.Singleton(Query.NewExpandEx(ListModule.Singleton(new Tuple<string, FSharpList<Query>>("JobMaster", FSharpList<Query>.Empty))))),
         new Tuple<string, FSharpList<Query>>("NcfolderNrNavigation", FSharpList<Query>.Empty),
         new Tuple<string, FSharpList<Query>>("ToolListNrNavigation", FSharpList<Query>.Empty),
       })));
