@@ -27,4 +27,15 @@ public class ProcIssue29Tests : LocationServerContext
       dialogs.WaitForAssertion(() => Assert.Equal(2, dialogs.FindAll("button").Count(b => b.TextContent.Contains("PCS.JobSteps.full.ToDo00"))), Wait);
       Assert.DoesNotContain(dialogs.FindAll("button"), b => b.TextContent.Trim() == "---");
    }
+
+   // A new duplo as the duplo dialog sends it (tool 1001, duplo 2, default place A3 only) is made
+   // and stands at its default place.
+   [Fact]
+   public void A_new_duplo_stands_at_its_default_place()
+   {
+      int place = Db(db => db.LocationPlaces.Single(p => p.Name == "A3").Id);
+      var saved = App.Post<LanriNor.Share.Process.ToolDuploCuo, int>("/api/v1/Tools/Duplos", new LanriNor.Share.Process.ToolDuploCuo(0, 1001, 2, 1, 100, null, FSharpOption<int>.Some(place), null, null, null), null, null).Result;
+      Assert.True(saved.IsOk);
+      Assert.Equal(place, Db(db => db.ToolDuplos.Single(d => d.Id == saved.ResultValue).CurPlace));
+   }
 }

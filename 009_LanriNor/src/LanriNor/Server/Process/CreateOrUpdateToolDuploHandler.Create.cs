@@ -23,14 +23,15 @@ namespace LanriNor.Server.Process
 
         /// <summary>
         /// Copies the record onto the row. The current location is the one given, else the one of
-        /// the current place; without either the duplo has nowhere to be.
+        /// the current place; a duplo sent without either (a new one) stands at its default place.
         /// </summary>
         internal async Task<FSharpResult<ToolDuplos, ResponseError<string>>> applyToolDuplo(string user, ToolDuploCuo data, ToolDuplos duplo)
         {
             int? curLoc = data.CurLoc != null ? data.CurLoc.Value : null;
-            if (curLoc == null && data.CurPlace != null)
+            FSharpOption<int> curPlace = curLoc == null && data.CurPlace == null ? data.DefPlace : data.CurPlace;
+            if (curLoc == null && curPlace != null)
             {
-                var place = data.CurPlace.Value;
+                var place = curPlace.Value;
                 curLoc = await dbContext.LocationPlaces.Where(x => x.Id == place).Select(x => (int?)x.LocationId).FirstOrDefaultAsync();
             }
             if (curLoc == null)
@@ -41,7 +42,7 @@ namespace LanriNor.Server.Process
             duplo.ToolLife = (float)data.ToolLife;
             duplo.How = data.How?.Value;
             duplo.DefPlace = data.DefPlace != null ? data.DefPlace.Value : null;
-            duplo.CurPlace = data.CurPlace != null ? data.CurPlace.Value : null;
+            duplo.CurPlace = curPlace != null ? curPlace.Value : null;
             duplo.CurLoc = curLoc.Value;
             duplo.UniqueText = data.UniqueText?.Value;
             duplo.Mdate = DateTime.Now;
