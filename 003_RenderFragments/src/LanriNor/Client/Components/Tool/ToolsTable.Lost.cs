@@ -266,7 +266,7 @@ namespace LanriNor.Client.Components.Tool
                 NodeRenderFragment[] columns =
                 {
                     new NodeRenderFragment(new HistoryColumnBuilder(sysComp).Invoke),
-                    new NodeRenderFragment(new ToolCountColumnBuilder(hook, i18n).Invoke),
+                    new NodeRenderFragment(new ToolCountColumnBuilder(dialogMode, hook, i18n).Invoke),
                     new NodeRenderFragment(new DescriptColumnFragment(hook, i18n).Invoke),
                     new NodeRenderFragment(new DesignColumnFragment(hook, i18n).Invoke),
                     new NodeRenderFragment(new SortColumnBuilder(hook, i18n).Invoke),

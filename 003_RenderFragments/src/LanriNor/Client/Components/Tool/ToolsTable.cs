@@ -214,11 +214,13 @@ namespace LanriNor.Client.Components.Tool
 
         internal sealed class NrCellTemplate
         {
+            public bool dialogMode;
             public IComponentHook hook;
             public FSharpOption<IComponent> comp;
 
-            public NrCellTemplate(IComponentHook hook, FSharpOption<IComponent> comp)
+            public NrCellTemplate(bool dialogMode, IComponentHook hook, FSharpOption<IComponent> comp)
             {
+                this.dialogMode = dialogMode;
                 this.hook = hook;
                 this.comp = comp;
             }
@@ -228,6 +230,9 @@ namespace LanriNor.Client.Components.Tool
                 // Nr is formatted with the invariant culture, so the text matched against the
                 // search has no group separators: 12345 stays "12345" in every culture.
                 NodeRenderFragment node = RenderHighlightedText(hook, ctx.Item.Nr.ToString(null, CultureInfo.InvariantCulture));
+                // The tool's detail button stands before its number, as in the tool-list table's
+                // # cell; outside dialog mode it opens the tool through the address.
+                node = new NodeRenderFragment(new FragmentList(new[] { ToolDetail.Btn(FSharpOption<int>.Some(ctx.Item.Nr), null, null, null, null, null, FSharpOption<bool>.Some(!dialogMode)), node }).Invoke);
                 IComponent owner = Operators.DefaultArg(comp, (IComponent)null);
                 // DefaultArg unwraps the option that the column wrapped with Some, and the result
                 // is wrapped again, so the node renderer always receives the owning component.
@@ -237,11 +242,13 @@ namespace LanriNor.Client.Components.Tool
 
         internal sealed class ToolCountColumnBuilder
         {
+            public bool dialogMode;
             public IComponentHook hook;
             public I18n Localizer;
 
-            public ToolCountColumnBuilder(IComponentHook hook, I18n localizer)
+            public ToolCountColumnBuilder(bool dialogMode, IComponentHook hook, I18n localizer)
             {
+                this.dialogMode = dialogMode;
                 this.hook = hook;
                 Localizer = localizer;
             }
@@ -259,7 +266,7 @@ namespace LanriNor.Client.Components.Tool
                 var owner = FSharpOption<IComponent>.Some(comp);
                 // The highlight hook is passed to every cell, so matches follow the search term
                 // the hook holds at the time the cell renders.
-                builder.AddAttribute(next, "CellTemplate", (object)new RenderFragment<CellContext<ToolBrief>>(new NrCellTemplate(hook, owner).Invoke));
+                builder.AddAttribute(next, "CellTemplate", (object)new RenderFragment<CellContext<ToolBrief>>(new NrCellTemplate(dialogMode, hook, owner).Invoke));
                 builder.CloseComponent();
                 return next + 1;
             }

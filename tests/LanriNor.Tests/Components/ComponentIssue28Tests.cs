@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using Bunit;
+using FSharp.Data.Adaptive;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Client.Components.Part;
+using LanriNor.Tests.Client;
+using LanriNor.Tests.ClientShare;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.FSharp.Core;
+using Xunit;
+
+namespace LanriNor.Tests.Components;
+
+/// Issue 28's faults of the tools and parts widgets and the WT dashboards, through the client's
+/// services over the SQLite server, signed in as admin.
+public class ComponentIssue28Tests : SignedInClient
+{
+   IRenderedComponent<NodeHost> Tools()
+   {
+      var cut = Show(Widgets.toolsWidget(new WidgetViewProp("")));
+      cut.WaitForAssertion(() => Assert.Contains("1002", cut.Find("tbody").TextContent), TimeSpan.FromSeconds(15));
+      return cut;
+   }
+
+   /// A tool opens from its row in the tools widget: the detail button in its # cell.
+   [Fact]
+   public void A_tool_opens_from_its_row_in_the_tools_widget()
+   {
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      var cut = Tools();
+
+      // the button is built again as the grid settles; a click on a replaced one is retried
+      cut.WaitForAssertion(() => cut.FindAll("tbody tr").First(r => r.TextContent.Contains("1002")).QuerySelector("button").Click(), TimeSpan.FromSeconds(15));
+
+      dialogs.WaitForAssertion(() => Assert.Equal("Drill D8.5 in shrink chuck", dialogs.FindAll("input").First().GetAttribute("value")), TimeSpan.FromSeconds(15));
+   }
+}
