@@ -36,4 +36,21 @@ public class ComponentIssue28Tests : SignedInClient
 
       dialogs.WaitForAssertion(() => Assert.Equal("Drill D8.5 in shrink chuck", dialogs.FindAll("input").First().GetAttribute("value")), TimeSpan.FromSeconds(15));
    }
+
+   /// A released tool's V cell shows its release state and revision.
+   [Fact]
+   public void A_released_tools_V_cell_shows_its_state()
+   {
+      using (var scope = Factory.Services.CreateScope())
+      {
+         var db = scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>();
+         db.Rctools.Add(new LanriNor.Data.Rctools { ToolsNr = 1002, Revision = 3, ChangeFromState = 1, ChangeToState = 2 });
+         db.SaveChanges();
+      }
+      var cut = Tools();
+
+      var v = cut.FindAll("tbody tr").First(r => r.TextContent.Contains("1002")).QuerySelector("td").TextContent;
+      Assert.Contains(LanriNor.Share.Rcstate.getBriefName.Invoke(2), v);
+      Assert.Contains("3", v);
+   }
 }

@@ -58,6 +58,8 @@ public static partial class Hooks
         {
             Fun.OData.Query.Query.NewSkip(state.Page * state.PageSize),
             Fun.OData.Query.Query.NewTake(state.PageSize),
+            // the release-state column (V) reads the tools' release histories
+            Fun.OData.Query.Query.NewExpandEx(ListModule.OfArray(new[] { System.Tuple.Create("Rctools", FSharpList<Fun.OData.Query.Query>.Empty) })),
         };
         string filterText = string.Join(" and ", clauses.Where(c => !string.IsNullOrEmpty(c)).Select(c => "(" + c + ")"));
         if (filterText.Length > 0)
