@@ -53,4 +53,13 @@ public class ComponentIssue28Tests : SignedInClient
       Assert.Contains(LanriNor.Share.Rcstate.getBriefName.Invoke(2), v);
       Assert.Contains("3", v);
    }
+
+   /// The shipped WT dashboard (009 Dashboards) is listed with its title.
+   [Fact]
+   public async System.Threading.Tasks.Task The_shipped_WT_dashboard_is_listed()
+   {
+      var dashboards = await Services.GetRequiredService<WTDashboardApi>().GetDashboards();
+
+      Assert.Contains(dashboards.ResultValue, d => d.Id == "SYSTEM-ToolsOverview" && d.Name == "Tools overview");
+   }
 }
