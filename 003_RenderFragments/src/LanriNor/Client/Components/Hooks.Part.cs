@@ -130,6 +130,11 @@ public static partial class Hooks
                 TransactionModule.transact(FuncConvert.FromAction(() => store.CreateCVal("part-SitePartsOrdered", MapModule.Empty<Tuple<int, int>, int>()).Value = map));
             }
         }
+        // A load overtaken by a filter change loads again under the new filter: the grid keeps the
+        // rows of the load that ends last (Enter's key-down loads before the box commits its text,
+        // and this load's ordered lookup made it end after the new filter's empty one).
+        if (!store.CreateCVal("part-PartsFilter", PartFilter.DefaultValue).Value.Equals(filter))
+            return await LoadPartGridData(hook, dataGrid, autoPrint, reportTemplate, ignoreInspect, a6, a7);
         return new GridData<PartBrief> { Items = parts.Value, TotalItems = parts.Count != null ? parts.Count.Value : parts.Value.Length };
     }
 }
