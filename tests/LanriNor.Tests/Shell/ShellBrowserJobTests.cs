@@ -109,10 +109,11 @@ public class ShellBrowserJobTests : BunitContext, IAsyncLifetime
    public void WT_dashboards_page_lists_the_servers_dashboards_and_opens_the_one_chosen()
    {
       var cut = At("wt-dashboards");
-      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(".list-view-item").Count), TimeSpan.FromSeconds(10));
+      // the users' two beside the shipped one (009 Dashboards, "Tools overview")
+      cut.WaitForAssertion(() => Assert.Equal(3, cut.FindAll(".list-view-item").Count), TimeSpan.FromSeconds(10));
       cut.InvokeAsync(() => cut.FindAll(".list-view-item").Single(i => i.TextContent.Contains("Stock")).Click());
       cut.WaitForAssertion(() => Assert.Equal("USER-Stock", cut.Find(".dx-dashboard-placeholder").GetAttribute("data-dashboard-id")), TimeSpan.FromSeconds(10));
-      cut.InvokeAsync(() => cut.FindAll(".list-view-item").Single(i => i.TextContent.Contains("Tools")).Click());
+      cut.InvokeAsync(() => cut.FindAll(".list-view-item").Single(i => i.TextContent.Trim() == "Tools").Click());
       cut.WaitForAssertion(() => Assert.Equal("USER-Tools", cut.Find(".dx-dashboard-placeholder").GetAttribute("data-dashboard-id")), TimeSpan.FromSeconds(10));
    }
 
