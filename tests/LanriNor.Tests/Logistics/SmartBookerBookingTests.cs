@@ -53,7 +53,9 @@ public class SmartBookerBookingTests : LogisticsContext
             await Task.Delay(100);
 
         // Employee, stock, machine and reason chosen: the rule is found and the scan page shows.
-        SetSteps(hook, Of, 2, true);
+        // (set again until the scan page shows: steps set while the booker still starts are reset by its start)
+        for (int i = 0; i < 20 && !widget.Markup.Contains("Widgets.Logistics.Command"); i++, await Task.Delay(1000))
+            await widget.InvokeAsync(() => SetSteps(hook, Of, 2, true));
         widget.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.Command", widget.Markup), Wait);
 
         Hooks_Command.HandleInput(hook, "4711");
