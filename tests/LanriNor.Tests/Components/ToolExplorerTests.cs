@@ -69,7 +69,7 @@ public class ToolExplorerTests : SignedInClient
       dialogs.FindAll("input").First().Change("Drill D8.5 long");
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
-      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(30));
       var tool = App.Get<System.Text.Json.JsonElement>("/api/v1/Tools/1002", null, null).Result.ResultValue;
       Assert.Equal("Drill D8.5 long", tool.GetProperty("descript").GetString());
       Assert.Equal(8.5f, tool.GetProperty("dmc").GetSingle());

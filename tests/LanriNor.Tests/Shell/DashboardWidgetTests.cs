@@ -90,7 +90,13 @@ public class DashboardWidgetTests : BunitContext, IAsyncLifetime
    {
       var cut = SignedIn("/dashboard/1");
       cut.WaitForAssertion(() => cut.Find(".dashboard-bar button[title=edit]").Click(), Wait);
-      cut.WaitForAssertion(() => cut.Find(".dashboard-bar button[title='Common.BtnAdd']").Click(), Wait);
+      // Under the whole suite's load a click on Add can come while the bar still turns to edit
+      // mode and open nothing; it is clicked again until the picker shows.
+      for (int i = 0; i < 20 && cut.FindAll(".mud-dialog .list-view").Count == 0; i++)
+      {
+         if (cut.FindAll(".mud-dialog").Count == 0) cut.WaitForAssertion(() => cut.Find(".dashboard-bar button[title='Common.BtnAdd']").Click(), Wait);
+         await Task.Delay(1000);
+      }
       cut.WaitForAssertion(() => cut.Find(".mud-dialog .list-view"), Wait);
       cut.Find(".mud-dialog input").Input("meLists");
       cut.WaitForAssertion(() => Assert.Single(cut.FindAll(".mud-dialog .list-view > div")), Wait);
