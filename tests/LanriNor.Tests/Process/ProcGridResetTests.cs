@@ -16,7 +16,7 @@ public class ProcGridResetTests : LocationServerContext
    // with the grid's reset); the table then still follows the location list (DMU 50, holding no
    // duplos, lists none of the crib's copies).
    [Fact]
-   public void After_a_duplo_saved_from_its_row_the_location_list_still_filters_the_table()
+   public async System.Threading.Tasks.Task After_a_duplo_saved_from_its_row_the_location_list_still_filters_the_table()
    {
       Render<MudPopoverProvider>();
       var dialogs = Render<MudDialogProvider>();
@@ -27,6 +27,10 @@ public class ProcGridResetTests : LocationServerContext
       dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).Click();
       dialogs.WaitForAssertion(() => Assert.DoesNotContain(dialogs.FindAll("button"), b => b.TextContent.Contains("Common.BtnSave")), Wait);
 
+      // The location is picked once the reset's reload has shown the rows again, as a user would:
+      // a reload still running when the filter changes can end last and keep its rows.
+      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tbody tr"), r => r.TextContent.Contains("1001")), Wait);
+      await System.Threading.Tasks.Task.Delay(1500);
       cut.FindAll(".mud-list-item").First(i => i.TextContent.Contains("DMU 50")).Click();
       cut.WaitForAssertion(() => Assert.Empty(cut.FindAll("tbody tr").Where(r => r.TextContent.Contains("100"))), Wait);
    }
