@@ -58,4 +58,21 @@ public class SmartBookerToolRequestTests : LogisticsContext
         Assert.Contains("smartbooker-drafts-toolrequest", configs);
         Assert.Contains(mid, configs);
     }
+
+    // A tool picked in the tool selector is added with its parts, each read with its stock at the
+    // current site (without the parts' site stock the answer could not be read).
+    [Fact]
+    public async Task A_picked_tool_is_added_to_the_request()
+    {
+        using var server = SqliteServer.Start();
+        await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+        SignIn();
+        IComponentHook hook = Hook();
+        var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.toolRequestorWidget(new WidgetViewProp(""))));
+        widget.WaitForAssertion(() => Assert.Contains("Widgets.ToolRequestor.CreateRequest", widget.Markup), Wait);
+
+        await Hooks.AddToolById(hook, 1002);
+        widget.WaitForAssertion(() => Assert.Contains("Domain.Tool.Title", widget.Markup), Wait);
+    }
 }

@@ -49,10 +49,12 @@ namespace LanriNor.Client.Logistics.ToolRequestor
         public static Task<Unit> AddToolById(IComponentHook hook, int id) => Loading(hook, async () =>
         {
             var api = hook.ServiceProvider.GetRequiredService<LanriNor.Client.Components.ToolApi>();
+            int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
             var queries = ListModule.OfArray(new[]
             {
                 Query.NewSelectType(typeof(SmartBooker.AssemblyArticle)),
-                Expand("ToolParts", Query.NewSelectType(typeof(SmartBooker.ToolPart)), Expand("Part", Query.NewSelectType(typeof(SmartBooker.PartArticle)))),
+                Expand("ToolParts", Query.NewSelectType(typeof(SmartBooker.ToolPart)), Expand("Part", Query.NewSelectType(typeof(SmartBooker.PartArticle)),
+                    Expand("SiteParts", Query.NewSelectType(typeof(SmartBooker.SitePart)), Query.NewFilter($"SiteNr eq {siteNr}")))),
                 Query.NewFilter($"Nr eq {id}"), Query.NewTake(1),
             });
             FSharpOption<SmartBooker.AssemblyArticle> tool = await SmartBooker.Utils.handleODataResult(api.GetTools<SmartBooker.AssemblyArticle>(FSharpOption<FSharpList<Query>>.Some(queries), null, null));
