@@ -2,6 +2,7 @@ using Fun.Blazor;
 using Fun.Result;
 using FSharp.Data.Adaptive;
 using LanriNor.Share.Account;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace LanriNor.Client.Components;
 
@@ -13,7 +14,8 @@ public static partial class Hooks
     /// </summary>
     public static string hwp<T>(IComponentHook hook, T key)
     {
-        var user = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<LoadingState<AccountResp>>("CurrentUser", LoadingState<AccountResp>.Loading).Value;
+        // The signed-in user is the app's, also in a view with its own service scope (and share store).
+        var user = ((IStoreManager)hook.ServiceProvider.GetRequiredService<IShareStore>()).CreateCVal<LoadingState<AccountResp>>("CurrentUser", LoadingState<AccountResp>.Loading).Value;
         return user switch
         {
             LoadingState<AccountResp>.Loaded loaded => $"{loaded.Item.Name}-{key}",

@@ -26,7 +26,8 @@ namespace LanriNor.Client.Components
             string label = $"Label eq '{key.Replace("'", "''")}'";
             if (isShared)
                 return label + " and UserId eq null";
-            var user = ((IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook)).CreateCVal<LoadingState<LanriNor.Share.Account.AccountResp>>("CurrentUser", LoadingState<LanriNor.Share.Account.AccountResp>.Loading).Value;
+            // The signed-in user is the app's, also in a view with its own service scope (and share store).
+            var user = ((IStoreManager)hook.ServiceProvider.GetRequiredService<IShareStore>()).CreateCVal<LoadingState<LanriNor.Share.Account.AccountResp>>("CurrentUser", LoadingState<LanriNor.Share.Account.AccountResp>.Loading).Value;
             return user is LoadingState<LanriNor.Share.Account.AccountResp>.Loaded loaded
                 ? label + $" and UserId eq '{loaded.Item.Name.Replace("'", "''")}'"
                 : label + " and UserId ne null";
