@@ -81,4 +81,28 @@ public abstract class LogisticsContext : BunitContext, IAsyncLifetime
         })));
         return hook;
     }
+
+    /// Signed in over the server under the popover and dialog providers: the client, and a hook over the app's share store.
+    protected async Task<(System.Net.Http.HttpClient, IComponentHook)> SignedIn(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server)
+    {
+        var client = await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+        Render<MudBlazor.MudDialogProvider>();
+        SignIn();
+        return (client, Hook());
+    }
+
+    /// A component hook in the simple scanner's own service scope (its share store), as its parts get it.
+    protected IComponentHook ScannerHook(IRenderedComponent<LanriNor.Tests.ClientShare.NodeHost> scanner)
+    {
+        var services = scanner.FindComponent<Microsoft.AspNetCore.Components.CascadingValue<System.IServiceProvider>>().Instance.Value;
+        IComponentHook hook = null;
+        Render<Microsoft.AspNetCore.Components.CascadingValue<System.IServiceProvider>>(p => p.Add(x => x.Name, "fun-blazor-scoped-services").Add(x => x.Value, services)
+            .AddChildContent<DIComponent<IComponentHook>>(c => c.Add(x => x.RenderFn, Microsoft.FSharp.Core.FSharpFunc<IComponentHook, Task<NodeRenderFragment>>.FromConverter(h =>
+            {
+                hook = h;
+                return Task.FromResult<NodeRenderFragment>((_, _, i) => i);
+            }))));
+        return hook;
+    }
 }

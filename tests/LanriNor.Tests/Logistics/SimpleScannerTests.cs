@@ -41,6 +41,7 @@ public class SimpleScannerTests : LogisticsContext
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.simpleScannerWidget(new WidgetViewProp(""))));
         widget.WaitForAssertion(() => Assert.Contains("Widgets.SimpleScanner.CheckArticles", widget.Markup), Wait);
         widget.WaitForAssertion(() => Assert.Contains("Common.BtnClear", widget.Markup), Wait);
+        hook = ScannerHook(widget);
         FSharpList<CostCenter> sources = FSharpList<CostCenter>.Empty;
         for (int i = 0; i < 100 && (sources = Hooks_Steps.FromCostCenters(hook).GetValue(AdaptiveToken.Top)).IsEmpty; i++)
             await Task.Delay(100);
@@ -69,6 +70,7 @@ public class SimpleScannerTests : LogisticsContext
         var Of = await ConfigureSite(client, hook);
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.simpleScannerWidget(new WidgetViewProp(""))));
         widget.WaitForAssertion(() => Assert.Contains("Common.BtnClear", widget.Markup), Wait);
+        hook = ScannerHook(widget);
         await Task.Delay(1200);
         await widget.InvokeAsync(() => SetSteps(hook, Of, 2, true));
         widget.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.Reason: test", widget.Markup), Wait);

@@ -30,6 +30,7 @@ public class SmartBookerSimpleScannerTests : LogisticsContext
         await ConfigureSite(client, hook);
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.simpleScannerWidget(new WidgetViewProp(""))));
         widget.WaitForAssertion(() => Assert.Contains("Widgets.SimpleScanner.CheckArticles", widget.Markup), Wait);
+        hook = ScannerHook(widget);
         await widget.InvokeAsync(() => TransactionModule.transact(FuncConvert.FromAction(() => ScannerHooks.CheckingArticlesValue(hook).Value = true)));
         widget.WaitForAssertion(() => Assert.Contains("Widgets.SimpleScanner.StartTransact", widget.Markup), Wait);
 

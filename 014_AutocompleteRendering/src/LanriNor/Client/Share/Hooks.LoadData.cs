@@ -14,9 +14,9 @@ namespace LanriNor.Client.Share
     // (its closures and state machines are in Hooks.cs) and the option helpers of the bindings.
     public static partial class Hooks
     {
-        /// <summary>The share store of the hook's scope (the app store all hooks keep data in).</summary>
+        /// <summary>The share store of the hook's scope (the one a component's own service scope cascades, else the app's).</summary>
         public static IShareStore GetShareStore(IComponentHook hook) =>
-            hook.ServiceProvider.GetRequiredService<IShareStore>();
+            hook.ScopedServiceProvider.GetRequiredService<IShareStore>();
 
         /// <summary>
         /// The data under key in the share store, loaded once with fetcher (given the TApi service)
