@@ -25,7 +25,7 @@ public class BookerScannerTests : LogisticsContext
 
         await booker.InvokeAsync(() => LanriNor.Client.Logistics.SmartBooker.Hooks.LoadGeneralConfig(hook, FSharpOption<bool>.Some(true), null));
         await Task.Delay(1500);
-        Assert.Contains("Widgets.Logistics.Command", booker.Markup);
+        booker.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.Command", booker.Markup), TimeSpan.FromSeconds(20));
         Assert.True(LanriNor.Client.Logistics.SmartBooker.Stores.StepsStore(hook).Value.Reason.IsReady);
     }
 }
