@@ -189,7 +189,7 @@ public static class Hooks_Article
         var api = Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<LanriNor.Client.Components.LogisticsApi>(hook.ServiceProvider);
         int[] partIds = articles.Select(x => x.part.id).Distinct().ToArray();
         FSharpOption<global::LanriNor.Share.Logistics.CostCenter> from = Stores.StepsStore(hook).Value.fromCostCenter.Value2;
-        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
+        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<IShareStore>(hook.ServiceProvider)).Nr;
         FSharpOption<FSharpList<PartAvailable>> available = from == null ? null : ToAvailableOption(await api.GetSitePartAvailable(from.Value.Nr, partIds));
         FSharpOption<FSharpList<PartOrdered>> ordered = ToOrderedOption(await api.GetSitePartsOrdered(siteNr, partIds));
         Func<Article, Article> withStock = a => new Article(a.part,

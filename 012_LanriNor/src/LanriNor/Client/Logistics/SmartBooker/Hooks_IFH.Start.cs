@@ -21,7 +21,7 @@ public static partial class Hooks_IFH
 {
     static FSharpOption<SiteCostCenterConfig> SiteConfig(IComponentHook hook, IShareStore store)
     {
-        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(store).Nr;
+        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(hook.ServiceProvider.GetRequiredService<IShareStore>()).Nr;
         return ListModule.TryFind(FuncConvert.FromFunc<SiteCostCenterConfig, bool>(x => SiteMatchPredicate(siteNr, x)), Hooks.GeneralConfigValue(hook).GetValue(AdaptiveToken.Top).siteCostCenterConfigs);
     }
 

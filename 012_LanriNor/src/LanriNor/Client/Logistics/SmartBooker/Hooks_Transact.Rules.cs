@@ -93,7 +93,7 @@ namespace LanriNor.Client.Logistics.SmartBooker {
         result = FSharpResult<Unit, string>.NewError(config.ErrorValue);
       } else {
         GeneralConfig generalConfig = config.ResultValue;
-        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(store).Nr;
+        int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(hook.ServiceProvider.GetRequiredService<IShareStore>()).Nr;
         FSharpOption<SiteCostCenterConfig> siteConfig = ListModule.TryFind(new SiteNrMatcher(siteNr), generalConfig.siteCostCenterConfigs);
         var validationTCS = new TaskCompletionSource<FSharpResult<Unit, string>>();
         new ValidationResultHandler(validationTCS).Invoke(siteConfig != null);
