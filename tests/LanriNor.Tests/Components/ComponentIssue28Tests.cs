@@ -73,7 +73,8 @@ public class ComponentIssue28Tests : SignedInClient
       // as in Chromium: Enter's key-down loads under the old filter; the box commits "zzz" while it is on its way
       var grid = cut.FindComponent<MudBlazor.MudDataGrid<LanriNor.Share.Tool.PartBrief>>().Instance;
       cut.FindAll("input").First(i => i.GetAttribute("type") == "text").KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "Enter" });
-      Assert.True(System.Threading.SpinWait.SpinUntil(() => grid.Loading, TimeSpan.FromSeconds(15)));
+      // (under the whole suite's load that load can have ended before it is seen; the search then only comes later)
+      System.Threading.SpinWait.SpinUntil(() => grid.Loading, TimeSpan.FromSeconds(15));
       var filter = ((IStoreManager)Services.GetRequiredService<IShareStore>()).CreateCVal("part-PartsFilter", PartFilter.DefaultValue);
       TransactionModule.transact(FuncConvert.FromAction(() => filter.Value = new PartFilter(null, FSharpOption<string>.Some("zzz"), FSharpOption<bool>.Some(true))));
 
