@@ -19,7 +19,7 @@ namespace LanriNor.Client.Logistics.SmartBooker;
 /// </summary>
 public static partial class Hooks_IFH
 {
-    static FSharpOption<SiteCostCenterConfig> SiteConfig(IComponentHook hook, IShareStore store)
+    static FSharpOption<SiteCostCenterConfig> SiteConfig(IComponentHook hook)
     {
         int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(hook.ServiceProvider.GetRequiredService<IShareStore>()).Nr;
         return ListModule.TryFind(FuncConvert.FromFunc<SiteCostCenterConfig, bool>(x => SiteMatchPredicate(siteNr, x)), Hooks.GeneralConfigValue(hook).GetValue(AdaptiveToken.Top).siteCostCenterConfigs);
@@ -30,7 +30,7 @@ public static partial class Hooks_IFH
     {
         IShareStore store = LanriNor.Client.Share.Hooks.GetShareStore(hook);
         Fun.Blazor.I18n.I18n i18n = ShareStore.GetI18n(store).Value;
-        FSharpOption<SiteCostCenterConfig> siteConfig = SiteConfig(hook, store);
+        FSharpOption<SiteCostCenterConfig> siteConfig = SiteConfig(hook);
         FSharpOption<PartArticle> part = await Hooks_Search.LoadPartArticle(hook, code);
         if (siteConfig == null || part == null)
         {

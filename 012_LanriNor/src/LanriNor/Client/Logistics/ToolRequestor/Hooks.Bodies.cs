@@ -21,6 +21,10 @@ namespace LanriNor.Client.Logistics.ToolRequestor
         static Query Expand(string navigation, params Query[] queries) =>
             Query.NewExpandEx(FSharpList<Tuple<string, FSharpList<Query>>>.Cons(Tuple.Create(navigation, ListModule.OfArray(queries)), FSharpList<Tuple<string, FSharpList<Query>>>.Empty));
 
+        /// <summary>A part's stock at the current site (its SiteParts of that site only).</summary>
+        static Query SitePartsHere(IComponentHook hook) =>
+            Expand("SiteParts", Query.NewSelectType(typeof(SmartBooker.SitePart)), Query.NewFilter($"SiteNr eq {LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr}"));
+
         static async Task<Unit> Loading(IComponentHook hook, Func<Task> load)
         {
             ChangeableValue<bool> isLoading = UseIsLoadingArticle(hook);
@@ -34,10 +38,9 @@ namespace LanriNor.Client.Logistics.ToolRequestor
         public static Task<Unit> AddPartById(IComponentHook hook, int id) => Loading(hook, async () =>
         {
             var api = hook.ServiceProvider.GetRequiredService<LanriNor.Client.Components.ToolApi>();
-            int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
             var queries = ListModule.OfArray(new[]
             {
-                Expand("SiteParts", Query.NewSelectType(typeof(SmartBooker.SitePart)), Query.NewFilter($"SiteNr eq {siteNr}")),
+                SitePartsHere(hook),
                 Query.NewFilter($"Id eq {id}"), Query.NewTake(1),
             });
             FSharpOption<SmartBooker.PartArticle> part = await SmartBooker.Utils.handleODataResult(api.GetParts<SmartBooker.PartArticle>(FSharpOption<FSharpList<Query>>.Some(queries), null, null, null, null));
@@ -49,12 +52,10 @@ namespace LanriNor.Client.Logistics.ToolRequestor
         public static Task<Unit> AddToolById(IComponentHook hook, int id) => Loading(hook, async () =>
         {
             var api = hook.ServiceProvider.GetRequiredService<LanriNor.Client.Components.ToolApi>();
-            int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Nr;
             var queries = ListModule.OfArray(new[]
             {
                 Query.NewSelectType(typeof(SmartBooker.AssemblyArticle)),
-                Expand("ToolParts", Query.NewSelectType(typeof(SmartBooker.ToolPart)), Expand("Part", Query.NewSelectType(typeof(SmartBooker.PartArticle)),
-                    Expand("SiteParts", Query.NewSelectType(typeof(SmartBooker.SitePart)), Query.NewFilter($"SiteNr eq {siteNr}")))),
+                Expand("ToolParts", Query.NewSelectType(typeof(SmartBooker.ToolPart)), Expand("Part", Query.NewSelectType(typeof(SmartBooker.PartArticle)), SitePartsHere(hook))),
                 Query.NewFilter($"Nr eq {id}"), Query.NewTake(1),
             });
             FSharpOption<SmartBooker.AssemblyArticle> tool = await SmartBooker.Utils.handleODataResult(api.GetTools<SmartBooker.AssemblyArticle>(FSharpOption<FSharpList<Query>>.Some(queries), null, null));
