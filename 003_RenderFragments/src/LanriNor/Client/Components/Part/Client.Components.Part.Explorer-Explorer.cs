@@ -621,12 +621,15 @@ namespace LanriNor.Client.Components.Part
 
             public NavigationManager nav;
 
+            public EventHandler<LocationChangedEventArgs> handler;
+
             [DebuggerNonUserCode]
-            internal RemoveLocationHandlerAction(IComponentHook hook, IDialogService dialog, NavigationManager nav)
+            internal RemoveLocationHandlerAction(IComponentHook hook, IDialogService dialog, NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
             {
                 this.hook = hook;
                 this.dialog = dialog;
                 this.nav = nav;
+                this.handler = handler;
             }
 
             public override Unit Invoke(Unit _arg4)
@@ -634,11 +637,8 @@ namespace LanriNor.Client.Components.Part
                 // The event is built over the navigation manager's LocationChanged, so removing
                 // from it unsubscribes from nav.LocationChanged directly.
                 IDelegateEvent<EventHandler<LocationChangedEventArgs>> locationChanged = RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>(new LocationChangedAdd(nav), new LocationChangedRemove(nav), CallbackEventHandlerFactory.SharedInstance);
-                // This handler is freshly created by CreateEventHandler, so it does not compare
-                // equal to any delegate added earlier. The event's remove only takes off a handler
-                // equal to one that was added, so this removal matches nothing unless the same
-                // instance is passed in.
-                locationChanged.RemoveHandler(CreateEventHandler<LocationChangedEventArgs>(hook, dialog));
+                // The handler added when the explorer started: only that same instance comes off.
+                locationChanged.RemoveHandler(handler);
                 return null;
             }
         }

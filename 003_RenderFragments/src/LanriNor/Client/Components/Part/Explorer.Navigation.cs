@@ -46,8 +46,9 @@ namespace LanriNor.Client.Components.Part
             public override Task Invoke(Unit _arg1)
             {
                 IDelegateEvent<EventHandler<LocationChangedEventArgs>> locationChanged = RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>(new LocationChangedSubscribe(nav), new LocationChangedUnsubscribe(nav), CallbackHandlerFactory.DefaultInstance);
-                locationChanged.AddHandler(CreateEventHandler<LocationChangedEventArgs>(hook, dialog));
-                CommonExtensions.AddToObservable(hook.OnDispose, new RemoveLocationHandlerAction(hook, dialog, nav));
+                EventHandler<LocationChangedEventArgs> handler = CreateEventHandler<LocationChangedEventArgs>(hook, dialog);
+                locationChanged.AddHandler(handler);
+                CommonExtensions.AddToObservable(hook.OnDispose, new RemoveLocationHandlerAction(hook, dialog, nav, handler));
                 return StartDialog(hook, dialog, null);
             }
         }

@@ -28,8 +28,9 @@ namespace LanriNor.Client.Components.Tool
             public override Task Invoke(Unit _)
             {
                 gsp(hook, dialog, null);
-                nav.LocationChanged += CreateEventHandler<LocationChangedEventArgs>(hook, dialog);
-                hook.AddDispose(new FunctionDisposable(new DetachLocationHandler(hook, dialog, nav)));
+                var handler = CreateEventHandler<LocationChangedEventArgs>(hook, dialog);
+                nav.LocationChanged += handler;
+                hook.AddDispose(new FunctionDisposable(new DetachLocationHandler(hook, dialog, nav, handler)));
                 return Task.CompletedTask;
             }
         }

@@ -200,17 +200,19 @@ namespace LanriNor.Client.Components.Tool
             public IComponentHook hook;
             public IDialogService dialog;
             public NavigationManager nav;
+            public EventHandler<LocationChangedEventArgs> handler;
 
-            internal DetachLocationHandler(IComponentHook hook, IDialogService dialog, NavigationManager nav)
+            internal DetachLocationHandler(IComponentHook hook, IDialogService dialog, NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
             {
                 this.hook = hook;
                 this.dialog = dialog;
                 this.nav = nav;
+                this.handler = handler;
             }
 
             public override Unit Invoke(Unit unit)
             {
-                nav.LocationChanged -= CreateEventHandler<LocationChangedEventArgs>(hook, dialog);
+                nav.LocationChanged -= handler;
                 return null;
             }
         }

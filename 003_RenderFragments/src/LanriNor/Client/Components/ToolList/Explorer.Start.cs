@@ -33,8 +33,9 @@ namespace LanriNor.Client.Components.ToolList
             {
                 IDelegateEvent<EventHandler<LocationChangedEventArgs>> locationChanged = RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>(
                     new LocationHandlerAdder(nav), new LocationHandlerRemover(nav), LocationEventForwarderFactory.Instance);
-                locationChanged.AddHandler(CreateLocationHandler<LocationChangedEventArgs>(hook, dialog));
-                CommonExtensions.AddToObservable(hook.OnDispose, new LocationHandlerDisposer(hook, dialog, nav));
+                EventHandler<LocationChangedEventArgs> handler = CreateLocationHandler<LocationChangedEventArgs>(hook, dialog);
+                locationChanged.AddHandler(handler);
+                CommonExtensions.AddToObservable(hook.OnDispose, new LocationHandlerDisposer(hook, dialog, nav, handler));
                 return Refresh(hook, dialog, null);
             }
         }

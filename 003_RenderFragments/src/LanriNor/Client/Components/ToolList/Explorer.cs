@@ -421,21 +421,21 @@ namespace LanriNor.Client.Components.ToolList
       public IComponentHook hook;
       public IDialogService dialog;
       public NavigationManager nav;
+      public EventHandler<LocationChangedEventArgs> handler;
 
       [DebuggerNonUserCode]
-      internal LocationHandlerDisposer(IComponentHook hook, IDialogService dialog, NavigationManager nav)
+      internal LocationHandlerDisposer(IComponentHook hook, IDialogService dialog, NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
       {
         this.hook = hook;
         this.dialog = dialog;
         this.nav = nav;
+        this.handler = handler;
       }
 
       public override Unit Invoke(Unit arg)
       {
         IDelegateEvent<EventHandler<LocationChangedEventArgs>> delegateEvent = RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>(new LocationHandlerAdderEvent(this.nav), new LocationHandlerRemoverEvent(this.nav), LocationEventForwarderFactoryAlt.Instance);
-        // The handler passed here is newly created by CreateLocationHandler, so it is not the same
-        // delegate instance as any handler added earlier.
-        delegateEvent.RemoveHandler(Explorer.CreateLocationHandler<LocationChangedEventArgs>(this.hook, this.dialog));
+        delegateEvent.RemoveHandler(this.handler);
         return (Unit)null;
       }
     }

@@ -243,17 +243,19 @@ public static partial class CNCArchiveManager
   {
     public IComponentHook hook;
     public Microsoft.AspNetCore.Components.NavigationManager nav;
+    public EventHandler<LocationChangedEventArgs> handler;
 
     [System.Diagnostics.DebuggerNonUserCode]
-    internal DisposeLocationUnsubscriber(IComponentHook hook, Microsoft.AspNetCore.Components.NavigationManager nav)
+    internal DisposeLocationUnsubscriber(IComponentHook hook, Microsoft.AspNetCore.Components.NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
     {
       this.hook = hook;
       this.nav = nav;
+      this.handler = handler;
     }
 
     public override Unit Invoke(Unit unitVar0)
     {
-      ((Microsoft.FSharp.Control.IDelegateEvent<EventHandler<LocationChangedEventArgs>>) Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>((FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.AddDisposeLocationHandler(this.nav), (FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.RemoveDisposeLocationHandler(this.nav), (FSharpFunc<FSharpFunc<object, FSharpFunc<LocationChangedEventArgs, Unit>>, EventHandler<LocationChangedEventArgs>>) CNCArchiveManager.LocationForwarderAltFactory.Instance)).RemoveHandler(CNCArchiveManager.CreateLocationHandler<LocationChangedEventArgs>(this.hook));
+      ((Microsoft.FSharp.Control.IDelegateEvent<EventHandler<LocationChangedEventArgs>>) Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>((FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.AddDisposeLocationHandler(this.nav), (FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.RemoveDisposeLocationHandler(this.nav), (FSharpFunc<FSharpFunc<object, FSharpFunc<LocationChangedEventArgs, Unit>>, EventHandler<LocationChangedEventArgs>>) CNCArchiveManager.LocationForwarderAltFactory.Instance)).RemoveHandler(this.handler);
       return (Unit) null;
     }
   }
@@ -291,10 +293,11 @@ public static partial class CNCArchiveManager
       // The returned adaptive filter value is not used here. Loaded filter settings reach the page
       // only through the FilterResultHandler callback.
       FSharp.Data.Adaptive.IAdaptiveValue<Fun.Result.LoadingState<NCFolderFilter>> filter = Hooks.LoadFolderFilter(this.hook, null, FSharpOption<FSharpFunc<FSharpOption<NCFolderFilter>, Unit>>.Some((FSharpFunc<FSharpOption<NCFolderFilter>, Unit>) new CNCArchiveManager.FilterResultHandler(this.hook)));
-      ((Microsoft.FSharp.Control.IDelegateEvent<EventHandler<LocationChangedEventArgs>>) Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>((FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.AddLocationHandler(this.nav), (FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.RemoveLocationHandler(this.nav), (FSharpFunc<FSharpFunc<object, FSharpFunc<LocationChangedEventArgs, Unit>>, EventHandler<LocationChangedEventArgs>>) CNCArchiveManager.LocationForwarderFactory.Instance)).AddHandler(CNCArchiveManager.CreateLocationHandler<LocationChangedEventArgs>(this.hook));
+      EventHandler<LocationChangedEventArgs> handler = CNCArchiveManager.CreateLocationHandler<LocationChangedEventArgs>(this.hook);
+      ((Microsoft.FSharp.Control.IDelegateEvent<EventHandler<LocationChangedEventArgs>>) Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>((FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.AddLocationHandler(this.nav), (FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.RemoveLocationHandler(this.nav), (FSharpFunc<FSharpFunc<object, FSharpFunc<LocationChangedEventArgs, Unit>>, EventHandler<LocationChangedEventArgs>>) CNCArchiveManager.LocationForwarderFactory.Instance)).AddHandler(handler);
       // The unsubscribe step is tied to the hook's dispose stream, so it runs when the component
       // is torn down.
-      Microsoft.FSharp.Control.CommonExtensions.AddToObservable<Unit>((IObservable<Unit>) this.hook.OnDispose, (FSharpFunc<Unit, Unit>) new CNCArchiveManager.DisposeLocationUnsubscriber(this.hook, this.nav));
+      Microsoft.FSharp.Control.CommonExtensions.AddToObservable<Unit>((IObservable<Unit>) this.hook.OnDispose, (FSharpFunc<Unit, Unit>) new CNCArchiveManager.DisposeLocationUnsubscriber(this.hook, this.nav, handler));
       // Loading the selected folder detail is deferred until after the first render. The
       // Some(true) flag is the first optional argument of that load.
       LanriNor.Client.Components.Hooks.OnAfterFirstRender(this.hook, (FSharpFunc<Unit, Unit>) new CNCArchiveManager.InitialRenderAction(this.hook));
