@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Bunit;
+using Fun.Blazor;
+using LanriNor.Client.Components;
+using LanriNor.Tests.Client;
+using LanriNor.Tests.ClientShare;
+using Xunit;
+
+namespace LanriNor.Tests.Components;
+
+/// Issue 34 point 1: a widget shown again after its dashboard was left (no reload) opens a row's
+/// detail in one dialog; the left widget's address handler went with it.
+public class ExplorerLocationHandlerTests : SignedInClient
+{
+   [Theory]
+   [InlineData("tools", "1002", "Drill D8.5 in shrink chuck")]
+   [InlineData("lists", "TL-1000", "TL-1000")]
+   [InlineData("parts", "P003", "Drill D8.5")]
+   public async Task A_widget_shown_again_opens_a_rows_detail_in_one_dialog(string widget, string row, string value)
+   {
+      IRenderedComponent<NodeHost> Shown()
+      {
+         var cut = Show(widget == "tools" ? Widgets.toolsWidget(new WidgetViewProp("")) : widget == "lists" ? Widgets.toolListWidget(new WidgetViewProp("")) : Widgets.partsWidget(new WidgetViewProp("")));
+         cut.WaitForAssertion(() => Assert.Contains(row, cut.Find("tbody").TextContent), TimeSpan.FromSeconds(15));
+         return cut;
+      }
+      Shown();
+      await DisposeComponentsAsync();
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      var cut = Shown();
+
+      // the button is built again as the grid settles; a click on a replaced one is retried
+      cut.WaitForAssertion(() => cut.FindAll("tbody tr").First(r => r.TextContent.Contains(row)).QuerySelector("button").Click(), TimeSpan.FromSeconds(15));
+
+      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll(".mud-dialog input"), i => i.GetAttribute("value") == value), TimeSpan.FromSeconds(15));
+      Assert.Single(dialogs.FindAll(".mud-dialog"));
+   }
+}
