@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading.Tasks;
 using Bunit;
 using Fun.Blazor;
 using LanriNor.Client.Components;
@@ -18,17 +17,19 @@ public class ExplorerLocationHandlerTests : SignedInClient
    [InlineData("tools", "1002", "Drill D8.5 in shrink chuck")]
    [InlineData("lists", "TL-1000", "TL-1000")]
    [InlineData("parts", "P003", "Drill D8.5")]
-   public async Task A_widget_shown_again_opens_a_rows_detail_in_one_dialog(string widget, string row, string value)
+   public void A_widget_shown_again_opens_a_rows_detail_in_one_dialog(string widget, string row, string value)
    {
+      // the app's providers stay while its dashboards come and go
+      Render<MudBlazor.MudPopoverProvider>();
+      var dialogs = Render<MudBlazor.MudDialogProvider>();
       IRenderedComponent<NodeHost> Shown()
       {
-         var cut = Show(widget == "tools" ? Widgets.toolsWidget(new WidgetViewProp("")) : widget == "lists" ? Widgets.toolListWidget(new WidgetViewProp("")) : Widgets.partsWidget(new WidgetViewProp("")));
+         var cut = Render<NodeHost>(p => p.Add(x => x.Node, widget == "tools" ? Widgets.toolsWidget(new WidgetViewProp("")) : widget == "lists" ? Widgets.toolListWidget(new WidgetViewProp("")) : Widgets.partsWidget(new WidgetViewProp(""))));
          cut.WaitForAssertion(() => Assert.Contains(row, cut.Find("tbody").TextContent), TimeSpan.FromSeconds(15));
          return cut;
       }
-      Shown();
-      await DisposeComponentsAsync();
-      var dialogs = Render<MudBlazor.MudDialogProvider>();
+      // the dashboard is left: its widget goes
+      Shown().Render(p => p.Add(x => x.Node, new NodeRenderFragment((comp, builder, index) => index)));
       var cut = Shown();
 
       // the button is built again as the grid settles; a click on a replaced one is retried
