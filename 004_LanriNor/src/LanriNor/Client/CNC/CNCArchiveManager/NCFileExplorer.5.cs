@@ -166,8 +166,10 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
       internal void Invoke(MouseEventArgs args)
       {
         DialogOptions options = new DialogOptions();
-        // The explorer always opens full screen; no other dialog options are set.
+        // The explorer always opens full screen, without the dialog's title bar: it draws its own
+        // header with its close button.
         options.FullScreen = true;
+        options.NoHeader = true;
         Dialogs.ShowDialog(hook, options, new ExplorerDialogRender(defaultSelectedFile));
       }
     }

@@ -89,7 +89,8 @@ public static partial class NCFileExplorer
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             // The dialog opens through the app's dialog service: a view with its own service scope
-            // (the job's NC folder dialog) has a dialog service that no dialog provider shows.
+            // (the job's NC folder dialog) has a dialog service that no dialog provider shows. No
+            // title bar: the explorer draws its own header with its close button.
             builder.OpenComponent<DIComponent<IComponentHook>>(index);
             builder.AddAttribute(index + 1, "RenderFn", FuncConvert.FromFunc<IComponentHook, Task<NodeRenderFragment>>(hook => Task.FromResult(new NodeRenderFragment((c, b, i) =>
             {
@@ -97,7 +98,7 @@ public static partial class NCFileExplorer
                 b.AddAttribute(i + 1, "Icon", Icons.Material.Filled.Preview);
                 b.AddAttribute(i + 2, "Size", Size.Small);
                 b.AddAttribute(i + 3, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(c, _ =>
-                    Dialogs.ShowDialog(hook, new DialogOptions { FullScreen = true, CloseOnEscapeKey = true },
+                    Dialogs.ShowDialog(hook, new DialogOptions { FullScreen = true, CloseOnEscapeKey = true, NoHeader = true },
                         FuncConvert.FromFunc<Dialogs.FunDialogProps, NodeRenderFragment>(props => ncFileExplorerDialog(defaultSelectedFile, props.Close)))));
                 b.CloseComponent();
                 return i + 4;
