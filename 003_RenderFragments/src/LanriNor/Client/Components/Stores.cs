@@ -41,6 +41,18 @@ public static partial class Stores
         return Stores.HasAnyRight(store, [SystemRight.admin]);
     }
 
+    /// <summary>
+    /// Gives a view's own share store (of its own service scope) the signed-in session of the app's
+    /// store, as the start left it: the user, the site, the texts and the rights.
+    /// </summary>
+    public static void CopySession(IShareStore app, IShareStore own)
+    {
+        ((IStoreManager)own).CreateCVal("CurrentUser", ((IStoreManager)app).CreateCVal("CurrentUser", LoadingState<AccountResp>.Loading).Value);
+        ((IStoreManager)own).CreateCVal("SelectedSite", Stores.GetSelectedSite(app).Value);
+        ((IStoreManager)own).CreateCVal("I18n", LanriNor.Client.Share.ShareStore.GetI18n(app).Value);
+        ((IStoreManager)own).CreateCVal("CurrentUserSystemRights", ((IStoreManager)app).CreateCVal("CurrentUserSystemRights", FSharpList<AppUserRights>.Empty).Value);
+    }
+
     public static IAdaptiveValue<bool> HasPermission(IShareStore store, PermissionTarget target, Right right)
     {
         return ((IStoreManager)store).CreateCVal<FSharpList<Permission>>("Permissions", FSharpList<Permission>.Empty)

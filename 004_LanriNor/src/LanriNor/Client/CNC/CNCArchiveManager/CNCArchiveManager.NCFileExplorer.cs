@@ -462,11 +462,15 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
 
             public override Task<NodeRenderFragment> Invoke(IComponentHook hook)
             {
-                // This is the same per-component scope setup as ScopedRenderFactory. The scope is
-                // disposed through ScopeDisposeHandler when the hook is disposed.
+                // This is the same per-component scope setup as ScopedRenderFactory, plus the
+                // session below. The scope is disposed through ScopeDisposeHandler when the hook is
+                // disposed.
                 var scope = FSharpValueOption<IServiceScope>.NewValueSome(hook.ServiceProvider.GetService<IServiceScopeFactory>().CreateScope());
                 CommonExtensions.AddToObservable((IObservable<Unit>)hook.OnDispose, new ScopeDisposeHandler(scope));
                 IServiceProvider services = scope.IsSome ? scope.Item.ServiceProvider : hook.ServiceProvider;
+                // The scope's own share store gets the signed-in session (user, site, texts, rights)
+                // of the app's, as the simple scanner's does.
+                LanriNor.Client.Components.Stores.CopySession(hook.ServiceProvider.GetRequiredService<IShareStore>(), services.GetRequiredService<IShareStore>());
                 var attrs = new AttrRenderFragment(new ScopedServiceAttributes(services).Invoke);
                 return Task.FromResult(new NodeRenderFragment(new NodeAttrsRenderer(node, attrs).Invoke));
             }

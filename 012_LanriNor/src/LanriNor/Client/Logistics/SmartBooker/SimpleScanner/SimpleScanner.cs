@@ -364,11 +364,7 @@ public static partial class SimpleScanner
             var serviceProvider = scope.IsSome ? scope.Value.ServiceProvider : hook.ServiceProvider;
             // The screen's own share store keeps its own booking; the signed-in session (user, site,
             // texts, rights) is the app's, as the start left it.
-            IStoreManager app = hook.ServiceProvider.GetRequiredService<IShareStore>(), own = serviceProvider.GetRequiredService<IShareStore>();
-            own.CreateCVal("CurrentUser", app.CreateCVal("CurrentUser", Fun.Result.LoadingState<LanriNor.Share.Account.AccountResp>.Loading).Value);
-            own.CreateCVal("SelectedSite", LanriNor.Client.Components.Stores.GetSelectedSite((IShareStore)app).Value);
-            own.CreateCVal("I18n", ShareStore.GetI18n(app).Value);
-            own.CreateCVal("CurrentUserSystemRights", app.CreateCVal("CurrentUserSystemRights", FSharpList<LanriNor.Share.Account.AppUserRights>.Empty).Value);
+            LanriNor.Client.Components.Stores.CopySession(hook.ServiceProvider.GetRequiredService<IShareStore>(), serviceProvider.GetRequiredService<IShareStore>());
             var attributes = new AttrRenderFragment(new ScopedServicesWriter(serviceProvider).Invoke);
             return Task.FromResult(new NodeRenderFragment(new CascadingServiceWriter(attributes).Invoke));
         }
