@@ -424,10 +424,11 @@ namespace LanriNor.Client.CNC.CNCArchiveManager
                 int next = dialogTitle.Invoke(comp, builder, 2);
                 builder.CloseElement();
                 // The close button sits outside the title div, and the absolute style pins it to
-                // the top right corner over the header.
+                // the top right corner over the header; its z-index puts it over the text editor's
+                // minimap and scrollbar too (z-index up to 11), which reach under its lower half.
                 builder.OpenComponent<MudIconButton>(next);
                 int styleIndex = next + 1;
-                builder.AddAttribute(styleIndex, "style", "position: absolute; top: 0px; right: 0px; background-color: var(--mud-palette-background); ");
+                builder.AddAttribute(styleIndex, "style", "position: absolute; top: 0px; right: 0px; z-index: 12; background-color: var(--mud-palette-background); ");
                 int iconIndex = styleIndex + 1;
                 builder.AddAttribute(iconIndex, "Icon", (object)"<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>");
                 int clickIndex = iconIndex + 1;
