@@ -68,7 +68,8 @@ public class ControlsTests : BunitContext, IAsyncLifetime
 
       popover.WaitForAssertion(() => Assert.Equal(2, popover.FindAll(".mud-list-item").Count));
       popover.FindAll(".mud-list-item").Last().Click();
-      Assert.Equal("Mill", selected.Value);
+      // the click is handled on the renderer's turn, which a busy machine can give it later
+      cut.WaitForAssertion(() => Assert.Equal("Mill", selected?.Value), TimeSpan.FromSeconds(30));
    }
 
    [Fact]

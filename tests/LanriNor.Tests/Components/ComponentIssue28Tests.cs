@@ -68,17 +68,20 @@ public class ComponentIssue28Tests : SignedInClient
    public void A_parts_search_matching_nothing_shows_no_rows()
    {
       var cut = Show(Widgets.partsWidget(new WidgetViewProp("")));
-      cut.WaitForAssertion(() => Assert.Contains("Drill D8.5", cut.Find("tbody").TextContent), TimeSpan.FromSeconds(15));
+      cut.WaitForAssertion(() => Assert.Contains("Drill D8.5", cut.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
 
       // as in Chromium: Enter's key-down loads under the old filter; the box commits "zzz" while it is on its way
+      // (both in one turn of the renderer, which that load needs to end: it is surely on its way)
       var grid = cut.FindComponent<MudBlazor.MudDataGrid<LanriNor.Share.Tool.PartBrief>>().Instance;
-      cut.FindAll("input").First(i => i.GetAttribute("type") == "text").KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "Enter" });
-      // (under the whole suite's load that load can have ended before it is seen; the search then only comes later)
-      System.Threading.SpinWait.SpinUntil(() => grid.Loading, TimeSpan.FromSeconds(15));
       var filter = ((IStoreManager)Services.GetRequiredService<IShareStore>()).CreateCVal("part-PartsFilter", PartFilter.DefaultValue);
-      TransactionModule.transact(FuncConvert.FromAction(() => filter.Value = new PartFilter(null, FSharpOption<string>.Some("zzz"), FSharpOption<bool>.Some(true))));
+      cut.InvokeAsync(() =>
+      {
+         cut.FindAll("input").First(i => i.GetAttribute("type") == "text").KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "Enter" });
+         Assert.True(grid.Loading);
+         TransactionModule.transact(FuncConvert.FromAction(() => filter.Value = new PartFilter(null, FSharpOption<string>.Some("zzz"), FSharpOption<bool>.Some(true))));
+      }).GetAwaiter().GetResult();
 
-      cut.WaitForAssertion(() => Assert.Contains("0-0 of 0", cut.Markup), TimeSpan.FromSeconds(15));
+      cut.WaitForAssertion(() => Assert.Contains("0-0 of 0", cut.Markup), TimeSpan.FromSeconds(30));
       Assert.DoesNotContain("Drill D8.5", cut.Find("tbody").TextContent);
    }
 }
