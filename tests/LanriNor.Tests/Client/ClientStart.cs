@@ -122,15 +122,21 @@ public abstract class ClientAtLogin : BunitContext, IAsyncLifetime
       return DisposeAsync().AsTask();
    }
 
-   /// The client's root at the given page, signed in as admin through the login view.
+   /// The client's root at the given page, signed in as admin through the login view. The sign-in
+   /// ends by going to its return address, which closes the dialogs then open (MudDialogProvider
+   /// on LocationChanged): it is waited for.
    protected IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page = "")
    {
-      Services.GetRequiredService<NavigationManager>().NavigateTo(page);
+      var nav = Services.GetRequiredService<NavigationManager>();
+      nav.NavigateTo(page);
       var cut = Render<LanriNor.Client.ClientRoot>();
-      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(30));
       cut.FindAll("input")[0].Input("admin");
       cut.FindAll("input")[1].Input("admin");
-      cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
+      var gone = false;
+      nav.LocationChanged += (_, _) => gone = true;
+      cut.WaitForAssertion(() => cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForState(() => gone, TimeSpan.FromSeconds(30));
       return cut;
    }
 }

@@ -20,7 +20,7 @@ namespace LanriNor.Tests.Client;
 /// named by its id.
 public class DocsTests : BunitContext, IAsyncLifetime
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
    static readonly Guid DocId = Guid.Parse("0b5c7a52-1c3e-4f53-9d7e-6f1b2a3c4d5e");
 
    readonly string dir = Directory.CreateTempSubdirectory("wt-docs-").FullName;

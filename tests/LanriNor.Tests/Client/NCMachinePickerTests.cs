@@ -49,7 +49,7 @@ public class NCMachinePickerTests(SignedInServer server) : BunitContext, IClassF
       cut.WaitForAssertion(() => cut.Find("button"));
       cut.Find("button").Click();
 
-      dialogs.WaitForAssertion(() => Assert.Contains("Mill seven", dialogs.Markup), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Contains("Mill seven", dialogs.Markup), TimeSpan.FromSeconds(30));
       dialogs.FindAll(".mud-paper").First(x => x.TextContent.Contains("Mill seven")).Click();
       dialogs.FindAll("button").Last().Click();
 

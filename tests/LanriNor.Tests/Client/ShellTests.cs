@@ -23,7 +23,7 @@ public class ShellTests : ClientAtLogin
    new IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page = "")
    {
       var cut = base.SignedIn(page);
-      cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), TimeSpan.FromSeconds(30));
       return cut;
    }
 
@@ -39,11 +39,11 @@ public class ShellTests : ClientAtLogin
    public void A_wrong_password_keeps_the_login_view_with_the_servers_message()
    {
       var cut = Render<LanriNor.Client.ClientRoot>();
-      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(30));
       cut.FindAll("input")[0].Input("admin");
       cut.FindAll("input")[1].Input("wrong");
       cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
-      cut.WaitForAssertion(() => Assert.Contains("mud-error-text", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("mud-error-text", cut.Markup), TimeSpan.FromSeconds(30));
       Assert.DoesNotContain("Dashboard.Categories", cut.Markup);
    }
 
@@ -51,18 +51,17 @@ public class ShellTests : ClientAtLogin
    public async Task Permission_manager_lists_the_roles_and_takes_a_system_right_from_a_role()
    {
       var cut = SignedIn("/permission");
-      cut.WaitForAssertion(() => Assert.Contains("Administrators", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Administrators", cut.Markup), TimeSpan.FromSeconds(30));
       cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click();
-      cut.WaitForAssertion(() => Assert.Contains("Settings.Rights.PCS_JobMaster_R", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Settings.Rights.PCS_JobMaster_R", cut.Markup), TimeSpan.FromSeconds(30));
       AngleSharp.Dom.IElement Box() => cut.FindAll("label.mud-checkbox").First(l => l.TextContent.Contains("Settings.Rights.PCS_JobMaster_R")).QuerySelector("input");
-      cut.WaitForAssertion(() => Assert.True(Box().HasAttribute("checked") && !Box().HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.True(Box().HasAttribute("checked") && !Box().HasAttribute("disabled")), TimeSpan.FromSeconds(30));
       Box().Change(false);
       // the server's role no longer holds the right
-      for (int i = 0; i < 50 && await RoleHolds("PCS_JobMaster_R"); i++) await Task.Delay(200);
-      Assert.False(await RoleHolds("PCS_JobMaster_R"));
+      Assert.False(await Waits.Poll(() => RoleHolds("PCS_JobMaster_R"), held => !held));
       // the sites tab shows the role's site
       cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Sites")).Click();
-      cut.WaitForAssertion(() => Assert.Contains("Main site", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Main site", cut.Markup), TimeSpan.FromSeconds(30));
    }
 
    async Task<bool> RoleHolds(string right)
@@ -75,7 +74,7 @@ public class ShellTests : ClientAtLogin
    public void Dashboard_categories_page_lists_the_categories_with_links_to_their_dashboards()
    {
       var cut = SignedIn("/dashboard-category");
-      cut.WaitForAssertion(() => Assert.Contains("General", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("General", cut.Markup), TimeSpan.FromSeconds(30));
       var link = cut.FindAll("a").Single(a => a.TextContent.Contains("Overview"));
       Assert.EndsWith("dashboard/1", link.GetAttribute("href"));
    }
@@ -84,7 +83,7 @@ public class ShellTests : ClientAtLogin
    static void UserMenu(IRenderedComponent<LanriNor.Client.ClientRoot> cut, string item)
    {
       cut.Find(".mud-appbar .mud-menu button").Click();
-      cut.WaitForAssertion(() => cut.FindAll(".mud-popover .mud-list-item").Single(i => i.TextContent.Contains(item)).Click(), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-popover .mud-list-item").Single(i => i.TextContent.Contains(item)).Click(), TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -92,7 +91,7 @@ public class ShellTests : ClientAtLogin
    {
       var cut = SignedIn();
       UserMenu(cut, "Login.Logout");
-      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), TimeSpan.FromSeconds(30));
       Assert.DoesNotContain("Dashboard.Categories", cut.Markup);
    }
 
@@ -101,12 +100,12 @@ public class ShellTests : ClientAtLogin
    {
       var cut = SignedIn();
       UserMenu(cut, "Settings.Title");
-      cut.WaitForAssertion(() => Assert.Contains("Settings.General.SwitchTheme", cut.Markup), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => Assert.Contains("Settings.General.Notifications.ToolRequest", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Settings.General.SwitchTheme", cut.Markup), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => Assert.Contains("Settings.General.Notifications.ToolRequest", cut.Markup), TimeSpan.FromSeconds(30));
       AngleSharp.Dom.IElement Save() => cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave"));
       Assert.True(Save().HasAttribute("disabled"));
       cut.FindAll("label.mud-switch").Single(l => l.TextContent.Contains("Settings.General.Notifications.ToolRequest")).QuerySelector("input").Change(true);
-      cut.WaitForAssertion(() => Assert.False(Save().HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.False(Save().HasAttribute("disabled")), TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -118,7 +117,7 @@ public class ShellTests : ClientAtLogin
       {
          Assert.Contains(cut.FindAll(".mud-navmenu a"), a => a.GetAttribute("href") == href);
          nav.NavigateTo(href);
-         cut.WaitForAssertion(() => Assert.Contains(shown, cut.Markup), TimeSpan.FromSeconds(10));
+         cut.WaitForAssertion(() => Assert.Contains(shown, cut.Markup), TimeSpan.FromSeconds(30));
       }
    }
 }

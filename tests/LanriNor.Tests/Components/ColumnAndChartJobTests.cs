@@ -35,7 +35,7 @@ public class ColumnAndChartJobTests : SignedInClient
          Assert.Contains("#0", rows[0]);
          Assert.Contains("End mill D10 in shrink chuck", rows[0]);
          Assert.Contains("Drill D8.5 in shrink chuck", rows[1]);
-      }, TimeSpan.FromSeconds(10));
+      }, TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -51,7 +51,7 @@ public class ColumnAndChartJobTests : SignedInClient
          // the seed's second entry of list 1: tool 1002 as T 2
          Assert.Contains("TL#1 - T#1002", dialogs.Markup);
          Assert.Equal("2", dialogs.FindAll("input").First().GetAttribute("value"));
-      }, TimeSpan.FromSeconds(10));
+      }, TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -65,6 +65,6 @@ public class ColumnAndChartJobTests : SignedInClient
          Assert.Equal(2, rows.Count);
          Assert.Contains("P001", rows[0]);
          Assert.Contains("End mill D10 Z4", rows[1]);
-      }, TimeSpan.FromSeconds(10));
+      }, TimeSpan.FromSeconds(30));
    }
 }

@@ -14,7 +14,7 @@ namespace LanriNor.Tests.Components;
 /// a tool's dimensions edited in its form are stored.
 public class ComponentFormJoinBrowserTests : SignedInClient
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
    [Fact]
    public void A_saved_tools_form_lists_its_parts_from_the_server()

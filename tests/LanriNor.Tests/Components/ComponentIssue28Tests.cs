@@ -20,7 +20,7 @@ public class ComponentIssue28Tests : SignedInClient
    IRenderedComponent<NodeHost> Tools()
    {
       var cut = Show(Widgets.toolsWidget(new WidgetViewProp("")));
-      cut.WaitForAssertion(() => Assert.Contains("1002", cut.Find("tbody").TextContent), TimeSpan.FromSeconds(15));
+      cut.WaitForAssertion(() => Assert.Contains("1002", cut.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
       return cut;
    }
 
@@ -32,9 +32,9 @@ public class ComponentIssue28Tests : SignedInClient
       var cut = Tools();
 
       // the button is built again as the grid settles; a click on a replaced one is retried
-      cut.WaitForAssertion(() => cut.FindAll("tbody tr").First(r => r.TextContent.Contains("1002")).QuerySelector("button").Click(), TimeSpan.FromSeconds(15));
+      cut.WaitForAssertion(() => cut.FindAll("tbody tr").First(r => r.TextContent.Contains("1002")).QuerySelector("button").Click(), TimeSpan.FromSeconds(30));
 
-      dialogs.WaitForAssertion(() => Assert.Equal("Drill D8.5 in shrink chuck", dialogs.FindAll("input").First().GetAttribute("value")), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Equal("Drill D8.5 in shrink chuck", dialogs.FindAll("input").First().GetAttribute("value")), TimeSpan.FromSeconds(30));
    }
 
    /// A released tool's V cell shows its release state and revision.

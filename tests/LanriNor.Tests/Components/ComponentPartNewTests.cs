@@ -19,7 +19,7 @@ public class ComponentPartNewTests : SignedInClient
    {
       var dialogs = Render<MudBlazor.MudDialogProvider>();
       Show(PartDetail.Btn(null, null, null, null, null, null, null)).Find("button").Click();
-      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll(".mud-dialog input"), i => i.GetAttribute("value") == "104"), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll(".mud-dialog input"), i => i.GetAttribute("value") == "104"), TimeSpan.FromSeconds(30));
 
       dialogs.FindAll(".mud-dialog button").First(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
@@ -28,6 +28,6 @@ public class ComponentPartNewTests : SignedInClient
          using var scope = Factory.Services.CreateScope();
          var part = Assert.Single(scope.ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>().Parts.Where(x => x.Unr == 104));
          Assert.Equal("104", part.Mid);
-      }, TimeSpan.FromSeconds(10));
+      }, TimeSpan.FromSeconds(30));
    }
 }

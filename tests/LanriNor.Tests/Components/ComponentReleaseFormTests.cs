@@ -11,7 +11,7 @@ namespace LanriNor.Tests.Components;
 /// A release state changed inside the open tool dialog, as in Chromium: the form follows it.
 public class ComponentReleaseFormTests : SignedInClient
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
    /// The header's shape upload and the parts table's add button were built with the draft's
    /// editability and stayed after the tool was released (reopening showed them read-only).

@@ -38,10 +38,7 @@ public class ConfigHooksTests : BunitContext
       });
 
       Render<DIComponent<IComponentHook>>(p => p.Add(x => x.RenderFn, renderFn));
-      for (int i = 0; i < 200 && isDark.GetValue(AdaptiveToken.Top).IsLoading; i++)
-         await Task.Delay(50);
-
-      var state = isDark.GetValue(AdaptiveToken.Top);
+      var state = await Waits.Poll(() => Task.FromResult(isDark.GetValue(AdaptiveToken.Top)), x => !x.IsLoading);
       Assert.Equal(dark, state is Fun.Result.LoadingState<bool>.Loaded loaded && loaded.Item);
       Assert.Equal(!dark, state.IsNotStartYet);
    }

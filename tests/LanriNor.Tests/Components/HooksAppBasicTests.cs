@@ -43,7 +43,6 @@ public class HooksAppBasicTests : BunitContext
 
    static async Task WaitForLoaded<T>(ChangeableValue<LoadingState<T>> value)
    {
-      for (int i = 0; i < 200 && !(value.Value is LoadingState<T>.Loaded); i++)
-         await Task.Delay(50);
+      await Waits.Poll(() => Task.FromResult(value.Value), x => x is LoadingState<T>.Loaded);
    }
 }

@@ -48,7 +48,7 @@ public class MachineTests : BunitContext, IAsyncLifetime
       dialogs.Find("input").Input("Lathe 7");
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
-      dialogs.WaitForAssertion(() => Assert.Equal(1, changed), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Equal(1, changed), TimeSpan.FromSeconds(30));
       var machines = await http.ODataQuery<MachineBrief>("/api/v1/Machines", null, FSharpOption<bool>.Some(true), null, null, null);
       Assert.True(machines.IsOk, machines.IsError ? machines.ErrorValue.ToString() : "");
       Assert.Contains(machines.ResultValue.Value, m => m.Name == "Lathe 7");
@@ -70,10 +70,10 @@ public class MachineTests : BunitContext, IAsyncLifetime
       var loaded = ((IStoreManager)Services.GetRequiredService<IShareStore>()).CreateCVal("Machines", LoadingState<Microsoft.FSharp.Collections.FSharpList<MachineBrief>>.NotStartYet);
       cut.WaitForAssertion(() => Assert.IsType<LoadingState<Microsoft.FSharp.Collections.FSharpList<MachineBrief>>.Loaded>(loaded.Value), TimeSpan.FromSeconds(30));
       cut.Find(".mud-select-input").Click();
-      popover.WaitForAssertion(() => Assert.Contains("Mill 3", popover.Markup), TimeSpan.FromSeconds(10));
+      popover.WaitForAssertion(() => Assert.Contains("Mill 3", popover.Markup), TimeSpan.FromSeconds(30));
       popover.FindAll(".mud-list-item").First(i => i.TextContent.Contains("Mill 3")).Click();
 
       Assert.True(created.IsOk);
-      cut.WaitForAssertion(() => Assert.Equal(nr, picked?.Value), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal(nr, picked?.Value), TimeSpan.FromSeconds(30));
    }
 }

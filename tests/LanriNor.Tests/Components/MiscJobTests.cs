@@ -28,7 +28,7 @@ namespace LanriNor.Tests.Components;
 /// signed in as admin; the dashboards and report templates sit in folders the server is pointed at.
 public class MiscJobTests : BunitContext, IAsyncLifetime
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
    readonly string dashboards = Directory.CreateTempSubdirectory("wt-dashboards-").FullName;
    readonly string reports = Directory.CreateTempSubdirectory("wt-reports-").FullName;

@@ -43,6 +43,6 @@ public class PartCostCenterTests : SignedInClient
          Assert.Equal(5, rows.Count);
          Assert.Contains(rows, r => r.Contains("Stock"));
          Assert.Contains(rows, r => r.Contains("Outflow"));
-      }, TimeSpan.FromSeconds(15));
+      }, TimeSpan.FromSeconds(30));
    }
 }

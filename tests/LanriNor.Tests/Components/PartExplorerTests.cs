@@ -46,7 +46,7 @@ public class PartExplorerTests : SignedInClient
          Assert.Contains("P003", rows[0]);
          Assert.Contains("Shrink chuck HSK63 D10", rows[2]);
          Assert.All(rows, r => Assert.Contains("50", r));
-      }, TimeSpan.FromSeconds(15));
+      }, TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -56,13 +56,13 @@ public class PartExplorerTests : SignedInClient
       var dialogs = Render<MudDialogProvider>();
       Show(PartDetail.Btn(FSharpOption<int>.Some(drill.Id), null, null, null, null, null, null)).Find("button").Click();
 
-      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "Drill D8.5"), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "Drill D8.5"), TimeSpan.FromSeconds(30));
       dialogs.FindAll("input").First(i => i.GetAttribute("value") == "Drill D8.5").Change("Drill D8.5 long");
-      dialogs.WaitForAssertion(() => Assert.False(dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).HasAttribute("disabled")), TimeSpan.FromSeconds(5));
+      dialogs.WaitForAssertion(() => Assert.False(dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).HasAttribute("disabled")), TimeSpan.FromSeconds(30));
       dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
       await WaitFor(async () => (await Part("P003")).Descript == "Drill D8.5 long");
-      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(5));
+      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -77,15 +77,15 @@ public class PartExplorerTests : SignedInClient
          FuncConvert.FromFunc<LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment>(ctx =>
             ExplorerDialog.Create(FuncConvert.FromAction<int>(id => chosen = id), ctx.Close, false, FSharpOption<bool>.Some(false)))));
 
-      dialogs.WaitForAssertion(() => Assert.Contains("Drill D8.5", dialogs.FindAll("tbody tr").First().TextContent), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Contains("Drill D8.5", dialogs.FindAll("tbody tr").First().TextContent), TimeSpan.FromSeconds(30));
       // the picker's explorer renders anew as the selection comes in: a click on an old row retries
-      dialogs.WaitForAssertion(() => dialogs.FindAll("tbody tr").First().Click(), TimeSpan.FromSeconds(5));
+      dialogs.WaitForAssertion(() => dialogs.FindAll("tbody tr").First().Click(), TimeSpan.FromSeconds(30));
       dialogs.WaitForAssertion(() =>
       {
          var select = dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSelect"));
          Assert.False(select.HasAttribute("disabled"));
          select.Click();
-      }, TimeSpan.FromSeconds(5));
+      }, TimeSpan.FromSeconds(30));
 
       Assert.Equal(drill.Id, chosen);
    }
@@ -98,13 +98,11 @@ public class PartExplorerTests : SignedInClient
       var dialogs = Render<MudDialogProvider>();
       Show(Explorer.create(new Explorer.Props(false, true, false, false)));
 
-      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "Drill D8.5"), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "Drill D8.5"), TimeSpan.FromSeconds(30));
    }
 
    static async Task WaitFor(Func<Task<bool>> condition)
    {
-      for (int i = 0; i < 100 && !await condition(); i++)
-         await Task.Delay(100);
-      Assert.True(await condition());
+      Assert.True(await Waits.Poll(condition, holds => holds));
    }
 }

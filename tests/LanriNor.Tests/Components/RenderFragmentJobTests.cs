@@ -30,7 +30,7 @@ namespace LanriNor.Tests.Components;
 public class RenderFragmentJobTests : BunitContext, IAsyncLifetime
 {
    // The machine runs many builds at once; renders after a server call can take a while.
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
    WebApplicationFactory<LanriNor.Server.Program> factory;
    HttpClient http;

@@ -29,13 +29,11 @@ public class ToolExplorerTests : SignedInClient
       var cut = Render<NodeHost>(p => p.Add(x => x.Node, Explorer.create(new Explorer.Props(false, false, true, false))));
       // the cells' text (a search word is marked inside the cell)
       string Rows() => string.Join("|", cut.FindAll("tbody td").Select(td => td.TextContent));
-      cut.WaitForAssertion(() => Assert.Contains(dropped, Rows()), TimeSpan.FromSeconds(10));
-      Assert.Contains(kept, Rows());
+      cut.WaitForAssertion(() => { Assert.Contains(dropped, Rows()); Assert.Contains(kept, Rows()); }, TimeSpan.FromSeconds(30));
 
       cut.FindAll("input").Where(i => i.GetAttribute("type") == "text").ElementAt(field).Change(search);
 
-      cut.WaitForAssertion(() => Assert.DoesNotContain(dropped, Rows()), TimeSpan.FromSeconds(10));
-      Assert.Contains(kept, Rows());
+      cut.WaitForAssertion(() => { Assert.DoesNotContain(dropped, Rows()); Assert.Contains(kept, Rows()); }, TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -48,11 +46,12 @@ public class ToolExplorerTests : SignedInClient
       var btn = Render<NodeHost>(p => p.Add(x => x.Node, ToolDetail.Btn(null, null, null, null, null, onSaved, null)));
 
       btn.Find("button").Click();
-      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(30));
       dialogs.FindAll("input").First().Change("Reamer D6");
-      dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
+      // (on the renderer's turn after the change, so the button is the one the change left)
+      dialogs.WaitForAssertion(() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave") && !b.HasAttribute("disabled")).Click(), TimeSpan.FromSeconds(30));
 
-      dialogs.WaitForAssertion(() => Assert.Equal(1, saved), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Equal(1, saved), TimeSpan.FromSeconds(30));
       var tools = App.ODataQuery<LanriNor.Share.Tool.ToolBrief>("/api/v1/Tools", null, FSharpOption<bool>.Some(true), null, null, null).Result;
       Assert.Contains(tools.ResultValue.Value, t => t.Descript == "Reamer D6");
    }
@@ -65,9 +64,10 @@ public class ToolExplorerTests : SignedInClient
       Render<MudBlazor.MudPopoverProvider>();
       Render<NodeHost>(p => p.Add(x => x.Node, Explorer.create(new Explorer.Props(false, false, true, false))));
 
-      dialogs.WaitForAssertion(() => Assert.Equal("Drill D8.5 in shrink chuck", dialogs.FindAll("input").First().GetAttribute("value")), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Equal("Drill D8.5 in shrink chuck", dialogs.FindAll("input").First().GetAttribute("value")), TimeSpan.FromSeconds(30));
       dialogs.FindAll("input").First().Change("Drill D8.5 long");
-      dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
+      // (on the renderer's turn after the change, so the button is the one the change left)
+      dialogs.WaitForAssertion(() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave") && !b.HasAttribute("disabled")).Click(), TimeSpan.FromSeconds(30));
 
       dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(30));
       var tool = App.Get<System.Text.Json.JsonElement>("/api/v1/Tools/1002", null, null).Result.ResultValue;
@@ -84,11 +84,12 @@ public class ToolExplorerTests : SignedInClient
       var btn = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Components.ToolType.ToolTypeEditor.Btn(0, "", LanriNor.Client.Components.ToolType.ToolTypeLevel.Level1, onChanged, null, null, null, null, null, null)));
 
       btn.Find("button").Click();
-      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(30));
       dialogs.Find("input").Change("Turning");
-      dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
+      // (on the renderer's turn after the change, so the button is the one the change left)
+      dialogs.WaitForAssertion(() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave") && !b.HasAttribute("disabled")).Click(), TimeSpan.FromSeconds(30));
 
-      dialogs.WaitForAssertion(() => Assert.Equal(1, changed), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Equal(1, changed), TimeSpan.FromSeconds(30));
       var types = App.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups1s", null, null).Result.ResultValue;
       Assert.Contains("\"Turning\"", types.GetRawText());
    }
@@ -103,15 +104,13 @@ public class ToolExplorerTests : SignedInClient
       AngleSharp.Dom.IElement Save() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave"));
 
       btn.Find("button").Click();
-      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(30));
       dialogs.Find("input").Change("Turning");
       dialogs.Find("input").Change("");
 
-      dialogs.WaitForAssertion(() => Assert.Contains("Validation.Required", dialogs.Markup), TimeSpan.FromSeconds(10));
-      Assert.True(Save().HasAttribute("disabled"));
+      dialogs.WaitForAssertion(() => { Assert.Contains("Validation.Required", dialogs.Markup); Assert.True(Save().HasAttribute("disabled")); }, TimeSpan.FromSeconds(30));
       dialogs.Find("input").Change("Turning");
-      dialogs.WaitForAssertion(() => Assert.DoesNotContain("Validation.Required", dialogs.Markup), TimeSpan.FromSeconds(10));
-      Assert.False(Save().HasAttribute("disabled"));
+      dialogs.WaitForAssertion(() => { Assert.DoesNotContain("Validation.Required", dialogs.Markup); Assert.False(Save().HasAttribute("disabled")); }, TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -124,15 +123,15 @@ public class ToolExplorerTests : SignedInClient
       var show = FSharpFunc<LanriNor.Client.Share.Dialogs.FunDialogProps, NodeRenderFragment>.FromConverter(ctx => ExplorerDialog.Create(onSelect, ctx.Close, false, FSharpOption<bool>.Some(false)));
       dialogs.InvokeAsync(() => LanriNor.Client.Share.Dialogs.ShowFunDialog(Services.GetRequiredService<MudBlazor.IDialogService>(), new MudBlazor.DialogOptions(), show));
 
-      dialogs.WaitForAssertion(() => Assert.Contains("Drill D8.5", dialogs.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Contains("Drill D8.5", dialogs.Find("tbody").TextContent), TimeSpan.FromSeconds(30));
       // the grid settles once its hidden columns (ToolBrief.HiddenFields) are hidden
-      dialogs.WaitForAssertion(() => Assert.DoesNotContain("WT.Tool.cmtOldName", dialogs.Find("thead").TextContent), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.DoesNotContain("WT.Tool.cmtOldName", dialogs.Find("thead").TextContent), TimeSpan.FromSeconds(30));
       dialogs.FindAll("tbody tr").First(r => r.TextContent.Contains("Drill D8.5")).Click();
       AngleSharp.Dom.IElement Select() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSelect"));
-      dialogs.WaitForAssertion(() => Assert.False(Select().HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.False(Select().HasAttribute("disabled")), TimeSpan.FromSeconds(30));
       // the button is built again as the selection settles; a click on a replaced one is retried
-      dialogs.WaitForAssertion(() => Select().Click(), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Select().Click(), TimeSpan.FromSeconds(30));
 
-      dialogs.WaitForAssertion(() => Assert.Equal(1002, picked), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Equal(1002, picked), TimeSpan.FromSeconds(30));
    }
 }

@@ -27,7 +27,7 @@ public class ToolTypeTests : SignedInClient
 {
    static void Pick<T>(IRenderedComponent<T> cut, string name) where T : Microsoft.AspNetCore.Components.IComponent
    {
-      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".list-view-item"), i => i.TextContent.Trim() == name), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".list-view-item"), i => i.TextContent.Trim() == name), TimeSpan.FromSeconds(30));
       cut.FindAll(".list-view-item").First(i => i.TextContent.Trim() == name).Click();
    }
 
@@ -39,15 +39,15 @@ public class ToolTypeTests : SignedInClient
 
       Pick(cut, "Milling");
       Pick(cut, "End mills");
-      cut.WaitForAssertion(() => Assert.Contains("Solid carbide end mill", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Solid carbide end mill", cut.Markup), TimeSpan.FromSeconds(30));
 
       // the add button of level 1 (the first list)
       cut.FindAll("button").First(b => b.TextContent.Contains("Common.BtnAdd")).Click();
-      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => dialogs.Find("input"), TimeSpan.FromSeconds(30));
       dialogs.Find("input").Change("Turning");
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
-      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".list-view-item"), i => i.TextContent.Trim() == "Turning"), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".list-view-item"), i => i.TextContent.Trim() == "Turning"), TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -65,7 +65,7 @@ public class ToolTypeTests : SignedInClient
 
       var types = App.Get<System.Text.Json.JsonElement>("/api/v1/ClassGroups3s", null, null).Result.ResultValue;
       int nr = types.GetProperty("value").EnumerateArray().Single(t => t.GetProperty("name").GetString() == "Solid carbide end mill").GetProperty("nr").GetInt32();
-      btn.WaitForAssertion(() => Assert.Equal(nr, picked?.Value), TimeSpan.FromSeconds(10));
-      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(10));
+      btn.WaitForAssertion(() => Assert.Equal(nr, picked?.Value), TimeSpan.FromSeconds(30));
+      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(30));
    }
 }

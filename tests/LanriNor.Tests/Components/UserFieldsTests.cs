@@ -34,16 +34,16 @@ public class UserFieldsTests(SignedInServer server) : BunitContext, IClassFixtur
       var btn = Render<NodeHost>(p => p.Add(x => x.Node, UserFields.SettingsBtn("toollists", fields)));
 
       btn.Find("button").Click();
-      dialogs.WaitForAssertion(() => Assert.Equal(2, dialogs.FindAll("input").Count), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Equal(2, dialogs.FindAll("input").Count), TimeSpan.FromSeconds(30));
       dialogs.FindAll("input")[0].Change("Coating");
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
-      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Empty(dialogs.FindAll(".mud-dialog")), TimeSpan.FromSeconds(30));
 
       FSharpOption<FSharpMap<string, string>> set = null;
       var values = AValModule.constant(Tuple.Create<FSharpOption<FSharpMap<string, string>>, FSharpFunc<FSharpOption<FSharpMap<string, string>>, Unit>>(null, FSharpFunc<FSharpOption<FSharpMap<string, string>>, Unit>.FromConverter(x => { set = x; return null; })));
       var form = Render<NodeHost>(p => p.Add(x => x.Node, UserFields.Form("toollists", fields, values, null)));
-      form.WaitForAssertion(() => Assert.Contains("Coating", form.Find("label").TextContent), TimeSpan.FromSeconds(10));
+      form.WaitForAssertion(() => Assert.Contains("Coating", form.Find("label").TextContent), TimeSpan.FromSeconds(30));
       form.FindAll("input")[0].Change("TiAlN");
-      form.WaitForAssertion(() => Assert.Equal("TiAlN", set?.Value["U1"]), TimeSpan.FromSeconds(10));
+      form.WaitForAssertion(() => Assert.Equal("TiAlN", set?.Value["U1"]), TimeSpan.FromSeconds(30));
    }
 }

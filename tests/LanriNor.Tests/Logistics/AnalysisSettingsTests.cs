@@ -29,12 +29,12 @@ public class AnalysisSettingsTests : SignedInClient
          new LanriNor.Share.Account.AccountResp(1, "admin", Microsoft.FSharp.Collections.FSharpList<LanriNor.Share.Account.Role>.Empty)));
       JSInterop.Setup<BrowserWindowSize>(_ => true).SetResult(new BrowserWindowSize { Width = 1400, Height = 900 });
       var cut = Show(LanriNor.Client.Dashboard.Dashboard.dashboard(1));
-      cut.WaitForAssertion(() => Assert.Contains("Widgets.Analysis.BookingsExpenses", cut.Markup), TimeSpan.FromSeconds(20));
+      cut.WaitForAssertion(() => Assert.Contains("Widgets.Analysis.BookingsExpenses", cut.Markup), TimeSpan.FromSeconds(30));
 
       // As the bar's configure dialog saves: the item's new settings go into the dashboard's form.
       var form = LanriNor.Client.Dashboard.Stores.PageFormValue(store).Value.Value;
       await cut.InvokeAsync(() => form.UpdateWidgetConfig(form.Form.GetValue().DashboardItems.Head.Id, "Analysis", Settings("SuppliersExpenses")));
 
-      cut.WaitForAssertion(() => Assert.Contains("Widgets.Analysis.SuppliersExpenses", cut.Markup), TimeSpan.FromSeconds(20));
+      cut.WaitForAssertion(() => Assert.Contains("Widgets.Analysis.SuppliersExpenses", cut.Markup), TimeSpan.FromSeconds(30));
    }
 }

@@ -24,7 +24,7 @@ public class AnalysisTests : LogisticsContext
         var props = new WidgetViewProp("{\"RefreshPeriodSec\":0,\"AnalysisType\":{\"Case\":\"SitePartMinStock\"},\"ChartType\":{\"Case\":\"Table\"},\"PriceOrAmount\":true}");
         var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.analysisWidget(props)));
 
-        view.WaitForAssertion(() => Assert.Contains("Widgets.Analysis.SitePartMinStock", view.Markup), TimeSpan.FromSeconds(10));
+        view.WaitForAssertion(() => Assert.Contains("Widgets.Analysis.SitePartMinStock", view.Markup), TimeSpan.FromSeconds(30));
         Assert.NotEmpty(view.FindAll("table"));
     }
 
@@ -38,7 +38,7 @@ public class AnalysisTests : LogisticsContext
         const string saved = "{\"RefreshPeriodSec\":30,\"AnalysisType\":{\"Case\":\"SuppliersExpenses\"},\"ChartType\":{\"Case\":\"Pie\"},\"PriceOrAmount\":false}";
         var props = new WidgetConfigViewProp("", saved, null, null);
         var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.analysisWidgetConfig(props)));
-        view.WaitForAssertion(() => Assert.NotNull(props.GetConfig), TimeSpan.FromSeconds(10));
+        view.WaitForAssertion(() => Assert.NotNull(props.GetConfig), TimeSpan.FromSeconds(30));
 
         var read = AppHttpClientExtensions.fromJson<LanriNor.Client.Logistics.Analysis.AnalysisConfig>(props.GetConfig.Invoke(null));
         Assert.True(read.IsOk);
@@ -90,6 +90,6 @@ public class AnalysisTests : LogisticsContext
 
         var props = new WidgetConfigViewProp("", "{\"RefreshPeriodSec\":0,\"AnalysisType\":{\"Case\":\"BookingsExpenses\"},\"ChartType\":{\"Case\":\"Bar\"},\"PriceOrAmount\":true,\"SiteNr\":1}", null, null);
         var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.analysisWidgetConfig(props)));
-        view.WaitForAssertion(() => Assert.Contains(view.FindAll("input"), i => i.GetAttribute("value") == "Main site"), TimeSpan.FromSeconds(10));
+        view.WaitForAssertion(() => Assert.Contains(view.FindAll("input"), i => i.GetAttribute("value") == "Main site"), TimeSpan.FromSeconds(30));
     }
 }

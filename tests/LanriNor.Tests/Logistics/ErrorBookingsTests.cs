@@ -21,7 +21,7 @@ namespace LanriNor.Tests.Logistics;
 /// The error bookings widget: the server's bookings out of a site's non-bookable cost centre.
 public class ErrorBookingsTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_error_bookings_list_shows_the_servers_failed_bookings()

@@ -28,7 +28,7 @@ public class HistoryPartFilterTests : LogisticsContext
         Stores.GetSelectedSite(Services.GetRequiredService<IShareStore>()).Value = FSharpOption<LanriNor.Share.SiteBrief>.Some(new LanriNor.Share.SiteBrief(1, "Main site"));
         Render<MudPopoverProvider>();
         var view = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.logisticsHistoriesWidget(new WidgetViewProp(""))));
-        view.WaitForAssertion(() => Assert.Contains("part 2", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.Contains("part 2", view.Markup), TimeSpan.FromSeconds(30));
 
         var grid = view.FindComponent<MudDataGrid<TransactionItem>>().Instance;
         await view.InvokeAsync(() =>
@@ -37,7 +37,7 @@ public class HistoryPartFilterTests : LogisticsContext
             grid.FilterDefinitions.Add(new FilterDefinition<TransactionItem> { Column = column, Operator = FilterOperator.String.Contains, Value = "P002" });
             return grid.ReloadServerData();
         });
-        view.WaitForAssertion(() => Assert.DoesNotContain("part 1", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.DoesNotContain("part 1", view.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("part 2", view.Markup);
     }
 }

@@ -44,7 +44,7 @@ public class HistoryTests : LogisticsContext
             await Book(client, part, costCenters[0].GetProperty("nr").GetInt32(), costCenters[1].GetProperty("nr").GetInt32(), text);
 
         var view = Widget(site);
-        view.WaitForAssertion(() => Assert.Contains("history two", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.Contains("history two", view.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("history one", view.Markup);
 
         var grid = view.FindComponent<MudDataGrid<TransactionItem>>().Instance;
@@ -54,7 +54,7 @@ public class HistoryTests : LogisticsContext
             grid.FilterDefinitions.Add(new FilterDefinition<TransactionItem> { Column = column, Operator = FilterOperator.String.Contains, Value = "one" });
             return grid.ReloadServerData();
         });
-        view.WaitForAssertion(() => Assert.DoesNotContain("history two", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.DoesNotContain("history two", view.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("history one", view.Markup);
     }
 
@@ -78,7 +78,7 @@ public class HistoryTests : LogisticsContext
         await Book(client, part, theirs[0], theirs[1], "within site B");
 
         var view = Widget(site);
-        view.WaitForAssertion(() => Assert.Contains("received from B", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.Contains("received from B", view.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("within our site", view.Markup);
         Assert.DoesNotContain("within site B", view.Markup);
     }

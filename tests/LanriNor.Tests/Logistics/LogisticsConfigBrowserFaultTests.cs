@@ -31,8 +31,7 @@ public class LogisticsConfigBrowserFaultTests : LogisticsContext
         await Client(server);
 
         var types = Hooks_AppBasic.CostCenterTypesHook(Hook(), null);
-        for (int i = 0; i < 100 && !types.Value.IsLoaded; i++)
-            await Task.Delay(100);
+        await Waits.Poll(() => Task.FromResult(types.Value), x => x.IsLoaded);
         var loaded = Assert.IsType<LoadingState<FSharpList<LanriNor.Share.Logistics.CostCenterType>>.Loaded>(types.Value);
         Assert.Contains(loaded.Item, t => t.Number == 1 && t.Caption == "Stock");
     }

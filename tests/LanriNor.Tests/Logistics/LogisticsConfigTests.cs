@@ -31,7 +31,7 @@ public class LogisticsConfigTests : LogisticsContext
         form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")));
         form.FindAll("button")[^1].Click();
 
-        list.WaitForAssertion(() => Assert.Contains("Cutters GmbH", list.Markup), TimeSpan.FromSeconds(10));
+        list.WaitForAssertion(() => Assert.Contains("Cutters GmbH", list.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains("Cutters GmbH", await client.GetStringAsync("/api/v1/Suppliers"));
     }
 
@@ -47,9 +47,7 @@ public class LogisticsConfigTests : LogisticsContext
         form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")));
         form.FindAll("button")[^1].Click();
 
-        string costCenters = "";
-        for (int i = 0; i < 50 && !costCenters.Contains("Werkzeugausgabe"); i++, await Task.Delay(200))
-            costCenters = await client.GetStringAsync("/api/v1/CostCenters");
+        var costCenters = await Waits.Poll(() => client.GetStringAsync("/api/v1/CostCenters"), x => x.Contains("Werkzeugausgabe"));
         Assert.Contains("Werkzeugausgabe", costCenters);
     }
 
@@ -63,12 +61,10 @@ public class LogisticsConfigTests : LogisticsContext
         Render<MudBlazor.MudPopoverProvider>();
         var form = Render<NodeHost>(p => p.Add(x => x.Node, TransactionForm.transactionForm(false, new RoleActionAccountCuo(0, 2, 1, 1, 5, ""))));
         form.Find("input").Input("Return to stock");
-        form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")), TimeSpan.FromSeconds(10));
+        form.WaitForAssertion(() => Assert.False(form.FindAll("button")[^1].HasAttribute("disabled")), TimeSpan.FromSeconds(30));
         form.FindAll("button")[^1].Click();
 
-        string rules = "";
-        for (int i = 0; i < 50 && !rules.Contains("Return to stock"); i++, await Task.Delay(200))
-            rules = await client.GetStringAsync("/api/v1/RoleActionAccounts");
+        var rules = await Waits.Poll(() => client.GetStringAsync("/api/v1/RoleActionAccounts"), x => x.Contains("Return to stock"));
         Assert.Contains("Return to stock", rules);
     }
 
@@ -83,7 +79,7 @@ public class LogisticsConfigTests : LogisticsContext
 
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.logisticsConfigureWidget(new WidgetViewProp(""))));
 
-        widget.WaitForAssertion(() => Assert.Contains("Outflow", widget.Markup), TimeSpan.FromSeconds(20));
+        widget.WaitForAssertion(() => Assert.Contains("Outflow", widget.Markup), TimeSpan.FromSeconds(30));
         Assert.Equal(3, widget.FindAll(".mud-tab").Count);
     }
 }

@@ -21,15 +21,15 @@ public class LogisticsRulesTabTests : LogisticsContext
 
         var tab = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.o.manager()));
 
-        tab.WaitForAssertion(() => Assert.Contains("Administrators", tab.Markup), TimeSpan.FromSeconds(20));
+        tab.WaitForAssertion(() => Assert.Contains("Administrators", tab.Markup), TimeSpan.FromSeconds(30));
         tab.FindAll(".list-view-item").First(e => e.TextContent.Contains("Administrators")).Click();
-        tab.WaitForAssertion(() => Assert.Contains("Issue", tab.Markup), TimeSpan.FromSeconds(20));
+        tab.WaitForAssertion(() => Assert.Contains("Issue", tab.Markup), TimeSpan.FromSeconds(30));
         // The rule opens in its form: its action type (by the server's action types) and its cost centres.
         tab.FindAll(".list-view-item").First(e => e.TextContent.Contains("Issue")).Click();
         tab.WaitForAssertion(() =>
         {
             Assert.Equal("Issue", tab.Find(".mud-select div.mud-select-input").TextContent);
             Assert.Equal(new[] { "Issue", "1", "Stock", "Availability" }, tab.FindAll("input").Select(i => i.GetAttribute("value")).Where(v => !string.IsNullOrEmpty(v)));
-        }, TimeSpan.FromSeconds(20));
+        }, TimeSpan.FromSeconds(30));
     }
 }

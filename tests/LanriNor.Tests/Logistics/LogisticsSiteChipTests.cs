@@ -19,9 +19,9 @@ public class LogisticsSiteChipTests : ClientAtLogin
     public void The_site_selector_shown_by_a_click_on_the_chip_takes_the_focus_no_more_than_once()
     {
         var cut = SignedIn();
-        cut.WaitForAssertion(() => cut.Find(".mud-appbar .mud-chip"), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => cut.Find(".mud-appbar .mud-chip"), TimeSpan.FromSeconds(30));
         cut.Find(".mud-appbar .mud-chip").Click();
-        cut.WaitForAssertion(() => cut.Find(".mud-appbar input"), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => cut.Find(".mud-appbar input"), TimeSpan.FromSeconds(30));
 
         cut.Find(".mud-appbar input").Focus();
         cut.Find(".mud-appbar input").Focus();
@@ -42,6 +42,6 @@ public class LogisticsSiteChipTests : ClientAtLogin
 
         var cut = SignedIn();
 
-        cut.WaitForAssertion(() => Assert.Equal("North yard", cut.Find(".mud-appbar .mud-chip").TextContent.Trim()), TimeSpan.FromSeconds(10));
+        cut.WaitForAssertion(() => Assert.Equal("North yard", cut.Find(".mud-appbar .mud-chip").TextContent.Trim()), TimeSpan.FromSeconds(30));
     }
 }

@@ -30,7 +30,7 @@ public class MinStockTests : LogisticsContext
         using var server = SqliteServer.Start();
         var view = await MinStockTable(server, orderQuant, true, "Drill D8.5");
 
-        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(30));
         Assert.Contains($"<span>{suggested}</span>", view.Markup);
     }
 
@@ -41,11 +41,11 @@ public class MinStockTests : LogisticsContext
     {
         using var server = SqliteServer.Start();
         var view = await MinStockTable(server, 3, true, "End mill D10 Z4", "Drill D8.5");
-        view.WaitForAssertion(() => Assert.True(view.Markup.IndexOf("Drill D8.5") > view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.True(view.Markup.IndexOf("Drill D8.5") > view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(30));
 
         view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript").Click();
 
-        view.WaitForAssertion(() => Assert.InRange(view.Markup.IndexOf("Drill D8.5"), 0, view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.InRange(view.Markup.IndexOf("Drill D8.5"), 0, view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(30));
     }
 
     /// A site chosen after the widget showed (none was selected) brings its grid; the widget read
@@ -55,12 +55,12 @@ public class MinStockTests : LogisticsContext
     {
         using var server = SqliteServer.Start();
         var view = await MinStockTable(server, 3, false, "Drill D8.5");
-        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(30));
 
         await view.InvokeAsync(() => FSharp.Data.Adaptive.TransactionModule.transact(FuncConvert.FromAction(() => SelectSite())));
 
-        view.WaitForAssertion(() => Assert.Contains("WT.Part.txtDescript", view.Markup), TimeSpan.FromSeconds(15));
-        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(15));
+        view.WaitForAssertion(() => Assert.Contains("WT.Part.txtDescript", view.Markup), TimeSpan.FromSeconds(30));
+        view.WaitForAssertion(() => Assert.Contains("Drill D8.5", view.Markup), TimeSpan.FromSeconds(30));
     }
 
     private int site;

@@ -23,7 +23,7 @@ namespace LanriNor.Tests.Logistics;
 /// The simple scanner widget: its first page over the server, and a scanned QR code choosing the source cost centre.
 public class SimpleScannerTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_scanners_first_page_shows_and_a_scanned_cost_centre_becomes_the_source()

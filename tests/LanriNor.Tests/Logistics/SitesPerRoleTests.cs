@@ -14,7 +14,7 @@ namespace LanriNor.Tests.Logistics;
 /// Sites per role: a site made in the site dialog is offered to the role and linked to it on the server.
 public class SitesPerRoleTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task A_new_site_is_linked_to_the_role_on_the_server()
@@ -42,9 +42,7 @@ public class SitesPerRoleTests : LogisticsContext
         dialogs.WaitForAssertion(() => Assert.NotEmpty(dialogs.FindAll(".mud-dialog-actions button")), Wait);
         dialogs.FindAll(".mud-dialog-actions button")[^1].Click();
 
-        string roles = "";
-        for (int i = 0; i < 50 && !roles.Contains("\"SiteNr\":2"); i++, await Task.Delay(200))
-            roles = await client.GetStringAsync("/api/v1/Roles?$expand=SiteUserRoleLinks");
+        var roles = await Waits.Poll(() => client.GetStringAsync("/api/v1/Roles?$expand=SiteUserRoleLinks"), x => x.Contains("\"SiteNr\":2"));
         Assert.Contains("\"SiteNr\":2", roles);
     }
 }

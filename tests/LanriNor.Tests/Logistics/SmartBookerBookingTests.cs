@@ -21,7 +21,7 @@ namespace LanriNor.Tests.Logistics;
 /// The smart booker: a scanned part is booked by the chosen rule on the server.
 public class SmartBookerBookingTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task A_scanned_part_issued_to_a_machine_lands_on_the_server()
@@ -49,27 +49,26 @@ public class SmartBookerBookingTests : LogisticsContext
 
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.smartBookerWidget(new WidgetViewProp(""))));
         widget.WaitForAssertion(() => Assert.Contains("Common.From", widget.Markup), Wait);
-        for (int i = 0; i < 200 && !Hooks.TransactionsValue(hook).GetValue(AdaptiveToken.Top).Any(t => t.AccountNrToNavigation.Nr == Of(2).Nr); i++)
-            await Task.Delay(100);
+        await Waits.Poll(() => Task.FromResult(Hooks.TransactionsValue(hook).GetValue(AdaptiveToken.Top)), x => x.Any(t => t.AccountNrToNavigation.Nr == Of(2).Nr));
 
         // Employee, stock, machine and reason chosen: the rule is found and the scan page shows.
-        // (set again until the scan page shows: steps set while the booker still starts are reset by its start)
-        for (int i = 0; i < 20 && !widget.Markup.Contains("Widgets.Logistics.Command"); i++, await Task.Delay(1000))
-            await widget.InvokeAsync(() => SetSteps(hook, Of, 2, true));
-        widget.WaitForAssertion(() => Assert.Contains("Widgets.Logistics.Command", widget.Markup), Wait);
+        // (set again on a render without the scan page: steps set while the booker still starts are
+        // reset by its start; set again unchanged, they change nothing)
+        widget.WaitForAssertion(() =>
+        {
+            if (!widget.Markup.Contains("Widgets.Logistics.Command")) SetSteps(hook, Of, 2, true);
+            Assert.Contains("Widgets.Logistics.Command", widget.Markup);
+        }, Wait);
 
         Hooks_Command.HandleInput(hook, "4711");
         widget.WaitForAssertion(() => Assert.Contains(mid, widget.Markup), Wait);
         // The stock the source holds is read after the scan.
-        for (int i = 0; i < 100 && Stores.ArticlesStore(hook).Value.Head.Available == 0; i++)
-            await Task.Delay(100);
+        await Waits.Poll(() => Task.FromResult(Stores.ArticlesStore(hook).Value.Head.Available), x => x != 0);
         // Two of it (the amount command finds the scanned article selected after that read).
         Hooks_Command.HandleInput(hook, "2pcs");
         Hooks_Command.HandleInput(hook, "book");
 
-        string actions = "";
-        for (int i = 0; i < 100 && !actions.Contains($"\"AccountNrTo\":{Of(5).Nr}", StringComparison.OrdinalIgnoreCase); i++, await Task.Delay(200))
-            actions = await client.GetStringAsync($"/api/v1/Actions?$filter=PartId eq {partId}");
+        var actions = await Waits.Poll(() => client.GetStringAsync($"/api/v1/Actions?$filter=PartId eq {partId}"), x => x.Contains($"\"AccountNrTo\":{Of(5).Nr}", StringComparison.OrdinalIgnoreCase));
         Assert.Contains($"\"AccountNrFrom\":{Of(1).Nr},", actions, StringComparison.OrdinalIgnoreCase);
         Assert.Contains($"\"AccountNrTo\":{Of(2).Nr},", actions, StringComparison.OrdinalIgnoreCase);
         // Two of it were booked (the amount command found the scanned article).

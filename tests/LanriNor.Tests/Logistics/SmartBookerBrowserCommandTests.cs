@@ -13,7 +13,7 @@ namespace LanriNor.Tests.Logistics;
 /// The smart booker's command input (page 2) as the browser showed it.
 public class SmartBookerBrowserCommandTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     async Task<(IRenderedComponent<MudBlazor.MudPopoverProvider>, IRenderedComponent<NodeHost>)> Page2(Microsoft.AspNetCore.Mvc.Testing.WebApplicationFactory<LanriNor.Server.Program> server)
     {

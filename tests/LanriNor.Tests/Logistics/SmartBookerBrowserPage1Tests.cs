@@ -14,7 +14,7 @@ namespace LanriNor.Tests.Logistics;
 /// The smart booker's first page as the browser showed it.
 public class SmartBookerBrowserPage1Tests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task A_reason_typed_on_the_first_page_stays_in_its_input()

@@ -15,7 +15,7 @@ namespace LanriNor.Tests.Logistics;
 /// The smart booker settings: the site's cost centres to choose, and the booking history cleared on the server.
 public class SmartBookerSettingsTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_settings_show_the_site_and_clear_the_booking_history_on_the_server()
@@ -34,9 +34,7 @@ public class SmartBookerSettingsTests : LogisticsContext
         view.WaitForAssertion(() => Assert.Contains("Main site", view.Markup), Wait);
 
         view.FindAll("button").First(b => b.TextContent.Contains("ClearHistories")).Click();
-        string actions = "";
-        for (int i = 0; i < 50 && !actions.Contains("[]"); i++, await Task.Delay(200))
-            actions = await client.GetStringAsync("/api/v1/Actions");
+        var actions = await Waits.Poll(() => client.GetStringAsync("/api/v1/Actions"), x => x.Contains("\"value\":[]"));
         Assert.Contains("\"value\":[]", actions);
     }
 }

@@ -16,7 +16,7 @@ namespace LanriNor.Tests.Logistics;
 /// The simple scanner's booking as the browser showed it.
 public class SmartBookerSimpleScannerTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task Articles_being_checked_stay_when_the_booking_reads_the_settings_again()

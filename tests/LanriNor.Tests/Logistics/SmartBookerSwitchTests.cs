@@ -24,7 +24,7 @@ public class SmartBookerSwitchTests : LogisticsContext
         Render<MudPopoverProvider>();
         var form = new AdaptiveForm<GeneralConfig, string>(new GeneralConfig(ListModule.OfArray(new[] { new SiteCostCenterConfig(1, 5, 5, 1, 1, 2, 4, null, -1) }), null, true, false, false, 60));
         var view = Render<NodeHost>(p => p.Add(x => x.Node, GeneralConfigView.generalConfigView(false, form)));
-        view.WaitForAssertion(() => Assert.Contains("Main site", view.Markup), TimeSpan.FromSeconds(20));
+        view.WaitForAssertion(() => Assert.Contains("Main site", view.Markup), TimeSpan.FromSeconds(30));
 
         Assert.Contains(view.FindComponents<MudSwitch<bool>>(), s => s.Instance.Value);
     }

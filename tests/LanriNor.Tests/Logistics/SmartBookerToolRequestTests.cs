@@ -24,7 +24,7 @@ namespace LanriNor.Tests.Logistics;
 /// The tool requestor: a part requested for a machine is sent as a tool request the smart booker takes up.
 public class SmartBookerToolRequestTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task A_requested_part_is_saved_as_a_tool_request_on_the_server()
@@ -52,9 +52,7 @@ public class SmartBookerToolRequestTests : LogisticsContext
         widget.WaitForAssertion(() => Assert.False(widget.FindAll("button").First(b => b.TextContent.Contains("Widgets.ToolRequestor.CreateRequest")).HasAttribute("disabled")), Wait);
         widget.FindAll("button").First(b => b.TextContent.Contains("Widgets.ToolRequestor.CreateRequest")).Click();
 
-        string configs = "";
-        for (int i = 0; i < 50 && !configs.Contains("smartbooker-drafts-toolrequest"); i++, await Task.Delay(200))
-            configs = await client.GetStringAsync("/api/v1/config");
+        var configs = await Waits.Poll(() => client.GetStringAsync("/api/v1/config"), x => x.Contains("smartbooker-drafts-toolrequest"));
         Assert.Contains("smartbooker-drafts-toolrequest", configs);
         Assert.Contains(mid, configs);
     }

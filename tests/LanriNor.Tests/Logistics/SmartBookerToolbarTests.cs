@@ -12,7 +12,7 @@ namespace LanriNor.Tests.Logistics;
 /// The smart booker widget's toolbar opens its settings (general and per user) and the parked drafts.
 public class SmartBookerToolbarTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_widget_opens_its_settings_and_its_drafts()

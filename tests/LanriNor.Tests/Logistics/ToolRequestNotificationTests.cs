@@ -26,8 +26,7 @@ public class ToolRequestNotificationTests : LogisticsContext
         LanriNor.Client.GeneralConfig.Hooks.UseToolRequestChecks(hook, FuncConvert.FromFunc<FSharpFunc<Unit, Task<Unit>>, Task<Unit>>(_ => Task.FromResult<Unit>(null)));
 
         var snackbar = Services.GetRequiredService<MudBlazor.ISnackbar>();
-        for (int i = 0; i < 50 && !snackbar.ShownSnackbars.Any(); i++)
-            await Task.Delay(200);
+        await Waits.Poll(() => Task.FromResult(snackbar.ShownSnackbars.Any()), shown => shown);
         Assert.Equal("Settings.General.Notifications.NewToolRequest", Assert.Single(snackbar.ShownSnackbars).Message);
     }
 }

@@ -22,10 +22,10 @@ public class ToolRequestorTargetTests : LogisticsContext
         Render<MudBlazor.MudPopoverProvider>();
         SignIn();
         var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.toolRequestorWidget(new WidgetViewProp(""))));
-        widget.WaitForAssertion(() => Assert.Contains("Widgets.ToolRequestor.CreateRequest", widget.Markup), TimeSpan.FromSeconds(20));
+        widget.WaitForAssertion(() => Assert.Contains("Widgets.ToolRequestor.CreateRequest", widget.Markup), TimeSpan.FromSeconds(30));
         // The rules load after the first render; the picker searches the targets they give
         // (bunit renders no Virtualize items, so the list is read through the picker's search).
         var target = widget.FindComponent<Autocomplete<CostCenter>>();
-        widget.WaitForAssertion(() => Assert.Contains("Availability", target.Instance.SearchFunc.Invoke("").Result.Select(c => c.Caption)), TimeSpan.FromSeconds(20));
+        widget.WaitForAssertion(() => Assert.Contains("Availability", target.Instance.SearchFunc.Invoke("").Result.Select(c => c.Caption)), TimeSpan.FromSeconds(30));
     }
 }

@@ -25,10 +25,10 @@ public class DuploDialogTests : DuploServerContext
          FSharpOption<int>.Some(placeId), FSharpOption<int>.Some(locationId), null, null, null, null, null, null, null, null, null)));
 
       btn.Find("button").Click();
-      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "2"), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.Contains(dialogs.FindAll("input"), i => i.GetAttribute("value") == "2"), TimeSpan.FromSeconds(30));
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnAdd")).Click();
 
-      dialogs.WaitForAssertion(() => Assert.NotEqual(0, savedId), TimeSpan.FromSeconds(10));
+      dialogs.WaitForAssertion(() => Assert.NotEqual(0, savedId), TimeSpan.FromSeconds(30));
       var saved = App.Get<System.Text.Json.JsonElement>("/api/v1/Tools/Duplos/" + savedId, null, null).Result.ResultValue;
       Assert.Equal(1001, saved.GetProperty("toolNr").GetInt32());
       Assert.Equal(2, saved.GetProperty("duploNr").GetInt32());

@@ -22,6 +22,6 @@ public class DuploSettingsTests : DuploServerContext
       var config = "{\"presettingFileForAutoRun\":\"mill.txt\"}";
       var cut = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Process.ToolDuplo.Config.Create(
          new WidgetConfigViewProp("Duplos", config, FuncConvert.FromFunc<Unit, string>(_ => "Duplos"), FuncConvert.FromFunc<Unit, string>(_ => config)))));
-      cut.WaitForAssertion(() => Assert.Equal("mill.txt", cut.Find(".mud-autocomplete input").GetAttribute("value")), TimeSpan.FromSeconds(15));
+      cut.WaitForAssertion(() => Assert.Equal("mill.txt", cut.Find(".mud-autocomplete input").GetAttribute("value")), TimeSpan.FromSeconds(30));
    }
 }

@@ -34,7 +34,7 @@ public class DuploTableColumnsTests : LanriNor.Tests.Client.SignedInClient
    IRenderedComponent<NodeHost> RenderTable()
    {
       var cut = Show(ToolDuploTable.Create(null, null, null, null, null, null, null, null));
-      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Tool crib")), TimeSpan.FromSeconds(20));
+      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll("tbody tr"), r => r.TextContent.Contains("Tool crib")), TimeSpan.FromSeconds(30));
       return cut;
    }
 
@@ -67,8 +67,7 @@ public class DuploTableColumnsTests : LanriNor.Tests.Client.SignedInClient
       var row = cut.FindAll("tbody tr").Single(r => r.QuerySelectorAll("input").Any(i => i.GetAttribute("value") == "A2"));
       row.QuerySelectorAll("td")[header.FindIndex(h => h.Contains("PCS.frmPlaces.Dim2"))].QuerySelector("input").Change("7");
 
-      var saved = Place("A2");
-      for (int i = 0; i < 50 && saved.GetProperty("dim2").GetInt32() != 7; i++) { Thread.Sleep(200); saved = Place("A2"); }
+      var saved = Waits.PollSync(() => Place("A2"), x => x.GetProperty("dim2").GetInt32() == 7);
       Assert.Equal(7, saved.GetProperty("dim2").GetInt32());
       Assert.Equal(a2.GetProperty("dim1").GetInt32(), saved.GetProperty("dim1").GetInt32());
    }

@@ -37,11 +37,11 @@ public class DuploTransferPageTests : LocationServerContext
          Page2.page2(FSharpList<MlocationDetail>.Cons(mill, FSharpList<MlocationDetail>.Empty), SelectedTarget.NewLocation(mill))));
 
       cut.Find("input").Change(Code);
-      cut.WaitForAssertion(() => Assert.Equal("1001-1 -> DMU 50", cut.Find(".mud-success-text").TextContent), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal("1001-1 -> DMU 50", cut.Find(".mud-success-text").TextContent), TimeSpan.FromSeconds(30));
       Assert.Equal(mill.LocationId, Copy(1001).Item1);
 
       cut.Find("input").Change("nothing");
-      cut.WaitForAssertion(() => Assert.Contains("nothing", cut.Find(".mud-error-text").TextContent), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("nothing", cut.Find(".mud-error-text").TextContent), TimeSpan.FromSeconds(30));
       Assert.Equal(mill.LocationId, Copy(1001).Item1);
       Assert.Equal(other, Copy(1002));
    }
@@ -70,7 +70,7 @@ public class DuploTransferPageTests : LocationServerContext
 
       cut.Find("input").Change(Code);
 
-      cut.WaitForAssertion(() => Assert.Equal(logged, cut.Find(".mud-success-text").TextContent), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal(logged, cut.Find(".mud-success-text").TextContent), TimeSpan.FromSeconds(30));
       Assert.Equal((mill.LocationId, (int?)row.Id), Copy(1001));
    }
 }

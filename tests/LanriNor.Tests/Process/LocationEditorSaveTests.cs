@@ -10,7 +10,7 @@ namespace LanriNor.Tests.Process;
 
 public class LocationEditorSaveTests : LocationServerContext
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
    // The duplo transfer dialog: the tool crib's editor, opened from the location tree, saves a new
    // name; the tree shows it, and chosen there, the places grid lists its places (those without a

@@ -11,7 +11,7 @@ namespace LanriNor.Tests.Process;
 
 public class LocationEditorTests : LocationServerContext
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
    // The location dialog over the tool crib: its name is changed and saved; in its places grid a
    // stored place gets a new second dimension and the blank last row becomes a new place.

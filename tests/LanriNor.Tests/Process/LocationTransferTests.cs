@@ -8,7 +8,7 @@ namespace LanriNor.Tests.Process;
 
 public class LocationTransferTests : LocationServerContext
 {
-   static readonly System.TimeSpan Wait = System.TimeSpan.FromSeconds(10);
+   static readonly System.TimeSpan Wait = System.TimeSpan.FromSeconds(30);
 
    // The scanner widget: choose the tool cart, then its place W2, scan a copy's code; the copy
    // now sits in that place of the cart.

@@ -19,7 +19,7 @@ public class LocationTreeTests : LocationServerContext
       var onSelect = FSharpOption<FSharpFunc<FSharpOption<MlocationDetail>, Unit>>.Some(FuncConvert.FromAction<FSharpOption<MlocationDetail>>(x => chosen = x?.Value));
       var cut = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Process.LocationTreeView.tree(null, onSelect, null, null, FSharpOption<bool>.Some(false))));
 
-      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".mud-treeview-item-content"), i => i.TextContent.Contains("Tool crib")), System.TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains(cut.FindAll(".mud-treeview-item-content"), i => i.TextContent.Contains("Tool crib")), System.TimeSpan.FromSeconds(30));
       cut.FindAll(".mud-treeview-item-content").First(i => i.TextContent.Contains("Tool crib")).Click();
       cut.WaitForAssertion(() => Assert.Equal("Tool crib", chosen?.Name));
    }

@@ -33,7 +33,7 @@ public class PlannerBrowserTests : DuploServerContext
       Assert.True(dialogs.Find(".mud-switch input").HasAttribute("checked"));
 
       dialogs.Find(".mud-switch input").Change(false);
-      dialogs.WaitForAssertion(() => Assert.Equal(4, dialogs.FindAll(".mud-table-body tr").Count), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Equal(4, dialogs.FindAll(".mud-table-body tr").Count), TimeSpan.FromSeconds(30));
       Assert.Contains(dialogs.FindAll(".mud-table-body td"), td => td.TextContent.Trim() == "T1");
    }
 

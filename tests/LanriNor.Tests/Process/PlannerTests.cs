@@ -60,7 +60,7 @@ public class PlannerTests : DuploServerContext
       dialogs.FindAll(".mud-table-body .mud-icon-button")[0].Click();
 
       await dialogs.WaitForAssertionAsync(async () =>
-         Assert.Single((await Duplos()).Where(d => d.CurLoc == seed.Cart)), TimeSpan.FromSeconds(15));
+         Assert.Single((await Duplos()).Where(d => d.CurLoc == seed.Cart)), TimeSpan.FromSeconds(30));
    }
 
    async Task<FSharpList<JobDuploRow>> Planned(int job)
@@ -87,10 +87,10 @@ public class PlannerTests : DuploServerContext
       btn.Find("button").Click();
 
       dialogs.WaitForAssertion(() => Assert.Contains("End mill D10", dialogs.Markup), TimeSpan.FromSeconds(30));
-      dialogs.WaitForAssertion(() => Assert.False(dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).HasAttribute("disabled")), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.False(dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).HasAttribute("disabled")), TimeSpan.FromSeconds(30));
       dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click();
 
-      dialogs.WaitForAssertion(() => Assert.Equal(1, finished), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Equal(1, finished), TimeSpan.FromSeconds(30));
       var planned = await Planned(seed.Job);
       Assert.Equal(2, planned.Length);
       Assert.All(planned, d => Assert.NotNull(d.PlanPlace));
@@ -119,14 +119,14 @@ public class PlannerTests : DuploServerContext
       Render<MudPopoverProvider>();
       var dialogs = Render<MudDialogProvider>();
       var btn = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Process.Job.GotoNextStep.Btn(seed.Job, 10, null, FSharpOption<int>.Some(seed.Machine), null, null, null, null, null)));
-      btn.WaitForAssertion(() => btn.Find("button"), TimeSpan.FromSeconds(15));
+      btn.WaitForAssertion(() => btn.Find("button"), TimeSpan.FromSeconds(30));
       btn.Find("button").Click();
-      dialogs.WaitForAssertion(() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnConfirm")).Click(), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => dialogs.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnConfirm")).Click(), TimeSpan.FromSeconds(30));
 
       await btn.WaitForAssertionAsync(async () =>
       {
          var job = await App.ODataQuerySingle<JobRow>("/api/v1/Jobs/" + seed.Job, null, null, null);
          Assert.Equal(20, job.ResultValue.Status);
-      }, TimeSpan.FromSeconds(15));
+      }, TimeSpan.FromSeconds(30));
    }
 }

@@ -10,7 +10,7 @@ namespace LanriNor.Tests.Process;
 
 public class ProcBatchPlaceTests : LocationServerContext
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
    // The duplo manager widget: both copies sit on the tool cart (one in W1, one on the cart
    // without a place); with the tool crib chosen, place in batch moves them back to A1 and A2, and

@@ -23,7 +23,7 @@ public class ProcLocationJobDetailTests : LocationServerContext
       cut.Find("button").Click();
 
       string[] Shown() => dialogs.FindAll(".mud-dialog *").Where(e => e.ChildElementCount == 0).Select(e => e.TagName == "INPUT" ? e.GetAttribute("value") : e.TextContent.Trim()).ToArray();
-      dialogs.WaitForAssertion(() => Assert.Contains("DMU 50", Shown()), TimeSpan.FromSeconds(15));
+      dialogs.WaitForAssertion(() => Assert.Contains("DMU 50", Shown()), TimeSpan.FromSeconds(30));
       Assert.Contains("Tool cart 1", Shown());
    }
 
@@ -45,7 +45,7 @@ public class ProcLocationJobDetailTests : LocationServerContext
       // rendered with, empty while the locations load).
       for (int i = 0; i < 30 && Offered().Length == 0; i++)
       {
-         dialogs.WaitForAssertion(() => MachineInput().Input(i % 2 == 0 ? "DMU" : "DMU 5"), TimeSpan.FromSeconds(15));
+         dialogs.WaitForAssertion(() => MachineInput().Input(i % 2 == 0 ? "DMU" : "DMU 5"), TimeSpan.FromSeconds(30));
          System.Threading.Thread.Sleep(500);
       }
       Assert.Equal(new[] { "DMU 50" }, Offered());

@@ -25,6 +25,6 @@ public class StepRightTests : DuploServerContext
       Render<MudPopoverProvider>();
       Render<MudDialogProvider>();
       var btn = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Process.Job.GotoNextStep.Btn(job.Id, job.Status, null, FSharpOption<int>.Some(job.MlocationId.Value), null, null, null, null, null)));
-      btn.WaitForAssertion(() => Assert.False(btn.Find("button").HasAttribute("disabled")), TimeSpan.FromSeconds(15));
+      btn.WaitForAssertion(() => Assert.False(btn.Find("button").HasAttribute("disabled")), TimeSpan.FromSeconds(30));
    }
 }

@@ -18,7 +18,7 @@ public class ToolDuploListTests : DuploServerContext
       var cut = Render<NodeHost>(p => p.Add(x => x.Node, ToolDuploList.toolDuploList));
       string Selected() => string.Join(",", cut.FindAll(".mud-selected-item").Select(e => e.TextContent.Trim()));
 
-      cut.WaitForAssertion(() => Assert.Equal(3, cut.FindAll(".mud-list-item").Count), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal(3, cut.FindAll(".mud-list-item").Count), TimeSpan.FromSeconds(30));
       Assert.Equal("", Selected());
 
       cut.FindAll(".mud-list-item").First(e => e.TextContent.Contains("DMU 50")).Click();

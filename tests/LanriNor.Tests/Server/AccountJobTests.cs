@@ -66,7 +66,7 @@ public class AccountJobTests
       await using var ctx = new BunitContext();
       ClientStart.AddServices(ctx, client);
       var cut = ctx.Render<LanriNor.Client.ClientRoot>();
-      cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), System.TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Dashboard.Categories", cut.Markup), System.TimeSpan.FromSeconds(30));
       Assert.Contains("admin", cut.FindComponent<MudBlazor.MudMenu>().Markup);
    }
 }

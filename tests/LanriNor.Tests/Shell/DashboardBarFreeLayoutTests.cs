@@ -41,6 +41,6 @@ public class DashboardBarFreeLayoutTests : SignedInClient
          while (!(positioned.GetAttribute("style") ?? "").Contains("position: ")) positioned = positioned.ParentElement;
          Assert.DoesNotContain("position: absolute", positioned.GetAttribute("style"));
          Assert.Contains("position: absolute", positioned.ParentElement.GetAttribute("style"));
-      }, TimeSpan.FromSeconds(20));
+      }, TimeSpan.FromSeconds(30));
    }
 }

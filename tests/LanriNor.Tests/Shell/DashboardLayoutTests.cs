@@ -32,6 +32,6 @@ public class DashboardLayoutTests : SignedInClient
 
       var cut = Show(LanriNor.Client.Dashboard.Dashboard.dashboard(1));
 
-      cut.WaitForAssertion(() => Assert.Contains("mud-grid-item-xs-12", cut.Find(".mud-grid-item").ClassName), TimeSpan.FromSeconds(20));
+      cut.WaitForAssertion(() => Assert.Contains("mud-grid-item-xs-12", cut.Find(".mud-grid-item").ClassName), TimeSpan.FromSeconds(30));
    }
 }

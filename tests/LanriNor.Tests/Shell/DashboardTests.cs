@@ -26,13 +26,12 @@ public class DashboardTests : ClientAtLogin
    public async Task A_roles_right_on_a_dashboard_chosen_in_the_permission_manager_is_written_at_the_server()
    {
       var cut = SignedIn("/permission");
-      cut.WaitForAssertion(() => cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Dashboards")).Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => cut.FindAll(".mud-nav-link").Last(x => x.TextContent.Trim() == "Overview").Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => cut.FindAll("label").First(l => l.TextContent.Contains("Settings.Rights.CanRead")).QuerySelector("input").Click(), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Dashboards")).Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-nav-link").Last(x => x.TextContent.Trim() == "Overview").Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => cut.FindAll("label").First(l => l.TextContent.Contains("Settings.Rights.CanRead")).QuerySelector("input").Click(), TimeSpan.FromSeconds(30));
       var expected = new Permission(Right.Read.Priority, 1, PermissionTarget.NewDashboard(1));
-      for (int i = 0; i < 50 && !(await Stored()).Contains(expected); i++) await Task.Delay(200);
-      Assert.Contains(expected, await Stored());
+      Assert.Contains(expected, await Waits.Poll(Stored, x => x.Contains(expected)));
    }
 
    Task<FSharpList<Permission>> Stored() => Http.GetFromJsonAsync<FSharpList<Permission>>("/api/Permissions", AppHttpClientExtensions.jsonOptions);

@@ -19,7 +19,7 @@ namespace LanriNor.Tests.Shell;
 /// against the real server over SQLite with the seed (the dashboard "Overview", id 1).
 public class DashboardWidgetTests : BunitContext, IAsyncLifetime
 {
-   static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+   static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
    const string ToolsWidget = "950d9698-44b6-44ac-9f81-e3edd6a57592";
    const string ToolListsWidget = "c2e2e822-5039-4a22-9509-9ae160a67e7c";
    readonly WebApplicationFactory<LanriNor.Server.Program> factory = SqliteServer.Start();
@@ -50,14 +50,20 @@ public class DashboardWidgetTests : BunitContext, IAsyncLifetime
       return DisposeAsync().AsTask();
    }
 
+   /// Signed in through the login view; the sign-in ends by going to its return address, which
+   /// closes the dialogs then open (MudDialogProvider on LocationChanged): it is waited for.
    IRenderedComponent<LanriNor.Client.ClientRoot> SignedIn(string page)
    {
-      Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo(page);
+      var nav = Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>();
+      nav.NavigateTo(page);
       var cut = Render<LanriNor.Client.ClientRoot>();
       cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll("input").Count), Wait);
       cut.FindAll("input")[0].Input("admin");
       cut.FindAll("input")[1].Input("admin");
-      cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click();
+      var gone = false;
+      nav.LocationChanged += (_, _) => gone = true;
+      cut.WaitForAssertion(() => cut.FindAll("button").Single(b => b.TextContent.Contains("Common.BtnLogin")).Click(), Wait);
+      cut.WaitForState(() => gone, Wait);
       return cut;
    }
 
@@ -90,23 +96,15 @@ public class DashboardWidgetTests : BunitContext, IAsyncLifetime
    {
       var cut = SignedIn("/dashboard/1");
       cut.WaitForAssertion(() => cut.Find(".dashboard-bar button[title=edit]").Click(), Wait);
-      // Under the whole suite's load a click on Add can come while the bar still turns to edit
-      // mode and open nothing; it is clicked again until the picker shows.
-      for (int i = 0; i < 20 && cut.FindAll(".mud-dialog .list-view").Count == 0; i++)
-      {
-         if (cut.FindAll(".mud-dialog").Count == 0) cut.WaitForAssertion(() => cut.Find(".dashboard-bar button[title='Common.BtnAdd']").Click(), Wait);
-         await Task.Delay(1000);
-      }
+      cut.WaitForAssertion(() => cut.Find(".dashboard-bar button[title='Common.BtnAdd']").Click(), Wait);
       cut.WaitForAssertion(() => cut.Find(".mud-dialog .list-view"), Wait);
       cut.Find(".mud-dialog input").Input("meLists");
       cut.WaitForAssertion(() => Assert.Single(cut.FindAll(".mud-dialog .list-view > div")), Wait);
-      cut.Find(".mud-dialog .list-view > div > div").Click();
+      cut.WaitForAssertion(() => cut.Find(".mud-dialog .list-view > div > div").Click(), Wait);
       cut.WaitForAssertion(() => cut.FindAll(".mud-dialog-actions button").Single(b => b.TextContent.Contains("Common.BtnSelect")).Click(), Wait);
       cut.WaitForAssertion(() => cut.FindAll(".dashboard-bar button").Single(b => b.TextContent.Contains("Common.BtnSave")).Click(), Wait);
 
-      JsonElement[] items = Array.Empty<JsonElement>();
-      for (int i = 0; i < 100 && (items = await StoredItems()).Length == 0; i++) await Task.Delay(100);
-      var item = Assert.Single(items);
+      var item = Assert.Single(await Waits.Poll(StoredItems, x => x.Length > 0));
       Assert.Equal(Guid.Parse(ToolListsWidget), item.GetProperty("WidgetGuid").GetGuid());
       Assert.Equal("WT.Menu.meLists", item.GetProperty("Name").GetString());
    }

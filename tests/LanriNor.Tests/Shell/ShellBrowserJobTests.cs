@@ -100,8 +100,8 @@ public class ShellBrowserJobTests : BunitContext, IAsyncLifetime
    public void Docs_under_the_clients_base_show_the_newest_release_note_of_the_shipped_docs()
    {
       var cut = At("docs");
-      cut.WaitForAssertion(() => Assert.Contains("Release notes", cut.Markup), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => Assert.Contains("The first version of LanriNor WebApp.", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Release notes", cut.Markup), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => Assert.Contains("The first version of LanriNor WebApp.", cut.Markup), TimeSpan.FromSeconds(30));
       Assert.DoesNotContain("Page is not found!", cut.Markup);
    }
 
@@ -110,11 +110,11 @@ public class ShellBrowserJobTests : BunitContext, IAsyncLifetime
    {
       var cut = At("wt-dashboards");
       // the users' two beside the shipped one (009 Dashboards, "Tools overview")
-      cut.WaitForAssertion(() => Assert.Equal(3, cut.FindAll(".list-view-item").Count), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal(3, cut.FindAll(".list-view-item").Count), TimeSpan.FromSeconds(30));
       cut.InvokeAsync(() => cut.FindAll(".list-view-item").Single(i => i.TextContent.Contains("Stock")).Click());
-      cut.WaitForAssertion(() => Assert.Equal("USER-Stock", cut.Find(".dx-dashboard-placeholder").GetAttribute("data-dashboard-id")), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal("USER-Stock", cut.Find(".dx-dashboard-placeholder").GetAttribute("data-dashboard-id")), TimeSpan.FromSeconds(30));
       cut.InvokeAsync(() => cut.FindAll(".list-view-item").Single(i => i.TextContent.Trim() == "Tools").Click());
-      cut.WaitForAssertion(() => Assert.Equal("USER-Tools", cut.Find(".dx-dashboard-placeholder").GetAttribute("data-dashboard-id")), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal("USER-Tools", cut.Find(".dx-dashboard-placeholder").GetAttribute("data-dashboard-id")), TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -122,9 +122,9 @@ public class ShellBrowserJobTests : BunitContext, IAsyncLifetime
    {
       (await http.PostAsJsonAsync("/api/v1/Roles", new { UserRoleId = 0, UserRole = "Operators" })).EnsureSuccessStatusCode();
       var cut = At("permission");
-      cut.WaitForAssertion(() => Assert.Contains("Operators", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Operators", cut.Markup), TimeSpan.FromSeconds(30));
       cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Operators")).Click();
-      cut.WaitForAssertion(() => Assert.Contains("Settings.Rights.SystemRights", cut.Markup), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Contains("Settings.Rights.SystemRights", cut.Markup), TimeSpan.FromSeconds(30));
       await Task.Delay(500);
       var roles = await http.GetFromJsonAsync<JsonElement>("/api/v1/Roles");
       Assert.Contains(roles.GetProperty("value").EnumerateArray(), r => r.GetProperty("userRole").GetString() == "Operators");

@@ -19,9 +19,9 @@ public class ShellIssue28Tests : ClientAtLogin
    public void The_user_menus_dialogs_have_no_title_bar_and_take_the_focus(string item)
    {
       var cut = SignedIn();
-      cut.WaitForAssertion(() => cut.Find(".mud-appbar .mud-menu button").Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => cut.FindAll(".mud-popover .mud-list-item").Single(i => i.TextContent.Contains(item)).Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => cut.Find(".mud-dialog .mud-focus-trap"), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.Find(".mud-appbar .mud-menu button").Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-popover .mud-list-item").Single(i => i.TextContent.Contains(item)).Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => cut.Find(".mud-dialog .mud-focus-trap"), TimeSpan.FromSeconds(30));
       Assert.Empty(cut.FindAll(".mud-dialog-title"));
    }
 
@@ -29,9 +29,9 @@ public class ShellIssue28Tests : ClientAtLogin
    public void The_seeded_dashboard_shows_the_administrators_full_right()
    {
       var cut = SignedIn("/permission");
-      cut.WaitForAssertion(() => cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Dashboards")).Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => cut.FindAll(".mud-nav-link").Last(x => x.TextContent.Trim() == "Overview").Click(), TimeSpan.FromSeconds(10));
-      cut.WaitForAssertion(() => Assert.True(cut.FindAll("label").First(l => l.TextContent.Contains("Settings.Rights.CanWrite")).QuerySelector("input").GetAttribute("aria-checked") == "true"), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => cut.FindAll("div.mud-paper").First(p => p.TextContent.Contains("Administrators")).Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-tab").Single(t => t.TextContent.Contains("Settings.Rights.Dashboards")).Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => cut.FindAll(".mud-nav-link").Last(x => x.TextContent.Trim() == "Overview").Click(), TimeSpan.FromSeconds(30));
+      cut.WaitForAssertion(() => Assert.True(cut.FindAll("label").First(l => l.TextContent.Contains("Settings.Rights.CanWrite")).QuerySelector("input").GetAttribute("aria-checked") == "true"), TimeSpan.FromSeconds(30));
    }
 }

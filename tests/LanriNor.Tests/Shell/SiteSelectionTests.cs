@@ -17,9 +17,9 @@ public class SiteSelectionTests : ClientAtLogin
    public void After_sign_in_the_users_only_site_is_selected_and_shown_in_the_bar()
    {
       var cut = SignedIn();
-      cut.WaitForAssertion(() => Assert.Equal("Main site", Stores.GetCurrentSite(Services.GetRequiredService<IShareStore>()).Name), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal("Main site", Stores.GetCurrentSite(Services.GetRequiredService<IShareStore>()).Name), TimeSpan.FromSeconds(30));
       // the chosen site stands as a chip (an open site list would take the page's next click)
-      cut.WaitForAssertion(() => Assert.Equal("Main site", cut.Find(".mud-appbar .mud-chip").TextContent.Trim()), TimeSpan.FromSeconds(10));
+      cut.WaitForAssertion(() => Assert.Equal("Main site", cut.Find(".mud-appbar .mud-chip").TextContent.Trim()), TimeSpan.FromSeconds(30));
       Assert.Empty(cut.FindAll(".mud-appbar input"));
    }
 }

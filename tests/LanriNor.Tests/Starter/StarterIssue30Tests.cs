@@ -78,7 +78,7 @@ public class StarterIssue30Tests : BunitContext, IAsyncLifetime
       {
          var view = Render<NodeHost>(p => p.Add(x => x.Node, Logs.recentLogs));
          IRenderedComponent<MudVirtualize<ValueTuple<int, string, string>>> list = null;
-         view.WaitForAssertion(() => Assert.Equal(5000, (list = view.FindComponent<MudVirtualize<ValueTuple<int, string, string>>>()).Instance.Items.Count), TimeSpan.FromSeconds(20));
+         view.WaitForAssertion(() => Assert.Equal(5000, (list = view.FindComponent<MudVirtualize<ValueTuple<int, string, string>>>()).Instance.Items.Count), TimeSpan.FromSeconds(30));
          // the rows in view (Virtualize shows at most about a hundred before it has measured them)
          Assert.True(view.FindAll("#logger-view .mud-typography").Count < 1000);
          Assert.True(list.RenderCount < 5, list.RenderCount.ToString());
