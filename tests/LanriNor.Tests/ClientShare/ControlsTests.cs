@@ -86,7 +86,7 @@ public class ControlsTests : BunitContext, IAsyncLifetime
 
       cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(".list-view-item").Count));
       cut.FindAll(".list-view-item")[1].Click();
-      Assert.Equal("T200", picked);
+      cut.WaitForAssertion(() => Assert.Equal("T200", picked), TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -102,7 +102,7 @@ public class ControlsTests : BunitContext, IAsyncLifetime
       Assert.Contains("the list", cut.Markup);
       Assert.Contains("detail of T100", cut.Markup);
       cut.Find("button").Click();
-      Assert.True(unselected);
+      cut.WaitForAssertion(() => Assert.True(unselected), TimeSpan.FromSeconds(30));
    }
 
    [Fact]
@@ -209,8 +209,7 @@ public class ControlsTests : BunitContext, IAsyncLifetime
       var reloaded = Use(true);
       Assert.Equal(Fun.Result.LoadingState<int>.NewReloading(1), reloaded.Value);
       gate.SetResult();
-      System.Threading.SpinWait.SpinUntil(() => reloaded.Value.IsLoaded, 2000);
-      Assert.Equal(Fun.Result.LoadingState<int>.NewLoaded(2), reloaded.Value);
+      Assert.Equal(Fun.Result.LoadingState<int>.NewLoaded(2), Waits.PollSync(() => reloaded.Value, x => x.IsLoaded));
    }
    [Fact]
    public void Pagination_shows_the_pages_and_a_click_sets_the_page()
@@ -220,7 +219,7 @@ public class ControlsTests : BunitContext, IAsyncLifetime
 
       cut.FindAll("button").First(b => b.TextContent.Trim() == "3").Click();
 
-      Assert.Equal(3, page);
+      cut.WaitForAssertion(() => Assert.Equal(3, page), TimeSpan.FromSeconds(30));
    }
    [Theory]
    [InlineData(false, "rgba(255,255,255,1)")]

@@ -42,9 +42,7 @@ public class SimpleScannerTests : LogisticsContext
         widget.WaitForAssertion(() => Assert.Contains("Widgets.SimpleScanner.CheckArticles", widget.Markup), Wait);
         widget.WaitForAssertion(() => Assert.Contains("Common.BtnClear", widget.Markup), Wait);
         hook = ScannerHook(widget);
-        FSharpList<CostCenter> sources = FSharpList<CostCenter>.Empty;
-        for (int i = 0; i < 100 && (sources = Hooks_Steps.FromCostCenters(hook).GetValue(AdaptiveToken.Top)).IsEmpty; i++)
-            await Task.Delay(100);
+        var sources = await Waits.Poll(() => Task.FromResult(Hooks_Steps.FromCostCenters(hook).GetValue(AdaptiveToken.Top)), x => !x.IsEmpty);
         Assert.False(sources.IsEmpty);
         // A second code within a second of the last is dropped; the scanner's start counts as the last.
         await Task.Delay(1200);

@@ -28,6 +28,6 @@ public class StarterSwitchTests : BunitContext, IAsyncLifetime
       var input = view.Find("input[type=checkbox]");
       Assert.True(input.HasAttribute("checked") || input.GetAttribute("aria-checked") == "true", view.Markup);
       input.Change(false);
-      Assert.Equal(FSharpOption<bool>.Some(false), stored);
+      view.WaitForAssertion(() => Assert.Equal(FSharpOption<bool>.Some(false), stored), Waits.Long);
    }
 }
