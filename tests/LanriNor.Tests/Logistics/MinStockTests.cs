@@ -43,7 +43,8 @@ public class MinStockTests : LogisticsContext
         var view = await MinStockTable(server, 3, true, "End mill D10 Z4", "Drill D8.5");
         view.WaitForAssertion(() => Assert.True(view.Markup.IndexOf("Drill D8.5") > view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(30));
 
-        view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript").Click();
+        // (on the renderer's turn: a click sent while the grid still renders can reach a replaced header and sort nothing)
+        view.WaitForAssertion(() => view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript").Click(), TimeSpan.FromSeconds(30));
 
         view.WaitForAssertion(() => Assert.InRange(view.Markup.IndexOf("Drill D8.5"), 0, view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(30));
     }
