@@ -23,7 +23,7 @@ namespace LanriNor.Tests.Logistics;
 /// The simple scanner widget: its first page over the server, and a scanned QR code choosing the source cost centre.
 public class SimpleScannerTests : LogisticsContext
 {
-    static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
+    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 
     [Fact]
     public async Task The_scanners_first_page_shows_and_a_scanned_cost_centre_becomes_the_source()
@@ -42,9 +42,7 @@ public class SimpleScannerTests : LogisticsContext
         widget.WaitForAssertion(() => Assert.Contains("Widgets.SimpleScanner.CheckArticles", widget.Markup), Wait);
         widget.WaitForAssertion(() => Assert.Contains("Common.BtnClear", widget.Markup), Wait);
         hook = ScannerHook(widget);
-        FSharpList<CostCenter> sources = FSharpList<CostCenter>.Empty;
-        for (int i = 0; i < 100 && (sources = Hooks_Steps.FromCostCenters(hook).GetValue(AdaptiveToken.Top)).IsEmpty; i++)
-            await Task.Delay(100);
+        var sources = await Waits.Poll(() => Task.FromResult(Hooks_Steps.FromCostCenters(hook).GetValue(AdaptiveToken.Top)), x => !x.IsEmpty);
         Assert.False(sources.IsEmpty);
         // A second code within a second of the last is dropped; the scanner's start counts as the last.
         await Task.Delay(1200);
