@@ -179,7 +179,7 @@ public static class Hooks_Article
     /// <summary>
     /// The collected articles' stock from the server: how many the source cost centre holds
     /// (available) and how many are on order for the site (ordered). A failed request leaves that
-    /// figure as it was.
+    /// figure as it was, and a part this read did not ask for (added meanwhile) keeps its figures.
     /// </summary>
     public static async System.Threading.Tasks.Task<Unit> setTransactionArticleFromDB(this IComponentHook hook)
     {
@@ -192,7 +192,7 @@ public static class Hooks_Article
         int siteNr = LanriNor.Client.Components.Stores.GetCurrentSite(Microsoft.Extensions.DependencyInjection.ServiceProviderServiceExtensions.GetRequiredService<IShareStore>(hook.ServiceProvider)).Nr;
         FSharpOption<FSharpList<PartAvailable>> available = from == null ? null : ToAvailableOption(await api.GetSitePartAvailable(from.Value.Nr, partIds));
         FSharpOption<FSharpList<PartOrdered>> ordered = ToOrderedOption(await api.GetSitePartsOrdered(siteNr, partIds));
-        Func<Article, Article> withStock = a => new Article(a.part,
+        Func<Article, Article> withStock = a => !partIds.Contains(a.part.id) ? a : new Article(a.part,
                 a.amount,
                 available == null ? a.available : available.Value.Where(x => x.Id == a.part.id).Sum(x => x.Value),
                 ordered == null ? a.ordered : ordered.Value.Where(x => x.Id == a.part.id).Sum(x => x.Debit),
