@@ -154,8 +154,8 @@ public static class WTDataSeed
             machineLocation.LocationPlaces.Add(new LocationPlaces { Dim1 = i, Name = "T" + i });
         db.Locations.AddRange(storage, cart, machineLocation);
         var places = storage.LocationPlaces.ToArray();
-        var duplo1 = new ToolDuplos { ToolNrNavigation = tool1, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[0], DefPlaceNavigation = places[0], UniqueText = "SC-1", ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
-        var duplo2 = new ToolDuplos { ToolNrNavigation = tool2, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[1], DefPlaceNavigation = places[1], UniqueText = "SC-2", ToolLife = 100f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
+        var duplo1 = new ToolDuplos { ToolNrNavigation = tool1, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[0], DefPlaceNavigation = places[0], UniqueText = "SC-1", ToolLife = 1f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
+        var duplo2 = new ToolDuplos { ToolNrNavigation = tool2, DuploNr = 1, CurLocNavigation = storage, CurPlaceNavigation = places[1], DefPlaceNavigation = places[1], UniqueText = "SC-2", ToolLife = 1f, Gdate = now, Guser = AdminName, Mdate = now, Muser = AdminName };
         db.ToolDuplos.AddRange(duplo1, duplo2);
         var job = new Jobs
         {
