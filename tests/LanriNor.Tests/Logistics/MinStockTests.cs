@@ -43,7 +43,12 @@ public class MinStockTests : LogisticsContext
         var view = await MinStockTable(server, 3, true, "End mill D10 Z4", "Drill D8.5");
         view.WaitForAssertion(() => Assert.True(view.Markup.IndexOf("Drill D8.5") > view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(30));
 
-        // (on the renderer's turn: a click sent while the grid still renders can reach a replaced header and sort nothing)
+        // Clicked once the grid is through its first load: MudDataGrid shows the first rows before it
+        // counts itself rendered, and a sort clicked in between is kept but loads nothing. (On the
+        // renderer's turn: a click sent while the grid still renders can reach a replaced header.)
+        var grid = view.FindComponent<MudDataGrid<LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief>>().Instance;
+        var firstRendered = grid.GetType().GetField("_isFirstRendered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Assert.True(Waits.PollSync(() => (bool)firstRendered.GetValue(grid), x => x));
         view.WaitForAssertion(() => view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript").Click(), TimeSpan.FromSeconds(30));
 
         view.WaitForAssertion(() => Assert.InRange(view.Markup.IndexOf("Drill D8.5"), 0, view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(30));
