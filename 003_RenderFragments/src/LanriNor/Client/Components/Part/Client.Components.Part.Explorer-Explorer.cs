@@ -615,19 +615,13 @@ namespace LanriNor.Client.Components.Part
         [Serializable]
         internal sealed class RemoveLocationHandlerAction : FSharpFunc<Unit, Unit>
         {
-            public IComponentHook hook;
-
-            public IDialogService dialog;
-
             public NavigationManager nav;
 
             public EventHandler<LocationChangedEventArgs> handler;
 
             [DebuggerNonUserCode]
-            internal RemoveLocationHandlerAction(IComponentHook hook, IDialogService dialog, NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
+            internal RemoveLocationHandlerAction(NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
             {
-                this.hook = hook;
-                this.dialog = dialog;
                 this.nav = nav;
                 this.handler = handler;
             }

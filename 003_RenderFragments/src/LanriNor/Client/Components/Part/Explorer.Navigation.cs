@@ -48,7 +48,7 @@ namespace LanriNor.Client.Components.Part
                 IDelegateEvent<EventHandler<LocationChangedEventArgs>> locationChanged = RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>(new LocationChangedSubscribe(nav), new LocationChangedUnsubscribe(nav), CallbackHandlerFactory.DefaultInstance);
                 EventHandler<LocationChangedEventArgs> handler = CreateEventHandler<LocationChangedEventArgs>(hook, dialog);
                 locationChanged.AddHandler(handler);
-                CommonExtensions.AddToObservable(hook.OnDispose, new RemoveLocationHandlerAction(hook, dialog, nav, handler));
+                CommonExtensions.AddToObservable(hook.OnDispose, new RemoveLocationHandlerAction(nav, handler));
                 return StartDialog(hook, dialog, null);
             }
         }

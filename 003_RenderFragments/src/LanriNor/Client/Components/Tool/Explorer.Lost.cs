@@ -30,7 +30,7 @@ namespace LanriNor.Client.Components.Tool
                 gsp(hook, dialog, null);
                 var handler = CreateEventHandler<LocationChangedEventArgs>(hook, dialog);
                 nav.LocationChanged += handler;
-                hook.AddDispose(new FunctionDisposable(new DetachLocationHandler(hook, dialog, nav, handler)));
+                hook.AddDispose(new FunctionDisposable(new DetachLocationHandler(nav, handler)));
                 return Task.CompletedTask;
             }
         }

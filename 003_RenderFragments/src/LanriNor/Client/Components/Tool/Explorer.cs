@@ -197,15 +197,11 @@ namespace LanriNor.Client.Components.Tool
 
         internal sealed class DetachLocationHandler : FSharpFunc<Unit, Unit>
         {
-            public IComponentHook hook;
-            public IDialogService dialog;
             public NavigationManager nav;
             public EventHandler<LocationChangedEventArgs> handler;
 
-            internal DetachLocationHandler(IComponentHook hook, IDialogService dialog, NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
+            internal DetachLocationHandler(NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
             {
-                this.hook = hook;
-                this.dialog = dialog;
                 this.nav = nav;
                 this.handler = handler;
             }

@@ -35,7 +35,7 @@ namespace LanriNor.Client.Components.ToolList
                     new LocationHandlerAdder(nav), new LocationHandlerRemover(nav), LocationEventForwarderFactory.Instance);
                 EventHandler<LocationChangedEventArgs> handler = CreateLocationHandler<LocationChangedEventArgs>(hook, dialog);
                 locationChanged.AddHandler(handler);
-                CommonExtensions.AddToObservable(hook.OnDispose, new LocationHandlerDisposer(hook, dialog, nav, handler));
+                CommonExtensions.AddToObservable(hook.OnDispose, new LocationHandlerDisposer(nav, handler));
                 return Refresh(hook, dialog, null);
             }
         }

@@ -418,16 +418,12 @@ namespace LanriNor.Client.Components.ToolList
     [Serializable]
     internal sealed class LocationHandlerDisposer : FSharpFunc<Unit, Unit>
     {
-      public IComponentHook hook;
-      public IDialogService dialog;
       public NavigationManager nav;
       public EventHandler<LocationChangedEventArgs> handler;
 
       [DebuggerNonUserCode]
-      internal LocationHandlerDisposer(IComponentHook hook, IDialogService dialog, NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
+      internal LocationHandlerDisposer(NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
       {
-        this.hook = hook;
-        this.dialog = dialog;
         this.nav = nav;
         this.handler = handler;
       }

@@ -241,14 +241,12 @@ public static partial class CNCArchiveManager
   [Serializable]
   internal sealed class DisposeLocationUnsubscriber : FSharpFunc<Unit, Unit>
   {
-    public IComponentHook hook;
     public Microsoft.AspNetCore.Components.NavigationManager nav;
     public EventHandler<LocationChangedEventArgs> handler;
 
     [System.Diagnostics.DebuggerNonUserCode]
-    internal DisposeLocationUnsubscriber(IComponentHook hook, Microsoft.AspNetCore.Components.NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
+    internal DisposeLocationUnsubscriber(Microsoft.AspNetCore.Components.NavigationManager nav, EventHandler<LocationChangedEventArgs> handler)
     {
-      this.hook = hook;
       this.nav = nav;
       this.handler = handler;
     }
@@ -297,7 +295,7 @@ public static partial class CNCArchiveManager
       ((Microsoft.FSharp.Control.IDelegateEvent<EventHandler<LocationChangedEventArgs>>) Microsoft.FSharp.Core.CompilerServices.RuntimeHelpers.CreateEvent<EventHandler<LocationChangedEventArgs>, LocationChangedEventArgs>((FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.AddLocationHandler(this.nav), (FSharpFunc<EventHandler<LocationChangedEventArgs>, Unit>) new CNCArchiveManager.RemoveLocationHandler(this.nav), (FSharpFunc<FSharpFunc<object, FSharpFunc<LocationChangedEventArgs, Unit>>, EventHandler<LocationChangedEventArgs>>) CNCArchiveManager.LocationForwarderFactory.Instance)).AddHandler(handler);
       // The unsubscribe step is tied to the hook's dispose stream, so it runs when the component
       // is torn down.
-      Microsoft.FSharp.Control.CommonExtensions.AddToObservable<Unit>((IObservable<Unit>) this.hook.OnDispose, (FSharpFunc<Unit, Unit>) new CNCArchiveManager.DisposeLocationUnsubscriber(this.hook, this.nav, handler));
+      Microsoft.FSharp.Control.CommonExtensions.AddToObservable<Unit>((IObservable<Unit>) this.hook.OnDispose, (FSharpFunc<Unit, Unit>) new CNCArchiveManager.DisposeLocationUnsubscriber(this.nav, handler));
       // Loading the selected folder detail is deferred until after the first render. The
       // Some(true) flag is the first optional argument of that load.
       LanriNor.Client.Components.Hooks.OnAfterFirstRender(this.hook, (FSharpFunc<Unit, Unit>) new CNCArchiveManager.InitialRenderAction(this.hook));
