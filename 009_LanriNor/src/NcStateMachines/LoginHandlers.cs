@@ -35,7 +35,7 @@ namespace NcStateMachines
                 await controller.HttpContext.SignInAsync(CookieAuthenticationDefaults.AuthenticationScheme, principal);
                 // A full address of this host (the login view sends the page's own) goes on as its path and query.
                 var url = Uri.TryCreate(returnUrl, UriKind.Absolute, out var uri) && uri.Authority == controller.Request.Host.Value ? uri.PathAndQuery : returnUrl;
-                return redirect ? controller.LocalRedirect(string.IsNullOrEmpty(url) || !controller.Url.IsLocalUrl(url) ? "/" : url) : controller.Ok();
+                return redirect ? controller.LocalRedirect(string.IsNullOrEmpty(url) ? "/" : url) : controller.Ok();
             }
         }
 
