@@ -40,10 +40,10 @@ public static partial class JobList
         /// </summary>
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            int next = OverlayRenderer.Invoke(comp, builder, index);
-            builder.OpenElement(next, "div");
-            builder.AddAttribute(next + 1, "style", "position: relative; display: flex; flex-direction: column; gap: 8px; padding: 8px; ");
-            int seq = DslAdaptive.adapt.Run(AValModule.bind(new AddJobButtonFactory(hook, i18n), AValModule.map(LocationIdSelector.Instance, filter))).Invoke(comp, builder, next + 2);
+            builder.OpenElement(index, "div");
+            builder.AddAttribute(index + 1, "style", "position: relative; display: flex; flex-direction: column; gap: 8px; padding: 8px; ");
+            int next = OverlayRenderer.Invoke(comp, builder, index + 2);
+            int seq = DslAdaptive.adapt.Run(AValModule.bind(new AddJobButtonFactory(hook, i18n), AValModule.map(LocationIdSelector.Instance, filter))).Invoke(comp, builder, next);
             seq = DslAdaptive.adapt.Run(AValModule.bind(new SearchFieldFactory(hook, i18n, filter), AValModule.map(SearchTextSelector.Instance, filter))).Invoke(comp, builder, seq);
             seq = LocationListView.Create(hook, IsSpecificLocationType.Instance, AValModule.map(LocationIdProjector.Instance, filter), new LocationSelectionHandler(hook, filter)).Invoke(comp, builder, seq);
             builder.CloseElement();

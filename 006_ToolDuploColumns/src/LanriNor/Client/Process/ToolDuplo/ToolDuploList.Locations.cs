@@ -19,10 +19,14 @@ public static partial class ToolDuploList
         /// </summary>
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
-            int next = StyledOverlayRenderer.Invoke(comp, builder, index);
+            builder.OpenElement(index, "div");
+            builder.AddAttribute(index + 1, "style", "position: relative; ");
+            int next = StyledOverlayRenderer.Invoke(comp, builder, index + 2);
             var selected = AValModule.map(FuncConvert.FromFunc<ToolDuploFilter, FSharpOption<int>>(LocationIdSelector.LocationIdSelectorInstance.Invoke), Hooks.CreateFilterState(hook));
             var list = LocationListView.Create(hook, FuncConvert.FromFunc<MlocationDetail, bool>(_ => true), selected, new LocationSelectionHandler(hook));
-            return list.Invoke(comp, builder, next);
+            next = list.Invoke(comp, builder, next);
+            builder.CloseElement();
+            return next;
         }
     }
 }
