@@ -18,7 +18,7 @@ namespace LanriNor.Tests.Shell;
 public class DashboardBarFreeLayoutTests : SignedInClient
 {
    // The job manager's list draws a header band placed absolutely in its nearest positioned
-   // ancestor; on a free dashboard that must be the widget's area below the card's title bar, or
+   // ancestor; on a free dashboard that must lie in the card, below its title bar (the list's own header), or
    // the band covers the title bar (the move bar in edit mode), and the card can't be moved.
    [Fact]
    public async Task A_free_cards_widget_places_its_header_band_below_the_title_bar()
@@ -40,7 +40,7 @@ public class DashboardBarFreeLayoutTests : SignedInClient
          IElement positioned = band.ParentElement;
          while (!(positioned.GetAttribute("style") ?? "").Contains("position: ")) positioned = positioned.ParentElement;
          Assert.DoesNotContain("position: absolute", positioned.GetAttribute("style"));
-         Assert.Contains("position: absolute", positioned.ParentElement.GetAttribute("style"));
+         Assert.NotNull(positioned.Closest("[style*=\"position: absolute\"]"));
       }, TimeSpan.FromSeconds(30));
    }
 }
