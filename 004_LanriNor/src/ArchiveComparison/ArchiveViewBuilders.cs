@@ -560,7 +560,8 @@ internal static partial class ArchiveViewBuilders {
             var index1 = index;
             builder.OpenComponent<MudIconButton>(index1);
 
-            // 按钮的绝对定位和位移
+            // 按钮的绝对定位和位移; its z-index puts it over the folder panel that follows it (a
+            // positioned block whose grid reaches up under it once the dialog has no title bar).
             var index2 = index1 + 1;
             var index3 = stringBuilderPool.Get();
             try {
@@ -568,6 +569,7 @@ internal static partial class ArchiveViewBuilders {
                     .Append("position").Append(": ").Append("absolute").Append("; ")
                     .Append("top").Append(": ").Append(0).Append("px; ")
                     .Append("right").Append(": ").Append(0).Append("px; ")
+                    .Append("z-index").Append(": ").Append(1).Append("; ")
                     .Append("background-color").Append(": ").Append("var(--mud-palette-background)").Append("; ");
 
                 builder.AddAttribute(index2, "style", _0.ToString());

@@ -14,9 +14,10 @@ namespace AccountForms{
     internal static partial class AccountDialogs{
         /// <summary>
         /// Pinned to the top-right corner of the positioned parent. The palette background keeps
-        /// title text from showing through behind the icon.
+        /// title text from showing through behind the icon; the z-index keeps it over the form's
+        /// first field, which reaches under it.
         /// </summary>
-        private const string CloseButtonStyle = "position: absolute; top: 0px; right: 0px; background-color: var(--mud-palette-background); ";
+        private const string CloseButtonStyle = "position: absolute; top: 0px; right: 0px; z-index: 1; background-color: var(--mud-palette-background); ";
 
         /// <summary>
         /// MudBlazor takes Icon as inner SVG markup, so this string holds path elements with no svg

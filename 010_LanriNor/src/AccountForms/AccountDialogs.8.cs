@@ -53,10 +53,12 @@ namespace AccountForms {
       /// </summary>
       internal void Invoke(MouseEventArgs args) {
         global::MudBlazor.IDialogService service = dialog;
-        // The dialog is capped at the Small maximum width and stretched to fill it.
+        // The dialog is capped at the Small maximum width and stretched to fill it; no title bar:
+        // the user form draws its own title with its close button.
         global::MudBlazor.DialogOptions options = new global::MudBlazor.DialogOptions {
           MaxWidth = new Nullable<global::MudBlazor.MaxWidth>(global::MudBlazor.MaxWidth.Small),
-          FullWidth = new Nullable<bool>(true)
+          FullWidth = new Nullable<bool>(true),
+          NoHeader = new Nullable<bool>(true)
         };
         // A new renderer carrying the same user and isDeleting values is built on each click, so
         // every click opens a fresh dialog.

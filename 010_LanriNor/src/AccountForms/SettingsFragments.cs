@@ -525,9 +525,10 @@ namespace AccountForms
       internal void Invoke(MouseEventArgs args)
       {
         // ExtraExtraLarge gives the largest MudBlazor max width, so the user list gets room to lay
-        // out.
+        // out; no title bar: the user form draws its own title with its close button.
         DialogOptions options = new DialogOptions();
         options.MaxWidth = MaxWidth.ExtraExtraLarge;
+        options.NoHeader = true;
         LanriNor.Client.Share.Dialogs.ShowFunDialog(dialog, options, new ShareDialogProvider(store));
       }
     }

@@ -178,11 +178,13 @@ public class CNCComponent : ICNCComponent
         var onClick = FSharpFunc<Unit, Unit>.FromConverter(_ =>
         {
             // The detail opens full screen and Escape closes it; the dialog's own close function
-            // becomes the content's onClose.
+            // becomes the content's onClose. No title bar: the detail draws its own header with
+            // its close button.
             var options = new DialogOptions
             {
                 FullScreen = true,
-                CloseOnEscapeKey = true
+                CloseOnEscapeKey = true,
+                NoHeader = true
             };
             Dialogs.ShowFunDialog(dialog, options, FSharpFunc<Dialogs.FunDialogProps, NodeRenderFragment>.FromConverter(ctx =>
                 ((ICNCComponent)this).NCFolderDetailDialog(ctx.Close, jobIds, ncFolderNr, hideJobBtn)));

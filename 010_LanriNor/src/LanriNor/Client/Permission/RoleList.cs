@@ -22,8 +22,9 @@ public static partial class RoleList
     private const string CloseIconSvg =
         "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 6.41L17.59 5 12 10.59 6.41 5 5 6.41 10.59 12 5 17.59 6.41 19 12 13.41 17.59 19 19 17.59 13.41 12z\"/>";
 
+    // The z-index keeps the close button over the role name field, which reaches under it.
     private const string CloseButtonStyle =
-        "position: absolute; top: 0px; right: 0px; background-color: var(--mud-palette-background); ";
+        "position: absolute; top: 0px; right: 0px; z-index: 1; background-color: var(--mud-palette-background); ";
 
     private const string ChevronIconSvg =
         "<path d=\"M0 0h24v24H0V0z\" fill=\"none\"/><path d=\"M8.59 16.59L13.17 12 8.59 7.41 10 6l6 6-6 6-1.41-1.41z\"/>";
@@ -44,9 +45,10 @@ public static partial class RoleList
     {
         // The i18n value is taken from the share store at the moment the dialog opens.
         var i18n = ShareStore.GetI18n(store).Value;
+        // No title bar: the role form draws its own title with its close button.
         Dialogs.ShowFunDialog(
             dialog,
-            new DialogOptions(),
+            new DialogOptions { NoHeader = true },
             new EditRoleFormFunc(isDeleting, editingRole, hook, accountApi, i18n));
     }
 
