@@ -46,7 +46,8 @@ public static class Dialogs
 
     /// <summary>
     /// The component MudBlazor shows as the dialog: it renders RenderFn's fragment (usually a
-    /// MudDialog) with the props of its own dialog instance.
+    /// MudDialog) with the props of its own dialog instance, inside a focus trap that takes the
+    /// focus on open as a MudDialog does (the dialog instance hears Escape only from inside it).
     /// </summary>
     public class FunDialogHost : ComponentBase
     {
@@ -61,7 +62,10 @@ public static class Dialogs
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             var props = new FunDialogProps(id, FuncConvert.FromAction(() => MudDialog?.Close()));
-            RenderFn.Invoke(props).Invoke(this, builder, 0);
+            builder.OpenComponent<MudFocusTrap>(0);
+            builder.AddAttribute(1, "DefaultFocus", DefaultFocus.Element);
+            builder.AddAttribute(2, "ChildContent", (RenderFragment)(b => RenderFn.Invoke(props).Invoke(this, b, 0)));
+            builder.CloseComponent();
         }
     }
 
