@@ -60,9 +60,14 @@ public static partial class NCFileExplorer
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = new DialogHeaderRenderer(onClose, dialogTitle).Invoke(comp, builder, index);
+            // The dialog is a flex column of the window's height: the viewer takes what the header,
+            // the arrows and Save leave (it may shrink below its content), so Save stays in view.
+            builder.OpenElement(next, "div");
+            builder.AddAttribute(next + 1, "style", "flex: 1; min-height: 0; overflow: auto; ");
             next = DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<FSharpValueOption<NCFolderObjectFile>, NodeRenderFragment>(file => file.IsSome
                 ? BuildFileViewer(sysComp, cncComp, toolComp, i18n, dialog, dialogActionsSectionName, ncFileUpdatorProps, file, null)
-                : new NodeRenderFragment(IndexPassthroughRenderer.Invoke)), selectedFile)).Invoke(comp, builder, next);
+                : new NodeRenderFragment(IndexPassthroughRenderer.Invoke)), selectedFile)).Invoke(comp, builder, next + 2);
+            builder.CloseElement();
             next = new BackIconButtonRenderer(selectedFile, files).Invoke(comp, builder, next);
             next = new ForwardIconButtonRenderer(selectedFile, files).Invoke(comp, builder, next);
             next = DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<bool, NodeRenderFragment>(isChanged => isChanged
