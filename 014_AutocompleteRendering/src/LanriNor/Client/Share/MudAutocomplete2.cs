@@ -14,6 +14,10 @@ namespace LanriNor.Client.Share
     /// </summary>
     public class MudAutocomplete2<T> : MudAutocomplete<T>
     {
+        // An item taken from the open list (Enter, Tab, a click, makeScannerSupport's first item)
+        // is handed on even when it equals the Value, which MudBlazor hands on only when it
+        // differs: a step gone back to keeps its text as the Value.
+        protected override Task SetValueAsync(T value, bool updateText = true, bool force = false) => base.SetValueAsync(value, updateText, force || Open);
     }
 
     [CompilationMapping(SourceConstructFlags.Module)]
