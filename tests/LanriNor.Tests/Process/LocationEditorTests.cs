@@ -32,7 +32,8 @@ public class LocationEditorTests : LocationServerContext
       dialogs.WaitForAssertion(() => dialogs.FindAll("button").First(b => b.TextContent.Contains("Common.BtnSave") && !b.HasAttribute("disabled")).Click(), Wait);
 
       dialogs.WaitForAssertion(() => Assert.Equal("Tool crib north", Db(db => db.Locations.Single(l => l.LocationId == cribId).Name)), Wait);
-      var places = Db(db => db.LocationPlaces.Where(p => p.LocationId == cribId).OrderBy(p => p.Id).Select(p => new { p.Name, p.Dim2 }).ToList());
+      // Each place is stored by its own request: the edited one may land after the name.
+      var places = Waits.PollSync(() => Db(db => db.LocationPlaces.Where(p => p.LocationId == cribId).OrderBy(p => p.Id).Select(p => new { p.Name, p.Dim2 }).ToList()), p => p.Count == 5 && p[0].Dim2 == 7);
       Assert.Equal(new[] { "A1", "A2", "A3", "A4", "A5" }, places.Select(p => p.Name));
       Assert.Equal(7, places[0].Dim2);
    }
