@@ -49,7 +49,15 @@ public class MinStockTests : LogisticsContext
         var grid = view.FindComponent<MudDataGrid<LanriNor.Client.Logistics.Analysis.SitePartMinStockBrief>>().Instance;
         var firstRendered = grid.GetType().GetField("_isFirstRendered", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         Assert.True(Waits.PollSync(() => (bool)firstRendered.GetValue(grid), x => x));
-        view.WaitForAssertion(() => view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript").Click(), TimeSpan.FromSeconds(30));
+        // Sent again only when it reached no handler: a second click would sort the other way.
+        Exception failed = null;
+        view.WaitForAssertion(() =>
+        {
+            var header = view.FindAll("span.sortable-column-header").Single(x => x.TextContent == "WT.Part.txtDescript");
+            try { header.Click(); }
+            catch (Exception e) when (e is not Bunit.Rendering.UnknownEventHandlerIdException and not MissingEventHandlerException) { failed = e; }
+        }, TimeSpan.FromSeconds(30));
+        Assert.Null(failed);
 
         view.WaitForAssertion(() => Assert.InRange(view.Markup.IndexOf("Drill D8.5"), 0, view.Markup.IndexOf("End mill D10 Z4")), TimeSpan.FromSeconds(30));
     }
