@@ -8,7 +8,8 @@ using Xunit;
 
 namespace LanriNor.Tests.CNC;
 
-/// The CNC file editor's save as the archive sends it: the new text without a new name.
+/// The CNC file editor's save as the archive sends it: the new text without a new name, read back
+/// past the browser's cache.
 public class CncFileEditRouteTests(SignedInServer server) : IClassFixture<SignedInServer>
 {
    [Fact]
@@ -22,7 +23,8 @@ public class CncFileEditRouteTests(SignedInServer server) : IClassFixture<Signed
 
       var put = await client.PutAsJsonAsync($"/api/v1/NCFiles/html/{nr}", "G0 X0\nG4");
       Assert.True(put.IsSuccessStatusCode, put.StatusCode + await put.Content.ReadAsStringAsync());
-      Assert.Equal("G0 X0\nG4", await client.GetStringAsync($"/api/v1/NCFiles/{nr}/Content"));
+      var read = await client.GetAsync($"/api/v1/NCFiles/{nr}/Content");
+      Assert.Equal(("G0 X0\nG4", true), (await read.Content.ReadAsStringAsync(), read.Headers.CacheControl?.NoStore));
       var file = server.Factory.Services.CreateScope().ServiceProvider.GetRequiredService<LanriNor.Data.WTDataContext>().NcobjectsFiles.Single(x => x.Nr == nr);
       Assert.Equal((name, 1), (file.FileName, file.Revision));
    }

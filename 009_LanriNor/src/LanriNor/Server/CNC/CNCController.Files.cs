@@ -45,6 +45,7 @@ public partial class CNCController
             return NotFound();
         if (!new FileExtensionContentTypeProvider().TryGetContentType(file.FileName, out var type))
             type = "text/plain";
+        Response.Headers.CacheControl = "no-store"; // a saved file is read again at once (editor, preview)
         return isForDownload == true ? PhysicalFile(path, type, file.FileName) : PhysicalFile(path, type);
     }
 
