@@ -22,9 +22,6 @@ public class JobBandTests : DuploServerContext
       cut.WaitForAssertion(() => Assert.NotEmpty(cut.FindAll(".mud-list-item")), TimeSpan.FromSeconds(30));
 
       var band = cut.FindAll("div").Single(d => (d.GetAttribute("style") ?? "").Contains("--mud-palette-tertiary"));
-      var holder = band.ParentElement;
-      while (holder != null && !(holder.GetAttribute("style") ?? "").Contains("position: relative"))
-         holder = holder.ParentElement;
-      Assert.NotNull(holder);
+      Assert.NotNull(band.ParentElement.Closest("[style*=\"position: relative\"]"));
    }
 }
