@@ -814,9 +814,9 @@ public static class Db
         builder.OpenComponent<MudTextField<string>>(index);
         int index1 = index + 1;
         AttrRenderFragment label = new AttrRenderFragment(new PasswordLabelAttr(this.i18n.tran("Database.Password", new object[0])).Invoke);
-        // The field is filled from the stored password value, which the change handler always
-        // writes as aesEncrypt output.
-        AttrRenderFragment value = new AttrRenderFragment(new PasswordValueAttr(label, setting.password).Invoke);
+        // The field starts empty because the stored value is aesEncrypt output. Typed text
+        // replaces the stored password as a whole.
+        AttrRenderFragment value = new AttrRenderFragment(new PasswordValueAttr(label, "").Invoke);
         // The Password input type wraps the value and label attributes, so all three attributes
         // are emitted in sequence before ValueChanged.
         AttrRenderFragment attrs = new AttrRenderFragment(new PasswordInputTypeAttr(value).Invoke);
