@@ -438,9 +438,12 @@ public static partial class Utils
     /// </summary>
     internal static PropertyInfo[] GetCachedProperties(object value, Type ty, Unit unitVar0)
     {
-      if (!propertiesMap.ContainsKey(ty))
-        propertiesMap[ty] = value.GetType().GetProperties();
-      return propertiesMap[ty];
+      lock (propertiesMap)
+      {
+        if (!propertiesMap.ContainsKey(ty))
+          propertiesMap[ty] = value.GetType().GetProperties();
+        return propertiesMap[ty];
+      }
     }
 
     [CompilationArgumentCounts(new int[] {1, 1, 1})]
