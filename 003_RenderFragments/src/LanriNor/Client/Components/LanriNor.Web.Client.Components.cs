@@ -280,12 +280,12 @@ namespace LanriNor.Client.Components
     public WTDashboardApi(AppHttpClient http) => this.http = http;
 
     /// <summary>
-    /// Both id and name are inserted into the path without escaping, so a name holding "/" or "?"
-    /// changes the route that is called.
+    /// The id is inserted into the path as is; the name is escaped, so a name holding "/" or "?"
+    /// stays part of the name segment.
     /// </summary>
     public Task<FSharpResult<string, HttpError>> Copy(string id, string name)
     {
-      return this.http.Post<Unit, string>($"/api/wt-dashboards/{id}/copying/{name}", (Unit) null, null, null);
+      return this.http.Post<Unit, string>($"/api/wt-dashboards/{id}/copying/{Uri.EscapeDataString(name)}", (Unit) null, null, null);
     }
   }
 }
