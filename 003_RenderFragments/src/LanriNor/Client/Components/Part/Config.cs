@@ -20,9 +20,8 @@ public static partial class Config
         new NodeRenderFragment((comp, builder, index) =>
         {
             builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-            // A fresh GUID key on every render makes Blazor treat the DI component as new each
-            // time, discarding its previous state.
-            var key = "DIComponent-" + Guid.NewGuid().ToString();
+            // A stable key lets Blazor keep the DI component and its state across re-renders.
+            var key = "DIComponent-config";
             builder.SetKey(key);
             builder.AddAttribute(index + 1, "RenderFn",
                 FuncConvert.FromFunc<Tuple<IComponentHook, IShareStore>, Task<NodeRenderFragment>>(services => LoadConfig(props, services)));
