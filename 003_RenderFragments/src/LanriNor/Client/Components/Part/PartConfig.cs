@@ -8,10 +8,12 @@ namespace LanriNor.Client.Components.Part;
 /// Immutable part print setting with value equality and ordering over its single flag.
 /// </summary>
 [Serializable]
+[CompilationMapping(SourceConstructFlags.RecordType)]
 public sealed class PartConfig : IEquatable<PartConfig>, IStructuralEquatable, IComparable<PartConfig>, IComparable, IStructuralComparable
 {
     internal bool autoPrintEnabled;
 
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public bool AutoPrintMarkReport => autoPrintEnabled;
 
     public PartConfig(bool autoPrintMarkReport)
