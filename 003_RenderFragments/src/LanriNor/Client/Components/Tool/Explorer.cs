@@ -19,9 +19,9 @@ namespace LanriNor.Client.Components.Tool
                 // which builds the explorer from them.
                 builder.OpenComponent<DIComponent<Tuple<IComponentHook, IDialogService, NavigationManager>>>(index);
                 var sequence = index + 1;
-                // Each render produces a new Guid key, so Blazor sees a different component
+                // The key stays the same across renders, so Blazor keeps the same component
                 // identity every time this fragment is rebuilt.
-                builder.SetKey("DIComponent-" + Guid.NewGuid().ToString());
+                builder.SetKey("DIComponent-Explorer");
                 builder.AddAttribute(sequence, "RenderFn",
                     FuncConvert.FromFunc<Tuple<IComponentHook, IDialogService, NavigationManager>, Task<NodeRenderFragment>>(services => RenderExplorer(props, services)));
                 sequence++;
