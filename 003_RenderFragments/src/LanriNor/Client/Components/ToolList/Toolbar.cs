@@ -964,10 +964,9 @@ namespace LanriNor.Client.Components.ToolList
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore, ISystemComponent>>>(index);
-                // A new Guid is made each time this fragment runs, so the key never matches the
-                // previous render. Blazor then treats the DIComponent as a new instance and drops
-                // the state of the one before.
-                string key = "DIComponent-" + Guid.NewGuid().ToString();
+                // The key is the same on every render, so Blazor keeps the same DIComponent
+                // instance and its state.
+                string key = "DIComponent-Toolbar";
                 AttrRenderFragment keyFragment = new AttrRenderFragment(new KeyedFragment(key).Invoke);
                 int next = keyFragment.Invoke(comp, builder, index + 1);
                 // RenderFn is a shared static instance. Per-render data comes only from the
