@@ -140,9 +140,11 @@ internal static partial class AnalysisFunctions
 				builder = select.Append(',');
 			}
 			builder = select.Append(item);
-			// Only the first path of a group decides whether a nested expand is built. For "a",
-			// "a.b" at depth 0 the group "a" starts with "a", so no expand is written for "b".
-			if (SeqModule.Length(item2) > 0 && SeqModule.Item(0, item2).Split('.').Length > Depth + 1)
+			// The paths of a group that go deeper than this level decide whether a nested expand
+			// is built, and only they are passed down. For "a", "a.b" at depth 0 an expand is
+			// written for "b".
+			List<string> deeper = item2.Where(p => p.Split('.').Length > Depth + 1).ToList();
+			if (deeper.Count > 0)
 			{
 				if (expand.Length > 0)
 				{
@@ -153,7 +155,7 @@ internal static partial class AnalysisFunctions
 				// Recurses one level deeper with fresh builders, so the nested select and expand
 				// are written inside the parentheses. For "a.b", "a.c", "d" at depth 0 this gives
 				// select "a,d" and expand "a($select=b,c)".
-				BuildSelectExpand(Depth + 1, builder, innerExpand, item2);
+				BuildSelectExpand(Depth + 1, builder, innerExpand, deeper);
 				System.Text.StringBuilder expanded = expand.Append(item).Append("($select=").Append(builder.ToString());
 				string str = ((object)innerExpand).ToString();
 				// The ";$expand=" part is added only when the deeper level produced one, giving
