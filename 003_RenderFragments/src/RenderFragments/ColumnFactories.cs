@@ -74,7 +74,7 @@ namespace RenderFragments
 		/// </summary>
 		internal static bool ToolListsEqualsWithComparer(ToolLists _arg1_this, ToolLists obj, System.Collections.IEqualityComparer comp, Unit unitVar)
 		{
-			if (_arg1_this.toolListNr == obj.toolListNr)
+			if (_arg1_this.toolListNr == obj.toolListNr && _arg1_this.nr == obj.nr)
 			{
 				if (_arg1_this.toolNr == obj.toolNr)
 				{
@@ -141,12 +141,12 @@ namespace RenderFragments
 		}
 
 		/// <summary>
-		/// Does not compare nr, toolListNr or toolNr, so two rows that differ only in those fields
-		/// count as equal here but not in ToolListsEqualsWithComparer.
+		/// Compares the same fields as ToolListsEqualsWithComparer, so rows that are equal here also
+		/// hash the same.
 		/// </summary>
 		internal static bool ToolListsEquals(ToolLists _arg1_this, ToolLists obj, Unit unitVar)
 		{
-			if (_arg1_this.pos == obj.pos)
+			if (_arg1_this.toolListNr == obj.toolListNr && _arg1_this.nr == obj.nr && _arg1_this.toolNr == obj.toolNr && _arg1_this.pos == obj.pos)
 			{
 				if (_arg1_this.t == obj.t)
 				{
