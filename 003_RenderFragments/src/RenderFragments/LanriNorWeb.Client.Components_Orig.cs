@@ -769,10 +769,13 @@ namespace RenderFragments
                 CommonExtensions.AddToObservable<Unit>(hook.OnFirstAfterRender, new OnFirstRenderHandler(hook));
                 IStoreManager storeManager = (IStoreManager)LanriNor.Client.Share.Hooks.GetShareStore(hook);
                 IAdaptiveValue<FSharpOption<ClassGroups3Cuo>> selectedClass3 = storeManager.CreateCVal<FSharpOption<ClassGroups3Cuo>>("SelectedClass3", null);
-                // Every change of the shared "SelectedClass3" value calls onSelect with the new
+                // In auto mode, every change of the shared "SelectedClass3" value calls onSelect with the new
                 // class; the lazy callback is registered with the hook's dispose list so it stops
                 // when the component is torn down.
-                hook.AddDispose(DslAdaptive.Extensions.AddLazyCallback<FSharpOption<ClassGroups3Cuo>>(selectedClass3, new SelectHandler(this.onSelect)));
+                if (autoSelectValue)
+                {
+                    hook.AddDispose(DslAdaptive.Extensions.AddLazyCallback<FSharpOption<ClassGroups3Cuo>>(selectedClass3, new SelectHandler(this.onSelect)));
+                }
                 return Task.FromResult<NodeRenderFragment>(new NodeRenderFragment(new ToolTypeDialogBuilder(this.onClose, this.onSelect, hook, i18n, autoSelectValue).Invoke));
             }
         }
