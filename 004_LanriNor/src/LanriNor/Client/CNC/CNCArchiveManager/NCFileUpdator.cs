@@ -543,6 +543,8 @@ public static partial class NCFileUpdator
         public FSharpRef<FSharpOption<StandaloneCodeEditor>> editorRef;
         public FSharpRef<bool> isReadonly;
         public LoadingState<string> fileContent;
+        private static int lastKey;
+        private readonly int key;
 
         internal EditorViewBuilder(
             NCFileUpdatorProps props,
@@ -556,6 +558,8 @@ public static partial class NCFileUpdator
             this.editorRef = editorRef;
             this.isReadonly = isReadonly;
             this.fileContent = fileContent;
+            // Only a loaded text takes a new key; while loading or reloading the editor keeps its key.
+            key = fileContent.IsLoaded ? System.Threading.Interlocked.Increment(ref lastKey) : lastKey;
         }
 
         public override IAdaptiveValue<NodeRenderFragment> Invoke(bool isSaving)
@@ -576,11 +580,11 @@ public static partial class NCFileUpdator
             var optionsAttr = new AttrRenderFragment(new EditorOptionsAttributeRenderer(optionsFactory).Invoke);
             var innerAttr = new AttrRenderFragment(new InnerRenderWrapper(optionsAttr).Invoke);
             var changedAttr = new AttrRenderFragment(new ContentChangedAttributeRenderer(props, innerAttr).Invoke);
-            // The editor is keyed on the hash of the shown text, so a different loaded text gives
-            // a new key and Blazor recreates the editor; construction options such as the initial
+            // The editor is keyed per loaded text, so every loaded text, even one equal to the
+            // previous, gives a new key and Blazor recreates the editor; construction options such as the initial
             // value are applied only when the editor is created, so without the key a reload would
             // keep showing the old text.
-            var keyedAttr = new AttrRenderFragment(new KeyedRenderer(changedAttr, contentStr.GetHashCode()).Invoke);
+            var keyedAttr = new AttrRenderFragment(new KeyedRenderer(changedAttr, key).Invoke);
             var referenceRender = new PostRenderFragment(new EditorReferenceRenderer(editorRef).Invoke);
 
             IAdaptiveValue<NodeRenderFragment> editorView =
