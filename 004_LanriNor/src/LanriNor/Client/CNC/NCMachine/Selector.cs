@@ -481,10 +481,9 @@ namespace LanriNor.Client.CNC.NCMachine
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-                // A fresh Guid is generated on every render, so the key differs each time and
-                // Blazor treats the DIComponent as a new instance rather than reusing the previous
-                // one, rebuilding its state.
-                string key = "DIComponent-" + Guid.NewGuid().ToString();
+                // The key stays the same on every render, so Blazor reuses the previous
+                // DIComponent instance and keeps its state.
+                string key = "DIComponent-NCMachine.Selector";
                 AttrRenderFragment keyed = new AttrRenderFragment(new KeyedRenderer(key).Invoke);
                 // The key is applied at index + 1 because index itself was consumed by
                 // OpenComponent; the returned value is the next free sequence number.
