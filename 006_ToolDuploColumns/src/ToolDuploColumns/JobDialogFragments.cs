@@ -485,10 +485,10 @@ internal static class JobDialogFragments
         {
             builder.OpenComponent<DIComponent<IComponentHook>>(index);
 
-            // A new Guid is drawn on every render of this host. The key therefore never matches
-            // the previous one, and Blazor disposes the DIComponent and creates a fresh one each
-            // time. Hook state inside it, such as the I18n lookup, starts over on each render.
-            string key = "DIComponent-" + Guid.NewGuid().ToString();
+            // The key is built from the sequence number, so it stays the same across renders of
+            // this host. Blazor then keeps the same DIComponent, and hook state inside it, such as
+            // the I18n lookup and the job table state, survives a re-render.
+            string key = "DIComponent-" + index.ToString();
             var keyed = new AttrRenderFragment(new KeyedFragment(key).Invoke);
             int next = keyed.Invoke(comp, builder, index + 1);
 
