@@ -260,13 +260,13 @@ namespace ToolDuploColumns {
                 tb.OpenElement(0, "span");
                 JobBrief job = ctx.Item.jobBrief;
                 Color color;
-                // Overdue (red) when the job has already ended, or when its prep day is before
-                // today even if the end is still ahead. This check runs first, so a running job
-                // whose prep started on an earlier day shows as an error, not as primary.
-                if (job.endDateTime < DateTime.Now || job.prepDateTime.Date < DateTime.Now.Date) {
-                    color = Color.Error;
-                } else if (job.prepDateTime < DateTime.Now && job.endDateTime > DateTime.Now) {
+                // A running job shows as primary, even when its prep started on an earlier day.
+                // Otherwise it is overdue (red) when the job has already ended, or when its prep
+                // day is before today.
+                if (job.prepDateTime < DateTime.Now && job.endDateTime > DateTime.Now) {
                     color = Color.Primary;
+                } else if (job.endDateTime < DateTime.Now || job.prepDateTime.Date < DateTime.Now.Date) {
+                    color = Color.Error;
                 } else if (job.prepDateTime > DateTime.Now) {
                     color = Color.Info;
                 } else {
