@@ -250,11 +250,11 @@ static class RecordComparers
     return false;
   }
   /// <summary>
-  /// Equality used for plain Equals. Unlike DuploValueEquals it skips id, and it treats two NaN
+  /// Equality used for plain Equals. Like DuploValueEquals it checks id, and it treats two NaN
   /// toolLife values as equal, so Equals stays reflexive.
   /// </summary>
   internal static bool DuploEqualityER(global::LanriNor.Client.Process.DuplicatesTransfer.ToolDuplo @this, global::LanriNor.Client.Process.DuplicatesTransfer.ToolDuplo obj, Unit unitVar) {
-    if (@this.typeCode == obj.typeCode) {
+    if (@this.id == obj.id && @this.typeCode == obj.typeCode) {
       if (@this.duploNr == obj.duploNr) {
         double toolLife = @this.toolLife;
         double otherToolLife = obj.toolLife;
