@@ -28,17 +28,16 @@ public static class Startup
     {
         try
         {
-            // Enumerating MainModule can throw for processes this account may not inspect; that
-            // exception surfaces here or lazily when the sequence is iterated.
-            var ps = Process.GetProcessesByName(name).Where(x => x.MainModule != null && x.MainModule.FileName.Contains(dir));
+            // Enumerating MainModule can throw for processes this account may not inspect; the
+            // sequence is materialized here so that exception surfaces inside this try.
+            var ps = Process.GetProcessesByName(name).Where(x => x.MainModule != null && x.MainModule.FileName.Contains(dir)).ToList();
             // Where never yields null, so this always returns Ok, with an empty sequence when
             // nothing matches the name and folder.
             return ps is null ? FSharpResult<IEnumerable<Process>, string>.NewError("Not Found") : FSharpResult<IEnumerable<Process>, string>.NewOk(ps);
         }
         catch (Exception ex)
         {
-            // Only failures raised while building the query land here; filtering runs later,
-            // outside this try.
+            // Failures raised while building or filtering the query land here.
             return FSharpResult<IEnumerable<Process>, string>.NewError(ex.ToString());
         }
     }
