@@ -24,7 +24,7 @@ internal static class CacheLoaders {
       entry.Value = dataPath;
       // Each access within ten minutes restarts the expiry.
       entry.SlidingExpiration = TimeSpan.FromMinutes(10);
-      return dataPath.DataPath;
+      return dataPath?.DataPath;
     }
   }
 }
