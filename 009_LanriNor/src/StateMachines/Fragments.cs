@@ -539,7 +539,7 @@ namespace StateMachines
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenElement(index, "script");
-                string src = "/_content/" + "LanriNor.Web" + ".client.components/devexpress/scripts.js";
+                string src = "/_content/" + "LanriNor.Web" + ".Client.Components/devexpress/scripts.js";
                 builder.AddAttribute(index + 1, "src", src);
                 builder.CloseElement();
                 return index + 2;
@@ -554,7 +554,7 @@ namespace StateMachines
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenElement(index, "script");
-                string src = "/_content/" + "LanriNor.Web" + ".client.components/devexpress/d3-funnel/d3.v4.min.js";
+                string src = "/_content/" + "LanriNor.Web" + ".Client.Components/devexpress/d3-funnel/d3.v4.min.js";
                 builder.AddAttribute(index + 1, "src", src);
                 builder.CloseElement();
                 return index + 2;
@@ -566,8 +566,8 @@ namespace StateMachines
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenElement(index, "script");
-                // This path spells the content folder as "Client.Components", while the other two
-                // scripts use "client.components". Static web asset paths may be matched
+                // This path and the other two scripts spell the content folder "Client.Components", as the
+                // package id (the assembly name) does. Static web asset paths may be matched
                 // case-sensitively on some hosts, so keep these spellings consistent with the
                 // deployed folder names.
                 string src = "/_content/" + "LanriNor.Web" + ".Client.Components/devexpress/d3-funnel/d3-funnel.min.js";
