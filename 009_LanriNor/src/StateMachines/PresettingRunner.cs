@@ -16,10 +16,12 @@ namespace StateMachines
             proc.StartInfo.RedirectStandardOutput = true;
             proc.StartInfo.RedirectStandardError = true;
             // Each line is appended without a separator, and e.Data is null at end of stream.
-            proc.OutputDataReceived += (sender, e) => outSB.Append(e.Data);
+            proc.OutputDataReceived += (sender, e) => { lock (outSB) outSB.Append(e.Data); };
+            proc.ErrorDataReceived += (sender, e) => { lock (outSB) outSB.Append(e.Data); };
 
             bool started = proc.Start();
             proc.BeginOutputReadLine();
+            proc.BeginErrorReadLine();
 
             // WaitForExit waits at most 3600000 ms, one hour; the started result is overwritten
             // here. The timed wait does not wait for the output handler, the untimed one does, so
