@@ -641,10 +641,9 @@ namespace AccountForms
             internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
                 builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-                // A fresh key is drawn on every render, so Blazor never matches this component to
-                // the one from the previous render and rebuilds it, rerunning the factory and
-                // losing its state, each time the parent renders.
-                string key = "DIComponent-" + Guid.NewGuid().ToString();
+                // The same key is used on every render, so Blazor matches this component to the
+                // one from the previous render and keeps its state when the parent renders.
+                string key = "DIComponent-" + nameof(LoginFactory);
                 var keyAttr = new AttrRenderFragment(new KeyedFragment(key).Invoke);
                 // The key fragment writes no frame and hands back the same index, so the
                 // attributes that follow start at index + 1.
