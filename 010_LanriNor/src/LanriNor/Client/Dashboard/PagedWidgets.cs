@@ -108,7 +108,7 @@ namespace LanriNor.Client.Dashboard
                 {
                     var table = store.UseWidgetDataUpdatedCounter();
                     var countWithKey = AValModule.map(
-                        FuncConvert.FromFunc<FSharpMap<int, int>, FSharpOption<int>>(t => MapModule.TryFind(key, t)),
+                        FuncConvert.FromFunc<FSharpMap<int, int>, FSharpOption<int>>(t => MapModule.TryFind(item.Id, t)),
                         table);
                     return AValModule.bind(
                         FuncConvert.FromFunc<FSharpOption<int>, IAdaptiveValue<NodeRenderFragment>>(
