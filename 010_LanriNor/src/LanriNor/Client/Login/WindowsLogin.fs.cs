@@ -514,7 +514,7 @@ public static partial class WindowsLogin
                 // false.
                 string actionUrl =
                   "/api/login/windows?returnUrl="
-                  + returnUrl
+                  + Uri.EscapeDataString(returnUrl)
                   + "&wasm="
                   + JsInterop.IsWasm(js).ToString().ToLower();
                 var formAttrs =
@@ -572,12 +572,12 @@ public static partial class WindowsLogin
             var store = x.Item2;
             var js = x.Item3;
             var http = x.Item4;
-            // returnUrl is concatenated without encoding, so a value holding '&' or '#' changes
-            // the query string. Example: returnUrl "/home" outside the browser-hosted mode gives
-            // "/api/login/windows?returnUrl=/home&wasm=false".
+            // returnUrl is percent-encoded, so a value holding '&' or '#' stays inside its
+            // parameter. Example: returnUrl "/home" outside the browser-hosted mode gives
+            // "/api/login/windows?returnUrl=%2Fhome&wasm=false".
             string url =
               "/api/login/windows?returnUrl="
-              + returnUrl
+              + Uri.EscapeDataString(returnUrl)
               + "&wasm="
               + JsInterop.IsWasm(js).ToString().ToLower();
             // The view is bound to the shared I18n value, so it is rebuilt when the language
