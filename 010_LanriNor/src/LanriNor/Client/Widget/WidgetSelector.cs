@@ -1001,9 +1001,9 @@ public static partial class WidgetSelector {
 
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
             builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-            // The key is built from a fresh Guid each time this fragment renders, so two renders
-            // never produce the same key for the DIComponent.
-            string key = "DIComponent-" + Guid.NewGuid().ToString();
+            // The key stays the same across renders, so the DIComponent and its state are kept
+            // when the parent re-renders.
+            string key = "DIComponent-WidgetSelector";
             var keyAttr = new AttrRenderFragment(new WidgetKeyRenderer(key).Invoke);
             int next = keyAttr.Invoke(comp, builder, index + 1);
             // The render function receives the hook and share store resolved by DIComponent and
