@@ -62,8 +62,7 @@ namespace App.Ordering {
 
     /// <summary>
     /// These are the second half of the comparer-based field checks, split off from
-    /// TransactionItemComparerEquals. nrValue is hashed but never compared, so items that differ
-    /// only in nrValue are equal and share a hash bucket.
+    /// TransactionItemComparerEquals. nrValue is compared there, before these fields.
     /// </summary>
     internal static bool TransactionItemFieldsEqual(LanriNor.Client.Logistics.Histories.TransactionItem @this,
         LanriNor.Client.Logistics.Histories.TransactionItem obj, IEqualityComparer comp,
@@ -90,7 +89,8 @@ namespace App.Ordering {
       LanriNor.Client.Logistics.Histories.TransactionItem obj, IEqualityComparer comp, Unit unitVar) {
       // partInfo is compared through the comparer, so a null on one side only is handled by the F#
       // generic equality rules and not by a direct dereference here.
-      return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.tidValue, obj.tidValue)
+      return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.nrValue, obj.nrValue)
+          && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.tidValue, obj.tidValue)
           && @this.partIdValue == obj.partIdValue
           && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.partInfo, obj.partInfo)
           && LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, @this.accountNrToValue, obj.accountNrToValue)
@@ -174,9 +174,8 @@ namespace App.Ordering {
 
     /// <summary>
     /// This is ER-semantics equality with no comparer. Under ER semantics a NaN float field equals
-    /// itself, so an item with NaN amounts still equals its own copy. This version leaves out
-    /// tidValue, partIdValue, partInfo, the account numbers, actionTypeNrValue and valueAmount, so
-    /// it is looser than TransactionItemComparerEquals.
+    /// itself, so an item with NaN amounts still equals its own copy. This version checks the same
+    /// fields as TransactionItemComparerEquals.
     /// </summary>
     internal static bool TransactionItemEquals(LanriNor.Client.Logistics.Histories.TransactionItem @this,
       LanriNor.Client.Logistics.Histories.TransactionItem obj, Unit unitVar) {
@@ -191,7 +190,15 @@ namespace App.Ordering {
           && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.priceValue, obj.priceValue)
           && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.totalPriceValue, obj.totalPriceValue)
           && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.commissionNavigation, obj.commissionNavigation)
-          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.addressNavigation, obj.addressNavigation);
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.addressNavigation, obj.addressNavigation)
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.valueAmount, obj.valueAmount)
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.actionTypeNrValue, obj.actionTypeNrValue)
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.accountNrFromValue, obj.accountNrFromValue)
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.accountNrToValue, obj.accountNrToValue)
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.partInfo, obj.partInfo)
+          && @this.partIdValue == obj.partIdValue
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.tidValue, obj.tidValue)
+          && LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(@this.nrValue, obj.nrValue);
     }
 
     internal static bool PartInfoEquals(LanriNor.Client.Logistics.Histories.PartInfo @this,
