@@ -19,10 +19,10 @@ namespace LanriNor.Tests.Logistics;
 public class MinStockTests : LogisticsContext
 {
     /// Stock 5 under a minimum of 8: without an order lot the shortfall (3); with a lot smaller
-    /// than the minimum whole lots, one more than the shortfall needs ((8 - 5) / 3 + 1 = 2 lots of
-    /// 3); with a larger lot one lot.
+    /// than the minimum the shortfall rounded up to whole lots (8 - 5 = 3 is one lot of 3); with a
+    /// larger lot one lot.
     [Theory]
-    [InlineData(3, 6)]
+    [InlineData(3, 3)]
     [InlineData(0, 3)]
     [InlineData(10, 10)]
     public async Task The_minimum_stock_table_lists_a_part_the_server_has_under_its_minimum_with_an_order_suggestion(int orderQuant, int suggested)

@@ -129,10 +129,9 @@ internal static partial class ColumnFactory
       }
       else if (Cell.Item.orderQuant < Cell.Item.orderMin)
       {
-        // Rounds the shortfall up to whole lots with one lot more than the integer quotient, so an
-        // exact multiple still gains a lot: min 10, stock 3, lot 4 gives (7/4+1)*4 = 8; min 10,
-        // stock 2, lot 4 gives (8/4+1)*4 = 12.
-        quantity = ((Cell.Item.orderMin - Cell.Item.stockCount) / Cell.Item.orderQuant + 1) * Cell.Item.orderQuant;
+        // Rounds the shortfall up to whole lots, so an exact multiple gains no extra lot: min 10,
+        // stock 3, lot 4 gives (7+3)/4*4 = 8; min 10, stock 2, lot 4 gives (8+3)/4*4 = 8.
+        quantity = ((Cell.Item.orderMin - Cell.Item.stockCount + Cell.Item.orderQuant - 1) / Cell.Item.orderQuant) * Cell.Item.orderQuant;
       }
       else
       {
