@@ -210,10 +210,27 @@ namespace App.Ordering
 
         internal static int CompareWithComparer(IComparer comp, AnalysisConfig self, AnalysisConfig obj, Unit unitVar)
         {
-            // Ordering compares fromDate, toDate, priceOrAmount, top, then siteNr;
-            // refreshPeriodSec, analysisType and chartType never take part, so configs differing
-            // only in those compare as 0.
-            int result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(comp, self.fromDate, obj.fromDate);
+            // Ordering compares refreshPeriodSec, analysisType, chartType, fromDate, toDate,
+            // priceOrAmount, top, then siteNr.
+            int result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, self.refreshPeriodSec, obj.refreshPeriodSec);
+            if (result != 0)
+            {
+                return result;
+            }
+
+            result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, self.analysisType, obj.analysisType);
+            if (result != 0)
+            {
+                return result;
+            }
+
+            result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, self.chartType, obj.chartType);
+            if (result != 0)
+            {
+                return result;
+            }
+
+            result = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<DateTime>>(comp, self.fromDate, obj.fromDate);
             if (result != 0)
             {
                 return result;
