@@ -201,7 +201,7 @@ public sealed class PartInfo: IEquatable<PartInfo>, IStructuralEquatable
 	{
 		get
 		{
-			return 6;
+			return 9;
 		}
 	}
 
