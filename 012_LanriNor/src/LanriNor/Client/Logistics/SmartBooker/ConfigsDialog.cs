@@ -25,10 +25,9 @@ namespace LanriNor.Client.Logistics.SmartBooker
             NodeRenderFragment f = (comp, builder, index) =>
             {
                 builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-                // A fresh Guid key on every render makes Blazor treat this as a new component each
-                // time, so the hook state and both forms are recreated whenever the parent
-                // re-renders.
-                builder.SetKey("DIComponent-" + Guid.NewGuid().ToString());
+                // A stable key lets Blazor keep the same component across parent re-renders, so
+                // the hook state and both forms survive them.
+                builder.SetKey("DIComponent-ConfigsDialog");
                 var next = index + 1;
                 builder.AddAttribute(next, "RenderFn", FSharpFunc<Tuple<IComponentHook, IShareStore>, Task<NodeRenderFragment>>.FromConverter(x =>
                 {
