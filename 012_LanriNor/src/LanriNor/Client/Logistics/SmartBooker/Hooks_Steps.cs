@@ -375,9 +375,8 @@ public static partial class Hooks_Steps
 
                             if (res != null)
                             {
-                                // The Ready step stores the typed text, not the matched user's
-                                // full name.
-                                userStep = Step<string, string>.NewReady(value, value, Random.Shared.Next());
+                                // The Ready step stores the matched user's full name.
+                                userStep = Step<string, string>.NewReady(res.Value.Name, res.Value.Name, Random.Shared.Next());
                             }
                             else
                             {
