@@ -642,10 +642,10 @@ namespace LanriNor.Client.Share
 
             internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
             {
-                // The key is the current time of day. When the bound time changes, the key
+                // The key is the current date and time. When the bound value changes, the key
                 // changes, so the static component is recreated and the picker shows the new
                 // value.
-                TimeSpan key = dateTime.TimeOfDay;
+                DateTime key = dateTime;
 
                 builder.OpenComponent<DIComponent<Unit>>(index);
                 // SetKey has to be called directly after OpenComponent, before any attributes are
