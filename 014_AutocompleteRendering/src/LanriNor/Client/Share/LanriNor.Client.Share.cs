@@ -401,10 +401,13 @@ namespace LanriNor.Client.Share
         return (comp, builder, index) =>
         {
           // The whole style block is emitted as raw markup every time this renders, so several
-          // loaders on one page each repeat the same style block. Only one sequence number is
-          // used.
+          // loaders on one page each repeat the same style block. The style block and the loader
+          // element use three sequence numbers.
           builder.AddMarkupContent(index, LoaderMarkup);
-          return index + 1;
+          builder.OpenElement(index + 1, "div");
+          builder.AddAttribute(index + 2, "class", "pure loader");
+          builder.CloseElement();
+          return index + 3;
         };
       }
     }
