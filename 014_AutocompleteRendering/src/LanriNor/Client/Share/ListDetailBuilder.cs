@@ -48,9 +48,9 @@ public class ListDetailBuilder<T> : ComponentBuilder<ListDetail<T>>
     {
         FSharpFunc<T, NodeRenderFragment> titleFn = new RenderFragments.TextNodeFactory<T>(fn);
         AttrRenderFragment a = new AttrRenderFragment(new RenderFragments.TitleAttributeRenderer<T>(render, titleFn).Invoke);
-        // The result runs render and then a. Since a already wraps render, render's attributes are
-        // applied twice.
-        return new AttrRenderFragment(new RenderFragments.RenderChain(render, a).Invoke);
+        // The result is a alone. Since a already wraps render, render's attributes are
+        // applied once.
+        return a;
     }
 
     [CustomOperation("IsListOnLeft")]
