@@ -22,7 +22,7 @@ public class Notification(ISnackbar snackbar)
     }
 
     /// <summary>
-    /// This overload posts with Severity.Normal and the default-duration configurator. The null
+    /// This overload posts with Severity.Error and the default-duration configurator. The null
     /// component is F# None.
     /// </summary>
     public void DisplayError(NodeRenderFragment msg, [OptionalArgument] FSharpOption<int> duration = null)
@@ -30,7 +30,7 @@ public class Notification(ISnackbar snackbar)
         FSharpOption<IComponent> component = null;
         snackbar.Add(
             new RenderFragment(new AutocompleteRendering.SnackbarConfigurators.SnackbarMessageContent(msg, component).Invoke),
-            Severity.Normal,
+            Severity.Error,
             new Action<SnackbarOptions>(new AutocompleteRendering.SnackbarConfigurators.SnackbarOptionsDefaultDuration(duration).Invoke),
             "");
     }
