@@ -77,7 +77,7 @@ namespace LanriNor.Server.Starter.UI
       DatabaseSetting db = settings.Database;
       if (!string.IsNullOrEmpty(db.Server))
       {
-        string auth = db.Auth is DbAuthSettings.SqlServerAuth sql ? $"User Id={sql.Item.User};Password={sql.Item.Password}" : "Integrated Security=true";
+        string auth = db.Auth is DbAuthSettings.SqlServerAuth sql ? $"User Id={sql.Item.User};Password={(sql.Item.Password == "" ? "" : AlwaysSecure.aesDecrypt("<DB_PASSWORD_ENCRYPTION_KEY>", sql.Item.Password))}" : "Integrated Security=true";
         string ConnectionString(string catalog) => $"Server={db.Server};Database={catalog};{auth};TrustServerCertificate=true";
         Add("ConnectionStrings__WTWeb", ConnectionString(db.Catalog));
         Add("ConnectionStrings__WTData", db.WTCatalog == null ? null : ConnectionString(db.WTCatalog.Value));
