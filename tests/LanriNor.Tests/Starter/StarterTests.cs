@@ -1,7 +1,9 @@
+using System.Linq;
 using System.Threading.Tasks;
 using LanriNor.Server.Starter.UI;
 using LanriNor.Server.StarterUtils;
 using LanriNor.Tests.Server;
+using Microsoft.FSharp.Core;
 using Xunit;
 
 namespace LanriNor.Tests.Starter;
@@ -18,6 +20,17 @@ public class StarterTests
          null, null, null, null, null, null, null);
       Hooks.SaveSettings(settings);
       Assert.Equal(settings, Hooks.LoadSettings());
+   }
+
+   [Fact]
+   public void Server_gets_the_database_password_typed_on_the_settings_page()
+   {
+      var settings = Setting.DefaultValue;
+      var sql = new SqlServerAuthSetting("sa", "");
+      var db = new DatabaseSetting("db-host", "Web", null, DbAuthSettings.NewSqlServerAuth(sql));
+      new Db.PasswordChangedHandler(FuncConvert.FromAction<DatabaseSetting>(x => settings.databaseSetting = x), db, sql).Invoke("secret");
+      var env = Hooks.ServerEnvironment(settings, "http://127.0.0.1:5080");
+      Assert.Contains("User Id=sa;Password=secret;", env.Single(x => x.Item1 == "ConnectionStrings__WTWeb").Item2);
    }
 
    [Theory]
