@@ -38,4 +38,17 @@ public class PresettingTests
       var failed = await (await SqliteServer.LoggedIn(withProgram)).PostAsync("/api/v1/Tool/Assembly/1001/Presettings/zoller.txt", null);
       Assert.Equal((HttpStatusCode.BadRequest, "offline: Tool 1001"), (failed.StatusCode, await failed.Content.ReadAsStringAsync()));
    }
+
+   [Fact]
+   public async Task A_failing_program_answers_what_it_wrote_to_standard_error()
+   {
+      var dir = Directory.CreateTempSubdirectory("wt-presetting-").FullName;
+      var program = Path.Combine(dir, "presetter.sh");
+      File.WriteAllText(program, "#!/bin/sh\necho \"offline: $1\" >&2\nexit 3\n");
+      File.SetUnixFileMode(program, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+      using var factory = SqliteServer.Start().WithWebHostBuilder(b => b
+         .UseSetting("WTSettings:PresettingDir", dir).UseSetting("WTSettings:PresettingTool", program));
+      var failed = await (await SqliteServer.LoggedIn(factory)).PostAsync("/api/v1/Tool/Assembly/1001/Presettings/zoller.txt", null);
+      Assert.Equal((HttpStatusCode.BadRequest, "offline: Tool"), (failed.StatusCode, await failed.Content.ReadAsStringAsync()));
+   }
 }
