@@ -48,7 +48,7 @@ namespace LanriNor.Client.Components
 
     /// <summary>A text file (e.g. an HTML document) into the folder.</summary>
     public Task<FSharpResult<Unit, HttpError>> UploadNCFileHtml(int ncFolderNr, string fileName, string content) =>
-      this.http.Post<string, Unit>($"/api/v1/NCFolder/{ncFolderNr}/NCFile/html/{fileName}", content, null, null);
+      this.http.Post<string, Unit>($"/api/v1/NCFolder/{ncFolderNr}/NCFile/html/{System.Uri.EscapeDataString(fileName)}", content, null, null);
 
     /// <summary>A file's comment, name or content (the fields the DTO holds).</summary>
     public Task<FSharpResult<Unit, HttpError>> UpdateNCFile(int nr, NCFileUpdateDto data) =>
