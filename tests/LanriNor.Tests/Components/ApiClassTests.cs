@@ -28,4 +28,19 @@ public class ApiClassTests
       Assert.Equal(all.ResultValue.Count.Value, all.ResultValue.Value.Length);
       Assert.True(all.ResultValue.Value.Length > 2);
    }
+
+   /// A dashboard copied under a name holding "#" keeps the whole name.
+   [Fact]
+   public async Task A_dashboard_copied_under_a_name_with_a_hash_keeps_the_whole_name()
+   {
+      var dir = System.IO.Directory.CreateTempSubdirectory("wt-dashboards-").FullName;
+      using var factory = SqliteServer.Start().WithWebHostBuilder(b => b.UseSetting("WTSettings:UserDashboardsDir", dir));
+      using var client = await SqliteServer.LoggedIn(factory);
+      var created = await client.PostAsync("/api/dashboard/dashboards", new System.Net.Http.StringContent("<Dashboard><Title Text=\"Stock\" /></Dashboard>", System.Text.Encoding.UTF8, "application/xml"));
+      var id = await System.Net.Http.Json.HttpContentJsonExtensions.ReadFromJsonAsync<string>(created.Content);
+
+      var copy = await ClientStart.Service<WTDashboardApi>(client).Copy(id, "Stock #2");
+
+      Assert.Equal("USER-Stock #2", copy.ResultValue);
+   }
 }
