@@ -1143,11 +1143,9 @@ public static partial class WidgetConfig
             // The outer component receives the share store. Its render function looks up the
             // widget and builds the whole dialog body from that store.
             builder.OpenComponent<DIComponent<IShareStore>>(index);
-            // A new GUID is drawn on every call, so each render of this fragment gives the
-            // DIComponent a key it has never had. Blazor then discards the previous instance and
-            // builds a new one, which resets any state it held, including the title the user was
-            // editing.
-            string key = "DIComponent-" + Guid.NewGuid().ToString();
+            // The key follows the item only, so a render of the parent while the dialog is open
+            // keeps the instance and the title and config the user is editing.
+            string key = "DIComponent-WidgetConfig-" + item.Id;
             var keyAttr = new AttrRenderFragment(new KeySetter(key).Invoke);
             int next = keyAttr.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "RenderFn", (object)new DialogStoreFunc(item, onClose, onSave));
