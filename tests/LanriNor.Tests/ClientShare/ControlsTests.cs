@@ -260,4 +260,28 @@ public class ControlsTests : BunitContext, IAsyncLifetime
 
       Assert.NotEmpty(cut.Markup);
    }
+
+   [Fact]
+   public void DateTimePicker_keeps_the_picked_date_when_the_time_is_changed_after_it()
+   {
+      Render<MudPopoverProvider>();
+      var value = new ChangeableValue<DateTime>(new DateTime(2026, 3, 1, 14, 30, 0));
+      var set = FuncConvert.FromAction<DateTime>(v => TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { value.Value = v; return null; })));
+      var cut = Show(DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<DateTime, NodeRenderFragment>(v =>
+         Fields.DateTimePicker.Create(Tuple.Create(v, set), null, null, null, null, null)), value)));
+
+      cut.InvokeAsync(() => cut.FindComponent<MudDatePicker>().Instance.DateChanged.InvokeAsync(new DateTime(2026, 3, 5)));
+      cut.WaitForAssertion(() => Assert.Equal(new DateTime(2026, 3, 5, 14, 30, 0), value.Value));
+      cut.InvokeAsync(() => cut.FindComponent<MudTimePicker>().Instance.TimeChanged.InvokeAsync(new TimeSpan(9, 15, 0)));
+
+      cut.WaitForAssertion(() => Assert.Equal(new DateTime(2026, 3, 5, 9, 15, 0), value.Value));
+   }
+
+   [Fact]
+   public void The_pure_loader_shows_its_loader_element()
+   {
+      var cut = Show(Loader.pureLoader);
+
+      Assert.Single(cut.FindAll("div.pure.loader"));
+   }
 }
