@@ -45,10 +45,10 @@ namespace AccountForms {
         // function as one tuple.
         builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore, AccountApi>>>(index);
         var index1 = index + 1;
-        // A fresh GUID key on every render makes Blazor treat the DI component as new each time,
-        // so its state is rebuilt instead of reused.
+        // The key stays the same across renders, so a render of the parent while the dialog is
+        // open keeps the DI component and the form the user is filling in.
         var renderFragment =
-          new AttrRenderFragment(new SetKeyAction("DIComponent-" + Guid.NewGuid().ToString()).Invoke);
+          new AttrRenderFragment(new SetKeyAction("DIComponent-AccountDialog").Invoke);
         var index2 = renderFragment.Invoke(comp, builder, index1);
         builder.AddAttribute(
           index2,
