@@ -41,4 +41,30 @@ public class SmartBookerBrowserPage1Tests : LogisticsContext
         Assert.Equal("Tool worn", widget.FindComponents<MudAutocomplete2<string>>()[2].Instance.Text);
         Assert.Same(content, trap.ChildContent);
     }
+
+    /// The employee typed by the start of the name ("adm", only the admin's name starts so) is
+    /// taken by the full name the booking is made under; the step kept the typed start.
+    [Fact]
+    public async Task A_user_typed_by_the_start_of_the_name_is_taken_by_the_full_name()
+    {
+        using var server = SqliteServer.Start();
+        var client = await Client(server);
+        Render<MudBlazor.MudPopoverProvider>();
+        SignIn();
+        IComponentHook hook = Hook();
+        var Of = await CostCentersByType(client);
+        var site = new LanriNor.Client.Logistics.SmartBooker.SiteCostCenterConfig(1, Of(5).Nr, Of(5).Nr, Of(1).Nr, Of(1).Nr, Of(2).Nr, Of(4).Nr, null, -1);
+        await LanriNor.Client.Logistics.SmartBooker.Hooks.UpdateGeneralConfig(hook, new LanriNor.Client.Logistics.SmartBooker.GeneralConfig(Microsoft.FSharp.Collections.ListModule.OfArray(new[] { site }), null, true, true, false, 60));
+        await Waits.Poll(() => Task.FromResult(LanriNor.Client.Logistics.SmartBooker.Hooks.GeneralConfigValue(hook).GetValue(FSharp.Data.Adaptive.AdaptiveToken.Top)), x => x.RequireSelectUser);
+        var widget = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Logistics.Widgets.smartBookerWidget(new WidgetViewProp(""))));
+        widget.WaitForAssertion(() => Assert.Equal(4, widget.FindAll(".mud-focus-trap input").Count), Wait);
+
+        // Entered as the user step hands it on (the autocomplete's Enter takes a highlighted name
+        // instead of the text).
+        var steps = LanriNor.Client.Logistics.SmartBooker.Stores.StepsStore(hook);
+        await widget.InvokeAsync(() => FSharp.Data.Adaptive.TransactionModule.transact(Microsoft.FSharp.Core.FuncConvert.FromAction(() => steps.Value = new LanriNor.Client.Logistics.SmartBooker.Steps(
+            Step<string, string>.NewPreReady("adm", 1), steps.Value.FromCostCenter, steps.Value.ToCostCenter, steps.Value.Reason, steps.Value.Command))));
+        var user = await Waits.Poll(() => Task.FromResult(steps.Value.User), x => x is Step<string, string>.Ready);
+        Assert.Equal("admin", user.Value2.Value);
+    }
 }
