@@ -852,10 +852,9 @@ public static partial class NCMachineDialog
             // Opens a DI-resolving component, so the hook and share store get injected when the
             // dialog renders rather than being captured when create is called.
             builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-            // A fresh GUID key is made on every invocation, so each render of this fragment gets a
-            // new key and Blazor treats it as a new component instance instead of diffing the old
-            // one.
-            string key = "DIComponent-" + Guid.NewGuid().ToString();
+            // A fixed key lets Blazor keep the same component instance across renders of this
+            // fragment, so its state survives a re-render of the dialog's parent.
+            string key = "DIComponent-NCMachineDialog";
             AttrRenderFragment keyAttr = new AttrRenderFragment(new KeyedFragment(key).Invoke);
             // SetKey consumes no sequence number, so the attribute after it reuses index + 1; the
             // returned value is passed through unchanged.
