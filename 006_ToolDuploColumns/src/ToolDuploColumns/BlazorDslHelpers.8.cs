@@ -269,9 +269,9 @@ namespace ToolDuploColumns
                 num = startIndex;
                 Fun.Blazor.AttrRenderFragment keyAttr;
 
-                // The key gets a new Guid every time this fragment renders. Blazor then treats the
-                // component as new, discards its state and rebuilds it.
-                keyAttr = new Fun.Blazor.AttrRenderFragment(new BlazorDslHelpers.KeyedRenderer("DIComponent-" + Guid.NewGuid().ToString()).Invoke);
+                // The key is fixed, so Blazor keeps the component and its form across renders of
+                // this fragment.
+                keyAttr = new Fun.Blazor.AttrRenderFragment(new BlazorDslHelpers.KeyedRenderer("DIComponent-ToolDuploDialog").Invoke);
                 // The key consumes no sequence number, so RenderFn uses the index returned here.
                 int renderFnIndex = keyAttr.Invoke(comp, builder, num);
 
