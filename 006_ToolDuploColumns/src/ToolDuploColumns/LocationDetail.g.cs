@@ -69,7 +69,7 @@ namespace ToolDuploColumns
       internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
         builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore, ProcessApi>>>(index);
         int keyIndex = index + 1;
-        AttrRenderFragment keyFragment = new AttrRenderFragment(new ComponentKeyRenderer($"DIComponent-{Guid.NewGuid()}").Invoke);
+        AttrRenderFragment keyFragment = new AttrRenderFragment(new ComponentKeyRenderer("DIComponent-LocationDetail").Invoke);
         int renderFnIndex = keyFragment.Invoke(comp, builder, keyIndex);
         builder.AddAttribute(renderFnIndex, "RenderFn", new LocationDetailRenderer(onClose, onSave, upLocationId, id, allowEdit));
         int isStaticIndex = renderFnIndex + 1;
