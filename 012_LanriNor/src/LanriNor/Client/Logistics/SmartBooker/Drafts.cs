@@ -1040,10 +1040,9 @@ public static partial class Drafts
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-            // A new Guid is generated on every render, so the key differs each time and Blazor
-            // rebuilds the DI component instead of reusing it. Any state inside it is lost on
-            // re-render.
-            string key = "DIComponent-" + Guid.NewGuid().ToString();
+            // A fixed key lets Blazor keep the same DI component across parent re-renders, so the
+            // state inside it survives them.
+            string key = "DIComponent-Drafts";
             var keyed = new AttrRenderFragment(new KeyedFragmentWriter(key).Invoke);
             int next = keyed.Invoke(comp, builder, index + 1);
             builder.AddAttribute(next, "RenderFn", (object)new DraftDialogFactory(onClose));
