@@ -25,9 +25,9 @@ namespace LanriNor.Client.Logistics.SmartBooker.SimpleScanner
             (comp, builder, index) =>
             {
                 builder.OpenComponent<DIComponent<IComponentHook>>(index);
-                // A new Guid key on every render makes Blazor treat the component as new each
-                // time, discarding its previous instance and state instead of diffing against it.
-                builder.SetKey("DIComponent-" + Guid.NewGuid());
+                // The dialog shows one article for its whole life, so a fixed key keeps the same
+                // component across parent re-renders instead of rebuilding it.
+                builder.SetKey("DIComponent-UpdateArticle");
                 // Each helper writes its frames at index, index + 1 and so on, and returns the
                 // next free index, so the caller continues numbering after the last frame it
                 // wrote.
