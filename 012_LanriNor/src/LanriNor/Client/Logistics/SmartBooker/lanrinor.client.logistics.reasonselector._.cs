@@ -67,10 +67,9 @@ namespace LanriNor.Client.Logistics.SmartBooker
       {
         builder.OpenComponent<DIComponent<Tuple<IComponentHook,IShareStore>>>(index);
         int seq = index + 1;
-        // A new Guid is drawn on every invocation. Blazor therefore sees a different key each time
-        // this fragment renders, and discards and rebuilds the DI component instead of reusing its
-        // state.
-        string key = "DIComponent-" + Guid.NewGuid().ToString();
+        // A fixed key lets Blazor keep the DI component and its state across renders of this
+        // fragment.
+        string key = "DIComponent-ReasonSelector";
         AttrRenderFragment keyFragment = new AttrRenderFragment(new ReasonSelector.KeyedFragmentBuilder(key).Invoke);
         // The key fragment only sets the key and consumes no sequence number, so index1 equals
         // seq.
