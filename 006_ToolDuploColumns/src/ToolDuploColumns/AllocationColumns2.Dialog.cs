@@ -8,9 +8,9 @@ using LanriNor.Client.Share;
 
 namespace ToolDuploColumns
 {
-    // The tool planner dialog's lost bodies (AllocationColumns2.8.cs holds their fields and the
-    // alert pieces they use): the job's warning, the missing tool cart notice, the dialog content
-    // (warning, notice, toolbar, grid) and the dialog-service callback.
+    // The tool planner dialog's lost bodies (AllocationColumns2.AlertsPlannerHost.cs holds their
+    // fields and the alert pieces they use): the job's warning, the missing tool cart notice, the
+    // dialog content (warning, notice, toolbar, grid) and the dialog-service callback.
     internal static partial class AllocationColumns2
     {
         internal sealed partial class TitleFragmentSelector
