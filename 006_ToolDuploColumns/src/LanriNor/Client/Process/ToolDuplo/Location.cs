@@ -5,8 +5,8 @@ using Microsoft.FSharp.Core;
 
 /// <summary>
 /// The location of a tool duplo row (missing from the first commit; written from its users:
-/// ToolDuplo.2.cs, Hooks.cs and the required field names "Location.Name", "Location.LocationId").
-/// Record equality over both fields.
+/// ToolDuplo.LocationPlaceDuplo.cs, Hooks.cs and the required field names "Location.Name",
+/// "Location.LocationId"). Record equality over both fields.
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.RecordType)]

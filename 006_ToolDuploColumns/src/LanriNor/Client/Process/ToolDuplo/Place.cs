@@ -8,8 +8,9 @@ using ToolDuploColumns;
 
 /// <summary>
 /// A place of a location in the tool duplo rows (missing from the first commit; written from its
-/// users: ToolDuplo.2.cs, HashCombiners.HashPlace and the place columns, which edit its mutable
-/// fields in place). Record equality over all fields; the hash is HashCombiners.HashPlace.
+/// users: ToolDuplo.LocationPlaceDuplo.cs, HashCombiners.HashPlace and the place columns, which
+/// edit its mutable fields in place). Record equality over all fields; the hash is
+/// HashCombiners.HashPlace.
 /// </summary>
 [Serializable]
 [CompilationMapping(SourceConstructFlags.RecordType)]
