@@ -11,10 +11,10 @@ using LanriNor.Share.Account;
 
 namespace AccountForms
 {
-  // The user dialog's lost pieces (written from the closures beside them in AccountDialogs.5-.7):
-  // the dialog (title with close button; the form and a save button enabled while the form is
-  // valid, or, when deleting, the delete button), and the writes: save the user (or the own
-  // profile) and delete it; both load the users again and close the dialog.
+  // The user dialog's lost pieces (written from the closures beside them in AccountDialogs
+  // .TitleAndSave, .AccountForm and .DialogComponent): the dialog (title with close button; the form
+  // and a save button enabled while the form is valid, or, when deleting, the delete button), and the
+  // writes: save the user (or the own profile) and delete it; both load the users again and close the dialog.
   internal static partial class AccountDialogs
   {
     internal sealed partial class ChildItemsHolder

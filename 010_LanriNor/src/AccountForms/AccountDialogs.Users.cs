@@ -14,7 +14,7 @@ using LanriNor.Share.Account;
 namespace AccountForms
 {
   // The bodies of the user list's closures that the first commit lost (written from the closures
-  // beside them in AccountDialogs.8.cs and UserRights.cs): the users not excluded, sorted by name,
+  // beside them in AccountDialogs.UserList.cs and UserRights.cs): the users not excluded, sorted by name,
   // one row each (the caller's left button, the name, edit and delete), under the add button.
   internal static partial class AccountDialogs
   {
