@@ -15,7 +15,7 @@ using LanriNor.Client.Share;
 
 namespace LanriNor.Client.Dashboard;
 
-// The dashboard page's lost bodies (written from the closures beside them in Dashboard.2.cs): the
+// The dashboard page's lost bodies (written from the closures beside them in Dashboard.Page.cs): the
 // window width followed through MudBlazor 7's viewport service; the dashboard's page form loaded
 // from the categories; the live dashboards shown one after another; the widgets laid out paged
 // (narrow windows, or the page mode) or placed freely.
