@@ -11,7 +11,7 @@ using Xunit;
 
 namespace LanriNor.Tests.CNC;
 
-/// Issue 34 point 1: the CNC archive widget, once its dashboard is left (no reload), no longer
+/// The CNC archive widget, once its dashboard is left (no reload), no longer
 /// follows the address.
 public class CncArchiveLocationHandlerTests(SignedInServer server) : BunitContext, IClassFixture<SignedInServer>, IAsyncLifetime
 {

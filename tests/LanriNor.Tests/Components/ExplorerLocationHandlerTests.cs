@@ -9,7 +9,7 @@ using Xunit;
 
 namespace LanriNor.Tests.Components;
 
-/// Issue 34 point 1: a widget shown again after its dashboard was left (no reload) opens a row's
+/// A widget shown again after its dashboard was left (no reload) opens a row's
 /// detail in one dialog; the left widget's address handler went with it.
 public class ExplorerLocationHandlerTests : SignedInClient
 {

@@ -11,7 +11,7 @@ namespace LanriNor.Tests.Data;
 /// The seeded duplos' tool life on the scale the duplo editor keeps (a fraction, shown times 100).
 public class SeedToolLifeTests : LanriNor.Tests.Process.DuploServerContext
 {
-   // The editor showed 10000 for SC-1 (issue 35).
+   // The editor showed 10000 for SC-1.
    [Fact]
    public void The_duplo_editor_shows_a_seeded_duplos_full_tool_life_as_100()
    {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace LanriNor.Tests.Logistics;
 
-/// The smart booker and the simple scanner on one dashboard (issue 29).
+/// The smart booker and the simple scanner on one dashboard.
 public class BookerScannerTests : LogisticsContext
 {
     // The scanner keeps its booking in its own scope: its start, and its start again when the

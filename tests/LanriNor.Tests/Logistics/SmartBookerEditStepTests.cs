@@ -7,7 +7,7 @@ using Xunit;
 
 namespace LanriNor.Tests.Logistics;
 
-/// The smart booker's steps gone back to by their line (issue 41).
+/// The smart booker's steps gone back to by their line.
 public class SmartBookerEditStepTests : LogisticsContext
 {
     const string Line = "Stock ==&gt; Availability (Wear)";

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace LanriNor.Tests.Process;
 
-/// Issue 40 point 4: the job and duplo lists' header bands lie within their own list.
+/// The job and duplo lists' header bands lie within their own list.
 public class JobBandTests : DuploServerContext
 {
    // The band is absolutely positioned, so a positioned element of the list's own markup must hold

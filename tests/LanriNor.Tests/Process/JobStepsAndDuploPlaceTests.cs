@@ -7,8 +7,8 @@ using Xunit;
 
 namespace LanriNor.Tests.Process;
 
-/// Issue 29's process points as Chromium showed them.
-public class ProcIssue29Tests : LocationServerContext
+/// The job grid's steps and a new duplo's place as Chromium showed them.
+public class JobStepsAndDuploPlaceTests : LocationServerContext
 {
    static readonly TimeSpan Wait = TimeSpan.FromSeconds(30);
 

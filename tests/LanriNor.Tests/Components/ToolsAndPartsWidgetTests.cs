@@ -13,9 +13,9 @@ using Xunit;
 
 namespace LanriNor.Tests.Components;
 
-/// Issue 28's faults of the tools and parts widgets and the WT dashboards, through the client's
+/// The tools and parts widgets and the WT dashboards, through the client's
 /// services over the SQLite server, signed in as admin.
-public class ComponentIssue28Tests : SignedInClient
+public class ToolsAndPartsWidgetTests : SignedInClient
 {
    IRenderedComponent<NodeHost> Tools()
    {

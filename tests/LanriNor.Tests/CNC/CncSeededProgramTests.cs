@@ -17,9 +17,9 @@ using Xunit;
 
 namespace LanriNor.Tests.CNC;
 
-/// Issue 29, CNC points, through the client's API classes on the seeded server: the folder search
+/// The CNC archive through the client's API classes on the seeded server: the folder search
 /// by a file name the folder holds, and the seeded program's preview, port and job.
-public class CncIssue29Tests(SignedInServer server) : BunitContext, IClassFixture<SignedInServer>, IAsyncLifetime
+public class CncSeededProgramTests(SignedInServer server) : BunitContext, IClassFixture<SignedInServer>, IAsyncLifetime
 {
    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
 

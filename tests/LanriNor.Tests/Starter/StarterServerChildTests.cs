@@ -20,9 +20,9 @@ namespace LanriNor.Tests.Starter;
 
 /// The starter's self-hosted child is one per starter (SelfHostUtils.serverProcess), and its
 /// settings reach it through the environment: these run alone.
-[CollectionDefinition(nameof(StarterIssue30Tests), DisableParallelization = true)]
-[Collection(nameof(StarterIssue30Tests))]
-public class StarterIssue30Tests : BunitContext, IAsyncLifetime
+[CollectionDefinition(nameof(StarterServerChildTests), DisableParallelization = true)]
+[Collection(nameof(StarterServerChildTests))]
+public class StarterServerChildTests : BunitContext, IAsyncLifetime
 {
    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
 
@@ -72,7 +72,7 @@ public class StarterIssue30Tests : BunitContext, IAsyncLifetime
       Services.AddFunBlazorWasm();
       Services.AddMudServices();
       Directory.CreateDirectory(SYS.logFolder);
-      var file = Path.Combine(SYS.logFolder, "server-issue30.log");
+      var file = Path.Combine(SYS.logFolder, "server-child.log");
       File.WriteAllLines(file, Enumerable.Range(0, 5000).Select(i => "line " + i));
       try
       {

@@ -6,10 +6,10 @@ using Xunit;
 
 namespace LanriNor.Tests.Shell;
 
-/// The shell's faults seen in Chromium (issue 28): the user menu's dialogs and the seeded dashboard
+/// The shell as Chromium showed it: the user menu's dialogs and the seeded dashboard
 /// rights. (The site box's typed text, lost only from the browser's input, and the router's link
 /// interception are the browser's own: checked in Chromium, no test.)
-public class ShellIssue28Tests : ClientAtLogin
+public class ShellUserMenuTests : ClientAtLogin
 {
    /// A title bar over the dialog's own X took its clicks, and without a focus trap the focus stayed
    /// outside the dialog, which hears Escape only from within.

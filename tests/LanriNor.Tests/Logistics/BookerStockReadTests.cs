@@ -14,8 +14,8 @@ using Stores = LanriNor.Client.Logistics.SmartBooker.Stores;
 
 namespace LanriNor.Tests.Logistics;
 
-/// The smart booker's stock read (issue 35).
-public class BookerScannerIssue35Tests : LogisticsContext
+/// The smart booker's stock read.
+public class BookerStockReadTests : LogisticsContext
 {
     static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
 
