@@ -574,9 +574,8 @@ public static partial class CostCenterSelector {
       }
       int index1 = index0 + 1;
       CostCenterSelector.AdaptiveGridBuilder gridBuilder = new CostCenterSelector.AdaptiveGridBuilder(isFrom, costCenters, onSelect, onClose, sortByCaption);
-      // The filter cell is created inside this render call, so it starts empty whenever this
-      // fragment is rendered again; combined with the fresh key above, typed filter text does not
-      // survive a parent re-render.
+      // The filter cell is created inside this render call, but the adaptive view below keeps
+      // following the cell of its first render, so typed filter text survives later renders.
       ChangeableValue<string> filter = new ChangeableValue<string>("");
       FSharpFunc<string, Unit> setFilter = new CostCenterSelector.ValueSetter(filter);
       // The filter value is mapped to a (text, setter) pair and bound to the grid builder, so
@@ -651,10 +650,9 @@ public static partial class CostCenterSelector {
     internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
       builder.OpenComponent<DIComponent<IShareStore>>(index);
       int index0 = index + 1;
-      // A fresh GUID key on every render makes Blazor treat this as a new component each time the
-      // parent re-renders, so the dependency-injected subtree and everything inside it, including
-      // the filter text, is torn down and rebuilt rather than diffed.
-      string str = "DIComponent-" + Guid.NewGuid().ToString();
+      // A fixed key lets Blazor keep the same DI component across parent re-renders, so the
+      // filter text inside it survives them.
+      string str = "DIComponent-CostCenterSelector";
       int index1 = new AttrRenderFragment(new CostCenterSelector.KeyedRender(str).Invoke).Invoke(comp, builder, index0);
       builder.AddAttribute(index1, "RenderFn", (object) new CostCenterSelector.AsyncRenderFn(isFrom, costCenters, onSelect, onClose));
       int index2 = index1 + 1;
