@@ -30,7 +30,7 @@ namespace RenderFragments
             FSharpOption<FSharpFunc<T, FSharpFunc<string, FSharpOption<string>>>> getFieldValue = null,
             FSharpOption<IEnumerable<string>> ignoreFields = null,
             FSharpOption<int> maxDownloadCount = null) =>
-            Inject((hook, snackbar) =>
+            Inject((loadData, getGridRef, fileName, getHeaderTitle, getFieldValue, ignoreFields, maxDownloadCount), (hook, snackbar) =>
             {
                 I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 // State starts as None (null for an F# option), meaning not downloading.
@@ -61,7 +61,7 @@ namespace RenderFragments
             FSharpOption<FSharpFunc<string, FSharpOption<string>>> getHeaderTitle = null,
             FSharpOption<FSharpFunc<T, FSharpFunc<string, FSharpOption<string>>>> getFieldValue = null,
             FSharpOption<IEnumerable<string>> ignoreFields = null) =>
-            Inject((hook, snackbar) =>
+            Inject((getGridRef, fileName, getHeaderTitle, getFieldValue, ignoreFields), (hook, snackbar) =>
             {
                 I18n i18n = ShareStore.GetI18n(LanriNor.Client.Share.Hooks.GetShareStore(hook)).Value;
                 var isDownloading = new ChangeableValue<FSharpOption<CancellationTokenSource>>(null);
@@ -197,13 +197,14 @@ namespace RenderFragments
             };
         }
 
-        private static NodeRenderFragment Inject(Func<IComponentHook, ISnackbar, NodeRenderFragment> render) =>
+        private static NodeRenderFragment Inject(object key, Func<IComponentHook, ISnackbar, NodeRenderFragment> render) =>
             (comp, builder, index) =>
             {
                 builder.OpenComponent<DIComponent<Tuple<IComponentHook, ISnackbar>>>(index);
-                // A fresh Guid key each render makes Blazor treat the injected component as new
-                // every time, discarding its previous instance and state.
-                builder.SetKey("DIComponent-" + Guid.NewGuid());
+                // Keyed by the button's inputs: the injected component, with its downloading state
+                // and cancel token, stays while the parent renders again, and is made anew when an
+                // input changes (RenderFn runs once per instance).
+                builder.SetKey(key);
                 builder.AddAttribute(index + 1, "RenderFn",
                     FuncConvert.FromFunc<Tuple<IComponentHook, ISnackbar>, Task<NodeRenderFragment>>(x =>
                         Task.FromResult(render(x.Item1, x.Item2))));
