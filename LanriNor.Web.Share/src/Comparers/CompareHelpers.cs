@@ -103,13 +103,13 @@ internal static class CompareHelpers
     }
 
     /// <summary>
-    /// A positive n is returned unchanged, and the fields are not compared in that case. Otherwise
-    /// the order is reasonText, then fromStateCode, then toStateCode, then userName, and the first
-    /// field that differs decides.
+    /// A non-zero n (the earlier field's result) is returned unchanged, and the fields are not
+    /// compared in that case. Otherwise the order is reasonText, then fromStateCode, then
+    /// toStateCode, then userName, and the first field that differs decides.
     /// </summary>
     internal static int CompareHistory(global::LanriNor.Share.RCHistory __this, global::LanriNor.Share.RCHistory obj, int n, Microsoft.FSharp.Core.Unit unitVar)
     {
-        if (n > 0) return n;
+        if (n != 0) return n;
         // Options compare through the F# generic comparer, where None sorts before any Some.
         int num = Microsoft.FSharp.Core.LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<Microsoft.FSharp.Core.FSharpOption<string>>(Microsoft.FSharp.Core.LanguagePrimitives.GenericComparer, __this.reasonText, obj.reasonText);
         if (num < 0) return num;

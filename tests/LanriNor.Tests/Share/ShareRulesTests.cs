@@ -53,6 +53,20 @@ public class ShareRulesTests
    }
 
    [Fact]
+   public void History_order_keeps_an_earlier_field_that_put_the_entry_first()
+   {
+      // CompareHistory is internal to the share; it takes the earlier field's result as n.
+      var compare = typeof(RCHistory).Assembly.GetType("Comparers.CompareHelpers")
+         .GetMethod("CompareHistory", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+      var a = new RCHistory(1, new System.DateTime(2024, 1, 1), FSharpOption<string>.Some("b"), 1, 2, FSharpOption<string>.Some("u"));
+      var b = new RCHistory(1, new System.DateTime(2024, 1, 2), FSharpOption<string>.Some("a"), 1, 2, FSharpOption<string>.Some("u"));
+      int History(RCHistory x, RCHistory y, int n) => (int)compare.Invoke(null, new object[] { x, y, n, null });
+      Assert.Equal(-1, History(a, b, -1));
+      Assert.Equal(1, History(b, a, 1));
+      Assert.True(History(a, b, 0) > 0);
+   }
+
+   [Fact]
    public void Aes_round_trip_and_wrong_password()
    {
       var cipher = AlwaysSecure.aesEncrypt("db-key", "secret password");
