@@ -54,7 +54,7 @@ namespace StateMachines
             return value?.Replace("\"", string.Empty);
         }
 
-        internal static Task<FSharpResult<Unit, ResponseError<string>>> RunCncCommand(bool isOutCmd, Ncports ncPort, Ncfolders ncFolder, NcobjectsFiles ncFile, NcmachinePath ncMachinePath, string refDir, Process proc)
+        internal static Task<FSharpResult<Unit, ResponseError<string>>> RunCncCommand(bool isOutCmd, Ncports ncPort, Ncfolders ncFolder, NcobjectsFiles ncFile, NcmachinePath ncMachinePath, string refDir, Process proc, Fun.Blazor.I18n.I18n i18n, object request)
         {
             var startInfo = proc.StartInfo;
             string fileName;
@@ -93,7 +93,10 @@ namespace StateMachines
             startInfo1.Arguments = newArgs;
             var taskHalted = proc.Start();
             taskHalted = proc.WaitForExit(3600000);
-            return Task.FromResult<FSharpResult<Unit, ResponseError<string>>>(FSharpResult<Unit, ResponseError<string>>.NewOk(null));
+            // A command still running after the hour is stopped; it and a failing exit code are errors.
+            if (!taskHalted)
+                proc.Kill(true);
+            return Task.FromResult(taskHalted && proc.ExitCode == 0 ? LanriNor.Server.CNC.NCArchive.Ok : LanriNor.Server.CNC.NCArchive.Error(i18n, "CNC.RunInterfaceFailed", request));
         }
     }
 }

@@ -93,6 +93,19 @@ public class CncApiTests(SignedInServer server) : IClassFixture<SignedInServer>
    }
 
    [Fact]
+   public async Task Sending_a_file_through_a_port_whose_command_fails_is_an_error()
+   {
+      var db = Db();
+      var file = db.NcobjectsFiles.Single(x => x.FileName == "O1000.nc");
+      var seeded = db.Ncports.First();
+      var port = new LanriNor.Data.Ncports { WorkstationId = seeded.WorkstationId, NcmachineNr = seeded.NcmachineNr, NcobjectTypeNr = seeded.NcobjectTypeNr,
+         Caption = "Failing", UseCmdLineOut = true, CommandExeOut = "sh", CommandParamsOut = "-c \"exit 3\"" };
+      db.Ncports.Add(port);
+      db.SaveChanges();
+      Assert.Equal(HttpStatusCode.BadRequest, (await server.Client.PostAsync($"/api/v1/NCPorts/{port.Nr}/NCFile/{file.Nr}?isOutCmd=true", null)).StatusCode);
+   }
+
+   [Fact]
    public async Task A_photo_is_uploaded_into_a_folder_as_raw_bytes()
    {
       var folder = (await server.Client.GetFromJsonAsync<JsonElement>("/api/v1/NCFolders")).GetProperty("value")[0].GetProperty("nr").GetInt32();

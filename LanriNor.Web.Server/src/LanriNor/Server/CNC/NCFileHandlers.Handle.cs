@@ -236,7 +236,7 @@ namespace LanriNor.Server.CNC
             if (port == null || path == null)
                 return NCArchive.Error(i18n, "CNC.NotFound", request);
             using var proc = new System.Diagnostics.Process();
-            return await CncHelpers.RunCncCommand(request.IsOutCmd, port, folder, file, path, file.RelDir ?? "", proc);
+            return await CncHelpers.RunCncCommand(request.IsOutCmd, port, folder, file, path, file.RelDir ?? "", proc, i18n, request);
         }
     }
 
