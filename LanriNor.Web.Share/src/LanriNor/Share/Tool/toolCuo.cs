@@ -284,8 +284,8 @@ namespace LanriNor.Share.Tool
         }
 
         /// <summary>
-        /// Geometry values are F# float, which is System.Double. None means the dimension is not
-        /// given, which is different from 0.0.
+        /// Geometry values are C# float (System.Single), as the tool entity's columns are. None
+        /// means the dimension is not given, which is different from 0.0.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal FSharpOption<float> diameter;
