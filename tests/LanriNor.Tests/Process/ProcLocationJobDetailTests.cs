@@ -27,6 +27,29 @@ public class ProcLocationJobDetailTests : LocationServerContext
       Assert.Contains("Tool cart 1", Shown());
    }
 
+   // A job one user created and another changed: the detail dialog's Modified row names the user
+   // who changed it (it showed the creating user), the Recorded row the one who created it.
+   [Fact]
+   public void Job_detail_modified_row_shows_the_user_who_changed_the_job()
+   {
+      int jobId = Db(db =>
+      {
+         var job = db.Jobs.Single();
+         job.Gdate = new DateTime(2024, 3, 5, 14, 7, 9);
+         job.Guser = "creator";
+         job.Mdate = new DateTime(2024, 4, 6, 8, 30, 0);
+         job.Muser = "changer";
+         return job.Id;
+      });
+      Render<MudPopoverProvider>();
+      var dialogs = Render<MudDialogProvider>();
+      var cut = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Process.Job.JobDetailDialog.DialogBtn(FSharpOption<int>.Some(jobId), null, null, null, null, null, null, null, null, null, null)));
+      cut.Find("button").Click();
+
+      dialogs.WaitForAssertion(() => Assert.Contains("2024-04-06 08:30:00 / changer", dialogs.Markup), TimeSpan.FromSeconds(30));
+      Assert.Contains("2024-03-05 14:07:09 / creator", dialogs.Markup);
+   }
+
    // A new job's dialog (as the job list's add button opens it): the machine picker, searched for
    // "DMU", offers the machine DMU 50 from the machine locations. (Its ToStringFunc went in as a Converter
    // delegate, and the NC folder picker's SearchFunc in MudBlazor 6's form, so the dialog failed
