@@ -28,6 +28,23 @@ public class JobStepsAndDuploPlaceTests : LocationServerContext
       Assert.DoesNotContain(dialogs.FindAll("button"), b => b.TextContent.Trim() == "---");
    }
 
+   // The job manager keeps its component, and so its selection state, when the page that hosts it
+   // renders again (a new key on each render made Blazor replace it and load it anew).
+   [Fact]
+   public void Job_manager_keeps_its_component_when_the_host_renders_again()
+   {
+      Render<MudBlazor.MudPopoverProvider>();
+      Render<MudBlazor.MudDialogProvider>();
+      var cut = Render<NodeHost>(p => p.Add(x => x.Node, LanriNor.Client.Process.Job.JobManager.Home()));
+      cut.WaitForAssertion(() => Assert.Contains("ORD-1000", cut.Markup), Wait);
+      var before = cut.FindComponents<Fun.Blazor.DIComponent<Fun.Blazor.IComponentHook>>()[0].Instance;
+
+      cut.Render(p => p.Add(x => x.Node, LanriNor.Client.Process.Job.JobManager.Home()));
+
+      Assert.Same(before, cut.FindComponents<Fun.Blazor.DIComponent<Fun.Blazor.IComponentHook>>()[0].Instance);
+      Assert.Contains("ORD-1000", cut.Markup);
+   }
+
    // A new duplo as the duplo dialog sends it (tool 1001, duplo 2, default place A3 only) is made
    // and stands at its default place.
    [Fact]

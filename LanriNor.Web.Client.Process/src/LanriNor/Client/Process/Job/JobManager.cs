@@ -244,9 +244,9 @@ public static partial class JobManager
     internal static class DIComponentRenderer {
         internal static int Invoke(IComponent comp, RenderTreeBuilder builder, int index) {
             builder.OpenComponent<DIComponent<IComponentHook>>(index);
-            // A new GUID on every render gives the component a different key each time, so Blazor
-            // replaces it instead of reusing the previous instance.
-            var key = "DIComponent-" + Guid.NewGuid().ToString();
+            // The render function takes no inputs, so a fixed key keeps the same instance (and its
+            // selection state) across renders of the parent.
+            var key = "DIComponent-JobManager";
             // The key must be set right after OpenComponent and before any attribute.
             int next = new KeyedFragment(key).Invoke(comp, builder, index + 1);
             // The hook callback runs inside the DI component, so the selection state it creates
