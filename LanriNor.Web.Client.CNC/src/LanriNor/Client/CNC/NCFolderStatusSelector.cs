@@ -24,9 +24,10 @@ public static partial class NCFolderStatusSelector
         new NodeRenderFragment((comp, builder, index) =>
         {
             builder.OpenComponent<DIComponent<Tuple<IComponentHook, IShareStore>>>(index);
-            // A fresh Guid key on every render never matches the previous key, so Blazor discards
-            // and recreates the DIComponent each time this fragment renders instead of diffing it.
-            builder.SetKey($"DIComponent-{Guid.NewGuid()}");
+            // The key stays the same across renders of the parent, so Blazor keeps the DIComponent
+            // (and an open list); it changes only with isDisabled, which the DIComponent's render
+            // function takes once, so the folder detail's select still turns read-only while saving.
+            builder.SetKey($"DIComponent-NCFolderStatusSelector-{isDisabled}");
             var next = index + 1;
             builder.AddAttribute(next, "RenderFn", CreateRenderFn(binding, variant, noLabel, clearable, margin, isDisabled));
             builder.AddAttribute(next + 1, "IsStatic", false);
