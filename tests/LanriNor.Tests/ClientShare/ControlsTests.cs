@@ -277,6 +277,24 @@ public class ControlsTests : BunitContext, IAsyncLifetime
       cut.WaitForAssertion(() => Assert.Equal(new DateTime(2026, 3, 5, 9, 15, 0), value.Value));
    }
 
+   // The same popover rendered again by its parent (here a counter beside it changes) stays open;
+   // a new key on each render made a new popover, closed.
+   [Fact]
+   public void An_open_popover_stays_open_when_its_parent_renders_again()
+   {
+      var popovers = Render<MudPopoverProvider>();
+      var popover = BasicControls.Popover.Create(Text("open"), Text("content"));
+      var counter = new ChangeableValue<int>(0);
+      var cut = Show(DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<int, NodeRenderFragment>(n => (c, b, i) => popover(c, b, Text("renders " + n)(c, b, i))), counter)));
+      cut.WaitForElement("div[style*='position: relative'] > div").Click();
+      popovers.WaitForAssertion(() => Assert.Contains("content", popovers.Find(".mud-popover-open").TextContent));
+
+      TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { counter.Value = 1; return null; }));
+
+      cut.WaitForAssertion(() => Assert.Contains("renders 1", cut.Markup));
+      popovers.WaitForAssertion(() => Assert.Contains("content", popovers.Find(".mud-popover-open").TextContent));
+   }
+
    [Fact]
    public void The_pure_loader_shows_its_loader_element()
    {

@@ -249,14 +249,14 @@ namespace LanriNor.Client.Share
                 FSharpOption<AttrRenderFragment>? containerAttr = null
             )
             {
+                // The Guid is made once per Create, so the key stays the same each time the
+                // parent renders this fragment again and Blazor keeps the DIComponent, and with it
+                // the open flag; a popover created anew (new content) gets a new key.
+                var key = $"DIComponent-{Guid.NewGuid()}";
                 return new NodeRenderFragment(
                     (comp, builder, index) =>
                     {
                         builder.OpenComponent<DIComponent<Unit>>(index);
-                        // A fresh Guid is made each time this fragment renders, so the key changes
-                        // and Blazor rebuilds the DIComponent, and with it the popover state, on
-                        // every parent render.
-                        var key = $"DIComponent-{Guid.NewGuid()}";
                         var next = new AttrRenderFragment(
                             (c, b, i) =>
                             {
