@@ -1693,9 +1693,9 @@ internal static partial class AutocompleteClosures
     internal sealed class MaxHeightRenderer
     {
         public AttrRenderFragment Render;
-        public bool Value;
+        public int Value;
 
-        public MaxHeightRenderer(AttrRenderFragment render, bool value)
+        public MaxHeightRenderer(AttrRenderFragment render, int value)
         {
             Render = render;
             Value = value;
@@ -1704,7 +1704,7 @@ internal static partial class AutocompleteClosures
         internal int Invoke(IComponent comp, RenderTreeBuilder builder, int index)
         {
             int next = Render.Invoke(comp, builder, index);
-            // The value is boxed as bool and sent under the MaxHeight name.
+            // The value is boxed as int, the type of the Autocomplete's MaxHeight.
             builder.AddAttribute(next, "MaxHeight", (object)Value);
             return next + 1;
         }

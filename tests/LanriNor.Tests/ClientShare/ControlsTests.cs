@@ -72,6 +72,18 @@ public class ControlsTests : BunitContext, IAsyncLifetime
       cut.WaitForAssertion(() => Assert.Equal("Mill", selected?.Value), TimeSpan.FromSeconds(30));
    }
 
+   // The builder's MaxHeight reaches the Autocomplete's int MaxHeight (a bool was sent under the
+   // name, and setting the parameter failed with an invalid cast).
+   [Fact]
+   public void Autocomplete_builder_gives_the_list_its_maximum_height()
+   {
+      Render<MudPopoverProvider>();
+      var attrs = new AutocompleteBuilder<string>().MaxHeight((c, b, i) => i, 120);
+      var cut = Show((c, b, i) => { b.OpenComponent<Autocomplete<string>>(i); var next = attrs.Invoke(c, b, i + 1); b.CloseComponent(); return next; });
+
+      Assert.Equal(120, cut.FindComponent<Autocomplete<string>>().Instance.MaxHeight);
+   }
+
    [Fact]
    public void ListView_filter_narrows_the_items_and_a_click_selects_one()
    {

@@ -18,7 +18,7 @@ namespace LanriNor.Client.Share
     public class AutocompleteBuilder<T> : MudBaseInputBuilder<Autocomplete<T>, FSharpOption<T>>
     {
         [CustomOperation("MaxHeight")]
-        public AttrRenderFragment MaxHeight([InlineIfLambda] AttrRenderFragment render, bool x)
+        public AttrRenderFragment MaxHeight([InlineIfLambda] AttrRenderFragment render, int x)
         {
             // The closure captures both the earlier fragment and the value, so the earlier
             // attributes are rendered as well as this one.
