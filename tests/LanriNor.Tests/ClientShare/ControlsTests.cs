@@ -72,6 +72,18 @@ public class ControlsTests : BunitContext, IAsyncLifetime
       cut.WaitForAssertion(() => Assert.Equal("Mill", selected?.Value), TimeSpan.FromSeconds(30));
    }
 
+   // The builder's MaxHeight reaches the Autocomplete's int MaxHeight (a bool was sent under the
+   // name, and setting the parameter failed with an invalid cast).
+   [Fact]
+   public void Autocomplete_builder_gives_the_list_its_maximum_height()
+   {
+      Render<MudPopoverProvider>();
+      var attrs = new AutocompleteBuilder<string>().MaxHeight((c, b, i) => i, 120);
+      var cut = Show((c, b, i) => { b.OpenComponent<Autocomplete<string>>(i); var next = attrs.Invoke(c, b, i + 1); b.CloseComponent(); return next; });
+
+      Assert.Equal(120, cut.FindComponent<Autocomplete<string>>().Instance.MaxHeight);
+   }
+
    [Fact]
    public void ListView_filter_narrows_the_items_and_a_click_selects_one()
    {
@@ -275,6 +287,24 @@ public class ControlsTests : BunitContext, IAsyncLifetime
       cut.InvokeAsync(() => cut.FindComponent<MudTimePicker>().Instance.TimeChanged.InvokeAsync(new TimeSpan(9, 15, 0)));
 
       cut.WaitForAssertion(() => Assert.Equal(new DateTime(2026, 3, 5, 9, 15, 0), value.Value));
+   }
+
+   // The same popover rendered again by its parent (here a counter beside it changes) stays open;
+   // a new key on each render made a new popover, closed.
+   [Fact]
+   public void An_open_popover_stays_open_when_its_parent_renders_again()
+   {
+      var popovers = Render<MudPopoverProvider>();
+      var popover = BasicControls.Popover.Create(Text("open"), Text("content"));
+      var counter = new ChangeableValue<int>(0);
+      var cut = Show(DslAdaptive.adapt.Run(AValModule.map(FuncConvert.FromFunc<int, NodeRenderFragment>(n => (c, b, i) => popover(c, b, Text("renders " + n)(c, b, i))), counter)));
+      cut.WaitForElement("div[style*='position: relative'] > div").Click();
+      popovers.WaitForAssertion(() => Assert.Contains("content", popovers.Find(".mud-popover-open").TextContent));
+
+      TransactionModule.transact(FuncConvert.FromFunc<Unit, Unit>(_ => { counter.Value = 1; return null; }));
+
+      cut.WaitForAssertion(() => Assert.Contains("renders 1", cut.Markup));
+      popovers.WaitForAssertion(() => Assert.Contains("content", popovers.Find(".mud-popover-open").TextContent));
    }
 
    [Fact]
