@@ -19,15 +19,15 @@ public class GridExportTests : BunitContext, IAsyncLifetime
 
    public record Row(string Name, int Count);
 
-   [Fact]
-   public void Download_button_saves_the_grids_filtered_rows_as_csv()
+   /// A grid of the rows with a Name and a Qty column, under a popover provider.
+   IRenderedComponent<MudDataGrid<Row>> RenderGrid(params Row[] rows)
    {
       JSInterop.Mode = JSRuntimeMode.Loose;
       Services.AddMudServices();
       Services.AddFunBlazorWasm();
       Render<MudPopoverProvider>();
-      var grid = Render<MudDataGrid<Row>>(p => p
-         .Add(x => x.Items, new[] { new Row("Drill, 8mm", 3), new Row("Mill", 5) })
+      return Render<MudDataGrid<Row>>(p => p
+         .Add(x => x.Items, rows)
          .Add(x => x.Columns, b =>
          {
             b.OpenComponent<PropertyColumn<Row, string>>(0);
@@ -38,6 +38,12 @@ public class GridExportTests : BunitContext, IAsyncLifetime
             b.AddAttribute(4, "Title", "Qty");
             b.CloseComponent();
          }));
+   }
+
+   [Fact]
+   public void Download_button_saves_the_grids_filtered_rows_as_csv()
+   {
+      var grid = RenderGrid(new Row("Drill, 8mm", 3), new Row("Mill", 5));
       var cut = Render<NodeHost>(p => p.Add(x => x.Node, CsvFile.DirectDownloadBtn(
          FuncConvert.FromFunc<Unit, FSharpOption<MudDataGrid<Row>>>(_ => FSharpOption<MudDataGrid<Row>>.Some(grid.Instance)),
          FSharpOption<string>.Some("tools.csv"), null, null, null)));
@@ -50,23 +56,13 @@ public class GridExportTests : BunitContext, IAsyncLifetime
       Assert.Equal("tools.csv", args[0]);
       Assert.Equal("Name,Qty\r\n\"Drill, 8mm\",3\r\nMill,5\r\n".Replace("\r\n", System.Environment.NewLine), args[1]);
    }
+
    /// A download running while the grid around the button renders again keeps its cancel button:
    /// the click cancels the load and no file is saved.
    [Fact]
    public void A_running_download_stays_cancellable_when_the_grid_renders_again()
    {
-      JSInterop.Mode = JSRuntimeMode.Loose;
-      Services.AddMudServices();
-      Services.AddFunBlazorWasm();
-      Render<MudPopoverProvider>();
-      var grid = Render<MudDataGrid<Row>>(p => p
-         .Add(x => x.Items, new[] { new Row("Mill", 5) })
-         .Add(x => x.Columns, b =>
-         {
-            b.OpenComponent<PropertyColumn<Row, string>>(0);
-            b.AddAttribute(1, "Property", (System.Linq.Expressions.Expression<System.Func<Row, string>>)(r => r.Name));
-            b.CloseComponent();
-         }));
+      var grid = RenderGrid(new Row("Mill", 5));
       var token = new System.Threading.Tasks.TaskCompletionSource<System.Threading.CancellationToken>();
       var node = CsvFile.DownloadBtn(
          FuncConvert.FromFunc<System.Threading.CancellationToken, System.Threading.Tasks.Task<IEnumerable<Row>>>(async ct =>
